@@ -1,0 +1,65 @@
+using System.Collections.ObjectModel;
+using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
+using Selvivik.TellMeMore.BusinessData.Content.RightWordWithoutReco;
+using Selvivik.TellMeMore.BusinessObjects.Activities;
+using Selvivik.TellMeMore.Types;
+using Selvivik.Types;
+
+namespace Selvivik.TellMeMore.BusinessProcesses.Activities
+{
+    /// <summary>
+    /// Handles the RightWordWithoutReco activity
+    /// </summary>
+    public class BpRightWordWithoutReco :
+        BpActivityExercise<ActivityRightWordWithoutReco,
+            SubActivityRightWordWithoutReco>
+    {
+        /// <summary>
+        /// Callers reach this class only through this property, because the constructor below is
+        /// private. Every read returns whatever Singleton&lt;BpRightWordWithoutReco&gt;.Instance
+        /// holds.
+        /// </summary>
+        public static BpRightWordWithoutReco Instance
+        {
+            get
+            {
+                return Singleton<BpRightWordWithoutReco>.Instance;
+            }
+        }
+
+        /// <summary>
+        /// Default constructor
+        /// </summary>
+        private BpRightWordWithoutReco()
+        {
+        }
+
+        /// <summary>
+        /// Constructs an BoActivity object
+        /// </summary>
+        /// <param name="activityId"></param>
+        /// <param name="activityParameters">declared activity parameters</param>
+        /// <param name="presentationActivityBehavior"></param>
+        /// <param name="businessActivityBehavior"></param>
+        /// <param name="translationLanguage"></param>
+        /// <param name="activityReader"> </param>
+        protected override BoActivity<ActivityRightWordWithoutReco,
+            SubActivityRightWordWithoutReco> ConstructBoActivity(
+            SelvivikId activityId, ActivityParameters activityParameters,
+            PresentationActivityBehaviorDictionary
+                presentationActivityBehavior,
+            BusinessActivityBehaviorDictionary businessActivityBehavior,
+            Collection<string> translationLanguage,
+            IActivityReader activityReader)
+        {
+            // A new BoActivityRightWordWithoutReco is built on every call, with all six arguments
+            // passed through unchanged and in the same order. The concrete type must stay one
+            // whose generic arguments are ActivityRightWordWithoutReco and
+            // SubActivityRightWordWithoutReco, or this will not compile against the declared
+            // return type.
+            return new BoActivityRightWordWithoutReco(activityId,
+                activityParameters, presentationActivityBehavior,
+                businessActivityBehavior, translationLanguage, activityReader);
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System.Collections.ObjectModel;
+using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
+using Selvivik.TellMeMore.BusinessData.Content.WordAssociation;
+using Selvivik.TellMeMore.BusinessObjects.Activities;
+using Selvivik.TellMeMore.Types;
+using Selvivik.Types;
+
+namespace Selvivik.TellMeMore.BusinessProcesses.Activities
+{
+    /// <summary>
+    /// Handles the WordAssociation activity
+    /// </summary>
+    public class BpWordAssociation :
+        BpActivityExercise<ActivityWordAssociation,
+            SubActivityWordAssociation>
+    {
+        /// <summary>
+        /// Callers reach this class only through this property, because the constructor below is
+        /// private. Every read returns whatever Singleton&lt;BpWordAssociation&gt;.Instance holds.
+        /// </summary>
+        public static BpWordAssociation Instance
+        {
+            get
+            {
+                return Singleton<BpWordAssociation>.Instance;
+            }
+        }
+
+        /// <summary>
+        /// Default constructor
+        /// </summary>
+        private BpWordAssociation()
+        {
+        }
+
+        /// <summary>
+        /// Constructs an BoActivity object
+        /// </summary>
+        /// <param name="activityId"></param>
+        /// <param name="activityParameters">declared activity parameters</param>
+        /// <param name="presentationActivityBehavior"></param>
+        /// <param name="businessActivityBehavior"></param>
+        /// <param name="translationLanguage"></param>
+        /// <param name="activityReader"> </param>
+        protected override BoActivity<ActivityWordAssociation,
+            SubActivityWordAssociation> ConstructBoActivity(
+            SelvivikId activityId, ActivityParameters activityParameters,
+            PresentationActivityBehaviorDictionary
+                presentationActivityBehavior,
+            BusinessActivityBehaviorDictionary businessActivityBehavior,
+            Collection<string> translationLanguage,
+            IActivityReader activityReader)
+        {
+            // A new BoActivityWordAssociation is built on every call, with all six arguments
+            // passed through unchanged and in the same order. The concrete type must stay one
+            // whose generic arguments are ActivityWordAssociation and SubActivityWordAssociation,
+            // or this will not compile against the declared return type.
+            return new BoActivityWordAssociation(activityId, activityParameters,
+                presentationActivityBehavior, businessActivityBehavior,
+                translationLanguage, activityReader);
+        }
+    }
+}

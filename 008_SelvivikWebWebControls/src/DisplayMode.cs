@@ -1,0 +1,13 @@
+namespace Selvivik.Web.WebControls
+{
+    /// <summary>
+    /// Enumerate the display mode.
+    /// </summary>
+    public enum DisplayMode
+    {
+        /// <summary>
+        /// Embedded is zero and therefore the default.
+        /// </summary>
+        Embedded, Floating
+    }
+}

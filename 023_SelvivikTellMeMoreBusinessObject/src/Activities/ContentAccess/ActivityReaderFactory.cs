@@ -1,0 +1,78 @@
+using System;
+using System.Collections.ObjectModel;
+using Selvivik.TellMeMore.Paths;
+using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
+using Selvivik.TellMeMore.BusinessData.Content.Mapping;
+using Selvivik.Types;
+using Selvivik.TellMeMore.ContentAccess;
+using Selvivik.TellMeMore.Types;
+
+namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
+{
+    public static class ActivityReaderFactory
+    {
+        /// <summary>
+        /// Content-defined activity types are read by the content layer; the key vocabulary, key
+        /// grammar and free-mode glossary types are built in this business layer on top of it.
+        /// </summary>
+        public static IActivityReader GetActivityReader(SelvivikId activityId, ActivityType typeOfActivity, Collection<string> translationLanguages)
+        {
+            switch (typeOfActivity)
+            {
+                case ActivityType.TrueFalse:
+                case ActivityType.MultipleChoice:
+                case ActivityType.LetterChoice:
+                case ActivityType.Phonetics:
+                case ActivityType.ConjugateSentence:
+                case ActivityType.ConjugateVerb:
+                case ActivityType.ConjugateExercise:
+                case ActivityType.LinkWords:
+                case ActivityType.LinkSounds:
+                case ActivityType.LinkSoundsToGraphemes:
+                case ActivityType.LinkSoundsToWords:
+                case ActivityType.LinkGraphemesToSounds:
+                case ActivityType.Locate:
+                case ActivityType.LocateMultipleChoice:
+                case ActivityType.LocateWord:
+                case ActivityType.LocateWords:
+                case ActivityType.LocateFacet:
+                case ActivityType.LocateFacetOutOfMultipleChoiceAnswerSentence:
+                case ActivityType.RestoreWord:
+                case ActivityType.VocabularyContext:
+                case ActivityType.FormsAmbiguity:
+                case ActivityType.FullTranscriptionRead:
+                case ActivityType.FullTranscriptionListen:
+                case ActivityType.FullTranscriptionListenAndRead:
+                case ActivityType.WordsAmbiguity:
+                case ActivityType.TranscriptionExercise:
+                case ActivityType.ClozeQuiz:
+                case ActivityType.Glossary:
+                case ActivityType.ViewOnlyGlossary:
+                case ActivityType.Library:
+                case ActivityType.GrammarExplanations:
+                case ActivityType.G2PDrill:
+                case ActivityType.TableOfContent:
+                case ActivityType.WordOrder:
+                case ActivityType.SentenceOrder:
+                case ActivityType.FillInTheBlanks:
+                case ActivityType.Dictation:
+                case ActivityType.Crossword:
+                case ActivityType.WordHunt:
+                case ActivityType.Hangman:
+                case ActivityType.PictureWord:
+                case ActivityType.DialogueCompletion:
+                case ActivityType.PronunciationExercise:
+                return ContentReaderFactory.GetActivityReader(activityId, typeOfActivity, translationLanguages);
+                case ActivityType.KeyVocabulary:
+                case ActivityType.KeyGrammarExplanations:
+                case ActivityType.FreeModeGlossary:
+                    return BusinessReaderFactory.GetActivityReader(activityId, typeOfActivity, translationLanguages);
+
+                // Any activity type not listed above throws, so a new type must be added to one of
+                // the two groups.
+                default:
+                    throw new NotSupportedException("ActivityFactory has not been defined for activity " + typeOfActivity.ToString());
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Selvivik.TellMeMore.WebControls.Learning
+{
+	/// <summary>
+	/// Crossword variants: translation or audio diffusion.
+	/// </summary>
+	public enum CrosswordsDisplayMode
+	{
+        CrosswordTranslation,
+        CrosswordAudioDiffusion
+	}
+}

@@ -1,0 +1,16 @@
+using Selvivik.TellMeMore.BusinessData.Content.Global;
+using Selvivik.TellMeMore.BusinessData.Content.Dialogue;
+using System.Runtime.Serialization;
+using Selvivik.TellMeMore.BusinessData.Content.Global;
+
+
+namespace Selvivik.TellMeMore.BusinessData.Content.DialogueComprehension
+{
+    /// <summary>
+    /// <para>Dialogue activity</para>
+    /// </summary>
+    [DataContract]
+    public class ActivityDialogueComprehension : ActivityDialogue
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using Selvivik.TellMeMore.BusinessData.Content.Global;
+using Selvivik.TellMeMore.BusinessData.Content.DialogueComprehension;
+using System.Runtime.Serialization;
+using Selvivik.TellMeMore.BusinessData.Content.Global;
+
+namespace Selvivik.TellMeMore.BusinessData.Content.DialogueComprehensionWithReco
+{
+    /// <summary>
+    /// Stores a <see cref="SubActivityDialogueComprehensionWithReco"/> to be displayed
+    /// </summary>
+    [DataContract]
+    public class SubActivityDialogueComprehensionWithReco : SubActivityDialogueComprehension
+    {
+
+    }
+}

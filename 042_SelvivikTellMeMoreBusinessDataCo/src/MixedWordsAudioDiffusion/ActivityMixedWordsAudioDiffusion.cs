@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+using Selvivik.TellMeMore.BusinessData.Content.Global;
+using Selvivik.TellMeMore.BusinessData.Content.MixedWords;
+
+namespace Selvivik.TellMeMore.BusinessData.Content.MixedWordsAudioDiffusion
+{
+    /// <summary>
+    /// TMM Activity MixedWordsAudioDiffusion
+    /// </summary>
+    [DataContract]
+    public class ActivityMixedWordsAudioDiffusion : ActivityMixedWords
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace Selvivik.TellMeMore.BusinessData.Content.PronunciationSentence
+{
+    using System.Runtime.Serialization;
+    using Selvivik.TellMeMore.BusinessData.Content.Pronunciation;
+
+    /// <summary>
+    /// Represents a sub activity of PronunciationSentence type.
+    /// </summary>
+    [DataContract]
+    public class SubActivityPronunciationSentence : SubActivityPronunciation
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace Selvivik.TellMeMore.BusinessData.Content.PronunciationWord
+{
+    using System.Runtime.Serialization;
+    using Selvivik.TellMeMore.BusinessData.Content.Pronunciation;
+
+    /// <summary>
+    /// Represents an activity of PronunciationWord type.
+    /// </summary>
+    [DataContract]
+    public class ActivityPronunciationWord  : ActivityPronunciation
+    {
+    }
+}

@@ -1,0 +1,2 @@
+namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode {
+}

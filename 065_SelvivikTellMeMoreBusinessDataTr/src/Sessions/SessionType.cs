@@ -1,0 +1,17 @@
+namespace Selvivik.TellMeMore.BusinessData.Tracking.Sessions
+{
+	/// <summary>
+	/// The type of the session.
+	/// </summary>
+	public enum SessionType
+	{
+		/// <summary>
+		/// The connection session
+		/// </summary>
+		ConnectionSession,
+		/// <summary>
+		/// The session about all the tracking data. Los into account all tracking during the time it exists.
+		/// </summary>
+		TrackingWorkingSession
+	}
+}

@@ -1,0 +1,31 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Selvivik.TellMeMore.Paths;
+
+namespace Selvivik.TellMeMore.Controls.WebComponents
+{
+	/// <summary>
+	/// Design-time placeholder for the Sound Player Flash object.
+	/// </summary>
+	[ToolboxData("<{0}:SoundPlayerCtrl runat=server></{0}:SoundPlayerCtrl>")]
+	public class SoundPlayerCtrl : WebControl
+	{
+        /// <summary>
+        /// Render html tag.
+        /// </summary>
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            // Outside design mode nothing is rendered inside the control's outer tag.
+            if(this.DesignMode)
+            {
+                writer.RenderBeginTag(HtmlTextWriterTag.Div);
+                    writer.Write("Sound Player");
+                writer.RenderEndTag();
+            }
+        }
+	}
+}

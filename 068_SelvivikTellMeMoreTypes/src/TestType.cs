@@ -1,0 +1,9 @@
+namespace Selvivik.TellMeMore.Types
+{
+	public enum TestType
+	{
+		ProficiencyTest = 0,
+		LevelTest = 1,
+		ProgressionTest = 2
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Selvivik.TellMeMore.Types
+{
+	[Serializable]
+	public enum WordAssociationType
+	{
+		None = 0,
+		Opposite = 1,
+		Similar = 2,
+		Idea = 3,
+		Translation = 4,
+		Transcription = 5
+	}
+}

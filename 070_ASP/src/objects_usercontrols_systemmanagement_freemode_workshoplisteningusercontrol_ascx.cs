@@ -1,0 +1,148 @@
+namespace ASP {
+    
+    
+    [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    public class objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx : global::Selvivik.TellMeMore.Web.SystemManagement.WorkshopListeningUserControl {
+        
+        /// <summary>
+        /// Shared by all instances in the application domain. The resource below is read once per
+        /// domain.
+        /// </summary>
+        private static bool @__initialized;
+
+        /// <summary>
+        /// Resource backing the literal markup. It is read on first construction and used by
+        /// FrameworkInitialize.
+        /// </summary>
+        private static object @__stringResource;
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx() {
+            this.AppRelativeVirtualPath = "~/Objects/UserControls/SystemManagement/FreeMode/WorkshopListeningUserControl.a" +
+                "scx";
+            // The check and the write are not synchronized. Concurrent first constructions may
+            // each read the resource before the flag is set.
+            if ((global::ASP.objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx.@__initialized == false)) {
+                global::ASP.objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx.@__stringResource = this.ReadStringResource();
+                global::ASP.objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx.@__initialized = true;
+            }
+        }
+        
+        #region Strongly Typed Pages
+        /// <summary>
+        /// A direct cast. It fails with InvalidCastException for any profile type other than
+        /// DefaultProfile.
+        /// </summary>
+        protected System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+
+        /// <summary>
+        /// A direct cast to global_asax. Any other application type throws.
+        /// </summary>
+        protected global_asax ApplicationInstance {
+            get {
+                return ((global_asax)(this.Context.ApplicationInstance));
+            }
+        }
+        #endregion
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private Selvivik.TellMeMore.WebControls.TooltipControl @__BuildControltootipControl() {
+            Selvivik.TellMeMore.WebControls.TooltipControl @__ctrl;
+            @__ctrl = new Selvivik.TellMeMore.WebControls.TooltipControl();
+            // The base class reaches the control only through this field, so it is set before the
+            // control is returned.
+            this.tootipControl = @__ctrl;
+            // The skin is applied ahead of the ID. Later explicit values override skin values.
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
+            @__ctrl.ID = "tootipControl";
+            return @__ctrl;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private System.Web.UI.WebControls.Label @__BuildControllblTitle() {
+            System.Web.UI.WebControls.Label @__ctrl;
+            @__ctrl = new System.Web.UI.WebControls.Label();
+            this.lblTitle = @__ctrl;
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
+            @__ctrl.ID = "lblTitle";
+            return @__ctrl;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private Selvivik.TellMeMore.WebControls.Learning.CategoriesTopicsPanel @__BuildControlCategoriesTopicsPanel1() {
+            Selvivik.TellMeMore.WebControls.Learning.CategoriesTopicsPanel @__ctrl;
+            @__ctrl = new Selvivik.TellMeMore.WebControls.Learning.CategoriesTopicsPanel();
+            this.CategoriesTopicsPanel1 = @__ctrl;
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
+            @__ctrl.ID = "CategoriesTopicsPanel1";
+            // Removing before adding keeps a single handler. A second build would otherwise double
+            // every ItemClick call.
+            @__ctrl.ItemClick -= new System.EventHandler<Selvivik.TellMeMore.WebControls.Learning.ItemEventArgs>(this.CategoriesTopicsPanel1_ItemClick);
+            @__ctrl.ItemClick += new System.EventHandler<Selvivik.TellMeMore.WebControls.Learning.ItemEventArgs>(this.CategoriesTopicsPanel1_ItemClick);
+            return @__ctrl;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private Selvivik.TellMeMore.WebControls.Learning.ActivityGroups @__BuildControlActivityGroups1() {
+            Selvivik.TellMeMore.WebControls.Learning.ActivityGroups @__ctrl;
+            @__ctrl = new Selvivik.TellMeMore.WebControls.Learning.ActivityGroups();
+            this.ActivityGroups1 = @__ctrl;
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
+            @__ctrl.ID = "ActivityGroups1";
+            return @__ctrl;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private System.Web.UI.WebControls.Panel @__BuildControlupContainer() {
+            System.Web.UI.WebControls.Panel @__ctrl;
+            @__ctrl = new System.Web.UI.WebControls.Panel();
+            this.upContainer = @__ctrl;
+            @__ctrl.ApplyStyleSheetSkin(this.Page);
+            @__ctrl.ID = "upContainer";
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("UpdateMode", "Conditional");
+            System.Web.UI.IParserAccessor @__parser = ((System.Web.UI.IParserAccessor)(@__ctrl));
+            // Literals and controls render in insertion order. The divs opened here are closed by
+            // the final literal.
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n   \r\n        <div class=\"learning\">\r\n            <div class=\"freeMode\">\r\n          " +
+                "      "));
+            Selvivik.TellMeMore.WebControls.TooltipControl @__ctrl1 = this.@__BuildControltootipControl();
+            @__parser.AddParsedSubObject(@__ctrl1);
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                <div class=\"vocabulary\">\r\n                    <h2>\r\n    " +
+                "                    "));
+            System.Web.UI.WebControls.Label @__ctrl2 = this.@__BuildControllblTitle();
+            @__parser.AddParsedSubObject(@__ctrl2);
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                    </h2>\r\n                    "));
+            Selvivik.TellMeMore.WebControls.Learning.CategoriesTopicsPanel @__ctrl3 = this.@__BuildControlCategoriesTopicsPanel1();
+            @__parser.AddParsedSubObject(@__ctrl3);
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                    "));
+            Selvivik.TellMeMore.WebControls.Learning.ActivityGroups @__ctrl4 = this.@__BuildControlActivityGroups1();
+            @__parser.AddParsedSubObject(@__ctrl4);
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                </div>\r\n            </div>\r\n        </div>\r\n   \r\n"));
+            return @__ctrl;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        private void @__BuildControlTree(objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx @__ctrl) {
+            System.Web.UI.WebControls.Panel @__ctrl5 = this.@__BuildControlupContainer();
+            System.Web.UI.IParserAccessor @__parser = ((System.Web.UI.IParserAccessor)(@__ctrl));
+            @__parser.AddParsedSubObject(@__ctrl5);
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n"));
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected override void FrameworkInitialize() {
+            base.FrameworkInitialize();
+            // Set before the tree build so the literal markup can be read from the resource at
+            // offset 0.
+            base.SetStringResourcePointer(global::ASP.objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx.@__stringResource, 0);
+            this.@__BuildControlTree(this);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Selvivik.TellMeMore.Web
+{
+    public partial class Default
+    {
+        protected global::Selvivik.TellMeMore.Web.SystemManagement.AuthenticationUserControl authentication;
+    }
+}

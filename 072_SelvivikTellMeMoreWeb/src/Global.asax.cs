@@ -1,0 +1,65 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.SessionState;
+using Selvivik.TellMeMore.DataAccess.Content;
+using Selvivik.TellMeMore.DataAccess.Core;
+using Selvivik.TellMeMore.Exceptions;
+using Selvivik.TellMeMore.Localization;
+using Selvivik.TellMeMore.Security;
+using Selvivik.TellMeMore.Types;
+using Selvivik.TellMeMore.Web.Common;
+using Selvivik.LanguageRules;
+using Selvivik.TellMeMore.BusinessProcesses.Tracking;
+using Selvivik.Log;
+using Selvivik.Web;
+using Selvivik.TellMeMore.Web.Common.AppErrorManager;
+
+namespace Selvivik.TellMeMore.Web
+{
+    /// <summary>
+    /// Global functions.
+    /// </summary>
+    public class Global : System.Web.HttpApplication
+    {
+        protected void Application_Start(object sender, EventArgs e)
+        {
+            // init Script
+            JavaScriptResourceConfiguration.InitializeScriptReferences();
+        }
+
+        protected void Session_Start(object sender, EventArgs e)
+        {
+        }
+
+        protected void Application_BeginRequest(object sender, EventArgs e)
+        {
+        }
+
+        protected void Application_AuthenticateRequest(object sender, EventArgs e)
+        {
+        }
+
+        protected void Application_Error(object sender, EventArgs e)
+        {
+            // Call method to centralize the exception handling in global.asax
+            
+
+            CommonUtility.CacheLatestException(Server.GetLastError());
+        }
+
+        protected void Application_EndRequest(object source, EventArgs e)
+        {
+            // Need to close the current connection of the pool for every ednrequest, prevent locks on the sdb file
+            SqlCeConnectionPool.CloseConnection();
+        }
+
+        protected void Session_End(object sender, EventArgs e)
+        {
+        }
+
+        protected void Application_End(object sender, EventArgs e)
+        {
+        }
+    }
+}

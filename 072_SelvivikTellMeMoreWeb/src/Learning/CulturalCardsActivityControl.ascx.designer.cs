@@ -1,0 +1,23 @@
+using Selvivik.TellMeMore.WebControls.Learning.Training;
+
+namespace Selvivik.TellMeMore.Web.Learning
+{
+    public partial class CulturalCardsActivityControl
+    {
+        protected global::Selvivik.TellMeMore.WebControls.TooltipControl tooltipOnButton;
+
+        protected global::Selvivik.Web.WebControls.SelvivikLabel lblActivityTitle;
+
+        protected Toolbar tmmToolbar;
+
+        protected global::Selvivik.Web.WebControls.SelvivikLabel lblInstruction;
+
+        protected global::Selvivik.TellMeMore.WebControls.ScreenHelperControl screenHelper;
+
+        protected global::Selvivik.TellMeMore.WebControls.Learning.ActivityInformation activityInformation;
+
+        protected global::System.Web.UI.WebControls.Panel pnlSubActivity;
+
+        protected global::Selvivik.TellMeMore.Controls.WebComponents.SoundPlayerCtrl tmmSoundPlayer;
+    }
+}

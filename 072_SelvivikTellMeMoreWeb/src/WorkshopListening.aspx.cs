@@ -1,0 +1,23 @@
+using Selvivik.TellMeMore.Web.Common;
+using System;
+using System.Web.UI.WebControls;
+
+namespace Selvivik.TellMeMore.Web
+{
+	/// <summary>
+	/// Listening workshop page; it hides the language switch bar when the master implements
+	/// IMasterPage.
+	/// </summary>
+	public class WorkshopListening : BasePage
+	{
+		protected global::Selvivik.TellMeMore.Web.SystemManagement.WorkshopListeningUserControl WorkshopListening1;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+			IMasterPage page = Page.Master as IMasterPage;
+
+			if(page != null)
+				page.LanguageSwitchBarVisible = false;
+        }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Selvivik.TellMeMore.Web
+{
+    public partial class WorkshopVocabulary
+    {
+        protected global::Selvivik.TellMeMore.Web.SystemManagement.WorkshopVocabularyUserControl WorkshopVocabulary1;
+    }
+}

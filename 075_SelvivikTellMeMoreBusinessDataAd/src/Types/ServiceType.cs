@@ -1,0 +1,33 @@
+#region Using
+
+using System.Runtime.Serialization;
+
+#endregion
+
+namespace Selvivik.TellMeMore.BusinessData.Administration.Types
+{
+    /// <summary>
+    /// The order of the values sets their numbers. Reordering changes any stored numeric value.
+    /// </summary>
+    [DataContract]
+    public enum ServiceType
+    {
+        [DataMember]
+        PupilPlanning,
+
+        [DataMember]
+        TellMeMoreMethod,
+
+        [DataMember]
+        PositioningTest,
+
+        [DataMember]
+        ProgressionTest,
+
+        [DataMember]
+        CertificationTest,
+
+        [DataMember]
+        Messaging
+    }
+}

@@ -1,0 +1,7 @@
+namespace Selvivik.TellMeMore.BusinessData.Administration.UsersAndRoles
+{
+    public enum RegistrationStatus
+    {
+        ToDo, Done, Later, Never
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Selvivik.TellMeMore.Web.Common
+{
+    /// <summary>
+    /// Kinds of external URLs shown during activation.
+    /// </summary>
+    [Serializable]
+    public enum SpecificActivationUrlType
+    {
+        OnlineStore,
+        OnlineFaq,
+        EditorSite,
+        OnlineRegistration
+    }
+}

@@ -1,0 +1,11 @@
+namespace Selvivik.TellMeMore.ContentAccess.Export
+{
+    /// <summary>
+    /// Audio file formats handled when exporting media.
+    /// </summary>
+    internal enum MediumFileType
+    {
+        Ogg,
+        Wav,
+    }
+}
