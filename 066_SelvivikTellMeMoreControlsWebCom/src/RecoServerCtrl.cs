@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.ComponentModel;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 
 namespace Selvivik.TellMeMore.Controls.WebComponents
 {

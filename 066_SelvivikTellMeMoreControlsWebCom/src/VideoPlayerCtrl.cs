@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 
 namespace Selvivik.TellMeMore.Controls.WebComponents
 {
