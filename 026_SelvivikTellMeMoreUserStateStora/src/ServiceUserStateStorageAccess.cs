@@ -29,7 +29,7 @@ namespace Selvivik.TellMeMore.UserStateStorage.Service
 	    CacheSettingsSection cacheSettings = CacheSettingsSection.GetCacheSettings("userStateStorage");
 
             //  Verifies the type of release.
-            if (cacheSettings.LifecycleMode == LifecycleMode.Expiration)
+            if (cacheSettings.LifecycleMode == LifecycleMode.TimeExpiration)
             {
                 //  Check if the expiration date is set and if a check should be made.
                 if (cacheSettings.ExpirationTime > 0 && UserData.RequiresCleanUp(cacheSettings.CheckCleanUpInterval))

@@ -87,9 +87,9 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         /// </summary>
         public AnswerFreeDialogueItem()
         {
-            // NoOpinion is the default until the server gives a threshold, so an item that was
+            // LowestScore (outside the Easy..VeryHard range) is the default until the server gives a threshold, so an item that was
             // never scored is not read as a pass or a fail.
-            _threshold = RecoThreshold.NoOpinion;
+            _threshold = RecoThreshold.LowestScore;
             // Empty marks that no recording is linked yet. Deserialization skips this constructor,
             // so a received item keeps whatever id was sent.
             _soundDataId  = SelvivikId.Empty;

@@ -52,10 +52,10 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
             // Sets the kind so the base type reports RecoScore.
             TypeOfAnswer = AnswerType.RecoScore;
 
-            // NoOpinion until the server rates the answer. Score is left at 0, which is
+            // LowestScore (outside the Easy..VeryHard range) until the server rates the answer. Score is left at 0, which is
             // indistinguishable from a real zero score, so Threshold is the field that shows
             // whether rating happened.
-            _threshold = RecoThreshold.NoOpinion;
+            _threshold = RecoThreshold.LowestScore;
         }
 
         #endregion

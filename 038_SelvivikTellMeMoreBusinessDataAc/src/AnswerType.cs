@@ -65,5 +65,10 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         /// Represents that the answer is a grouping of sentences into categories.
         /// </summary>
         CategoryGroup,
+
+        /// <summary>
+        /// Represents that the answer is a list of sentences (the solution of an item).
+        /// </summary>
+        Sentences,
     }
 }

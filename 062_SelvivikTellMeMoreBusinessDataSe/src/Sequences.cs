@@ -124,8 +124,8 @@ namespace Selvivik.TellMeMore.BusinessData.Sequences
             // the incoming data supplies, and members absent from it stay at their type defaults.
             _id = SelvivikId.Empty;
             _activityId = SelvivikId.Empty;
-            // A new cell counts as a Method activity until a caller sets another type.
-            _typeOfActivity = ActivityType.Method;
+            // A new cell has an Undefined activity type until a caller sets another type.
+            _typeOfActivity = ActivityType.Undefined;
             // Both dictionaries start empty rather than null, so code working on a new cell can
             // add entries without a null check.
             _businessActivityBehavior = new BusinessActivityBehaviorDictionary();

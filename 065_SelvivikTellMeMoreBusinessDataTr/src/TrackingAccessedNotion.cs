@@ -51,7 +51,7 @@ namespace Selvivik.TellMeMore.BusinessData.Tracking
 		public TrackingAccessedNotion()
 		{
 			_notionId			= SelvivikId.Empty;
-			_mode				= NavigationMode.EnumMode;
+			_mode				= NavigationMode.Undefined;
 			_lastAccessedDate	= DateTime.Now;
 		}
 		#endregion Constructors

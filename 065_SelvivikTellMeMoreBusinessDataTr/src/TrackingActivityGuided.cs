@@ -39,7 +39,7 @@ namespace Selvivik.TellMeMore.BusinessData.Tracking
 		/// </summary>
 		public TrackingActivityGuided()
 		{
-			NavigationMode = NavigationMode.GuidedMode;
+			NavigationMode = NavigationMode.Guided;
 
 			_learningPathId = SelvivikId.Empty;
 			_sequenceId = SelvivikId.Empty;

@@ -83,8 +83,16 @@ namespace Selvivik.TellMeMore.DataAccess.Core
         /// </summary>
         public CultureInfo Culture
         {
-            // Nothing shown assigns this field, so it stays null unless set elsewhere.
-            get { return _culture; }
+            // Built once from the DbServerCulture setting; a missing setting gives the invariant
+            // culture.
+            get
+            {
+                if (_culture == null)
+                {
+                    _culture = new CultureInfo(DaConfiguration.DatabaseCulture);
+                }
+                return _culture;
+            }
         }
 
         #endregion

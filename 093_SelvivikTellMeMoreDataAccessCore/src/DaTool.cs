@@ -13,14 +13,12 @@ namespace Selvivik.TellMeMore.DataAccess.Core
     using System.Configuration;
     using Selvivik.TellMeMore.DataAccess.Core.DataType;
     using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
-    using Selvivik.TellMeMore.Paths;
+    using static Selvivik.TellMeMore.Paths;
     using Selvivik.Log;
     using MySql.Data.MySqlClient;
     using PublicDomain;
     using System.Runtime.ConstrainedExecution;
     using System.Text;
-    using Selvivik.TellMeMore.DataAccess.Core.Server;
-    using Selvivik.DataAccess.Core.Helper;
 
     /// <summary>
     /// Represents an instance of the DAL tool.

@@ -94,8 +94,8 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.Context
             // its own Mode.
             _mode = NavigationMode.Guided;
             _activityId = SelvivikId.Empty;
-            // Empty ids and ActivityType.None mean no activity has been chosen yet.
-            _activityType = ActivityType.None;
+            // Empty ids and ActivityType.Undefined mean no activity has been chosen yet.
+            _activityType = ActivityType.Undefined;
         }
 
         #endregion Constructor

@@ -77,8 +77,8 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.Context
             // The base constructor has already set Mode to Guided, so this line must stay to mark
             // the context as Free.
             Mode = NavigationMode.Free;
-            // Discover is the starting workshop when none is chosen.
-            _typeOfWorkshop = WorkshopType.Discover;
+            // Undefined until a workshop is chosen.
+            _typeOfWorkshop = WorkshopType.Undefined;
             _activityInstanceIds = new Collection<SelvivikId>();
         }
 
@@ -95,7 +95,7 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.Context
         public override string ToString()
         {
             // Adds "; eoai" only when the end flag is true, for example "{DI=..; M=Free; ..;
-            // WS=Discover; eoai}".
+            // WS=Undefined; eoai}".
             return ("{" + base.ToString() + "; WS=" + _typeOfWorkshop
                 + (_endOfActivityInstances ? "; eoai" : "") + "}");
         }

@@ -69,8 +69,8 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.FreeMode
         /// </summary>
         public ActivityTypeGroupItem()
         {
-            // All is the default group type for a newly built item.
-            _typeOfActivityTypeGroup = ActivityTypeGroupType.All;
+            // Undefined is the default group type for a newly built item.
+            _typeOfActivityTypeGroup = ActivityTypeGroupType.Undefined;
             _text = string.Empty;
             // Starts empty when built in code. After deserialization it can be null if the member
             // was absent.

@@ -92,8 +92,8 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.FreeMode
         /// </summary>
         public ActivityTypeItem()
         {
-            // None marks an item with no activity type assigned yet.
-            _typeOfActivity = ActivityType.None;
+            // Undefined marks an item with no activity type assigned yet.
+            _typeOfActivity = ActivityType.Undefined;
             _text = string.Empty;
             _percentDone = new PercentView();
             _percentCorrect = new PercentView();

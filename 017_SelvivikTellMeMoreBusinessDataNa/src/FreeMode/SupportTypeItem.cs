@@ -53,8 +53,8 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.FreeMode
         /// </summary>
         public SupportTypeItem()
         {
-            // None and empty text are the defaults when built in code.
-            _typeOfActivity = ActivityType.None;
+            // Undefined and empty text are the defaults when built in code.
+            _typeOfActivity = ActivityType.Undefined;
             _text = string.Empty;
         }
 

@@ -94,10 +94,10 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.FreeMode
         /// </summary>
         public TopicItem()
         {
-            // Empty ids and None mean the topic is not yet linked to an activity instance.
+            // Empty ids and Undefined mean the topic is not yet linked to an activity instance.
             _id = SelvivikId.Empty;
             _text = string.Empty;
-            _typeOfActivity = ActivityType.None;
+            _typeOfActivity = ActivityType.Undefined;
             _activityInstanceId = SelvivikId.Empty;
         }
         

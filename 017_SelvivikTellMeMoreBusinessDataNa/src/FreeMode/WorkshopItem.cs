@@ -84,8 +84,8 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.FreeMode
         /// </summary>
         public WorkshopItem()
         {
-            // None is the default here, while NavigationContextFree defaults to Discover.
-            _typeOfWorkshop = WorkshopType.None;
+            // Undefined is the default, as in NavigationContextFree.
+            _typeOfWorkshop = WorkshopType.Undefined;
             _title = string.Empty;
             _description = string.Empty;
             // Starts empty, so a leaf workshop has zero children rather than null, when built in

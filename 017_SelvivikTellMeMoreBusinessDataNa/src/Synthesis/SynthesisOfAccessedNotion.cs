@@ -52,7 +52,7 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.Synthesis
 		public SynthesisOfAccessedNotion()
 		{
 			// Default for TypeOfNotion
-			_typeOfNotion = NotionType.DailyReinforcement;
+			_typeOfNotion = NotionType.Undefined;
             _currentDate = DateTime.Now;
             _previousWeekDate = DateTime.Now;
 		}

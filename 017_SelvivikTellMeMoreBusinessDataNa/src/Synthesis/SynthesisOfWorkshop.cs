@@ -59,7 +59,7 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.Synthesis
 		public SynthesisOfWorkshop()
 		{
 			// Defaults for TypeOfWorkshop, Title and PresentationStyle
-			_typeOfWorkshop = WorkshopType.MultiMedia;
+			_typeOfWorkshop = WorkshopType.Undefined;
 			_title = string.Empty;
 			_presentationStyle = string.Empty;
 		}

@@ -16,7 +16,7 @@ namespace Selvivik.TellMeMore.Cache.Access
             /// <param name="workingSessionId">Identifier the user session the pattern applies for.</param>
             /// <param name="parameters">Parameters to add to the activity parameters cache.</param>
             /// <returns>true if the operation succeeded, false otherwise, never returns null.</returns>
-            bool AddActivityParameters(string workingSessionId, ActivityParameters parameters);
+            bool AddActivityParameters(string workingSessionId, Types.ActivityParameters parameters);
 
 
 
@@ -26,7 +26,7 @@ namespace Selvivik.TellMeMore.Cache.Access
             /// </summary>
             /// <param name="workingSessionId">Identifier the user session the pattern applies for.</param>
             /// <returns>The activity parameters if found in the cache, null otherwise</returns>
-            ActivityParameters GetActivityParameters(string workingSessionId);
+            Types.ActivityParameters GetActivityParameters(string workingSessionId);
 
 
 

@@ -45,7 +45,7 @@ namespace Selvivik.TellMeMore.Cache.Access
         /// <param name="parameters">Activity parameters</param>
         /// <returns>Is the operation successful</returns>
         bool IActivityParametersCache.AddActivityParameters(string workingSessionId,
-                                                            ActivityParameters parameters)
+                                                            Types.ActivityParameters parameters)
         {
             // This stays false only if the provider returns false. On any exception the method
             // throws, so it never reaches the return.
@@ -80,11 +80,11 @@ namespace Selvivik.TellMeMore.Cache.Access
         /// </summary>
         /// <param name="workingSessionId">Working session id</param>
         /// <returns>The activity parameters</returns>
-        ActivityParameters IActivityParametersCache.GetActivityParameters(string workingSessionId)
+        Types.ActivityParameters IActivityParametersCache.GetActivityParameters(string workingSessionId)
         {
             // The provider's result is passed back unchanged, so a null from the provider reaches
             // the caller as null.
-            ActivityParameters parameters = null;
+            Types.ActivityParameters parameters = null;
 
             // The cache access is internally in the try/catch block so no need to use another one here
             try

@@ -51,7 +51,7 @@ namespace Selvivik.TellMeMore.Cache.Access
 		/// Stores the activity parameters of a working session. The boolean is whatever the service
 		/// returns for the add.
 		/// </summary>
-		public bool AddActivityParameters(string workingSessionId, ActivityParameters parameters)
+		public bool AddActivityParameters(string workingSessionId, Types.ActivityParameters parameters)
 		{
 			// This default is never returned: the call either assigns it or the catch throws.
 			bool result = false;
@@ -75,9 +75,9 @@ namespace Selvivik.TellMeMore.Cache.Access
 		/// Fetches the activity parameters stored for a working session. Whatever the service
 		/// returns, including null, is passed through unchanged.
 		/// </summary>
-		public ActivityParameters GetActivityParameters(string workingSessionId)
+		public Types.ActivityParameters GetActivityParameters(string workingSessionId)
 		{
-			ActivityParameters result = null;
+			Types.ActivityParameters result = null;
 			try
 			{
 				result = Channel.GetActivityParameters(workingSessionId);

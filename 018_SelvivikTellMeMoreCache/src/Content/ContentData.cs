@@ -31,10 +31,10 @@ namespace Selvivik.TellMeMore.Cache.Content
         /// <returns>True if a clean up is required</returns>
         public static bool RequiresCleanUp(ContentCacheType type, int interval)
         {
-            // Stays false for Unknown, and while a clean up of this type is already running, so
+            // Stays false for NotSet, and while a clean up of this type is already running, so
             // callers never start a second one.
             bool requiresCleanUp = false;
-            if (type != ContentCacheType.Unknown)
+            if (type != ContentCacheType.NotSet)
             {
                 try
                 {

@@ -66,7 +66,7 @@ namespace Selvivik.TellMeMore.Cache.Content
         private void CacheRequestedCreation(ContentCacheType type)
         {
             // Unknown never gets a dictionary, so later _cache[type] lookups for Unknown throw.
-            if (type != ContentCacheType.Unknown)
+            if (type != ContentCacheType.NotSet)
             {
                 try
                 {
@@ -105,7 +105,7 @@ namespace Selvivik.TellMeMore.Cache.Content
 
             try
             {
-                if (type != ContentCacheType.Unknown)
+                if (type != ContentCacheType.NotSet)
                 {
                     CacheRequestedCreation(type);
 
@@ -157,7 +157,7 @@ namespace Selvivik.TellMeMore.Cache.Content
             object value = null;
 
             // Unknown returns null without throwing, while AddElement throws for it.
-            if (type != ContentCacheType.Unknown)
+            if (type != ContentCacheType.NotSet)
             {
                 try
                 {
@@ -297,7 +297,7 @@ namespace Selvivik.TellMeMore.Cache.Content
                 // For Unknown no dictionary exists, so the finally block's _cache[type] throws.
                 CacheRequestedCreation(type);
 
-                if (type != ContentCacheType.Unknown)
+                if (type != ContentCacheType.NotSet)
                 {
                     lock (_cache[type])
                     {
@@ -371,7 +371,7 @@ namespace Selvivik.TellMeMore.Cache.Content
             {
                 CacheRequestedCreation(type);
 
-                if (type != ContentCacheType.Unknown)
+                if (type != ContentCacheType.NotSet)
                 {
                     lock (_cache[type])
                     {

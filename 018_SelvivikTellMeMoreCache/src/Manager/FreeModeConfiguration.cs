@@ -34,7 +34,7 @@ namespace Selvivik.TellMeMore.Cache.Manager
                 if (configSection != null)
                 {
                     // Any location other than Local selects the distant provider.
-                    if (configSection.CacheLocation == CacheManagementType.Local)
+                    if (configSection.CacheLocation == CacheLocation.Local)
                         _provider = (IFreeModeConfigurationCache)ProviderFactory<CacheProviderBase>.GetProvider("local");
                     else
                         _provider = (IFreeModeConfigurationCache)ProviderFactory<CacheProviderBase>.GetProvider("distant");

@@ -34,7 +34,7 @@ namespace Selvivik.TellMeMore.Cache.Manager
 
                 if (configSection != null)
                 {
-                    if (configSection.CacheLocation == CacheManagementType.Local)
+                    if (configSection.CacheLocation == CacheLocation.Local)
                         _provider = (IResourceCache)ProviderFactory<CacheProviderBase>.GetProvider("local");
                     else
                         _provider = (IResourceCache)ProviderFactory<CacheProviderBase>.GetProvider("distant");

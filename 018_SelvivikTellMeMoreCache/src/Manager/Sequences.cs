@@ -33,7 +33,7 @@ namespace Selvivik.TellMeMore.Cache.Manager
 
                 if (configSection != null)
                 {
-                    if (configSection.CacheLocation == CacheManagementType.Local)
+                    if (configSection.CacheLocation == CacheLocation.Local)
                         _provider = (ISequencesCache)ProviderFactory<CacheProviderBase>.GetProvider("local");
                     else
                         _provider = (ISequencesCache)ProviderFactory<CacheProviderBase>.GetProvider("distant");

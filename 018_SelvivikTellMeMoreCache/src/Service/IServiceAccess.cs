@@ -39,7 +39,7 @@ namespace Selvivik.TellMeMore.Cache.Service
         /// <exception cref="CacheManagerException">Thrown when parameters are null or empty</exception>
         [OperationContract]
         [FaultContract(typeof(CacheServiceExceptionDetail))]
-        bool AddActivityParameters(String workingSessionId, ActivityParameters parameters);
+        bool AddActivityParameters(String workingSessionId, Types.ActivityParameters parameters);
 
 
 
@@ -53,7 +53,7 @@ namespace Selvivik.TellMeMore.Cache.Service
         /// <exception cref="CacheManagerException">Thrown when parameters are null or empty</exception>
         [OperationContract]
         [FaultContract(typeof(CacheServiceExceptionDetail))]
-        ActivityParameters GetActivityParameters(String workingSessionId);
+        Types.ActivityParameters GetActivityParameters(String workingSessionId);
 
 
 

@@ -86,7 +86,7 @@ namespace Selvivik.TellMeMore.Cache.Service
         /// <param name="workingSessionId">The working session id.</param>
         /// <param name="parameters">The parameters.</param>
         /// <returns>True or fault</returns>
-        bool IServiceAccess.AddActivityParameters(string workingSessionId, ActivityParameters parameters)
+        bool IServiceAccess.AddActivityParameters(string workingSessionId, Types.ActivityParameters parameters)
         {
             // Stays false only if the add call throws. A thrown CacheException becomes a fault
             // instead, so false is never returned from that path.
@@ -129,11 +129,11 @@ namespace Selvivik.TellMeMore.Cache.Service
         /// </summary>
         /// <param name="workingSessionId">The working session id.</param>
         /// <returns>Activity Parameters or fault</returns>
-        ActivityParameters IServiceAccess.GetActivityParameters(string workingSessionId)
+        Types.ActivityParameters IServiceAccess.GetActivityParameters(string workingSessionId)
         {
             // Stays null if nothing is found, provided ActivityParametersData returns null rather
             // than throwing for an unknown session.
-            ActivityParameters getResult = null;
+            Types.ActivityParameters getResult = null;
 
             try
             {
@@ -2175,7 +2175,7 @@ namespace Selvivik.TellMeMore.Cache.Service
         /// </summary>
         /// <param name="productId">The product id.</param>
         /// <param name="configuration">The configuration.</param>
-        bool IServiceAccess.AddFreeModeConfiguration(string productId, FreeModeConfiguration configuration)
+        bool IServiceAccess.AddFreeModeConfiguration(string productId, Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation.FreeModeConfiguration configuration)
         {
             // A failure is reported as a fault, never as false.
             bool addResult = false;
@@ -2203,10 +2203,10 @@ namespace Selvivik.TellMeMore.Cache.Service
         /// Gets the free mode configuration.
         /// </summary>
         /// <param name="productId">The product id.</param>
-        FreeModeConfiguration IServiceAccess.GetFreeModeConfiguration(string productId)
+        Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation.FreeModeConfiguration IServiceAccess.GetFreeModeConfiguration(string productId)
         {
             // Stays null only if the lookup returns null.
-            FreeModeConfiguration configuration = null;
+            Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation.FreeModeConfiguration configuration = null;
 
             try
             {

@@ -4,6 +4,7 @@ using System.IO.Compression;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security;
 using System.Security.Permissions;
+using Selvivik.Types;
 
 namespace Selvivik.EditorialContent.Exploitation
 {

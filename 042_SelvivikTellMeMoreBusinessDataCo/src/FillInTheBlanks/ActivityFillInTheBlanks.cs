@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using System.Xml.Serialization;
-using Selvivik.TellMeMore.BusinessData.Content.Globalization;
 using System.Runtime.Serialization;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 

@@ -1,6 +1,7 @@
 namespace Selvivik.TellMeMore.BusinessData.Content.Global
 {
     using System.Runtime.Serialization;
+    using Selvivik.TellMeMore.Types;
     using System.Collections.ObjectModel;
     using System.Diagnostics.CodeAnalysis;
 

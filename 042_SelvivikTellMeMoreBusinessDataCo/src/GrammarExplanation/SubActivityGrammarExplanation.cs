@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessData.Content.Samples;
 using System.Runtime.Serialization;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 

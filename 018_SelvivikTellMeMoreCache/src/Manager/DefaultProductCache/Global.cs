@@ -38,7 +38,7 @@ namespace Selvivik.TellMeMore.Cache.Manager.DefaultProductCache
 
                 if (configSection != null)
                 {
-                    if (configSection.CacheLocation == CacheManagementType.Local)
+                    if (configSection.CacheLocation == CacheLocation.Local)
                         _provider = (IDefaultProductCache)ProviderFactory<CacheProviderBase>.GetProvider("local");
                     else
                         _provider = (IDefaultProductCache)ProviderFactory<CacheProviderBase>.GetProvider("distant");

@@ -35,7 +35,7 @@ namespace Selvivik.TellMeMore.Cache.Manager.FreeModeConfigurationCache
 
                 if (configSection != null)
                 {
-                    if (configSection.CacheLocation == CacheManagementType.Local)
+                    if (configSection.CacheLocation == CacheLocation.Local)
                         _provider = (IFreeModeConfigurationCache)ProviderFactory<CacheProviderBase>.GetProvider("local");
                     else
                         _provider = (IFreeModeConfigurationCache)ProviderFactory<CacheProviderBase>.GetProvider("distant");

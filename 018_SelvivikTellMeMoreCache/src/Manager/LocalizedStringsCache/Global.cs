@@ -33,7 +33,7 @@ namespace Selvivik.TellMeMore.Cache.Manager.LocalizedStringsCache
 
                 if (configSection != null)
                 {
-                    if (configSection.CacheLocation == CacheManagementType.Local)
+                    if (configSection.CacheLocation == CacheLocation.Local)
                         _provider = (ILocalizedStringsCache)ProviderFactory<CacheProviderBase>.GetProvider("local");
                     else
                         _provider = (ILocalizedStringsCache)ProviderFactory<CacheProviderBase>.GetProvider("distant");

@@ -38,7 +38,7 @@ namespace Selvivik.TellMeMore.Cache.Manager.ResourceCache
                 if (configSection != null)
                 {
                     // Any location other than Local falls through to the distant provider.
-                    if (configSection.CacheLocation == CacheManagementType.Local)
+                    if (configSection.CacheLocation == CacheLocation.Local)
                         _provider = (IResourceCache)ProviderFactory<CacheProviderBase>.GetProvider("local");
                     else
                         _provider = (IResourceCache)ProviderFactory<CacheProviderBase>.GetProvider("distant");

@@ -36,7 +36,7 @@ namespace Selvivik.TellMeMore.Cache.Manager.SequencesCache
                 if (configSection != null)
                 {
                     // Any non-Local location selects the distant provider.
-                    if (configSection.CacheLocation == CacheManagementType.Local)
+                    if (configSection.CacheLocation == CacheLocation.Local)
                         _provider = (ISequencesCache)ProviderFactory<CacheProviderBase>.GetProvider("local");
                     else
                         _provider = (ISequencesCache)ProviderFactory<CacheProviderBase>.GetProvider("distant");

@@ -109,7 +109,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters
         /// </summary>
         public PupilTellMeMoreOptions()
         {
-            _speechRecognitionThreshold = RecoThreshold.Medium;
+            _speechRecognitionThreshold = RecoThreshold.Normal;
             // -1 is the constructor default and differs from the zero an unset int would hold.
             _chronometerDuration = -1;
             _writtenExpressionTolerance = 1;

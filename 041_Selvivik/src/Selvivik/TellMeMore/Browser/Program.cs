@@ -33,7 +33,7 @@ namespace Selvivik.TellMeMore.Browser
                 Application.SetCompatibleTextRenderingDefault(false);
                 // Runs only when no other copy is found and content is reachable; the form
                 // receives the same arguments, whose first entry is the language id.
-                Application.Run(new global::TellMeMoreBrowser.TellMeMoreBrowser(args));
+                Application.Run(new TellMeMoreBrowser(args));
             }
 		}
 

@@ -1,0 +1,44 @@
+using System;
+using Selvivik.EditorialContent.Exploitation;
+
+#region Selvivik.EditorialContent.Exploitation.Indexing
+namespace Selvivik.EditorialContent.Exploitation.Indexing
+{
+    /// <summary>
+    /// Cultural card of a theme.
+    /// </summary>
+    [Serializable]
+    public class CulturalCard
+    {
+        // Fields
+        private string _activityId;
+        private Sentence _title;
+
+        /// <summary>
+        /// Id of the card activity.
+        /// </summary>
+        public string ActivityId
+        {
+            get { return _activityId; }
+            set { _activityId = value; }
+        }
+
+        /// <summary>
+        /// Title.
+        /// </summary>
+        public Sentence Title
+        {
+            get { return _title; }
+            set { _title = value; }
+        }
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        public CulturalCard()
+        {
+            _activityId = string.Empty;
+        }
+    }
+}
+#endregion

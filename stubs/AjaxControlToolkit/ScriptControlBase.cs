@@ -1,0 +1,63 @@
+// Stand-in for AjaxControlToolkit.ScriptControlBase, written from its callers (008, 031, 072):
+// an ASP.NET AJAX script control whose client control is described from the attributes of the
+// derived class (see ComponentDescriber).
+using System;
+using System.Collections.Generic;
+using System.Web.UI;
+
+namespace AjaxControlToolkit
+{
+    public class ScriptControlBase : ScriptControl
+    {
+        private readonly HtmlTextWriterTag _tagKey;
+
+        protected ScriptControlBase()
+            : this(HtmlTextWriterTag.Span)
+        {
+        }
+
+        protected ScriptControlBase(HtmlTextWriterTag tag)
+        {
+            _tagKey = tag;
+        }
+
+        protected override HtmlTextWriterTag TagKey
+        {
+            get { return _tagKey; }
+        }
+
+        /// <summary>
+        /// The ScriptManager of the page; it must be there.
+        /// </summary>
+        protected ScriptManager ScriptManager
+        {
+            get
+            {
+                ScriptManager scriptManager = ScriptManager.GetCurrent(Page);
+                if (scriptManager == null)
+                {
+                    throw new InvalidOperationException(string.Format("The control with ID '{0}' requires a ScriptManager on the page.", ID));
+                }
+                return scriptManager;
+            }
+        }
+
+        protected override IEnumerable<ScriptDescriptor> GetScriptDescriptors()
+        {
+            string componentType = ComponentDescriber.GetComponentType(GetType());
+            if (componentType == null)
+            {
+                return new ScriptDescriptor[0];
+            }
+
+            ScriptControlDescriptor descriptor = new ScriptControlDescriptor(componentType, ClientID);
+            ComponentDescriber.Describe(this, descriptor);
+            return new ScriptDescriptor[] { descriptor };
+        }
+
+        protected override IEnumerable<ScriptReference> GetScriptReferences()
+        {
+            return ComponentDescriber.GetScriptReferences(GetType());
+        }
+    }
+}

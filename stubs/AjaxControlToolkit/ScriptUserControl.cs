@@ -1,0 +1,164 @@
+// Stand-in for AjaxControlToolkit.ScriptUserControl, written from its callers (047, 072, 079):
+// a user control that is also an ASP.NET AJAX script control. It renders its content inside one
+// element that carries its ClientID, and its client control is described from the attributes of
+// the derived class (see ComponentDescriber).
+using System;
+using System.Collections.Generic;
+using System.Web.UI;
+
+namespace AjaxControlToolkit
+{
+    public class ScriptUserControl : UserControl, IScriptControl, ICallbackEventHandler
+    {
+        private readonly string _tagName;
+        private readonly HtmlTextWriterTag _tagKey;
+        private readonly bool _enableClientState;
+
+        protected ScriptUserControl(HtmlTextWriterTag tag)
+        {
+            _tagKey = tag;
+        }
+
+        protected ScriptUserControl(bool enableClientState, string tag)
+        {
+            _enableClientState = enableClientState;
+            _tagName = tag;
+        }
+
+        /// <summary>
+        /// The ScriptManager of the page; it must be there.
+        /// </summary>
+        protected ScriptManager ScriptManager
+        {
+            get
+            {
+                ScriptManager scriptManager = ScriptManager.GetCurrent(Page);
+                if (scriptManager == null)
+                {
+                    throw new InvalidOperationException(string.Format("The control with ID '{0}' requires a ScriptManager on the page.", ID));
+                }
+                return scriptManager;
+            }
+        }
+
+        private string ClientStateFieldID
+        {
+            get { return ClientID + "_ClientState"; }
+        }
+
+        private string ClientStateFieldName
+        {
+            get { return UniqueID + "$ClientState"; }
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (!DesignMode)
+            {
+                ScriptManager.RegisterScriptControl(this);
+            }
+        }
+
+        /// <summary>
+        /// The outer element (id = ClientID, plus the control's Attributes), the content, and the
+        /// client-state field when it is enabled; then the client control is described.
+        /// </summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            foreach (string key in Attributes.Keys)
+            {
+                writer.AddAttribute(key, Attributes[key]);
+            }
+            if (_tagName != null)
+            {
+                writer.RenderBeginTag(_tagName);
+            }
+            else
+            {
+                writer.RenderBeginTag(_tagKey);
+            }
+
+            RenderContents(writer);
+
+            if (_enableClientState)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
+                writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientStateFieldID);
+                writer.AddAttribute(HtmlTextWriterAttribute.Name, ClientStateFieldName);
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, Page != null && Page.IsPostBack ? Page.Request.Form[ClientStateFieldName] : string.Empty);
+                writer.RenderBeginTag(HtmlTextWriterTag.Input);
+                writer.RenderEndTag();
+            }
+
+            writer.RenderEndTag();
+
+            if (!DesignMode)
+            {
+                ScriptManager.RegisterScriptDescriptors(this);
+            }
+        }
+
+        /// <summary>
+        /// The content of the control: its child controls.
+        /// </summary>
+        protected virtual void RenderContents(HtmlTextWriter writer)
+        {
+            base.Render(writer);
+        }
+
+        protected virtual IEnumerable<ScriptDescriptor> GetScriptDescriptors()
+        {
+            string componentType = ComponentDescriber.GetComponentType(GetType());
+            if (componentType == null)
+            {
+                return new ScriptDescriptor[0];
+            }
+
+            ScriptControlDescriptor descriptor = new ScriptControlDescriptor(componentType, ClientID);
+            ComponentDescriber.Describe(this, descriptor);
+            if (_enableClientState)
+            {
+                descriptor.AddProperty("ClientStateFieldID", ClientStateFieldID);
+            }
+            return new ScriptDescriptor[] { descriptor };
+        }
+
+        protected virtual IEnumerable<ScriptReference> GetScriptReferences()
+        {
+            return ComponentDescriber.GetScriptReferences(GetType());
+        }
+
+        IEnumerable<ScriptDescriptor> IScriptControl.GetScriptDescriptors()
+        {
+            return GetScriptDescriptors();
+        }
+
+        IEnumerable<ScriptReference> IScriptControl.GetScriptReferences()
+        {
+            return GetScriptReferences();
+        }
+
+        /// <summary>
+        /// A client callback aimed at this control. The base has nothing to run; derived controls
+        /// override it.
+        /// </summary>
+        protected virtual void RaiseCallbackEvent(string eventArgument)
+        {
+        }
+
+        void ICallbackEventHandler.RaiseCallbackEvent(string eventArgument)
+        {
+            RaiseCallbackEvent(eventArgument);
+        }
+
+        /// <summary>
+        /// The base produces no callback result.
+        /// </summary>
+        string ICallbackEventHandler.GetCallbackResult()
+        {
+            return string.Empty;
+        }
+    }
+}

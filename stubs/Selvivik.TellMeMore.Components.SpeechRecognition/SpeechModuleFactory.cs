@@ -1,0 +1,15 @@
+// Stand-in for Selvivik.TellMeMore.Components.SpeechRecognition.SpeechModuleFactory, written from
+// its caller in 041_Selvivik (TellMeMoreBrowser.LaunchRecognition).
+namespace Selvivik.TellMeMore.Components.SpeechRecognition
+{
+    public static class SpeechModuleFactory
+    {
+        /// <summary>
+        /// One module per recognition language (the page's RecoLanguage value).
+        /// </summary>
+        public static SpeechModule CreateSpeechModule(uint languageId)
+        {
+            return new SpeechModule(languageId);
+        }
+    }
+}
