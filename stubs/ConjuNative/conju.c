@@ -206,7 +206,7 @@ __attribute__((constructor)) static void pick_language(void) {
 }
 
 /* The last conjugation, read by the accessors. */
-typedef struct { char s[160]; int type; unsigned char sp; } El;
+typedef struct { char s[200]; int type; unsigned char sp; } El;
 static El R[13][10];
 static int RN[13], NP, INFO = I_INCONNU;
 static char BASE[160], SEP[32], TD;

@@ -21,6 +21,10 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode
         /// Plain ints, with no range or uniqueness check; an empty list is allowed.
         /// </summary>
         private Collection<int> _subActivityIndexes;
+        /// <summary>
+        /// Number of items of the activity counted in the cell.
+        /// </summary>
+        private int _numberOfItems;
 
         #endregion Fields
 
@@ -49,6 +53,17 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode
             set { _subActivityIndexes = value; }
         }
         
+        /// <summary>
+        /// Gets or sets the number of items.
+        /// </summary>
+        /// <value>The number of items.</value>
+        [DataMember]
+        public int NumberOfItems
+        {
+            get { return _numberOfItems; }
+            set { _numberOfItems = value; }
+        }
+
         #endregion Properties
 
         #region Constructor
