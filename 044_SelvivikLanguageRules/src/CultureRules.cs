@@ -416,7 +416,7 @@ namespace Selvivik.LanguageRules
 			result = result.Replace("...", "\u0085");
 
 			//Remove all duplicated punctuations except question marks and exclamation marks
-			foreach (char punctuation in _punctuation)
+			foreach (char punctuation in _punctuations)
 			{
 				if (punctuation == '!' || punctuation == '?')
 					continue;

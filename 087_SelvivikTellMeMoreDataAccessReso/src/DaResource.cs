@@ -12,7 +12,7 @@ using Selvivik.Log;
 using Selvivik.TellMeMore.Cache.Exceptions;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Resources.Types;
 using Selvivik.Types;
 using Manager = Selvivik.TellMeMore.Cache.Manager;

@@ -1,0 +1,64 @@
+using System.Globalization;
+using Selvivik.TellMeMore.Types;
+using Selvivik.Types;
+using Selvivik.Utility;
+using Xunit;
+
+namespace TellMeMore.Tests.Types
+{
+    public class TypesTests
+    {
+        [Theory]
+        [InlineData("0200000001", "0200000001", true)]
+        [InlineData("0200000001", "0200000002", false)]
+        [InlineData("", null, true)]
+        [InlineData("", "0200000001", false)]
+        [InlineData("abc", "ABC", false)]
+        public void IdsCompareByValueWithEmptyEqualToNull(string a, string b, bool equal)
+        {
+            SelvivikId id1 = new SelvivikId(a), id2 = b == null ? null : new SelvivikId(b);
+
+            Assert.Equal(equal, id1 == id2);
+            Assert.Equal(!equal, id1 != id2);
+        }
+
+        [Theory]
+        [InlineData(SerializationFormatType.Binary)]
+        [InlineData(SerializationFormatType.Soap)]
+        public void IdSurvivesASerializationRoundTrip(SerializationFormatType format)
+        {
+            var id = new SelvivikId("02000000010000000003");
+
+            object back = Serializer.Deserialize(Serializer.Serialize(id, format), format);
+
+            Assert.Equal(id, back);
+            Assert.Equal(id, Serializer.DeserializeFromBase64(Serializer.SerializeToBase64(id)));
+            Assert.Equal(id, Serializer.Clone(id));
+        }
+
+        [Fact]
+        public void EmptyStreamDeserializesToTheGivenNullValue()
+        {
+            Assert.Same(SelvivikId.Empty, Serializer.Deserialize(new System.IO.MemoryStream(), SerializationFormatType.Binary, SelvivikId.Empty));
+        }
+
+        [Theory]
+        [InlineData(1, 3, 1, 0.333, "33.3%")]
+        [InlineData(2, 3, 0, 0.67, "67%")]
+        [InlineData(1, 100000, 0, 0.01, "1%")]
+        [InlineData(99999, 100000, 0, 0.99, "99%")]
+        [InlineData(5, 4, 2, 1, "100.00%")]
+        [InlineData(0, 4, 0, 0, "0%")]
+        [InlineData(3, 0, 0, 0, "0%")]
+        public void PercentIsRoundedAndKeptOffZeroAndFullUnlessExact(int dividend, int divisor, int precision, double value, string text)
+        {
+            var format = new NumberFormatInfo { PercentPositivePattern = 1 }; // "n%", whatever the runtime's culture data
+
+            PercentView percent = MathRules.GetRoundedPercent(dividend, divisor, precision, format);
+
+            Assert.Equal(value, percent.Value, 10);
+            Assert.Equal(text, percent.Text);
+            Assert.Equal(text, string.Format(format, percent.Format, percent.Value * 100));
+        }
+    }
+}

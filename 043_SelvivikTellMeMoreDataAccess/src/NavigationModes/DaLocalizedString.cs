@@ -9,7 +9,7 @@ using Selvivik.TellMeMore.Cache.Exceptions;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 using Selvivik.TellMeMore.DataAccess.Resources;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using System.Globalization;

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Selvivik.Log;
-using Selvivik.TellMeMore.DataAccess.ComponentFactory;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;

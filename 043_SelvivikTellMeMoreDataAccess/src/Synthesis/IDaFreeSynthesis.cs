@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using Selvivik.TellMeMore.BusinessData.Administration.Solutions;
 using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
 using Selvivik.TellMeMore.DataAccess.Core;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 

@@ -5,7 +5,6 @@ using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.Log;
 using System.Data.Common;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
-using Selvivik.TellMeMore.DataAccess.Core.Exceptions.Marshal;
 using Selvivik.TellMeMore.DataAccess.Resources;
 using types = Selvivik.Types;
 using business = Selvivik.TellMeMore.BusinessData.Administration.Hosts;

@@ -1,7 +1,5 @@
 using System.Data.Common;
-using Selvivik.TellMeMore.Cache.Key;
 using Selvivik.TellMeMore.DataAccess.Core;
-using Selvivik.TellMeMore.DataAccess.Core.Cache;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 
 

@@ -10,7 +10,6 @@ using System.Collections.ObjectModel;
 
 using Selvivik.Log;
 
-using Selvivik.Paths;
 using Selvivik.Types;
 
 using Selvivik.TellMeMore.Cache;
@@ -21,12 +20,9 @@ using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 using Selvivik.TellMeMore.DataAccess.Users;
 using Selvivik.TellMeMore.DataAccess.Resources;
-using Selvivik.TellMeMore.DataAccess.Carsale;
 
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
-using Selvivik.TellMeMore.BusinessData.Administration.Clients;
 using Selvivik.TellMeMore.BusinessData.Administration.Types;
-using Selvivik.TellMeMore.BusinessData.Navigation.Products.Customizations;
 
 #endregion
 

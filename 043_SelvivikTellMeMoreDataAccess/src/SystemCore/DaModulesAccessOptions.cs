@@ -9,7 +9,6 @@ using Selvivik.Types;
 using Selvivik.TellMeMore.DataAccess.Resources;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
-using Selvivik.TellMeMore.DataAccess.Core.Resources;
 
 using Selvivik.TellMeMore.DataAccess.Users;
 

@@ -12,7 +12,6 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
     using Selvivik.Types;
 
     using Selvivik.TellMeMore.DataAccess.Users;
-    using Selvivik.TellMeMore.DataAccess.Products;
     using Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters;
 
     /// <summary>

@@ -2,7 +2,7 @@ using Selvivik.TellMeMore.BusinessData.Administration;
 using Selvivik.TellMeMore.BusinessData.Administration.Types;
 using Selvivik.TellMeMore.BusinessData.Tracking.Sessions;
 using Selvivik.TellMeMore.DataAccess.Core;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 

@@ -12,11 +12,8 @@ using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Cache;
 
 using Selvivik.TellMeMore.BusinessData.Tracking.Sessions;
-using Selvivik.TellMeMore.BusinessData.Administration.Products;
 
 using DataType = Selvivik.TellMeMore.DataAccess.Core.DataType;
-using TellMeMoreServiceConfiguration = Selvivik.TellMeMore.Paths.TellMeMoreServiceConfiguration;
-using SelvivikConfiguration = Selvivik.TellMeMore.Paths.SelvivikConfiguration;
 
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;

@@ -11,7 +11,6 @@ using Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters;
 using IDaAdministrativeGroup = Selvivik.TellMeMore.DataAccess.SystemCore.IDaAdministrativeGroup;
 using IDaClassroom = Selvivik.TellMeMore.DataAccess.SystemCore.IDaClassroom;
 using IDaClient = Selvivik.TellMeMore.DataAccess.SystemCore.IDaClient;
-using IDaCommon = Selvivik.TellMeMore.DataAccess.Core.IDaCommon;
 using IDaDataAccess = Selvivik.TellMeMore.DataAccess.Core.IDaDataAccess<Selvivik.TellMeMore.BusinessData.Administration.Hosts.Pupil>;
 using IDaDataReader = Selvivik.TellMeMore.DataAccess.Core.IDaDataReader<Selvivik.TellMeMore.BusinessData.Administration.Hosts.Pupil>;
 using IDaHost = Selvivik.TellMeMore.DataAccess.SystemCore.IDaHost;
@@ -23,7 +22,7 @@ namespace Selvivik.TellMeMore.DataAccess.Users
 	using Exceptions = Core.Exceptions;
 	using SystemCore;
 	using TellMeMore.Types;
-	using Types;
+	using Selvivik.Types;
 
 	/// <summary>
 	/// Reads and writes pupil rows in t_parameters_pupils and t_pupil_options. Actor and link rows

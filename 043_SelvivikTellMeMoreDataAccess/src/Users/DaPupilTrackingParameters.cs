@@ -7,7 +7,7 @@ using Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 using Selvivik.Types;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 
 namespace Selvivik.TellMeMore.DataAccess.Users
 {

@@ -12,7 +12,6 @@ using Selvivik.Log;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
-using Selvivik.TellMeMore.DataAccess.Core.Interfaces.UsersAndRoles;
 
 namespace Selvivik.TellMeMore.DataAccess.Users
   {

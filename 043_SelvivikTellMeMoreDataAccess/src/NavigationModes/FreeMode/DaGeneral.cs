@@ -6,13 +6,12 @@ using System.Collections.ObjectModel;
 using System.Data.Common;
 using Selvivik.Log;
 using Selvivik.Types;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Cache;
 using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
 using Selvivik.TellMeMore.BusinessData.Content.Glossary;
 using Selvivik.TellMeMore.BusinessData.Export;
-using Selvivik.TellMeMore.DataAccess.Tools;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 

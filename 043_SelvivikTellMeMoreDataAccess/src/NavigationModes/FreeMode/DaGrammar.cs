@@ -5,7 +5,6 @@ using Selvivik.Types;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
-using Selvivik.TellMeMore.DataAccess.Tools;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 

@@ -3,8 +3,6 @@ using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using System.Collections.ObjectModel;
-using Selvivik.TellMeMore.DataAccess.ComponentFactory;
-using Selvivik.TellMeMore.DataAccess.Databases;
 using System.Xml.Serialization;
 
 namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode {

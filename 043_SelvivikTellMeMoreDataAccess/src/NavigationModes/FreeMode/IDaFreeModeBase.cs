@@ -3,12 +3,8 @@ using Selvivik.Log;
 using Selvivik.TellMeMore.BusinessData.Export;
 using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
-using Selvivik.TellMeMore.DataAccess.ComponentFactory;
-using Selvivik.TellMeMore.DataAccess.Cryptography;
-using Selvivik.TellMeMore.DataAccess.Databases;
 using Selvivik.TellMeMore.DataAccess.Core;
 
-using Selvivik.TellMeMore.Paths.Versionning;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using System.Xml.Serialization;

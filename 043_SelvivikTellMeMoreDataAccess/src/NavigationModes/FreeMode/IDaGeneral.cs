@@ -3,11 +3,8 @@ using Selvivik.Log;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.DataAccess.ComponentFactory;
 using Selvivik.Types;
 using System.Data.Common;
-using Selvivik.TellMeMore.DataAccess.Databases;
-using Selvivik.TellMeMore.Paths.Versionning;
 
 namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
 {

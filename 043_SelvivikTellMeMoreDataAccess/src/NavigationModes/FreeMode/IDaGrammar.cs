@@ -3,13 +3,10 @@ using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using System.Collections.ObjectModel;
-using Selvivik.TellMeMore.DataAccess.ComponentFactory;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
-using Selvivik.TellMeMore.DataAccess.Databases;
 using System.Xml.Serialization;
 using Selvivik.TellMeMore.DataAccess.Resources;
 using Selvivik.TellMeMore.BusinessData.Export;
-using Selvivik.TellMeMore.BusinessData.Content.Activity;
 
 namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode {
     /// <summary>

@@ -1,11 +1,9 @@
 using System.Collections.ObjectModel;
-using Selvivik.TellMeMore.DataAccess.ComponentFactory;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
-using Selvivik.TellMeMore.DataAccess.Databases;
 using System.Xml.Serialization;
 using Selvivik.TellMeMore.DataAccess.Resources;
 using Selvivik.TellMeMore.BusinessData.Export;

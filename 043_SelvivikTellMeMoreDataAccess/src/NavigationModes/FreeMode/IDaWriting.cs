@@ -2,10 +2,8 @@ using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.Types;
 using System.Collections.ObjectModel;
-using Selvivik.TellMeMore.DataAccess.ComponentFactory;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
-using Selvivik.TellMeMore.DataAccess.Databases;
 using System.Xml.Serialization;
 using Selvivik.TellMeMore.DataAccess.Resources;
 

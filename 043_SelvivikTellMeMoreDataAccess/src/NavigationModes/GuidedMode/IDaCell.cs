@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using Selvivik.Log;
 using Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation;
-using Selvivik.TellMeMore.DataAccess.ComponentFactory;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Resources;
 using Selvivik.Types;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
-using Selvivik.TellMeMore.BusinessData.Content.Disciplines;
-using Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation.Sequences;
 using Selvivik.TellMeMore.BusinessData.Tracking;
 using Selvivik.TellMeMore.BusinessData.Tracking.Views;
 using Selvivik.TellMeMore.DataAccess.Core;

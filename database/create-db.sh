@@ -1,0 +1,38 @@
+#!/bin/sh
+# Creates the MariaDB database "tellmemore" used by the site (DatabaseType=MySql) and loads schema.sql.
+# Run as root on a Debian machine: installs mariadb-server if missing, starts it on 127.0.0.1,
+# drops and recreates the database "tellmemore" (no other database is touched), creates the user
+# tellmemore/tellmemore for localhost and 127.0.0.1, and loads the tables and reference rows.
+set -e
+DIR=$(cd "$(dirname "$0")" && pwd)
+
+if ! command -v mysqld >/dev/null 2>&1 && ! command -v mariadbd >/dev/null 2>&1; then
+    apt-get update
+    DEBIAN_FRONTEND=noninteractive apt-get install -y mariadb-server
+fi
+
+if ! mysqladmin ping >/dev/null 2>&1; then
+    mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
+    if ! service mariadb start >/dev/null 2>&1; then
+        mysqld_safe --bind-address=127.0.0.1 >/dev/null 2>&1 &
+    fi
+    i=0
+    until mysqladmin ping >/dev/null 2>&1; do
+        i=$((i + 1))
+        [ "$i" -gt 60 ] && { echo "MariaDB did not start" >&2; exit 1; }
+        sleep 1
+    done
+fi
+
+mysql <<SQL
+DROP DATABASE IF EXISTS tellmemore;
+CREATE DATABASE tellmemore CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
+CREATE USER IF NOT EXISTS 'tellmemore'@'localhost' IDENTIFIED BY 'tellmemore';
+CREATE USER IF NOT EXISTS 'tellmemore'@'127.0.0.1' IDENTIFIED BY 'tellmemore';
+GRANT ALL PRIVILEGES ON tellmemore.* TO 'tellmemore'@'localhost';
+GRANT ALL PRIVILEGES ON tellmemore.* TO 'tellmemore'@'127.0.0.1';
+FLUSH PRIVILEGES;
+SQL
+
+mysql tellmemore < "$DIR/schema.sql"
+echo "Database tellmemore loaded from $DIR/schema.sql"
