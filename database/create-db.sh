@@ -11,7 +11,14 @@ if ! command -v mysqld >/dev/null 2>&1 && ! command -v mariadbd >/dev/null 2>&1;
     DEBIAN_FRONTEND=noninteractive apt-get install -y mariadb-server
 fi
 
-if ! mysqladmin ping >/dev/null 2>&1; then
+# The SQL writes some table aliases in another case than it declares them; MariaDB accepts that only
+# with lower_case_table_names=1 (all table names here are lower case already).
+CNF=/etc/mysql/mariadb.conf.d/60-tellmemore.cnf
+[ -d /etc/mysql/mariadb.conf.d ] || CNF=/etc/mysql/conf.d/60-tellmemore.cnf
+mkdir -p "$(dirname "$CNF")"
+printf '[mysqld]\nlower_case_table_names = 1\n' > "$CNF"
+
+start_server() {
     mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
     if ! service mariadb start >/dev/null 2>&1; then
         mysqld_safe --bind-address=127.0.0.1 >/dev/null 2>&1 &
@@ -22,6 +29,20 @@ if ! mysqladmin ping >/dev/null 2>&1; then
         [ "$i" -gt 60 ] && { echo "MariaDB did not start" >&2; exit 1; }
         sleep 1
     done
+}
+
+if mysqladmin ping >/dev/null 2>&1; then
+    if [ "$(mysql -Nse 'SELECT @@lower_case_table_names')" != "1" ]; then
+        # restart once so that the setting above takes effect
+        service mariadb stop >/dev/null 2>&1 || mysqladmin shutdown
+        i=0
+        while mysqladmin ping >/dev/null 2>&1; do
+            i=$((i + 1)); [ "$i" -gt 60 ] && { echo "MariaDB did not stop" >&2; exit 1; }; sleep 1
+        done
+        start_server
+    fi
+else
+    start_server
 fi
 
 mysql <<SQL

@@ -7,7 +7,7 @@
  * Contract as the callers use it: modes and tenses are asked for and conjugated by position (the mode's
  * position in the mode list, the tense's position within its mode); the *Enums lists give the ConjuMode and
  * ConjuTime ids. Conjugue keeps its result for the person/form/element accessors (one form per person).
- * flag bit 2 asks for the personal pronouns; voix is not used (active voice). Lists and the language name
+ * (flag & 2) asks for the personal pronouns; voix is not used (active voice). Lists and the language name
  * are written as UTF-8 (LPStr under Mono), verbs and element text travel as UTF-16 (LPWStr). */
 #include <stdint.h>
 #include <stdio.h>
