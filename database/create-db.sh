@@ -11,12 +11,19 @@ if ! command -v mysqld >/dev/null 2>&1 && ! command -v mariadbd >/dev/null 2>&1;
     DEBIAN_FRONTEND=noninteractive apt-get install -y mariadb-server
 fi
 
-# The SQL writes some table aliases in another case than it declares them; MariaDB accepts that only
-# with lower_case_table_names=1 (all table names here are lower case already).
+# Server settings: on 127.0.0.1 only. The SQL writes some table aliases in another case than it
+# declares them; MariaDB accepts that only with lower_case_table_names=1 (all table names here are lower
+# case already). MySql.Data 6.9.12 needs collation ids in SHOW COLLATION and no notes on the connection
+# (it cannot read the utf8mb3 columns of SHOW WARNINGS).
 CNF=/etc/mysql/mariadb.conf.d/60-tellmemore.cnf
 [ -d /etc/mysql/mariadb.conf.d ] || CNF=/etc/mysql/conf.d/60-tellmemore.cnf
 mkdir -p "$(dirname "$CNF")"
-printf '[mysqld]\nlower_case_table_names = 1\n' > "$CNF"
+WANT=$(printf "[mysqld]\nbind-address = 127.0.0.1\nlower_case_table_names = 1\nold_mode = UTF8_IS_UTF8MB3,NO_NULL_COLLATION_IDS\ninit_connect = 'SET SESSION sql_notes = 0'")
+CHANGED=0
+if [ "$(cat "$CNF" 2>/dev/null)" != "$WANT" ]; then
+    echo "$WANT" > "$CNF"
+    CHANGED=1
+fi
 
 start_server() {
     mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
@@ -32,8 +39,8 @@ start_server() {
 }
 
 if mysqladmin ping >/dev/null 2>&1; then
-    if [ "$(mysql -Nse 'SELECT @@lower_case_table_names')" != "1" ]; then
-        # restart once so that the setting above takes effect
+    if [ "$CHANGED" = 1 ]; then
+        # restart once so that the settings above take effect
         service mariadb stop >/dev/null 2>&1 || mysqladmin shutdown
         i=0
         while mysqladmin ping >/dev/null 2>&1; do

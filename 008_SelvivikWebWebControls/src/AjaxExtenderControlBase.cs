@@ -3,7 +3,6 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Selvivik.Web.Wrapper;
 
 using AjaxControlToolkit;
 

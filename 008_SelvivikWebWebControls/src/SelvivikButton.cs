@@ -7,7 +7,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Selvivik.Types;
-using HtmlTemplateResourceAttribute=Selvivik.Web.WebControls.HtmlTemplateResourceAttribute;
+using HtmlTemplateResourceAttribute=Selvivik.Web.HtmlTemplateResourceAttribute;
 
 namespace Selvivik.Web.WebControls
 {

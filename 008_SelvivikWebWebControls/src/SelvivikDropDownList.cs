@@ -115,7 +115,7 @@ namespace Selvivik.Web.WebControls
                 return;
             }
 
-            if (ViewMode == ViewMode.View) 
+            if (ViewMode == ViewMode.Browse) 
             {
                 System.Web.UI.WebControls.Label _viewMode = new System.Web.UI.WebControls.Label();
                 _viewMode.ID = this.UniqueID;

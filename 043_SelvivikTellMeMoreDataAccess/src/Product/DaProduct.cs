@@ -863,59 +863,59 @@ namespace Selvivik.TellMeMore.DataAccess.Product
             if (fileName.StartsWith("EQ_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "EQ_".Length;
-                documentTypeResult = DocumentationType.EqReference;
+                documentTypeResult = DocumentationType.CouncilOfEuropeEquivalences;
             }
             else if (fileName.StartsWith("CRED_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "CRED_".Length;
-                documentTypeResult = DocumentationType.Cred;
+                documentTypeResult = DocumentationType.Credits;
             }
             else if (fileName.StartsWith("WR_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "WR_".Length;
-                documentTypeResult = DocumentationType.WrReference;
+                documentTypeResult = DocumentationType.Guarantee;
             }
             else if (fileName.StartsWith("PDA_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "PDA_".Length;
-                documentTypeResult = DocumentationType.Pda;
+                documentTypeResult = DocumentationType.HelpOnPdaExport;
             }
             else if (fileName.StartsWith("RECO_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "RECO_".Length;
-                documentTypeResult = DocumentationType.RecoReference;
+                documentTypeResult = DocumentationType.HelpOnSpeechRecognition;
             }
             else if (fileName.StartsWith("KEY_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "KEY_".Length;
-                documentTypeResult = DocumentationType.KeyReference;
+                documentTypeResult = DocumentationType.HowToGetMyActivationKey;
             }
             else if (fileName.StartsWith("ML_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "ML_".Length;
-                documentTypeResult = DocumentationType.MlReference;
+                documentTypeResult = DocumentationType.LegalInformation;
             }
             else if (fileName.StartsWith("QSG_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "QSG_".Length;
-                documentTypeResult = DocumentationType.Reference;
+                documentTypeResult = DocumentationType.QuickStartGuide;
             }
             else if (fileName.StartsWith("LC_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "LC_".Length;
                 // Both LC_ and LCG_ prefixes map to the same documentation type, so they share one
                 // entry per culture.
-                documentTypeResult = DocumentationType.LcReference;
+                documentTypeResult = DocumentationType.EndUserLicenseAgreement;
             }
             else if (fileName.StartsWith("LCG_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "LCG_".Length;
-                documentTypeResult = DocumentationType.LcReference;
+                documentTypeResult = DocumentationType.EndUserLicenseAgreement;
             }
             else if (fileName.StartsWith("QM_", StringComparison.OrdinalIgnoreCase))
             {
                 cultureNameStart = "QM_".Length;
-                documentTypeResult = DocumentationType.QmReference;
+                documentTypeResult = DocumentationType.RegistrationForm;
             }
 
             if (cultureNameStart >= 0)
@@ -933,7 +933,7 @@ namespace Selvivik.TellMeMore.DataAccess.Product
                 {
                     case ".SWF":
                     case ".EXE":
-                        documentTypeResult = DocumentationType.Application;
+                        documentTypeResult = DocumentationType.GuidedTour;
                         cultureCode = fileInfo.Name.Substring(0, cultureNameLength);
                         break;
                 }
@@ -1455,10 +1455,10 @@ namespace Selvivik.TellMeMore.DataAccess.Product
                                 switch (currentDocType)
                                 {
                                     //Some product documentation must use the full local path, the others the url.
-                                    case DocumentationType.Cred:
-                                    case DocumentationType.WrReference:
-                                    case DocumentationType.MlReference:
-                                    case DocumentationType.LcReference:
+                                    case DocumentationType.Credits:
+                                    case DocumentationType.Guarantee:
+                                    case DocumentationType.LegalInformation:
+                                    case DocumentationType.EndUserLicenseAgreement:
                                         // These types get the local file system path built from
                                         // Paths.ProductInformation(true) with backslash
                                         // separators; every other type gets the form from

@@ -341,16 +341,16 @@ namespace Selvivik.TellMeMore.DataAccess.Synthesis
 
             switch (DatabaseType)
             {
-                case DataType.SelvivikDatabaseType.SQL_CE:
+                case Core.DataType.SelvivikDatabaseType.SqlCE:
                     return SELECT_SYNTHESIS_PAGING_SQLCE;
 
-                case DataType.SelvivikDatabaseType.MYSQL:
+                case Core.DataType.SelvivikDatabaseType.MySql:
                     // The placeholders are filled by plain text replacement, not by parameters, so
                     // the strings from Paging are written straight into the SQL; they must hold
                     // only the digits of a row position.
                     return SELECT_SYNTHESIS_PAGING_MYSQL.Replace("[Start]", pagingData.StartSqlItem).Replace("[End]", pagingData.EndSqlItem);
 
-                case DataType.SelvivikDatabaseType.SQL2005:
+                case Core.DataType.SelvivikDatabaseType.SqlServer:
                     return SELECT_SYNTHESIS_PAGING_SQL_SERVER.Replace("[Start]", pagingData.StartSqlItem).Replace("[End]", pagingData.EndSqlItem);
                 // Any other engine gets a null query text, and DefineQuery then receives null.
                 default:

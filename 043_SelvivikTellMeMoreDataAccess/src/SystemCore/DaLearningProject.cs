@@ -285,7 +285,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         private static String InsertQuery()
         {
             // Insert is specific to MySQL
-            if (DatabaseType == Core.DataType.SelvivikDatabaseType.MySQL)
+            if (DatabaseType == Core.DataType.SelvivikDatabaseType.MySql)
             {
                 return INSERT_MYSQL;
             }
@@ -380,7 +380,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
             // parentheses.
             switch (DatabaseType)
             {
-                case Core.DataType.SelvivikDatabaseType.MySQL:
+                case Core.DataType.SelvivikDatabaseType.MySql:
                     query += " LIMIT " + topElements;
                     break;
                 case Core.DataType.SelvivikDatabaseType.SqlServer:
@@ -390,7 +390,6 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
                     // replace silently finds nothing and no limit is applied on this engine.
                     query = query.Replace("SELECT LPPL.learning_levelID", "SELECT TOP (" + topElements + ") LPPL.learning_levelID");
                     break;
-                case Core.DataType.SelvivikDatabaseType.Access:
                 default:
                     query = query.Replace("SELECT LPPL.learning_levelID", "SELECT TOP " + topElements + " LPPL.learning_levelID");
                     break;

@@ -150,11 +150,11 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
             {
                 // The SQL CE text has no row bounds, so paging for that database has to come from
                 // ExecuteDataView(cmd, pageNumber, pageSize).
-                case DataType.SelvivikDatabaseType.Sqce:
+                case Core.DataType.SelvivikDatabaseType.SqlCE:
                     return SELECT_TRACKING_NOTION_TYPE_PAGINATED_SQLCE;
-                case DataType.SelvivikDatabaseType.MySql:
+                case Core.DataType.SelvivikDatabaseType.MySql:
                     return SELECT_TRACKING_NOTION_TYPE_PAGINATED_MYSQL.Replace("[Start]", paging.StartSqlItem).Replace("[End]", paging.EndSqlItem);
-                case DataType.SelvivikDatabaseType.Sqlsrv:
+                case Core.DataType.SelvivikDatabaseType.SqlServer:
                     return SELECT_TRACKING_NOTION_TYPE_PAGINATED_SQLSERVER.Replace("[Start]", paging.StartSqlItem).Replace("[End]", paging.EndSqlItem);
                 // An unknown database type yields a null query text.
                 default:

@@ -437,11 +437,11 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
         {
             switch (DatabaseType)
             {
-                case DataType.SelvivikDatabaseType.MySQL:
+                case Core.DataType.SelvivikDatabaseType.MySql:
                     return SELECT_LAST_DISCIPLINE_MYSQL;
-                case DataType.SelvivikDatabaseType.SqlCe35:
+                case Core.DataType.SelvivikDatabaseType.SqlCE:
                     return SELECT_LAST_DISCIPLINE_SQLCE;
-                case DataType.SelvivikDatabaseType.Sql2005:
+                case Core.DataType.SelvivikDatabaseType.SqlServer:
                     return SELECT_LAST_DISCIPLINE;
                 default:
                     return SELECT_LAST_DISCIPLINE;

@@ -342,7 +342,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode
         /// <returns>The inserted learning path in the learning project Query</returns>
         private static string InsertLearningPathToLearningProjectQuery()
         {
-            return DatabaseType == DataType.SelvivikDatabaseType.MYSQL ?
+            return DatabaseType == Core.DataType.SelvivikDatabaseType.MySql ?
                  INSERT_LEARNING_PATH_TO_LEARNING_PROJECT_MYSQL : INSERT_LEARNING_PATH_TO_LEARNING_PROJECT;
         }
 
@@ -1095,7 +1095,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode
         private bool ManageTransaction()
         {
             // An unknown database type never reuses the transaction.
-            if (DatabaseType == DataType.SelvivikDatabaseType.UNKNOWN)
+            if (DatabaseType == Core.DataType.SelvivikDatabaseType.NotSet)
             {
                 return false;
             }

@@ -114,11 +114,11 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode
             }
             // Each database type gets its own row limit. MySQL takes a trailing LIMIT clause. The
             // others have the select head rewritten into a TOP clause.
-            if (DatabaseType == SelvivikDatabaseType.MySQL)
+            if (DatabaseType == SelvivikDatabaseType.MySql)
             {
                 selectQuery += " LIMIT " + selectTop;
             }
-            else if (DatabaseType == SelvivikDatabaseType.SQLServerCe)
+            else if (DatabaseType == SelvivikDatabaseType.SqlCE)
             {
                 // SQL Server does not know the LIMIT option ...
                 selectQuery = selectQuery.Replace("SELECT SEQUENCES.itemID", "SELECT TOP (" + selectTop + ") SEQUENCES.itemID");
