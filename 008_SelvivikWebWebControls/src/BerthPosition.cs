@@ -7,6 +7,6 @@ namespace Selvivik.Web.WebControls
     [Serializable]
     public enum BerthPosition
     {
-        LeftBottom, RightTop, LeftTop, RightBottom
+        LeftBottom, RightTop, LeftTop, RightBottom, Left, Below, AboveRightAlign, Bottom
     }
 }

@@ -8,6 +8,6 @@ namespace Selvivik.Web.WebControls
         /// <summary>
         /// Embedded is zero and therefore the default.
         /// </summary>
-        Embedded, Floating
+        Embedded, Floating, Anchored, Small, Static, Horinzontal, InputWithReferences, Three_Rows
     }
 }

@@ -385,8 +385,13 @@ namespace Selvivik.Web.WebControls
         /// </summary>
         protected void AppendStylingAttributes()
         {
-            // Default mode leaves ButtonCssClass and Attributes untouched.
-            if (StyleMode == SelvivikButtonStyle.Default)
+            // Default mode, and the modes whose look comes from css alone, leave ButtonCssClass and
+            // Attributes untouched.
+            if (StyleMode == SelvivikButtonStyle.Default
+                || StyleMode == SelvivikButtonStyle.Validation
+                || StyleMode == SelvivikButtonStyle.Legacy
+                || StyleMode == SelvivikButtonStyle.link
+                || StyleMode == SelvivikButtonStyle.Icon_text)
                 return;
 
             if (StyleMode == SelvivikButtonStyle.AutoStyle)

@@ -16,6 +16,21 @@ namespace Selvivik.Web.WebControls
         Default,
         CustomStyle,
         AutoStyle,
-        AutoLinkStyle
+        AutoLinkStyle,
+        /// <summary>
+        /// Push button, menu button and caller-provided looks: the four state css classes are given
+        /// by the caller, as in CustomStyle.
+        /// </summary>
+        Pushbutton,
+        Menu,
+        CssClassProvidedStyle,
+        /// <summary>
+        /// Validation, legacy, link and icon-with-text buttons: like Default, no style scheme is
+        /// applied and the look comes from the css classes set through SetCssClass/SetActive.
+        /// </summary>
+        Validation,
+        Legacy,
+        link,
+        Icon_text
     }
 }

@@ -753,8 +753,8 @@ namespace Selvivik.TellMeMore.DataAccess.Export
                         item = null;
                         if (i == 0)
                         {
-                            // ExportType.Select is fixed here and is not read from the row.
-                            process = new Process(ExportType.Select, processId);
+                            // The export type is not stored, so the default type CdAudio is used.
+                            process = new Process(ExportType.CdAudio, processId);
                             process.EndDate = TransformToValidDateFormat(row["end_date"]);
                             process.StartDate = TransformToValidDateFormat(row["creation_date"]);
                             process.StateOfProcess = StringToEnum<ProcessState>(row["export_process_stateID"].ToString(), true);

@@ -40,8 +40,47 @@ namespace Selvivik.TellMeMore.Security
 		TranslationCulture,
 		ConnectionSessionId,
 		/// <summary>
-		/// Last member. A new key added after this one leaves all existing values unchanged.
+		/// A new key added after this one leaves all existing values unchanged.
 		/// </summary>
-		LicenseKey
+		LicenseKey,
+		// Keys read and written by the web pages and controls.
+		DataLanguageId,
+		SelectedDiscipline,
+		DisciplineId,
+		Discipline,
+		CURRENT_DISCIPLINE_ID,
+		CURRENT_LEARNING_LANGUAGE,
+		CurrentDiscipline,
+		CurrentDisciplineType,
+		CurrentDisciplineSession,
+		CurrentDisciplineData,
+		InitialDisciplineId,
+		TmmDisciplineId,
+		FreeModeDisciplineId,
+		ListeningWorkshopDisciplineId,
+		UserDisciplineSelect,
+		LearningLanguage,
+		Learning,
+		Library,
+		Export,
+		ActiveSession,
+		ProductId,
+		ProductVersionId,
+		ProductClient,
+		ReservedActorType,
+		ReservedPageNeedActivationByLevel,
+		TempLicenceNumber,
+		INTERNATIONAL_LICENSE_NUMBER,
+		RetrievalActivationKeyLicenseNumber,
+		ActivationKeyCatchProcessStarted,
+		LevelActivation,
+		Theme,
+		Culture,
+		EntryCulture,
+		ActorVisualTheme,
+		ActorInterfaceLanguage,
+		Profile,
+		Pupil,
+		UserId
 	}
 }

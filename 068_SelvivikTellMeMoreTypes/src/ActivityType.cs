@@ -102,6 +102,15 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		Map = 49,
 		[EnumMember]
-		MixedWordsText = 50
+		MixedWordsText = 50,
+		// Game activities and the empty cell type, read by DataAccess (DaActivity, DaSequence).
+		[EnumMember]
+		FunShow = 51,
+		[EnumMember]
+		SongMatch = 52,
+		[EnumMember]
+		GrammarRocket = 53,
+		[EnumMember]
+		Nop = 54
 	}
 }

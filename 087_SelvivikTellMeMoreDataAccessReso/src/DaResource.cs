@@ -124,7 +124,7 @@ namespace Selvivik.TellMeMore.DataAccess.Resources {
 			    }
 
 			    LogDAFactory.Current.Debug("The resource doesn't exists for language " + languageId + " and name " + resourceName);
-			    string websitePath = Selvivik.TellMeMore.Paths.Paths.WebSite(true);
+			    string websitePath = Selvivik.TellMeMore.Paths.WebSite(true);
 			    // For example, website "C:\Site\", ResourcesPath "Res\" and language "fr-FR" give
 			    // "C:\Site\Res\fr-FR\Global.xml".
 			    string filename = String.Format(CultureInfo.InvariantCulture, "{0}{1}{2}\\{3}.xml", websitePath, ConfigurationManager.AppSettings["ResourcesPath"], languageId, CustomerName);
@@ -174,7 +174,7 @@ namespace Selvivik.TellMeMore.DataAccess.Resources {
 				if (
 				    String.IsNullOrEmpty(resourceName) && !Manager.Resource.ResourceIdsCacheExists()) {
 					LogDAFactory.Current.Debug("The ResourceIds Cache needs to be built");
-                    string websitePath = Selvivik.TellMeMore.Paths.Paths.WebSite(true);
+                    string websitePath = Selvivik.TellMeMore.Paths.WebSite(true);
                     // The id map comes from a single global.xml directly under ResourcesPath, not
                     // from a per-language folder. The languageId argument is not referenced by the
                     // format string.

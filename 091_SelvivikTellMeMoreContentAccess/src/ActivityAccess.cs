@@ -1,7 +1,7 @@
 using Selvivik.TellMeMore.BusinessData.Export;
 using Selvivik.TellMeMore.Cache.Manager;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.Types;
 
 namespace Selvivik.TellMeMore.ContentAccess

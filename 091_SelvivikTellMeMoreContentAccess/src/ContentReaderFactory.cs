@@ -7,7 +7,6 @@ using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.ContentAccess.Activities;
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
-using Selvivik.TellMeMore.BusinessData.Content.Cultural;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;
 using Selvivik.TellMeMore.DataAccess;
 using Core = Selvivik.TellMeMore.ContentAccess.Core;

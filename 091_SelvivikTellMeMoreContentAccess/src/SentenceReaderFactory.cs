@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using Selvivik.Types;
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
-using Selvivik.TellMeMore.BusinessData.Content.Lexicon;
 using Selvivik.TellMeMore.ContentAccess.Activities;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;

@@ -9,7 +9,7 @@ using Selvivik.TellMeMore.Cache.Exceptions;
 using Selvivik.Types;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;
 using Selvivik.TellMeMore.Internationalization;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using AIBase = Selvivik.EditorialContent.Exploitation.AIBase;
 using AIPhoneticPoint = Selvivik.EditorialContent.Exploitation.AIPhoneticPoint;
 using ContentDeserializationException = Selvivik.EditorialContent.Exploitation.ContentDeserializationException;

@@ -22,7 +22,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 		/// Builds the maps business object, passing every argument through unchanged.
 		/// </summary>
 		protected override BoActivity<ActivityMaps, SubActivityMaps> ConstructBoActivity
-			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, ContentAccess.IActivityReader activityReader)
+			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, BusinessData.Content.ContentAccess.IActivityReader activityReader)
 		{
 			return new BoActivityMaps(activityId, activityParameters, presentationActivityBehavior, businessActivityBehavior, translationLanguage, activityReader);
 		}

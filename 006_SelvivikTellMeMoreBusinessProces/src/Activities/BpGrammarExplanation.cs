@@ -6,7 +6,6 @@ using Selvivik.TellMeMore.BusinessException;
 using Selvivik.TellMeMore.BusinessObjects.Activities;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
-using PostSharp.Laos;
 
 namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 {
@@ -28,7 +27,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 		/// passed through unchanged.
 		/// </summary>
 		protected override BoActivity<ActivityGrammarExplanation, SubActivityGrammarExplanation> ConstructBoActivity
-			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, ContentAccess.IActivityReader activityReader)
+			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, BusinessData.Content.ContentAccess.IActivityReader activityReader)
 		{
 			return new BoActivityGrammarExplanation(activityId, activityParameters, presentationActivityBehavior, businessActivityBehavior, translationLanguage, activityReader);
 		}

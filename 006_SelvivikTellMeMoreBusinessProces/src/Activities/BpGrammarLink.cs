@@ -23,7 +23,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 		/// Builds the grammar link business object, passing every argument through unchanged.
 		/// </summary>
 		protected override BoActivity<ActivityGrammarLink, SubActivityGrammarLink> ConstructBoActivity
-			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, ContentAccess.IActivityReader activityReader)
+			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, BusinessData.Content.ContentAccess.IActivityReader activityReader)
 		{
 			return new BoActivityGrammarLink(activityId, activityParameters, presentationActivityBehavior, businessActivityBehavior, translationLanguage, activityReader);
 		}

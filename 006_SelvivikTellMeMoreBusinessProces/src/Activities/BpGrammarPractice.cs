@@ -23,7 +23,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 		/// Builds the grammar practice business object, passing every argument through unchanged.
 		/// </summary>
 		protected override BoActivity<ActivityGrammarPractice, SubActivityGrammarPractice> ConstructBoActivity
-			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, ContentAccess.IActivityReader activityReader)
+			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, BusinessData.Content.ContentAccess.IActivityReader activityReader)
 		{
 			return new BoActivityGrammarPractice(activityId, activityParameters, presentationActivityBehavior, businessActivityBehavior, translationLanguage, activityReader);
 		}

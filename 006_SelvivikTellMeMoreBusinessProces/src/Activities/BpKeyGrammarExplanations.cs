@@ -24,7 +24,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 		/// unchanged.
 		/// </summary>
 		protected override BoActivity<ActivityKeyGrammarExplanations, SubActivityGrammarExplanation> ConstructBoActivity
-			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, ContentAccess.IActivityReader activityReader)
+			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, BusinessData.Content.ContentAccess.IActivityReader activityReader)
 		{
 			return new BoActivityKeyGrammarExplanations(activityId, activityParameters, presentationActivityBehavior, businessActivityBehavior, translationLanguage, activityReader);
 		}

@@ -24,7 +24,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 		/// through unchanged.
 		/// </summary>
 		protected override BoActivity<ActivityMediumWordAssociationWithReco, SubActivityMediumWordAssociationWithReco> ConstructBoActivity(SelvivikId activityId, ActivityParameters activityParameters,
-			PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, ContentAccess.IActivityReader activityReader)
+			PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, BusinessData.Content.ContentAccess.IActivityReader activityReader)
 		{
 			return new BoActivityMediumWordAssociationWithReco(activityId, activityParameters, presentationActivityBehavior, businessActivityBehavior, translationLanguage, activityReader);
 		}

@@ -23,7 +23,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 		/// Builds the audio diffusion business object, passing every argument through unchanged.
 		/// </summary>
 		protected override BoActivity<ActivityMixedWordsAudioDiffusion, SubActivityMixedWordsAudioDiffusion> ConstructBoActivity
-			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, ContentAccess.IActivityReader activityReader)
+			(SelvivikId activityId, ActivityParameters activityParameters, PresentationActivityBehaviorDictionary presentationActivityBehavior, BusinessActivityBehaviorDictionary businessActivityBehavior, Collection<string> translationLanguage, BusinessData.Content.ContentAccess.IActivityReader activityReader)
 		{
 			return new BoActivityMixedWordsAudioDiffusion(activityId, activityParameters, presentationActivityBehavior, businessActivityBehavior, translationLanguage, activityReader);
 		}

@@ -6,7 +6,6 @@ using Selvivik.TellMeMore.BusinessObjects.Organization;
 using Selvivik.Types;
 using System.Security.Permissions;
 using System.Collections.ObjectModel;
-using PostSharp.Laos;
 using Selvivik.Tracing;
 using Selvivik.TellMeMore.BusinessExceptions;
 using System;

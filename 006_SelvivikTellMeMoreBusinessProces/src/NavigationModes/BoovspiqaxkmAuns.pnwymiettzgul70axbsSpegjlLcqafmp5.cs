@@ -3,7 +3,6 @@ using Selvivik.TellMeMore.BusinessObjects.Tracking;
 using Selvivik.TellMeMore.BusinessData.Navigation.Context;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using System.Security.Permissions;
-using PostSharp.Laos;
 using Selvivik.Types;
 using StringResources = Selvivik.TellMeMore.Internationalization.BusinessExceptions.StringResources;
 

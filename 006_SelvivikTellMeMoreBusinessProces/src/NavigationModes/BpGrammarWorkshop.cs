@@ -8,8 +8,6 @@ using Selvivik.TellMeMore.Internationalization;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using Selvivik.Types.Core;
-using PostSharp.Extensibility;
-using PostSharp.Laos;
 using System.Collections.ObjectModel;
 using Selvivik.Tracing;
 using System;

@@ -9,7 +9,6 @@ using Selvivik.TellMeMore.BusinessData.Administration.Solutions;
 using Selvivik.TellMeMore.BusinessData.Navigation.Synthesis;
 using Selvivik.TellMeMore.BusinessData.Navigation.Context;
 using Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode;
-using PostSharp.Laos;
 
 namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
 {

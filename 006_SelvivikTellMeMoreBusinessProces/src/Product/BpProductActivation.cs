@@ -2,13 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 
-using PostSharp.Laos;
-
-using Selvivik.TellMeMore.BusinessAspect.Caching;
-using Selvivik.TellMeMore.BusinessAspect.Cls;
-using Selvivik.TellMeMore.BusinessAspect.ExceptionHandling.OnExceptionTypeException;
 using Selvivik.TellMeMore.BusinessAspect.ExceptionHandling.WrapException;
-using Selvivik.TellMeMore.BusinessAspect.Tracing;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.BusinessData.Administration.Solutions;
 using Selvivik.TellMeMore.BusinessExceptions;
@@ -56,7 +50,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// <param name="emailAddress">The email address.</param>
         /// <returns>The result of the activation.</returns>
         /// <exception cref="MalformedEmailAddressException">The email address is malformed.</exception>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public string ActivateLevels(string licenseNumber, Collection<SelvivikId> levels, string interfaceLanguage, string emailAddress)
         {
             // Validation runs before any settings or level lookup, so a malformed address fails
@@ -99,7 +93,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// <returns>
         /// 	<c>true</c> if the product has already been activated; otherwise, <c>false</c>.
         /// </returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public bool AlreadyActivated()
         {
             // Settings are read with the fixed culture "en-US" because only the content version is
@@ -115,7 +109,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// </summary>
         /// <param name="licenseNumber">The license number.</param>
         /// <returns>True if the licenese number has already been activated, else false.</returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public bool CheckIfLicenseKeyHasAlreadyBeenActivated(string licenseNumber)
         {
             // Only this check, among the license checks, needs the server URL in addition to the
@@ -134,7 +128,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// </summary>
         /// <param name="licenseNumber">The license number.</param>
         /// <returns>True if the license is a valid one.</returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public bool CheckLicenseNumber(string licenseNumber)
         {
             // The content version selects which product version the license number is validated
@@ -150,7 +144,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// </summary>
         /// <param name="activationKey">The activation key.</param>
         /// <returns>True if the activation key is a valid one.</returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public bool CheckActivationKey(string activationKey)
         {
             // As with license numbers, activation keys are checked against the current content
@@ -166,7 +160,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// </summary>
         /// <param name="interfaceLanguage">The interface language.</param>
         /// <returns>List of activated levels</returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public Collection<Level> GetActivatedLevels(string interfaceLanguage)
         {
             // The interface language is not used to read settings here; it is only passed on for
@@ -184,7 +178,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// </summary>
         /// <param name="licenseNumber">The license number.</param>
         /// <returns>Number of levels to be activated for the given license number</returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public int GetNumberOfLevelsToActivate(string licenseNumber)
         {
             // The count is scoped to both the license number and the current content version.
@@ -199,7 +193,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// </summary>
         /// <param name="licenseNumber">The license number.</param>
         /// <param name="activationKey">The activation key.</param>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public void SetActivationKey(string licenseNumber, string activationKey)
         {
             // The key is stored against the license number under the current content version.
@@ -217,7 +211,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// <param name="licenseNumber">The license number.</param>
         /// <param name="ignoreAlreadyActivatedLevels">True to ignore already activated levels in the sequence.</param>
         /// <returns>A sequence of levels to activate for a given license number and initial level</returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public Collection<Level> GetLevelsToActivateFromInitialLevel(SelvivikId levelId, string interfaceLanguage, string licenseNumber, bool ignoreAlreadyActivatedLevels)
         {
             // The settings lookup always uses "en-US"; the caller's interface language is only
@@ -237,7 +231,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// <param name="interfaceLanguage">The interface language.</param>
         /// <param name="licenseNumber">The license number.</param>
         /// <returns>The initial level to activate for a given license number and user level</returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public Level GetInitialLevelToActivateFromUserLevel(SelvivikId levelId, string interfaceLanguage, string licenseNumber)
         {
             // Only the content version is taken from settings; the interface language and license
@@ -252,7 +246,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// Stores the license number.
         /// </summary>
         /// <param name="licenseNumber">The license number.</param>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public void StoreLicenseNumber(string licenseNumber)
         {
             // The license number is stored under the current content version, which the later
@@ -267,7 +261,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// Retrieves the not activated license number.
         /// </summary>
         /// <returns>The license number that has not been activated yet.</returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public string RetrieveNotActivatedLicenseNumber()
         {
             // Unlike most operations here, this call reads no product settings and passes no
@@ -279,7 +273,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// Retrieves the already activated license numbers.
         /// </summary>
         /// <returns>The license numbers.</returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public Collection<string> GetLicenseNumbers()
         {
             // Like the call above, this passes no content version.
@@ -294,7 +288,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Product
         /// <returns>
         /// The nearest level that has been activated
         /// </returns>
-        [WrapException(typeof(DataAccess.DataAccessException), typeof(BusinessException))]
+        [WrapException(typeof(DataAccess.Core.Exceptions.DataAccessException), typeof(BusinessException))]
         public SelvivikId GetNearestActivatedLevelFromUserLevel(SelvivikId levelId, string interfaceLanguage)
         {
             // Settings are read only for the content version, which scopes the nearest-level

@@ -12,7 +12,6 @@ using Selvivik.TellMeMore.BusinessData.Content.ConjugatedVerbs;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessExceptions;
-using Selvivik.TellMeMore.BusinessExceptions.CoursePlayer;
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;

@@ -8,7 +8,6 @@ using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessExceptions.CoursePlayer;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 

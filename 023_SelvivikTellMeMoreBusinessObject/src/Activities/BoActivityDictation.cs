@@ -93,7 +93,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 				Link link = this.Activity.Links[i];
 
 				// This matches the activity type of the link itself, not that of this activity.
-				if (link.ActivityType == Types.ActivityType.GrammarExplanation)
+				if (link.ActivityType == Selvivik.TellMeMore.Types.ActivityType.GrammarExplanation)
 				{
 					this.Activity.Links.RemoveAt(i);
 				}

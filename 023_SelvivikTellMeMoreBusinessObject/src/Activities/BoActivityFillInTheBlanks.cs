@@ -26,7 +26,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 	{
 		static BoActivityFillInTheBlanks()
 		{
-			TypeOfActivity = Types.ActivityType.FillInTheBlanks;
+			TypeOfActivity = Selvivik.TellMeMore.Types.ActivityType.FillInTheBlanks;
 			HandlesNoAnswer = false;
 
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ContentsMixed);

@@ -3,9 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Selvivik.Types;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.Types.Import;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessData.Content.Enums;
 using Selvivik.TellMeMore.BusinessData.Navigation;
 using Selvivik.TellMeMore.BusinessData.Content.FreeDialogue;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
@@ -14,7 +12,7 @@ using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
 using Selvivik.TellMeMore.BusinessExceptions;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes;
 

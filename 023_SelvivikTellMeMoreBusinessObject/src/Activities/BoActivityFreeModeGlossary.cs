@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Selvivik.Types;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.Log;
 
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
 
@@ -16,7 +15,6 @@ using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Content.Glossary;
 
 using Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess;
-using Selvivik.TellMeMore.BusinessObjects.Auxiliaries.Scores.Glossary;
 
 using Selvivik.TellMeMore.BusinessExceptions;
 

@@ -200,7 +200,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// <param name="letter">Letter the words should begin with.</param>
         /// <exception cref="BusinessException">If the letter is not in the alphabet of the activity.</exception>
         /// <returns>The list words (as their SelvivikId) starting with <c>letter</c> that fulfill the criteria above.</returns>
-        public Collection<SelvivikId> FilterWordsByFamilyAndLevel(SelvivikId familyId, Global.LibraryLevel level, string letter)
+        public Collection<SelvivikId> FilterWordsByFamilyAndLevel(SelvivikId familyId, LibraryLevel level, string letter)
         {
             // The activity must be an ActivityGlossaryWithFamilies or this cast throws; letters
             // are checked against its alphabet before the reader is queried.
@@ -217,7 +217,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// <param name="familyId">The family the words should belong to.</param>
         /// <param name="level">The level of the words.</param>
         /// <returns><b>true</b> if able to display all words with a "manageable" amount of words (less or equal to <see cref="BoActivityGlossary.MaxWordsAllowedForAll"/> words).</returns>
-        public bool CanDisplayAllWords(SelvivikId familyId, Global.LibraryLevel level)
+        public bool CanDisplayAllWords(SelvivikId familyId, LibraryLevel level)
         {
             // The loop stops as soon as the running total passes the limit, so with 30 words under
             // A and 25 under B it returns false after B without reading the later letters.
@@ -240,7 +240,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// <param name="familyId">The family of words.</param>
         /// <param name="level">The level of words.</param>
         /// <returns>The number of words.</returns>
-        public int GetWordsCountForFamilyAndLevelFilter(SelvivikId familyId, Global.LibraryLevel level)
+        public int GetWordsCountForFamilyAndLevelFilter(SelvivikId familyId, LibraryLevel level)
         {
             int wordsCount = 0;
             // Unlike CanDisplayAllWords, this always queries every letter to return the exact
@@ -259,7 +259,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// <param name="level">The level of the words.</param>
         /// <exception cref="BusinessException">If there are more than <see cref="BoActivityGlossary.MaxWordsAllowedForAll"/> words.</exception>
         /// <returns>The list words (as their SelvivikId) that fulfill the criteria above.</returns>
-        public Collection<SelvivikId> FilterWordsByFamilyAndLevel(SelvivikId familyId, Global.LibraryLevel level)
+        public Collection<SelvivikId> FilterWordsByFamilyAndLevel(SelvivikId familyId, LibraryLevel level)
         {
             // The same strict limit as in CanDisplayAllWords applies, so a caller that checked
             // that method first will not hit the exception.
@@ -291,7 +291,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// <param name="familyId">The "family" (all, nouns, exercices...).</param>
         /// <param name="level">Level of the words we want to get.</param>
         /// <returns>The Computed availabilities.</returns>
-        public Collection<LetterAvailability> GetAlphabetAvailabilitiesForFilter(SelvivikId familyId, Global.LibraryLevel level)
+        public Collection<LetterAvailability> GetAlphabetAvailabilitiesForFilter(SelvivikId familyId, LibraryLevel level)
         {
             return ((IGlossary)ActivityReader).GetAlphabetAvailability(familyId, level);
         }

@@ -5,14 +5,12 @@ using System.Globalization;
 
 using Selvivik.Types;
 
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.Types.SqlDataTypes;
 using Selvivik.TellMeMore.Internationalization;
 using Selvivik.TellMeMore.BusinessExceptions;
 
 using Selvivik.TellMeMore.BusinessData.Content;
-using Selvivik.TellMeMore.BusinessData.Content.Media.Sound;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.ObjectModel;
+using Selvivik.Types;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
-using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.Converters;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Content.Question;

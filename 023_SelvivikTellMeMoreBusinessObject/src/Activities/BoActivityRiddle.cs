@@ -12,7 +12,7 @@ using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Content.Riddle;
 using Selvivik.TellMeMore.BusinessExceptions;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using Selvivik.Types;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;

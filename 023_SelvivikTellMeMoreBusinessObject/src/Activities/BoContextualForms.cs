@@ -5,7 +5,6 @@ using Selvivik.TellMeMore.ContentAccess;
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.BusinessData.Content.Logic;
 using Selvivik.TellMeMore.Internationalization;
 using System.Collections.ObjectModel;
 

@@ -1,6 +1,5 @@
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Content.GrammarLink;
-using Selvivik.TellMeMore.BusinessData.Content.Phonetics;
 using Selvivik.TellMeMore.BusinessData.Content.Writing;
 using Selvivik.Types;
 using System;
@@ -77,7 +76,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             bool result = false;
             foreach (LinkPosition linkPosition in sentence.Links)
             {
-                if (linkPosition.Link.ActivityType == Types.ActivityType.Grammar)
+                if (linkPosition.Link.ActivityType == Selvivik.TellMeMore.Types.ActivityType.Grammar)
                 {
                     Link link = linkPosition.Link;
                     // ExtraData of a grammar link holds its section as an integer; Any accepts
@@ -121,7 +120,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // Always points at sub-activity 0 and is marked as a referenced link, whatever
             // sentences the point came from.
             Link link = new Link();
-            link.ActivityType = Types.ActivityType.Grammar;
+            link.ActivityType = Selvivik.TellMeMore.Types.ActivityType.Grammar;
             link.ActivityId = pointId;
             link.SubActivityIndexes.Add(0);
             // Throws KeyNotFoundException for a point that was never added through AddLink.
@@ -141,7 +140,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             for (Int32 index = links.Count - 1; index >= 0; index--)
             {
                 Link link = links[index];
-                if (link.ActivityType == Types.ActivityType.Grammar)
+                if (link.ActivityType == Selvivik.TellMeMore.Types.ActivityType.Grammar)
                 {
                     if (grammarSection == Selvivik.TellMeMore.Types.GrammarSection.Any || (Int32)grammarSection == link.ExtraData)
                     {
@@ -208,7 +207,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             this.MergeLinksOfSentence(sentence);
             foreach (LinkPosition linkPosition in sentence.Links)
             {
-                if (linkPosition.Link.ActivityType == Types.ActivityType.Grammar)
+                if (linkPosition.Link.ActivityType == Selvivik.TellMeMore.Types.ActivityType.Grammar)
                 {
                     Link link = linkPosition.Link;
                     // Starts as secondary and becomes referenced only when its point is among the
@@ -216,7 +215,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
                     link.LevelOfLink = LinkLevel.SecondaryLink;
                     foreach (Link primaryLink in primaryLinks)
                     {
-                        if (primaryLink.ActivityType == Types.ActivityType.Grammar && primaryLink.ActivityId == link.ActivityId)
+                        if (primaryLink.ActivityType == Selvivik.TellMeMore.Types.ActivityType.Grammar && primaryLink.ActivityId == link.ActivityId)
                         {
                             link.LevelOfLink = LinkLevel.ReferencedLink;
                             break;
@@ -241,7 +240,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             System.Collections.ObjectModel.Collection<LinkPosition> mergedList = new System.Collections.ObjectModel.Collection<LinkPosition>();
             foreach (LinkPosition linkPosition in sentence.Links)
             {
-                if (linkPosition.Link.ActivityType == Types.ActivityType.Grammar)
+                if (linkPosition.Link.ActivityType == Selvivik.TellMeMore.Types.ActivityType.Grammar)
                 {
                     Boolean found = false;
                     foreach (LinkPosition mergedLinkPosition in mergedList)

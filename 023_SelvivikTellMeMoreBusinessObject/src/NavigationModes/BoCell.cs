@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation;
 using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.Types;
+using ActivityOfCell = Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode.ActivityOfCell;
 
 namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 {

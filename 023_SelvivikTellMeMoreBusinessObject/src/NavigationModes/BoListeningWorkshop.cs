@@ -2,19 +2,12 @@ using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 
 using Selvivik.TellMeMore.BusinessExceptions;
-using Selvivik.TellMeMore.Constants;
 using Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
-using Selvivik.TellMeMore.BusinessData.Activities.Presentation.ModeDescriptions;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
-using Selvivik.TellMeMore.BusinessData.FreeMode.Presentation;
-using Selvivik.TellMeMore.BusinessData.NavigationModes.FreeMode.
-                                              Exploitation.ListeningWorkshop;
 using Selvivik.TellMeMore.BusinessData.Navigation;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
-using Selvivik.TellMeMore.BusinessObjects.Content;
-using Selvivik.TellMeMore.BusinessObjects.Localization;
 using Selvivik.TellMeMore.DataAccess.NavigationModes;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;

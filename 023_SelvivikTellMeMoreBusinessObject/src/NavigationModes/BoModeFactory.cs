@@ -22,13 +22,13 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             // switch.
             switch (navigationContext.Mode)
             {
-                case Types.NavigationMode.GuidedMode:
+                case Selvivik.TellMeMore.Types.NavigationMode.Guided:
                     return new BoGuidedMode((NavigationContextGuided)navigationContext);
-                case Types.NavigationMode.FreeMode:
+                case Selvivik.TellMeMore.Types.NavigationMode.Free:
                     return new BoFreeMode((NavigationContextFree)navigationContext);
-                case Types.NavigationMode.Library:
+                case Selvivik.TellMeMore.Types.NavigationMode.Library:
                     return new BoLibraryMode((NavigationContextLibrary)navigationContext);
-                case Types.NavigationMode.LinkedActivities:
+                case Selvivik.TellMeMore.Types.NavigationMode.Link:
                     return new BoLinkMode((NavigationContextLink)navigationContext);
                 // Unhandled modes return null, so callers must check the result.
                 default:

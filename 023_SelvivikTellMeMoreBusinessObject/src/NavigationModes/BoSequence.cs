@@ -6,7 +6,7 @@ using System.Diagnostics.CodeAnalysis;
 
 using Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation.Views;
 using Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.Types;
 using Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation;
 using Selvivik.TellMeMore.BusinessExceptions;

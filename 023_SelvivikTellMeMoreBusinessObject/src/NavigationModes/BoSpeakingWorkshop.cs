@@ -2,19 +2,14 @@ using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
-using Selvivik.TellMeMore.BusinessData.Activities.Presentation.ModeDescriptions;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
-using Selvivik.TellMeMore.BusinessData.FreeMode.Presentation;
 using Selvivik.TellMeMore.BusinessData.Navigation;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
-using Selvivik.TellMeMore.Constants;
 using Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 
-using FMScenes = Selvivik.TellMeMore.BusinessData.NavigationModes.FreeMode.
-                                                     Exploitation.SpeakingWorkshop;
 
 namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 {

@@ -13,7 +13,6 @@ using Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode;
 using Selvivik.TellMeMore.BusinessObjects.NavigationModes;
 using Selvivik.TellMeMore.BusinessData.Navigation.Context;
 using Selvivik.TellMeMore.BusinessData.Tracking.Views;
-using Selvivik.TellMeMore.ContentAccess.GuidedMode;
 using Selvivik.TellMeMore.DataAccess.Tracking.Sequence;
 using Selvivik.TellMeMore.BusinessData.Tracking;
 using Selvivik.TellMeMore.DataAccess.Tracking;

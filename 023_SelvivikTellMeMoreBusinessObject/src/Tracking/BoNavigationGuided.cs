@@ -10,6 +10,7 @@ using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.BusinessObjects.NavigationModes;
 using Selvivik.TellMeMore.DataAccess.Tracking;
+using ActivityOfCell = Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode.ActivityOfCell;
 
 namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 {

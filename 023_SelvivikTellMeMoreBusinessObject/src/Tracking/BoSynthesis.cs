@@ -228,7 +228,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
         public TimeSpanView GetLearningDurationInLibrary()
         {
-            return BoTimeSpanRules.GetTimeSpanViewForSynthesis(DaGlobalSynthesisFactory.CreateFactory().GetWorkingSessionLearningDurationByMode(_userId, _disciplineId, NavigationMode.LibraryMode), InterfaceLanguages[0]);
+            return BoTimeSpanRules.GetTimeSpanViewForSynthesis(DaGlobalSynthesisFactory.CreateFactory().GetWorkingSessionLearningDurationByMode(_userId, _disciplineId, NavigationMode.Library), InterfaceLanguages[0]);
         }
 
         /// <summary>

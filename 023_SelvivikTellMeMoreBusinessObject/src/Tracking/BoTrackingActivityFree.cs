@@ -11,7 +11,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
         #region constructors
 
         // Creates a new tracking activity
-        public BoTrackingActivityFree(SelvivikId learningProjectId, Types.ActivityParameters activityParameters, Types.ActivityType typeOfActivity, SelvivikId activityId)
+        public BoTrackingActivityFree(SelvivikId learningProjectId, Selvivik.TellMeMore.Types.ActivityParameters activityParameters, Selvivik.TellMeMore.Types.ActivityType typeOfActivity, SelvivikId activityId)
         {
             // Sub-activity indexes are passed separately and become null when there are no
             // parameters. The tracking row is created in the database here, so building this

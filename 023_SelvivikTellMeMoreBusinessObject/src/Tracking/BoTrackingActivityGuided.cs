@@ -11,7 +11,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
         #region constructors
 
         // Creates a new tracking activity
-        public BoTrackingActivityGuided(SelvivikId learningProjectId, SelvivikId learningPathId, SelvivikId sequenceId, SelvivikId cellId, Types.ActivityParameters activityParameters, Types.ActivityType typeOfActivity, SelvivikId activityId)
+        public BoTrackingActivityGuided(SelvivikId learningProjectId, SelvivikId learningPathId, SelvivikId sequenceId, SelvivikId cellId, Selvivik.TellMeMore.Types.ActivityParameters activityParameters, Selvivik.TellMeMore.Types.ActivityType typeOfActivity, SelvivikId activityId)
         {
             // Creates the guided tracking row at once, storing the path, sequence and cell that
             // LoadNavigationContext reads back.

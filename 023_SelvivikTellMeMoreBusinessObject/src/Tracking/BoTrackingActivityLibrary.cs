@@ -11,7 +11,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
         #region constructors
 
         // Creates a new tracking activity
-        public BoTrackingActivityLibrary(SelvivikId learningProjectId, Types.ActivityParameters activityParameters, Types.ActivityType typeOfActivity, SelvivikId activityId)
+        public BoTrackingActivityLibrary(SelvivikId learningProjectId, Selvivik.TellMeMore.Types.ActivityParameters activityParameters, Selvivik.TellMeMore.Types.ActivityType typeOfActivity, SelvivikId activityId)
         {
             // Creates the library tracking row immediately. Library tracking holds no path or link
             // data.

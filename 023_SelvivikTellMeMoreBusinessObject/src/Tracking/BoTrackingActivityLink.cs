@@ -11,7 +11,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
         #region constructors
 
         // Creates a new tracking activity
-        public BoTrackingActivityLink(SelvivikId learningProjectId, SelvivikId trackingActivityLinkFrom, Types.ActivityParameters activityParameters, Types.ActivityType typeOfActivity, SelvivikId activityId)
+        public BoTrackingActivityLink(SelvivikId learningProjectId, SelvivikId trackingActivityLinkFrom, Selvivik.TellMeMore.Types.ActivityParameters activityParameters, Selvivik.TellMeMore.Types.ActivityType typeOfActivity, SelvivikId activityId)
         {
             // The link source is stored with the new row so the context can later report where the
             // learner came from.

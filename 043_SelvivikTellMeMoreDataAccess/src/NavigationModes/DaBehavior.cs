@@ -442,8 +442,8 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes
 			Dictionary<String, PresentationActivityBehaviorType> decypheredPresentationTypes = EnumToDictionary<PresentationActivityBehaviorType>();
 			// These starting values are only out targets for TryGetValue and are overwritten
 			// before use.
-			BusinessActivityBehaviorType businessType = BusinessActivityBehaviorType.AutoNavigateThroughCells;
-			PresentationActivityBehaviorType presentationType = PresentationActivityBehaviorType.ForceQuestionAtTheEnd;
+			BusinessActivityBehaviorType businessType = BusinessActivityBehaviorType.EnableSentenceTranslation;
+			PresentationActivityBehaviorType presentationType = PresentationActivityBehaviorType.EnableConjugation;
 
 			LogDAFactory.Current.Debug("Starting Private method LoadAll for cell " + cellId);
 

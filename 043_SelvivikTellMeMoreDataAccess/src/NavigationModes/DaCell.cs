@@ -14,7 +14,9 @@ using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 using Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode;
 using Selvivik.TellMeMore.Types;
+using Manager = Selvivik.TellMeMore.Cache.Manager;
 
+using ActivityOfCell = Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode.ActivityOfCell;
 namespace Selvivik.TellMeMore.DataAccess.NavigationModes {
 
     /// <summary>

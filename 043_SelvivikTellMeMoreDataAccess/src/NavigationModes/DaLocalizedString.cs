@@ -13,6 +13,7 @@ using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using System.Globalization;
+using Manager = Selvivik.TellMeMore.Cache.Manager;
 
 namespace Selvivik.TellMeMore.DataAccess.NavigationModes
 {

@@ -553,10 +553,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
 						pupilGroupParameters.ObjectiveGridId.ToString()));
 					queryCommand.Parameters.Add(BuildSqlParameter("template_libraryID",			DbType.String, 
 						pupilGroupParameters.TemplatesLibraryId.ToString()));
-					// Speed is stored as 0 and every other mode as 1. On read, "1" maps to
-					// Accuracy and anything else to Speed, so a mode other than these two reads
-					// back as Accuracy.
-					if (pupilGroupParameters.RecoMode == RecoMode.Speed)
+					// No is stored as 0 and Yes as 1. On read, "1" maps to Yes and anything
+					// else to No.
+					if (pupilGroupParameters.RecoMode == RecoMode.No)
 					{
 						queryCommand.Parameters.Add(BuildSqlParameter("reco_mode",					DbType.Int16,  
 							0));
@@ -664,7 +663,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
 						pupilGroupParameters.ObjectiveGridId.ToString()));
 					queryCommand.Parameters.Add(BuildSqlParameter("template_libraryID",			DbType.String, 
 						pupilGroupParameters.TemplatesLibraryId.ToString()));
-					if (pupilGroupParameters.RecoMode == RecoMode.Speed)
+					if (pupilGroupParameters.RecoMode == RecoMode.No)
 					{
 						queryCommand.Parameters.Add(BuildSqlParameter("reco_mode",					DbType.Int16,  
 							0));
@@ -912,14 +911,14 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
 					pupilGroupParameters.ObjectiveGridId = new SelvivikId(dr["objective_gridID"].ToString());
 					pupilGroupParameters.TemplatesLibraryId = new SelvivikId(dr["template_libraryID"].ToString());
 					// reco_mode is compared as text, so only a stored value whose text is exactly
-					// "1" gives Accuracy.
+					// "1" gives Yes.
 					if(dr["reco_mode"].ToString() == "1")
 					{
-						pupilGroupParameters.RecoMode = RecoMode.Accuracy;
+						pupilGroupParameters.RecoMode = RecoMode.Yes;
 					}
 					else
 					{
-						pupilGroupParameters.RecoMode  = RecoMode.Speed;
+						pupilGroupParameters.RecoMode  = RecoMode.No;
 					}
 					pupilGroupParameters.WorkingReminderDelay = TransformTimeSpanToBusiness(dr["working_reminder_delay"].ToString());
 				}

@@ -286,13 +286,13 @@ namespace Selvivik.TellMeMore.DataAccess.Users
                 // with "AND" and concatenate without a separator.
                 StringBuilder sqlWhere = new StringBuilder("WHERE U.userID = JUA.userID AND JUA.actorID = 'Pupil' AND JUA.user_actorID = T.user_actorID ");
 
-                // ActiveStateFilter values other than Active and Inactive add no condition, so
+                // ActiveStateFilter values other than ActiveOnly and InactiveOnly add no condition, so
                 // both active and inactive pupils are returned.
-                if (activeState == ActiveStateFilter.Active)
+                if (activeState == ActiveStateFilter.ActiveOnly)
                 {
                     sqlWhere.Append("AND JUA.active_user = 1 ");
                 }
-                else if (activeState == ActiveStateFilter.Inactive)
+                else if (activeState == ActiveStateFilter.InactiveOnly)
                 {
                     sqlWhere.Append("AND JUA.active_user = 0 ");
                 }

@@ -6,15 +6,14 @@ using Selvivik.TellMeMore.BusinessData.Content.Crosswords;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;
 
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
-using Selvivik.TellMeMore.BusinessData.Content.ContentAccess.Helpers;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Activity = Selvivik.TellMeMore.BusinessData.Content.Global.Activity;
 using SubActivity = Selvivik.TellMeMore.BusinessData.Content.Global.SubActivity;
 using ActivityType = Selvivik.TellMeMore.Types.ActivityType;
+using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
 using Selvivik.TellMeMore.Internationalization;
 using Selvivik.TellMeMore.Cache.Exceptions;
 using Selvivik.Log;
-using Selvivik.Paths;
 
 using Selvivik.TellMeMore.BusinessData.Content;
 using Selvivik.TellMeMore.Types;

@@ -10,6 +10,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 	using System.Collections.ObjectModel;
 	using System.Globalization;
 	using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
+	using Enumerations = Selvivik.EditorialContent.Exploitation.Enumerations;
 
 	/// <summary>
 	/// Maps one free-dialogue activity. It is built from a 20-character activity id and an optional

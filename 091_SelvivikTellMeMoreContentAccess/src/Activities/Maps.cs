@@ -13,6 +13,7 @@ using Selvivik.TellMeMore.Types;
 using ModelContentType = Selvivik.EditorialContent.Exploitation.Enumerations.ActivityType;
 using ModelMediumType = Selvivik.EditorialContent.Exploitation.Enumerations.MediumType;
 using ModelSliceType = Selvivik.EditorialContent.Exploitation.Enumerations.SliceType;
+using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
 
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {

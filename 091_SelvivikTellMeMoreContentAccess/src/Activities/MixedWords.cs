@@ -12,16 +12,15 @@ using Selvivik.TellMeMore.BusinessData.Content.MixedWordsText;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.TellMeMore.DataAccess.Export;
-using Selvivik.TellMeMore.Internationalization.Xml;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
-using ActivityItem = Selvivik.TellMeMore.BusinessData.Content.Global.ActivityItem;
+using ActivityType = Selvivik.TellMeMore.Types.ActivityType;
 using GlossaryLink = Selvivik.EditorialContent.Exploitation.GlossaryLink;
 using Link = Selvivik.EditorialContent.Exploitation.Link;
 using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
 using Slice = Selvivik.EditorialContent.Exploitation.Slice;
 using Word = Selvivik.EditorialContent.Exploitation.Word;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {
@@ -90,7 +89,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 {
                    	// Grammar links are resolved with the translation languages; other links carry
                    	// their own activity type instead.
-                   	if (link.ActivityType == ActivityType.Grammar)
+                   	if (link.ActivityType == EditorialContent.Exploitation.Enumerations.ActivityType.Grammar)
                     {
                     	Core.AddGrammarLink(
                             activity.Links,

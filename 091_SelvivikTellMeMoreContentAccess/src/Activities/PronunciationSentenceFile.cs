@@ -6,15 +6,14 @@ using Selvivik.TellMeMore.BusinessData.Content.PronunciationSentence;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;
 
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
-using Selvivik.TellMeMore.BusinessData.Content.ContentAccess.Helpers;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Activity = Selvivik.TellMeMore.BusinessData.Content.Global.Activity;
 using SubActivity = Selvivik.TellMeMore.BusinessData.Content.Global.SubActivity;
 using ActivityType = Selvivik.TellMeMore.Types.ActivityType;
+using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
 using Selvivik.TellMeMore.Internationalization;
 using Selvivik.TellMeMore.Cache.Exceptions;
 using Selvivik.Log;
-using Selvivik.Paths;
 using Selvivik.TellMeMore.BusinessData.Content;
 using Selvivik.EditorialContent.Exploitation;
 using Selvivik.TellMeMore.Types;
@@ -26,7 +25,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
     /// Reads pronunciation-sentence content. Each stored sentence is one sub-activity and carries
     /// its own curve data for the audio graph.
     /// </summary>
-    internal sealed class PronunciationSentenceFile : Core, IPronunciationSentence
+    internal sealed class PronunciationSentenceFile : Core, IPronunciationSentence, ISentenceReader
     {
         private SelvivikId _activityId;
         private Collection<string> _translationLanguages;

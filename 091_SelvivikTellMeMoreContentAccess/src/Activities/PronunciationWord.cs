@@ -1,8 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessData.Content.Grammar;
-using Selvivik.TellMeMore.Cache.Managers;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;

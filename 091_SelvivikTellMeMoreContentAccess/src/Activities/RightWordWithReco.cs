@@ -8,7 +8,6 @@ using Selvivik.Types;
 using Selvivik.TellMeMore.BusinessData.Content;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessData.Content.Feedbacks;
 using Selvivik.TellMeMore.BusinessData.Content.RightWordWithReco;
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;

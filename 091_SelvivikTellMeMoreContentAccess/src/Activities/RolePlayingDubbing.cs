@@ -19,6 +19,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
     using Selvivik.TellMeMore.Types;
     using Selvivik.Types;
     using ActivityType = Selvivik.TellMeMore.Types.ActivityType;
+    using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
     #endregion
 
     #region Class RolePlayingDubbing

@@ -21,6 +21,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
     using Character = Selvivik.TellMeMore.BusinessData.Content.RolePlaying.Character;
     using CharacterInformation = Selvivik.EditorialContent.Exploitation.Enumerations.CharacterInformation;
     using MediumType = Selvivik.TellMeMore.Types.MediumType;
+    using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
     #endregion
 
     /// <summary>

@@ -14,10 +14,10 @@ using Selvivik.TellMeMore.DataAccess.Export;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 
-using EditorialContent = Selvivik.EditorialContent.Exploitation;
-
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {
+    using EditorialContent = Selvivik.EditorialContent.Exploitation;
+
     /// <summary>
     /// Maps a word-sorting exercise: "outsider" words go into a shared source box and each theme
     /// family becomes a category box. The same instance also resolves glossary sentences whose IDs

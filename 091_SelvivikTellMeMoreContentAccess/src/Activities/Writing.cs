@@ -13,10 +13,10 @@ using Selvivik.TellMeMore.DataAccess.Export;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 
-using EditorialContent = Selvivik.EditorialContent.Exploitation;
-
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {
+    using EditorialContent = Selvivik.EditorialContent.Exploitation;
+
     /// <summary>
     /// Maps a written-expression exercise: an instruction, an optional picture, video or text
     /// prompt, a solution and a custom keyboard. It has no glossary sentences, so the

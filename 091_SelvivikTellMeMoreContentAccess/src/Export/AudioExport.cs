@@ -6,7 +6,6 @@ namespace Selvivik.TellMeMore.ContentAccess.Export
     using Selvivik.TellMeMore.BusinessData.Export;
     using Selvivik.TellMeMore.ContentAccess.Exceptions;
     using Selvivik.TellMeMore.DataAccess.Export;
-    using Selvivik.TellMeMore.Exploitation;
     using Selvivik.TellMeMore.Internationalization;
     using Selvivik.Types;
     using System.Collections.ObjectModel;

@@ -10,7 +10,6 @@ using Selvivik.TellMeMore.DataAccess.SystemCore;
 using Selvivik.TellMeMore.BusinessData.Administration.Views;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 using Selvivik.TellMeMore.DataAccess.Core;
-using PostSharp.Extensibility;
 using System.Diagnostics.CodeAnalysis;
 using Selvivik.TellMeMore.BusinessObjects.Administration.Solutions;
 using Selvivik.TellMeMore.BusinessObjects.Administration.UsersAndRoles;

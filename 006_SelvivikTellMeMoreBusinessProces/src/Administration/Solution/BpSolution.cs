@@ -20,7 +20,6 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Solution
   using Selvivik.TellMeMore.DataAccess.T3_Core;
   using Selvivik.TellMeMore.BusinessObjects.Administration.Types;
   using Selvivik.TellMeMore.Internationalization;
-  using PostSharp.Laos;
 
   /// <summary>
   /// Business Process for solution.

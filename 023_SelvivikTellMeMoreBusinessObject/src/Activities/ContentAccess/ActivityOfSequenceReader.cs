@@ -1,6 +1,5 @@
 using System;
 using Selvivik.Types;
-using Selvivik.TellMeMore.BusinessData.Activities.ActivityOfSequence;
 using Selvivik.TellMeMore.BusinessData.Content.Glossary;
 using Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
-using Selvivik.TellMeMore.BusinessData.Content.Mapping;
 using Selvivik.Types;
 using Selvivik.TellMeMore.ContentAccess;
 using Selvivik.TellMeMore.Types;

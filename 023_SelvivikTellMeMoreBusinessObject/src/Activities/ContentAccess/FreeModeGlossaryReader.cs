@@ -1,12 +1,13 @@
 using System;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
-using Selvivik.TellMeMore.BusinessData.Content.Logic;
 using System.Collections.ObjectModel;
 using Selvivik.Types;
 using Selvivik.TellMeMore.BusinessData.Content.Glossary;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode;
+using Selvivik.TellMeMore.BusinessData.Content.Global;
+using Selvivik.TellMeMore.ContentAccess;
 
 namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
 {

@@ -14,7 +14,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
     internal class KeyGrammarExplanationsReader : ActivityOfSequenceReader
     {
         internal KeyGrammarExplanationsReader(SelvivikId activityId, System.Collections.ObjectModel.Collection<string> translationLanguages)
-            : base(activityId, Types.ActivityType.GrammarKeyExplanations, translationLanguages)
+            : base(activityId, Selvivik.TellMeMore.Types.ActivityType.GrammarKeyExplanations, translationLanguages)
         {
         }
 
@@ -41,9 +41,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
             return ContentReaderFactory.GetGrammarActivityId(CourseLanguage);
         }
 
-        protected override Types.ActivityType GetInternalActivityType()
+        protected override Selvivik.TellMeMore.Types.ActivityType GetInternalActivityType()
         {
-            return Types.ActivityType.GrammarExplanation;
+            return Selvivik.TellMeMore.Types.ActivityType.GrammarExplanation;
         }
     }
 }

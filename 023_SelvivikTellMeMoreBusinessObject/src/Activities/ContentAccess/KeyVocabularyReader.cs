@@ -13,7 +13,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
     internal class KeyVocabularyReader : ActivityOfSequenceReader
     {
         internal KeyVocabularyReader(SelvivikId activityId, System.Collections.ObjectModel.Collection<string> translationLanguages)
-            : base(activityId, Types.ActivityType.GlossaryKeyVocabulary, translationLanguages)
+            : base(activityId, Selvivik.TellMeMore.Types.ActivityType.GlossaryKeyVocabulary, translationLanguages)
         {
         }
 
@@ -35,9 +35,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
             return ContentReaderFactory.GetGlossaryActivityId(CourseLanguage);
         }
 
-        protected override Types.ActivityType GetInternalActivityType()
+        protected override Selvivik.TellMeMore.Types.ActivityType GetInternalActivityType()
         {
-            return Types.ActivityType.Glossary;
+            return Selvivik.TellMeMore.Types.ActivityType.Glossary;
         }
     }
 }

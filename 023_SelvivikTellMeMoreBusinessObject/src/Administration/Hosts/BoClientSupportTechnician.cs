@@ -3,7 +3,6 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Hosts
     using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
     using Selvivik.TellMeMore.BusinessData.Administration.Solutions;
     using Selvivik.TellMeMore.BusinessObjects.Administration.Types;
-    using Selvivik.TellMeMore.BusinessObjects.Administration.Types.Request;
     using Selvivik.Types;
 
     /// <summary>

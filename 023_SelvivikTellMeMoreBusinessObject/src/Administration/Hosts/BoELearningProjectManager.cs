@@ -5,7 +5,6 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Hosts
     using Selvivik.TellMeMore.BusinessExceptions;
     using Selvivik.TellMeMore.BusinessObjects.Administration.Types;
     using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
-    using Selvivik.TellMeMore.DataAccess.Hosts;
     using Selvivik.Types;
 
     /// <summary>

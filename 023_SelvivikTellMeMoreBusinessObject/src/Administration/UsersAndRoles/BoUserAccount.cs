@@ -6,7 +6,6 @@ using Selvivik.TellMeMore.DataAccess.Users;
 using Selvivik.TellMeMore.BusinessData.Administration.UsersAndRoles;
 using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.BusinessObjects.Administration.Types;
-using Selvivik.TellMeMore.BusinessObjects.Core;
 
 namespace Selvivik.TellMeMore.BusinessObjects.Administration.UsersAndRoles {
 

@@ -6,7 +6,6 @@ using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.ContentAccess.Export;
 using Selvivik.TellMeMore.Internationalization;
 using Selvivik.TellMeMore.BusinessExceptions;
-using Selvivik.TellMeMore.Types.Administration.Solutions;
 using Selvivik.TellMeMore.BusinessData.Export;
 
 namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes.ExportMedia

@@ -102,9 +102,9 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                     // been checked.
                     for (int i = (activityTypeGroupItems.Count - 1); i >= 0; i--)
                     {
-                        // Only ExerciseLinkedParent groups are dropped; every other group type,
+                        // Only LinkedExercises groups are dropped; every other group type,
                         // including any added later, passes through.
-                        if (activityTypeGroupItems[i].TypeOfActivityTypeGroup == ActivityTypeGroupType.ExerciseLinkedParent)
+                        if (activityTypeGroupItems[i].TypeOfActivityTypeGroup == ActivityTypeGroupType.LinkedExercises)
                         {
                             activityTypeGroupItems.RemoveAt(i);
                         }

@@ -248,7 +248,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                 // Forward slashes from the ProductSettings setting are turned into backslashes to
                 // form a Windows file path. If the setting is absent, the indexer returns null and
                 // the Replace call throws; the general catch below then wraps that.
-                String productSettingsCachePath = Paths.Paths.WebSite(true)
+                String productSettingsCachePath = Paths.WebSite(true)
                 + ConfigurationManager.AppSettings["ProductSettings"].Replace("/", "\\");
 
                 if (productSettingsCachePath.EndsWith("/", System.StringComparison.OrdinalIgnoreCase))
@@ -330,7 +330,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                 if (res == null)
                 {
                     // Se la configurazione per il prodotto non e' presente in cache la cerca.
-                    String productSettingsCachePath = Paths.Paths.WebSite(true) + ConfigurationManager.AppSettings["ProductSettings"].Replace("/", "\\");
+                    String productSettingsCachePath = Paths.WebSite(true) + ConfigurationManager.AppSettings["ProductSettings"].Replace("/", "\\");
                     if (productSettingsCachePath.EndsWith("/", System.StringComparison.OrdinalIgnoreCase))
                     {
                         productSettingsCachePath += "/";

@@ -18,6 +18,7 @@ using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 
+using ActivityOfCell = Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode.ActivityOfCell;
 namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode
 {
     /// <summary>

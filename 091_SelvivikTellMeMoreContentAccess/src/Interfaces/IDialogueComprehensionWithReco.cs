@@ -1,0 +1,11 @@
+namespace Selvivik.TellMeMore.ContentAccess.Interfaces
+{
+    using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
+
+    /// <summary>
+    /// Reader for dialogue comprehension activities with speech recognition: the activity and its sub-activities, the dictionary forms and the sentences they hold.
+    /// </summary>
+    internal interface IDialogueComprehensionWithReco : IActivityReader, IContextualFormReader, ISentenceReader
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Selvivik.TellMeMore.ContentAccess.Interfaces
+{
+    using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
+
+    /// <summary>
+    /// Reader for phoneme pronunciation activities: the activity and its sub-activities, the dictionary forms and the sentences they hold.
+    /// </summary>
+    internal interface IPronunciationPhoneme : IActivityReader, IContextualFormReader, ISentenceReader
+    {
+    }
+}
