@@ -17,6 +17,20 @@ namespace Selvivik.TellMeMore.Entry
         LicenseHasNoLevel,
         ActivationHasNoLevel,
         ActivationHasNoDiscipline,
-        CannotEncodeTracking
+        CannotEncodeTracking,
+        ActivateFailed,
+        ActivationKeyDoesNotContainLevel,
+        ActivationKeyDownLose,
+        ActivationKeyInvalid,
+        ImpossibleToActivate,
+        ImpossibleToActivateLicenceKey,
+        LATAPIISNOTAVAILABLE,
+        LicenseDownLose,
+        NotConnectServer,
+        ServerBusy,
+        ServerConnectivity,
+        Timeout,
+        UnableToCheckCSLURLException,
+        WcfURLNotFind,
     }
 }

@@ -402,6 +402,8 @@ namespace Selvivik.TellMeMore.BusinessData.Export
     /// Used in workstation.
     /// </summary>
     Pda = 1,
+    Audio = 2,
+    OfflinePlayer = 3,
   }
 
   /// <summary>
@@ -426,7 +428,9 @@ namespace Selvivik.TellMeMore.BusinessData.Export
 
     Bip = 1,
 
-    Content = 2
+    Content = 2,
+    Beep = 3,
+    Recording = 4,
   }
 
   [DataContract]
@@ -445,7 +449,11 @@ namespace Selvivik.TellMeMore.BusinessData.Export
   public enum BlankModeType
   {
     Percentage = 0,
-    FixedValue = 1
+    FixedValue = 1,
+    AudioRelation = 2,
+    Coeff = 3,
+    Duration = 4,
+    Time = 5,
   }
 
  

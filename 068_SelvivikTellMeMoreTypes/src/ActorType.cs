@@ -9,6 +9,7 @@ namespace Selvivik.TellMeMore.Types
 		ELearningProjectManager = 4,
 		Tutor = 5,
 		HRManager = 6,
-		Pupil = 7
+		Pupil = 7,
+		HostAdmin = 8,
 	}
 }

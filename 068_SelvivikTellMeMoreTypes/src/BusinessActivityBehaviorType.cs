@@ -15,5 +15,33 @@ namespace Selvivik.TellMeMore.Types
 		MediumWordAssociationNumberOfDistracters = 2,
 		[EnumMember]
 		TextCorrectionTolerance = 3,
+		[EnumMember]
+		DistractorNumber = 4,
+		[EnumMember]
+		ExpectingSpeech = 5,
+		[EnumMember]
+		ExpectingTextAlso = 6,
+		[EnumMember]
+		IsTranslationInLanguageEnabled = 7,
+		[EnumMember]
+		MotherTongueTranslation = 8,
+		[EnumMember]
+		NumberOfNoAnswer = 9,
+		[EnumMember]
+		RandomOrder = 10,
+		[EnumMember]
+		RandomSelection = 11,
+		[EnumMember]
+		ShowExplanations = 12,
+		[EnumMember]
+		ShuffleChoices = 13,
+		[EnumMember]
+		Target = 14,
+		[EnumMember]
+		Tolerance = 15,
+		[EnumMember]
+		TolerantTypo = 16,
+		[EnumMember]
+		WrongDistractorsNumber = 17,
 	}
 }

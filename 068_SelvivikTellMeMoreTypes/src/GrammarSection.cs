@@ -26,6 +26,56 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		Spelling = 8,
 		[EnumMember]
-		Sociolinguistics = 9
+		Sociolinguistics = 9,
+		[EnumMember]
+		Adjectves = 10,
+		[EnumMember]
+		Adverbs = 11,
+		[EnumMember]
+		All = 12,
+		[EnumMember]
+		Any = 13,
+		[EnumMember]
+		Correction = 14,
+		[EnumMember]
+		Culture = 15,
+		[EnumMember]
+		Discourse = 16,
+		[EnumMember]
+		FamilyGrammar = 17,
+		[EnumMember]
+		MultimediaAndsSource = 18,
+		[EnumMember]
+		Nothing = 19,
+		[EnumMember]
+		Nouns = 20,
+		[EnumMember]
+		PhraseGrammar = 21,
+		[EnumMember]
+		Pronouns = 22,
+		[EnumMember]
+		Question = 23,
+		[EnumMember]
+		SentenceGrammar = 24,
+		[EnumMember]
+		StudyMaterialandOverview = 25,
+		[EnumMember]
+		Verbs = 26,
+		[EnumMember]
+		VerbsConditionalSubjonctive = 27,
+		[EnumMember]
+		VerbsImperativeInfinitive = 28,
+		[EnumMember]
+		VerbsIndicative = 29,
+		[EnumMember]
+		VerbsParticiples = 30,
+		[EnumMember]
+		Vocabulary = 31,
+		[EnumMember]
+		WordGrammar = 32,
+		[EnumMember]
+		WordOrder = 33,
+		[EnumMember]
+		Writing = 34,
 	}
 }

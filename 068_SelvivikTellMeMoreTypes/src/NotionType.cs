@@ -7,6 +7,9 @@ namespace Selvivik.TellMeMore.Types
 	{
 		Undefined = 0,
 		Explanation = 1,
-		Thematic = 2
+		Thematic = 2,
+		Activity = 3,
+		MainActivity = 4,
+		Theme = 5,
 	}
 }

@@ -12,5 +12,10 @@ namespace Selvivik.TellMeMore.Types
 		Hard = 5,
 		VeryHard = 6,
 		HighestScore = 7,
+		// Bounds of a recognition score, as the score range checks name them.
+		MinValue = LowestScore,
+		MaxValue = HighestScore,
+		NoRecognition = LowestScore,
+		GoodPhoneme = HighestScore,
 	}
 }

@@ -10,6 +10,9 @@ namespace Selvivik.TellMeMore.Types
 		Similar = 2,
 		Idea = 3,
 		Translation = 4,
-		Transcription = 5
+		Transcription = 5,
+		Antonyms = 6,
+		Synonyms = 7,
+		Topics = 8,
 	}
 }

@@ -1,7 +1,7 @@
 using Selvivik.TellMeMore.BusinessData.Export;
 using Selvivik.TellMeMore.Cache.Manager;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;
-using static Selvivik.TellMeMore.Paths;
+using Content = Selvivik.TellMeMore.Cache.Manager.Content;
 using Selvivik.Types;
 
 namespace Selvivik.TellMeMore.ContentAccess

@@ -10,6 +10,7 @@ using Selvivik.TellMeMore.ContentAccess.Exceptions;
 using Selvivik.TellMeMore.Cache;
 using Selvivik.TellMeMore.Cache.Exceptions;
 using Selvivik.Types;
+using Manager = Selvivik.TellMeMore.Cache.Manager;
 
 namespace Selvivik.TellMeMore.ContentAccess
 {
@@ -423,7 +424,7 @@ namespace Selvivik.TellMeMore.ContentAccess
                 string lessonId = string.Format(CultureInfo.InvariantCulture, "{0:0000}", 1010); // 1010 by default
 
                 // <editorial content path>\D<disciplineId>\C<courseId>\R<lessonId>\<file>.di
-                string path = Paths.Paths.Content(true) + @"D" + disciplineId +
+                string path = Paths.Content(true) + @"D" + disciplineId +
                     @"\C" + courseId +
                     @"\R" + lessonId +
                     @"\" + CulturalThemesFile;
@@ -454,7 +455,7 @@ namespace Selvivik.TellMeMore.ContentAccess
             string courseId = activityId.ToString().Substring(2, 6);
             string lessonId = activityId.ToString().Substring(8, 4);
 
-            string path = Paths.Paths.Content(true) + @"D" + disciplineId +
+            string path = Paths.Content(true) + @"D" + disciplineId +
                 @"\C" + courseId +
                 @"\R" + lessonId +
                 @"\" + MapsFile;
@@ -495,7 +496,7 @@ namespace Selvivik.TellMeMore.ContentAccess
         /// <returns>The GrammarCategories path.</returns>
         private static string GetGrammarCategoriesPath()
         {
-            return Paths.Paths.Content(true) + CommonPath + GrammarCategoriesFile;
+            return Paths.Content(true) + CommonPath + GrammarCategoriesFile;
         }
 
         /// <summary>
@@ -504,7 +505,7 @@ namespace Selvivik.TellMeMore.ContentAccess
         /// <returns>The GrammarPointCategories path.</returns>
         private static string GetGrammarPointCategoriesPath()
         {
-            return Paths.Paths.Content(true) + CommonPath + GrammarPointCategoriesFile;
+            return Paths.Content(true) + CommonPath + GrammarPointCategoriesFile;
         }
 
         /// <summary>
@@ -513,7 +514,7 @@ namespace Selvivik.TellMeMore.ContentAccess
         /// <returns>The SemanticFamilies path.</returns>
         private static string GetSemanticFamiliesPath()
         {
-            return Paths.Paths.Content(true) + CommonPath + SemanticFamiliesFile;
+            return Paths.Content(true) + CommonPath + SemanticFamiliesFile;
         }
 
         /// <summary>
@@ -522,7 +523,7 @@ namespace Selvivik.TellMeMore.ContentAccess
         /// <returns>The Natures path.</returns>
         private static string GetNaturesPath()
         {
-            return Paths.Paths.Content(true) + CommonPath + NaturesFile;
+            return Paths.Content(true) + CommonPath + NaturesFile;
         }
 
         /// <summary>
@@ -531,7 +532,7 @@ namespace Selvivik.TellMeMore.ContentAccess
         /// <returns>The Functions path.</returns>
         private static string GetFunctionsPath()
         {
-            return Paths.Paths.Content(true) + CommonPath + FunctionsFile;
+            return Paths.Content(true) + CommonPath + FunctionsFile;
         }
 
         /// <summary>
@@ -540,7 +541,7 @@ namespace Selvivik.TellMeMore.ContentAccess
         /// <returns>The Tenses path.</returns>
         private static string GetTensesPath()
         {
-            return Paths.Paths.Content(true) + CommonPath + TensesFile;
+            return Paths.Content(true) + CommonPath + TensesFile;
         }
 
         #endregion

@@ -198,23 +198,21 @@ namespace Selvivik.TellMeMore.ContentAccess
                 switch (discipline)
                 {
                     case "03":
-                        return ConjuLanguage.GERMAN;
+                        return ConjuLanguage.All;
                     case "04":
-                        return ConjuLanguage.CANAD1;
+                        return ConjuLanguage.Ame;
                     case "01":
-                        return ConjuLanguage.ENGLISH;
+                        return ConjuLanguage.Ang;
                     case "13":
-                        return ConjuLanguage.ARA;
+                        return ConjuLanguage.Arb;
                     case "07":
-                        return ConjuLanguage.DUTCH;
+                        return ConjuLanguage.Dut;
                     case "06":
-                        return ConjuLanguage.SPANISH;
+                        return ConjuLanguage.Esp;
                     case "02":
-                        return ConjuLanguage.FRENCH;
+                        return ConjuLanguage.Fra;
                     case "05":
-                        return ConjuLanguage.ITALIAN;
-                    case "08":
-                        return ConjuLanguage.PORTUGUESE;
+                        return ConjuLanguage.Ita;
                     default:
                         // Disciplines with no conjugation tool throw here instead of falling back
                         // to a default language.
@@ -263,29 +261,29 @@ namespace Selvivik.TellMeMore.ContentAccess
             int skipCharCount = 0; // count of character to jump when all characters are pre-conjugate
             // skipCharCount is the length of a leading infinitive marker or reflexive pronoun. It
             // is kept in front of the verb but not scanned for the first space.
-            if (lang == ConjuLanguage.ENGLISH || lang == ConjuLanguage.CANAD1)
+            if (lang == ConjuLanguage.Ang || lang == ConjuLanguage.Ame)
             {
                 if (inVerb.StartsWith("to ", System.StringComparison.OrdinalIgnoreCase))
                 {
                     skipCharCount = 3; // "to ".Length = 3
                 }
             }
-            if (lang == ConjuLanguage.FRENCH && inVerb.StartsWith("se ", System.StringComparison.OrdinalIgnoreCase))
+            if (lang == ConjuLanguage.Fra && inVerb.StartsWith("se ", System.StringComparison.OrdinalIgnoreCase))
             {
                 skipCharCount = 3; // "se ".Length = 3
             }
-            if (lang == ConjuLanguage.GERMAN && inVerb.StartsWith("sich ", System.StringComparison.OrdinalIgnoreCase))
+            if (lang == ConjuLanguage.All && inVerb.StartsWith("sich ", System.StringComparison.OrdinalIgnoreCase))
             {
                 skipCharCount = 5; // "sich ".Length = 5
             }
 
             // For some reasons reflexive verbs of italian are defective.
-            if (lang == ConjuLanguage.ITALIAN && inVerb == "rendersi")
+            if (lang == ConjuLanguage.Ita && inVerb == "rendersi")
             {
                 inVerb = "rendere";
             }
 
-            if (lang == ConjuLanguage.DUTCH && inVerb.StartsWith("zich ", System.StringComparison.OrdinalIgnoreCase))
+            if (lang == ConjuLanguage.Dut && inVerb.StartsWith("zich ", System.StringComparison.OrdinalIgnoreCase))
             {
                 skipCharCount = 5; // "zich ".Length = 5
             }
@@ -319,7 +317,7 @@ namespace Selvivik.TellMeMore.ContentAccess
             // Compound verbs require the rest to be appended
             // i.e. 'scuba dive'
             // This applies to both ENGLISH and CANAD1
-            if (lang == ConjuLanguage.ENGLISH || lang == ConjuLanguage.CANAD1)
+            if (lang == ConjuLanguage.Ang || lang == ConjuLanguage.Ame)
             {
                 // firstWord is the first word without "to ", so the checks below work whether or
                 // not the marker was present.
@@ -379,7 +377,7 @@ namespace Selvivik.TellMeMore.ContentAccess
             }
 
             // This applies to both CANAD1 and ENGLISH
-            if (lang == ConjuLanguage.CANAD1 || lang == ConjuLanguage.ENGLISH)
+            if (lang == ConjuLanguage.Ame || lang == ConjuLanguage.Ang)
             {
 
                 // Modal auxiliaries keep the text to the right of the verb
@@ -392,7 +390,7 @@ namespace Selvivik.TellMeMore.ContentAccess
 
             }
 
-            if (lang == ConjuLanguage.ARA)
+            if (lang == ConjuLanguage.Arb)
             {
                 // Gender and Plural differences in text to the right of verb
                 if (outVerb.IndexOf("{ARA:", System.StringComparison.OrdinalIgnoreCase) >= 0)
@@ -417,56 +415,56 @@ namespace Selvivik.TellMeMore.ContentAccess
         /// <returns></returns>
         private ImposeConjuAuxi GetConjuAuxi(ConjuLanguage lang, string verb)
         {
-            if (lang == ConjuLanguage.FRENCH)
+            if (lang == ConjuLanguage.Fra)
             {
                 // Markers are matched on the text exactly. When a verb carries both markers, the
                 // first one checked wins.
                 if (verb.Contains("{avoir}"))
                 {
-                    return ImposeConjuAuxi.AVOIR_AUXILIAIRE;
+                    return ImposeConjuAuxi.ImposeAuxiAvoir;
                 }
                 else if (verb.Contains("{être}"))
                 {
-                    return ImposeConjuAuxi.ETRE_AUXILIAIRE;
+                    return ImposeConjuAuxi.ImposeAuxiEtre;
                 }
             }
-            else if (lang == ConjuLanguage.ITALIAN)
+            else if (lang == ConjuLanguage.Ita)
             {
                 if (verb.Contains("{avere}"))
                 {
-                    return ImposeConjuAuxi.AVOIR_AUXILIAIRE;
+                    return ImposeConjuAuxi.ImposeAuxiAvoir;
                 }
                 else if (verb.Contains("{essere}"))
                 {
-                    return ImposeConjuAuxi.ETRE_AUXILIAIRE;
+                    return ImposeConjuAuxi.ImposeAuxiEtre;
                 }
             }
-            else if (lang == ConjuLanguage.GERMAN)
+            else if (lang == ConjuLanguage.All)
             {
                 if (verb.Contains("{haben}"))
                 {
-                    return ImposeConjuAuxi.AVOIR_AUXILIAIRE;
+                    return ImposeConjuAuxi.ImposeAuxiAvoir;
                 }
                 else if (verb.Contains("{sein}"))
                 {
-                    return ImposeConjuAuxi.ETRE_AUXILIAIRE;
+                    return ImposeConjuAuxi.ImposeAuxiEtre;
                 }
             }
-            else if (lang == ConjuLanguage.DUTCH)
+            else if (lang == ConjuLanguage.Dut)
             {
                 if (verb.Contains("{hebben}"))
                 {
-                    return ImposeConjuAuxi.AVOIR_AUXILIAIRE;
+                    return ImposeConjuAuxi.ImposeAuxiAvoir;
                 }
                 else if (verb.Contains("{zijn}"))
                 {
-                    return ImposeConjuAuxi.ETRE_AUXILIAIRE;
+                    return ImposeConjuAuxi.ImposeAuxiEtre;
                 }
             }
 
             // With no marker, or for other languages, no auxiliary is imposed and the library
             // chooses.
-            return ImposeConjuAuxi.AUCUN_AUXILIAIRE;
+            return ImposeConjuAuxi.ImposeAuxiDefaut;
         }
 
         /// <summary>
@@ -478,63 +476,63 @@ namespace Selvivik.TellMeMore.ContentAccess
         /// <returns></returns>
         private ImposeConjuRegu GetConjuRegu(ConjuLanguage lang, string verb)
         {
-            if (lang == ConjuLanguage.ENGLISH || lang == ConjuLanguage.CANAD1)
+            if (lang == ConjuLanguage.Ang || lang == ConjuLanguage.Ame)
             {
                 // First match wins. German and Dutch can impose only one of regularity or
                 // separability, with regularity checked first.
                 if (verb.Contains("{irregular}"))
                 {
-                    return ImposeConjuRegu.IRREGULIER_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeIrregulier;
                 }
                 else if (verb.Contains("{regular}"))
                 {
-                    return ImposeConjuRegu.REGULIER_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeRegulier;
                 }
             }
 
-            if (lang == ConjuLanguage.GERMAN)
+            if (lang == ConjuLanguage.All)
             {
                 if (verb.Contains("{stark}"))
                 {
-                    return ImposeConjuRegu.IRREGULIER_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeIrregulier;
                 }
                 else if (verb.Contains("{schwach}"))
                 {
-                    return ImposeConjuRegu.REGULIER_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeRegulier;
                 }
                 else if (verb.Contains("{trennbar}"))
                 {
-                    return ImposeConjuRegu.SEPARABLE_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeSeparable;
                 }
                 else if (verb.Contains("{untrennbar}"))
                 {
-                    return ImposeConjuRegu.INSEPARABLE_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeInseparable;
                 }
             }
 
-            if (lang == ConjuLanguage.DUTCH)
+            if (lang == ConjuLanguage.Dut)
             {
                 // "{regelmatig}" does not occur inside "{onregelmatig}" because of the opening
                 // brace, so the order of these checks is safe.
                 if (verb.Contains("{onregelmatig}"))
                 {
-                    return ImposeConjuRegu.IRREGULIER_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeIrregulier;
                 }
                 else if (verb.Contains("{regelmatig}"))
                 {
-                    return ImposeConjuRegu.REGULIER_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeRegulier;
                 }
                 else if (verb.Contains("{scheidb.}"))
                 {
-                    return ImposeConjuRegu.SEPARABLE_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeSeparable;
                 }
                 else if (verb.Contains("{onscheidb.}"))
                 {
-                    return ImposeConjuRegu.INSEPARABLE_REGU_IMPOSE;
+                    return ImposeConjuRegu.ImposeInseparable;
                 }
             }
 
-            return ImposeConjuRegu.AUCUNE_REGU_IMPOSE;
+            return ImposeConjuRegu.ImposeReguDefaut;
         }
 
 
@@ -547,20 +545,20 @@ namespace Selvivik.TellMeMore.ContentAccess
         {
             switch (type)
             {
-                case ConjuTypeRenvoi.RENVOI_GROUP_FIN: return ConjugationTextType.Hide;
-                case ConjuTypeRenvoi.RENVOI_PHONE: return ConjugationTextType.Phonetic;
-                case ConjuTypeRenvoi.RENVOI_SEPARABLE: return ConjugationTextType.Separable;
-                case ConjuTypeRenvoi.RENVOI_COMPOSE: return ConjugationTextType.Compound;
-                case ConjuTypeRenvoi.RENVOI_NON_POSSIBLE: return ConjugationTextType.Never;
-                case ConjuTypeRenvoi.RENVOI_RARE: return ConjugationTextType.Rare;
-                case ConjuTypeRenvoi.RENVOI_PARFOIS: return ConjugationTextType.Sometimes;
-                case ConjuTypeRenvoi.RENVOI_SI_CIRCONSTANCE: return ConjugationTextType.IfNeeded;
-                case ConjuTypeRenvoi.RENVOI_INDEFINI: return ConjugationTextType.Temporary;
-                case ConjuTypeRenvoi.RENVOI_FAMILIER: return ConjugationTextType.Familiar;
-                case ConjuTypeRenvoi.RENVOI_LITTERAIRE: return ConjugationTextType.Literary;
+                case ConjuTypeRenvoi.FormeFlechie: return ConjugationTextType.FlexedForm;
+                case ConjuTypeRenvoi.PronomPersonnel: return ConjugationTextType.PersonalPronoun;
+                case ConjuTypeRenvoi.Auxiliaire: return ConjugationTextType.Auxiliary;
+                case ConjuTypeRenvoi.Ponctuation: return ConjugationTextType.Punctuation;
+                case ConjuTypeRenvoi.ParticuleSeparable: return ConjugationTextType.SeparableParticle;
+                case ConjuTypeRenvoi.PronomReflechi: return ConjugationTextType.ReflectivePronoun;
+                case ConjuTypeRenvoi.PronomRelatif: return ConjugationTextType.RelativePronoun;
+                case ConjuTypeRenvoi.PronomImperatif: return ConjugationTextType.ImperativePronoun;
+                case ConjuTypeRenvoi.Annexe: return ConjugationTextType.Appendix;
+                case ConjuTypeRenvoi.NonConjugable: return ConjugationTextType.DoesNotConjugate;
+                case ConjuTypeRenvoi.ParticuleDesunifiable: return ConjugationTextType.NotUnifiedParticle;
                 // Element types not listed, including any added to the library later, are shown as
-                // normal text.
-                default: return ConjugationTextType.Normal;
+                // plain flexed forms.
+                default: return ConjugationTextType.FlexedForm;
             }
         }
 

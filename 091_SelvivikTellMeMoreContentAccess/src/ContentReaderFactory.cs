@@ -99,19 +99,19 @@ namespace Selvivik.TellMeMore.ContentAccess
 
                 // Both crossword themes share one reader class, and the trailing number selects
                 // the theme: 0 for theme 1, 1 for theme 2.
-                case ActivityType.CrossWordsTheme1:
+                case ActivityType.CrosswordsAudioDiffusion:
                     return new CrossWords(activityId, translationLanguages, null, 0);
 
-                case ActivityType.CrossWordsTheme2:
+                case ActivityType.CrosswordsTranslation:
                     return new CrossWords(activityId, translationLanguages, null, 1);
 
-                case ActivityType.RightWordsWithReco:
+                case ActivityType.RightWordWithReco:
                     return new RightWordWithReco(activityId, translationLanguages, null);
 
-                case ActivityType.RightWordsWithoutReco:
+                case ActivityType.RightWordWithoutReco:
                     return new RightWordWithoutReco(activityId, translationLanguages, null);
 
-                case ActivityType.MysteryWord:
+                case ActivityType.MysteryPhrase:
                     return new MysteryPhrase(activityId, translationLanguages, null);
 
                 case ActivityType.Dictation:
@@ -143,12 +143,12 @@ namespace Selvivik.TellMeMore.ContentAccess
                     return new Question(activityId, translationLanguages, null);
                 case ActivityType.VideoSupport:
                     return new VideoSupport(activityId, translationLanguages,null);
-                case ActivityType.VideoSupportRolePlaying:
+                case ActivityType.RolePlayingVideoSupport:
                     return new RolePlayingVideoSupport(activityId, translationLanguages, null);
                 case ActivityType.RolePlayingDubbing:
                     return new RolePlayingDubbing(activityId, translationLanguages, null);
 
-                case ActivityType.Conjugation:
+                case ActivityType.ConjugatedVerbs:
                     return new Conjugation(activityId, translationLanguages);
                 case ActivityType.GrammarLink:
                     return new GrammarLink(activityId, translationLanguages);
@@ -170,23 +170,23 @@ namespace Selvivik.TellMeMore.ContentAccess
                     return new MapPlacement(activityId, translationLanguages, null);
 
                 // Cultural Themes
-                case ActivityType.CulturalCardSentence:
+                case ActivityType.CulturalCards:
                     return new CulturalCards(activityId, translationLanguages, null, true);
 
-                case ActivityType.CulturalCardVocabulary:
+                case ActivityType.CulturalCard:
                     return new CulturalCards(activityId, translationLanguages, null, false);
 
                 // One Maps reader serves both the library and the guided tour, distinguished only
                 // by the mode passed in.
-                case ActivityType.MapsLibrary:
+                case ActivityType.Maps:
                     return new Maps(activityId, translationLanguages, null, Activities.Maps.Mode.Library);
 
-                case ActivityType.MapsGuidedTour:
+                case ActivityType.Map:
                     return new Maps(activityId, translationLanguages, null, Activities.Maps.Mode.Guided);
 				
 				// Mixed word
-				case ActivityType.MixedWordVocabulary:
-				case ActivityType.MixedWordSentence:
+				case ActivityType.MixedWordsAudioDiffusion:
+				case ActivityType.MixedWordsText:
 					return new MixedWords(activityId, translationLanguages, null, typeOfActivity);
 					
 
@@ -264,7 +264,7 @@ namespace Selvivik.TellMeMore.ContentAccess
             id.Append(GLOSSARY_ID);
             // Same prefix as GetGlossaryActivityId; only the appended type number, here
             // ApplicationGlossary, separates the free mode glossary.
-            id.Append((int)ActivityType.ApplicationGlossary);
+            id.Append((int)ActivityType.FreeModeGlossary);
 
             return new SelvivikId(id.ToString());
         }

@@ -96,19 +96,19 @@ namespace Selvivik.TellMeMore.ContentAccess
                             case ActivityType.TextTransformation:
                                 return new TextTransformation(crossWordsId, translationLanguages, parentActivityId);
 
-                            case ActivityType.CrossWordsTheme1:
+                            case ActivityType.CrosswordsAudioDiffusion:
                                 return new CrossWords(crossWordsId, translationLanguages, parentActivityId, 0);
 
-                            case ActivityType.CrossWordsTheme2:
+                            case ActivityType.CrosswordsTranslation:
                                 return new CrossWords(crossWordsId, translationLanguages, parentActivityId, 1);
 
-                            case ActivityType.RightWordsWithReco:
+                            case ActivityType.RightWordWithReco:
                                 return new RightWordWithReco(crossWordsId, translationLanguages, parentActivityId);
 
-                            case ActivityType.RightWordsWithoutReco:
+                            case ActivityType.RightWordWithoutReco:
                                 return new RightWordWithoutReco(crossWordsId, translationLanguages, parentActivityId);
 
-                            case ActivityType.MysteryWord:
+                            case ActivityType.MysteryPhrase:
                                 return new MysteryPhrase(crossWordsId, translationLanguages, parentActivityId);
 
                             case ActivityType.Dictation:
@@ -138,7 +138,7 @@ namespace Selvivik.TellMeMore.ContentAccess
                                 return new Question(crossWordsId, translationLanguages, parentActivityId);
                             case ActivityType.VideoSupport:
                                 return new VideoSupport(crossWordsId, translationLanguages, parentActivityId);
-                            case ActivityType.VideoSupportRolePlaying:
+                            case ActivityType.RolePlayingVideoSupport:
                                 return new RolePlayingVideoSupport(crossWordsId, translationLanguages, parentActivityId);
                             case ActivityType.RolePlayingDubbing:
                                 return new RolePlayingDubbing(crossWordsId, translationLanguages, parentActivityId);
@@ -161,21 +161,21 @@ namespace Selvivik.TellMeMore.ContentAccess
                                 return new MapPlacement(crossWordsId, translationLanguages, parentActivityId);
 
                             // Cultural Themes
-                            case ActivityType.CulturalCardSentence:
+                            case ActivityType.CulturalCards:
                                 return new CulturalCards(crossWordsId, translationLanguages, parentActivityId, true);
 
-                            case ActivityType.CulturalCardVocabulary:
+                            case ActivityType.CulturalCard:
                                 return new CulturalCards(crossWordsId, translationLanguages, parentActivityId, false);
 
-                            case ActivityType.MapsLibrary:
+                            case ActivityType.Maps:
                                 return new Maps(crossWordsId, translationLanguages, parentActivityId, Activities.Maps.Mode.Library);
 
-                            case ActivityType.MapsGuidedTour:
+                            case ActivityType.Map:
                                 return new Maps(crossWordsId, translationLanguages, parentActivityId, Activities.Maps.Mode.Guided);
 
                             // Mixed word
-							case ActivityType.MixedWordVocabulary:
-							case ActivityType.MixedWordSentence:
+							case ActivityType.MixedWordsAudioDiffusion:
+							case ActivityType.MixedWordsText:
                                 return new MixedWords(crossWordsId, translationLanguages, parentActivityId, toReturn);
 
                             default:

@@ -43,7 +43,7 @@ namespace Selvivik.TellMeMore.ContentAccess
             // content files are read only on a miss. A null result means the glossary has no sound
             // for this id, or the sound has zero size.
             return (Sound)GlossaryLoader.Instance.GetGlossaryItem(
-                ContentCacheType.ContentCacheTypeGlossarySound,
+                ContentCacheType.GlossarySounds,
                 glossaryId,
                 soundId);
         }
@@ -59,7 +59,7 @@ namespace Selvivik.TellMeMore.ContentAccess
             // Throws ContentAccessException when the neutral form id is absent from the glossary.
             // Returns null when that neutral form has no translation.
             return (TranslationDictionary)GlossaryLoader.Instance.GetGlossaryItem(
-                ContentCacheType.ContentCacheTypeGlossaryTranslation,
+                ContentCacheType.GlossaryTranslations,
                 glossaryId,
                 nfId);
         }
@@ -73,7 +73,7 @@ namespace Selvivik.TellMeMore.ContentAccess
         public static NeutralForm GetGlossaryNeutralForm(SelvivikId glossaryId, int nfId)
         {
             return (NeutralForm)GlossaryLoader.Instance.GetGlossaryItem(
-                ContentCacheType.ContentCacheTypeGlossaryNeutralForm,
+                ContentCacheType.GlossaryNeutralForms,
                 glossaryId,
                 nfId);
         }
@@ -88,7 +88,7 @@ namespace Selvivik.TellMeMore.ContentAccess
             // The item id is ignored for sorted lists; the whole list for the glossary is returned
             // and cached.
             return (SortedNFByLetter)GlossaryLoader.Instance.GetGlossaryItem(
-                ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLetter,
+                ContentCacheType.GlossaryNeutralFormsByLetter,
                 glossaryId,
                 0);
         }
@@ -102,7 +102,7 @@ namespace Selvivik.TellMeMore.ContentAccess
         {
             // The item id is ignored here as well; 0 is passed only to fill the argument.
             return (SortedNFByLevel)GlossaryLoader.Instance.GetGlossaryItem(
-                ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLevel,
+                ContentCacheType.GlossaryNeutralFormsByLevel,
                 glossaryId,
                 0);
         }
@@ -137,19 +137,19 @@ namespace Selvivik.TellMeMore.ContentAccess
 
                 // Load glossary neutral forms
                 GlossaryLoader.Instance.GetGlossaryItem(
-                    ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLetter,
+                    ContentCacheType.GlossaryNeutralFormsByLetter,
                     glossaryId,
                     -1);
                 // The -1 item id is ignored for the sorted lists.
                 GlossaryLoader.Instance.GetGlossaryItem(
-                    ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLevel,
+                    ContentCacheType.GlossaryNeutralFormsByLevel,
                     glossaryId,
                     -1);
                 // With a negative id the loader caches the whole neutral form list and returns
                 // null. It does not look up an item, so it never throws for an id that isn't
                 // found.
                 GlossaryLoader.Instance.GetGlossaryItem(
-                    ContentCacheType.ContentCacheTypeGlossaryNeutralForm,
+                    ContentCacheType.GlossaryNeutralForms,
                     glossaryId,
                     -1);
                 LogDAFactory.Current.Info("Finished preloading glossary " + glossaryId);

@@ -49,11 +49,11 @@ namespace Selvivik.TellMeMore.ContentAccess
             // Every glossary cache type gets an entry up front. An indexer write on a type that is
             // not listed here would throw KeyNotFoundException.
             states = new Dictionary<ContentCacheType, bool>();
-            states.Add(ContentCacheType.ContentCacheTypeGlossarySound, false);
-            states.Add(ContentCacheType.ContentCacheTypeGlossaryTranslation, false);
-            states.Add(ContentCacheType.ContentCacheTypeGlossaryNeutralForm, false);
-            states.Add(ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLetter, false);
-            states.Add(ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLevel, false);
+            states.Add(ContentCacheType.GlossarySounds, false);
+            states.Add(ContentCacheType.GlossaryTranslations, false);
+            states.Add(ContentCacheType.GlossaryNeutralForms, false);
+            states.Add(ContentCacheType.GlossaryNeutralFormsByLetter, false);
+            states.Add(ContentCacheType.GlossaryNeutralFormsByLevel, false);
         }
         #endregion Constructor
 
@@ -81,24 +81,24 @@ namespace Selvivik.TellMeMore.ContentAccess
                 object obj = null;
                 switch (type)
                 {
-                    case ContentCacheType.ContentCacheTypeGlossarySound:
+                    case ContentCacheType.GlossarySounds:
                         obj = Selvivik.TellMeMore.Cache.Manager.Content.Glossary.GetSound(key, id);
                         break;
-                    case ContentCacheType.ContentCacheTypeGlossaryTranslation:
+                    case ContentCacheType.GlossaryTranslations:
                         obj = Selvivik.TellMeMore.Cache.Manager.Content.Glossary.GetTranslation(
                             key,
                             id);
                         break;
-                    case ContentCacheType.ContentCacheTypeGlossaryNeutralForm:
+                    case ContentCacheType.GlossaryNeutralForms:
                         obj = Selvivik.TellMeMore.Cache.Manager.Content.Glossary.GetNeutralForm(
                             key,
                             id);
                         break;
-                    case ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLetter:
+                    case ContentCacheType.GlossaryNeutralFormsByLetter:
                         obj = Selvivik.TellMeMore.Cache.Manager.Content.Glossary.GetSortedNFByLetter(
                             key);
                         break;
-                    case ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLevel:
+                    case ContentCacheType.GlossaryNeutralFormsByLevel:
                         obj = Selvivik.TellMeMore.Cache.Manager.Content.Glossary.GetSortedNFByLevel(
                             key);
                         break;
@@ -116,7 +116,7 @@ namespace Selvivik.TellMeMore.ContentAccess
                     states[type] = true;
                     switch (type)
                     {
-                        case ContentCacheType.ContentCacheTypeGlossarySound:
+                        case ContentCacheType.GlossarySounds:
                             // Loading a sound reenters this method through GlossaryAccess. This
                             // works because the Monitor behind lock is reentrant on the same
                             // thread. The -1 call makes sure the neutral form list is cached
@@ -148,7 +148,7 @@ namespace Selvivik.TellMeMore.ContentAccess
                             }
 
                             break;
-                        case ContentCacheType.ContentCacheTypeGlossaryTranslation:
+                        case ContentCacheType.GlossaryTranslations:
                             // This throws ContentAccessException when the neutral form id is not
                             // in the list. The translation case therefore does not return null for
                             // an unknown id.
@@ -175,7 +175,7 @@ namespace Selvivik.TellMeMore.ContentAccess
                             }
 
                             break;
-                        case ContentCacheType.ContentCacheTypeGlossaryNeutralForm:
+                        case ContentCacheType.GlossaryNeutralForms:
                             string path = GlossaryAccess.GetGlossaryNeutralFormListPath(glossaryId);
                             // The whole list is read and cached, even when only one item is
                             // wanted.
@@ -204,7 +204,7 @@ namespace Selvivik.TellMeMore.ContentAccess
                             }
 
                             break;
-                        case ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLetter:
+                        case ContentCacheType.GlossaryNeutralFormsByLetter:
                             string path2 = GlossaryAccess.GetGlossaryNFByLetterPath(glossaryId);
                             // If the file holds some other type, the "as" cast caches null while
                             // obj still returns the deserialized object.
@@ -213,7 +213,7 @@ namespace Selvivik.TellMeMore.ContentAccess
                                 key,
                                 obj as SortedNFByLetter);
                             break;
-                        case ContentCacheType.ContentCacheTypeGlossaryNeutralFormSortedByLevel:
+                        case ContentCacheType.GlossaryNeutralFormsByLevel:
                             string path3 = GlossaryAccess.GetGlossaryNFByLevelPath(glossaryId);
                             obj = Serializer.DeserializeFromFile(path3);
                             Selvivik.TellMeMore.Cache.Manager.Content.Glossary.AddSortedNFByLevel(

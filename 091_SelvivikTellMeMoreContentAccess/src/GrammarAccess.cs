@@ -5,6 +5,7 @@ namespace Selvivik.TellMeMore.ContentAccess
     using Selvivik.TellMeMore.Cache.Manager.Content;
     using Selvivik.TellMeMore.ContentAccess.Exceptions;
     using Selvivik.Types;
+    using Serializer = Selvivik.EditorialContent.Exploitation.Serializer;
 
     /// <summary>
     /// Provide static methods for accessing Grammar data.

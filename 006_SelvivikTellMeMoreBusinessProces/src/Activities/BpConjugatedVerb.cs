@@ -10,7 +10,6 @@ using Selvivik.TellMeMore.BusinessData.Content.ConjugatedVerbs;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Content;
 using Selvivik.TellMeMore.DataAccess;
 using Selvivik.TellMeMore.BusinessExceptions;
-using Selvivik.TellMeMore.BusinessData.Tracking.Tracking;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;

@@ -1,13 +1,10 @@
 using Selvivik.TellMeMore.BusinessObjects.Activities;
-using Selvivik.TellMeMore.BusinessData.Content.Administration;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Content.CrosswordsAudioDiffusion;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using System.Collections.ObjectModel;
-using Selvivik.TellMeMore.BusinessData.Content.Presentation;
-using Selvivik.TellMeMore.BusinessData.Activities.Mistakes;
 
 namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 {

@@ -15,7 +15,6 @@ using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessObjects.NavigationModes;
 using Selvivik.TellMeMore.BusinessObjects.Tracking;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.BusinessData.Tracking.Behavior;
 using Selvivik.TellMeMore.BusinessProcesses.Sanitization;
 
 namespace Selvivik.TellMeMore.BusinessProcesses.Activities

@@ -199,7 +199,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
          {
             // Any non-business failure, including a failed cast to BoActivityGlossary, is wrapped
             // so callers only ever see BusinessException from this method.
-            throw new BusinessException (inner: inner);
+            throw new BusinessException (null, inner);
          }
       }
 
@@ -254,7 +254,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
          catch (Exception inner)
          {
             // Other failures are wrapped so callers only ever see BusinessException.
-            throw new BusinessException (inner: inner);
+            throw new BusinessException (null, inner);
          }
       }
 

@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using System.Security.Permissions;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Content.GrammarExplanation;
-using Selvivik.TellMeMore.BusinessException;
+using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.BusinessObjects.Activities;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using Selvivik.TellMeMore.BusinessData.Content.Riddle;
 using Selvivik.TellMeMore.BusinessObjects.Activities;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.Types.Activities;
 using Selvivik.Types;
 
 namespace Selvivik.TellMeMore.BusinessProcesses.Activities

@@ -2,7 +2,6 @@ using Selvivik.TellMeMore.BusinessObjects.Administration.Solutions;
 using Selvivik.TellMeMore.BusinessObjects.Tracking;
 using Selvivik.TellMeMore.BusinessData.Navigation.Context;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessObjects.Organization;
 using Selvivik.Types;
 using System.Security.Permissions;
 using System.Collections.ObjectModel;

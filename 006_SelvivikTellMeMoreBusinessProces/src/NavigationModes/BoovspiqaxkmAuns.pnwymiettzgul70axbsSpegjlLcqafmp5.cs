@@ -4,7 +4,6 @@ using Selvivik.TellMeMore.BusinessData.Navigation.Context;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using System.Security.Permissions;
 using Selvivik.Types;
-using StringResources = Selvivik.TellMeMore.Internationalization.BusinessExceptions.StringResources;
 
 namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
 {

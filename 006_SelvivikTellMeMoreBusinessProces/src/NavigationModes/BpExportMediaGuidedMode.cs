@@ -7,7 +7,6 @@ using Selvivik.TellMeMore.BusinessObjects.NavigationModes;
 using System.Collections.ObjectModel;
 using Selvivik.TellMeMore.BusinessData.Export;
 using Selvivik.Types;
-using Selvivik.TellMeMore.BusinessObjects.Navigation.ExportMedia;
 using Selvivik.TellMeMore.BusinessData.Activities;
 using Selvivik.TellMeMore.Types;
 #endregion

@@ -5,14 +5,12 @@ using Selvivik.TellMeMore.BusinessObjects.Administration.Solutions;
 using Selvivik.TellMeMore.BusinessObjects.NavigationModes;
 using Selvivik.TellMeMore.BusinessObjects.Tracking;
 using Selvivik.TellMeMore.ContentAccess;
-using Selvivik.TellMeMore.Entry.Attributes;
 using Selvivik.Tracing;
 using Selvivik.TellMeMore.BusinessData.Content.Glossary;
 using System.Security.Permissions;
  
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
-using Selvivik.Types.Attributes;
 using System.Collections.ObjectModel;
  
  

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Selvivik.Types;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.BusinessData.Navigation.Tracking;
+using Selvivik.TellMeMore.BusinessObjects;
 using Selvivik.TellMeMore.BusinessObjects.Tracking;
 using Selvivik.TellMeMore.DataAccess.Synthesis;
 using Selvivik.TellMeMore.BusinessObjects.Administration.UsersAndRoles;

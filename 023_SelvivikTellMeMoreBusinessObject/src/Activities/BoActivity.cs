@@ -670,6 +670,14 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         }
 
         /// <summary>
+        /// Fills only the synthetic and detailed texts; the tip fields are left as they are.
+        /// </summary>
+        protected void FillInstruction(Instruction instruction, string syntheticText, string detailedText)
+        {
+            FillInstruction(instruction, syntheticText, detailedText, null, null);
+        }
+
+        /// <summary>
         /// Adds the special invisible pronunciation link to a sentence.
         /// </summary>
         /// <param name="sentence">Sentence in which the link will be added.</param>

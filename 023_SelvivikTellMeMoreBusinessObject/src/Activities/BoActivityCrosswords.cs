@@ -159,6 +159,14 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         protected abstract void CleanSentence(Sentence sentence);
 
         /// <summary>
+        /// Compute local data of the activity.
+        /// For the crosswords it is empty; each variant fills its own instruction after it.
+        /// </summary>
+        protected override void ComputeActivityData()
+        {
+        }
+
+        /// <summary>
         /// Re-builds the SubActivity
         /// </summary>
         /// <param name="subActivityIndex">0 based index of the sub activity.</param>

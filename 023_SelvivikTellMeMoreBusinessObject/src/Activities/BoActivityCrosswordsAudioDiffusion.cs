@@ -50,7 +50,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             BoActivity<ActivityCrosswordsAudioDiffusion, SubActivityCrosswordsAudioDiffusion>.HandlesNoAnswer = false;
 
             //Define the type of User Answers expected for CrosswordsAudioDiffusion
-            BoActivity<ActivityCrosswordsAudioDiffusion, SubActivityCrosswordsAudioDiffusion>. AddExpectedUserAnswerType(AnswerType.AnswerWrittenProduction);
+            BoActivity<ActivityCrosswordsAudioDiffusion, SubActivityCrosswordsAudioDiffusion>. AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.WrittenProduction);
 
             //Define all Available PresentationBehaviors for Crosswords activities
             BoActivity<ActivityCrosswordsAudioDiffusion, SubActivityCrosswordsAudioDiffusion>.AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DialogueInstruction);

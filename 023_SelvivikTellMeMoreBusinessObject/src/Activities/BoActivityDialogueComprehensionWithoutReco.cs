@@ -29,7 +29,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
         static BoActivityDialogueComprehensionWithoutReco()
         {
-            TypeOfActivity = ActivityType.DialogComprehensionWithoutReco;
+            TypeOfActivity = ActivityType.DialogueComprehensionWithoutReco;
             
             // Unlike the cultural cards and crosswords, this activity accepts a missing answer,
             // which the base scores as TooLate.

@@ -58,9 +58,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         {
             // This static setup declares a consultation activity with no expected answer,
             // presented integrally or as a slide show.
-            TypeOfActivity = ActivityType.GLOSSARY;
+            TypeOfActivity = ActivityType.Glossary;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Integral);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SlideShow);
         }

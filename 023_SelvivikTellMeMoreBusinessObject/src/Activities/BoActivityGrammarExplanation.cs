@@ -71,9 +71,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// </summary>
         static BoActivityGrammarExplanation()
         {
-            TypeOfActivity = ActivityType.GRAMMAR_EXPLANATION;
+            TypeOfActivity = ActivityType.GrammarExplanation;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
         }
         #endregion
 

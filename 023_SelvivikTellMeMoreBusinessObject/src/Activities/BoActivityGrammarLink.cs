@@ -73,9 +73,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// </summary>
         static BoActivityGrammarLink()
         {
-            TypeOfActivity = ActivityType.GRAMMAR_LINK;
+            TypeOfActivity = ActivityType.GrammarLink;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
         }
         #endregion
 

@@ -48,9 +48,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         {
             // Grammar practice expects multiple-choice answers, accepts many presentation modes
             // and supports the ShowExplanations business behavior.
-            TypeOfActivity = ActivityType.GRAMMAR_EXERCISE;
+            TypeOfActivity = ActivityType.GrammarPractice;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(UserAnswers.AnswerType.MultipleChoice);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.MultipleChoice);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Integral);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SlideShow);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ExercisePlayer);

@@ -45,9 +45,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// </summary>
         static BoActivityKeyGrammarExplanations()
         {
-            TypeOfActivity = ActivityType.KEY_GRAMMAR_EXPLANATION;
+            TypeOfActivity = ActivityType.KeyGrammarExplanations;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
         }
         #endregion
 

@@ -37,9 +37,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         #region Type Initializer
         static BoActivityKeyVocabulary()
         {
-            TypeOfActivity = ActivityType.VOCABULARY;
+            TypeOfActivity = ActivityType.KeyVocabulary;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
         }
         #endregion
 

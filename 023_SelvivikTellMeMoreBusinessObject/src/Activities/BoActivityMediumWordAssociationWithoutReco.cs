@@ -35,7 +35,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// </summary>
         static BoActivityMediumWordAssociationWithoutReco()
         {
-            TypeOfActivity = ActivityType.MediaWordAssociationWithoutReco;
+            TypeOfActivity = ActivityType.MediumWordAssociationWithoutReco;
           
             // A choice is required; no-answer is not a valid outcome.
             HandlesNoAnswer = false;

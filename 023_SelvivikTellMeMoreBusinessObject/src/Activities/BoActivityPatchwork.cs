@@ -58,7 +58,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// </summary>
         static BoActivityPatchwork()
         {
-            TypeOfActivity = ActivityType.NationalPatchwork;
+            TypeOfActivity = ActivityType.Patchwork;
 
             // An empty answer is not accepted by this activity.
             HandlesNoAnswer = false;

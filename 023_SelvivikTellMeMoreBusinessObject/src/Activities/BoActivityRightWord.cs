@@ -113,5 +113,41 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			return correctAnswer;
 		}
 
+		/// <summary>
+		/// Gathers the grammar links before the derived activity fills its instruction.
+		/// </summary>
+		protected override void ComputeActivityData()
+		{
+			GetGrammarLinks();
+		}
+
+		/// <summary>
+		/// Builds the origin for the grammar links from the words of the first sub-activity; the
+		/// grammar links of the activity's own list are moved into the dictionary.
+		/// </summary>
+		protected GrammarDictionary GetGrammarLinks()
+		{
+			GrammarDictionary grammarLinks = new GrammarDictionary();
+			TSubActivityRightWord subActivity = GetSubActivityData( 0 );
+			foreach ( Sentence word in subActivity.Words )
+			{
+				grammarLinks.AddSentenceLinks( word, 0, GrammarSection.Question );
+			}
+			grammarLinks.AddV5LinksAndRemoveFromList( Activity.Links, GrammarSection.Question );
+			return grammarLinks;
+		}
+
+		/// <summary>
+		/// Tags the links of the words of the given sub-activity.
+		/// </summary>
+		protected void UpdateGrammarLinksOfSubActivityData( TSubActivityRightWord subActivity )
+		{
+			GrammarDictionary grammarLinks = GetGrammarLinks();
+			grammarLinks.FillPrimaryLinkList( Activity.Links, -1 );
+			foreach ( Sentence word in subActivity.Words )
+			{
+				grammarLinks.TagLinksOfSentence( Activity.Links, word );
+			}
+		}
 	}
 }

@@ -33,7 +33,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         static BoActivityWordOrderWithReco()
         {
             // Static part of the object
-            TypeOfActivity = ActivityType.wordOrderWithReco;
+            TypeOfActivity = ActivityType.WordOrderWithReco;
             // With no answer, GetMistake still reports an Incorrect mistake instead of rejecting
             // the call.
             HandlesNoAnswer = true;
@@ -352,6 +352,22 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // duplicate key.
             transcriptions.Remove(TranscriptionType.Text);
             transcriptions.Add(TranscriptionType.Text, defaultText);
+        }
+
+        /// <summary>
+        /// Computes the transcriptions the presentation needs besides the default one: the forms
+        /// of each word at the beginning and at the end of a sentence, as for the word order
+        /// without reco.
+        /// </summary>
+        /// <param name="subActivityWordOrder">Sub activity to consider.</param>
+        private void ComputeTranscriptions(SubActivityWordOrder subActivityWordOrder)
+        {
+            foreach (Sentence word in subActivityWordOrder.Words)
+            {
+                string transcription = word.Transcriptions[TranscriptionType.Default];
+                word.Transcriptions[TranscriptionType.Begin] = CultureRules.FormatTextForBeginningOfSentence(transcription, ActivityLanguage);
+                word.Transcriptions[TranscriptionType.End] = CultureRules.FormatTextForEndOfSentence(transcription);
+            }
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         static BoActivityWriting()
         {
             // Static part of the object
-            TypeOfActivity = ActivityType.ActivityWriting_devoir;
+            TypeOfActivity = ActivityType.Writing;
             // With no answer the user still gets OK, because GetMistake never looks at the answer.
             HandlesNoAnswer = true;
 

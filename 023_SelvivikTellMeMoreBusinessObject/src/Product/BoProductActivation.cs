@@ -259,7 +259,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Product
                         Collection<byte> newLevelList = new Collection<byte>();
                         Collection<byte> disciplineIdList = new Collection<byte>();
 
-                        ServiceMethods.GetLevelsOfActivatedLicense(activation.ActivationKey, out newLevelList, out disciplineIdList);
+                        ServiceMethods.GetLevelsOfActivatedLicense(activation.ActivationKey, ref newLevelList, ref disciplineIdList);
 
                         foreach (byte number in newLevelList)
                         {
@@ -301,7 +301,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Product
 
                 // The list of activated levels given back by this call is not used; only the count
                 // is returned.
-                return (ServiceMethods.GetNumberOfActivableLevels(licenseNumber, out activatedLevels));
+                return (ServiceMethods.GetNumberOfActivableLevels(licenseNumber, ref activatedLevels));
             }
             catch (BusinessException)
             {
@@ -348,7 +348,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Product
                     Collection<byte> levelNumberList = new Collection<byte>();
                     Collection<byte> disciplineIdList = new Collection<byte>();
 
-                    ServiceMethods.GetLevelsOfActivatedLicense(activationKey, out levelNumberList, out disciplineIdList);
+                    ServiceMethods.GetLevelsOfActivatedLicense(activationKey, ref levelNumberList, ref disciplineIdList);
 
                     // If any of the activated disciplines are not in our editions, throw an exception
                     Collection<Discipline> disciplineList = BoDiscipline.GetAllAvailableDisciplines();
@@ -412,7 +412,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Product
                     // fails part way, the earlier pupils keep what they were given.
                     foreach (Pupil pupil in localPupilCollection)
                     {
-                        SelvivikId localPupilId = DaUserAccountFactory.CreateFactory().GetUserIdFromActor(pupil.Id, ActorType.ActorPupil);
+                        SelvivikId localPupilId = DaUserAccountFactory.CreateFactory().GetUserIdFromActor(pupil.Id, Selvivik.TellMeMore.Types.ActorType.Pupil);
 
                         // We recreate the pupil chooser status
                         // Create the levels

@@ -112,7 +112,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
         public Collection<LearningPath> GetLearningPaths(SelvivikId disciplineId)
         {
-            DaLearningContentFactory daFactory = DaLearningContentFactory.CreateFactory();
+            IDaLearningContent daFactory = DaLearningContentFactory.CreateFactory();
             Collection<Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation.Views.LearningPathView> learningPathViews = daFactory.GetCollectionOfLearningPathInformationForLearningProject(BoPupilLearningProject.GetLearningProjectForDiscipline(disciplineId).Id, _interfaceLanguages);
 
             Collection<LocalizedTextDictionary> titlesAndDescriptions = new Collection<LocalizedTextDictionary>();
@@ -145,7 +145,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
         public static SelvivikId GetStartingSequence(SelvivikId userId, SelvivikId disciplineId)
         {
-            DaLearningContentFactory daFactory = DaLearningContentFactory.CreateFactory();
+            IDaLearningContent daFactory = DaLearningContentFactory.CreateFactory();
             CurrentGuidedModePosition currentPosition = daFactory.GetCurrentGuidedModePosition(userId, disciplineId);
 
             // A recorded sequence in the stored position wins. Otherwise the first retail sequence
@@ -162,7 +162,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
         public static SelvivikId GetSuggestedStartingCell(SelvivikId userId, SelvivikId disciplineId, SelvivikId sequenceId)
         {
-            DaLearningContentFactory daFactory = DaLearningContentFactory.CreateFactory();
+            IDaLearningContent daFactory = DaLearningContentFactory.CreateFactory();
 
             CurrentGuidedModePosition currentPosition = daFactory.GetCurrentGuidedModePosition(userId, disciplineId);
 
@@ -204,10 +204,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
             string errorMessage = String.Empty;
 
-            DaLearningContentFactory daFactory = DaLearningContentFactory.CreateFactory();
+            IDaLearningContent daFactory = DaLearningContentFactory.CreateFactory();
             Collection<Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation.Views.RetailSequenceInformationView> sequencesInformation = daFactory.GetRetailSequencesForLevel(DisciplineId, levelId);
 
-            DaSequenceFactory daSequencefactory = DaSequenceFactory.CreateFactory();
+            Selvivik.TellMeMore.DataAccess.Tracking.Sequence.IDaSequence daSequencefactory = DaSequenceFactory.CreateFactory();
 			Dictionary<SelvivikId, SequenceTrackingView> trackingForWorkingSequences = daSequencefactory.GetSequenceTrackingViews(UserId, DisciplineId, levelId);
 
 
@@ -277,7 +277,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                 throw new SelvivikException("LearningPathId should not be empty !");
             }
 
-            DaLearningContentFactory daFactory = DaLearningContentFactory.CreateFactory();
+            IDaLearningContent daFactory = DaLearningContentFactory.CreateFactory();
             Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation.Views.SequenceInformationView sequenceInformation = daFactory.GetSequenceInformation(sequenceId, _interfaceLanguages);
 
             SequenceInformation newSequenceInformation = new SequenceInformation();
@@ -304,10 +304,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
         public Collection<Cell> GetSequenceCells(SelvivikId learningPathId, SelvivikId sequenceId)
         {
-            DaLearningContentFactory daFactory = DaLearningContentFactory.CreateFactory();
+            IDaLearningContent daFactory = DaLearningContentFactory.CreateFactory();
             Collection<Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation.Cell> cellViews = daFactory.GetCollectionOfCells(sequenceId, _interfaceLanguages);
 
-            DaActivityFactory daActivityFactory = DaActivityFactory.CreateFactory();
+            IDaActivity daActivityFactory = DaActivityFactory.CreateFactory();
             TrackingSubActivities tracking = daActivityFactory.GetTrackingSubActivitiesOfSequence(UserId, learningPathId, sequenceId);
 
             Collection<Cell> returnCollection = new Collection<Cell>();
@@ -347,7 +347,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
 					if (tracking.HasTrackingForActivityOfCell(cellId, activityId))
                     {
-                        TrackingSubActivityCollection subActivities = tracking.GetTrackingForCellAndActivity(cellId, activityId);
+                        Collection<TrackingSubActivity> subActivities = tracking.GetTrackingForCellAndActivity(cellId, activityId);
 
                         foreach (TrackingSubActivity subActivity in subActivities)
                         {
@@ -370,7 +370,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
 		public Collection<Level> GetWorkedLevels(SelvivikId userId, SelvivikId disciplineId)
 		{
-			DaGuidedSynthesisFactory daSynthesisFactory = Selvivik.TellMeMore.DataAccess.Synthesis.DaGuidedSynthesisFactory.CreateFactory();
+			IDaGuidedSynthesis daSynthesisFactory = Selvivik.TellMeMore.DataAccess.Synthesis.DaGuidedSynthesisFactory.CreateFactory();
             Collection<LevelData> levelsData = daSynthesisFactory.GetWorkedLevels(userId, disciplineId, _interfaceLanguages);
 
 			return BoLevel.GetLevelsFromLevelData(levelsData, _interfaceLanguages);
@@ -383,7 +383,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                 throw new InvalidDisciplineIdException(DisciplineId, "Please, pass the disciplineId to the BoGuidedModePresenter before calling this method.");
             }
 
-            DaGuidedSynthesisFactory daSynthesisFactory = Selvivik.TellMeMore.DataAccess.Synthesis.DaGuidedSynthesisFactory.CreateFactory();
+            IDaGuidedSynthesis daSynthesisFactory = Selvivik.TellMeMore.DataAccess.Synthesis.DaGuidedSynthesisFactory.CreateFactory();
             Collection<DetailedSynthesisOfSequence> sequences = daSynthesisFactory.GetSynthesisOfSequencesForLevel(UserId, DisciplineId, levelId, InterfaceLanguages);
 
 			return UpdateSynthesisOfSequence(sequences);
@@ -403,7 +403,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                 throw new InvalidArgumentsException("Page numbers start from 1. 0 is not allowed.");
             }
 
-            DaGuidedSynthesisFactory daSynthesisFactory = Selvivik.TellMeMore.DataAccess.Synthesis.DaGuidedSynthesisFactory.CreateFactory();
+            IDaGuidedSynthesis daSynthesisFactory = Selvivik.TellMeMore.DataAccess.Synthesis.DaGuidedSynthesisFactory.CreateFactory();
 
             int synthesisSize = daSynthesisFactory.GetSynthesisOfSequenceSize(UserId, DisciplineId);
             // This is ceiling division by 20. For example, 41 sequences give 41 / 20 = 2 plus 1
@@ -423,7 +423,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
         public SynthesisOfAllSequences GetSynthesisOfAllSequencesForLevel(SelvivikId disciplineId, SelvivikId levelId)
         {
-            DaGuidedSynthesisFactory daSynthesisFactory = DaGuidedSynthesisFactory.CreateFactory();
+            IDaGuidedSynthesis daSynthesisFactory = DaGuidedSynthesisFactory.CreateFactory();
             DetailedSynthesisOfAllSequences detailedSynthesis = daSynthesisFactory.GetSynthesisOfAllSequencesForLevel(UserId, disciplineId, levelId);
 
             SynthesisOfAllSequences synthesis = new SynthesisOfAllSequences();
@@ -438,7 +438,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
         public SynthesisOfAllSequences GetSynthesisOfAllSequences(SelvivikId disciplineId)
         {
-			DaGuidedSynthesisFactory daSynthesisFactory = DaGuidedSynthesisFactory.CreateFactory();
+			IDaGuidedSynthesis daSynthesisFactory = DaGuidedSynthesisFactory.CreateFactory();
 			DetailedSynthesisOfAllSequences detailedSynthesis = daSynthesisFactory.GetSynthesisOfAllSequencesAndLevels(UserId, disciplineId);
 
 			SynthesisOfAllSequences synthesis = new SynthesisOfAllSequences();
@@ -458,10 +458,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 		/// </summary>
 		public LearningItemSynthesis GetWorkSynthesisOnSequence(SelvivikId disciplineId, SelvivikId sequenceId)
 		{
-			DaSequenceFactory daTrackingFactory = DaSequenceFactory.CreateFactory();
+			Selvivik.TellMeMore.DataAccess.Tracking.Sequence.IDaSequence daTrackingFactory = DaSequenceFactory.CreateFactory();
 			LearningItemTracking tracking = daTrackingFactory.GetTrackingOnSequence(UserId, disciplineId, sequenceId);
 
-			DaGuidedSequenceFactory daViewFactory = DaGuidedSequenceFactory.CreateFactory();
+			Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode.IDaSequence daViewFactory = DaGuidedSequenceFactory.CreateFactory();
 			Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation.Views.LearningItemView view = daViewFactory.GetSequenceLearningItem(sequenceId, BoDiscipline.GetLanguageForDiscipline(disciplineId));
 
 			return MergeTrackingAndView(tracking, view);
@@ -469,10 +469,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
 		public LearningItemSynthesis GetWorkSynthesisOnLevel(SelvivikId disciplineId, SelvivikId levelId, string interfaceLanguage)
 		{
-			DaSequenceFactory daTrackingFactory = DaSequenceFactory.CreateFactory();
+			Selvivik.TellMeMore.DataAccess.Tracking.Sequence.IDaSequence daTrackingFactory = DaSequenceFactory.CreateFactory();
 			LearningItemTracking tracking = daTrackingFactory.GetTrackingOnLevel(UserId, disciplineId, levelId);
 
-			DaGuidedSequenceFactory daViewFactory = DaGuidedSequenceFactory.CreateFactory();
+			Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode.IDaSequence daViewFactory = DaGuidedSequenceFactory.CreateFactory();
 			Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation.Views.LearningItemView view = daViewFactory.GetLevelLearningItem(UserId, disciplineId, levelId, interfaceLanguage);
 
 			return MergeTrackingAndView(tracking, view);
@@ -480,7 +480,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 
 		public LearningItemSynthesis GetWorkSynthesisOnCurrentLevel(SelvivikId disciplineId, string interfaceLanguage)
 		{
-			DaLearningContentFactory daLearningContentFactory = DaLearningContentFactory.CreateFactory();
+			IDaLearningContent daLearningContentFactory = DaLearningContentFactory.CreateFactory();
 			CurrentGuidedModePosition currentPosition = daLearningContentFactory.GetCurrentGuidedModePosition(UserId, disciplineId);
 
 			// The level comes from the stored current position of the user in this discipline.

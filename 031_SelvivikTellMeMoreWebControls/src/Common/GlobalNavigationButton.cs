@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Web;
 using System.Web.UI;
-using AjaxControlToolkit.Design;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.Utility;
 using Selvivik.Web.WebControls;

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Web.UI;
-using AjaxControlToolkit.Design;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.Utility;
 using Selvivik.Web.WebControls;

@@ -10,11 +10,9 @@ using System.Web;
 
 using AjaxControlToolkit;
 
-using Selvivik.TellMeMore.Ajax.Configuration;
 using Selvivik.TellMeMore.BusinessData.Content;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.Types.CacheObjects;
 using Selvivik.TellMeMore.Web.Common;
 
 using Selvivik.Web;
@@ -262,25 +260,25 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
     [ExtenderControlProperty]
     [ClientPropertyName("cssAudioMenu")]
     public string CssAudioMenu {
-      get { return this.GetCssClass((int)Enums.CssClass.AudioMenu); }
+      get { return this.GetCssClass((int)AnswerListBoxPanelFieldType.AudioMenu); }
     }
 
     [ExtenderControlProperty]
     [ClientPropertyName("cssUserAnswerItem")]
     public string CssUserAnswerItem {
-      get { return this.GetCssClass((int)Enums.CssClass.Answer); }
+      get { return this.GetCssClass((int)AnswerListBoxPanelFieldType.Item); }
     }
 
     [ExtenderControlProperty]
     [ClientPropertyName("cssUserAnswerText")]
     public string CssUserAnswerText {
-      get { return this.GetCssClass((int)Enums.CssClass.UserText); }
+      get { return this.GetCssClass((int)AnswerListBoxPanelFieldType.ItemText); }
     }
 
     [ExtenderControlProperty]
     [ClientPropertyName("cssUserAnswerTextFocused")]
     public string CssUserAnswerTextFocused {
-      get { return this.GetCssClass((int)Enums.CssClass.UserTextFocused); }
+      get { return this.GetCssClass((int)AnswerListBoxPanelFieldType.ItemTextFocused); }
     }
 
     [ExtenderControlProperty]
@@ -384,13 +382,13 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
     private string GetAnswersHtml() {
       StringBuilder answersHtml = new StringBuilder();
       string itemCssClass = string.Empty;
-      string textCssClass = this.GetCssClass((int)Enums.CssClass.Text);
-      string userTextCssClass = this.GetCssClass((int)Enums.CssClass.UserText);
-      string audioButtonCssClass = this.GetCssClass((int)Enums.CssClass.AudioButton);
-      string audioMenuCssClass = this.GetCssClass((int)Enums.CssClass.AudioMenuButton);
-      string flagButtonCssClass = this.GetCssClass((int)Enums.CssClass.FlagButton);
-      string computerAnswerCssClass = this.GetCssClass((int)Enums.CssClass.ComputerAnswer);
-      string computerAnswerTextCssClass = this.GetCssClass((int)Enums.CssClass.ComputerAnswerText);
+      string textCssClass = this.GetCssClass((int)AnswerListBoxPanelFieldType.RadioButton);
+      string userTextCssClass = this.GetCssClass((int)AnswerListBoxPanelFieldType.ItemText);
+      string audioButtonCssClass = this.GetCssClass((int)AnswerListBoxPanelFieldType.AudioButton);
+      string audioMenuCssClass = this.GetCssClass((int)AnswerListBoxPanelFieldType.AudioMenuButton);
+      string flagButtonCssClass = this.GetCssClass((int)AnswerListBoxPanelFieldType.TransButton);
+      string computerAnswerCssClass = this.GetCssClass((int)AnswerListBoxPanelFieldType.ComputerAnswerItem);
+      string computerAnswerTextCssClass = this.GetCssClass((int)AnswerListBoxPanelFieldType.ComputerAnswerText);
 
       string checkedAttribute;
       bool needTanslation = this.ShowTranslation;
@@ -423,7 +421,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
             // A null Value never counts as selected, even while SelectedValue is also null.
             flagChecked = item.Value != null && item.Value == this.SelectedValue;
             // Item State is changed here during rendering. Selected items get SelectedType or
-            // Initial; unselected items become Unmarked only when MarkUnselectedItems is on, and
+            // Initial; unselected items become NotSelected only when MarkUnselectedItems is on, and
             // otherwise keep their earlier State.
             if( !this.ShowSelectedItemOnly || flagChecked) {
               if(flagChecked) {
@@ -435,10 +433,10 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
                 }
               }
               else if(MarkUnselectedItems) {
-                item.State = (int)AnswerListItemStateType.Unmarked;
+                item.State = (int)AnswerListItemStateType.NotSelected;
               }
 
-              itemCssClass = GetFieldCssClass((int)AnswerListBoxItemCssClass.Item, item.State);
+              itemCssClass = GetFieldCssClass((int)AnswerListBoxPanelFieldType.Item, item.State);
 
               checkedAttribute = flagChecked ? "checked" : string.Empty;
 
@@ -620,7 +618,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
     protected override void AddAttributesToRender(HtmlTextWriter writer) {
       base.AddAttributesToRender(writer);
       //parent div
-      writer.AddAttribute(HtmlTextWriterAttribute.Class, this.GetCssClass((int)Enums.CssClass.Parent));//parent
+      writer.AddAttribute(HtmlTextWriterAttribute.Class, this.GetCssClass((int)AnswerListBoxPanelFieldType.Control));//parent
     }
 
     protected override void RenderContents(HtmlTextWriter writer) {      

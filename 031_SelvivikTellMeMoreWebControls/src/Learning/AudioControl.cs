@@ -5,6 +5,7 @@ using Selvivik.Web.WebControls;
 using Selvivik.Web;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Controls.WebComponents;
+using AjaxControlToolkit;
 
 namespace Selvivik.TellMeMore.WebControls.Learning
 {

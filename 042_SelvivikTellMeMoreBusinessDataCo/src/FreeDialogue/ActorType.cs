@@ -12,6 +12,15 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
 		RobotChild,
 		UserWoman,
 		UserMan,
-		UserChild
+		UserChild,
+		Child,
+		Dog,
+		Grownup,
+		MainCharacter,
+		OldPeople,
+		OverSender,
+		Student,
+		Teenager,
+		YoungAdult,
 	}
 }

@@ -17,6 +17,14 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
         [EnumMember]
         ObjectiveReached,
         [EnumMember]
-        AbortObjective
+        AbortObjective,
+        [EnumMember]
+        Correct,
+        [EnumMember]
+        NotMoreLikeThat,
+        [EnumMember]
+        Ok,
+        [EnumMember]
+        OkNotSoMuch,
     }
 }

@@ -16,6 +16,13 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
 
         ReliefHighlight,
 
-        InformativeHighlight
+        InformativeHighlight,
+        Body,
+        Bold,
+        Italic,
+        Mouth,
+        PartOfPhrase,
+        Proper,
+        TextTransformation,
     }
 }

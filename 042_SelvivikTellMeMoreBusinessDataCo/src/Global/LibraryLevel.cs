@@ -13,6 +13,15 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Basic,
         Intermediate,
         Advanced,
-        Specialized
+        Specialized,
+        Activity,
+        Beginner = 1,
+        Level1 = 1,
+        LibraryLevel0 = 0,
+        LibraryLevel1 = 1,
+        LibraryLevel2 = 2,
+        LibraryLevel3 = 3,
+        LibraryLevel4 = 4,
+        LibraryLevel5 = 5,
     }
 }

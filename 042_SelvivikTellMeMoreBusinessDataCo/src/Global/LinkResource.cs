@@ -49,5 +49,14 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
 		/// Seconday link type to match other related text chunk.
 		/// </summary>
 		SecondaryLink,
+		Actual,
+		ChainPrimary,
+		Internal,
+		Main,
+		None,
+		OutOfBookLink,
+		Primary,
+		PrimaryLevel,
+		ReferencedLink,
 	}
 }

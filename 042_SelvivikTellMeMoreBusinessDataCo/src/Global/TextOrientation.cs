@@ -22,6 +22,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
 
         BottomLeftToTopRight,
 
-        BottomRightToTopLeft
+        BottomRightToTopLeft,
+        Horizontal,
     }
 }

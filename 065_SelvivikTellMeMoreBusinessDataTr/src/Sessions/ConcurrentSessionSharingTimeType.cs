@@ -16,6 +16,14 @@ namespace Selvivik.TellMeMore.BusinessData.Tracking.Sessions
 		/// <summary>
 		/// All duration will go to the new supersession, as old supersession will have 0 duration
 		/// </summary>
-		AllForNew=2
+		AllForNew=2,
+		Both = 3,
+		BothLastingTime = 4,
+		BothLittleBit = 5,
+		Cumulative = 6,
+		Fifteen = 7,
+		FullTime = 8,
+		Once = 9,
+		SeparateWithNoSharing = 10,
 	}
 }

@@ -12,6 +12,9 @@ namespace Selvivik.TellMeMore.BusinessData.Tracking.Sessions
 		/// <summary>
 		/// The session about all the tracking data. Los into account all tracking during the time it exists.
 		/// </summary>
-		TrackingWorkingSession
+		TrackingWorkingSession,
+		ServerConnection,
+		WebService,
+		WorkingSession,
 	}
 }

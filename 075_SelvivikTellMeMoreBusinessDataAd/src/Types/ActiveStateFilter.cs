@@ -7,6 +7,8 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Types
         /// </summary>
         All,
         ActiveOnly,
-        InactiveOnly
+        InactiveOnly,
+        Active,
+        OnlyActiveObjects,
     }
 }

@@ -15,7 +15,17 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Types
         None
         , CorporateLanguageSchools
         , SecondaryEducation
-        , HigherEducation
+        , HigherEducation,
+        CorporateTraining,
+        Edu,
+        Education,
+        Enterprise,
+        FrenchEducation,
+        Ils,
+        Other,
+        SelfTraining,
+        Trial,
+        USEducation,
     }
 
     #endregion

@@ -10,6 +10,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Types
         /// by learners themselves.
         /// </summary>
         AdministrationTool, Platform, RetailPortal,
-        RHAutoRegistered, EducationAutoRegistered
+        RHAutoRegistered, EducationAutoRegistered,
+        BH_PM_Offline,
     }
 }

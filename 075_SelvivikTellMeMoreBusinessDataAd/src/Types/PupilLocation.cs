@@ -8,6 +8,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Types
         /// <summary>
         /// Local is the first value and so the default of an unset field.
         /// </summary>
-        Local, Distant
+        Local, Distant,
+        BH_PL_Classroom,
     }
 }

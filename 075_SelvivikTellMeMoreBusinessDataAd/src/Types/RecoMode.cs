@@ -8,6 +8,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Types
         /// <summary>
         /// Yes is value 0, so an unset RecoMode reads as Yes, not No.
         /// </summary>
-        Yes, No
+        Yes, No,
+        BH_RM_None,
     }
 }

@@ -165,7 +165,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 Content.Word.Column = ((AIWordsGrid)ContentObject).Words[subActivityIndex].Column;
                 Content.Word.Line = ((AIWordsGrid)ContentObject).Words[subActivityIndex].Line;
                 Content.Word.Length = ((AIWordsGrid)ContentObject).Words[subActivityIndex].Length;
-                Content.Word.OrientationOfText = ((AIWordsGrid)ContentObject).Words[subActivityIndex].Orientation;
+                Content.Word.OrientationOfText = (Selvivik.TellMeMore.BusinessData.Content.Global.TextOrientation)((AIWordsGrid)ContentObject).Words[subActivityIndex].Orientation;
                 // The key has the form activityId_usageType_index, so each word of each crossword
                 // kind gets its own key.
                 Content.Word.WordInformation = GetBusinessSentence(_activityId, ((AIWordsGrid)ContentObject).Words[subActivityIndex].WordInfos
@@ -220,7 +220,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 // an error.
                 if (sentence.Slices.ContainsKey(SliceType.GlossaryLink))
                 {
-                    foreach (GlossaryLink link in sentence.Slices[SliceType.GlossaryLink].Slices)
+                    foreach (GlossaryLink link in ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.GlossaryLink]).Slices)
                     {
                         position = new ContextualFormPosition();
 
@@ -276,9 +276,9 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                     // The activity type passed on follows _type, the same split used in
                     // GetActivity.
                     if(_type == 0)
-                        return GetGlossarizedForm(_activityId, _sentenceId, formId, sentence, i_formId, _translationLanguages, ActivityType.CrosswordAudioDiffusion);
+                        return GetGlossarizedForm(_activityId, _sentenceId, formId, sentence, i_formId, _translationLanguages, ActivityType.CrosswordsAudioDiffusion);
                     else
-                        return GetGlossarizedForm(_activityId, _sentenceId, formId, sentence, i_formId, _translationLanguages, ActivityType.CrosswordTranslation);
+                        return GetGlossarizedForm(_activityId, _sentenceId, formId, sentence, i_formId, _translationLanguages, ActivityType.CrosswordsTranslation);
                 }
             }
             catch (InvalidCastException Exception)
@@ -312,10 +312,10 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
             }
             // A negative form id passes this bound check and fails in the indexer. A slice that is
             // not a GlossaryLink comes back as null.
-            if (sentence.Slices.ContainsKey(SliceType.GlossaryLink) && sentence.Slices[SliceType.GlossaryLink].Slices != null &&
-                sentence.Slices[SliceType.GlossaryLink].Slices.Count > i_formId)
+            if (sentence.Slices.ContainsKey(SliceType.GlossaryLink) && ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.GlossaryLink]).Slices != null &&
+                ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.GlossaryLink]).Slices.Count > i_formId)
             {
-                return (sentence.Slices[SliceType.GlossaryLink].Slices[i_formId] as GlossaryLink);
+                return (((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.GlossaryLink]).Slices[i_formId] as GlossaryLink);
             }
             throw new ContentMappingException("Can not find glossary link.");
         }

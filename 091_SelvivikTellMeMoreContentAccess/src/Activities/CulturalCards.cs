@@ -18,6 +18,8 @@ using Selvivik.Types;
 using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
 using Theme = Selvivik.TellMeMore.BusinessData.Content.CulturalCards.Theme;
 using IndexingTheme = Selvivik.EditorialContent.Exploitation.Indexing.Theme;
+using Link = Selvivik.EditorialContent.Exploitation.Link;
+using TranscriptionType = Selvivik.TellMeMore.BusinessData.Content.Global.TranscriptionType;
 
 #endregion
 

@@ -282,7 +282,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 // A sentence with no glossary-link slices gives an empty collection, not an error.
                 if (sentence.Slices.ContainsKey(Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink))
                 {
-                    foreach (Selvivik.EditorialContent.Exploitation.GlossaryLink currentSlice in sentence.Slices[Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink].Slices)
+                    foreach (Selvivik.EditorialContent.Exploitation.GlossaryLink currentSlice in ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink]).Slices)
                     {
                         ContextualFormPosition currentContextualFormPosition = new ContextualFormPosition();
                         currentContextualFormPosition.BeginIndex = currentSlice.IndexStart;
@@ -375,10 +375,10 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
             // The glossary index must be below the number of glossary-link slices. A negative
             // number parsed from the form id is not rejected by this check.
             if (sentence.Slices.ContainsKey(Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink) && 
-                sentence.Slices[Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink].Slices != null && 
-                sentence.Slices[Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink].Slices.Count > glossaryIndex)
+                ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink]).Slices != null && 
+                ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink]).Slices.Count > glossaryIndex)
             {
-                return (Selvivik.EditorialContent.Exploitation.GlossaryLink)sentence.Slices[Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink].Slices[glossaryIndex];
+                return (Selvivik.EditorialContent.Exploitation.GlossaryLink)((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink]).Slices[glossaryIndex];
             }
 
             throw new ContentMappingException("Can not find glossary link.");

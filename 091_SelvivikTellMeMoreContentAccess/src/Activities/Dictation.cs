@@ -10,6 +10,8 @@ using Selvivik.TellMeMore.ContentAccess.Exceptions;
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
+using ActivityType = Selvivik.EditorialContent.Exploitation.Enumerations.ActivityType;
+using MediumType = Selvivik.TellMeMore.Types.MediumType;
 
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {
@@ -214,7 +216,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 // A sentence with no glossary slice yields an empty list rather than an error.
                 if (sentence.Slices.ContainsKey(SliceType.Glossary))
                 {
-                    foreach (GlossaryLink contextualFormItem in sentence.Slices[SliceType.Glossary].Slices)
+                    foreach (GlossaryLink contextualFormItem in ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.Glossary]).Slices)
                     {
                         Selvivik.TellMeMore.BusinessData.Content.Global.ContextualFormPosition formPosition = new Selvivik.TellMeMore.BusinessData.Content.Global.ContextualFormPosition();
 
@@ -314,10 +316,10 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
             // The count check guards the upper bound only; a negative form number passes it, and
             // the indexer then throws.
             if (sentence.Slices.ContainsKey(SliceType.Glossary) 
-                && sentence.Slices[SliceType.Glossary].Slices != null 
-                && sentence.Slices[SliceType.Glossary].Slices.Count > linkNumber)
+                && ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.Glossary]).Slices != null 
+                && ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.Glossary]).Slices.Count > linkNumber)
             {
-                return sentence.Slices[SliceType.Glossary].Slices[linkNumber];
+                return (GlossaryLink)((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.Glossary]).Slices[linkNumber];
             }
 
             throw new ContentMappingException("Can not find glossary link.");

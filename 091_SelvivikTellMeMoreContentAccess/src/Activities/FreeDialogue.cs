@@ -11,6 +11,8 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 	using System.Globalization;
 	using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
 	using Enumerations = Selvivik.EditorialContent.Exploitation.Enumerations;
+	using Link = Selvivik.EditorialContent.Exploitation.Link;
+	using ActivityType = Selvivik.EditorialContent.Exploitation.Enumerations.ActivityType;
 
 	/// <summary>
 	/// Maps one free-dialogue activity. It is built from a 20-character activity id and an optional
@@ -97,7 +99,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 					visualType + "_C", true, this._translationLanguages);
 				if (((AIFreeDialog)this.ContentObject).Context.Context.Slices.ContainsKey(Enumerations.SliceType.Video))
 				{
-					foreach (Selvivik.EditorialContent.Exploitation.Zone zone in ((AIFreeDialog)this.ContentObject).Context.Context.Slices[Enumerations.SliceType.Video].Slices)
+					foreach (Selvivik.EditorialContent.Exploitation.Zone zone in ((Selvivik.EditorialContent.Exploitation.SliceCollection)((AIFreeDialog)this.ContentObject).Context.Context.Slices[Enumerations.SliceType.Video]).Slices)
 					{
 						highlight = new Highlighting();
 						highlight.BeginIndex = zone.IndexStart;
@@ -338,7 +340,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 				int sliceIndex = 0;
 				if (sentence.Slices.ContainsKey(Enumerations.SliceType.GlossaryLink))
 				{
-					foreach (GlossaryLink glossaryLink in sentence.Slices[Enumerations.SliceType.GlossaryLink].Slices)
+					foreach (GlossaryLink glossaryLink in ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[Enumerations.SliceType.GlossaryLink]).Slices)
 					{
 						Selvivik.TellMeMore.BusinessData.Content.Global.ContextualFormPosition cflink = new Selvivik.TellMeMore.BusinessData.Content.Global.ContextualFormPosition();
 						cflink.BeginIndex = glossaryLink.IndexStart;
@@ -385,7 +387,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 					throw new ContentMappingException("FormId is not valid");
 				}
 
-				busForm = GetGlossarizedForm(this._activityId, this._sentenceId, formId, sentence, sliceIndex, this._translationLanguages, TellMeMore.Types.ActivityType.FreeDialog);
+				busForm = GetGlossarizedForm(this._activityId, this._sentenceId, formId, sentence, sliceIndex, this._translationLanguages, TellMeMore.Types.ActivityType.FreeDialogue);
 			}
 			catch (System.InvalidCastException ex)
 			{
@@ -423,9 +425,9 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 
 			// A negative index parsed from the form id passes the count check and fails on
 			// indexing. A missing slice type or a null slice list ends in the exception below.
-			if (sentence.Slices.ContainsKey(Enumerations.SliceType.GlossaryLink) && sentence.Slices[Enumerations.SliceType.GlossaryLink].Slices != null && sentence.Slices[Enumerations.SliceType.GlossaryLink].Slices.Count > sliceIndex)
+			if (sentence.Slices.ContainsKey(Enumerations.SliceType.GlossaryLink) && ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[Enumerations.SliceType.GlossaryLink]).Slices != null && ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[Enumerations.SliceType.GlossaryLink]).Slices.Count > sliceIndex)
 			{
-				return (GlossaryLink)sentence.Slices[Enumerations.SliceType.GlossaryLink].Slices[sliceIndex];
+				return (GlossaryLink)((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[Enumerations.SliceType.GlossaryLink]).Slices[sliceIndex];
 			}
 			throw new ContentMappingException("Can not find glossary link.");
 		}

@@ -7,6 +7,7 @@ using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.Types;
 using Binary = Selvivik.TellMeMore.BusinessData.Content.GrammarLink;
 using Ed = Selvivik.EditorialContent.Exploitation;
+using MediumType = Selvivik.TellMeMore.Types.MediumType;
 
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {
@@ -93,7 +94,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 				Ed.GrammarClasses.GrammarPoint contentPoint = Selvivik.TellMeMore.ContentAccess.GrammarAccess.GetGrammarPoint(_activityId);
 				string culture = Core.GetCultureFromDisciplineId(_activityId.ToString().Substring(0, 2));
 				subActivity.GrammarPoint = new GrammarPoint();
-				subActivity.GrammarPoint.PointTitle.Transcriptions.Add(TranscriptionType.None, contentPoint.Titles[culture]);
+				subActivity.GrammarPoint.PointTitle.Transcriptions.Add(TranscriptionType.None, (string)contentPoint.Titles[culture]);
 				subActivity.GrammarPoint.PointTitle.Translation = Core.GetTranslationsForGrammar(_translationLanguages, contentPoint.Titles);
 
 				System.Collections.ObjectModel.Collection<int> subPointList = new System.Collections.ObjectModel.Collection<int>();
@@ -126,7 +127,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 					Ed.GrammarClasses.GrammarPart contentPart = Selvivik.TellMeMore.ContentAccess.GrammarAccess.GetGrammarPart(new SelvivikId(grammarPartId));
 					// Each part must have media for the course culture, or the dictionary lookup
 					// throws.
-					foreach (Ed.GrammarClasses.GrammarPartMedium contentPartImage in contentPart.Media[culture]) {
+					foreach (Ed.GrammarClasses.GrammarPartMedium contentPartImage in (System.Collections.ObjectModel.Collection<Ed.GrammarClasses.GrammarPartMedium>)contentPart.Media[culture]) {
 						GrammarPart part = new GrammarPart();
 						foreach (string subPointId in contentPartImage.GrammarSubPointListId) {
 							int subPointNumber = 0;
@@ -143,7 +144,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 							if (!subPointList.Contains(subPointNumber)) {
 								Ed.GrammarClasses.GrammarSubPoint contentSubPoint = Selvivik.TellMeMore.ContentAccess.GrammarAccess.GetGrammarSubPoint(_activityId, subPointNumber);
 								Sentence subPointTitle = new Sentence();
-								subPointTitle.Transcriptions.Add(TranscriptionType.None, contentSubPoint.Title[culture]);
+								subPointTitle.Transcriptions.Add(TranscriptionType.None, (string)contentSubPoint.Title[culture]);
 								subPointTitle.Translation = Core.GetTranslationsForGrammar(_translationLanguages, contentSubPoint.Title);
 								subActivity.GrammarPoint.SubPointTitles.Add(subPointTitle);
 								subPointList.Add(subPointNumber);
@@ -160,7 +161,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 					if (allTranslations) {
 						subActivity.GrammarPoint.Translations = new System.Collections.ObjectModel.Collection<GrammarPart>();
 					} else {
-						foreach (Ed.GrammarClasses.GrammarPartMedium contentPartImage in contentPart.Media[imageCulture]) {
+						foreach (Ed.GrammarClasses.GrammarPartMedium contentPartImage in (System.Collections.ObjectModel.Collection<Ed.GrammarClasses.GrammarPartMedium>)contentPart.Media[imageCulture]) {
 							GrammarPart part = new GrammarPart();
 							part.Image.Reference = Core.GetMediumIdForPresentation(new SelvivikId(grammarPartId + imageCulture), contentPartImage.MediumId, Ed.Enumerations.ActivityType.GrammarLink, Ed.Enumerations.MediumType.Image);
 							part.Image.MediumType = MediumType.Image;

@@ -15,6 +15,7 @@ using Selvivik.Types;
 using ActivityType = Selvivik.TellMeMore.Types.ActivityType;
 using MediumType = Selvivik.TellMeMore.Types.MediumType;
 using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
+using Link = Selvivik.EditorialContent.Exploitation.Link;
 
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {
@@ -185,7 +186,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
             var formIdValue = 0;
             if (contentSentence.Slices.ContainsKey(SliceType.Glossary))
             {
-                foreach (GlossaryLink glossaryLink in contentSentence.Slices[SliceType.Glossary].Slices)
+                foreach (GlossaryLink glossaryLink in ((Selvivik.EditorialContent.Exploitation.SliceCollection)contentSentence.Slices[SliceType.Glossary]).Slices)
                 {
                     var contextualFormPosition = new ContextualFormPosition();
 
@@ -268,12 +269,12 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
             }
             // The glossary slice must exist and contain more entries than the requested index.
             if (contentSentence.Slices.ContainsKey(SliceType.Glossary) &&
-                contentSentence.Slices[SliceType.Glossary].Slices != null &&
-                contentSentence.Slices[SliceType.Glossary].Slices.Count > formIdValue)
+                ((Selvivik.EditorialContent.Exploitation.SliceCollection)contentSentence.Slices[SliceType.Glossary]).Slices != null &&
+                ((Selvivik.EditorialContent.Exploitation.SliceCollection)contentSentence.Slices[SliceType.Glossary]).Slices.Count > formIdValue)
             {
                 // The cast assumes every glossary slice is a GlossaryLink; any other slice type
                 // raises InvalidCastException.
-                return (GlossaryLink)contentSentence.Slices[SliceType.Glossary].Slices[formIdValue];
+                return (GlossaryLink)((Selvivik.EditorialContent.Exploitation.SliceCollection)contentSentence.Slices[SliceType.Glossary]).Slices[formIdValue];
             }
 
             throw new ContentMappingException("Can not find glossary link.");

@@ -14,6 +14,7 @@ using ModelContentType = Selvivik.EditorialContent.Exploitation.Enumerations.Act
 using ModelMediumType = Selvivik.EditorialContent.Exploitation.Enumerations.MediumType;
 using ModelSliceType = Selvivik.EditorialContent.Exploitation.Enumerations.SliceType;
 using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
+using Link = Selvivik.EditorialContent.Exploitation.Link;
 
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {

@@ -113,7 +113,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
         {
             try
             {
-                int subActivityMediumWordAssociationWithRecoContentId = (int)ActivityType.MediumWordAssociationWithRecognition;
+                int subActivityMediumWordAssociationWithRecoContentId = (int)ActivityType.MediumWordAssociationWithReco;
                 SubActivityMediumWordAssociationWithReco contentMediumWordAssociationWithReco = new SubActivityMediumWordAssociationWithReco();
                 // The sub-activity id is the 20-character activity id with the numeric activity
                 // type appended as text.
@@ -251,7 +251,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 
                 ExploitationActivities.Sentence sentence = this.GetSentenceFromSentenceId();
 
-                return Core.GetGlossarizedForm(this._activityId, this._sentenceId, formId, sentence, contextFormId, this._translationLanguages, ActivityType.MediumWordAssociationWithRecognition);
+                return Core.GetGlossarizedForm(this._activityId, this._sentenceId, formId, sentence, contextFormId, this._translationLanguages, ActivityType.MediumWordAssociationWithReco);
             }
             catch (InvalidCastException e)
             {

@@ -111,7 +111,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
         {
             try
             {
-                int subActivityMediumWordAssociationWithoutRecoContentId = (int)ActivityType.MediumWordAssociationWithoutRecognition;
+                int subActivityMediumWordAssociationWithoutRecoContentId = (int)ActivityType.MediumWordAssociationWithoutReco;
                 SubActivityMediumWordAssociationWithoutReco contentMediumWordAssociationWithoutReco = new SubActivityMediumWordAssociationWithoutReco();
                 // The sub-activity id is the activity id followed by the numeric activity type.
                 contentMediumWordAssociationWithoutReco.ActivityId = new SelvivikId(this._activityId.ToString() + subActivityMediumWordAssociationWithoutRecoContentId);
@@ -209,7 +209,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 
                 ExploitationActivities.Sentence sentence = this.GetSentenceFromSentenceId();
 
-                return Core.GetGlossarizedForm(this._activityId, this._sentenceId, formId, sentence, contextFormId, this._translationLanguages, ActivityType.MediumWordAssociationWithoutRecognition);
+                return Core.GetGlossarizedForm(this._activityId, this._sentenceId, formId, sentence, contextFormId, this._translationLanguages, ActivityType.MediumWordAssociationWithoutReco);
             }
             catch (InvalidCastException e)
             {

@@ -21,6 +21,7 @@ using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
 using Slice = Selvivik.EditorialContent.Exploitation.Slice;
 using Word = Selvivik.EditorialContent.Exploitation.Word;
 using static Selvivik.TellMeMore.Paths;
+using TextOrientation = Selvivik.EditorialContent.Exploitation.Enumerations.TextOrientation;
 
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {
@@ -171,7 +172,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                     businessWord.Column = word.Column;
                     businessWord.Line = word.Line;
                     businessWord.Length = word.Length;
-                    businessWord.OrientationOfText = word.Orientation;
+                    businessWord.OrientationOfText = (Selvivik.TellMeMore.BusinessData.Content.Global.TextOrientation)word.Orientation;
                     // The sentence id has the form activity id + "_50_" + the word's position in
                     // Words, for example "..._50_0" for the first word.
                     businessWord.WordInformation = GetBusinessSentence(

@@ -9,6 +9,7 @@ using Selvivik.TellMeMore.ContentAccess.Exceptions;
 using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
+using ActivityType = Selvivik.EditorialContent.Exploitation.Enumerations.ActivityType;
 
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {
@@ -198,7 +199,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 // A sentence with no glossary slice yields an empty list rather than an error.
                 if (sentence.Slices.ContainsKey(SliceType.Glossary))
                 {
-                    foreach (GlossaryLink contextualFormItem in sentence.Slices[SliceType.Glossary].Slices)
+                    foreach (GlossaryLink contextualFormItem in ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.Glossary]).Slices)
                     {
                         Selvivik.TellMeMore.BusinessData.Content.Global.ContextualFormPosition formPosition = new Selvivik.TellMeMore.BusinessData.Content.Global.ContextualFormPosition();
 
@@ -294,10 +295,10 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
             // Only the upper bound is checked; a negative form number reaches the indexer and
             // throws there.
             if (sentence.Slices.ContainsKey(SliceType.Glossary) 
-                && sentence.Slices[SliceType.Glossary].Slices != null 
-                && sentence.Slices[SliceType.Glossary].Slices.Count > linkNumber)
+                && ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.Glossary]).Slices != null 
+                && ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.Glossary]).Slices.Count > linkNumber)
             {
-                return sentence.Slices[SliceType.Glossary].Slices[linkNumber];
+                return (GlossaryLink)((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.Glossary]).Slices[linkNumber];
             }
 
             throw new ContentMappingException("Can not find glossary link.");

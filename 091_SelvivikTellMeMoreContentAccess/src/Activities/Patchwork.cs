@@ -19,6 +19,8 @@ using ActivityType = Selvivik.EditorialContent.Exploitation.Enumerations.Activit
 using GlossaryLink = Selvivik.EditorialContent.Exploitation.GlossaryLink;
 using Medium = Selvivik.TellMeMore.Types.Medium;
 using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
+using Link = Selvivik.EditorialContent.Exploitation.Link;
+using MediumType = Selvivik.TellMeMore.Types.MediumType;
 
 namespace Selvivik.TellMeMore.ContentAccess.Activities
 {

@@ -19,6 +19,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
     using Medium = Selvivik.TellMeMore.Types.Medium;
     using Link = Selvivik.TellMeMore.BusinessData.Content.Global.Link;
     using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
+    using TranscriptionType = Selvivik.TellMeMore.BusinessData.Content.Global.TranscriptionType;
 
     /// <summary>
     /// Implementation of the Pronunciation Phoneme content reader

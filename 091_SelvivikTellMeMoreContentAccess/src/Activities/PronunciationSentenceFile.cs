@@ -160,7 +160,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 // an error.
                 if (sentence.Slices.ContainsKey(SliceType.GlossaryLink))
                 {
-                    foreach (GlossaryLink link in sentence.Slices[SliceType.GlossaryLink].Slices)
+                    foreach (GlossaryLink link in ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.GlossaryLink]).Slices)
                     {
                         position = new ContextualFormPosition();
 
@@ -226,10 +226,10 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
             }
             // A negative form id passes this bound check and fails in the indexer. A slice that is
             // not a GlossaryLink comes back as null.
-            if (sentence.Slices.ContainsKey(SliceType.GlossaryLink) && sentence.Slices[SliceType.GlossaryLink].Slices != null &&
-                sentence.Slices[SliceType.GlossaryLink].Slices.Count > i_formId)
+            if (sentence.Slices.ContainsKey(SliceType.GlossaryLink) && ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.GlossaryLink]).Slices != null &&
+                ((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.GlossaryLink]).Slices.Count > i_formId)
             {
-                return (sentence.Slices[SliceType.GlossaryLink].Slices[i_formId] as GlossaryLink);
+                return (((Selvivik.EditorialContent.Exploitation.SliceCollection)sentence.Slices[SliceType.GlossaryLink]).Slices[i_formId] as GlossaryLink);
             }
             throw new ContentMappingException("Can not find glossary link.");
         }

@@ -20,6 +20,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
     using Selvivik.Types;
     using ActivityType = Selvivik.TellMeMore.Types.ActivityType;
     using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
+    using Link = Selvivik.EditorialContent.Exploitation.Link;
     #endregion
 
     #region Class RolePlayingDubbing

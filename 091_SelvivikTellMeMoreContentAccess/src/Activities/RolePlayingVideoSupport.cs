@@ -22,6 +22,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
     using CharacterInformation = Selvivik.EditorialContent.Exploitation.Enumerations.CharacterInformation;
     using MediumType = Selvivik.TellMeMore.Types.MediumType;
     using Sentence = Selvivik.EditorialContent.Exploitation.Sentence;
+    using Link = Selvivik.EditorialContent.Exploitation.Link;
     #endregion
 
     /// <summary>

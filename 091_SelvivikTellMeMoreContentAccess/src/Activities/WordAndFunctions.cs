@@ -82,7 +82,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                     }
                     else
                     {
-                        AddActivityLinks(activityWordAndFunctions.Links, link.ActivityId, link.SubActivityItemId, (TellMeMore.Types.ActivityType)link.ActivityType);
+                        AddActivityLinks(activityWordAndFunctions.Links, link.ActivityId, link.SubActivityItemId, link.ActivityType);
                     }
                 }
 
@@ -91,13 +91,13 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 switch (((ExploitationActivity)ContentObject).GrammaticalType)
                 {
                     case GrammaticalNatureType.Functions:
-                        activityWordAndFunctions.GrammaticalNatureType = BusinessActivity.GrammaticalNatureType.Functions;
+                        activityWordAndFunctions.GrammaticalNatureType = BusinessActivity.GrammaticalNatureType.Function;
                         break;
                     case GrammaticalNatureType.Natures:
-                        activityWordAndFunctions.GrammaticalNatureType = BusinessActivity.GrammaticalNatureType.Natures;
+                        activityWordAndFunctions.GrammaticalNatureType = BusinessActivity.GrammaticalNatureType.Nature;
                         break;
                     case GrammaticalNatureType.Tenses:
-                        activityWordAndFunctions.GrammaticalNatureType = BusinessActivity.GrammaticalNatureType.Tenses;
+                        activityWordAndFunctions.GrammaticalNatureType = BusinessActivity.GrammaticalNatureType.Tense;
                         break;
                 }
                 return activityWordAndFunctions;

@@ -19,6 +19,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
     using Link = Selvivik.TellMeMore.BusinessData.Content.Global.Link;
     using MediumType = Selvivik.TellMeMore.Types.MediumType;
     using Sentence = Selvivik.TellMeMore.BusinessData.Content.Global.Sentence;
+    using TranscriptionType = Selvivik.TellMeMore.BusinessData.Content.Global.TranscriptionType;
 
     /// <summary>
     /// Reader for a word-ordering activity with speech recognition; each reco transcription slice

@@ -16,6 +16,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Export
     using Selvivik.Types;
     using System.Collections.Generic;
     using System.Security.Permissions;
+    using Process = System.Diagnostics.Process;
 
     /// <summary>
     /// Provides PDA export methods.

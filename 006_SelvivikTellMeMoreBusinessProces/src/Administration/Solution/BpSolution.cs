@@ -5,7 +5,6 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Solution
   using System.Security.Permissions;
   using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
   using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
-  using Selvivik.TellMeMore.BusinessData.Administration.Sills;
   using Selvivik.TellMeMore.BusinessData.Administration.Solutions;
   using Selvivik.TellMeMore.BusinessExceptions;
   using Selvivik.TellMeMore.BusinessObjects.Administration.Hosts;
@@ -13,11 +12,9 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Solution
   using Selvivik.TellMeMore.BusinessObjects.Administration.Sokratis;
   using Selvivik.TellMeMore.DataAccess;
   using Selvivik.Types;
-  using Selvivik.TellMeMore.BusinessData.Administration.SokratisServices;
   using Selvivik.TellMeMore.BusinessData.Administration.Types;
   using Selvivik.TellMeMore.DataAccess.Core;
   using Selvivik.TellMeMore.DataAccess.SystemCore;
-  using Selvivik.TellMeMore.DataAccess.T3_Core;
   using Selvivik.TellMeMore.BusinessObjects.Administration.Types;
   using Selvivik.TellMeMore.Internationalization;
 

@@ -1,0 +1,234 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Selvivik.TellMeMore.BusinessData.Product;
+using Selvivik.TellMeMore.BusinessData.Tracking;
+using Selvivik.TellMeMore.DataAccess.Core;
+using Selvivik.TellMeMore.DataAccess.Product;
+using Selvivik.TellMeMore.DataAccess.Tracking;
+using Selvivik.TellMeMore.Internationalization;
+using Selvivik.TellMeMore.Localization;
+using Selvivik.TellMeMore.Types;
+using Selvivik.Types;
+using Xunit;
+
+namespace TellMeMore.Tests.DataAccess
+{
+    /// <summary>Runs SQL on the test database through DaTool, to load tables and rows.</summary>
+    internal class DaSql : DaTool
+    {
+        public void Execute(string sql)
+        {
+            DbConnection db = null;
+            try
+            {
+                db = SelectAndOpenConnection();
+                using (DbCommand cmd = DefineQuery(db, sql))
+                {
+                    ExecuteNonQuery(cmd);
+                }
+            }
+            finally
+            {
+                CloseDBConnection(db);
+            }
+        }
+    }
+
+    /// <summary>
+    /// One AppDomain configured as the site is (DatabaseType=MySql, SelvivikDatabase connection string from
+    /// TMM_TEST_MYSQL or the 127.0.0.1 default, local resource cache, resource files under ServerPhysicalPath),
+    /// with the tables it needs taken from database/schema.sql.
+    /// </summary>
+    public sealed class DataAccessDomain : IDisposable
+    {
+        private static readonly string[] Tables =
+        {
+            "p_languages_alternatives", "t_products", "j_products_activation",
+            "j_users_actors", "j_learning_projects_pupils", "t_tracking_notions",
+        };
+
+        public readonly AppDomain Domain;
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "tmm-da-" + Guid.NewGuid().ToString("N"));
+        private readonly System.Collections.Generic.List<string> _files = new System.Collections.Generic.List<string>();
+
+        public DataAccessDomain()
+        {
+            const string settingsType = "Selvivik.TellMeMore.Cache.CacheSettingsSection, Selvivik.TellMeMore.Cache";
+            const string providersType = "Selvivik.TellMeMore.Cache.Provider.Configuration.ProviderSection, Selvivik.TellMeMore.Cache";
+            string cs = Environment.GetEnvironmentVariable("TMM_TEST_MYSQL");
+            string config = _root + ".config";
+            _files.Add(config);
+            File.WriteAllText(config,
+                "<?xml version=\"1.0\"?><configuration><configSections>" +
+                "<section name=\"resourceCache\" type=\"" + settingsType + "\"/>" +
+                "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/></configSections>" +
+                "<appSettings><add key=\"DatabaseType\" value=\"MySql\"/><add key=\"ApplicationExecution\" value=\"DevMode\"/>" +
+                "<add key=\"ServerPhysicalPath\" value=\"" + _root + "\\\"/><add key=\"ResourcesPath\" value=\"Resources\\\"/>" +
+                "<add key=\"ResourceEnable\" value=\"true\"/></appSettings>" +
+                "<connectionStrings><add name=\"SelvivikDatabase\" connectionString=\"" +
+                (string.IsNullOrEmpty(cs) ? "server=127.0.0.1;port=3306;database=tmm_test;uid=tmm;pwd=tmm;" : cs) + "\"/></connectionStrings>" +
+                "<resourceCache cacheName=\"resourceCache\" cacheLocation=\"Local\" lifecycleMode=\"NoExpiration\" expirationTime=\"30\" checkCleanUpInterval=\"20\"/>" +
+                "<CacheProviderBase><providers defaultProvider=\"local\">" +
+                "<add name=\"local\" type=\"Selvivik.TellMeMore.Cache.Access.Local, Selvivik.TellMeMore.Cache\"/></providers></CacheProviderBase>" +
+                "</configuration>");
+            Domain = AppDomain.CreateDomain("dataaccess", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            Domain.SetData("schema", File.ReadAllText(FindSchema()));
+            Domain.DoCallBack(CreateTables);
+        }
+
+        private static string FindSchema()
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string file = Path.Combine(dir.FullName, "database", "schema.sql");
+                if (File.Exists(file))
+                {
+                    return file;
+                }
+            }
+            throw new FileNotFoundException("database/schema.sql");
+        }
+
+        private static void CreateTables()
+        {
+            string schema = (string)AppDomain.CurrentDomain.GetData("schema");
+            DaSql sql = new DaSql();
+            foreach (string table in Tables)
+            {
+                sql.Execute("DROP TABLE IF EXISTS " + table);
+                sql.Execute(Regex.Match(schema, @"CREATE TABLE " + table + @" \(.*?\n\);", RegexOptions.Singleline).Value);
+            }
+        }
+
+        /// <summary>
+        /// Writes a Global.xml where DaResource looks for it: WebSite + ResourcesPath + language + "\Global.xml".
+        /// The path holds backslashes; with MONO_IOMAP (as the site runs) they are folders, without it on Linux
+        /// they are part of one file name.
+        /// </summary>
+        public void WriteResources(string language, params string[] nameValues)
+        {
+            string file = _root + "\\Resources\\" + language + "\\Global.xml";
+            if (Path.DirectorySeparatorChar == '\\' || Environment.GetEnvironmentVariable("MONO_IOMAP") != null)
+            {
+                file = file.Replace('\\', Path.DirectorySeparatorChar);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+            }
+            string elements = string.Empty;
+            for (int i = 0; i < nameValues.Length; i += 2)
+            {
+                elements += "<ResourceElement><Name>" + nameValues[i] + "</Name><Value>" + nameValues[i + 1] + "</Value></ResourceElement>";
+            }
+            _files.Add(file);
+            File.WriteAllText(file, "<?xml version=\"1.0\"?><ResourceElementCollection><Language>" + language +
+                                    "</Language><Elements>" + elements + "</Elements></ResourceElementCollection>");
+        }
+
+        public T Run<T>(CrossAppDomainDelegate job)
+        {
+            Domain.SetData("result", null);
+            Domain.DoCallBack(job);
+            return (T)Domain.GetData("result");
+        }
+
+        public static void Result(object value)
+        {
+            AppDomain.CurrentDomain.SetData("result", value);
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(Domain);
+            _files.ForEach(File.Delete);
+            if (Directory.Exists(_root))
+            {
+                Directory.Delete(_root, true);
+            }
+        }
+    }
+
+    public class DataAccessTests : IClassFixture<DataAccessDomain>
+    {
+        private readonly DataAccessDomain _fixture;
+
+        public DataAccessTests(DataAccessDomain fixture)
+        {
+            _fixture = fixture;
+        }
+
+        private static void AddUpdateAndReadActivations()
+        {
+            DaSql sql = new DaSql();
+            sql.Execute("DELETE FROM j_products_activation");
+            sql.Execute("DELETE FROM t_products");
+            sql.Execute("INSERT INTO t_products (productID, default_product) VALUES ('P1', 1)");
+            IDaActivation da = DaActivationFactory.CreateFactory();
+            da.Add(new ProductActivation { ActivationKey = "KEY-A", LicenseNumber = "L1" });
+            System.Threading.Thread.Sleep(1100);
+            da.Add(new ProductActivation { ActivationKey = "KEY-B", LicenseNumber = "L2" });
+            da.Change(new ProductActivation { ActivationKey = "KEY-C", LicenseNumber = "L1" });
+            DataAccessDomain.Result(string.Join(",", da.SelectAll().Select(a => a.LicenseNumber + "=" + a.ActivationKey)));
+        }
+
+        [Fact]
+        public void ActivationsAreAddedChangedByLicenceAndListedOldestFirst()
+        {
+            Assert.Equal("L1=KEY-C,L2=KEY-B", _fixture.Run<string>(AddUpdateAndReadActivations));
+        }
+
+        private static void ReadNotionPage()
+        {
+            int page = (int)AppDomain.CurrentDomain.GetData("page");
+            DaSql sql = new DaSql();
+            sql.Execute("DELETE FROM t_tracking_notions");
+            sql.Execute("DELETE FROM j_learning_projects_pupils");
+            sql.Execute("DELETE FROM j_users_actors");
+            sql.Execute("INSERT INTO j_users_actors (user_actorID, userID, actorID, active_user) VALUES ('UA1', 'U1', 'Pupil', 1)");
+            sql.Execute("INSERT INTO j_learning_projects_pupils (learning_project_pupilID, user_actorID, disciplineID) VALUES ('LP1', 'UA1', 'D1')");
+            sql.Execute("INSERT INTO t_tracking_notions (tracking_notionID, learning_projectID, notion_typeID, last_access, notionID) VALUES " +
+                        "('T1', 'LP1', 'Explanation', '2020-01-01 10:00:00', 'N1'), ('T2', 'LP1', 'Explanation', '2020-01-03 10:00:00', 'N2'), " +
+                        "('T3', 'LP1', 'Explanation', '2020-01-02 10:00:00', 'N3'), ('T4', 'LP1', 'Thematic', '2020-01-04 10:00:00', 'N4')");
+            Collection<TrackingAccessedNotion> notions = DaActivityFactory.CreateFactory().GetPaginatedAccessedNotion(
+                new SelvivikId("U1"), new SelvivikId("D1"), NotionType.Explanation, 2, page);
+            DataAccessDomain.Result(string.Join(",", notions.Select(n => n.NotionId.ToString())));
+        }
+
+        [Theory]
+        [InlineData(1, "N2,N3")]
+        [InlineData(2, "N1")]
+        public void AccessedNotionsArePagedMostRecentFirst(int page, string expected)
+        {
+            _fixture.Domain.SetData("page", page);
+            Assert.Equal(expected, _fixture.Run<string>(ReadNotionPage));
+        }
+
+        private static void LookUpStrings()
+        {
+            DaSql sql = new DaSql();
+            sql.Execute("DELETE FROM p_languages_alternatives");
+            sql.Execute("INSERT INTO p_languages_alternatives (languageID, alternative_languageId, language_order) VALUES ('fr-CA', 'fr-FR', 1)");
+            DataAccessDomain.Result(new[]
+            {
+                string.Join(",", FallbackLanguages.Instance.GetFallbackTranslationLanguagesWithFallbacksToDefaultLanguages("fr-CA")),
+                Strings.Instance.GetString("STR_CAR", "fr-CA"),
+                Strings.Instance.GetString("STR_HELLO", "fr-CA"),
+                LocalizationUtility.GetResourceString("STR_ONLY_EN", "fr-CA"),
+                LocalizationUtility.GetResourceString("STR_NONE", "fr-CA"),
+            });
+        }
+
+        [Fact]
+        public void StringsComeFromTheLanguageThenItsFallbacksThenTheDefaultsElseTheKey()
+        {
+            _fixture.WriteResources("fr-CA", "STR_CAR", "Char");
+            _fixture.WriteResources("fr-FR", "STR_HELLO", "Bonjour", "STR_CAR", "Voiture");
+            _fixture.WriteResources("en-US", "STR_ONLY_EN", "Only in English");
+            Assert.Equal(new[] { "fr-CA,fr-FR,en-US,en-GB", "Char", "Bonjour", "Only in English", "STR_NONE" },
+                         _fixture.Run<string[]>(LookUpStrings));
+        }
+    }
+}
