@@ -2,7 +2,6 @@ using System.Web.UI;
 using System.Collections.ObjectModel;
 using System.Web.UI.WebControls;
 using System.Web;
-using Selvivik.TellMeMore.BusinessData.LMS;
 using Selvivik.TellMeMore.Types;
 using System.Diagnostics.CodeAnalysis;
 using Selvivik.Web;

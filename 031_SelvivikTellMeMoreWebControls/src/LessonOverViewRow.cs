@@ -1,7 +1,6 @@
 using System;
 using Selvivik.Web.WebControls;
 using System.Web.UI.WebControls;
-using Selvivik.TellMeMore.BusinessData.LMS;
 using System.Web.UI;
 using System.Globalization;
 using System.Web;

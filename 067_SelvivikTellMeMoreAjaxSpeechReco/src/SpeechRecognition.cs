@@ -9,7 +9,7 @@ using Selvivik.TellMeMore.Controls.WebComponents;
 using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 
 namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
 {

@@ -12,7 +12,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
     using Selvivik.TellMeMore.Ajax;
     using Selvivik.TellMeMore.BusinessData.Product;
     using Selvivik.TellMeMore.Controls;
-    using Selvivik.TellMeMore.Paths;
+    using static Selvivik.TellMeMore.Paths;
     using Selvivik.TellMeMore.Security;
 
     /// <summary>

@@ -5,7 +5,7 @@ using System.Text;
 using System.Web.UI;
 using Selvivik.TellMeMore.BusinessData.Administration;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessData.Activities.Response;
+//TMPUSING using Selvivik.TellMeMore.BusinessData.Activities.Response;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using System.Configuration;

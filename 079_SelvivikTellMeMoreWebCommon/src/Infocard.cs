@@ -10,7 +10,7 @@ using Selvivik.Web.WebControls;
 using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Security;
-using Selvivik.TellMeMore.Web.Common.Controls.WebControls;
+//TMPUSING using Selvivik.TellMeMore.Web.Common.Controls.WebControls;
 
 namespace Selvivik.TellMeMore.Web.Common {
     /// <summary>

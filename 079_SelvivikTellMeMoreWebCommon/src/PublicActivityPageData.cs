@@ -9,11 +9,11 @@ namespace Selvivik.TellMeMore.Web.Common
     using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
     using Selvivik.TellMeMore.BusinessData.Content.Global;
     using Selvivik.TellMeMore.BusinessData.Navigation.Context;
-    using Selvivik.TellMeMore.DataAccess.Core.AccessServices.Content;
+    //TMPUSING using Selvivik.TellMeMore.DataAccess.Core.AccessServices.Content;
     using Selvivik.TellMeMore.Localization;
-    using Selvivik.TellMeMore.Paths;
+    using static Selvivik.TellMeMore.Paths;
     using Selvivik.TellMeMore.Types;
-    using Selvivik.TellMeMore.Web.Common.Exceptions;
+    //TMPUSING using Selvivik.TellMeMore.Web.Common.Exceptions;
     using Selvivik.Types;
     using Selvivik.Utility;
     using Selvivik.Web;

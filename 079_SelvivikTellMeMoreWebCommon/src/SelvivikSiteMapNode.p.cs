@@ -7,7 +7,7 @@ using System.Globalization;
 using System.Collections.Specialized;
 using Selvivik.Web;
 using Selvivik.Types;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.BusinessProcesses.Administration.Solution;

@@ -8,7 +8,7 @@ using System.Collections;
 using System.Globalization;
 using System.Collections.Specialized;
 using Selvivik.Web;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.Security;
 

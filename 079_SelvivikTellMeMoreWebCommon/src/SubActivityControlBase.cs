@@ -17,14 +17,13 @@ using Selvivik.TellMeMore.Controls;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.BusinessData.Navigation;
 using Selvivik.TellMeMore.BusinessProcesses;
-using Selvivik.TellMeMore.BusinessProcesses.Navigation;
-using Selvivik.TellMeMore.Paths;
+//TMPUSING using Selvivik.TellMeMore.BusinessProcesses.Navigation;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.Utility;
 using System.Xml.XPath;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
-using Selvivik.TellMeMore.Types.Interfaces;
+//TMPUSING using Selvivik.TellMeMore.Types.Interfaces;
 using Selvivik.Web;
-using PostSharp;
 
 namespace Selvivik.TellMeMore.Web.Common
 {

@@ -1,6 +1,6 @@
 using System;
 
-using Selvivik.TellMeMore.BusinessProcesses.Security;
+//TMPUSING using Selvivik.TellMeMore.BusinessProcesses.Security;
 using Selvivik.Web;
 
 namespace Selvivik.TellMeMore.Web.Common

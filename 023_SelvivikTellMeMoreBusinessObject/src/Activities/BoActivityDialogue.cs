@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Content.Dialogue;
 using Selvivik.TellMeMore.Types;
@@ -21,6 +22,24 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             Collection<string> translationLanguages,
             IActivityReader activityReader)
             : base(activityId, activityParameters, presentationActivityBehavior, businessActivityBehavior, translationLanguages, activityReader)
+        {
+        }
+
+        /// <summary>
+        /// Puts the answers of the sub-activity in the order stored in the presentation data,
+        /// which lists for each displayed position the original index; answers left out of the
+        /// mix are dropped.
+        /// </summary>
+        protected virtual void BuildSubActivityWithPresentationData(TSubActivityDialogue subActivity, PresentationData presentationData)
+        {
+            MixCollectionIndexes mixCollectionIndexes = (MixCollectionIndexes)presentationData;
+            CollectionMixer<Collection<DialogueAnswer>>.ReorderCollectionAccordingToMix(subActivity.Answers, mixCollectionIndexes.Items);
+        }
+
+        /// <summary>
+        /// The dialogues have no activity-wide data: each step fills its own instruction.
+        /// </summary>
+        protected override void ComputeActivityData()
         {
         }
     }

@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Selvivik.Types;
+using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
@@ -107,6 +110,100 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             ItemsDone = 1;
 
             return correctAnswers;
+        }
+
+        /// <summary>
+        /// Keeps the first correct answer and up to WrongDistractorsNumber wrong ones, shuffled
+        /// when ShuffleChoices is set and in content order otherwise. The kept order goes into the
+        /// presentation data, and the correct indexes are cleared so the solution is not sent.
+        /// </summary>
+        public override SubActivityPresentation<TSubActivityDialogueComprehension> GetSubActivityPresentation(int subActivityIndex)
+        {
+            SubActivityPresentation<TSubActivityDialogueComprehension> presentation = new SubActivityPresentation<TSubActivityDialogueComprehension>(CreatePresentationData());
+            presentation.SubActivity = GetSubActivityData(subActivityIndex);
+
+            FillInstruction(presentation.SubActivity);
+
+            if (presentation.SubActivity.CorrectAnswerIndexes.Count == 0)
+            {
+                throw new InvalidContentException(TypeOfActivity, "No correct answer found");
+            }
+
+            int nbDistractors = Math.Min(BusinessActivityBehavior[BusinessActivityBehaviorType.WrongDistractorsNumber],
+                                         presentation.SubActivity.Answers.Count - presentation.SubActivity.CorrectAnswerIndexes.Count);
+            Collection<int> keptAnswers = CollectionMixer<Collection<DialogueAnswer>>.ChooseAndShuffle(
+                presentation.SubActivity.CorrectAnswerIndexes, presentation.SubActivity.Answers, 1, nbDistractors);
+            if (BusinessActivityBehavior[BusinessActivityBehaviorType.ShuffleChoices] == 0)
+            {
+                List<int> contentOrder = new List<int>(keptAnswers);
+                contentOrder.Sort();
+                keptAnswers = new Collection<int>(contentOrder);
+            }
+            presentation.UpdatePresentationData(new MixCollectionIndexes(keptAnswers));
+
+            BuildSubActivityWithPresentationData(presentation.SubActivity, presentation.PresentationData);
+
+            foreach (DialogueAnswer answer in presentation.SubActivity.Answers)
+            {
+                foreach (Sentence locution in answer.Locutions)
+                {
+                    CleanTranscriptions(locution);
+                }
+            }
+
+            presentation.SubActivity.CorrectAnswerIndexes.Clear();
+
+            return presentation;
+        }
+
+        /// <summary>
+        /// Reorders the answers as displayed and maps the correct indexes to their displayed
+        /// positions. Example: mix {2,0,1} with correct {0} gives displayed correct {1}.
+        /// </summary>
+        protected override void BuildSubActivityWithPresentationData(TSubActivityDialogueComprehension subActivity, PresentationData presentationData)
+        {
+            base.BuildSubActivityWithPresentationData(subActivity, presentationData);
+
+            MixCollectionIndexes mixCollectionIndexes = (MixCollectionIndexes)presentationData;
+            Collection<int> correctAnswerIndexes = subActivity.CorrectAnswerIndexes;
+            subActivity.CorrectAnswerIndexes = new Collection<int>();
+            for (int i = 0; i < mixCollectionIndexes.Items.Count; i++)
+            {
+                if (correctAnswerIndexes.Contains(mixCollectionIndexes.Items[i]))
+                {
+                    subActivity.CorrectAnswerIndexes.Add(i);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Grades the chosen index against the displayed order: a correct answer gives NoMistake
+        /// and one correct item, any other gives a MistakeChoices with the wrong index.
+        /// </summary>
+        protected Mistake GetMistake(int subActivityIndex, PresentationData presentationData, AnswerIndex answer)
+        {
+            TSubActivityDialogueComprehension subActivity = RebuildSubActivity(subActivityIndex, presentationData);
+
+            if (answer.Index < 0 || answer.Index >= subActivity.Answers.Count)
+            {
+                throw new InvalidUserAnswerException(TypeOfActivity,
+                    string.Format(System.Globalization.NumberFormatInfo.InvariantInfo, "AnswerIndex.Index is out of range. Received: {0}, expected:0..{1}",
+                    answer.Index, (subActivity.Answers.Count - 1)));
+            }
+
+            if (subActivity.CorrectAnswerIndexes.Contains(answer.Index))
+            {
+                ItemsCorrect = 1;
+                Mistake mistake = new Mistake();
+                mistake.TypeOfMistake = MistakeType.NoMistake;
+                return mistake;
+            }
+
+            ItemsCorrect = 0;
+            MistakeChoices wrongChoice = new MistakeChoices();
+            wrongChoice.TypeOfMistake = MistakeType.WrongChoice;
+            wrongChoice.WrongIndexes.Add(answer.Index);
+            return wrongChoice;
         }
 
         /// <summary>

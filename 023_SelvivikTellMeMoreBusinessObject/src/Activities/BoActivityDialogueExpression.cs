@@ -1,4 +1,6 @@
 using System.Collections.ObjectModel;
+using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
+using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
@@ -6,6 +8,7 @@ using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Content.Dialogue;
 using Selvivik.TellMeMore.BusinessData.Content.DialogueExpression;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
+using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 
@@ -70,6 +73,74 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             BuildSubActivityWithPresentationData(subActivityData, presentationData);
 
             return subActivityData;
+        }
+
+        /// <summary>
+        /// The answers keep the content order, so the expected reply stays at index 0; the
+        /// presentation data records that order for RebuildSubActivity.
+        /// </summary>
+        public override SubActivityPresentation<TSubActivityDialogueExpression> GetSubActivityPresentation(int subActivityIndex)
+        {
+            SubActivityPresentation<TSubActivityDialogueExpression> presentation = new SubActivityPresentation<TSubActivityDialogueExpression>(CreatePresentationData());
+            presentation.SubActivity = GetSubActivityData(subActivityIndex);
+
+            FillInstruction(presentation.SubActivity);
+
+            Collection<int> answersOrder = new Collection<int>();
+            for (int i = 0; i < presentation.SubActivity.Answers.Count; i++)
+            {
+                answersOrder.Add(i);
+            }
+            presentation.UpdatePresentationData(new MixCollectionIndexes(answersOrder));
+
+            foreach (DialogueAnswer answer in presentation.SubActivity.Answers)
+            {
+                foreach (Sentence locution in answer.Locutions)
+                {
+                    CleanTranscriptions(locution);
+                }
+            }
+
+            return presentation;
+        }
+
+        /// <summary>
+        /// The single item is done whatever the reply; only the expected reply, index 0, counts
+        /// as correct. No reply is reported as TooLate, as for the comprehension.
+        /// </summary>
+        public override Mistake GetMistake(int subActivityIndex, PresentationData presentationData, UserAnswer userAnswer)
+        {
+            CheckUserAnswer(userAnswer);
+
+            ItemsDone = GetNumberOfItemsForSubActivity(subActivityIndex);
+            Mistake mistake = new Mistake();
+            if (UserDidNotAnswer(userAnswer))
+            {
+                mistake.TypeOfMistake = MistakeType.TooLate;
+                return mistake;
+            }
+
+            AnswerIndex answer = (AnswerIndex)userAnswer.Answers[0];
+            TSubActivityDialogueExpression subActivity = RebuildSubActivity(subActivityIndex, presentationData);
+            if (answer.Index < 0 || answer.Index >= subActivity.Answers.Count)
+            {
+                throw new InvalidUserAnswerException(TypeOfActivity,
+                    string.Format(System.Globalization.NumberFormatInfo.InvariantInfo, "AnswerIndex.Index is out of range. Received: {0}, expected:0..{1}",
+                    answer.Index, (subActivity.Answers.Count - 1)));
+            }
+
+            if (answer.Index == 0)
+            {
+                mistake.TypeOfMistake = MistakeType.NoMistake;
+                ItemsCorrect = GetNumberOfItemsForSubActivity(subActivityIndex);
+            }
+            else
+            {
+                mistake.TypeOfMistake = MistakeType.WrongChoice;
+                ItemsCorrect = 0;
+            }
+
+            return mistake;
         }
 
         /// <summary>

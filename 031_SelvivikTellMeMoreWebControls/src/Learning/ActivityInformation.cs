@@ -15,8 +15,6 @@ using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.BusinessData.Navigation.Tracking;
 using Selvivik.TellMeMore.BusinessData.Navigation.Context;
 using System.Globalization;
-using Selvivik.TellMeMore.Controls.Act;
-using Selvivik.TellMeMore.BusinessData.Navigation.Catalogue;
 using Selvivik.TellMeMore.BusinessData.Administration;
 
 

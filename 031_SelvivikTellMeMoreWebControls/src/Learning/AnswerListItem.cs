@@ -1,7 +1,6 @@
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.Localization;
 using System;
-using Selvivik.TellMeMore.Controls.Web;
 
 namespace Selvivik.TellMeMore.WebControls.Learning
 {

@@ -8,14 +8,12 @@ using AjaxControlToolkit;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.BusinessData.Content;
-using Selvivik.TellMeMore.BusinessProcesses.Personalization.Profiling;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Controls.WebComponents;
 using Selvivik.TellMeMore.Web.Common;
 
 using Selvivik.TellMeMore.BusinessData.Navigation;
 
-using Selvivik.Utility.Log;
 using Selvivik.Web;
 using Selvivik.Web.WebControls;
 

@@ -2,7 +2,6 @@ using System;
 using Selvivik.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Selvivik.TellMeMore.WebControls.Utility.Exceptions;
 using System.Globalization;
 
 using AjaxControlToolkit;

@@ -4,7 +4,6 @@ using System;
 using System.Globalization;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Selvivik.TellMeMore.WebControls.Utility.Exceptions;
 using Selvivik.Web;
 
 using AjaxControlToolkit;

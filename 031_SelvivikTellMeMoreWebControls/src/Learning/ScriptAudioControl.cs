@@ -1,4 +1,3 @@
-using Selvivik.TellMeMore.Recorders;
 using System.Web.UI;
 using Selvivik.Web.WebControls;
 using AjaxControlToolkit;

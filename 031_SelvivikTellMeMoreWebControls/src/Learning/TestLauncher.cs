@@ -4,8 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Selvivik.Web.WebControls;
 using Selvivik.Types;
-using Selvivik.TellMeMore.Types.Security;
-using Selvivik.TellMeMore.BusinessProcesses.Content;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.Localization;

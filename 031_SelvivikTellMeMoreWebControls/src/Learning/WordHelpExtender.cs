@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.Design;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
-using Selvivik.TellMeMore.WebControls.Controls;
 using Selvivik.Web.WebControls;
 using Selvivik.TellMeMore.Localization;
 using AjaxControlToolkit;

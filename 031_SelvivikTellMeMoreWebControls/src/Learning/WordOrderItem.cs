@@ -6,7 +6,6 @@ using Selvivik.Web;
 using Selvivik.Web.WebControls;
 using Selvivik.Utility;
 using AjaxControlToolkit;
-using Selvivik.TellMeMore.BusinessProcesses.Message;
 
 namespace Selvivik.TellMeMore.WebControls.Learning
 {

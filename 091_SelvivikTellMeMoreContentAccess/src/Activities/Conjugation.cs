@@ -13,6 +13,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
     using Selvivik.TellMeMore.BusinessData.Content.Global;
     using Selvivik.Types;
     using ConjugationLibrary;
+    using ConjugationTableEntry = Selvivik.TellMeMore.BusinessData.Content.ConjugatedVerbs.Conjugation;
 
     /// <summary>
     /// Read the Conjugation Activity from the Content.

@@ -83,7 +83,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
             {
                 // Grammar links need the translation languages, while all other links are keyed by
                 // their own activity type.
-                if (link.ActivityType == ActivityType.Grammar)
+                if (link.ActivityType == Selvivik.EditorialContent.Exploitation.Enumerations.ActivityType.Grammar)
                     AddGrammarLink(activity.Links, link.ActivityId, link.SubActivityItemId, _translationLanguages);
                 else
                     AddActivityLinks(activity.Links, link.ActivityId, link.SubActivityItemId, link.ActivityType);

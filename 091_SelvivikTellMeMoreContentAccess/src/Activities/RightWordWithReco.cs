@@ -244,8 +244,8 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 // list is attached.
                 if ( slice.SubActivityItemId >= 0 )
                 {
-                  link.AdditionalLinkData = new GrammarLink.GrammarLinkSubPoints();
-                  ( ( GrammarLink.GrammarLinkSubPoints )link.AdditionalLinkData ).SubPointList.Add( slice.SubActivityItemId );
+                  link.AdditionalLinkData = new BusinessData.Content.GrammarLink.GrammarLinkSubPoints();
+                  ( ( BusinessData.Content.GrammarLink.GrammarLinkSubPoints )link.AdditionalLinkData ).SubPointList.Add( slice.SubActivityItemId );
                 }
 
                 link.ExtraData = GetGrammarLinkSection( new SelvivikId( slice.ActivityId ) );

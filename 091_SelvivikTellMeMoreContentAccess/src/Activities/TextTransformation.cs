@@ -97,7 +97,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 {
                     // Grammar links are resolved with the translation languages, while other
                     // activity types are linked by id, item and type only.
-                    if (link.ActivityType == Selvivik.TellMeMore.Types.ActivityType.GrammarFiche)
+                    if (link.ActivityType == Selvivik.EditorialContent.Exploitation.Enumerations.ActivityType.Grammar)
                     {
                         AddGrammarLink(activity.Links, link.ActivityId, link.SubActivityItemId, _translationLanguages);
                     }

@@ -165,7 +165,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                             // text goes into TextMedium.
                             subActivity.Medium.MediumType = Selvivik.TellMeMore.Types.MediumType.Any;
                             subActivity.Medium.Reference = String.Empty;
-                            subActivity.TextMedium = ((EditorialContent.AIWrittenExpression)ContentObject).Media[0].Text.Text;
+                            subActivity.TextMedium = ((EditorialContent.MediumText)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).Text.Text;
                             break;
                         case EditorialContent.Enumerations.MediumType.Video:
                             subActivity.Medium.Reference = GetMediumIdForPresentation(_activityId, ((EditorialContent.Medium)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).Id, EditorialContent.Enumerations.ActivityType.Writing, ((EditorialContent.Medium)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).TypeOfMedium);
@@ -178,7 +178,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 }
 
                 //Solution
-                subActivity.Solutions.Add(((EditorialContent.AIWrittenExpression)ContentObject).Solution);
+                subActivity.Solutions.Add(((EditorialContent.AIWrittenExpression)ContentObject).Solution.Text);
 
                 return subActivity;
             }
