@@ -1,4 +1,5 @@
 using Selvivik.Web.WebControls;
+using Selvivik.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI;

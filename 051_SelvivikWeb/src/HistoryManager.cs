@@ -352,10 +352,6 @@ namespace Selvivik.Web
         /// <param name="navigationType">Type of the navigation.</param>
         public void SaveHistoryPoint(int navigationType)
         {
-            // The point is saved under the navigation type it is saved for, so that it can be
-            // opened again by page id, index and navigation type.
-            this.CurrentKey = new HistoryPointKey(PageId, CurrentKey.HistoryPointIndex, navigationType);
-
             // Handlers run before the write, so any changes they make to the collection are
             // included in the saved state.
             if (SaveHistoryEvent != null)

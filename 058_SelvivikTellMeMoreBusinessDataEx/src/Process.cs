@@ -431,6 +431,7 @@ namespace Selvivik.TellMeMore.BusinessData.Export
     Content = 2,
     Beep = 3,
     Recording = 4,
+    Audio = 5,
   }
 
   [DataContract]

@@ -1008,8 +1008,8 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             // Both image paths are built from the page theme. For example, theme "Blue" gives
             // WebSite(false) + "App_themes/Blue/Components/SpeechReco/Images/rec_pulse.gif". A
             // theme folder without these files leaves the pulse and loading images broken.
-            _extender.PulseImage = Paths.Paths.WebSite(false) + "App_themes/" + Page.Theme + "/Components/SpeechReco/Images/rec_pulse.gif";
-            _extender.LoadingImage = Paths.Paths.WebSite(false) + "App_themes/" + Page.Theme + "/Components/SpeechReco/Images/state_analyze.gif";
+            _extender.PulseImage = Paths.WebSite(false) + "App_themes/" + Page.Theme + "/Components/SpeechReco/Images/rec_pulse.gif";
+            _extender.LoadingImage = Paths.WebSite(false) + "App_themes/" + Page.Theme + "/Components/SpeechReco/Images/state_analyze.gif";
             
             // The browser name is upper-cased before the "IE" test, so the match does not depend
             // on case. RecoMode ActiveX with any other browser name falls through every branch and

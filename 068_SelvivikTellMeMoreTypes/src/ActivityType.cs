@@ -736,5 +736,13 @@ namespace Selvivik.TellMeMore.Types
 		WordsInContext = 365,
 		[EnumMember]
 		WrittenExpected = 366,
+		[EnumMember]
+		ExerciseWithAnimation = 367,
+		[EnumMember]
+		GrammarInformative = 368,
+		[EnumMember]
+		GrammarPoint = 369,
+		[EnumMember]
+		SpotTheDifferencesExerciseWithImages = 370,
 	}
 }

@@ -23,5 +23,11 @@ namespace Selvivik.TellMeMore.Types
 		SoundWav = 15,
 		StaticType = 16,
 		ThumbNail = 17,
+		Animation = 18,
+		Background = 19,
+		Flash = 20,
+		NormalImage = 21,
+		PrimaryWAV = 22,
+		AudioVideo = 23,
 	}
 }

@@ -14,5 +14,9 @@ namespace Selvivik.TellMeMore.Types
 		Antonyms = 6,
 		Synonyms = 7,
 		Topics = 8,
+		CAT = 9,
+		EAT = 10,
+		English = 11,
+		WordGiven = 12,
 	}
 }

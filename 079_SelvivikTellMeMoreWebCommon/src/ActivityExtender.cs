@@ -5,7 +5,6 @@ using System.Text;
 using System.Web.UI;
 using Selvivik.TellMeMore.BusinessData.Administration;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-//TMPUSING using Selvivik.TellMeMore.BusinessData.Activities.Response;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using System.Configuration;
@@ -105,11 +104,11 @@ namespace Selvivik.TellMeMore.Web.Common
 
         [AjaxControlToolkit.ExtenderControlProperty()]
         [AjaxControlToolkit.ClientPropertyName("showActivityId")]
-        public bool ShowActivityId { get { return Utility.CommonUtility.ShowActivityId; } }
+        public bool ShowActivityId { get { return CommonUtility.ShowActivityId; } }
 
         [AjaxControlToolkit.ClientPropertyName("activityIdElementId")]
         [AjaxControlToolkit.ExtenderControlProperty()]
-        public string ActivityIdElementId { get { return Utility.CommonUtility.ActivityIdElementClientId; } }
+        public string ActivityIdElementId { get { return CommonUtility.ActivityIdElementClientId; } }
 
         [AjaxControlToolkit.ClientPropertyName("activityId")]
         [AjaxControlToolkit.ExtenderControlProperty()]

@@ -3,7 +3,6 @@ namespace Selvivik.TellMeMore.Web.Common
     using Selvivik.Log;
     using Selvivik.TellMeMore.BusinessProcesses.Administration.UsersAndRoles;
     using Selvivik.TellMeMore.Security;
-    //TMPUSING using Selvivik.TellMeMore.Web.Common.Exceptions;
     using Selvivik.Types;
     using Selvivik.Web;
 

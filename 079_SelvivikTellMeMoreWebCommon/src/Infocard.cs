@@ -10,7 +10,6 @@ using Selvivik.Web.WebControls;
 using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Security;
-//TMPUSING using Selvivik.TellMeMore.Web.Common.Controls.WebControls;
 
 namespace Selvivik.TellMeMore.Web.Common {
     /// <summary>

@@ -9,11 +9,9 @@ namespace Selvivik.TellMeMore.Web.Common
     using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
     using Selvivik.TellMeMore.BusinessData.Content.Global;
     using Selvivik.TellMeMore.BusinessData.Navigation.Context;
-    //TMPUSING using Selvivik.TellMeMore.DataAccess.Core.AccessServices.Content;
     using Selvivik.TellMeMore.Localization;
     using static Selvivik.TellMeMore.Paths;
     using Selvivik.TellMeMore.Types;
-    //TMPUSING using Selvivik.TellMeMore.Web.Common.Exceptions;
     using Selvivik.Types;
     using Selvivik.Utility;
     using Selvivik.Web;

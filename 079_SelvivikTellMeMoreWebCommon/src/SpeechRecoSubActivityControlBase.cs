@@ -24,7 +24,7 @@ namespace Selvivik.TellMeMore.Web.Common
 
         private RecoModes DefineRecoMode()
         {
-            RecoModes recoMode = RecoModes.Normal;
+            RecoModes recoMode = RecoModes.NotSet;
 
             string appExecutionMode = ConfigurationManager.AppSettings["ApplicationExecution"].ToUpperInvariant();
 
@@ -32,15 +32,15 @@ namespace Selvivik.TellMeMore.Web.Common
                 || string.Compare(appExecutionMode, "LANSOLUTION", StringComparison.CurrentCulture) == 0
                 || string.Compare(appExecutionMode, "READONLYSOLUTION", StringComparison.CurrentCulture) == 0)
             {
-                recoMode = RecoModes.LAN;
+                recoMode = RecoModes.Dll;
             }
             else if (Request.Browser.Browser.Contains("IE"))
             {
-                recoMode = RecoModes.ActiveXNSC;
+                recoMode = RecoModes.ActiveX;
             }
             else
             {
-                recoMode = RecoModes.ApolloUnity;
+                recoMode = RecoModes.Server;
             }
 
             return recoMode;

@@ -9,7 +9,7 @@ using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Navigation.Tracking;
 using Selvivik.TellMeMore.BusinessProcesses;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
-//TMPUSING using Selvivik.TellMeMore.BusinessProcesses.Navigation;
+using Selvivik.TellMeMore.BusinessProcesses.Navigation;
 using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;

@@ -17,12 +17,10 @@ using Selvivik.TellMeMore.Controls;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.BusinessData.Navigation;
 using Selvivik.TellMeMore.BusinessProcesses;
-//TMPUSING using Selvivik.TellMeMore.BusinessProcesses.Navigation;
 using static Selvivik.TellMeMore.Paths;
 using Selvivik.Utility;
 using System.Xml.XPath;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
-//TMPUSING using Selvivik.TellMeMore.Types.Interfaces;
 using Selvivik.Web;
 
 namespace Selvivik.TellMeMore.Web.Common

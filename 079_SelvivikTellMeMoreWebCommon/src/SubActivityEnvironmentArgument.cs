@@ -1,6 +1,5 @@
 using System;
 
-//TMPUSING using Selvivik.TellMeMore.BusinessProcesses.Security;
 using Selvivik.Web;
 
 namespace Selvivik.TellMeMore.Web.Common

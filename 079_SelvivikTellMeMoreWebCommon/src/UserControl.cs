@@ -154,8 +154,8 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             // This value is held in the user session, so every control instance in that session
             // shares it.
-            get { return UserSession.GetSession<string>(SessionType.FilteredElementId); }
-            set { UserSession.SetSession<string>(SessionType.FilteredElementId, value); }
+            get { return UserSession.GetSession(SessionType.FilteredElementId); }
+            set { UserSession.SetSession(SessionType.FilteredElementId, value); }
         }
 
         public Selvivik.Web.IHistoryManager HistoryManager

@@ -38,7 +38,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             TypeOfActivity = ActivityType.CrosswordsTranslation;
             HandlesNoAnswer = false;
 
-            AddExpectedUserAnswerType(AnswerType.Text);
+            AddExpectedUserAnswerType(AnswerType.WrittenProduction);
 
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.NewActivity);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.NewSubActivity);

@@ -78,7 +78,9 @@ namespace Selvivik.EditorialContent.Exploitation.Enumerations
         Word = 66,
         WordBuilder = 67,
         WordBuilderContent = 68,
-        Writing = 69
+        Writing = 69,
+        Dictation = 70,
+        WrittenExpected = 71,
     }
 }
 #endregion

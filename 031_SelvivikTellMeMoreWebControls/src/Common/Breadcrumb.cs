@@ -186,7 +186,7 @@ namespace Selvivik.TellMeMore.WebControls.Common
                         nodeTitle = _dynamicalTitle[node.Key];
                     }
 
-                    if (node.Key == SiteMapNodeKey.TOPIC_WORKSHOP.ToString())
+                    if (node.Key == SiteMapNodeKey.WorkshopTopic.ToString())
                     {
                         // This assigns the query value even when it is missing, so a workshop node
                         // without the parameter gets the context fallback below.
@@ -226,7 +226,7 @@ namespace Selvivik.TellMeMore.WebControls.Common
                 _currentSiteMapNodeKey = SiteMap.CurrentNode.Key;
                 // Reaching the home page clears the remembered title and topic, so they do not
                 // leak into later trails.
-                if (_currentSiteMapNodeKey == SiteMapNodeKey.HOME.ToString())
+                if (_currentSiteMapNodeKey == SiteMapNodeKey.Home.ToString())
                 {
                     LearningContext.Instance.LatestDynamicBreadcrumbTitle = string.Empty;
                     LearningContext.Instance.LatestTopicId = string.Empty;

@@ -13,6 +13,7 @@ using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Security;
+using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.WebControls.Common;
 using Selvivik.Types;

@@ -487,7 +487,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             switch (ActivityControl.StartActivityParameter.Context.Mode)
             {
                 // Free Mode
-                case NavigationMode.FreeMode:
+                case NavigationMode.Free:
                     LessonButton.Text = LocalizationUtility.GetResourceString(GO_TO_WORKSHOP_STRING_KEY);
                   
                     LessonButton.Click += new EventHandler(LessonButton_Click);
@@ -506,7 +506,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                     break;
 
                 // Guided Mode
-                case NavigationMode.GuidedMode:
+                case NavigationMode.Guided:
                     LessonButton.Text = LocalizationUtility.GetResourceString(GO_TO_SEQUENCE_STRING_KEY);
 
                     LessonButton.Click += new EventHandler(LessonButton_Click);
@@ -556,7 +556,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                 // Linked Mode
                 case NavigationMode.LinkedFreeMode:
 
-                case NavigationMode.LinkedMode:
+                case NavigationMode.Link:
                     // In the linked modes the control is hidden, and no buttons or titles are set
                     // up.
                     this.Visible = false;
@@ -617,7 +617,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                 // the corrected state and the score, whatever the sub-activity results are.
                 if (viewed ||
                     (
-                    (currentNavigationMode == NavigationMode.FreeMode && currentActivityType == ActivityType.SECONDARY_MASTER) ||
+                    (currentNavigationMode == NavigationMode.Free && currentActivityType == ActivityType.SECONDARY_MASTER) ||
                     (currentActivityType == ActivityType.CROSSWORD ||
                     currentActivityType == ActivityType.UNDETERMINED_LAST ||
                     currentActivityType == ActivityType.MOVE_OBJECTS || currentActivityType == ActivityType.AUDIO_CARDS ||
@@ -629,7 +629,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                     StateTitle = CorrectedStateTitle;
                     this.CorrectionPercentText = trackingView.PercentCorrect.Text;
 
-                    if (currentNavigationMode == NavigationMode.FreeMode)
+                    if (currentNavigationMode == NavigationMode.Free)
                     {
                         // This cast holds only because OnLoad stores the button from
                         // GetFreeModeNextButton as BottomButton in Free Mode. Storing any other
@@ -665,7 +665,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
 
                 // In Free Mode the next button is set inactive again after the state branch.
                 // Removing or reordering this would change the button's final state.
-                if (currentNavigationMode == NavigationMode.FreeMode)
+                if (currentNavigationMode == NavigationMode.Free)
                 {
                     ((SelvivikButton)(this.BottomButton)).SetActive(false);
                 }

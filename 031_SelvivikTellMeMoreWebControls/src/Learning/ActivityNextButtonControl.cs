@@ -131,7 +131,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         {
             get
             {
-                if (ActivityInstance != null && ActivityInstance.StartActivityParameter.Mode == NavigationMode.InSequence)
+                if (ActivityInstance != null && ActivityInstance.StartActivityParameter.Mode == NavigationMode.Guided)
                 {
                     return "1";
                 }
@@ -268,7 +268,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
 
                 // The "different" and "incomplete" options make sense only in sequence mode, and
                 // these two items are added only in that mode.
-                if (ActivityInstance != null && ActivityInstance.StartActivityParameter.Mode == NavigationMode.InSequence)
+                if (ActivityInstance != null && ActivityInstance.StartActivityParameter.Mode == NavigationMode.Guided)
                 {
                     PopupMenuItem nextDifferentMenu = new PopupMenuItem();
                     nextDifferentMenu.UsePostBack = true;

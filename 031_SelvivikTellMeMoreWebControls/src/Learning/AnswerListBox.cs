@@ -78,6 +78,16 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
 
     private const int ItemArgumentsLength = 21;
 
+    // Fields of the css classes given with SetCssClass(field, cssClass).
+    public const int AnswerAreaCssClass = (int)AnswerListBoxPanelFieldType.Control;
+    public const int WordItemCssClass = (int)AnswerListBoxPanelFieldType.Item;
+    public const int WordButtonCssClass = (int)AnswerListBoxPanelFieldType.RadioButton;
+    public const int WordTextCssClass = (int)AnswerListBoxPanelFieldType.ItemText;
+    public const int WordTextFocusedCssClass = (int)AnswerListBoxPanelFieldType.ItemTextFocused;
+    public const int AudioButtonCssClass = (int)AnswerListBoxPanelFieldType.AudioButton;
+    public const int AudioMenuButtonCssClass = (int)AnswerListBoxPanelFieldType.AudioMenuButton;
+    public const int AudioMenuCssClass = (int)AnswerListBoxPanelFieldType.AudioMenu;
+
     private bool _isForActivityWithReco = false;
 
     #region " Constructor "

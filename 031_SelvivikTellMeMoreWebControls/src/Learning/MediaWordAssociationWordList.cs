@@ -138,7 +138,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                 // EnsureChildControls is required here, or the child list field could still be
                 // null.
                 EnsureChildControls();
-                if (ActivityMode == DisplayMode.MediaWordAssociation)
+                if (ActivityMode == DisplayMode.MediaWordAssociationWithoutReco)
                 {
                     return _radWordList.ClientID;
                 }
@@ -322,7 +322,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         {
             base.OnPreRender(e);
             EnsureChildControls();
-            if (ActivityMode == DisplayMode.MediaWordAssociation)
+            if (ActivityMode == DisplayMode.MediaWordAssociationWithoutReco)
             {
                 // The client script reads "1" or "0" to decide whether the answer may still be
                 // changed.
@@ -397,7 +397,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             // position and a shorter list throws.
             if (Words != null)
             {
-                if (ActivityMode == DisplayMode.MediaWordAssociation)
+                if (ActivityMode == DisplayMode.MediaWordAssociationWithoutReco)
                 {
                     int index = 0;
                     foreach (Sentence answer in Words)
@@ -467,7 +467,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         protected override void CreateChildControls()
         {
             base.CreateChildControls();
-            if (ActivityMode == DisplayMode.MediaWordAssociation)
+            if (ActivityMode == DisplayMode.MediaWordAssociationWithoutReco)
             {
                 _radWordList = new RadioButtonList { ID = ObjectIdPrefix.WordList };
                 Controls.Add(_radWordList);

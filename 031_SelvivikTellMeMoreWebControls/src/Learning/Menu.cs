@@ -83,7 +83,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         public static PopupMenuItem GetCategoryMenuItem(GrammarPointCategory category, string clickOwnerId, string menuType, LanguageType lanType, string language)
         {
             PopupMenuItem item = new PopupMenuItem();
-            if (lanType == LanguageType.UserForeignLanguage)
+            if (lanType == LanguageType.CourseLanguage)
             {
                 // Foreign-language users get the phonetic roman transcription, and other users get
                 // the translation. The indexer needs that transcription to be present.
@@ -129,7 +129,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             foreach (GrammarPointCategory subitem in subitems)
             {
                 PopupMenuItem item = new PopupMenuItem();
-                if (lanType == LanguageType.UserForeignLanguage)
+                if (lanType == LanguageType.CourseLanguage)
                 {
                     item.Text = subitem.Title.Transcriptions[TranscriptionType.PhoneticRoman];
                 }
@@ -178,7 +178,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         public static PopupMenuItem GetThemeMenuItem(Theme theme, LanguageType type)
         {
             PopupMenuItem item = new PopupMenuItem();
-            if (type == LanguageType.UserForeignLanguage)
+            if (type == LanguageType.CourseLanguage)
             {
                 item.Text = theme.Name.Transcriptions[TranscriptionType.PhoneticRoman];
             }
@@ -212,7 +212,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             foreach (CulturalCardTitle card in cards)
             {
                 PopupMenuItem item = new PopupMenuItem();
-                if (type == LanguageType.UserForeignLanguage)
+                if (type == LanguageType.CourseLanguage)
                 {
                     item.Text = card.Name.Transcriptions[TranscriptionType.PhoneticRoman];
                 }

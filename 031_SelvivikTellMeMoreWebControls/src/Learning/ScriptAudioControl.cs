@@ -1,5 +1,6 @@
 using System.Web.UI;
 using Selvivik.Web.WebControls;
+using Selvivik.Web;
 using AjaxControlToolkit;
 using System.Web.UI.WebControls;
 

@@ -6,7 +6,6 @@ using Selvivik.Utility;
 using Selvivik.Web;
 using Selvivik.Web.WebControls;
 using Selvivik.TellMeMore.Controls.WebComponents;
-using Selvivik.TellMeMore.Controls.Web.AjaxScriptWebControls;
 namespace Selvivik.TellMeMore.WebControls.Learning
 {
     [ToolboxData("<{0}:ScriptControl runat=server></{0}:ScriptControl>")]

@@ -2,7 +2,6 @@ using System.Web.UI;
 
 using AjaxControlToolkit;
 
-using Selvivik.TellMeMore.Controls.Web.AjaxScriptWebControls;
 using Selvivik.Web.WebControls;
 using Selvivik.Web;
 

@@ -1,6 +1,7 @@
 using System;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.WebControls.Learning.Common;
+using Sentence = Selvivik.TellMeMore.WebControls.Learning.Common.Sentence;
 
 namespace Selvivik.TellMeMore.WebControls.Learning
 {

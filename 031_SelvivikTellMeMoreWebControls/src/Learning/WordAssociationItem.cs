@@ -70,14 +70,14 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         /// </summary>
         protected override void OnPreRender(EventArgs e)
         {
-            switch (State)
+            switch ((StateType)State)
             {
                 case StateType.Initial:
                     UserAnswerCss = CSSCLASS_COMPUTER_USER_ANSWER_AREA;
                     CssClass = CSSCLASS_USER_ANSWER_ITEM_INITIAL;
                     break;
                 // The correct-answer state uses the "dirty" item class, while Good uses "good".
-                case StateType.Correct:
+                case StateType.Solution:
                     UserAnswerCss = CSSCLASS_CORRECT_USER_ANSWER;
                     CssClass = CSSCLASS_USER_ANSWER_ITEM_DIRTY;
                     break;
@@ -89,7 +89,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                     UserAnswerCss = CSSCLASS_USER_ANSWER;
 					CssClass = CSSCLASS_USER_ANSWER_ITEM_GOOD;
 					break;
-				case StateType.Done:
+				case StateType.Finished:
                     UserAnswerCss = CSSCLASS_USER_ANSWER;
 					CssClass = CSSCLASS_USER_ANSWER_ITEM_FINISHED;
 					break;

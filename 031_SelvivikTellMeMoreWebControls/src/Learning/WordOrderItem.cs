@@ -65,7 +65,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         {
             get
             {
-                return WordOrderPanel.GetFieldCssClass(CssClassType.item,State);
+                return WordOrderPanel.GetFieldCssClass((int)CssClassType.item, State);
             }
         }
 
@@ -73,7 +73,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         {
             get
             {
-                return WordOrderPanel.GetFieldCssClass(CssClassType.itemFirst, State);
+                return WordOrderPanel.GetFieldCssClass((int)CssClassType.itemFirst, State);
             }
 		}
         
@@ -81,7 +81,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         {
             get
             {
-                return WordOrderPanel.GetFieldCssClass(CssClassType.itemMiddle, State);
+                return WordOrderPanel.GetFieldCssClass((int)CssClassType.itemMiddle, State);
             }
 		}
 
@@ -92,7 +92,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         {
             get
             {
-                return WordOrderPanel.GetFieldCssClass(CssClassType.itemInnerMiddle, StateType.Initial);
+                return WordOrderPanel.GetFieldCssClass((int)CssClassType.itemInnerMiddle, (int)StateType.Initial);
             }
         }
 
@@ -100,7 +100,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         {
             get
             {
-                return WordOrderPanel.GetFieldCssClass(CssClassType.itemLast, State);
+                return WordOrderPanel.GetFieldCssClass((int)CssClassType.itemLast, State);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         {
             get
             {
-                return WordOrderPanel.GetFieldCssClass(CssClassType.item, State);
+                return WordOrderPanel.GetFieldCssClass((int)CssClassType.item, State);
             }
         }
 	}

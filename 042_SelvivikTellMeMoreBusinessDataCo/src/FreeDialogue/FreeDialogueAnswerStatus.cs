@@ -26,5 +26,9 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
         Ok,
         [EnumMember]
         OkNotSoMuch,
+        [EnumMember]
+        Bad,
+        [EnumMember]
+        Good,
     }
 }

@@ -1,0 +1,29 @@
+using System;
+using Selvivik.TellMeMore.BusinessObjects.Administration.Solutions;
+using Selvivik.TellMeMore.ContentAccess;
+using Selvivik.TellMeMore.Types;
+using Selvivik.Types;
+
+namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
+{
+	public abstract partial class BoWorkshopBase
+	{
+		/// <summary>
+		/// Gets the activity a free mode workshop launches for the given activity type, in the
+		/// language of the discipline: the grammar for grammar explanations, the free mode glossary
+		/// for the glossary.
+		/// </summary>
+		public static SelvivikId GetFreeModeSpecificActivityId(SelvivikId disciplineId, ActivityType activityType)
+		{
+			switch (activityType)
+			{
+				case ActivityType.GrammarExplanations:
+					return ContentReaderFactory.GetGrammarActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
+				case ActivityType.Glossary:
+					return ContentReaderFactory.GetFreeModeGlossaryActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
+				default:
+					throw new NotSupportedException();
+			}
+		}
+	}
+}
