@@ -7,7 +7,6 @@ using Selvivik.TellMeMore.Web.Common;
 using Selvivik.Web.WebControls;
 using System.Web.UI.WebControls;
 using Selvivik.TellMeMore.Controls.WebComponents;
-using Selvivik.TellMeMore.Security.Interface;
 using Selvivik.TellMeMore.BusinessData.Navigation;
 using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
 using Selvivik.TellMeMore.BusinessExceptions;

@@ -16,7 +16,6 @@ using System.Web.UI.WebControls;
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.Web.Learning;
-using Selvivik.TellMeMore.WebControls.Miscellaneous;
 using Selvivik.EditorialContent.Exploitation;
 using Selvivik.TellMeMore.BusinessData.Administration;
 using Selvivik.Types;

@@ -7,7 +7,6 @@ using Selvivik.TellMeMore.BusinessData.Administration;
 using Selvivik.TellMeMore.BusinessData.Content.ConjugatedVerbs;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Navigation.Context;
-using Selvivik.TellMeMore.BusinessExceptions.Security;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
 using Selvivik.TellMeMore.Localization;

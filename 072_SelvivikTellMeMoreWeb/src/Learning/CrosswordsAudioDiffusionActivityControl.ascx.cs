@@ -152,7 +152,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <param name="activity"></param>
         private void SetHelpInfoOnScreen(ActivityCrosswordsAudioDiffusion activity)
         {
-            TellMeMore.BusinessData.Content.Global.Instruction instruction = activity.Instruction;
+            Selvivik.TellMeMore.BusinessData.Content.Global.Instruction instruction = activity.Instruction;
             lblInstructions.Text = instruction.SyntheticText;
 
             screenHelper.Text = LocalizationUtility.GetResourceString("STR_DISPLAY_INSTRUCTION_01");
@@ -273,7 +273,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         public Word LoadData(SubActivityCrosswordsAudioDiffusion subActivityData, CrosswordsAudioDiffusionSubActivityControl subActivityControl)
         {
 
-            TellMeMore.BusinessData.Content.Crosswords.Word subWord = subActivityData.Word;
+            Selvivik.TellMeMore.BusinessData.Content.Crosswords.Word subWord = subActivityData.Word;
             Sentence sentence = new Sentence();
 
             // Audio, transcriptions and translation are copied from the word information, so

@@ -13,7 +13,6 @@ using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.Web.WebControls;
 using Selvivik.TellMeMore.Web.Common;
-using Restriction=Selvivik.TellMeMore.WebControls.Learning.Restriction;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {

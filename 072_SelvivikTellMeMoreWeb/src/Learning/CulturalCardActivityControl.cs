@@ -16,7 +16,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Globalization;
 
-using ExportToLog = Selvivik.TellMeMore.BusinessData.Export.ExportToLog;
 using SelvivikWebControls = Selvivik.Web.WebControls;
 
 namespace Selvivik.TellMeMore.Web.Learning

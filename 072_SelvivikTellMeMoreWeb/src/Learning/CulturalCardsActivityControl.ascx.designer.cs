@@ -1,4 +1,3 @@
-using Selvivik.TellMeMore.WebControls.Learning.Training;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {

@@ -2,7 +2,6 @@ using System;
 using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Types.ParameterType;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {

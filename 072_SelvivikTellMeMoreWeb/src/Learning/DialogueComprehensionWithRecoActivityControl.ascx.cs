@@ -9,7 +9,6 @@ namespace Selvivik.TellMeMore.Web.Learning
     using Selvivik.TellMeMore.BusinessData.Content.DialogueComprehensionWithReco;
     using Selvivik.TellMeMore.BusinessData.Content.Global;
     using Selvivik.TellMeMore.BusinessProcesses.Activities;
-    using Selvivik.TellMeMore.Types.Applications.LastUserProfile;
 
     using Web.Common;
 

@@ -4,24 +4,19 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using Selvivik.TellMeMore.Controls;
-using Selvivik.TellMeMore.Controls.Learning;
 
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 
-using Selvivik.TellMeMore.BusinessData.ActivityPresentation;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Content.DialogueExpressionWithReco;
 
-using Selvivik.TellMeMore.BusinessExceptions.DbUpdate.Learning.Writing.Dialogue;
 
 using Selvivik.TellMeMore.WebControls;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Localization;
-using Selvivik.TellMeMore.Web.Common.Activities.Learning;
 using Selvivik.Web.WebControls;
 using Selvivik.Web;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Web.Learning.Reco;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {

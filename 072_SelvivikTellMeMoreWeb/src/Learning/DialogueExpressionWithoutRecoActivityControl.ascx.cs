@@ -5,7 +5,6 @@ using Selvivik.Web;
 using Selvivik.Web.WebControls;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
-using Selvivik.TellMeMore.BusinessData.Content.Core;
 using Selvivik.TellMeMore.BusinessData.Content.DialogueExpressionWithoutReco;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
@@ -13,7 +12,6 @@ using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.WebControls.Learning;
-using DataType = Selvivik.TellMeMore.BusinessData.Activities.Presentation.DataType;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {

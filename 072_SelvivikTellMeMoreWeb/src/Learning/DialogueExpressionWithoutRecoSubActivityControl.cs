@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using AjaxControlToolkit;
 using Selvivik.TellMeMore.BusinessData.Content.DialogueExpressionWithoutReco;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessData.Navigation.Values;
 using Selvivik.TellMeMore.Controls.WebComponents;
 using Selvivik.TellMeMore.Entry;
 using Selvivik.TellMeMore.Localization;

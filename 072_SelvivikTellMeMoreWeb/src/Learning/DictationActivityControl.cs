@@ -14,7 +14,6 @@ using Selvivik.TellMeMore.Types;
 
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.WebControls.Learning;
-using Selvivik.TellMeMore.WebControls.Learning.Level;
 
 using Selvivik.TellMeMore.Web.Common;
 

@@ -17,7 +17,6 @@ using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.Types;
 
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Web.Common.ControlTree;
 
 using Selvivik.Web;
 using Selvivik.Web.WebControls;

@@ -1,10 +1,8 @@
 using System;
 
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.BusinessData.Localization;
 using Selvivik.TellMeMore.Web.Learning.FreeDialogue;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
-using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Support.Global;
 using Selvivik.Types;
 
 using Selvivik.TellMeMore.Types;

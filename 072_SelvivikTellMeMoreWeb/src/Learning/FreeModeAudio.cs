@@ -8,7 +8,6 @@ using Selvivik.TellMeMore.BusinessProcesses;
 using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.Types;
-using Selvivik.TellMeMore.BusinessExceptions.Export;
 using Selvivik.TellMeMore.BusinessData.Export;
 using System.Web.UI.WebControls;
 

@@ -18,7 +18,7 @@ using Selvivik.Log;
 using System.Security.Principal;
 using Selvivik.TellMeMore.BusinessData.Navigation;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {

@@ -5,39 +5,24 @@ using System.Globalization;
 using Selvivik.TellMeMore.Entry;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
-using Selvivik.TellMeMore.BusinessData.Administration.Tms;
 using Selvivik.TellMeMore.BusinessData.Content.GrammarExplanation;
 using Selvivik.TellMeMore.BusinessData.Navigation;
-using Selvivik.TellMeMore.BusinessData.Product.Tms;
-using Selvivik.TellMeMore.BusinessExceptions.Activities;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
-using Selvivik.TellMeMore.BusinessProcesses.Navigation.TreeAdapters;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.Linq.Common;
-using Selvivik.TellMeMore.DataAccess.Core.Linq.Operations;
-using Selvivik.TellMeMore.Log;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.WebControls.AutomaticConversationControls;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.WebControls.HighlightText;
 using Selvivik.TellMeMore.WebControls.Learning;
-using Selvivik.TellMeMore.WebControls.Learning.GrammarExplanation;
 
 using Selvivik.Types;
-using Selvivik.Types.Collections;
 using Selvivik.Web;
 using Selvivik.Web.WebControls;
-using TellMeMore.DataAccess.Helpers;
-using Selvivik.TellMeMore.WebControls.Helpers;
 using System.Web.Configuration;
 using System.Web;
-using Selvivik.EditorialContent.Exploitation.View;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessExceptions.Navigation;
 using Selvivik.TellMeMore.BusinessData.Content;
-using Selvivik.TellMeMore.Web.Common.Navigation;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {

@@ -3,8 +3,7 @@
 using System;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.BusinessData.Content.GrammarLink;
-using Selvivik.TellMeMore.Web.Common.Folders;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.Web.WebControls;

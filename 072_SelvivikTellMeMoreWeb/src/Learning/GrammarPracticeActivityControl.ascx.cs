@@ -11,7 +11,6 @@ using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.WebControls.Learning;
 using AjaxControlToolkit;
-using Selvivik.TellMeMore.BusinessProcesses.Live;
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.Web;
 

@@ -2,7 +2,6 @@
 
 using System;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Web.Common.Folders;
 using Selvivik.TellMeMore.BusinessData.Content.MapPlacement;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.WebControls;
@@ -13,10 +12,7 @@ using System.Web.UI.WebControls;
 using Selvivik.Web;
 using System.Web.UI;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
-using Selvivik.TellMeMore.BusinessData.Content.Notice;
 using System.Globalization;
-using Selvivik.TellMeMore.BusinessData.Actions.Helper;
-using Selvivik.TellMeMore.Web.Common.Javascripts;
 
 #endregion
 

@@ -6,7 +6,6 @@ using Selvivik.TellMeMore.BusinessData.Content.MediumWordAssociationWithReco;
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Web.Training;
 using Selvivik.Web;
 using System.Diagnostics;
 using Selvivik.TellMeMore.WebControls.Learning;

@@ -8,7 +8,6 @@ using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.WebControls.Learning.Common;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Web.Common.SubActivityTypes;
 using Selvivik.TellMeMore.Types;
 using Global = Selvivik.TellMeMore.BusinessData.Content.Global;
 

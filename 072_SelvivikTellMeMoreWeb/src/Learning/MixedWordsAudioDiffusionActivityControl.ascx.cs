@@ -10,7 +10,6 @@ using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Web.Common.SubActivityTypes;
 using Selvivik.TellMeMore.WebControls.Learning.Common;
 using Global = Selvivik.TellMeMore.BusinessData.Content.Global;
 

@@ -7,7 +7,6 @@ namespace Selvivik.TellMeMore.Web.Learning
     using Selvivik.TellMeMore.Web.Common;
     using Selvivik.TellMeMore.WebControls;
     using Selvivik.TellMeMore.WebControls.Learning;
-    using Selvivik.TellMeMore.Types.Content.Global;
     using Selvivik.TellMeMore.BusinessProcesses.Activities;
     using Selvivik.TellMeMore.BusinessData.Content.MysteryPhrase;
     using Selvivik.TellMeMore.BusinessData.Content.Global;

@@ -13,7 +13,6 @@ namespace Selvivik.TellMeMore.Web.Learning
     using Selvivik.TellMeMore.BusinessData.Content.MysteryPhrase;
     using Selvivik.TellMeMore.Localization;
     using Selvivik.TellMeMore.Web.Common;
-    using Selvivik.TellMeMore.Types.Content.Global;
     using Selvivik.TellMeMore.WebControls.Learning;
     using Selvivik.TellMeMore.BusinessData.Content.Global;
 

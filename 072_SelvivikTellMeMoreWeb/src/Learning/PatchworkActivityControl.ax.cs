@@ -15,14 +15,12 @@ namespace Selvivik.TellMeMore.Web.Learning
     using Selvivik.TellMeMore.BusinessData.Navigation.Context;
     using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
     using Selvivik.TellMeMore.BusinessData.Content.Patchwork;
-    using Selvivik.TellMeMore.BusinessData.Content.Common;
     using Selvivik.TellMeMore.BusinessData.Content.Global;
 
 
     using Selvivik.TellMeMore.WebControls;
 
     using Selvivik.TellMeMore.Web.Common;
-    using Selvivik.TellMeMore.Web.Common.User;
     using Selvivik.TellMeMore.Controls.WebComponents;
 
 

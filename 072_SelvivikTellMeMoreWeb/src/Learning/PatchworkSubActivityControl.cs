@@ -4,9 +4,8 @@ namespace Selvivik.TellMeMore.Web.Learning
     using Selvivik.TellMeMore.BusinessData.Content.Association;
     using Selvivik.TellMeMore.BusinessData.Content.Global;
     using Selvivik.TellMeMore.BusinessData.Content.Patchwork;
-    using Selvivik.TellMeMore.BusinessData.Content.Translation;
     using Selvivik.TellMeMore.Localization;
-    using Selvivik.TellMeMore.Paths;
+    using static Selvivik.TellMeMore.Paths;
     using Selvivik.TellMeMore.Web.Common;
     using Selvivik.TellMeMore.Web.Learning;
     using Selvivik.TellMeMore.WebControls;

@@ -9,7 +9,6 @@ using Selvivik.TellMeMore.BusinessData.Content;
 using Selvivik.TellMeMore.BusinessData.Content.PronunciationPhoneme;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.Log;
-using Selvivik.TellMeMore.Web.Learning.ActivitiesDescriptions;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.BusinessProcesses;
 using Selvivik.TellMeMore.Types;

@@ -12,7 +12,7 @@ using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.WebControls.Learning;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using System.Web.UI;
 using Selvivik.Types;
 using Selvivik.Web.WebControls;

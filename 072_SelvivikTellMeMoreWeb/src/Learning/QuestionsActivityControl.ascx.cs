@@ -5,7 +5,7 @@ using System.Web;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Content.Question;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Web.Common;

@@ -10,7 +10,6 @@ using Selvivik.TellMeMore.WebControls;
 using AjaxControlToolkit;
 using Selvivik.Web;
 using Selvivik.Web.WebControls;
-using Selvivik.Web.WebControls.Callbacks;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {

@@ -9,12 +9,9 @@ using System.Collections.Generic;
 using Selvivik.Web;
 using Selvivik.Web.WebControls;
 using Selvivik.TellMeMore.Web.Common ;
-using Selvivik.TellMeMore.BusinessData.Exceptions.Service;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation;
 using Selvivik.TellMeMore.BusinessData.Navigation.Context;
-using Selvivik.TellMeMore.BusinessData.Navigation.Navigators;
 using Selvivik.TellMeMore.BusinessData.Navigation.Synthesis;
-using Selvivik.TellMeMore.BusinessData.Navigation.Navigators.CellNavigators;
 using Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode;
 using Selvivik.TellMeMore.BusinessProcesses;
 using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
@@ -22,11 +19,9 @@ using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.Security;
-using Selvivik.TellMeMore.Security.KnownTuples;
 
 using AjaxControlToolkit;
 using System.Resources;
-using Selvivik.TellMeMore.Web.Common.User;
 using Selvivik.Types;
 
 namespace Selvivik.TellMeMore.Web.Learning

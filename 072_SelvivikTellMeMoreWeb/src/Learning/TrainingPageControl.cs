@@ -5,12 +5,8 @@ using System.Web.UI.WebControls;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.BusinessData.Navigation;
-using Selvivik.TellMeMore.BusinessData.Content.Textbook;
-using Selvivik.TellMeMore.BusinessData.Database;
-using Selvivik.TellMeMore.BusinessData.Content.Activitybook;
 using Selvivik.TellMeMore.BusinessData.Content.TextTransformation;
 using Selvivik.TellMeMore.Types;
-using Selvivik.TellMeMore.Web.Common.CallbackObjectDescriptions;
 using Selvivik.Types;
 
 namespace Selvivik.TellMeMore.Web.Learning

@@ -11,7 +11,6 @@ using Selvivik.TellMeMore.Controls.WebComponents;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Web.WebControls.Learning;
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.Ajax.SpeechRecognition;

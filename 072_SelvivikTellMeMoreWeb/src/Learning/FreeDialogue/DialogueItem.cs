@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.BusinessData.Localization;
 using Selvivik.TellMeMore.Web.Learning.FreeDialogue;
 
 namespace Selvivik.TellMeMore.Web.Learning.FreeDialogue

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessData.Content.FreeDialogue;
 using Selvivik.TellMeMore.Localization;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.WebControls.Learning;

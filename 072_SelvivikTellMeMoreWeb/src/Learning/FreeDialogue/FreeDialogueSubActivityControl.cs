@@ -8,7 +8,7 @@ using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.Ajax.SpeechRecognition;
 using Selvivik.TellMeMore.Localization;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using System.Web.UI.WebControls;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 

@@ -11,7 +11,6 @@ using Selvivik.TellMeMore.Web.Learning.FreeDialogue;
 using Selvivik.Types;
 
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Content;
-using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Support;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.BusinessData.Content.FreeDialogue;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;

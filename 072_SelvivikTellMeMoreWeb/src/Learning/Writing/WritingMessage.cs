@@ -1,10 +1,8 @@
 using System.Security;
 
 using Selvivik.TellMeMore.BusinessData.Content.Global;
-using Selvivik.TellMeMore.BusinessData.Content.Translation;
 using Selvivik.TellMeMore.BusinessData.Content.Writing;
 using Selvivik.TellMeMore.BusinessData.Content.WrittenExpression;
-using Selvivik.TellMeMore.BusinessProcesses.Content;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.DataAccess.Core;
@@ -13,8 +11,6 @@ using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.Web.Learning;
-using Selvivik.TellMeMore.Web.WebControls.Learning;
-using Selvivik.TellMeMore.WebControls.Avitar;
 using Selvivik.TellMeMore.WebControls.Learning;
 
 using Selvivik.Log;
