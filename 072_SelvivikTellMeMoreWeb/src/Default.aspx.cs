@@ -1,5 +1,3 @@
-using Selvivik.TellMeMore.BusinessData.Export.Drawing;
-using Selvivik.TellMeMore.Constants;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.Web;
 using System.Diagnostics.CodeAnalysis;

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using Selvivik.TellMeMore.BusinessData.Navigation.Tracking;
 using Selvivik.TellMeMore.BusinessData.Product;
-using Selvivik.TellMeMore.Exceptions;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Security;

@@ -12,6 +12,7 @@ using Selvivik.Web;
 using System;
 using System.Web;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Selvivik.TellMeMore.Web
 {

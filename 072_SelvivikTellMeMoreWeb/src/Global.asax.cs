@@ -2,18 +2,14 @@ using System;
 using System.Web;
 using System.Web.Security;
 using System.Web.SessionState;
-using Selvivik.TellMeMore.DataAccess.Content;
 using Selvivik.TellMeMore.DataAccess.Core;
-using Selvivik.TellMeMore.Exceptions;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.LanguageRules;
-using Selvivik.TellMeMore.BusinessProcesses.Tracking;
 using Selvivik.Log;
 using Selvivik.Web;
-using Selvivik.TellMeMore.Web.Common.AppErrorManager;
 
 namespace Selvivik.TellMeMore.Web
 {

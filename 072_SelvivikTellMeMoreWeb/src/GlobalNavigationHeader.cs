@@ -13,7 +13,7 @@ namespace Selvivik.TellMeMore.Web
     using System.Web.UI.HtmlControls;
     using Selvivik.TellMeMore.BusinessData.Product;
     using Selvivik.TellMeMore.BusinessProcesses.Product;
-    using Selvivik.TellMeMore.Paths;
+    using static Selvivik.TellMeMore.Paths;
     using Selvivik.TellMeMore.Security;
     using Selvivik.TellMeMore.Web.Common;
     using Selvivik.Types;

@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Selvivik.TellMeMore.BusinessData.Administration;
-using Selvivik.TellMeMore.BusinessProcesses.Administration.UserTracking;
 using Selvivik.TellMeMore.Security;
 using Infragistics.WebUI.UltraWebChart;
 

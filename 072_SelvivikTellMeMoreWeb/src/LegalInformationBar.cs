@@ -9,7 +9,7 @@ namespace Selvivik.TellMeMore.Web
     using Selvivik.TellMeMore.BusinessProcesses.Product;
     using Selvivik.TellMeMore.Entry;
     using Selvivik.TellMeMore.Localization;
-    using Selvivik.TellMeMore.Paths;
+    using static Selvivik.TellMeMore.Paths;
     using Selvivik.TellMeMore.Security;
     using Selvivik.TellMeMore.Web.Common;
     using Selvivik.Web.WebControls;

@@ -6,8 +6,6 @@ using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.Web.Learning;
-using Selvivik.TellMeMore.BusinessProcesses.Content;
-using Selvivik.TellMeMore.Web.Common.AppErrorManager;
 
 
 namespace Selvivik.TellMeMore.Web

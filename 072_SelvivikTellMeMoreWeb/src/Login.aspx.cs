@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Web.Common.AppErrorManager;
 
 namespace Selvivik.TellMeMore.Web
 {

@@ -75,7 +75,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <summary>
         /// Only checks the word; unlike GetAnswer it does not record a result.
         /// </summary>
-        private TellMeMore.BusinessData.Activities.Presentation.Mistakes.Mistake GetMistake(string userInput, int subActivityDataIndex)
+        private Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes.Mistake GetMistake(string userInput, int subActivityDataIndex)
         {
             var userAnswer = GetUserAnswer(userInput);
 
@@ -152,9 +152,9 @@ namespace Selvivik.TellMeMore.Web.Learning
                 
                 // Each word is checked on its own, so one wrong word does not affect how the
                 // others are marked.
-                TellMeMore.BusinessData.Activities.Presentation.Mistakes.Mistake mistake = GetMistake(eventArguments1[wordCounter], wordCounter);
+                Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes.Mistake mistake = GetMistake(eventArguments1[wordCounter], wordCounter);
 
-                if (mistake.TypeOfMistake == TellMeMore.BusinessData.Activities.Presentation.Mistakes.MistakeType.WrittenProduction)
+                if (mistake.TypeOfMistake == Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes.MistakeType.WrittenProduction)
                 {
                     // Each wrong letter's slot is replaced by its own index, so the client can
                     // find the cells to underline by the numbers in the reply.
@@ -164,7 +164,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                         orthographicalResult[wordPosition] = wordPosition.ToString();
                     }
                 }
-                else if (mistake.TypeOfMistake == TellMeMore.BusinessData.Activities.Presentation.Mistakes.MistakeType.NoMistake)
+                else if (mistake.TypeOfMistake == Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes.MistakeType.NoMistake)
                 {
                     // Ajout de l'aide en ligne ->bien
                     // Car l'utilsateur vient de valider -> il a juste 

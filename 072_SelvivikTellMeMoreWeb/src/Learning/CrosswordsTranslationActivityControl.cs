@@ -18,7 +18,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 	/// ActivityControl pour les Crosswords.
 	/// </summary>
 	public class CrosswordsTranslationActivityControl: ActivityControl
-		<TellMeMore.BusinessProcesses.Activities.BpCrosswordsTranslation,
+		<Selvivik.TellMeMore.BusinessProcesses.Activities.BpCrosswordsTranslation,
 		ActivityCrosswordsTranslation, SubActivityCrosswordsTranslation>
 	{
 		#region Constant Definations

@@ -162,7 +162,7 @@ public class CulturalCardActivityControl : ActivityControl<BpCulturalCard, Activ
 
         if (culturalcardCtrl != null)
         {
-            culturalcardCtrl.CurrentLanguage = LanguageType.Learning;
+            culturalcardCtrl.CurrentLanguage = LanguageType.CourseLanguage;
             // Content is shown in the learning language first; the toolbar translation item
             // switches it client-side.
             culturalcardCtrl.LoadData(e.SubActivityDataCollection[0]);

@@ -225,7 +225,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             CulturalCardsSubActivityControl subControl = this.SubActivityControls[0] as CulturalCardsSubActivityControl;
             if (subControl != null)
             {
-                subControl.CurrentLanguage = LanguageType.English;
+                subControl.CurrentLanguage = LanguageType.InterfaceLanguage;
                 // The toolbar click calls _doTranslation on the client-side component that $find
                 // resolves by the sub-control's ClientID, so this runs in PreRender, after the
                 // sub-control exists and its ClientID is fixed.

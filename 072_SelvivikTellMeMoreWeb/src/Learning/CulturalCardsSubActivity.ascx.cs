@@ -337,7 +337,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // duplicate entries.
             foreach (Theme theme in control.Themes)
             {
-                PopupMenuThemes.Items.Add(Menu.GetThemeMenuItem(theme, LanguageType.Interest));
+                PopupMenuThemes.Items.Add(Menu.GetThemeMenuItem(theme, LanguageType.CourseLanguage));
             }
 
             if (control.CurrentCulturalCard == null)
@@ -361,7 +361,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             foreach (Theme theme in control.Themes)
             {
-                PopupMenuThemesT.Items.Add(Menu.GetThemeMenuItem(theme, LanguageType.Interface));
+                PopupMenuThemesT.Items.Add(Menu.GetThemeMenuItem(theme, LanguageType.InterfaceLanguage));
             }
 
             if (control.CurrentCulturalCard == null)
@@ -384,14 +384,14 @@ namespace Selvivik.TellMeMore.Web.Learning
             control.CurrentCulturalCard = culturalCardId;
             control.CurrentCulturalCardText = e.ClickedItem.Text;
             CurrentCulturalCard = culturalCardId;
-            CurrentLanguage = LanguageType.Interface;
+            CurrentLanguage = LanguageType.InterfaceLanguage;
 
             // This rebinds the theme menus and the localized texts before the card data is
             // reloaded.
             InitializeControlProperties();
             // The hidden field is read before ReloadData because LoadData picks the display
             // language from _isInterfaceLanguage. If the value cannot be parsed, TryParse sets it
-            // to false, which selects LanguageType.Interest.
+            // to false, which selects LanguageType.CourseLanguage.
             Boolean.TryParse(isInterfaceLanguageHidden.Value, out _isInterfaceLanguage);
             ReloadData();
         }
@@ -426,7 +426,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             string result = GetSentenceText(script);
             // Highlight indexes are applied only to the interface-language text. Any other
             // language returns the plain translation unchanged.
-            if (CurrentLanguage != LanguageType.Interface)
+            if (CurrentLanguage != LanguageType.InterfaceLanguage)
             {
                 return result;
             }
@@ -503,7 +503,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         private string GetSentenceText(Sentence sentence)
         {
             string result = string.Empty;
-            if (CurrentLanguage == LanguageType.Interface)
+            if (CurrentLanguage == LanguageType.InterfaceLanguage)
             {
                 sentence.Transcriptions.TryGetValue(TranscriptionType.WorldTransliteration, out result);
             }
@@ -520,7 +520,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         private string GetSentenceText(Sentence sentence, LanguageType type)
         {
             string result = string.Empty;
-            if (type == LanguageType.Interface)
+            if (type == LanguageType.InterfaceLanguage)
             {
                 sentence.Transcriptions.TryGetValue(TranscriptionType.WorldTransliteration, out result);
             }
@@ -540,20 +540,20 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             CultrualCardsTranslate cultrualCardsTranslate = new CultrualCardsTranslate();
             //Title
-            cultrualCardsTranslate.CulturalCardTitle = GetSentenceText(subActivity.Title, LanguageType.Interface);
-            cultrualCardsTranslate.CulturalCardTitleT = GetSentenceText(subActivity.Title, LanguageType.Interest);
+            cultrualCardsTranslate.CulturalCardTitle = GetSentenceText(subActivity.Title, LanguageType.InterfaceLanguage);
+            cultrualCardsTranslate.CulturalCardTitleT = GetSentenceText(subActivity.Title, LanguageType.CourseLanguage);
 
-            cultrualCardsTranslate.DetailInformation = GetScriptText(subActivity.DetailedText, LanguageType.Interface);
-            cultrualCardsTranslate.DetailInformationT = GetScriptText(subActivity.DetailedText, LanguageType.Interest);
+            cultrualCardsTranslate.DetailInformation = GetScriptText(subActivity.DetailedText, LanguageType.InterfaceLanguage);
+            cultrualCardsTranslate.DetailInformationT = GetScriptText(subActivity.DetailedText, LanguageType.CourseLanguage);
 
-            cultrualCardsTranslate.SummaryInformation = GetScriptText(subActivity.Introduction, LanguageType.Interface);
-            cultrualCardsTranslate.SummaryInformationT = GetScriptText(subActivity.Introduction, LanguageType.Interest);
+            cultrualCardsTranslate.SummaryInformation = GetScriptText(subActivity.Introduction, LanguageType.InterfaceLanguage);
+            cultrualCardsTranslate.SummaryInformationT = GetScriptText(subActivity.Introduction, LanguageType.CourseLanguage);
 
-            cultrualCardsTranslate.ThemeTitle = GetSentenceText(subActivity.Theme, LanguageType.Interface);
-            cultrualCardsTranslate.ThemeTitleT = GetSentenceText(subActivity.Theme, LanguageType.Interest);
+            cultrualCardsTranslate.ThemeTitle = GetSentenceText(subActivity.Theme, LanguageType.InterfaceLanguage);
+            cultrualCardsTranslate.ThemeTitleT = GetSentenceText(subActivity.Theme, LanguageType.CourseLanguage);
 
-            cultrualCardsTranslate.ImageTitle = GetSentenceText(subActivity.TipText, LanguageType.Interface);
-            cultrualCardsTranslate.ImageTitleT = GetSentenceText(subActivity.TipText, LanguageType.Interest);
+            cultrualCardsTranslate.ImageTitle = GetSentenceText(subActivity.TipText, LanguageType.InterfaceLanguage);
+            cultrualCardsTranslate.ImageTitleT = GetSentenceText(subActivity.TipText, LanguageType.CourseLanguage);
 
 
             CultrualCardsTranslateInformation = ToJson(cultrualCardsTranslate);
@@ -710,7 +710,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // The flag defaults to true, so the interface language is shown unless the hidden
             // field posted back something else.
-            LanguageType type = _isInterfaceLanguage ? LanguageType.Interface : LanguageType.Interest;
+            LanguageType type = _isInterfaceLanguage ? LanguageType.InterfaceLanguage : LanguageType.CourseLanguage;
             SummaryCards.SetActive(false);
             CompleteCards.SetActive(false);
             // This overload takes its language from CurrentLanguage rather than from type, so the

@@ -115,7 +115,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 // Native is the default language until a value is stored in object state.
                 if (!this.ObjectState.ContainsKey(FreeModeGrammarExplanationActivityControl.CURRENT_LANGUAGE_TYPE_KEY))
                 {
-                    return LanguageType.Native;
+                    return LanguageType.InterfaceLanguage;
                 }
                 return (LanguageType)this.ObjectState[FreeModeGrammarExplanationActivityControl.CURRENT_LANGUAGE_TYPE_KEY];
             }

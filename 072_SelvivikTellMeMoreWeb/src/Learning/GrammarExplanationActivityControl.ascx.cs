@@ -94,7 +94,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 }
                 else
                 {
-                    return LanguageType.NativeLanguage; 
+                    return LanguageType.InterfaceLanguage; 
                 }
             }
             set { ObjectState[CURRENT_LANGUAGE_TYPE_KEY] = value; }

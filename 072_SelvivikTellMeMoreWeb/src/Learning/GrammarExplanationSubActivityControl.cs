@@ -420,7 +420,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 			PopupMenuCategory.Items.Clear();
 			foreach (var item in activityControl.GrammarPointCategories)
 			{
-				var popupMenuItem = Selvivik.TellMeMore.WebControls.Learning.Menu.GetCategoryMenuItem(item, this.ClientID, MenuCategoryTypeValue, LanguageType.Mother,
+				var popupMenuItem = Selvivik.TellMeMore.WebControls.Learning.Menu.GetCategoryMenuItem(item, this.ClientID, MenuCategoryTypeValue, LanguageType.InterfaceLanguage,
 				                                             activityControl.TranslationLanguage);
 				PopupMenuCategory.Items.Add(popupMenuItem);
 			}
@@ -451,7 +451,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 			PopupMenuCategoryT.Items.Clear();
 			foreach (var item in activityControl.GrammarPointCategories)
 			{
-				var popupMenuItem = Selvivik.TellMeMore.WebControls.Learning.Menu.GetCategoryMenuItem(item, this.ClientID, MenuCategoryTypeValue, LanguageType.Course,
+				var popupMenuItem = Selvivik.TellMeMore.WebControls.Learning.Menu.GetCategoryMenuItem(item, this.ClientID, MenuCategoryTypeValue, LanguageType.CourseLanguage,
 				                                             activityControl.CourseLanguageId);
 				PopupMenuCategoryT.Items.Add(popupMenuItem);
 			}

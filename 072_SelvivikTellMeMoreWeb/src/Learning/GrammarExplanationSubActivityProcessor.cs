@@ -165,12 +165,12 @@ namespace Selvivik.TellMeMore.Web.Learning
 
                 // Each call to GetGrammarPointPartHTML consults the sub activity and sets its
                 // result, so opening the first point here runs both steps once per language.
-                grammarParteEn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.English);
-                grammarParteCn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.User);
+                grammarParteEn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.InterfaceLanguage);
+                grammarParteCn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.CourseLanguage);
             }
 
-            string grammarListEn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.English);
-            string grammarListCn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.User);
+            string grammarListEn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.InterfaceLanguage);
+            string grammarListCn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.CourseLanguage);
 
             JsonInstanceDictionary dicInstance = new JsonInstanceDictionary();
 
@@ -228,12 +228,12 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 firstGrammarPoint[0] = filteredGrammar[0].Id.Value;
 
-                grammarParteEn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.English);
-                grammarParteCn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.User);
+                grammarParteEn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.InterfaceLanguage);
+                grammarParteCn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.CourseLanguage);
             }
 
-            string grammarListEn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.English);
-            string grammarListCn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.User);
+            string grammarListEn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.InterfaceLanguage);
+            string grammarListCn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.CourseLanguage);
 
             JsonInstanceDictionary dicInstance = new JsonInstanceDictionary();
 
@@ -276,12 +276,12 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 firstGrammarPoint[0] = filteredGrammar[0].Id.Value;
 
-                grammarParteEn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.English);
-                grammarParteCn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.User);
+                grammarParteEn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.InterfaceLanguage);
+                grammarParteCn = GetGrammarPointPartHTML(environment, firstGrammarPoint, LanguageType.CourseLanguage);
             }
 
-            string grammarListEn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.English);
-            string grammarListCn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.User);
+            string grammarListEn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.InterfaceLanguage);
+            string grammarListCn = GetGrammarPointTitleHtml(filteredGrammar, LanguageType.CourseLanguage);
 
             JsonInstanceDictionary dicInstance = new JsonInstanceDictionary();
 
@@ -306,8 +306,8 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             // eventArguments holds the grammar point id at [0] and, optionally, the list index at
             // [1], used to record the result.
-            string grammarParteEn = GetGrammarPointPartHTML(environment, eventArguments, LanguageType.English);
-            string grammarParteCn = GetGrammarPointPartHTML(environment, eventArguments, LanguageType.User);
+            string grammarParteEn = GetGrammarPointPartHTML(environment, eventArguments, LanguageType.InterfaceLanguage);
+            string grammarParteCn = GetGrammarPointPartHTML(environment, eventArguments, LanguageType.CourseLanguage);
 
 
 
@@ -484,7 +484,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // Every language type other than English gets the IPA transcription. English uses
             // Translation and falls back to the IPA transcription when that is null or empty.
-            if (type != LanguageType.English)
+            if (type != LanguageType.InterfaceLanguage)
             {
 
                 rc = sentence.Transcriptions[TranscriptionType.IPA];

@@ -191,7 +191,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             course.PointTitle = subActivityData.GrammarPoint.PointTitle.Transcriptions[TranscriptionType.HtmlText];
             course.ActivityData = ActivityControl.ActivityData;
             course.SubActivityData = subActivityData;
-            course.CurrentLanguage = LanguageType.Learning;
+            course.CurrentLanguage = LanguageType.CourseLanguage;
             // Builds the HTML from the properties set above, so it must come after all of them.
             course.CreateGrammarLinkExplanationHtml();
             PanelCourse.Controls.Add(course);
@@ -204,7 +204,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             inferface.PointTitle = subActivityData.GrammarPoint.PointTitle.Translation;
             inferface.ActivityData = ActivityControl.ActivityData;
             inferface.SubActivityData = subActivityData;
-            inferface.CurrentLanguage = LanguageType.Course;
+            inferface.CurrentLanguage = LanguageType.InterfaceLanguage;
             inferface.CreateGrammarLinkExplanationHtml();
             PanelInterface.Controls.Add(inferface);
             InterfaceLan = inferface.CurrentLanguage.ToString();

@@ -97,7 +97,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 // The default is English when no language has been stored yet.
                 if (!ObjectState.ContainsKey(CURRENT_LANGUAGE_TYPE_KEY))
                 {
-                    return LanguageType.English;
+                    return LanguageType.InterfaceLanguage;
                 }
                 return (LanguageType)ObjectState[CURRENT_LANGUAGE_TYPE_KEY];
             }

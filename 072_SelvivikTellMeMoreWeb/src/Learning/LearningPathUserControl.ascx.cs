@@ -22,7 +22,7 @@ namespace Selvivik.TellMeMore.Web.Learning
     /// <summary>
     /// The user control of learning path 
     /// </summary>
-    public class LearningPathUserControl : TellMeMore.Web.Common.UserControl, IPostBackEventHandler, IDynamicalSiteMapItem
+    public class LearningPathUserControl : Selvivik.TellMeMore.Web.Common.UserControl, IPostBackEventHandler, IDynamicalSiteMapItem
     {
         private const string CssResume = "review";
 

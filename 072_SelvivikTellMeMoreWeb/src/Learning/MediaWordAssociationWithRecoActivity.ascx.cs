@@ -39,7 +39,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
         #region Special treatment for Tooltips context help
 
-        protected TellMeMore.WebControls.TooltipControl tootipOnButton;
+        protected Selvivik.TellMeMore.WebControls.TooltipControl tootipOnButton;
 
         #endregion
 
@@ -48,10 +48,10 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected System.Web.UI.WebControls.Label lblTitle;
         protected Toolbar tmmToolbar;
         protected System.Web.UI.WebControls.Label lblInstructions;
-        protected TellMeMore.WebControls.ScreenHelperControl screenHelper;
-        protected TellMeMore.WebControls.Learning.ActivityInformation activityInformation;
+        protected Selvivik.TellMeMore.WebControls.ScreenHelperControl screenHelper;
+        protected Selvivik.TellMeMore.WebControls.Learning.ActivityInformation activityInformation;
         protected System.Web.UI.WebControls.Panel pnlSubActivity;
-        protected TellMeMore.Controls.WebComponents.SoundPlayerCtrl tmmSoundPlayer;
+        protected Selvivik.TellMeMore.Controls.WebComponents.SoundPlayerCtrl tmmSoundPlayer;
 
         #endregion
 
@@ -63,7 +63,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <param name="activity">The activity.</param>
         private void SetHelpInfoOnScreen(ActivityMediumWordAssociationWithReco activity)
         {
-            TellMeMore.BusinessData.Content.Global.Instruction instruction = activity.Instruction;
+            Selvivik.TellMeMore.BusinessData.Content.Global.Instruction instruction = activity.Instruction;
             // Overwrites the catchphrase that InitControlProperties put into the same label, since
             // data loading happens after initialisation.
             this.lblInstructions.Text = instruction.SyntheticText;

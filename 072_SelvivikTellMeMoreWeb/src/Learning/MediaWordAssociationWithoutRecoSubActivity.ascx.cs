@@ -26,7 +26,7 @@ namespace Selvivik.TellMeMore.Web.Learning
     public class MediaWordAssociationWithoutRecoSubActivity : SubActivityControlBase<SubActivityMediumWordAssociationWithoutReco>
     {
         #region Controls
-        protected TellMeMore.WebControls.Learning.MediaWordAssociationWordlist MediaWordAssociationWordList;
+        protected Selvivik.TellMeMore.WebControls.Learning.MediaWordAssociationWordlist MediaWordAssociationWordList;
         protected Selvivik.Web.WebControls.SelvivikButton btnConfirm;
         protected Selvivik.Web.WebControls.SelvivikButton mbtnSolution;
         protected System.Web.UI.WebControls.Label Label1;
@@ -37,7 +37,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// Built in LoadData in the same order as TitleArray, so entry i of Words and entry i of
         /// TitleArray describe the same choice; LoadControls copies both lists in that order.
         /// </summary>
-        private Collection<TellMeMore.WebControls.Learning.Common.Sentence> _words;
+        private Collection<Selvivik.TellMeMore.WebControls.Learning.Common.Sentence> _words;
         /// <summary>
         /// Created at construction and only ever appended to, so calling LoadData twice on one
         /// instance would double the titles while Words is replaced.
@@ -53,7 +53,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// Stays null until LoadData runs; LoadControls checks for null and then skips both Words
         /// and TitleArray.
         /// </summary>
-        public Collection<TellMeMore.WebControls.Learning.Common.Sentence> Words
+        public Collection<Selvivik.TellMeMore.WebControls.Learning.Common.Sentence> Words
         {
             get
             {
@@ -164,13 +164,13 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         public void LoadData(SubActivityMediumWordAssociationWithoutReco subActivityData)
         {
-            Collection<TellMeMore.WebControls.Learning.Common.Sentence> sentences = new Collection<TellMeMore.WebControls.Learning.Common.Sentence>();
+            Collection<Selvivik.TellMeMore.WebControls.Learning.Common.Sentence> sentences = new Collection<Selvivik.TellMeMore.WebControls.Learning.Common.Sentence>();
             // An empty Words collection in the data gives empty lists and an image with no
             // choices.
             foreach (Selvivik.TellMeMore.BusinessData.Content.Global.Sentence words in subActivityData.Words)
             {
                 TitleArray.Add(LearningUtility.GetSentenceHtml(words, base.ActivityControl.TranslationLanguage, ActivityControl.ActivityExtender.SetLinks));
-                TellMeMore.WebControls.Learning.Common.Sentence sentence = new TellMeMore.WebControls.Learning.Common.Sentence();
+                Selvivik.TellMeMore.WebControls.Learning.Common.Sentence sentence = new Selvivik.TellMeMore.WebControls.Learning.Common.Sentence();
                 sentence.Transcriptions = words.Transcriptions;
                 sentences.Add(sentence);
 
@@ -187,7 +187,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         protected override void InitializeControlProperties()
         {
-            MediaWordAssociationWordList.ActivityMode = TellMeMore.WebControls.Learning.DisplayMode.Normal;
+            MediaWordAssociationWordList.ActivityMode = Selvivik.TellMeMore.WebControls.Learning.DisplayMode.Normal;
 
             btnConfirm.SetText(Localization.LocalizationUtility.GetResourceString("STR_VALIDER"));
             btnConfirm.SetInactiveCssClass("confirm");

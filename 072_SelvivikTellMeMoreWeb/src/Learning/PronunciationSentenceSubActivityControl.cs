@@ -51,7 +51,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
         protected System.Web.UI.UpdatePanel upReco;
         protected System.Web.UI.WebControls.Panel pnlRecoContainer;
-        protected TellMeMore.Ajax.SpeechRecognition.SpeechRecognition recoCtrl;
+        protected Selvivik.TellMeMore.Ajax.SpeechRecognition.SpeechRecognition recoCtrl;
 
         protected System.Web.UI.UpdatePanel upSoundCurve;
         protected System.Web.UI.WebControls.Panel pnlSoundCurvesArea;

@@ -72,7 +72,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <summary>
         /// Activity information
         /// </summary>
-        protected TellMeMore.WebControls.Learning.ActivityInformation activityInformation;
+        protected Selvivik.TellMeMore.WebControls.Learning.ActivityInformation activityInformation;
 
         #endregion
 

@@ -124,7 +124,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 isCorrect = false;
                 MistakeOrder mistakeOrder = mistake as MistakeOrder;
-                TellMeMore.BusinessData.Activities.Presentation.Solution.CorrectAnswer correctResult = GetSolution<BpWordAssociation, BusinessData.Content.WordAssociation.ActivityWordAssociation, SubActivityWordAssociation>(GetUserAnswer(answerList), System.Convert.ToInt32(eventArguments[0], System.Globalization.CultureInfo.CurrentUICulture));
+                Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution.CorrectAnswer correctResult = GetSolution<BpWordAssociation, BusinessData.Content.WordAssociation.ActivityWordAssociation, SubActivityWordAssociation>(GetUserAnswer(answerList), System.Convert.ToInt32(eventArguments[0], System.Globalization.CultureInfo.CurrentUICulture));
                 // The solution is read from the first answer, which must be an AnswerReordering.
                 Collection<int> correctAnswerOrder = ((AnswerReordering)correctResult.Answers[0]).Order;
 

@@ -58,7 +58,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected ActivityInformation activityInformation;
 
         /// <summary>This display information of the point of grammar.</summary>
-        protected TellMeMore.WebControls.Learning.PrimaryGrammarLinks primaryGrammarLinks;
+        protected Selvivik.TellMeMore.WebControls.Learning.PrimaryGrammarLinks primaryGrammarLinks;
         #endregion Controls
       
         #region Member

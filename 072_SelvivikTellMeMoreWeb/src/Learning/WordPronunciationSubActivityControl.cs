@@ -449,8 +449,8 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <returns></returns>
         private string GetAudioReference(string mediumReference)
         {
-            TellMeMore.Types.Medium medium = new TellMeMore.Types.Medium();
-            medium.MediumType = TellMeMore.Types.MediumType.Sound;
+            Selvivik.TellMeMore.Types.Medium medium = new Selvivik.TellMeMore.Types.Medium();
+            medium.MediumType = Selvivik.TellMeMore.Types.MediumType.Sound;
             medium.Reference = mediumReference;
 
             return MediumUtility.GetMediumUrlAddress(medium);

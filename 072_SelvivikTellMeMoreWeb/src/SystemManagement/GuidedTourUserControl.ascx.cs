@@ -6,8 +6,6 @@ using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.Types;
 using Selvivik.TellMeMore.WebControls;
-using Selvivik.TellMeMore.WebControls.Widgets.DailyChallenge;
-using Selvivik.TellMeMore.BusinessData.Navigation.Presentation;
 using Selvivik.TellMeMore.DataAccess.Core;
 using System.Globalization;
 using Selvivik.Log;

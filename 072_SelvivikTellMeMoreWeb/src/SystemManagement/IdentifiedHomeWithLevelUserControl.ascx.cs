@@ -10,7 +10,7 @@ using Selvivik.TellMeMore.BusinessData.Export;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.BusinessData.Administration.Solutions;
 using Selvivik.TellMeMore.BusinessProcesses.Administration.Solution;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode;
 using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.Localization;
@@ -28,8 +28,6 @@ using Infragistics.UltraChart.Shared.Events;
 using System.Drawing;
 using Infragistics.UltraChart.Shared.Styles;
 using Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis.CustomTooltips;
-using Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Tracking.Synthesis;
-using Selvivik.TellMeMore.BusinessData.Skills;
 using Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis.Charts;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.Web;
@@ -155,7 +153,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             }
 
             string culture = CultureInfo.CurrentCulture.ToString();
-            ProductSettings productSettings = this.TMMEntryCatalogue.GetProductSettings(culture);
+            ProductSettings productSettings = TMMEntryCatalogue.GetProductSettings(culture);
 
             this.lblUserName.Text = String.Format(CultureInfo.CurrentCulture, LocalizationUtility.GetSpecificCultureResourceString("STR_IDENTIFIED_HOME_WELCOME_TITLE", UserSession.GetSession(SessionType.Pupil)),UserSession.GetSession(SessionType.Profile));
             this.lblIntroduction.Text = string.Format(LocalizationUtility.GetResourceString("STR_IDENTIFIED_HOME_WORKED_WELCOME_TEXT"), productSettings.CourseName);
@@ -328,7 +326,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             SelvivikId disciplineId = CommonUtility.DefaultDisciplineId;
             string interfaceCulture = UserContext.InterfaceCulture;
 
-            if (this.TMMEntryCatalogue.GetProductSettings(interfaceCulture).ShowEuroNews)
+            if (TMMEntryCatalogue.GetProductSettings(interfaceCulture).ShowEuroNews)
             {
                 this.lnkWeekLesson.Text = LocalizationUtility.GetResourceString("STR_IDENTIFIED_HOME_WORKED_EURONEWS_ACCESS");
 
@@ -340,7 +338,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                 _displayEuroNews = false;
             }
 
-            if (!this.TMMEntryCatalogue.GetProductSettings(interfaceCulture).ShowProgressionTest)
+            if (!TMMEntryCatalogue.GetProductSettings(interfaceCulture).ShowProgressionTest)
             {
                 this.pnlPressionTest.Style.Add(HtmlTextWriterStyle.Display, "none");
 
@@ -362,7 +360,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             SelvivikId userId = new SelvivikId(UserContext.UserId);
             SelvivikId disciplineId = CommonUtility.DefaultDisciplineId;
 
-            System.Collections.Generic.IList<SynthesisOfSkill> synthesisOfSkills = this.TMMEntryCatalogue.GetSkillsWork(userId, disciplineId,
+            System.Collections.Generic.IList<SynthesisOfSkill> synthesisOfSkills = TMMEntryCatalogue.GetSkillsWork(userId, disciplineId,
                                                                                                    interfaceCulture);
             Collection<PieChartDataItem> data = new Collection<PieChartDataItem>();
 
@@ -796,7 +794,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             DynamicControlLoaderParameter dynamicControlParameter =
                     DynamicControlLoaderParameter.GetLoadUserControlParameter(
                         "~/Objects/UserControls/Learning/Training/MyTraining/SequenceUserControl.ascx", SequenceObjectParameters);
-            PublicData currentPublicData = ((BasePage)this.Page).PublicData;
+            PublicPageData currentPublicData = ((BasePage)this.Page).PublicData;
             currentPublicData.SetData("LessonSummaryData", dynamicControlParameter);//important !!
 
             this.Response.Redirect("~/TellMeMore/Learning/TrainingPage.aspx" + string.Format("?{0}={1}&{2}={3}&{4}={5}&{6}={7}&{8}={9}",

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
-using Selvivik.TellMeMore.BusinessData.Administration.Products;
 using Selvivik.TellMeMore.BusinessData.Administration.Solutions;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.Security;

@@ -338,7 +338,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             {
                 SelvivikId disciplineId = CommonUtility.DefaultDisciplineId;
                 string interfaceLanguage = UserContext.InterfaceCulture;
-                testLauncher.SetParameters(disciplineId, interfaceLanguage, TestToLaunch.CourseLevel);
+                testLauncher.SetParameters(disciplineId, interfaceLanguage, TestToLaunch.LevelTest);
             }
         }
 

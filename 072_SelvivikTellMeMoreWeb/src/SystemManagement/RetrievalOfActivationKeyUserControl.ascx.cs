@@ -8,7 +8,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
     using Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters;
     using Selvivik.TellMeMore.BusinessData.Administration.Solutions;
     using Selvivik.TellMeMore.BusinessData.Product;
-    using Selvivik.TellMeMore.Paths;
+    using static Selvivik.TellMeMore.Paths;
     using Selvivik.TellMeMore.Security;
     using Selvivik.TellMeMore.Types;
     using Selvivik.TellMeMore.Web.Common;

@@ -8,12 +8,10 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
     using Selvivik.TellMeMore.BusinessData.Administration.UsersAndRoles;
     using Selvivik.TellMeMore.BusinessData.Export;
     using Selvivik.TellMeMore.BusinessExceptions;
-    using Selvivik.TellMeMore.Designer.Sdk;
     using Selvivik.TellMeMore.Localization;
     using Selvivik.TellMeMore.Security;
     using Selvivik.TellMeMore.Types;
     using Selvivik.TellMeMore.Web.Common;
-    using Selvivik.TellMeMore.WebControls.Papers;
     using Selvivik.Types;
     using Selvivik.Web;
     using Selvivik.Web.WebControls;

@@ -19,7 +19,7 @@ using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.Web.SystemManagement;
-using Selvivik.TellMeMore.Paths;
+using static Selvivik.TellMeMore.Paths;
 using Selvivik.Web;
 using Selvivik.Web.WebControls;
 

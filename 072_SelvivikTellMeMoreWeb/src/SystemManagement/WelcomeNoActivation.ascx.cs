@@ -9,7 +9,6 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
     using Selvivik.TellMeMore.Security;
     using Selvivik.TellMeMore.Web.Common;
     using Selvivik.TellMeMore.WebControls;
-    using Selvivik.TellMeMore.WebControls.Web;
     using Selvivik.Types;
     using Selvivik.Web;
 

@@ -16,6 +16,7 @@ using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.WebControls.Learning;
+using TopicItem = Selvivik.TellMeMore.WebControls.Learning.TopicItem;
 
 namespace Selvivik.TellMeMore.Web.SystemManagement
 {
@@ -193,7 +194,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             TranslationLanguage
                 = UserContext.InterfaceCulture;
 
-            CategoriesTopicsPanel1.WorkshopType = WorkshopMode.Learning;
+            CategoriesTopicsPanel1.WorkshopType = WorkshopMode.Cultural;
 
 
             // Uses the category the panel kept from an earlier request; if there is none,
@@ -299,7 +300,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             didYouKnowItem.CategoriesTopicsPanelId = CategoriesTopicsPanel1.ClientID;
             didYouKnowItem.DidYouKnowItemId = DidYouKnowItemId;
             didYouKnowItem.ID = ObjectIdPrefix.DidYouKnowItem;
-            didYouKnowItem.WorkshopType = WorkshopMode.Learning;
+            didYouKnowItem.WorkshopType = WorkshopMode.Cultural;
             CategoriesTopicsPanel1.AddDidYouKnowItem(didYouKnowItem);
             CategoriesTopicsPanel1.DidYouKnowControlId = didYouKnowItem.ClientID;
         }

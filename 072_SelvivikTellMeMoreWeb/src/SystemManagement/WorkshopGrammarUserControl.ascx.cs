@@ -10,6 +10,7 @@ using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
 using Selvivik.TellMeMore.BusinessData.Navigation;
 using Selvivik.TellMeMore.WebControls.Learning;
+using TopicItem = Selvivik.TellMeMore.WebControls.Learning.TopicItem;
 using Selvivik.Web.WebControls;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.Localization;
@@ -17,9 +18,7 @@ using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using Selvivik.TellMeMore.WebControls;
-using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode.Cpu;
 using Selvivik.TellMeMore.BusinessData.Content;
-using Selvivik.TellMeMore.BusinessData.Navigation.Pie;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.Web;
 
@@ -196,7 +195,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             // first keeps each category from appearing twice.
             popupMenu.Items.Clear();
             lblTitle.Text = LocalizationUtility.GetResourceString("STR_FREE_MODE_HOME_GRAMMAR_WORKSHOP_TITLE");
-            CategoriesTopicsPanel1.WorkshopType = WorkshopMode.GrammarWorkshop;
+            CategoriesTopicsPanel1.WorkshopType = WorkshopMode.Grammar;
             UserId = new SelvivikId(UserContext.UserId);
             DisciplineId = GetDisciplineId(UserId);
             TranslationLanguage = UserContext.InterfaceCulture;
@@ -325,7 +324,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                 if (string.IsNullOrEmpty(SubcategoryId))
                 {
                     topicsPanel = new TopicsPanel();
-                    topicsPanel.WorkshopType = WorkshopMode.GrammarWorkshop;
+                    topicsPanel.WorkshopType = WorkshopMode.Grammar;
                     topicsPanel.CssClass = CssClassName.TopicsPanel;
 
 					grammarCategoriesControl.Title = categorityItem.Text;
@@ -341,7 +340,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                 else if (SubcategoryId == categorityItem.Id.Value)
                 {
                     topicsPanel = new TopicsPanel();
-                    topicsPanel.WorkshopType = WorkshopMode.GrammarWorkshop;
+                    topicsPanel.WorkshopType = WorkshopMode.Grammar;
                     topicsPanel.CssClass = CssClassName.TopicsPanel;
                     grammarCategoriesControl.Title = categorityItem.Text;
                     topicsPanel.Display = true;
@@ -372,7 +371,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             foreach (CategoryItem grammarRuleItem in grammarRules)
             {
                 TopicItem topicItem = new TopicItem();
-                topicItem.WorkshopType = WorkshopMode.GrammarWorkshop;
+                topicItem.WorkshopType = WorkshopMode.Grammar;
 
                 if (string.IsNullOrEmpty(SubfamilyItemId))
                 {

@@ -124,7 +124,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             publicData.CurrentWorkshopPage = Request.Url.ToString();
 
             lblTitle.Text = LocalizationUtility.GetResourceString("STR_FREE_MODE_HOME_SPEAK_WORKSHOP_TITLE");
-            CategoriesTopicsPanel1.WorkshopType = WorkshopMode.SpeakingWorkshop;
+            CategoriesTopicsPanel1.WorkshopType = WorkshopMode.Speaking;
             this.UserId = new SelvivikId(UserContext.UserId);
             this.DisciplineId = GetDisciplineId(UserId);
             this.TranslationLanguage = UserContext.InterfaceCulture;
@@ -239,7 +239,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                     // select first category to show its topics.
                     TopicsPanel selectedPanel;
                     selectedPanel = new TopicsPanel();
-                    selectedPanel.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.SpeakingWorkshop;
+                    selectedPanel.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.Speaking;
                     selectedPanel.CssClass = CssClassName.TopicsPanel;
                     // Storing the first category's id here and in the panel makes the choice
                     // persist across postbacks.
@@ -254,7 +254,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                     if (CategoryItemId == category.Id.Value)
                     {
                         TopicsPanel topicsPanel = new TopicsPanel();
-                        topicsPanel.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.SpeakingWorkshop;
+                        topicsPanel.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.Speaking;
                         topicsPanel.CssClass = CssClassName.TopicsPanel;
                         topicsPanel.Display = true;
                         GetTopicItemListBySelectedCategoryId(topicsPanel, category);
@@ -286,7 +286,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             foreach (Selvivik.TellMeMore.BusinessData.Navigation.FreeMode.TopicItem topicItem in topicItemies)
             {
                 Selvivik.TellMeMore.WebControls.Learning.TopicItem item = new Selvivik.TellMeMore.WebControls.Learning.TopicItem();
-                item.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.SpeakingWorkshop;
+                item.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.Speaking;
                 if (string.IsNullOrEmpty(FamilyItemId))
                 {
                     FamilyItemId = topicItem.Id.Value;

@@ -11,6 +11,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
     using Selvivik.TellMeMore.Types;
     using Selvivik.TellMeMore.Web.Common;
     using Selvivik.TellMeMore.WebControls.Learning;
+using TopicItem = Selvivik.TellMeMore.WebControls.Learning.TopicItem;
     using Selvivik.Web.WebControls;
     using Selvivik.Types;
 
@@ -311,7 +312,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
 
             this.lblTitle.Text = LocalizationUtility.GetResourceString("STR_FREE_MODE_HOME_VOCABULARY_WORKSHOP_TITLE");
 
-            this.CategoriesTopicsPanel1.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.VocabularyWorkshop;
+            this.CategoriesTopicsPanel1.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.Vocabulary;
 
             this.UserId = new SelvivikId(UserContext.UserId);
 
@@ -389,7 +390,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             // client id built from it stays stable across postbacks.
             didyouknowItem.ID = ObjectIdPrefix.DidYouKnowItem;
 
-            didyouknowItem.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.VocabularyWorkshop;
+            didyouknowItem.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.Vocabulary;
 
             this.CategoriesTopicsPanel1.AddDidYouKnowItem(didyouknowItem);
 
@@ -479,7 +480,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                 {
                     TopicsPanel topicsPanel = new TopicsPanel();
 
-                    topicsPanel.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.VocabularyWorkshop;
+                    topicsPanel.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.Vocabulary;
 
                     topicsPanel.CssClass = CssClassName.TopicsPanel;
 
@@ -499,7 +500,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                 {
                     TopicsPanel topicsPanel = new TopicsPanel();
 
-                    topicsPanel.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.VocabularyWorkshop;
+                    topicsPanel.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.Vocabulary;
 
                     topicsPanel.CssClass = CssClassName.TopicsPanel;
 
@@ -553,7 +554,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
 
                 TopicItem topicItem = new TopicItem();
 
-                topicItem.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.VocabularyWorkshop;
+                topicItem.WorkshopType = Selvivik.TellMeMore.WebControls.Learning.WorkshopMode.Vocabulary;
 
                 // Starts hidden. GetSubfamiliesByFamilyId switches it to "block" for the current
                 // family.

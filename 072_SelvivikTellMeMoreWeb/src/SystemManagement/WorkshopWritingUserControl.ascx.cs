@@ -79,7 +79,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             pageData.CurrentWorkshopPage = Request.Url.ToString();
 
             lblTitle.Text = LocalizationUtility.GetResourceString(LocalizationKeysConstants.STR_FREE_MODE_HOME_WRITE_WORKSHOP_TITLE);
-            CategoriesTopicsPanel1.WorkshopType = WorkshopMode.WritingWorkshop;
+            CategoriesTopicsPanel1.WorkshopType = WorkshopMode.Writing;
 
             UserId = new SelvivikId(UserContext.UserId);
             DisciplineId = GetDisciplineId(UserId);
@@ -114,7 +114,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             Collection<TopicItem> subTopics = BpWritingWorkshop.Instance.GetTopics(UserId, DisciplineId, TranslationLanguage);
             TopicsPanel topicsPanel = new TopicsPanel();
             topicsPanel.CssClass = CssClassName.TopicsPanel;
-            topicsPanel.WorkshopType = WorkshopMode.WritingWorkshop;
+            topicsPanel.WorkshopType = WorkshopMode.Writing;
             topicsPanel.Display = true;
             // A fixed ID keeps the panel's control path the same on every request, so postback
             // data and events map back to it.
@@ -131,7 +131,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             foreach (TopicItem topicItem in subTopics)
             {
                 subTopicItem = new Selvivik.TellMeMore.WebControls.Learning.TopicItem();
-                subTopicItem.WorkshopType = WorkshopMode.WritingWorkshop;
+                subTopicItem.WorkshopType = WorkshopMode.Writing;
 
                 // Init display
                 if (string.IsNullOrEmpty(FamilyItemId))

@@ -1,15 +1,11 @@
 using System;
 using System.Web;
-using Selvivik.TellMeMore.SpeechEngine.SRA_0709.WebServices;
-using Selvivik.TellMeMore.SpeechEngine.Viavoice96.WebServices;
 using System.IO;
 using System.Configuration;
 using System.Xml.Serialization;
-using Selvivik.TellMeMore.SpeechEngine.Types;
 using System.Xml.Schema;
 using Selvivik.TellMeMore.Types;
 using System.Globalization;
-using Selvivik.TellMeMore.BusinessProcesses.Export;
 using Selvivik.TellMeMore.Web.Common;
 using System.Web.Services;
 using Selvivik.Log;

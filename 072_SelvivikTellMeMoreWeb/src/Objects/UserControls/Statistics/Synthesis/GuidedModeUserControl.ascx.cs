@@ -10,7 +10,6 @@ using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis.Charts;
 using Selvivik.Types;
 using Selvivik.Web;
-using Selvivik.Web.Engine;
 using Selvivik.Web.WebControls;
 
 namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis

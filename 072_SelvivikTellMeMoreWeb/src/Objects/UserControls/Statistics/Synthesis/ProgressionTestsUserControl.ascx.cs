@@ -9,7 +9,6 @@ using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.Types;
 using Selvivik.Web;
-using Selvivik.Web.Engine;
 using Selvivik.Web.WebControls;
 using Selvivik.Web.WebControls.SelvivikButtonStrategies;
 using Strategy = Selvivik.Web.WebControls.SelvivikButtonStrategies.ServerClickStrategy;

@@ -11,7 +11,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
     using Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts;
     using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
     using Selvivik.TellMeMore.BusinessProcesses.Product;
-    using Selvivik.TellMeMore.Paths;
+    using static Selvivik.TellMeMore.Paths;
     using Selvivik.TellMeMore.Security;
     using Selvivik.TellMeMore.Types;
     using Selvivik.TellMeMore.Web.Common;

@@ -5,8 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using Infragistics.UltraChart.Core.Primitives;
-using Infragistics.UltraChart.Core.Layers;
-using Infragistics.UltraChart.Data.Series;
 using Infragistics.UltraChart.Resources;
 using Infragistics.UltraChart.Shared.Styles;
 using Infragistics.WebUI.UltraWebChart;
