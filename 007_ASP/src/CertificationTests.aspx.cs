@@ -48,9 +48,9 @@ namespace ASP {
         /// Casts to the compiled global_asax type; it fails if the application class is of another
         /// type.
         /// </summary>
-        protected global::global_asax ApplicationInstance {
+        protected global::ASP.global_asax ApplicationInstance {
             get {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
 

@@ -42,9 +42,9 @@ namespace ASP {
         /// Casts the running application object to global_asax; this holds only while the
         /// application class is the one compiled from Global.asax.
         /// </summary>
-        protected global::global_asax ApplicationInstance {
+        protected global::ASP.global_asax ApplicationInstance {
             get {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         
@@ -236,9 +236,9 @@ namespace ASP {
             }
         }
         
-        protected global::global_asax ApplicationInstance {
+        protected global::ASP.global_asax ApplicationInstance {
             get {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         

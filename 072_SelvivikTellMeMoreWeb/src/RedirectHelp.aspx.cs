@@ -186,33 +186,33 @@ namespace Selvivik.TellMeMore.Web
         {
             string interfaceLanguage = Request.QueryString["ifl"];
             string url = string.Empty;
-            if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.Update.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.Updates.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {
                 url = BpProduct.Instance.GetProductSettings(interfaceLanguage, this.DisciplineId).UpdateUrl.AbsoluteUri;
             }
-            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.PlacementTest.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.LevelTest.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {
-                url = BpProduct.Instance.GetUrlOfTest(ServiceType.PlacementTest, this.DisciplineId, this.InterfaceLanguage).TestUrl.AbsoluteUri;
+                url = BpProduct.Instance.GetUrlOfTest(ServiceType.LevelTest, this.DisciplineId, this.InterfaceLanguage).TestUrl.AbsoluteUri;
             }
-            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.PlacementResult.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.LevelTestResult.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {
-                url = BpProduct.Instance.GetUrlOfTest(ServiceType.PlacementTest, this.DisciplineId, this.InterfaceLanguage).ResultUrl.AbsoluteUri;
+                url = BpProduct.Instance.GetUrlOfTest(ServiceType.LevelTest, this.DisciplineId, this.InterfaceLanguage).ResultUrl.AbsoluteUri;
             }
-            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.PreAssessment.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.ProficiencyTest.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {
-                url = BpProduct.Instance.GetUrlOfTest(ServiceType.Assessment, this.DisciplineId, this.InterfaceLanguage).TestUrl.AbsoluteUri;
+                url = BpProduct.Instance.GetUrlOfTest(ServiceType.ProficiencyTest, this.DisciplineId, this.InterfaceLanguage).TestUrl.AbsoluteUri;
             }
-            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.PreAssessmentResult.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.ProficiencyTestResult.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {
-                url = BpProduct.Instance.GetUrlOfTest(ServiceType.Assessment, this.DisciplineId, this.InterfaceLanguage).ResultUrl.AbsoluteUri;
+                url = BpProduct.Instance.GetUrlOfTest(ServiceType.ProficiencyTest, this.DisciplineId, this.InterfaceLanguage).ResultUrl.AbsoluteUri;
             }
-            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.ProgressTest.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.ProgressionTest.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {
-                url = BpProduct.Instance.GetUrlOfTest(ServiceType.LevelCompletion, this.DisciplineId, this.InterfaceLanguage).TestUrl.AbsoluteUri;
+                url = BpProduct.Instance.GetUrlOfTest(ServiceType.ProgressionTest, this.DisciplineId, this.InterfaceLanguage).TestUrl.AbsoluteUri;
             }
-            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.ProgressResult.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificUrlType.ProgressionTestResult.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {
-                url = BpProduct.Instance.GetUrlOfTest(ServiceType.LevelCompletion, this.DisciplineId, this.InterfaceLanguage).ResultUrl.AbsoluteUri;
+                url = BpProduct.Instance.GetUrlOfTest(ServiceType.ProgressionTest, this.DisciplineId, this.InterfaceLanguage).ResultUrl.AbsoluteUri;
             }
 
             return url;

@@ -435,7 +435,7 @@ namespace Selvivik.TellMeMore.Web
                 NoScriptLinkText = LocalizationUtility.GetResourceString("STR_UNIDENTIFIED_HOME_SCRIPTS_FAQ");
                 // The no-script link is resolved to a client URL here, so CommonUtility may return
                 // an app-relative path.
-                NoScriptLink = ResolveUrl(CommonUtility.GetSpecificActivationUrl(SpecificActivationUrlType.ResourcesActivationUrl));
+                NoScriptLink = ResolveUrl(CommonUtility.GetSpecificActivationUrl(SpecificActivationUrlType.OnlineFaq));
             }
             catch (PresentationException presE)
             {

@@ -290,7 +290,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             // Only guided and free sessions can move forward from here. Any other mode, such as
             // link or library, falls through and returns null.
-            if (navigationContext.Mode == Selvivik.TellMeMore.Types.NavigationMode.GuidedSession)
+            if (navigationContext.Mode == Selvivik.TellMeMore.Types.NavigationMode.Guided)
             {
                 // The user id is read from UserContext, not taken as a parameter. The "as" cast
                 // gives null if the Mode value does not match the real runtime type of the
@@ -299,7 +299,7 @@ namespace Selvivik.TellMeMore.Web.Common
                     new SelvivikId(UserContext.UserId), (navigationContext as Selvivik.TellMeMore.BusinessData.Navigation.Context.NavigationContextGuided));
                 return nextActivity;
             }
-            else if (navigationContext.Mode == Selvivik.TellMeMore.Types.NavigationMode.FreeSession)
+            else if (navigationContext.Mode == Selvivik.TellMeMore.Types.NavigationMode.Free)
             {
                 // Unlike the guided branch, the free-session result is checked for the end of its
                 // instances, so the caller receives null rather than a context that points past
@@ -318,8 +318,8 @@ namespace Selvivik.TellMeMore.Web.Common
                 return nextActivity;
             }
 
-            // This branch is reached by every navigation mode other than GuidedSession and
-            // FreeSession.
+            // This branch is reached by every navigation mode other than Guided and
+            // Free.
             return null;
         }
 

@@ -11,6 +11,11 @@ namespace Selvivik.TellMeMore.Web.Common
         OnlineStore,
         OnlineFaq,
         EditorSite,
-        OnlineRegistration
+        OnlineRegistration,
+        // Keys read by RedirectHelp.GetActivationUrl (072).
+        Renewal,
+        Wizard,
+        Recovery,
+        NonPermanent
     }
 }

@@ -122,6 +122,17 @@ namespace Selvivik.TellMeMore.Web.Common
         }
 
         /// <summary>
+        /// Keeps the tracking of the running activity alive (the heartbeat event of a sub activity).
+        /// </summary>
+        protected void Heartbeat<TBpActivity, TActivity, TSubActivity>()
+            where TBpActivity : BpActivity<TActivity, TSubActivity>
+            where TActivity : Activity
+            where TSubActivity : SubActivity
+        {
+            GetBpActivityInstance<TBpActivity, TActivity, TSubActivity>().Heartbeat(TrackingId);
+        }
+
+        /// <summary>
         /// Method to decide whether the cookie or tracking info need to be attached to response
         /// </summary>
         protected void SolveResponseAttachment()

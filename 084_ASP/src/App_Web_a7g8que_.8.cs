@@ -52,11 +52,11 @@ namespace ASP {
         /// <summary>
         ///ApplicationInstance 属性。
         ///</summary>
-        protected global::global_asax ApplicationInstance {
+        protected global::ASP.global_asax ApplicationInstance {
             get {
                 // This throws InvalidCastException if the running HttpApplication is not
                 // global_asax.
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         
@@ -286,9 +286,9 @@ namespace ASP {
         /// <summary>
         ///ApplicationInstance 属性。
         ///</summary>
-        protected global::global_asax ApplicationInstance {
+        protected global::ASP.global_asax ApplicationInstance {
             get {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         

@@ -43,9 +43,9 @@ namespace ASP {
         /// <summary>
         /// Typed access to the application instance as global_asax.
         /// </summary>
-        new protected global::global_asax ApplicationInstance {
+        new protected global::ASP.global_asax ApplicationInstance {
             get {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         

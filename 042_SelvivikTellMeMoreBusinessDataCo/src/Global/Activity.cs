@@ -88,11 +88,12 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         }
 
         /// <summary>
-        /// Starts with an empty language and an empty link list.
+        /// Starts with an empty language, an empty keyboard and an empty link list.
         /// </summary>
         public Activity()
         {
             _courseLanguage = string.Empty;
+            _keyboardCharacters = new Keyboard();
             _links = new Collection<Link>();
         }
     }

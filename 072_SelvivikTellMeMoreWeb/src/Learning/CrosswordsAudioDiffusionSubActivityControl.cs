@@ -202,7 +202,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 		public override void LoadControls()
 		{
 			// Set first, so the grid knows its mode before words and dimensions arrive.
-			crosswordControl.ActivityMode = Selvivik.TellMeMore.WebControls.Learning.CrosswordsDisplayMode.AudioDiffusion;
+			crosswordControl.ActivityMode = Selvivik.TellMeMore.WebControls.Learning.CrosswordsDisplayMode.CrosswordAudioDiffusion;
 
             if (Words != null)
             {

@@ -7,6 +7,7 @@ using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
 using Selvivik.TellMeMore.BusinessData.Content.CrosswordsAudioDiffusion;
+using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.Web.WebControls;
@@ -183,7 +184,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 						AnswerSentences answerSentences = (AnswerSentences)answer;
 
 						//mot bon !
-						string solution = answerSentences.Sentences[0].Transcriptions[TranscriptionType.Orthography];
+						string solution = answerSentences.Sentences[0].Transcriptions[TranscriptionType.Normal];
 
 						// On récupère le mot avec ses napper.
 						string helpOnWordCode = LearningUtility.GetSentenceHtml(answerSentences.Sentences[0], environment.TranslationLanguage, new SetLinksMethod(this.Response.SetLinks));
@@ -267,7 +268,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 					AnswerSentences answerSentences = (AnswerSentences)answer;
 
 					//mot bon !
-					string solution = answerSentences.Sentences[0].Transcriptions[TranscriptionType.Orthography];
+					string solution = answerSentences.Sentences[0].Transcriptions[TranscriptionType.Normal];
 
 					// On récupère le mot.
 					string helpOnWordCode = LearningUtility.GetSentenceHtml(answerSentences.Sentences[0], environment.TranslationLanguage, new SetLinksMethod(this.Response.SetLinks));
@@ -314,7 +315,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 						AnswerSentences answerSentences = (AnswerSentences)answer;
 
 						//mot bon !
-						string solution = answerSentences.Sentences[0].Transcriptions[TranscriptionType.Orthography];
+						string solution = answerSentences.Sentences[0].Transcriptions[TranscriptionType.Normal];
 
 						// On récupère le mot.
 						string helpOnWordCode = LearningUtility.GetSentenceHtml(answerSentences.Sentences[0], environment.TranslationLanguage, new SetLinksMethod(this.Response.SetLinks));

@@ -214,7 +214,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             if (this.ActivityControl.IsFirstLoad)
             {
                 this.ActivityControl.IsFirstLoad = false;
-                crosswordControl.ActivityMode = CrosswordsDisplayMode.WriteOnly;
+                crosswordControl.ActivityMode = CrosswordsDisplayMode.CrosswordTranslation;
                 if (this.Words != null)
                 {
                     foreach (Word word in this.Words)

@@ -131,11 +131,11 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 // Checking Contains first keeps repeated toolbar setups from adding a second
                 // Script button.
-                if (!this.tmmToolbar.Buttons.Contains(BusinessData.Activities.Presentation.ToolbarButtonType.Script))
+                if (!this.tmmToolbar.Buttons.Contains(ToolbarButtonType.Script))
                 {
                     // script is addded last but one so translation is added last. we make sure it's added not at the right of the numbers buttons
                     int pos = this.tmmToolbar.Buttons.Count >= 3 ? 3 : this.tmmToolbar.Buttons.Count; // to avoid errors
-                    this.tmmToolbar.Buttons.Insert(pos, BusinessData.Activities.Presentation.ToolbarButtonType.Script);
+                    this.tmmToolbar.Buttons.Insert(pos, ToolbarButtonType.Script);
                 }
                 this.tmmToolbar.Script.Visible = true;
                 // The two boolean flags are formatted as True/False strings inside quotes, so the

@@ -437,7 +437,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                         _fillInTheBlanksItems.Add(fillInTheBlanksItem);
 
                         fillInTheBlanksItem.Text = Words[i];
-                        fillInTheBlanksItem.State = DragAndDropItemState.Normal;
+                        fillInTheBlanksItem.State = (int)DragAndDropItemState.Normal;
                         fillInTheBlanksItem.DestinationIndex = i;
                         fillInTheBlanksItem.InitialContainerClientId = fillInTheBlanksPanel.ClientID;
                         fillInTheBlanksItem.ExtenderId = tmmDragAndDropExtender.ClientID;

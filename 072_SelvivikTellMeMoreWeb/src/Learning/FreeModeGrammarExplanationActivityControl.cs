@@ -150,7 +150,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // A null activity leaves the instruction and helper labels unchanged.
             if (activity != null)
             {
-                Instruction info = activity.Instruction;
+                Selvivik.TellMeMore.BusinessData.Content.Global.Instruction info = activity.Instruction;
                 lblInstruction.Text = info.SyntheticText;
 
                 //Screen Helper control to be displayed

@@ -359,6 +359,20 @@ namespace Selvivik.TellMeMore.Web.Learning
         }
 
         /// <summary>
+        /// No operation: the glossary is consulted, not corrected
+        /// </summary>
+        public override void CorrectUserAnswer(SubActivityEnvironmentArgument environment, string[] eventArguments)
+        {
+        }
+
+        /// <summary>
+        /// No operation: the glossary has no solution
+        /// </summary>
+        public override void GetSolution(SubActivityEnvironmentArgument environment, string[] eventArguments)
+        {
+        }
+
+        /// <summary>
         /// heartbeat method
         /// </summary>
         public override void Heartbeat()

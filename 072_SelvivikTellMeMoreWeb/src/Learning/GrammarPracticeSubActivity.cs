@@ -8,6 +8,7 @@ using System.Web.UI;
 using AjaxControlToolkit;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.Web.WebControls;
+using Selvivik.Web;
 using System.Web.UI.WebControls;
 
 namespace Selvivik.TellMeMore.Web.Learning

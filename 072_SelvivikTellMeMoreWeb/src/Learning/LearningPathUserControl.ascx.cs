@@ -139,11 +139,11 @@ namespace Selvivik.TellMeMore.Web.Learning
             // Title and headers of LessonOverViewPanel.
             this.lessonOverview.DisplayMode = GuidedModeType.LearningPath;
             this.lessonOverview.Title = LocalizationUtility.GetResourceString("STR_LESSONS_LIST_VIEW_title");
-            this.lessonOverview.SetColumnTitle(
+            this.lessonOverview.SetColumnTitle(new string[] {
                 LocalizationUtility.GetResourceString("STR_LESSONS_LIST"),
                 LocalizationUtility.GetResourceString("STR_REMAINING_TIME"),
                 LocalizationUtility.GetResourceString("STR_DONE"),
-                LocalizationUtility.GetResourceString("STR_CORRECT"));
+                LocalizationUtility.GetResourceString("STR_CORRECT") });
 
             this.lessonOverview.HeadCss = "title";
 

@@ -10,7 +10,6 @@ using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
-using Selvivik.TellMeMore.Web.Login;
 using Selvivik.Web;
 using Selvivik.Web.WebControls;
 using Selvivik.TellMeMore.Security;

@@ -202,7 +202,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             try
             {
-                SubActivityControlBase subActivityControl = SubActivityControls[0];
+                var subActivityControl = SubActivityControls[0];
             }
             catch (PresentationException exception)
             {

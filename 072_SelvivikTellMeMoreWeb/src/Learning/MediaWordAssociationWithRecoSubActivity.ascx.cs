@@ -9,7 +9,6 @@ using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.WebControls.Learning.Common;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.Types;
-using Global = Selvivik.TellMeMore.BusinessData.Content.Global;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {
@@ -198,7 +197,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // become "chat" + separator + "chien".
             foreach (Sentence sentence in this.Words)
             {
-                vocabulary.Append(sentence.Transcriptions[Global.TranscriptionType.Reco]);
+                vocabulary.Append(sentence.Transcriptions[Selvivik.TellMeMore.BusinessData.Content.Global.TranscriptionType.Reco]);
                 vocabulary.Append(VocabularySeparator);
             }
 
@@ -245,7 +244,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             Collection<Sentence> words = new Collection<Sentence>();
             // Each word adds both a display title and a recognition-only Sentence, keeping
             // _titleArray and Words index-aligned.
-            foreach (Global.Sentence dataWord in subActivityData.Words)
+            foreach (Selvivik.TellMeMore.BusinessData.Content.Global.Sentence dataWord in subActivityData.Words)
             {
                 _titleArray.Add(LearningUtility.GetSentenceHtml(dataWord, ActivityControl.TranslationLanguage, ActivityControl.ActivityExtender.SetLinks));
                 Sentence sentence = new Sentence();
@@ -254,7 +253,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             }
 
             // Articled forms are joined with "~" for the client to split, e.g. "le chat~le chien".
-            foreach (Global.Sentence dataWord in subActivityData.WordsWithArticle)
+            foreach (Selvivik.TellMeMore.BusinessData.Content.Global.Sentence dataWord in subActivityData.WordsWithArticle)
             {
                 Articles += LearningUtility.GetSentenceHtml(dataWord, ActivityControl.TranslationLanguage, ActivityControl.ActivityExtender.SetLinks) + "~";
             }
@@ -275,7 +274,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             // Game mode is set before the controls are loaded; the solution button starts inactive
             // until the client enables it.
-            this.MediaWordAssociationWordList.ActivityMode=DisplayMode.Game;
+            this.MediaWordAssociationWordList.ActivityMode=Selvivik.TellMeMore.WebControls.Learning.DisplayMode.MediaWordAssociationWithReco;
             mbtnSolution.Text = LocalizationUtility.GetResourceString("STR_SOLUTION");
             mbtnSolution.SetInactiveCssClass(CSSCLASS_SOLUTION_BUTTON);
             mbtnSolution.SetActive(false);

@@ -187,7 +187,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         protected override void InitializeControlProperties()
         {
-            MediaWordAssociationWordList.ActivityMode = Selvivik.TellMeMore.WebControls.Learning.DisplayMode.Normal;
+            MediaWordAssociationWordList.ActivityMode = Selvivik.TellMeMore.WebControls.Learning.DisplayMode.MediaWordAssociationWithoutReco;
 
             btnConfirm.SetText(Localization.LocalizationUtility.GetResourceString("STR_VALIDER"));
             btnConfirm.SetInactiveCssClass("confirm");

@@ -11,7 +11,6 @@ using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.WebControls.Learning.Common;
-using Global = Selvivik.TellMeMore.BusinessData.Content.Global;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {
@@ -129,7 +128,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
         private void SetHelpInfoOnScreen(ActivityMixedWordsAudioDiffusion activity)
         {
-            Global.Instruction instruction = activity.Instruction;
+            Selvivik.TellMeMore.BusinessData.Content.Global.Instruction instruction = activity.Instruction;
 
             lblInstruction.Text = instruction.SyntheticText;
             screenHelper.Text = LocalizationUtility.GetResourceString("STR_DISPLAY_INSTRUCTION_01");
@@ -218,7 +217,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 // This copy keeps the real transcription for audio playback and has no Sentence
                 // attached.
                 Word w = new Word(word.Column, word.Length, word.Line, i, word.OrientationOfText, null);
-                w.AudioDiffusionWord = word.WordInformation.Transcriptions[Global.TranscriptionType.Normal];
+                w.AudioDiffusionWord = word.WordInformation.Transcriptions[Selvivik.TellMeMore.BusinessData.Content.Global.TranscriptionType.Normal];
                 Words.Add(w);
 
                 Sentence s = new Sentence();

@@ -77,7 +77,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.MixedWordsGrid.Words = ActivityControl.Words;                        
             this.MixedWordsGrid.SubActivityClientId = this.ClientID;
 
-            this.MixedWordsList.ActivityMode = MixedWordsDisplayMode.AudioDiffusion;
+            this.MixedWordsList.ActivityMode = MixedWordsDisplayMode.MixedWordsAudioDiffusion;
             this.MixedWordsList.Words = ActivityControl.WordsList;
             this.MixedWordsList.WordGridClientId = this.MixedWordsGrid.ClientID;
             this.MixedWordsList.LinkMethod = ActivityControl.ActivityExtender.SetLinks;

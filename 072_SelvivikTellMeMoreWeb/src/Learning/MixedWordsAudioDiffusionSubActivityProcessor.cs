@@ -74,7 +74,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             userAnswer.Answers.Add(answerIndexes);
             userAnswer.Date = DateTime.Now;
 
-            CorrectAnswer<BpMixedWordsAudioDiffusion, ActivityMixedWordsAudioDiffusion, SubActivityMixedWordsAudioDiffusion>(userAnswer);
+            CorrectAnswer<BpMixedWordsAudioDiffusion, ActivityMixedWordsAudioDiffusion, SubActivityMixedWordsAudioDiffusion>(userAnswer, 0);
             this.Response.Result = string.Empty;
         }
 
@@ -87,7 +87,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             UserAnswer userAnswer = this.GetUserAnswer(eventArguments);
 
-            this.GetSolution<BpMixedWordsAudioDiffusion, ActivityMixedWordsAudioDiffusion, SubActivityMixedWordsAudioDiffusion>(userAnswer);
+            this.GetSolution<BpMixedWordsAudioDiffusion, ActivityMixedWordsAudioDiffusion, SubActivityMixedWordsAudioDiffusion>(userAnswer, 0);
             this.Response.Result = string.Empty;
         }
     }

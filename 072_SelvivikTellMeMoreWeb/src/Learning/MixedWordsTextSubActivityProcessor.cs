@@ -74,7 +74,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             userAnswer.Answers.Add(answerIndexes);
             userAnswer.Date = DateTime.Now;
 
-            CorrectAnswer<BpMixedWordsText, ActivityMixedWordsText, SubActivityMixedWordsText>(userAnswer);
+            CorrectAnswer<BpMixedWordsText, ActivityMixedWordsText, SubActivityMixedWordsText>(userAnswer, 0);
             this.Response.Result = string.Empty;
         }
 
@@ -87,7 +87,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             UserAnswer userAnswer = this.GetUserAnswer(eventArguments);
 
-            this.GetSolution<BpMixedWordsText, ActivityMixedWordsText, SubActivityMixedWordsText>(userAnswer);
+            this.GetSolution<BpMixedWordsText, ActivityMixedWordsText, SubActivityMixedWordsText>(userAnswer, 0);
             this.Response.Result = string.Empty;
         }
     }

@@ -353,7 +353,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
         private void SetSoundCurversGraph()
         {
-            this.tmmSoundCurvesGraph.FlashComponentPath = Paths.Paths.FlashComponents(false);
+            this.tmmSoundCurvesGraph.FlashComponentPath = Paths.FlashComponents(false);
             this.tmmSoundCurvesGraph.IsDrawModelSoundCurve = this.tmmSoundCurvesGraph.IsDrawUserSoundCurve = true;
             this.tmmSoundCurvesGraph.CssClass = "PhonemeSoundCurve";
             this.tmmSoundCurvesGraph.ModelCurveColor =

@@ -186,14 +186,14 @@ namespace Selvivik.TellMeMore.Web.Learning
             sentenceBox.Page = this.Page;
             sentenceBox.ShowAudioMenuIcon = false;
 
-            sentenceBox.SetCssClass(ItemPart.ItemBox, ItemState.Unselected, ItemMode.Normal, "sentenceBox");
-            sentenceBox.SetCssClass(ItemPart.Initials, ItemState.Unselected, ItemMode.Normal, "userAnswerItemInitail");
-            sentenceBox.SetCssClass(ItemPart.Caption, ItemState.Unselected, ItemMode.Normal, "userAnswerText");
-            sentenceBox.SetCssClass(ItemPart.CaptionFocused, ItemState.Unselected, ItemMode.Normal, "userAnswerTextFocused");
-            sentenceBox.SetCssClass(ItemPart.CaptionError, ItemState.Unselected, ItemMode.Normal, "userAnswerButton");
-            sentenceBox.SetCssClass(ItemPart.Icon, ItemState.Unselected, ItemMode.Normal, "sound");
-            sentenceBox.SetCssClass(ItemPart.AudioMenuIcon, ItemState.Unselected, ItemMode.Normal, "audioMenuButton");
-            sentenceBox.SetCssClass(ItemPart.AudioMenu, ItemState.Unselected, ItemMode.Normal, "audioMenu");
+            sentenceBox.SetCssClass(AnswerListBox.AnswerAreaCssClass, "sentenceBox");
+            sentenceBox.SetCssClass(AnswerListBox.WordItemCssClass, "userAnswerItemInitail");
+            sentenceBox.SetCssClass(AnswerListBox.WordTextCssClass, "userAnswerText");
+            sentenceBox.SetCssClass(AnswerListBox.WordTextFocusedCssClass, "userAnswerTextFocused");
+            sentenceBox.SetCssClass(AnswerListBox.WordButtonCssClass, "userAnswerButton");
+            sentenceBox.SetCssClass(AnswerListBox.AudioButtonCssClass, "sound");
+            sentenceBox.SetCssClass(AnswerListBox.AudioMenuButtonCssClass, "audioMenuButton");
+            sentenceBox.SetCssClass(AnswerListBox.AudioMenuCssClass, "audioMenu");
         }
 
         /// <summary>

@@ -192,12 +192,12 @@ namespace Selvivik.TellMeMore.Web.Learning
             }
 
 
-            lessonOverview.DisplayMode = GuidedModeType.ActivityView;
+            lessonOverview.DisplayMode = GuidedModeType.Sequence;
             lessonOverview.Title = LocalizationUtility.GetResourceString("STR_ACTIVITIES_OF_THE_LESSON");
-            lessonOverview.SetColumnTitle(
+            lessonOverview.SetColumnTitle(new string[] {
                 LocalizationUtility.GetResourceString("STR_EXERCISE"),
                 LocalizationUtility.GetResourceString("STR_DONE"),
-                LocalizationUtility.GetResourceString("STR_CORRECT")
+                LocalizationUtility.GetResourceString("STR_CORRECT") }
             );
 
             int cellIndex = 0;

@@ -249,7 +249,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                     return DialogueExpressionWithReco;
                 case ActivityType.DialogueExpressionWithoutReco:
                     return DialogueExpressionWithoutReco;
-                case ActivityType.CrosswordsWithTranslation:
+                case ActivityType.CrosswordsTranslation:
                     return CrosswordsWithTranslation;
                 case ActivityType.CrosswordsAudioDiffusion:
                     return CrosswordsAudioDiffusion;
@@ -271,9 +271,9 @@ namespace Selvivik.TellMeMore.Web.Learning
                     return RightWordWithReco;
                 case ActivityType.Patchwork:
                     return Patchwork;
-                case ActivityType.MediaWordAssociationWithoutReco:
+                case ActivityType.MediumWordAssociationWithoutReco:
                     return MediaWordAssociationWithoutReco;
-                case ActivityType.MediaWordAssociationWithReco:
+                case ActivityType.MediumWordAssociationWithReco:
                     return MediaWordAssociationWithReco;
                 case ActivityType.Riddle:
                     return Riddle;
@@ -293,18 +293,18 @@ namespace Selvivik.TellMeMore.Web.Learning
                     return ControlVirtualPath.FreeDialogue;
                 case ActivityType.Glossary:
                     return Glossary;
-                case ActivityType.WordPronunciation:
+                case ActivityType.PronunciationWord:
                     return WordPronunciation;
                 // KeyGrammarExplanation always maps to one control. GrammarExplanation below
                 // splits on the navigation mode instead.
-                case ActivityType.KeyGrammarExplanation:
+                case ActivityType.KeyGrammarExplanations:
                     return KeyGrammarExplanation;
                 case ActivityType.GrammarExplanation:
                     // The only case that depends on the parameter. Free mode gets its own
                     // explanation control, and every other mode gets the standard one.
                     // Dereferences parameter here, so a null parameter with this type throws.
                     return parameter.Mode == NavigationMode.FreeMode ? FreeModeGrammarExplanation : GrammarExplanation;
-                case ActivityType.GrammarLinks:
+                case ActivityType.GrammarLink:
                     return GrammarLinks;
                 case ActivityType.KeyVocabulary:
                     return KeyVocabulary;

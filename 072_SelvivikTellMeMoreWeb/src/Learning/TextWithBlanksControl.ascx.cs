@@ -144,7 +144,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                     DragAndDropExtender.Controls.Add(fillInTheBlanksPanel);
                     fillInTheBlanksPanel.SubActivityClientId = SubActivityClientId;
                     fillInTheBlanksPanel.Length = Length;
-                    fillInTheBlanksPanel.State = DragAndDropPanelState.EmptyDestination;
+                    fillInTheBlanksPanel.State = (int)States.State_AUC_CHECK_WRONG; // class questionAreaItemDestInitial: empty destination
                     fillInTheBlanksPanel.GroupName = FILL_IN_THE_BLANKS_PANEL_GROUP_NAME;
                     fillInTheBlanksPanel.CorrectionButtonId = CorrectionButtonId;
                     // Reading ClientID requires DragAndDropExtender to be set before OnLoad; a

@@ -279,7 +279,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.tmmScript.SetCssClass("tutor", "tutorDisabled");
             this.tmmScript.SetActive(true);
             this.tmmScript.IsActiveByDisabled = true;
-            tmmScript.SetTooltip(
+            TooltipControl.SetTooltip(tmmScript, 
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_SCRIPT_BUTTON_Dialog_Title"),
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_SCRIPT_BUTTON_Dialog_Text"));
 
@@ -293,7 +293,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.tmmTranslation.SetCssClass("translation", "translationDisabled");
             this.tmmTranslation.SetActive(true);
             this.tmmTranslation.IsActiveByDisabled = true;
-            tmmTranslation.SetTooltip(
+            TooltipControl.SetTooltip(tmmTranslation, 
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_TRANSLATION_BUTTON_ALL_THE_TEXT_title"),
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_TRANSLATION_BUTTON_ALL_THE_TEXT_text"));
 
@@ -305,7 +305,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.tmmTranslationArrow.SetCssClass("popArrow", "popArrowDisabled");
             this.tmmTranslationArrow.SetActive(true);
             this.tmmTranslationArrow.IsActiveByDisabled = true;
-            this.tmmTranslationArrow.SetTooltip(null,
+            TooltipControl.SetTooltip(this.tmmTranslationArrow, null,
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_TRANSLATION_BUTTON_ARROW"));
 
 
@@ -323,7 +323,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.tmmPedagogicalTools.SetCssClass("help", "helpDisabled");
             this.tmmPedagogicalTools.SetActive(true);
             this.tmmPedagogicalTools.IsActiveByDisabled = true;
-            tmmPedagogicalTools.SetTooltip(
+            TooltipControl.SetTooltip(tmmPedagogicalTools, 
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_PEDAGOGICAL_TOOLS_MENU_Title"),
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_PEDAGOGICAL_TOOLS_MENU_Text"));
 
@@ -334,7 +334,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.tmmPedagogicalToolsArrow.SetCssClass("popArrow", "popArrowDisabled");
             this.tmmPedagogicalToolsArrow.SetActive(true);
             this.tmmPedagogicalToolsArrow.IsActiveByDisabled = true;
-            this.tmmPedagogicalToolsArrow.SetTooltip(
+            TooltipControl.SetTooltip(this.tmmPedagogicalToolsArrow, 
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_PEDAGOGICAL_TOOLS_MENU_Title"),
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_PEDAGOGICAL_TOOLS_MENU_Text"));
             
@@ -357,7 +357,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.tmmVideoSupport.SetCssClass("help", "helpDisabled");
             this.tmmVideoSupport.SetActive(true);
             this.tmmVideoSupport.IsActiveByDisabled = true;
-            tmmVideoSupport.SetTooltip(
+            TooltipControl.SetTooltip(tmmVideoSupport, 
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_LINKED_VIDEO_Title"),
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_LINKED_VIDEO_Text"));
 
@@ -651,7 +651,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.Word = new PopupMenuItem();
             this.Word.AddElementAttribute("_type", "word");
             this.Word.Text = LocalizationUtility.GetResourceString("STR_TRANSLATION_word");
-            this.Word.SetTooltip(
+            TooltipControl.SetTooltip(this.Word, 
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_TRANSLATION_BUTTON_BY_WORDS_title"),
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_TRANSLATION_BUTTON_BY_WORDS_text"));
             this.Add(this.Word);
@@ -659,7 +659,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.Sentence = new PopupMenuItem();
             this.Sentence.AddElementAttribute("_type", "sent");
             this.Sentence.Text = LocalizationUtility.GetResourceString("STR_TRANSLATION_sentence");
-            this.Sentence.SetTooltip(
+            TooltipControl.SetTooltip(this.Sentence, 
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_TRANSLATION_BUTTON_BY_SENTENCES_title"),
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_TRANSLATION_BUTTON_BY_SENTENCES_text"));
             this.Add(this.Sentence);
@@ -667,7 +667,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.Text = new PopupMenuItem();
             this.Text.AddElementAttribute("_type", "text");
             this.Text.Text = LocalizationUtility.GetResourceString("STR_TRANSLATION_text");
-            this.Text.SetTooltip(
+            TooltipControl.SetTooltip(this.Text, 
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_TRANSLATION_BUTTON_ALL_THE_TEXT_title"),
                 LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_TRANSLATION_BUTTON_ALL_THE_TEXT_text"));
             this.Add(this.Text);

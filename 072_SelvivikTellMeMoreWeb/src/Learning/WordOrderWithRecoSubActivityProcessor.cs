@@ -205,12 +205,12 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <returns>Etat de l'élément dans la zone réponse.</returns>
         private WordOrderItemState GetWordOrderState(MistakeType mistakeType, MistakeOrder mistakeOrder, int position)
         {
-            WordOrderItemState state = WordOrderItemState.Good;
+            WordOrderItemState state = WordOrderItemState.Correct;
 
             if (mistakeType.Equals(MistakeType.BadOrder))
             {
-                // An item is Bad only if its position is listed in AreAtBadPosition; positions not
-                // listed, or a null list, stay Good.
+                // An item is Wrong only if its position is listed in AreAtBadPosition; positions not
+                // listed, or a null list, stay Correct.
                 Collection<int> positions = mistakeOrder.AreAtBadPosition;
 
                 if (positions != null)
@@ -219,7 +219,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                     {
                         if (positions[i].Equals(position))
                         {
-                            state = WordOrderItemState.Bad;
+                            state = WordOrderItemState.Wrong;
                             break;
                         }
                     }

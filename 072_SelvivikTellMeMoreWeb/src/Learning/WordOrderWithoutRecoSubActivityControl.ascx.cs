@@ -12,6 +12,7 @@ using Selvivik.TellMeMore.BusinessData.Content.Global;
 using System.Web.UI.WebControls;
 using Selvivik.TellMeMore.BusinessData.Content.WordOrderWithoutReco;
 using Selvivik.TellMeMore.Localization;
+using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes;
 
 namespace Selvivik.TellMeMore.Web.Learning
 {
@@ -251,18 +252,18 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         private void SetCssClasses()
         {
-            this.tmmQuestionZone.SetCssClass(ElementPart.Container, DragAndDropPanelCssClass.Normal, (int)DragAndDropItemState.Normal, "buttonNormal");
+            this.tmmQuestionZone.SetCssClass((int)DragAndDropPanelFieldType.ItemMiddle, 0, (int)DragAndDropItemState.Normal, "buttonNormal");
 
-            this.tmmUserAnswerZone.SetCssClass(ElementPart.Container, DragAndDropPanelCssClass.Normal, (int)DragAndDropItemState.Normal, "buttonNormal");
-            this.tmmUserAnswerZone.SetCssClass(ElementPart.Container, DragAndDropPanelCssClass.Normal, (int)DragAndDropItemState.Good, "buttonCorrect");
-            this.tmmUserAnswerZone.SetCssClass(ElementPart.Container, DragAndDropPanelCssClass.Normal, (int)DragAndDropItemState.Bad, "buttonCorrectWrong");
-            this.tmmUserAnswerZone.SetCssClass(ElementPart.Container, DragAndDropPanelCssClass.Normal, (int)DragAndDropItemState.Disable, "buttonDisable");
-            this.tmmUserAnswerZone.SetCssClass(ElementPart.Container, DragAndDropPanelCssClass.Normal, (int)DragAndDropItemState.DisableRight, "buttonDisableRight");
+            this.tmmUserAnswerZone.SetCssClass((int)DragAndDropPanelFieldType.ItemMiddle, 0, (int)DragAndDropItemState.Normal, "buttonNormal");
+            this.tmmUserAnswerZone.SetCssClass((int)DragAndDropPanelFieldType.ItemMiddle, 0, (int)DragAndDropItemState.Good, "buttonCorrect");
+            this.tmmUserAnswerZone.SetCssClass((int)DragAndDropPanelFieldType.ItemMiddle, 0, (int)DragAndDropItemState.Bad, "buttonCorrectWrong");
+            this.tmmUserAnswerZone.SetCssClass((int)DragAndDropPanelFieldType.ItemMiddle, 0, (int)DragAndDropItemState.Disable, "buttonDisable");
+            this.tmmUserAnswerZone.SetCssClass((int)DragAndDropPanelFieldType.ItemMiddle, 0, (int)DragAndDropItemState.DisableRight, "buttonDisableRight");
 
-            this.tmmCorrectAnswerZone.SetCssClass(ElementPart.Container, DragAndDropPanelCssClass.Normal, (int)DragAndDropItemState.None, "buttonNormal");
+            this.tmmCorrectAnswerZone.SetCssClass((int)DragAndDropPanelFieldType.ItemMiddle, 0, (int)DragAndDropItemState.None, "buttonNormal");
 
-            this.tmmQuestionZone.SetCssClass(ElementPart.TextDiv, DragAndDropPanelCssClass.Normal, (int)DragAndDropItemState.None, "textWrap");
-            this.tmmUserAnswerZone.SetCssClass(ElementPart.TextDiv, DragAndDropPanelCssClass.Normal, (int)DragAndDropItemState.None, "textWrap");
+            this.tmmQuestionZone.SetCssClass((int)DragAndDropPanelFieldType.ItemInnerMiddle, 0, (int)DragAndDropItemState.None, "textWrap");
+            this.tmmUserAnswerZone.SetCssClass((int)DragAndDropPanelFieldType.ItemInnerMiddle, 0, (int)DragAndDropItemState.None, "textWrap");
         }
 
 #endregion

@@ -289,7 +289,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         private void SetHelpInfoOnScreen(ActivityPronunciationWord activity)
         {
-            Instruction instruction = activity.Instruction;
+            Selvivik.TellMeMore.BusinessData.Content.Global.Instruction instruction = activity.Instruction;
             instructionLabel.Text = instruction.SyntheticText;
 
             screenHelper.Text = LocalizationUtility.GetResourceString("STR_DISPLAY_INSTRUCTION_01");

@@ -6,6 +6,7 @@ using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
 using Selvivik.TellMeMore.BusinessData.Content;
 using Selvivik.TellMeMore.BusinessData.Content.Pronunciation;
 using Selvivik.TellMeMore.BusinessData.Content.PronunciationWord;
+using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.BusinessProcesses.Activities;
 using Selvivik.TellMeMore.Controls.WebComponents;
 using Selvivik.TellMeMore.Localization;
@@ -480,13 +481,13 @@ namespace Selvivik.TellMeMore.Web.Learning
             sentenceBox.EnableItemPostBack = false;
             sentenceBox.Page = this.Page;
 
-            sentenceBox.SetCssClass(AnswerListBoxPart.ListArea, AnswerListItemState.Default, AnswerListItemSelectedState.Unselected, "sentenceBox");
-            sentenceBox.SetCssClass(AnswerListBoxPart.ListItemInitial, AnswerListItemState.Default, AnswerListItemSelectedState.Unselected, "userAnswerItemInitail");
-            sentenceBox.SetCssClass(AnswerListBoxPart.ListItemText, AnswerListItemState.Default, AnswerListItemSelectedState.Unselected, "userAnswerText");
-            sentenceBox.SetCssClass(AnswerListBoxPart.ListItemTextFocused, AnswerListItemState.Default, AnswerListItemSelectedState.Unselected, "userAnswerTextFocused");
-            sentenceBox.SetCssClass(AnswerListBoxPart.ListItemAudio, AnswerListItemState.Default, AnswerListItemSelectedState.Unselected, "userAnswerButton");
-            sentenceBox.SetCssClass(AnswerListBoxPart.AudioPlayerIcon, AnswerListItemState.Default, AnswerListItemSelectedState.Unselected, "sound");
-            sentenceBox.SetCssClass(AnswerListBoxPart.AudioMenu, AnswerListItemState.Default, AnswerListItemSelectedState.Unselected, "audioMenuButton");
+            sentenceBox.SetCssClass(AnswerListBox.AnswerAreaCssClass, "sentenceBox");
+            sentenceBox.SetCssClass(AnswerListBox.WordItemCssClass, "userAnswerItemInitail");
+            sentenceBox.SetCssClass(AnswerListBox.WordTextCssClass, "userAnswerText");
+            sentenceBox.SetCssClass(AnswerListBox.WordTextFocusedCssClass, "userAnswerTextFocused");
+            sentenceBox.SetCssClass(AnswerListBox.WordButtonCssClass, "userAnswerButton");
+            sentenceBox.SetCssClass(AnswerListBox.AudioButtonCssClass, "sound");
+            sentenceBox.SetCssClass(AnswerListBox.AudioMenuButtonCssClass, "audioMenuButton");
 
             sentenceBox.ShowAudioMenuIcon = false;
 
@@ -537,14 +538,14 @@ namespace Selvivik.TellMeMore.Web.Learning
             soundCurvesGraph.AddControl(audioPlayerExtender);
 
             //information of sentence transcriptions
-            SetProcessorStateData("SentenceText", subActivity.Sentence.Transcriptions[TranscriptionType.Ipa]);
+            SetProcessorStateData("SentenceText", subActivity.Sentence.Transcriptions[TranscriptionType.IPA]);
 
             string transcription = string.Empty;
-            // Prefers the Tmm transcription for the reco vocabulary and falls back to IPA when Tmm
+            // Prefers the Transcription entry for the reco vocabulary and falls back to IPA when it
             // is absent.
-            if (!subActivity.Sentence.Transcriptions.TryGetValue(TranscriptionType.Tmm, out transcription))
+            if (!subActivity.Sentence.Transcriptions.TryGetValue(TranscriptionType.Transcription, out transcription))
             {
-                transcription = subActivity.Sentence.Transcriptions[TranscriptionType.Ipa];
+                transcription = subActivity.Sentence.Transcriptions[TranscriptionType.IPA];
             }
             TranscriptionsForVocabulary = transcription;
         }

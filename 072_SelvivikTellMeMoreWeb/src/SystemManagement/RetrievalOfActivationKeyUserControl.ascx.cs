@@ -286,8 +286,8 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             string interfaceCulture = UserContext.InterfaceCulture;
             // The host part is everything before "/TellMeMore" in the current URL. If that segment
             // is absent, IndexOf returns -1 and Substring throws.
-            this.LinkOfLaunchTest = Request.Url.AbsoluteUri.Substring(0, Request.Url.AbsoluteUri.IndexOf("/TellMeMore")) + Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.LaunchDataCertTest));
-            this.LinkOfGetTestResult = Request.Url.AbsoluteUri.Substring(0, Request.Url.AbsoluteUri.IndexOf("/TellMeMore")) + Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.GetDataCertTestResult));
+            this.LinkOfLaunchTest = Request.Url.AbsoluteUri.Substring(0, Request.Url.AbsoluteUri.IndexOf("/TellMeMore")) + Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.LevelTest));
+            this.LinkOfGetTestResult = Request.Url.AbsoluteUri.Substring(0, Request.Url.AbsoluteUri.IndexOf("/TellMeMore")) + Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.LevelTestResult));
         }
 
         /// <summary>

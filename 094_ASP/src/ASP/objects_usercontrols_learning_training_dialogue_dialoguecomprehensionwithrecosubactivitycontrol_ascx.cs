@@ -42,9 +42,9 @@ namespace ASP {
         /// Typed view of the application instance for this request, cast to the site's global_asax
         /// type.
         /// </summary>
-        protected global::global_asax ApplicationInstance {
+        protected global::ASP.global_asax ApplicationInstance {
             get {
-                return ((global::global_asax)(this.Context.ApplicationInstance));
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
             }
         }
         

@@ -241,7 +241,7 @@ namespace Selvivik.TellMeMore.Web.Learning.FreeDialogue
                 Collection<ActorReply> computerQuestition = new Collection<ActorReply>();
                 foreach (ActorReply answer in itemObject.ComputerQuestion)
                 {
-                    if (answer.MessageForActorType != ActorType.OverSender)
+                    if (answer.MessageForActorType != Selvivik.TellMeMore.BusinessData.Content.FreeDialogue.ActorType.OverSender)
                         computerQuestition.Add(answer);
                 }
                 itemAnsweres = GetPresentationAnswer(computerQuestition, beginIndex);
@@ -496,7 +496,7 @@ namespace Selvivik.TellMeMore.Web.Learning.FreeDialogue
                         foreach (ActorReply message in computerItem.Reply)
                         {
                             ScriptItem historyItem = new ScriptItem();
-                            if (message.MessageForActorType == ActorType.OverSender)
+                            if (message.MessageForActorType == Selvivik.TellMeMore.BusinessData.Content.FreeDialogue.ActorType.OverSender)
                             {
                                 historyItem.ItemType = "system";
                             }

@@ -23,7 +23,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Tests
             get 
             {
                 string testUrl = string.Format(CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme,
-                    Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(Common.SpecificUrlType.CertificationTest)));
+                    Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(Common.SpecificUrlType.ProficiencyTest)));
                 return testUrl;
             }
         }
@@ -33,7 +33,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Tests
             get 
             {
                 string scoreUrl = string.Format(CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme,
-                    Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(Common.SpecificUrlType.CertificationTestResult)));
+                    Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(Common.SpecificUrlType.ProficiencyTestResult)));
                 return scoreUrl;
             }
         }

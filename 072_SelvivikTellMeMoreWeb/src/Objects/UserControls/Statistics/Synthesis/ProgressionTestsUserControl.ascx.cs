@@ -182,7 +182,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
 		{
 			get
 			{
-				string url = string.Format(System.Globalization.CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme, Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.TestLauncherPage)));
+				string url = string.Format(System.Globalization.CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme, Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.ProgressionTest)));
 				return url;
 			}
 		}
@@ -196,7 +196,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
 		{
 			get
 			{
-				string url = string.Format(System.Globalization.CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme, Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.TestScorePage)));
+				string url = string.Format(System.Globalization.CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme, Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.ProgressionTestResult)));
 				return url;
 			}
 		}

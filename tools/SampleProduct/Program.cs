@@ -1,0 +1,653 @@
+// Sample product generator: writes a small, complete product in the forms the site reads.
+//   mono SampleProduct.exe <outputFolder> [sqlFile] [--compact] [--strings <sourceRoot>]
+// <outputFolder> gets Content\ (the .ai activity bodies and .di dictionaries, BinaryFormatter as
+// Serializer.DeserializeFromFile reads them), Media\ (placeholder media under the names the
+// MediumHandler builds), Resources\<lang>\Global.xml + Resources\global.xml + Resources\audio\
+// (UI strings, XmlSerializer of ResourceElementCollection) and ProductSettings\<productId>.xml
+// (free-mode configuration, XmlSerializer of FreeModeConfiguration). Folders are real folders, as
+// the site sees the code's backslash paths under MONO_IOMAP=all. [sqlFile] (default
+// database/sample-product.sql) gets the course structure as plain INSERTs into the tables of
+// database/schema.sql, with the ids of the content files. --compact also packs the content
+// through CompactedContentAccess.Create (for SelvivikCompactedContent=true/hybrid).
+// --strings scans the sources under <sourceRoot> for the STR_* names the pages ask for and gives
+// each one a placeholder text. All texts are placeholders.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml.Serialization;
+using Selvivik.EditorialContent.Exploitation;
+using Selvivik.EditorialContent.Exploitation.GlossaryClasses;
+using Selvivik.EditorialContent.Exploitation.GrammarClasses;
+using Selvivik.EditorialContent.Exploitation.Indexing;
+using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
+using Selvivik.TellMeMore.DataAccess.Product;
+using Selvivik.TellMeMore.Resources.Types;
+using Selvivik.TellMeMore.Types;
+using Medium = Selvivik.EditorialContent.Exploitation.Medium;
+using ContentMediumType = Selvivik.EditorialContent.Exploitation.Enumerations.MediumType;
+
+namespace SampleProduct
+{
+    public static class Program
+    {
+        public const string ProductId = "SAMPLE01";
+        public const string DisciplineId = "00001";          // p_disciplines: English (en-GB)
+        public const string Disc = "01";                     // content prefix of discipline 00001
+        public const string Course = "000001";               // C<content6> of the learning path
+        public const string LibraryCourse = "000000";        // library content (ContentReaderFactory.CENTER_ID)
+        public const string LearningPathId = "LP0001";
+        public const string LevelListId = "LL01";
+        public static readonly string[] Languages = { "en-GB", "fr-FR" };
+        public static readonly string[] Levels = { "1", "2", "3" };
+
+        // Every activity type of jobs 36-82: content class of its reader (091), sequence (1 or 2), workshop.
+        public static readonly object[][] Activities =
+        {
+            new object[] { ActivityType.DialogueExpressionWithoutReco, typeof(AIDialogue), 1, WorkshopType.Speaking },
+            new object[] { ActivityType.DialogueExpressionWithReco, typeof(AIDialogue), 1, WorkshopType.Speaking },
+            new object[] { ActivityType.DialogueComprehensionWithoutReco, typeof(AIDialogue), 1, WorkshopType.Listening },
+            new object[] { ActivityType.DialogueComprehensionWithReco, typeof(AIDialogue), 1, WorkshopType.Listening },
+            new object[] { ActivityType.WordOrderWithoutReco, typeof(AIWordOrder), 1, WorkshopType.Grammar },
+            new object[] { ActivityType.WordOrderWithReco, typeof(AIWordOrder), 1, WorkshopType.Speaking },
+            new object[] { ActivityType.PronunciationSentence, typeof(AIPronunciationSentence), 1, WorkshopType.Speaking },
+            new object[] { ActivityType.SentencePractice, typeof(AIPractice), 1, WorkshopType.Vocabulary },
+            new object[] { ActivityType.WordAssociation, typeof(AIWordAssociation), 1, WorkshopType.Vocabulary },
+            new object[] { ActivityType.GrammarPractice, typeof(AIPractice), 1, WorkshopType.Grammar },
+            new object[] { ActivityType.PronunciationPhoneme, typeof(AIPronunciationPhoneme), 1, WorkshopType.Speaking },
+            new object[] { ActivityType.PronunciationWord, typeof(AIBase), 1, WorkshopType.Speaking },
+            new object[] { ActivityType.CrosswordsAudioDiffusion, typeof(AIWordsGrid), 1, WorkshopType.Bonus },
+            new object[] { ActivityType.CrosswordsTranslation, typeof(AIWordsGrid), 1, WorkshopType.Bonus },
+            new object[] { ActivityType.MediumWordAssociationWithReco, typeof(AIMediumWordAssociation), 1, WorkshopType.Vocabulary },
+            new object[] { ActivityType.MediumWordAssociationWithoutReco, typeof(AIMediumWordAssociation), 1, WorkshopType.Vocabulary },
+            new object[] { ActivityType.RightWordWithoutReco, typeof(AIRightWord), 1, WorkshopType.Vocabulary },
+            new object[] { ActivityType.RightWordWithReco, typeof(AIRightWord), 1, WorkshopType.Speaking },
+            new object[] { ActivityType.Dictation, typeof(AIDictation), 1, WorkshopType.Writing },
+            new object[] { ActivityType.FillInTheBlanks, typeof(AIFillInTheBlanks), 1, WorkshopType.Grammar },
+            new object[] { ActivityType.MysteryPhrase, typeof(AIMysteryPhrase), 1, WorkshopType.Bonus },
+            new object[] { ActivityType.FreeDialogue, typeof(AIFreeDialog), 1, WorkshopType.Speaking },
+            new object[] { ActivityType.Riddle, typeof(AIRiddle), 1, WorkshopType.Bonus },
+            new object[] { ActivityType.Patchwork, typeof(AIPatchwork), 1, WorkshopType.Bonus },
+            new object[] { ActivityType.Question, typeof(AIVideoQuestions), 2, WorkshopType.Listening },
+            new object[] { ActivityType.VideoSupport, typeof(AIAudioVideo), 2, WorkshopType.Listening },
+            new object[] { ActivityType.GrammarLink, typeof(AIBase), 2, WorkshopType.Grammar },
+            new object[] { ActivityType.GrammarExplanation, typeof(AIBase), 2, WorkshopType.Grammar },
+            new object[] { ActivityType.ConjugatedVerbs, typeof(AIBase), 2, WorkshopType.Grammar },
+            new object[] { ActivityType.KeyVocabulary, typeof(AIBase), 2, WorkshopType.Vocabulary },
+            new object[] { ActivityType.KeyGrammarExplanations, typeof(AIBase), 2, WorkshopType.Grammar },
+            new object[] { ActivityType.Glossary, typeof(AIBase), 2, WorkshopType.Vocabulary },
+            new object[] { ActivityType.TextTransformation, typeof(AITextTransformation), 2, WorkshopType.Writing },
+            new object[] { ActivityType.RolePlayingDubbing, typeof(AIRolePlaying), 2, WorkshopType.Speaking },
+            new object[] { ActivityType.ConjugatedVerb, typeof(AIBase), 2, WorkshopType.Grammar },
+            new object[] { ActivityType.Writing, typeof(AIWrittenExpression), 2, WorkshopType.Writing },
+            new object[] { ActivityType.RolePlayingVideoSupport, typeof(AIAudioVideo), 2, WorkshopType.Listening },
+            new object[] { ActivityType.WordAndThemes, typeof(AILexicalField), 2, WorkshopType.Thematic },
+            new object[] { ActivityType.WordAndFunctions, typeof(AIGrammaticalNature), 2, WorkshopType.Grammar },
+            new object[] { ActivityType.FreeModeGlossary, typeof(AIBase), 2, WorkshopType.Vocabulary },
+            new object[] { ActivityType.MapPlacement, typeof(AIMapPlacement), 2, WorkshopType.Cultural },
+            new object[] { ActivityType.CulturalCards, typeof(AICulturalCard), 2, WorkshopType.Cultural },
+            new object[] { ActivityType.Maps, typeof(AIMap), 2, WorkshopType.Cultural },
+            new object[] { ActivityType.MixedWordsAudioDiffusion, typeof(AIWordsGrid), 2, WorkshopType.Thematic },
+            new object[] { ActivityType.CulturalCard, typeof(AICulturalCard), 2, WorkshopType.Cultural },
+            new object[] { ActivityType.Map, typeof(AIMap), 2, WorkshopType.Cultural },
+            new object[] { ActivityType.MixedWordsText, typeof(AIWordsGrid), 2, WorkshopType.Thematic },
+        };
+
+        // Ids of the special content the readers look up by discipline (ContentReaderFactory / CommonAccess).
+        public static readonly string GlossaryFolder = Disc + LibraryCourse + "1001";
+        public static readonly string GrammarFolder = Disc + LibraryCourse + "1002";
+        public static readonly string MapsFolder = Disc + LibraryCourse + "1006";
+        public static readonly string CulturalFolder = Disc + LibraryCourse + "1010";
+
+        private static readonly byte[] Jpeg = Convert.FromBase64String(
+            "/9j/4AAQSkZJRgABAQAAAQABAAD/2wBDABALDA4MChAODQ4SERATGCgaGBYWGDEjJR0oOjM9PDkzODdASFxOQERXRTc4UG1RV19iZ2hnPk1xeXBkeFxlZ2P/" +
+            "wAALCAABAAEBAREA/8QAFAABAAAAAAAAAAAAAAAAAAAAB//EABQQAQAAAAAAAAAAAAAAAAAAAAD/2gAIAQEAAD8AQH//2Q==");
+
+        private static string _root;
+        private static readonly StringBuilder Sql = new StringBuilder();
+        private static readonly List<string[]> Strings = new List<string[]>();
+        private static int _stringCounter;
+
+        /// <summary>20-character activity id: discipline, content, right (= activity type), number.</summary>
+        public static string ActivityId(ActivityType type)
+        {
+            return Disc + Course + ((int)type).ToString("0000") + "00000001";
+        }
+
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Console.Error.WriteLine("usage: SampleProduct <outputFolder> [sqlFile] [--compact] [--strings <sourceRoot>]");
+                return 1;
+            }
+            List<string> rest = args.Skip(1).ToList();
+            int s = rest.IndexOf("--strings");
+            string sourceRoot = s >= 0 && s + 1 < rest.Count ? rest[s + 1] : null;
+            if (s >= 0) rest.RemoveRange(s, Math.Min(2, rest.Count - s));
+            bool compact = rest.Remove("--compact");
+            string sqlFile = rest.Count > 0 ? rest[0] : Path.Combine("database", "sample-product.sql");
+            Generate(args[0], sqlFile, sourceRoot, compact);
+            Console.WriteLine("Sample product written to " + args[0] + " and " + sqlFile);
+            return 0;
+        }
+
+        public static void Generate(string outputFolder, string sqlFile, string sourceRoot, bool compact)
+        {
+            _root = Path.GetFullPath(outputFolder);
+            Sql.Clear(); Strings.Clear(); _stringCounter = 0;
+            Sql.AppendLine("-- Sample product written by tools/SampleProduct (placeholder texts). Load after schema.sql.");
+            Sql.AppendLine("SET NAMES utf8mb4;");
+            WriteActivities();
+            WriteLibrary();
+            WriteCourseStructure();
+            WriteProduct();
+            WriteResources(sourceRoot);
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(sqlFile)));
+            File.WriteAllText(sqlFile, Sql.ToString(), new UTF8Encoding(false));
+            if (compact)
+            {
+                CompactedContentAccess.Create(Path.Combine(_root, "Content"), 50 * 1024 * 1024);
+            }
+        }
+
+        // ---- content -------------------------------------------------------------------------
+
+        private static string ContentFolder(string id12)
+        {
+            string dir = Path.Combine(_root, "Content", "D" + id12.Substring(0, 2), "C" + id12.Substring(2, 6), "R" + id12.Substring(8, 4));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        private static void Save(string path, object content)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (FileStream fs = File.Create(path))
+            {
+                new BinaryFormatter().Serialize(fs, content);
+            }
+        }
+
+        private static void WriteActivities()
+        {
+            foreach (object[] row in Activities)
+            {
+                ActivityType type = (ActivityType)row[0];
+                string id = ActivityId(type);
+                AIBase body = (AIBase)Activator.CreateInstance((Type)row[1]);
+                Fill(body, type.ToString(), 0);
+                body.NumberOfItems = 1;
+                Save(Path.Combine(ContentFolder(id), id + ".ai"), body);
+                WriteMedia(id.Substring(0, 12));
+            }
+            // Phonetic point named by the phoneme activity (Core.GetPhoneticPoint).
+            AIPhoneticPoint point = new AIPhoneticPoint();
+            Fill(point, "PhoneticPoint", 0);
+            string pointId = Disc + Course + "0012" + "00000002";
+            Save(Path.Combine(ContentFolder(pointId), pointId + ".ai"), point);
+            // Grammar points of the grammar activities (their ids are grammar point ids, GrammarAccess).
+            foreach (ActivityType type in new[] { ActivityType.GrammarLink, ActivityType.GrammarExplanation, ActivityType.KeyGrammarExplanations })
+            {
+                WriteGrammar(ActivityId(type));
+            }
+            // Maps and cultural themes of the course (CommonAccess reads them beside the activities).
+            WriteMaps(ActivityId(ActivityType.Maps).Substring(0, 12));
+            WriteCulturalThemes(Disc + Course + "1010");
+        }
+
+        /// <summary>
+        /// Fills a content object with placeholder values: strings, numbers, one medium, two items in
+        /// each collection and a translation per interface language, down to a few levels.
+        /// </summary>
+        public static void Fill(object target, string label, int depth)
+        {
+            foreach (PropertyInfo p in target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                // No links: a link names another activity, and placeholder ids would lead nowhere.
+                if (p.GetIndexParameters().Length > 0 || p.Name == "Links") continue;
+                Type t = p.PropertyType;
+                object value = p.CanRead ? p.GetValue(target, null) : null;
+                if (t == typeof(string) && p.CanWrite) p.SetValue(target, "Sample " + label + " " + p.Name.ToLowerInvariant(), null);
+                else if (t == typeof(int) && p.CanWrite) p.SetValue(target, 1, null);
+                else if (t == typeof(Hashtable) && value != null && p.Name == "Translations")
+                {
+                    foreach (string lang in Languages)
+                    {
+                        TranslationCollection tc = new TranslationCollection();
+                        tc.Translations.Add("(" + lang + ") " + label);
+                        ((Hashtable)value)[lang] = tc;
+                    }
+                }
+                else if (t == typeof(Medium))
+                {
+                    Medium m = (Medium)value ?? new Medium();
+                    m.Id = 1;
+                    m.TypeOfMedium = ContentMediumType.Sound;
+                    if (p.CanWrite) p.SetValue(target, m, null);
+                }
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Collection<>) && depth < 4)
+                {
+                    if (value == null && p.CanWrite) { value = Activator.CreateInstance(t); p.SetValue(target, value, null); }
+                    if (value == null) continue;
+                    Type item = t.GetGenericArguments()[0];
+                    IList list = (IList)value;
+                    for (int i = 0; i < 2; i++)
+                    {
+                        if (item == typeof(string)) list.Add("word" + (i + 1));
+                        else if (item == typeof(int)) list.Add(i + 1);
+                        else if (item == typeof(char)) list.Add((char)('A' + i));
+                        else if (item.IsClass && item.GetConstructor(Type.EmptyTypes) != null && item.Namespace != null && item.Namespace.StartsWith("Selvivik.", StringComparison.Ordinal))
+                        {
+                            object o = Activator.CreateInstance(item);
+                            Fill(o, label, depth + 1);
+                            list.Add(o);
+                        }
+                    }
+                }
+                else if (t.IsClass && t.Namespace != null && t.Namespace.StartsWith("Selvivik.EditorialContent", StringComparison.Ordinal) && depth < 4
+                         && t.GetConstructor(Type.EmptyTypes) != null)
+                {
+                    if (value == null && p.CanWrite) { value = Activator.CreateInstance(t); p.SetValue(target, value, null); }
+                    if (value != null) Fill(value, label, depth + 1);
+                }
+            }
+        }
+
+        /// <summary>Placeholder media of one activity, under the names MediumHandler builds for medium id 1.</summary>
+        private static void WriteMedia(string id12)
+        {
+            // mediumType (content MediumType) / subtype / extension: sound mp3+snf, picture jpg, video flv (FLVVP6SNF=1, FLVVP6WAV=2)
+            var media = new[]
+            {
+                new object[] { ContentMediumType.Sound, 0, "mp3" }, new object[] { ContentMediumType.Sound, 0, "snf" },
+                new object[] { ContentMediumType.Picture, 0, "jpg" }, new object[] { ContentMediumType.Image, 0, "jpg" },
+                new object[] { ContentMediumType.Video, 1, "flv" }, new object[] { ContentMediumType.Video, 2, "flv" },
+            };
+            foreach (object[] m in media)
+            {
+                string type = ((int)m[0]).ToString("00");
+                string dir = Path.Combine(_root, "Media", "D" + id12.Substring(0, 2), "C" + id12.Substring(2, 6), "MEDIA", "R" + id12.Substring(8, 4), type, "Q01");
+                Directory.CreateDirectory(dir);
+                string ext = (string)m[2];
+                byte[] data = ext == "jpg" ? Jpeg : ext == "flv" ? Flv() : SilentMp3();
+                File.WriteAllBytes(Path.Combine(dir, id12 + type + ((int)m[1]).ToString("00") + "00000001." + ext), data);
+            }
+        }
+
+        public static byte[] SilentMp3()
+        {
+            // 10 MPEG-1 Layer III frames, 128 kbit/s, 44.1 kHz, all side info zero: about 0.26 s of silence.
+            byte[] frames = new byte[417 * 10];
+            for (int i = 0; i < 10; i++)
+            {
+                frames[i * 417] = 0xFF; frames[i * 417 + 1] = 0xFB; frames[i * 417 + 2] = 0x90; frames[i * 417 + 3] = 0x00;
+            }
+            return frames;
+        }
+
+        public static byte[] Flv()
+        {
+            // FLV header (version 1, audio+video flags, header size 9) and the first PreviousTagSize: a video with no tags.
+            return new byte[] { 0x46, 0x4C, 0x56, 0x01, 0x05, 0, 0, 0, 9, 0, 0, 0, 0 };
+        }
+
+        public static byte[] SilentWav()
+        {
+            // PCM, mono, 8 kHz, 16 bit, 0.25 s of silence.
+            int dataSize = 4000;
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(ms);
+            w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + dataSize); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+            w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
+            w.Write(Encoding.ASCII.GetBytes("data")); w.Write(dataSize); w.Write(new byte[dataSize]);
+            return ms.ToArray();
+        }
+
+        private static void WriteGrammar(string pointId)
+        {
+            string folder = ContentFolder(pointId.Substring(0, 12));
+            string partId = pointId.Substring(0, 12) + "00009001";
+            GrammarList points = new GrammarList();
+            GrammarPoint point = new GrammarPoint();
+            foreach (string lang in Languages) point.AddGrammarTitle(lang, "(" + lang + ") Sample grammar point");
+            point.AddGrammarPart(partId);
+            points.AddGrammarPoint(pointId, point);
+            GrammarSubPointList subPoints = new GrammarSubPointList();
+            GrammarSubPoint subPoint = new GrammarSubPoint();
+            foreach (string lang in Languages) subPoint.AddGrammarSubPointTitle(lang, "(" + lang + ") Sample grammar rule");
+            subPoint.AddGrammarPartListId(partId);
+            subPoint.LevelId = 1;
+            subPoint.CategoryId = 1;
+            subPoints.AddGrammarSubPoint(pointId.Substring(0, 16) + "0100", subPoint);
+            GrammarPartList parts = new GrammarPartList();
+            GrammarPart part = new GrammarPart();
+            GrammarPartMedium medium = new GrammarPartMedium();
+            medium.MediumId = 1;
+            medium.AddGrammarSubPointId(pointId.Substring(0, 16) + "0100");
+            foreach (string lang in Languages) part.AddMedia(lang, new Collection<GrammarPartMedium> { medium });
+            parts.AddGrammarPart(partId, part);
+            Save(Path.Combine(folder, "GrammarPoints.di"), points);
+            Save(Path.Combine(folder, "GrammarSubPoints.di"), subPoints);
+            Save(Path.Combine(folder, "GrammarParts.di"), parts);
+            WriteMedia(pointId.Substring(0, 12));
+        }
+
+        private static void WriteMaps(string folderId)
+        {
+            Maps maps = new Maps();
+            Map map = new Map();
+            Fill(map, "map", 1);
+            map.ActivityId = ActivityId(ActivityType.Map);
+            maps.MapList.Add(map);
+            Save(Path.Combine(ContentFolder(folderId), "Maps.di"), maps);
+        }
+
+        private static void WriteCulturalThemes(string folderId)
+        {
+            CulturalThemes themes = new CulturalThemes();
+            Theme theme = new Theme();
+            theme.Id = 1;
+            theme.LanId = LanNumber("STR_SAMPLE_CULTURAL_THEME");
+            foreach (ActivityType type in new[] { ActivityType.CulturalCard, ActivityType.CulturalCards })
+            {
+                CulturalCard card = new CulturalCard();
+                Fill(card, "cultural card", 1);
+                card.ActivityId = ActivityId(type);
+                theme.CulturalCards.Add(card);
+            }
+            themes.Themes[theme.Id] = theme;
+            Save(Path.Combine(ContentFolder(folderId), "CulturalThemes.di"), themes);
+        }
+
+        /// <summary>Library: glossary, grammar, maps, cultural themes and the common indexes.</summary>
+        private static void WriteLibrary()
+        {
+            // Glossary (GlossaryAccess / GlossaryLoader): neutral forms, by letter, by level; sounds and
+            // translations packed in glossary.acc at the offsets the neutral forms give.
+            string folder = ContentFolder(GlossaryFolder);
+            NeutralFormList list = new NeutralFormList();
+            SortedNFByLetter byLetter = new SortedNFByLetter();
+            SortedNFByLevel byLevel = new SortedNFByLevel();
+            string[] words = { "apple", "book", "cat", "door" };
+            using (MemoryStream acc = new MemoryStream())
+            {
+                for (int i = 0; i < words.Length; i++)
+                {
+                    NeutralForm nf = new NeutralForm();
+                    nf.Id = i + 1;
+                    nf.Writing = words[i];
+                    nf.IdLevel = i % 3 + 1;
+                    nf.IdSound = i + 1;
+                    nf.IdGrammarCategories.Add(1);
+                    nf.IdSemanticFamilies.Add(1);
+                    Sound sound = new Sound();
+                    sound.Id = nf.IdSound;
+                    sound.Transcriptions["en-GB"] = words[i];
+                    nf.SoundBegin = (int)acc.Position;
+                    new BinaryFormatter().Serialize(acc, sound);
+                    nf.SoundSize = (int)acc.Position - nf.SoundBegin;
+                    TranslationDictionary translations = new TranslationDictionary();
+                    foreach (string lang in Languages) translations.Translations[lang] = new Collection<string> { "(" + lang + ") " + words[i] };
+                    nf.TranslationBegin = (int)acc.Position;
+                    new BinaryFormatter().Serialize(acc, translations);
+                    nf.TranslationSize = (int)acc.Position - nf.TranslationBegin;
+                    list.NeutralFormCollection[nf.Id] = nf;
+                    list.ReversedList[nf.Writing] = nf.Id;
+                    AddByLetter(byLetter, words[i], nf.Id);
+                    for (int level = 0; level < 7; level++)
+                    {
+                        if (!byLevel.SortedNeutralFormByLevel.ContainsKey(level)) byLevel.SortedNeutralFormByLevel[level] = new SortedNFByLetter();
+                        if (level == 0 || level == nf.IdLevel) AddByLetter((SortedNFByLetter)byLevel.SortedNeutralFormByLevel[level], words[i], nf.Id);
+                    }
+                }
+                File.WriteAllBytes(Path.Combine(folder, "glossary.acc"), acc.ToArray());
+            }
+            Save(Path.Combine(folder, "Glossary.di"), list);
+            Save(Path.Combine(folder, "Letters.di"), byLetter);
+            Save(Path.Combine(folder, "Levels.di"), byLevel);
+            WriteMedia(GlossaryFolder);
+
+            // Grammar library, atlas and cultural cards of the library.
+            WriteGrammar(GrammarFolder + "00000001");
+            WriteMaps(MapsFolder);
+            WriteCulturalThemes(CulturalFolder);
+
+            // Common indexes (Content\Common\), their titles are lan numbers of global.xml.
+            string common = Path.Combine(_root, "Content", "Common");
+            GrammarCategories categories = new GrammarCategories();
+            GrammarCategory category = new GrammarCategory();
+            foreach (string lang in Languages) category.Abbreviations[lang] = "n.";
+            categories.Categories[1] = category;
+            Save(Path.Combine(common, "GrammarCategories.di"), categories);
+            GrammarPointCategories pointCategories = new GrammarPointCategories();
+            pointCategories.Categories[1] = LanNumber("STR_SAMPLE_GRAMMAR_CATEGORY");
+            Save(Path.Combine(common, "GrammarPointCategories.di"), pointCategories);
+            SemanticFamilies families = new SemanticFamilies();
+            SemanticFamily family = new SemanticFamily();
+            family.Id = 1;
+            family.IdLan = LanNumber("STR_SAMPLE_SEMANTIC_FAMILY");
+            families.Families[1] = family;
+            Save(Path.Combine(common, "Semantic.di"), families);
+            Tenses tenses = new Tenses();
+            tenses.Table[1] = LanNumber("STR_SAMPLE_TENSE");
+            Save(Path.Combine(common, "Tenses.di"), tenses);
+            Natures natures = new Natures();
+            natures.Table[1] = LanNumber("STR_SAMPLE_NATURE");
+            Save(Path.Combine(common, "Natures.di"), natures);
+            Functions functions = new Functions();
+            functions.AddFunction(1, LanNumber("STR_SAMPLE_FUNCTION"));
+            Save(Path.Combine(common, "Functions.di"), functions);
+        }
+
+        private static void AddByLetter(SortedNFByLetter byLetter, string word, int id)
+        {
+            char letter = char.ToUpperInvariant(word[0]);
+            if (!byLetter.SortedNeutralFormByLetter.ContainsKey(letter)) byLetter.SortedNeutralFormByLetter[letter] = new Collection<int>();
+            ((Collection<int>)byLetter.SortedNeutralFormByLetter[letter]).Add(id);
+        }
+
+        // ---- database rows ---------------------------------------------------------------------
+
+        private static string Q(object v)
+        {
+            if (v == null) return "NULL";
+            if (v is int || v is long) return v.ToString();
+            return "'" + v.ToString().Replace("\\", "\\\\").Replace("'", "''") + "'";
+        }
+
+        private static void Insert(string table, string columns, params object[] values)
+        {
+            Sql.AppendLine("INSERT INTO " + table + " (" + columns + ") VALUES (" + string.Join(", ", values.Select(Q)) + ");");
+        }
+
+        /// <summary>A p_localized_strings id with one placeholder text per interface language.</summary>
+        private static string Text(string text)
+        {
+            string id = "SAMPLE_LS" + (++_stringCounter).ToString("0000");
+            for (int i = 0; i < Languages.Length; i++)
+            {
+                Insert("p_localized_strings", "localized_stringID, localized_order, languageID, string_value", id, i + 1, Languages[i], "(" + Languages[i] + ") " + text);
+            }
+            return id;
+        }
+
+        private static void WriteCourseStructure()
+        {
+            Sql.AppendLine("-- levels");
+            Insert("p_levels_lists", "level_listID, default_list, localized_stringID", LevelListId, 1, Text("Sample level list"));
+            for (int i = 0; i < Levels.Length; i++)
+            {
+                string title = Text("Level " + Levels[i]);
+                Insert("p_learning_levels", "learning_levelID, localized_stringID, description_localized_stringID", Levels[i], title, Text("Level " + Levels[i] + " description"));
+                Insert("j_learning_levels_lists", "learning_level_listID, learning_levelID, level_listID, row_order, localized_stringID", LevelListId + "_" + Levels[i], Levels[i], LevelListId, i + 1, title);
+            }
+
+            Sql.AppendLine("-- learning path: two sequences, one cell per activity (nested-set tree under the root)");
+            Insert("t_sequence_collections", "sequence_collectionID, author, description_localized_stringID, disciplineID, european_levelID, creation_date",
+                LearningPathId, "Sample", Text("Sample learning path"), DisciplineId, "A1", "2024-01-01 00:00:00");
+            Insert("j_sequence_collections_levels", "sequence_collectionID, learning_levelID", LearningPathId, Levels[0]);
+            var items = new List<object[]>(); // course_itemID, parent, type, itemID, title, tag, left, right
+            int counter = 1;
+            object[] root = { "ROOT_OF_COURSE_ITEMS", null, 0, "ROOT_OF_COURSE_ITEMS", null, 0, counter++, 0 };
+            object[] path = { "CI_" + LearningPathId, root[0], 1, LearningPathId, Text("Sample learning path"), 0, counter++, 0 };
+            items.Add(root); items.Add(path);
+            for (int seq = 1; seq <= 2; seq++)
+            {
+                string sequenceId = "SEQ000" + seq;
+                Insert("t_sequences", "sequenceID, author, creation_date, european_levelID, overview_context_localized_stringID, context_localized_stringID, context_related_functions_localized_stringID, languageID, audio_export, pda_export, mediumID",
+                    sequenceId, "Sample", "2024-01-01 00:00:00", "A1", Text("Sequence " + seq + " overview"), Text("Sequence " + seq + " context"), Text("Sequence " + seq + " functions"), "en-GB", 1, 1, null);
+                object[] sequence = { "CI_" + sequenceId, path[0], 2, sequenceId, Text("Sample sequence " + seq), 3, counter++, 0 };
+                items.Add(sequence);
+                foreach (object[] row in Activities.Where(r => (int)r[2] == seq))
+                {
+                    ActivityType type = (ActivityType)row[0];
+                    string cellId = "CELL" + ((int)type).ToString("0000");
+                    string activityId = ActivityId(type);
+                    Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", activityId, type.ToString(), 1);
+                    Insert("t_cells", "cellID, activity_typeID, duration, is_support", cellId, type.ToString(), 300, 0);
+                    Insert("j_cell_activities", "cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count", cellId, activityId, null, 0, 1);
+                    Insert("j_cell_subactivities", "cellID, activityID, ref_subactivityID", cellId, activityId, "0");
+                    items.Add(new object[] { "CI_" + cellId, sequence[0], 4, cellId, Text("Sample " + type), 0, counter++, counter++ });
+                }
+                sequence[7] = counter++;
+            }
+            path[7] = counter++;
+            root[7] = counter++;
+            foreach (object[] i in items)
+            {
+                Insert("t_course_items", "course_itemID, parent_course_itemID, course_item_typeID, is_localized, itemID, left_side, right_side, title_localized_stringID, tag",
+                    i[0], i[1], i[2], i[4] == null ? 0 : 1, i[3], i[6], i[7], i[4], i[5]);
+            }
+
+            Sql.AppendLine("-- workshops: one topic per workshop type holding its activities, for every level");
+            foreach (WorkshopType workshop in Activities.Select(r => (WorkshopType)r[3]).Distinct())
+            {
+                string topicId = "WK_" + workshop.ToString().ToUpperInvariant() + "_1";
+                Insert("t_workshops_items", "disciplineID, workshop_item_typeID, workshop_itemID", DisciplineId, workshop.ToString(), topicId);
+                Insert("t_workshop_details", "title_localized_stringID, description_localized_stringID", Text(workshop + " workshop"), Text(workshop + " workshop description"));
+                foreach (string level in Levels)
+                {
+                    foreach (object[] row in Activities.Where(r => (WorkshopType)r[3] == workshop))
+                    {
+                        Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", level, ActivityId((ActivityType)row[0]), topicId);
+                    }
+                }
+            }
+        }
+
+        private static void WriteProduct()
+        {
+            Sql.AppendLine("-- default product and its settings (DaProduct)");
+            Insert("t_products", "productID, product_code, course_name, level_listID, default_product, activation_url, content_version, online_faqs_url, internet_site_url, update_url",
+                ProductId, "SAMPLE", "Sample course", LevelListId, 1, "http://127.0.0.1/activation", 1, "http://127.0.0.1/faq", "http://127.0.0.1/", "http://127.0.0.1/update");
+            foreach (ProductParameter parameter in Enum.GetValues(typeof(ProductParameter)))
+            {
+                if (parameter == ProductParameter.ShowEuroNews)
+                {
+                    Insert("j_products_parameters_localized", "productID, product_parameter_typeID, disciplineID, parameter_value", ProductId, parameter.ToString(), DisciplineId, 0);
+                    continue;
+                }
+                int value = parameter == ProductParameter.MustActivate ? 0 : parameter == ProductParameter.MaximumProficiencyTestAttempt ? 2 : 1;
+                Insert("j_products_parameters", "productID, product_parameter_typeID, parameter_value", ProductId, parameter.ToString(), value);
+            }
+
+            // Free-mode configuration (DaGeneral): <ProductSettings>\<productId>.xml
+            FreeModeConfiguration configuration = new FreeModeConfiguration();
+            foreach (object[] row in Activities)
+            {
+                configuration.ActivityTypeNames[(ActivityType)row[0]] = "STR_SAMPLE_ACTIVITY_" + row[0].ToString().ToUpperInvariant();
+            }
+            foreach (WorkshopType workshop in Activities.Select(r => (WorkshopType)r[3]).Distinct())
+            {
+                WorkshopData node = new WorkshopData();
+                node.TypeOfWorkshop = workshop;
+                node.PresentationStyle = "Default";
+                node.Title = new TextData { ResourceId = "STR_SAMPLE_WORKSHOP_" + workshop.ToString().ToUpperInvariant() };
+                node.Description = new TextData { ResourceId = "STR_SAMPLE_WORKSHOP_" + workshop.ToString().ToUpperInvariant() + "_DESCRIPTION" };
+                configuration.WorkshopNodes.Add(node);
+                PropertyInfo property = typeof(FreeModeConfiguration).GetProperty(workshop + "WorkshopConfiguration");
+                FreeModeConfiguration.WorkshopConfiguration settings = (FreeModeConfiguration.WorkshopConfiguration)property.GetValue(configuration, null);
+                settings.OrderedActivityTypeGroups.Add(ActivityTypeGroupType.Activities);
+                settings.ActivityTypeGroupNames[ActivityTypeGroupType.Activities] = "STR_SAMPLE_GROUP_ACTIVITIES";
+                settings.ActivityTypeGroupPresentationStyles[ActivityTypeGroupType.Activities] = "Default";
+                OrderedActivityTypes types = new OrderedActivityTypes();
+                foreach (object[] row in Activities.Where(r => (WorkshopType)r[3] == workshop)) types.Add((ActivityType)row[0]);
+                settings.OrderedActivityTypes[ActivityTypeGroupType.Activities] = types;
+            }
+            string settingsDir = Path.Combine(_root, "ProductSettings");
+            Directory.CreateDirectory(settingsDir);
+            using (StreamWriter writer = new StreamWriter(Path.Combine(settingsDir, ProductId + ".xml")))
+            {
+                new XmlSerializer(typeof(FreeModeConfiguration)).Serialize(writer, configuration);
+            }
+        }
+
+        // ---- UI strings ------------------------------------------------------------------------
+
+        /// <summary>Registers a UI string name and returns its lan number (global.xml id map).</summary>
+        private static int LanNumber(string name)
+        {
+            int index = Strings.FindIndex(x => x[0] == name);
+            if (index < 0) { Strings.Add(new[] { name }); index = Strings.Count - 1; }
+            return index + 1;
+        }
+
+        private static string Placeholder(string name)
+        {
+            string words = Regex.Replace(name, "^(LAN_)?STR_", "").Replace('_', ' ').ToLowerInvariant();
+            return words.Length == 0 ? name : char.ToUpperInvariant(words[0]) + words.Substring(1);
+        }
+
+        private static void WriteResources(string sourceRoot)
+        {
+            foreach (object[] row in Activities)
+            {
+                LanNumber("STR_SAMPLE_ACTIVITY_" + row[0].ToString().ToUpperInvariant());
+                string workshop = "STR_SAMPLE_WORKSHOP_" + row[3].ToString().ToUpperInvariant();
+                LanNumber(workshop);
+                LanNumber(workshop + "_DESCRIPTION");
+            }
+            LanNumber("STR_SAMPLE_GROUP_ACTIVITIES");
+            foreach (string discipline in new[] { "LAN_STR_ANGLAIS", "STR_ENGLISH", "STR_FRENCH" }) LanNumber(discipline);
+            if (sourceRoot != null)
+            {
+                // Every STR_ name the sources (code and markup) ask for.
+                Regex names = new Regex("\"((LAN_)?STR_[A-Za-z0-9_]+)\"");
+                foreach (string file in Directory.EnumerateFiles(sourceRoot, "*.*", SearchOption.AllDirectories)
+                         .Where(f => Regex.IsMatch(f, @"\.(cs|aspx|ascx|master|config|xml)$") && f.IndexOf(Path.DirectorySeparatorChar + "sample" + Path.DirectorySeparatorChar, StringComparison.Ordinal) < 0)
+                         .OrderBy(f => f, StringComparer.Ordinal))
+                {
+                    foreach (Match m in names.Matches(File.ReadAllText(file))) LanNumber(m.Groups[1].Value);
+                }
+            }
+            string resources = Path.Combine(_root, "Resources");
+            XmlSerializer serializer = new XmlSerializer(typeof(ResourceElementCollection));
+            ResourceElementCollection ids = new ResourceElementCollection();
+            for (int i = 0; i < Strings.Count; i++) ids.Elements.Add(new ResourceElement { Name = Strings[i][0], Value = (i + 1).ToString() });
+            Directory.CreateDirectory(resources);
+            using (StreamWriter writer = new StreamWriter(Path.Combine(resources, "global.xml"))) serializer.Serialize(writer, ids);
+            foreach (string lang in Languages)
+            {
+                ResourceElementCollection collection = new ResourceElementCollection { Language = lang };
+                foreach (string[] s in Strings) collection.Elements.Add(new ResourceElement { Name = s[0], Value = (lang == "en-GB" ? "" : "(" + lang + ") ") + Placeholder(s[0]) });
+                Directory.CreateDirectory(Path.Combine(resources, lang));
+                using (StreamWriter writer = new StreamWriter(Path.Combine(resources, lang, "Global.xml"))) serializer.Serialize(writer, collection);
+            }
+            // Beeps and recorded silences of the audio export (AudioExport: bip<n>.wav, <culture>\s<nn>.wav).
+            string audio = Path.Combine(resources, "audio");
+            Directory.CreateDirectory(Path.Combine(audio, "en-GB"));
+            for (int i = 1; i <= 3; i++)
+            {
+                File.WriteAllBytes(Path.Combine(audio, "bip" + i + ".wav"), SilentWav());
+                File.WriteAllBytes(Path.Combine(audio, "en-GB", "s" + i.ToString("00") + ".wav"), SilentWav());
+            }
+        }
+    }
+}
