@@ -12,17 +12,9 @@ namespace ASP {
     using Selvivik.TellMeMore.Controls;
     using Selvivik.TellMeMore.WebControls.Learning;
     using Selvivik.TellMeMore.Web.Learning;
-    using Selvivik.TellMeMore.Web.Editor;
     using Selvivik.TellMeMore.WebControls;
-    using Selvivik.TellMeMore.Business;
     using Selvivik.TellMeMore.Controls.WebComponents;
     using Selvivik.Web.WebControls;
-    using Selvivik.TellMeMore.Base;
-    using Selvivik.TellMeMore.Business.Training;
-    using Selvivik.TellMeMore.Base.Training;
-    using Selvivik.TellMeMore.Base.Activities;
-    using Selvivik.TellMeMore.Base.Content;
-    using Selvivik.TellMeMore.Base.User;
     using System.Resources;
     using System.Data.SqlTypes;
     

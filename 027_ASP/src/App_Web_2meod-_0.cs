@@ -12,7 +12,7 @@ namespace ASP {
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    [System.Web.Compilation.FileLevelControlBuilderAttribute(typeof(System.Web.Compilation.TemplateControlBuilder))]
+    [System.Web.UI.FileLevelControlBuilderAttribute(typeof(System.Web.UI.FileLevelUserControlBuilder))]
     public class objects_usercontrols_learning_training_grammarexplanation_keygrammarexplanationactivitycontrol_ascx : Selvivik.TellMeMore.Web.Learning.KeyGrammarExplanationActivityControl {
         
         private static bool @__initialized;
@@ -216,7 +216,7 @@ namespace ASP {
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    [System.Web.Compilation.FileLevelControlBuilderAttribute(typeof(System.Web.Compilation.TemplateControlBuilder))]
+    [System.Web.UI.FileLevelControlBuilderAttribute(typeof(System.Web.UI.FileLevelUserControlBuilder))]
     public class objects_usercontrols_learning_training_grammarexplanation_freemodegrammarexplanationactivitycontrol_ascx : Selvivik.TellMeMore.Web.Learning.FreeModeGrammarExplanationActivityControl {
         
         private static bool @__initialized;

@@ -12,9 +12,6 @@ namespace ASP {
     using System.Web.UI.WebControls.WebParts;
     using Selvivik.TellMeMore.Web.Common;
     using AjaxControlToolkit;
-    using Selvivik.Web.WebControls.Server;
-    using Selvivik.TellMeMore.WebControls.Server;
-    using Errors = Selvivik.Web.WebControls.Server.Errors;
     using Selvivik.TellMeMore.Web.SystemManagement;
     
     

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.GuidedModeDataList" %>
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.GuidedModeDataList" %>
 
 <table>
     <tr class="caption">

@@ -1,7 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.QuestionsSubActivity" %>
 <%@ Register Assembly="Selvivik.TellMeMore.WebControls" Namespace="Selvivik.TellMeMore.WebControls.Learning" TagPrefix="tmmLearning" %>
 <%@ Register Assembly="Selvivik.Web.WebControls" Namespace="Selvivik.Web.WebControls" TagPrefix="awc" %>
-<%@ Register Assembly="Selvivik.TellMeMore.Controls" Namespace="Selvivik.TellMeMore.Controls.WebComponents" TagPrefix="tmmControls" %>
+<%@ Register Assembly="Selvivik.TellMeMore.Controls.WebComponents" Namespace="Selvivik.TellMeMore.Controls.WebComponents" TagPrefix="tmmControls" %>
 <div id="<%= ClientID %>" class="contentArea ">
     <dl class="questionAndAnswerArea">
         <dt class="questionArea">

@@ -483,7 +483,7 @@ namespace ASP {
             // InitializeAsUserControl ties the user control to this page before it joins the tree,
             // so its own child controls and theme are set up against the host page.
             @__ctrl.InitializeAsUserControl(this.Page);
-            @__ctrl.SetAttribute("Id", "InputOfTheActivationKeyUserControl1");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("Id", "InputOfTheActivationKeyUserControl1");
             return @__ctrl;
         }
         
@@ -754,7 +754,7 @@ namespace ASP {
             @__ctrl = new objects_usercontrols_systemmanagement_tmmentry_retrievalofactivationkeyusercontrol_ascx();
             this.RetrievalOfActivationKeyUserControl1 = @__ctrl;
             @__ctrl.InitializeAsUserControl(this.Page);
-            @__ctrl.SetAttribute("Id", "RetrievalOfActivationKeyUserControl1");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("Id", "RetrievalOfActivationKeyUserControl1");
             return @__ctrl;
         }
         

@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="FreeDialogueSubActivityControl.ascx.cs" Inherits="Selvivik.TellMeMore.Web.Learning.FreeDialogue.FreeDialogueSubActivityControl" %>
 <%@ Register Assembly="Selvivik.TellMeMore.WebControls" Namespace="Selvivik.TellMeMore.WebControls.Learning" TagPrefix="tmml" %>
-<%@ Register Assembly="Selvivik.TellMeMore.Ajax" Namespace="Selvivik.TellMeMore.Ajax.SpeechRecognition" TagPrefix="tmmajax" %>
+<%@ Register Assembly="Selvivik.TellMeMore.Web.Common" Namespace="Selvivik.TellMeMore.Ajax.SpeechRecognition" TagPrefix="tmmajax" %>
 <div class="contentArea" id="<%= this.ClientID %>" style="background: url(<%= Background %>) no-repeat">
     
     <dl class="speechArea" id="<%= AvatarControlId %>">

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using Selvivik.TellMeMore.Web.Learning;
-using Selvivik.TellMeMore.Database;
 using Selvivik.TellMeMore.Web;
 
 namespace ASP

@@ -13,7 +13,6 @@ namespace ASP {
     using System.Web.Configuration;
     using Selvivik.TellMeMore.Controls.WebComponents;
     using Selvivik.TellMeMore.Web.Learning;
-    using Selvivik.TellMeMore.WebApplication;
     using Selvivik.TellMeMore.WebControls;
     using Selvivik.TellMeMore.WebControls.Learning;
     using Selvivik.Web.WebControls;
@@ -85,15 +84,15 @@ namespace ASP {
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]
-        private global::objects_usercontrols_learning_training_common_toolbar_toolbar_ascx __BuildControltmmHeaderToolBar() {
-            global::objects_usercontrols_learning_training_common_toolbar_toolbar_ascx @__ctrl;
-            @__ctrl = new global::objects_usercontrols_learning_training_common_toolbar_toolbar_ascx();
+        private global::ASP.objects_usercontrols_learning_training_common_toolbar_toolbar_ascx __BuildControltmmHeaderToolBar() {
+            global::ASP.objects_usercontrols_learning_training_common_toolbar_toolbar_ascx @__ctrl;
+            @__ctrl = new global::ASP.objects_usercontrols_learning_training_common_toolbar_toolbar_ascx();
             this.tmmHeaderToolBar = @__ctrl;
             // A nested user control is set up with InitializeAsUserControl and not
             // ApplyStyleSheetSkin, because its own markup builds its children.
             @__ctrl.InitializeAsUserControl(this.Page);
             @__ctrl.ID = "tmmHeaderToolBar";
-            global::objects_usercontrols_learning_training_common_toolbar_toolbar_ascx __parser0 = @__ctrl;
+            global::ASP.objects_usercontrols_learning_training_common_toolbar_toolbar_ascx __parser0 = @__ctrl;
             // The array order is the order handed to SelvivikButtonCollection.
             Selvivik.TellMeMore.Web.Learning.ToolbarButtonType[] __arrayBind0 = new global::Selvivik.TellMeMore.Web.Learning.ToolbarButtonType[] {
                 Selvivik.TellMeMore.Web.Learning.ToolbarButtonType.Exit,
@@ -170,7 +169,7 @@ namespace ASP {
             global::System.Web.UI.WebControls.Label @__ctrl2;
             @__ctrl2 = this.__BuildControltitleLabel();
             @__parser.AddParsedSubObject(@__ctrl2);
-            global::objects_usercontrols_learning_training_common_toolbar_toolbar_ascx @__ctrl3;
+            global::ASP.objects_usercontrols_learning_training_common_toolbar_toolbar_ascx @__ctrl3;
             @__ctrl3 = this.__BuildControltmmHeaderToolBar();
             @__parser.AddParsedSubObject(@__ctrl3);
             global::Selvivik.Web.WebControls.SelvivikLabel @__ctrl4;

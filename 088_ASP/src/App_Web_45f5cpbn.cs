@@ -5,9 +5,6 @@ namespace ASP {
     using Selvivik.TellMeMore.Controls.WebComponents;
     using Selvivik.TellMeMore.Web.UI;
     using Selvivik.Web.WebControls;
-    using Selvivik.Tellmemore.CommonPresentationModel;
-    using Selvivik.TellMeMore.Controls.PresentationModels;
-    using Selvivik.TellMeMore.Controls.DynamicPresentationModels;
     using Selvivik.TellMeMore.Web.Learning;
     using System.Web;
     using System.Web.Profile;
@@ -236,7 +233,6 @@ namespace ASP {
     using Selvivik.TellMeMore.Web.UI;
     using Selvivik.Web.WebControls;
     using Selvivik.TellMeMore.Web.Learning;
-    using Selvivik.Tellmemore.CommonPresentationModel;
     using System.Web;
     using System.Web.Profile;
     using System.Web.Security;

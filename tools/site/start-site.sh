@@ -63,6 +63,7 @@ http {
   server {
     listen 127.0.0.1:$port;
     root $site;
+    location = / { return 302 /Default.aspx; }
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
@@ -75,6 +76,9 @@ http {
 EOF
 
 export MONO_IOMAP=all
+# ASP.NET shadow-copies bin/*.dll to a temporary folder: the native stand-ins (lib*.so, named by the *.dll.config
+# dllmaps) are found through the library path instead of beside the copied assemblies.
+export LD_LIBRARY_PATH="$site/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 # fastcgi-mono-server4 and nginx run in their own sessions so that they outlive this script.
 setsid fastcgi-mono-server4 /applications=/:"$site"/ /socket=tcp:127.0.0.1:"$fcgi_port" \
     /loglevels=Standard /logfile="$run/fastcgi.log" </dev/null >"$run/fastcgi.out" 2>&1 &
@@ -84,10 +88,10 @@ echo $! > "$run/nginx.pid"
 
 # The first request compiles nothing (precompiled site) but starts the application: allow a few minutes.
 for i in $(seq 1 ${SITE_WAIT:-180}); do
-    code=$(curl -s -o /dev/null -w '%{http_code}' --max-time 60 "http://127.0.0.1:$port/" 2>/dev/null)
+    code=$(curl -s -o /dev/null -w '%{http_code}' --max-time 60 "http://127.0.0.1:$port${SITE_WAIT_URL:-/Default.aspx}" 2>/dev/null)
     case "$code" in
         502|503|504|000) ;;   # nginx is up, the application not yet
-        *) echo "site $site answers on http://127.0.0.1:$port/ (HTTP $code); logs in $run"; exit 0 ;;
+        *) echo "site $site answers on http://127.0.0.1:$port/ (${SITE_WAIT_URL:-/Default.aspx}: HTTP $code); logs in $run"; exit 0 ;;
     esac
     kill -0 "$(cat "$run/fastcgi.pid")" 2>/dev/null || { echo "fastcgi-mono-server4 stopped; see $run/fastcgi.out" >&2; cat "$run/fastcgi.out" >&2; exit 1; }
     kill -0 "$(cat "$run/nginx.pid")" 2>/dev/null || { echo "nginx stopped; see $run/nginx-error.log" >&2; cat "$run/nginx.out" "$run/nginx-error.log" >&2; exit 1; }

@@ -6,7 +6,6 @@ namespace ASP {
     using System.Web.UI.WebControls.WebParts;
     using System.Web.UI.HtmlControls;
     using System.Web.Profile;
-    using Selvivik.TellMeMore.WebApplication;
     using Selvivik.TellMeMore.WebControls;
     using Selvivik.Web.WebControls;
     using Selvivik.TellMeMore.Controls;

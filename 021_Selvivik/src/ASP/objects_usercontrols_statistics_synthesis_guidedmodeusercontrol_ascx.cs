@@ -133,7 +133,7 @@ namespace ASP {
             // A nested user control must be tied to the page before it is added to the tree, or
             // its own children and resources are not set up.
             @__ctrl.InitializeAsUserControl(this.Page);
-            @__ctrl.SetAttribute("ID", "chartHeader_Done");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ID", "chartHeader_Done");
             return @__ctrl;
         }
         
@@ -143,7 +143,7 @@ namespace ASP {
             @__ctrl = new global::ASP.objects_usercontrols_statistics_synthesis_charts_piechartusercontrol_ascx();
             this.chartHeader_Correct = @__ctrl;
             @__ctrl.InitializeAsUserControl(this.Page);
-            @__ctrl.SetAttribute("ID", "chartHeader_Correct");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ID", "chartHeader_Correct");
             return @__ctrl;
         }
         
@@ -229,7 +229,7 @@ namespace ASP {
             global::ASP.objects_usercontrols_statistics_synthesis_charts_piechartusercontrol_ascx @__ctrl;
             @__ctrl = new global::ASP.objects_usercontrols_statistics_synthesis_charts_piechartusercontrol_ascx();
             @__ctrl.InitializeAsUserControl(this.Page);
-            @__ctrl.SetAttribute("ID", "chartDone");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ID", "chartDone");
             return @__ctrl;
         }
         
@@ -238,7 +238,7 @@ namespace ASP {
             global::ASP.objects_usercontrols_statistics_synthesis_charts_piechartusercontrol_ascx @__ctrl;
             @__ctrl = new global::ASP.objects_usercontrols_statistics_synthesis_charts_piechartusercontrol_ascx();
             @__ctrl.InitializeAsUserControl(this.Page);
-            @__ctrl.SetAttribute("ID", "chartCorrect");
+            ((System.Web.UI.IAttributeAccessor)(@__ctrl)).SetAttribute("ID", "chartCorrect");
             return @__ctrl;
         }
         

@@ -13,11 +13,6 @@ namespace ASP {
     using Selvivik.TellMeMore.WebControls.Learning;
     using Selvivik.TellMeMore.Controls.WebComponents;
     using Selvivik.TellMeMore.Controls;
-    using Selvivik.TellMeMore.Business.Common;
-    using Selvivik.TellMeMore.Contents;
-    using Selvivik.TellMeMore.Language;
-    using Selvivik.TellMeMore.Localisation;
-    using Selvivik.TellMeMore.Web.Learning.Training;
 
     /// <summary>
     /// Sentence-practice screen: title, toolbar, instructions, sample question and answer, grammar

@@ -24,11 +24,6 @@ namespace __ASP {
     using Selvivik.TellMeMore.WebControls.Learning;
     using Selvivik.TellMeMore.Controls.WebComponents;
     using Selvivik.TellMeMore.Controls;
-    using Selvivik.TellMeMore.Business.Common;
-    using Selvivik.TellMeMore.Contents;
-    using Selvivik.TellMeMore.Language;
-    using Selvivik.TellMeMore.Localisation;
-    using Selvivik.TellMeMore.Web.Learning.Training;
 
     /// <summary>
     /// Holds one static creator per sentence-practice control type. Each creator returns its

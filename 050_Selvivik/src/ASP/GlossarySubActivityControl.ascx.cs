@@ -415,6 +415,10 @@ namespace ASP {
     }
 }
 
+// Left out of the build: the factory names the three glossary activity controls
+// (FreeModeGlossary, Glossary, KeyVocabulary) that have no compiled ASP class in the repo,
+// and Mono never calls a FastObjectFactory.
+#if ASP_FAST_OBJECT_FACTORY
 namespace __ASP {
     using System.Web;
     using System.Web.Security;
@@ -448,3 +452,4 @@ namespace __ASP {
         }
     }
 }
+#endif

@@ -222,10 +222,9 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             get
             {
-                // This picks the control type by navigation mode, whereas HeaderToolBarID and
-                // MoreInfoButtonID test the runtime type. Both checks depend on the pairing
-                // described for ActivityControl.
-                if (base.ActivityControl.StartActivityParameter.Mode != NavigationMode.History)
+                // This picks the control type like HeaderToolBarID and MoreInfoButtonID, by the
+                // runtime type of the activity control.
+                if (!(base.ActivityControl is CulturalCardsActivityControl))
                 {
                     return (ActivityControl as CulturalCardActivityControl).ActivityInformationClientId;
                 }
@@ -251,10 +250,10 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             get
             {
-                // In history mode the base activity control is a CulturalCardsActivityControl, and
-                // in every other mode it is a CulturalCardActivityControl. Each "as" cast in this
-                // class relies on that pairing.
-                return base.ActivityControl.StartActivityParameter.Mode == NavigationMode.History ? (object)(CulturalCardsActivityControl)(object)base.ActivityControl : (CulturalCardActivityControl)(object)base.ActivityControl;
+                // The base activity control is a CulturalCardsActivityControl (several cards) or a
+                // CulturalCardActivityControl (one card). Each "as" cast in this class relies on
+                // that pairing.
+                return base.ActivityControl is CulturalCardsActivityControl ? (object)(CulturalCardsActivityControl)(object)base.ActivityControl : (CulturalCardActivityControl)(object)base.ActivityControl;
             }
         }
 
@@ -494,7 +493,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             if (linkMethod == null)
             {
-                linkMethod = base.ActivityControl.StartActivityParameter.Mode == NavigationMode.History ? new SetLinksMethod((ActivityControl as CulturalCardsActivityControl).ActivityExtender.SetLinks) : new SetLinksMethod((ActivityControl as CulturalCardActivityControl).ActivityExtender.SetLinks);
+                linkMethod = base.ActivityControl is CulturalCardsActivityControl ? new SetLinksMethod((ActivityControl as CulturalCardsActivityControl).ActivityExtender.SetLinks) : new SetLinksMethod((ActivityControl as CulturalCardActivityControl).ActivityExtender.SetLinks);
             }
 
             return LearningUtility.GetSentenceHtml(sentence, base.ActivityControl.TranslationLanguage, linkMethod);
@@ -570,13 +569,13 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // The delegate is rebuilt on every load so it always points at the extender of the
             // activity control for the current mode.
-            linkMethod = base.ActivityControl.StartActivityParameter.Mode == NavigationMode.History ?
+            linkMethod = base.ActivityControl is CulturalCardsActivityControl ?
                new SetLinksMethod((ActivityControl as CulturalCardsActivityControl).ActivityExtender.SetLinks) :
                new SetLinksMethod((ActivityControl as CulturalCardActivityControl).ActivityExtender.SetLinks);
 
 
             // in activity history mode, page state doesn't work, so reload data
-            if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.History)
+            if (base.ActivityControl is CulturalCardsActivityControl)
             {
                 CulturalCardsActivityControl control = ActivityControl as CulturalCardsActivityControl;
                 // This also keeps the local CurrentCulturalCard in step with the card stored on
@@ -590,7 +589,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         #region Protected Methods
         protected override void InitializeControlProperties()
         {
-            if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.History)
+            if (base.ActivityControl is CulturalCardsActivityControl)
             {
                 // The theme filter only appears in history mode, the only mode whose activity
                 // control holds Themes.
@@ -615,7 +614,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
         protected override void OnPreRender(EventArgs e)
         {
-            if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.History)
+            if (base.ActivityControl is CulturalCardsActivityControl)
             {
                 CulturalCardsActivityControl control = ActivityControl as CulturalCardsActivityControl;
 
@@ -649,7 +648,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             // In history mode the consultation is recorded by GetSubActivityData through
             // BpCulturalCards, so it is skipped here to avoid recording it twice.
-            if (base.ActivityControl.StartActivityParameter.Mode != NavigationMode.History)
+            if (!(base.ActivityControl is CulturalCardsActivityControl))
             {
                 BpCulturalCard.Instance.ConsultSubActivity(new SelvivikId(TrackingId), subActivity.Index);
             }

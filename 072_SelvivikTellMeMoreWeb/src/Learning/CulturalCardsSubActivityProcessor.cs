@@ -36,9 +36,9 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <see cref="SubActivityCallbackProcessor.Heartbeat"/>
         public override void Heartbeat()
         {
-            // MCQ navigation mode drives the multi-card business process; every other mode uses
-            // the single-card one. Both keep SubActivityCulturalCards as the sub-activity type.
-            if (PublicPageData.NavigationContext.Mode == Types.NavigationMode.MCQ)
+            // The cultural cards activity drives the multi-card business process; the cultural
+            // card activity uses the single-card one. Both keep SubActivityCulturalCards as the sub-activity type.
+            if (PublicPageData.NavigationContext.ActivityType == Types.ActivityType.CulturalCards)
             {
                 Heartbeat<BpCulturalCards, ActivityCulturalCards, SubActivityCulturalCards>();
             }

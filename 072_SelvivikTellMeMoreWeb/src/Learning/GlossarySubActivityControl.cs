@@ -189,13 +189,13 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitializeControlProperties()
         {
             base.InitializeControlProperties();
-            // Each navigation mode sets up only the controls and client ids it uses. Properties
-            // that a mode does not set stay null or 0 on the client.
-            switch (ActivityControl.StartActivityParameter.Mode)
+            // Each glossary activity type sets up only the controls and client ids it uses. Properties
+            // that a type does not set stay null or 0 on the client.
+            switch (ActivityControl.ActivityType)
             {
                     #region Glossary Mode
 
-                case NavigationMode.GlossaryVocabulary:
+                case ActivityType.Glossary:
                     // The 'as' cast is dereferenced directly. This mode therefore requires
                     // ActivityControl to be a GlossaryActivityControl.
                     ToolBarControlId = (ActivityControl as GlossaryActivityControl).Toolbar.ID;
@@ -288,7 +288,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
                     #region Free Mode
 
-                case NavigationMode.FreeMode:
+                case ActivityType.FreeModeGlossary:
                     // This mode requires ActivityControl to be a FreeModeGlossaryActivityControl,
                     // for the same reason as the glossary mode.
                     ToolBarControlId = (ActivityControl as FreeModeGlossaryActivityControl).Toolbar.ID;
@@ -365,7 +365,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
                     #region Key Vocabulary Mode
 
-                case NavigationMode.KeyVocabulary:
+                case ActivityType.KeyVocabulary:
                     ToolBarControlId = (ActivityControl as KeyVocabularyActivityControl).Toolbar.ID;
                     // Key vocabulary mode shows no search controls at all. Only the vocabulary
                     // list and the toolbar are used.

@@ -97,7 +97,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             int wordsCountForFamilyFilter;
             // Free mode filters by family only, so no level argument is read; every other mode
             // expects the level as the second argument.
-            if (this.PublicPageData.NavigationContext.Mode == NavigationMode.FreeMode)
+            if (this.PublicPageData.NavigationContext.ActivityType == ActivityType.FreeModeGlossary)
             {
                 canDisplayAllWords = BpFreeModeGlossary.Instance.CanDisplayAllWords(this.TrackingId, activityId);
 
@@ -157,7 +157,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             SelvivikId activityId = new SelvivikId(eventArguments[0]); 
             string letter;
             Collection<SelvivikId> wordsId = null;
-            if (this.PublicPageData.NavigationContext.Mode == NavigationMode.FreeMode)
+            if (this.PublicPageData.NavigationContext.ActivityType == ActivityType.FreeModeGlossary)
             {
                 letter = eventArguments[1];
 
@@ -187,7 +187,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             SelvivikId activityId = new SelvivikId(eventArguments[0]);
 
             Collection<SelvivikId> wordsId = null;
-            if (this.PublicPageData.NavigationContext.Mode == NavigationMode.FreeMode)
+            if (this.PublicPageData.NavigationContext.ActivityType == ActivityType.FreeModeGlossary)
             {
                 wordsId = BpFreeModeGlossary.Instance.FilterWordsByFamily(this.TrackingId, activityId);
             }
@@ -211,7 +211,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         private void KeyVocabularySearch(SubActivityEnvironmentArgument environment, string[] eventArguments)
         {
             Collection<SelvivikId> wordsId = null;
-            if (this.PublicPageData.NavigationContext.Mode == NavigationMode.FreeMode)
+            if (this.PublicPageData.NavigationContext.ActivityType == ActivityType.FreeModeGlossary)
             {
                 // Free mode reads the word list from the business process, while the other modes
                 // read the list that the activity control stored in processor state.
@@ -243,7 +243,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             foreach (var v in wordsId)
             {
                 subActivityIndexKV++;
-                if (this.PublicPageData.NavigationContext.Mode == NavigationMode.FreeMode)
+                if (this.PublicPageData.NavigationContext.ActivityType == ActivityType.FreeModeGlossary)
                 {
                     word = BpFreeModeGlossary.Instance.GetSubActivityDataById(this.TrackingId, v, this.TranslationLanguage);
                     BpFreeModeGlossary.Instance.ConsultSubActivity(this.TrackingId, v);
@@ -271,7 +271,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             Collection<JsonInstanceDictionary> wordsJson = new Collection<JsonInstanceDictionary>();
             // Free mode fetches and consults words one at a time; other modes do both in one
             // GetAndConsultWords call, and words come back in whatever order that call returns.
-            if (this.PublicPageData.NavigationContext.Mode == NavigationMode.FreeMode)
+            if (this.PublicPageData.NavigationContext.ActivityType == ActivityType.FreeModeGlossary)
             {
                 SubActivityGlossary word = null;
                 foreach (var v in wordsId)
@@ -377,17 +377,17 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         public override void Heartbeat()
         {
-            // Each navigation mode pairs with its own business-process and activity types; a mode
+            // Each glossary activity type pairs with its own business-process and activity types; a type
             // not listed here sends no heartbeat.
-            if (this.PublicPageData.NavigationContext.Mode == NavigationMode.KeyVocabulary)
+            if (this.PublicPageData.NavigationContext.ActivityType == ActivityType.KeyVocabulary)
             {
                 Heartbeat<BpKeyVocabulary, ActivityKeyVocabulary, SubActivityGlossary>();
             }
-            else if(this.PublicPageData.NavigationContext.Mode == NavigationMode.Glossary)
+            else if(this.PublicPageData.NavigationContext.ActivityType == ActivityType.Glossary)
             {
                 Heartbeat<BpGlossary, ActivityGlossary, SubActivityGlossary>();
             }
-            else if (this.PublicPageData.NavigationContext.Mode == NavigationMode.FreeMode)
+            else if (this.PublicPageData.NavigationContext.ActivityType == ActivityType.FreeModeGlossary)
             {
                 Heartbeat<BpFreeModeGlossary, ActivityGlossaryWithFamilies, SubActivityGlossary>();
             }

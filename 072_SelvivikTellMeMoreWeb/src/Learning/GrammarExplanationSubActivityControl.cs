@@ -342,9 +342,9 @@ namespace Selvivik.TellMeMore.Web.Learning
             get { return CourseGrammar.ClientID; }
         }
 		/// <summary>
-		/// Picks the concrete activity control by navigation mode. Any mode other than programme or
-		/// key grammar is treated as free mode, so an unexpected mode fails the cast here, not
-		/// later.
+		/// Picks the concrete activity control by its type: programme grammar explanation, key
+		/// grammar explanation, otherwise the free mode one, so an unexpected control fails the
+		/// cast here, not later.
 		/// </summary>
 		private object ActivityControl
 		{
@@ -352,11 +352,11 @@ namespace Selvivik.TellMeMore.Web.Learning
 			{
 				// The double cast through object lets the generic base type convert to the
 				// concrete control type; a mismatch throws InvalidCastException.
-				if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.GrammarExplanationFromProgramme)
+				if (base.ActivityControl is GrammarExplanationActivityControl)
 				{
 					return (GrammarExplanationActivityControl)(object)base.ActivityControl;
 				}
-				else if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.KeyGrammarExplanation)
+				else if (base.ActivityControl is KeyGrammarExplanationActivityControl)
 				{
 					return (KeyGrammarExplanationActivityControl)(object)base.ActivityControl;
 				}
@@ -376,12 +376,12 @@ namespace Selvivik.TellMeMore.Web.Learning
 		{
 			get
 			{
-				if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.GrammarExplanationFromProgramme)
+				if (base.ActivityControl is GrammarExplanationActivityControl)
 				{
 					GrammarExplanationActivityControl activityControl = ActivityControl as GrammarExplanationActivityControl;
 					return activityControl.ActivityInformationClientId;
 				}
-				else if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.KeyGrammarExplanation)
+				else if (base.ActivityControl is KeyGrammarExplanationActivityControl)
 				{
 					KeyGrammarExplanationActivityControl activityControl = ActivityControl as KeyGrammarExplanationActivityControl;
 					return activityControl.ActivityInformationClientId;
@@ -596,7 +596,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 			base.OnPreRender(e);
 			// The chain has no final else: in a mode outside the three listed, no processor state
 			// is set and the tab area keeps its markup style.
-			if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.GrammarExplanationFromProgramme)
+			if (base.ActivityControl is GrammarExplanationActivityControl)
 			{
                 TabAreaId.Style["display"] = "block";
 				SetGrammarExplanationProcessorData();
@@ -608,12 +608,12 @@ namespace Selvivik.TellMeMore.Web.Learning
 				// built from.
 				SetTheFirstCategoryData();
 			}
-			else if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.KeyGrammarExplanation)
+			else if (base.ActivityControl is KeyGrammarExplanationActivityControl)
 			{
 				TabAreaId.Style["display"] = "none";
 				SetKeyGrammarExplanationProcessorData();
 			}
-			else if (base.ActivityControl.StartActivityParameter.Mode == NavigationMode.FreeModeGrammarExplanation)
+			else if (base.ActivityControl is FreeModeGrammarExplanationActivityControl)
 			{
 				TabAreaId.Style["display"] = "none";
 				SetFreemodeGrammarExplanationProcessorData();

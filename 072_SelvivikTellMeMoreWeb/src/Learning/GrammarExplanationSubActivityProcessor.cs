@@ -392,14 +392,14 @@ namespace Selvivik.TellMeMore.Web.Learning
             SelvivikId grammarInstructionTextSelvivikId = new SelvivikId(grammarInstructionTextId);
             SubActivityGrammarExplanation subActivityGrammarExplanation = null;
 
-            // The navigation mode picks the business process. Any mode other than the two named
-            // ones is served by the free mode process here, whereas Heartbeat does nothing for
-            // such modes.
-            if (PublicPageData.NavigationContext.Mode == NavigationMode.GrammarExpl)
+            // The activity type and the navigation mode pick the business process: grammar
+            // explanation outside free mode, key grammar explanations, otherwise the free mode
+            // process.
+            if (PublicPageData.NavigationContext.ActivityType == ActivityType.GrammarExplanation && PublicPageData.NavigationContext.Mode != NavigationMode.Free)
             {
                 subActivityGrammarExplanation = BpGrammarExplanation.Instance.GetSubActivityDataById(activityId, grammarInstructionTextSelvivikId, environment.TranslationLanguage);
             }
-            else if (PublicPageData.NavigationContext.Mode == NavigationMode.KeyGrammarExpls)
+            else if (PublicPageData.NavigationContext.ActivityType == ActivityType.KeyGrammarExplanations)
             {
                 subActivityGrammarExplanation = BpKeyGrammarExplanations.Instance.GetSubActivityDataById(activityId, grammarInstructionTextSelvivikId, environment.TranslationLanguage);
             }
@@ -455,12 +455,12 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // This uses the same mode dispatch as GetGrammarPointPartHTML, so the consultation
             // goes to the process that loaded the data.
-            if (PublicPageData.NavigationContext.Mode == NavigationMode.GrammarExpl)
+            if (PublicPageData.NavigationContext.ActivityType == ActivityType.GrammarExplanation && PublicPageData.NavigationContext.Mode != NavigationMode.Free)
             {
                 BpGrammarExplanation.Instance.ConsultSubActivity(
                     auActivityId, auSubActivityId);
             }
-            else if (PublicPageData.NavigationContext.Mode == NavigationMode.KeyGrammarExpls)
+            else if (PublicPageData.NavigationContext.ActivityType == ActivityType.KeyGrammarExplanations)
             {
                 BpKeyGrammarExplanations.Instance.ConsultSubActivity(
                     auActivityId, auSubActivityId);
@@ -509,7 +509,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         public override void Heartbeat()
         {
             // No heartbeat is sent for modes other than these three.
-            if (PublicPageData.NavigationContext.Mode == NavigationMode.GrammarExpl)
+            if (PublicPageData.NavigationContext.ActivityType == ActivityType.GrammarExplanation && PublicPageData.NavigationContext.Mode != NavigationMode.Free)
             {
                 // The type arguments must match the business process of the current mode; key mode
                 // uses its own activity type.
@@ -518,14 +518,14 @@ namespace Selvivik.TellMeMore.Web.Learning
                     ActivityGrammarExplanation,
                     SubActivityGrammarExplanation>();
             }
-            else if (PublicPageData.NavigationContext.Mode == NavigationMode.KeyGrammarExpls)
+            else if (PublicPageData.NavigationContext.ActivityType == ActivityType.KeyGrammarExplanations)
             {
                 base.Heartbeat<
                     BpKeyGrammarExplanations,
                     ActivityKeyGrammarExplanations,
                     SubActivityGrammarExplanation>();
             }
-            else if (PublicPageData.NavigationContext.Mode == NavigationMode.FreeModeGrammar)
+            else if (PublicPageData.NavigationContext.Mode == NavigationMode.Free)
             {
                 base.Heartbeat<
                     BpFreeModeGrammar,

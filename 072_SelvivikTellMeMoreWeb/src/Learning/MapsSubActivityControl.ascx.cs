@@ -65,9 +65,9 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitializeControlProperties()
         {
             base.InitializeControlProperties();
-            switch (ActivityControl.StartActivityParameter.Mode)
+            switch (ActivityControl.ActivityType)
             {
-                case NavigationMode.FreeAccess:
+                case ActivityType.Maps:
                     {
                         // The cast and the MapTitles list are only valid when the parent is a
                         // MapsActivityControl with loaded data.
@@ -90,10 +90,9 @@ namespace Selvivik.TellMeMore.Web.Learning
                         break;
                     }
 
-                case NavigationMode.AppliPath:
-                case NavigationMode.PackagePath:
+                case ActivityType.Map:
                     {
-                        // In path modes no map is chosen by id and the switch button is hidden;
+                        // In the single map activity no map is chosen by id and the switch button is hidden;
                         // the map comes from stored state instead.
                         CurrentMapId = "";
                         btnMaps.Style.Add("visibility", "hidden");

@@ -45,10 +45,10 @@ namespace Selvivik.TellMeMore.Web.Learning
         private void LoadMap(SubActivityEnvironmentArgument environment, string[] eventArguments)
         {
             SubActivityMaps subActivityMaps = null;
-            switch (PublicPageData.NavigationContext.Mode)
+            switch (PublicPageData.NavigationContext.ActivityType)
             {
-                // In FreeAccess the first event argument carries the map id chosen from the menu.
-                case NavigationMode.FreeAccess:
+                // In the maps activity the first event argument carries the map id chosen from the menu.
+                case ActivityType.Maps:
                 {
                     var mapId = new SelvivikId(eventArguments[0]);
                     subActivityMaps = BpMaps.Instance.GetSubActivityDataById(TrackingId, mapId,
@@ -56,9 +56,8 @@ namespace Selvivik.TellMeMore.Web.Learning
                     break;
                 }
 
-                case NavigationMode.AppliPath:
-                case NavigationMode.PackagePath:
-                    // In path modes the map is the one stored by the activity control under
+                case ActivityType.Map:
+                    // In the single map activity the map is the one stored by the activity control under
                     // MAP_STATE_NAME; a new empty SubActivityMaps is the fallback.
                     subActivityMaps = GetStateData(MAP_STATE_NAME, new SubActivityMaps());
                     break;

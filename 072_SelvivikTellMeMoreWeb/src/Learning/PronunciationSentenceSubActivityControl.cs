@@ -254,7 +254,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // Link mode shows plain text; other modes get HTML with glossary links, so the text
             // passed to the box differs between them.
-            if (ActivityControl.StartActivityParameter.Mode == NavigationMode.LinkMode)
+            if (ActivityControl.StartActivityParameter.Mode == NavigationMode.Link)
             {
                 item.Text = sentence.Transcriptions[TranscriptionType.Text];
             }

@@ -303,7 +303,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                     // The only case that depends on the parameter. Free mode gets its own
                     // explanation control, and every other mode gets the standard one.
                     // Dereferences parameter here, so a null parameter with this type throws.
-                    return parameter.Mode == NavigationMode.FreeMode ? FreeModeGrammarExplanation : GrammarExplanation;
+                    return parameter.Mode == NavigationMode.Free ? FreeModeGrammarExplanation : GrammarExplanation;
                 case ActivityType.GrammarLink:
                     return GrammarLinks;
                 case ActivityType.KeyVocabulary:

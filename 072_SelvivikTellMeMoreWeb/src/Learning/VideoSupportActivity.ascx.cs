@@ -193,7 +193,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 System.Collections.ObjectModel.Collection<SubActivityVideoSupport> subActivityDataCollection = e.SubActivityDataCollection;
                 
                 // add the specific behavior when the linked data exist.
-                if (this.StartActivityParameter.Mode == Selvivik.TellMeMore.Types.NavigationMode.LinkedData)
+                if (this.StartActivityParameter.Mode == Selvivik.TellMeMore.Types.NavigationMode.Link)
                 {
                     // In linked mode the start parameter must be a StartLinkActivityParameter with
                     // at least one sub-activity index; otherwise the next line throws.

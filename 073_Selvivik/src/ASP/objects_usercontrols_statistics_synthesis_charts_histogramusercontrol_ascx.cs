@@ -13,7 +13,6 @@ namespace ASP {
     using System.Resources;
     using System.Drawing;
     using Infragistics.UltraChart.Shared.Styles;
-    using Selvivik.TellMeMore.Caching;
     
     
     /// <summary>

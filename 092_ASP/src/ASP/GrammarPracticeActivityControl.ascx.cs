@@ -39,7 +39,7 @@ namespace ASP
         /// outer grammarPractice div and before the top area.
         /// </summary>
         private global::Selvivik.TellMeMore.WebControls.TooltipControl __BuildControltooltipOnButton() {
-            @global::Selvivik.TellMeMore.WebControls.TooltipControl @__ctrl;
+            global::Selvivik.TellMeMore.WebControls.TooltipControl @__ctrl;
             @__ctrl = new global::Selvivik.TellMeMore.WebControls.TooltipControl();
             this.tooltipOnButton = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -52,7 +52,7 @@ namespace ASP
         /// activity h2.
         /// </summary>
         private global::System.Web.UI.WebControls.Label __BuildControllblTitle() {
-            @global::System.Web.UI.WebControls.Label @__ctrl;
+            global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             this.lblTitle = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -87,7 +87,7 @@ namespace ASP
         /// h2 of the instructionArea div.
         /// </summary>
         private global::System.Web.UI.WebControls.Label __BuildControllblInstructions() {
-            @global::System.Web.UI.WebControls.Label @__ctrl;
+            global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             this.lblInstructions = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -100,7 +100,7 @@ namespace ASP
         /// instruction heading and inside the same div.
         /// </summary>
         private global::Selvivik.TellMeMore.WebControls.ScreenHelperControl __BuildControlscreenHelper() {
-            @global::Selvivik.TellMeMore.WebControls.ScreenHelperControl @__ctrl;
+            global::Selvivik.TellMeMore.WebControls.ScreenHelperControl @__ctrl;
             @__ctrl = new global::Selvivik.TellMeMore.WebControls.ScreenHelperControl();
             this.screenHelper = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -113,7 +113,7 @@ namespace ASP
         /// last item in the top area.
         /// </summary>
         private global::Selvivik.TellMeMore.WebControls.Learning.ActivityInformation __BuildControlactivityInformation() {
-            @global::Selvivik.TellMeMore.WebControls.Learning.ActivityInformation @__ctrl;
+            global::Selvivik.TellMeMore.WebControls.Learning.ActivityInformation @__ctrl;
             @__ctrl = new global::Selvivik.TellMeMore.WebControls.Learning.ActivityInformation();
             this.activityInformation = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -126,7 +126,7 @@ namespace ASP
         /// it does not count toward this control's render indices.
         /// </summary>
         private global::System.Web.UI.WebControls.Label __BuildControllblSampleQuestion() {
-            @global::System.Web.UI.WebControls.Label @__ctrl;
+            global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             this.lblSampleQuestion = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -139,7 +139,7 @@ namespace ASP
         /// of pnlContent.
         /// </summary>
         private global::System.Web.UI.WebControls.Label __BuildControllblSampleSolution() {
-            @global::System.Web.UI.WebControls.Label @__ctrl;
+            global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             this.lblSampleSolution = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -151,7 +151,7 @@ namespace ASP
         /// Builds the primary grammar links, shown inside the primarygrammar div of pnlContent.
         /// </summary>
         private global::Selvivik.TellMeMore.WebControls.Learning.PrimaryGrammarLinks __BuildControlprimaryGrammarLinks() {
-            @global::Selvivik.TellMeMore.WebControls.Learning.PrimaryGrammarLinks @__ctrl;
+            global::Selvivik.TellMeMore.WebControls.Learning.PrimaryGrammarLinks @__ctrl;
             @__ctrl = new global::Selvivik.TellMeMore.WebControls.Learning.PrimaryGrammarLinks();
             this.primaryGrammarLinks = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -165,7 +165,7 @@ namespace ASP
         /// after the grammar links.
         /// </summary>
         private global::System.Web.UI.WebControls.Panel __BuildControlpnlSubActivity() {
-            @global::System.Web.UI.WebControls.Panel @__ctrl;
+            global::System.Web.UI.WebControls.Panel @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Panel();
             this.pnlSubActivity = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -180,7 +180,7 @@ namespace ASP
         /// balanced with one another.
         /// </summary>
         private global::System.Web.UI.WebControls.Panel __BuildControlpnlContent() {
-            @global::System.Web.UI.WebControls.Panel @__ctrl;
+            global::System.Web.UI.WebControls.Panel @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Panel();
             this.pnlContent = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -211,7 +211,7 @@ namespace ASP
         /// SoundContainer div.
         /// </summary>
         private global::Selvivik.TellMeMore.Controls.WebComponents.SoundPlayerCtrl __BuildControlSoundPlayerCtrl1() {
-            @global::Selvivik.TellMeMore.Controls.WebComponents.SoundPlayerCtrl @__ctrl;
+            global::Selvivik.TellMeMore.Controls.WebComponents.SoundPlayerCtrl @__ctrl;
             @__ctrl = new global::Selvivik.TellMeMore.Controls.WebComponents.SoundPlayerCtrl();
             this.SoundPlayerCtrl1 = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -224,7 +224,7 @@ namespace ASP
         /// Controls[8].
         /// </summary>
         private global::Selvivik.Web.WebControls.PopupMenu __BuildControlsecondaryGrammarLink() {
-            @global::Selvivik.Web.WebControls.PopupMenu @__ctrl;
+            global::Selvivik.Web.WebControls.PopupMenu @__ctrl;
             @__ctrl = new global::Selvivik.Web.WebControls.PopupMenu();
             this.secondaryGrammarLink = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);

@@ -31,7 +31,7 @@ namespace ASP
         /// reaches it as Controls[0], inside the questionInner paragraph.
         /// </summary>
         private global::System.Web.UI.WebControls.Label __BuildControllblQuestion() {
-            @global::System.Web.UI.WebControls.Label @__ctrl;
+            global::System.Web.UI.WebControls.Label @__ctrl;
             @__ctrl = new global::System.Web.UI.WebControls.Label();
             this.lblQuestion = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -44,7 +44,7 @@ namespace ASP
         /// the answer area after the hidden input, analysis paragraph and solution span.
         /// </summary>
         private global::Selvivik.Web.WebControls.SoftKeyboard __BuildControltmmSoftKeyboard() {
-            @global::Selvivik.Web.WebControls.SoftKeyboard @__ctrl;
+            global::Selvivik.Web.WebControls.SoftKeyboard @__ctrl;
             @__ctrl = new global::Selvivik.Web.WebControls.SoftKeyboard();
             this.tmmSoftKeyboard = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -60,7 +60,7 @@ namespace ASP
         /// entry in the button list.
         /// </summary>
         private global::Selvivik.Web.WebControls.SelvivikButton __BuildControlbtnSolution() {
-            @global::Selvivik.Web.WebControls.SelvivikButton @__ctrl;
+            global::Selvivik.Web.WebControls.SelvivikButton @__ctrl;
             @__ctrl = new global::Selvivik.Web.WebControls.SelvivikButton();
             this.btnSolution = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
@@ -74,7 +74,7 @@ namespace ASP
         /// solution button.
         /// </summary>
         private global::Selvivik.Web.WebControls.SelvivikButton __BuildControlbtnCorrection() {
-            @global::Selvivik.Web.WebControls.SelvivikButton @__ctrl;
+            global::Selvivik.Web.WebControls.SelvivikButton @__ctrl;
             @__ctrl = new global::Selvivik.Web.WebControls.SelvivikButton();
             this.btnCorrection = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);

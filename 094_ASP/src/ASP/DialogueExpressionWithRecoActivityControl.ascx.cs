@@ -3,9 +3,6 @@ using System.Web.UI.WebControls;
 
 using Selvivik.TellMeMore.Controls.WebComponents;
 using Selvivik.TellMeMore.Web;
-using Selvivik.TellMeMore.SystemData;
-using Selvivik.TellMeMore.Lib;
-using Selvivik.TellMeMore.Lib.RemoteDownloader;
 
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.TellMeMore.WebControls;

@@ -1,6 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" CodeBehind="WordAndFunctionsSubActivityControl.ascx.cs" Inherits="Selvivik.TellMeMore.Web.Learning.WordAndFunctionsSubActivityControl" %>
 <%@ Register Assembly="Selvivik.Web.WebControls" Namespace="Selvivik.Web.WebControls" TagPrefix="selvivik" %>
-<%@ Register Assembly="Selvivik.TellMeMore.Controls" Namespace="Selvivik.TellMeMore.Controls.WebComponents" TagPrefix="tmm" %>
+<%@ Register Assembly="Selvivik.TellMeMore.Controls.WebComponents" Namespace="Selvivik.TellMeMore.Controls.WebComponents" TagPrefix="tmm" %>
 <div id="<%= ClientID %>" class="learning" onselectstart="return false" onselect="document.selection.empty()">
     <div class="wordsAndFunction" id="wordsAndFunction">
         <div class="contentArea">

@@ -1,0 +1,6 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.FillInTheBlanksSubActivityControl" %>
+<asp:PlaceHolder ID="phTextWithBlanks" runat="server" />
+<asp:PlaceHolder ID="phFillInTheBlanksItems" runat="server" />
+<sw:SelvivikButton ID="btnSolution" runat="server" />
+<sw:SelvivikButton ID="btnCorrection" runat="server" />
+<sw:DragAndDropExtender ID="tmmDragAndDropExtender" runat="server" />

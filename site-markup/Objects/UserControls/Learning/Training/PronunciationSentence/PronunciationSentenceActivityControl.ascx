@@ -1,0 +1,10 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.PronunciationSentenceActivityControl" %>
+<%@ Register Src="~/Objects/UserControls/Learning/Training/Common/Toolbar/Toolbar.ascx" TagName="Toolbar" TagPrefix="uc" %>
+<tmmwc:TooltipControl ID="tootipOnButton" runat="server" />
+<asp:Label ID="lblTitle" runat="server" />
+<uc:Toolbar ID="tmmToolbar" runat="server" />
+<sw:SelvivikLabel ID="tmmMessage" runat="server" />
+<asp:Label ID="lblInstruction" runat="server" />
+<tmmwc:ScreenHelperControl ID="screenHelper" runat="server" />
+<tmml:ActivityInformation ID="activityInformation" runat="server" />
+<asp:Panel ID="pnlSubActivity" runat="server" />

@@ -1,0 +1,4 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.VideoSupportSubActivity" %>
+<asp:Label ID="lbTitle" runat="server" />
+<tmmc:VideoPlayerCtrl ID="VideoPlayerCtrl1" runat="server" />
+<tmmc:SoundPlayerCtrl ID="tmmSoundPlayer" runat="server" />

@@ -1,0 +1,11 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.WordPronunciationActivityControl" %>
+<%@ Register Src="~/Objects/UserControls/Learning/Training/Common/Toolbar/Toolbar.ascx" TagName="Toolbar" TagPrefix="uc" %>
+<tmmwc:TooltipControl ID="tooltipOnButton" runat="server" />
+<asp:Label ID="titleLabel" runat="server" />
+<uc:Toolbar ID="tmmHeaderToolBar" runat="server" />
+<sw:SelvivikLabel ID="messageLabel" runat="server" />
+<div id="instructionArea" runat="server"></div>
+<asp:Label ID="instructionLabel" runat="server" />
+<tmmwc:ScreenHelperControl ID="screenHelper" runat="server" />
+<tmml:ActivityInformation ID="activityInformation" runat="server" />
+<asp:Panel ID="subActivityPanel" runat="server" />
