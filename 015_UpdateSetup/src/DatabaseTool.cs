@@ -74,13 +74,13 @@ namespace UpdateSetup
             this._currentUser = DatabaseTool.CleanUser(WindowsIdentity.GetCurrent().Name);
 
             DirectoryInfo inf = new DirectoryInfo(tempLocalAppdata);
-            string[] name = inf.FullName.Split(new char[] { '\\' });
+            string[] name = inf.FullName.Split(new char[] { Path.DirectorySeparatorChar });
             // Turns the local data path into a template by replacing the current user segment with
             // {USR}, for example C:\Users\bob\AppData\Local becomes C:\Users\{USR}\AppData\Local.
             this._finalBaseDirectory = localAppdata.Replace(@"\" + this._currentUser + @"\", @"\{USR}\");
 
 
-            inf = new DirectoryInfo(name[0] + "\\" + name[1]);
+            inf = new DirectoryInfo(name[0] + Path.DirectorySeparatorChar + name[1]);
 
             this._searchDirectory = inf.FullName;
             // The installation copy is added first, so it is never deployed as a source, because

@@ -70,15 +70,22 @@ namespace UpdateSetup
 
         private void _worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            BackgroundWorker worker = (BackgroundWorker)sender;
+            Form2.UpdateInstallation((BackgroundWorker)sender, Application.StartupPath + "\\TmmBin.afi", this._strUserType, this._installPath,
+                this._subKey, this._initialVersion, this._targetVersion, this._cppRights);
+        }
 
+        /// <summary>
+        /// The update itself, run by the worker: infoFile is the TmmBin.afi index, with TmmBin.cab beside it.
+        /// </summary>
+        public static void UpdateInstallation(BackgroundWorker worker, string infoFile, string userType, string installPath,
+            string subKey, Version initialVersion, Version targetVersion, string cppRights)
+        {
             // Files of the new version
-            string infoFile = Application.StartupPath + "\\TmmBin.afi";
             CabFiles cf = FilesInfo.LoadFilesContent(infoFile);
-            Collection<string> files = Form2.ExtractFiles(worker, cf, Path.ChangeExtension(infoFile, ".cab"), this._installPath + "TmmBin\\");
+            Collection<string> files = Form2.ExtractFiles(worker, cf, Path.ChangeExtension(infoFile, ".cab"), installPath + "TmmBin\\");
 
             // Uninstall log
-            string uninstallFile = this._installPath + "Uninstall.log";
+            string uninstallFile = installPath + "Uninstall.log";
             AppendFileUninstall uninstall = new AppendFileUninstall();
             if (uninstall.LoadUninstallFile(uninstallFile))
             {
@@ -91,32 +98,32 @@ namespace UpdateSetup
 
             // Version of the installation
             RegistryKey key = null;
-            if (this._strUserType == "Admin")
+            if (userType == "Admin")
             {
-                key = Registry.LocalMachine.OpenSubKey(this._subKey, true);
+                key = Registry.LocalMachine.OpenSubKey(subKey, true);
             }
             else
             {
-                key = Registry.CurrentUser.OpenSubKey(this._subKey, true);
+                key = Registry.CurrentUser.OpenSubKey(subKey, true);
             }
             if (key != null)
             {
-                key.SetValue("MajorVersion", this._targetVersion.Major.ToString());
-                key.SetValue("MinorVersion", this._targetVersion.Minor.ToString());
+                key.SetValue("MajorVersion", targetVersion.Major.ToString());
+                key.SetValue("MinorVersion", targetVersion.Minor.ToString());
                 key.Close();
             }
 
             // Learner databases
-            DatabaseTool db = new DatabaseTool(this._installPath, Form2.GetProductId(this._installPath), this._initialVersion, this._targetVersion);
+            DatabaseTool db = new DatabaseTool(installPath, Form2.GetProductId(installPath), initialVersion, targetVersion);
             db.DeployFiles();
 
             // User rights
-            if (!string.IsNullOrEmpty(this._cppRights))
+            if (!string.IsNullOrEmpty(cppRights))
             {
                 try
                 {
-                    Autorun autorun = new Autorun(this._installPath);
-                    autorun.Update(this._cppRights);
+                    Autorun autorun = new Autorun(installPath);
+                    autorun.Update(cppRights);
                 }
                 catch (ArgumentException)
                 {

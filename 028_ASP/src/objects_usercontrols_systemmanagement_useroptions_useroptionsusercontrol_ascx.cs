@@ -25,16 +25,11 @@ namespace ASP {
         
         private static bool @__initialized;
         
-        private static System.Object @__stringResource;
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_systemmanagement_useroptions_useroptionsusercontrol_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/SystemManagement/UserOptions/UserOptionsUserControl.ascx";
-            // The string resource is read once per AppDomain and shared by all instances through a
-            // static field. Later instances reuse it, which is why FrameworkInitialize can hand
-            // the same object to every instance.
             if ((global::ASP.objects_usercontrols_systemmanagement_useroptions_useroptionsusercontrol_ascx.@__initialized == false)) {
-                global::ASP.objects_usercontrols_systemmanagement_useroptions_useroptionsusercontrol_ascx.@__stringResource = this.ReadStringResource();
                 global::ASP.objects_usercontrols_systemmanagement_useroptions_useroptionsusercontrol_ascx.@__initialized = true;
             }
         }
@@ -901,11 +896,9 @@ namespace ASP {
             // This control's ClientID is passed to $find, so the client-side component is looked
             // up under the id this control renders with.
             @__w.Write(this.ClientID);
-            // Writes 808 bytes from offset 0 of the string resource set in FrameworkInitialize.
-            // The script text written above stops in the middle of the $find call, so this chunk
-            // must continue it. Changing the offset or length without changing the resource would
-            // cut the script or the markup around it.
-            this.WriteUTF8ResourceString(@__w, 0, 808, true);
+            @__w.Write("\");\r\n        if (okButton == null || userOptions == null)\r\n            return;\r\n" +
+                    "        okButton.disabled = (userName.length == 0);\r\n    }\r\n</script>\r\n<div class=\"learning\">\r\n" +
+                    "    <div class=\"userOptions\">\r\n        <div class=\"title\">\r\n            <h2>\r\n                ");
             parameterContainer.Controls[1].RenderControl(@__w);
             @__w.Write("\r\n            </h2>\r\n        </div>\r\n        <div class=\"contentArea\">\r\n " +
                     "           <div class=\"vosInformation\">\r\n                <h1>\r\n           " +
@@ -1010,9 +1003,6 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // The resource pointer must be set before the control tree is built and rendered,
-            // because __Render__control1 reads from it by offset.
-            this.SetStringResourcePointer(@__stringResource, 0);
             // Builds the child tree on this instance. The order of the children here fixes the
             // Controls indexes that the render method relies on.
             this.@__BuildControlTree(this);

@@ -21,7 +21,6 @@ namespace ASP {
 
         private static bool @__initialized;
 
-        private static object @__stringResource;
 
         private static object @__fileDependencies;
 
@@ -29,12 +28,10 @@ namespace ASP {
         public exceptioninformation_aspx() {
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/ExceptionInformation.aspx";
-            // The string resource and the dependency list are loaded only on the first
-            // construction and are then shared through static fields by every later instance of
-            // this page type. The check is not locked, so two first requests can both run the
-            // block; each stores equivalent values.
+            // The dependency list is loaded only on the first construction and is then shared
+            // through a static field by every later instance of this page type. The check is not
+            // locked, so two first requests can both run the block; each stores equivalent values.
             if ((global::ASP.exceptioninformation_aspx.@__initialized == false)) {
-                global::ASP.exceptioninformation_aspx.@__stringResource = this.ReadStringResource();
                 dependencies = new string[1];
                 dependencies[0] = "~/ExceptionInformation.aspx";
                 // The wrapped dependencies make a change to the listed .aspx file invalidate this
@@ -220,17 +217,14 @@ namespace ASP {
             System.Web.UI.HtmlControls.HtmlForm @__ctrl2;
             @__ctrl2 = this.@__BuildControlform1();
             @__parser.AddParsedSubObject(@__ctrl2);
-            // The closing markup is not inlined here. It is a slice of the page's string resource,
-            // read at offset 4549 with length 472, so that resource must stay in step with these
-            // numbers.
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(4549, 472, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n    <script type=\"text/javascript\">\r\n        function showErrorDetail(sender)\r\n        {\r\n" +
+                    "            var popUp = document.getElementById(\"errorPopUp\");\r\n" +
+                    "            popUp.style.display = (popUp.style.display == \"none\") ? \"block\" : \"none\";\r\n        }\r\n" +
+                    "    </script>\r\n</body>\r\n</html>\r\n"));
         }
         
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // This must run before the control tree is built, because the resource-based literal
-            // added at the end of __BuildControlTree reads from the pointer set here.
-            this.SetStringResourcePointer(global::ASP.exceptioninformation_aspx.@__stringResource, 0);
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(global::ASP.exceptioninformation_aspx.@__fileDependencies);
             // Request validation is forced once the tree exists, so form, query string and cookie
@@ -436,7 +430,6 @@ namespace ASP {
 
         private static bool @__initialized;
 
-        private static object @__stringResource;
 
         private static object @__fileDependencies;
 
@@ -445,7 +438,6 @@ namespace ASP {
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/InputOfTheActivationKey.aspx";
             if ((global::ASP.inputoftheactivationkey_aspx.@__initialized == false)) {
-                global::ASP.inputoftheactivationkey_aspx.@__stringResource = this.ReadStringResource();
                 // The seven dependencies cover the page, its master and every user control it and
                 // the master use. Editing any of them recompiles this page.
                 dependencies = new string[7];
@@ -541,7 +533,6 @@ namespace ASP {
         
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            this.SetStringResourcePointer(global::ASP.inputoftheactivationkey_aspx.@__stringResource, 0);
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(global::ASP.inputoftheactivationkey_aspx.@__fileDependencies);
             this.Request.ValidateInput();
@@ -581,7 +572,6 @@ namespace ASP {
 
         private static bool @__initialized;
 
-        private static object @__stringResource;
 
         private static object @__fileDependencies;
 
@@ -590,7 +580,6 @@ namespace ASP {
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/ProductAndServiceSitePage.aspx";
             if ((global::ASP.productandservicesitepage_aspx.@__initialized == false)) {
-                global::ASP.productandservicesitepage_aspx.@__stringResource = this.ReadStringResource();
                 // This page lists six dependencies, the same set as the activation-key pages minus
                 // their entry user control.
                 dependencies = new string[6];
@@ -647,10 +636,9 @@ namespace ASP {
             @__w.Write("\');\r\n        if (frame != null) $addHandler(frame, \"load\", function(){\r\n   " +
                     "      try {  var iframe = $get(\'");
             @__w.Write(this.ContentPageId);
-            // The rest of the script and the closing markup come from the string resource at
-            // offset 4089 with length 460, and continue the quoted id opened just above. Changing
-            // that resource or its offsets breaks the script.
-            this.WriteUTF8ResourceString(@__w, 4089, 460, true);
+            @__w.Write("');\r\n" +
+                    "                iframe.style.height = iframe.contentWindow.document.body.scrollHeight + \"px\"; } catch (ex) { }\r\n" +
+                    "        });\r\n    });\r\n</script>\r\n");
         }
         
         [System.Diagnostics.DebuggerNonUserCode()]
@@ -669,7 +657,6 @@ namespace ASP {
         
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            this.SetStringResourcePointer(global::ASP.productandservicesitepage_aspx.@__stringResource, 0);
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(global::ASP.productandservicesitepage_aspx.@__fileDependencies);
             this.Request.ValidateInput();
@@ -709,7 +696,6 @@ namespace ASP {
 
         private static bool @__initialized;
 
-        private static object @__stringResource;
 
         private static object @__fileDependencies;
 
@@ -718,7 +704,6 @@ namespace ASP {
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/RetrievalOfActivationKey.aspx";
             if ((global::ASP.retrievalofactivationkey_aspx.@__initialized == false)) {
-                global::ASP.retrievalofactivationkey_aspx.@__stringResource = this.ReadStringResource();
                 // The same seven-part dependency pattern as the input page, with the retrieval
                 // user control in the last slot.
                 dependencies = new string[7];
@@ -805,7 +790,6 @@ namespace ASP {
         
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            this.SetStringResourcePointer(global::ASP.retrievalofactivationkey_aspx.@__stringResource, 0);
             this.@__BuildControlTree(this);
             this.AddWrappedFileDependencies(global::ASP.retrievalofactivationkey_aspx.@__fileDependencies);
             this.Request.ValidateInput();

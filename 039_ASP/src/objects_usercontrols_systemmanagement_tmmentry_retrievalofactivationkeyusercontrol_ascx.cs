@@ -51,7 +51,14 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void @__BuildControlTree(global::ASP.objects_usercontrols_systemmanagement_tmmentry_retrievalofactivationkeyusercontrol_ascx @__ctrl) {
             System.Web.UI.IParserAccessor @__parser = ((System.Web.UI.IParserAccessor)(@__ctrl));
-            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n<h1>"));
+            // gotoNext is the handler that the code-behind puts on the licence boxes' onkeyup.
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n<script type=\"text/javascript\">\r\n    // Moves the focus to the next licence box once this one is full.\r\n" +
+                    "    function gotoNext(e, nextId)\r\n    {\r\n        var source = e.target || e.srcElement;\r\n" +
+                    "        var key = e.keyCode || e.which;\r\n        if (key == 9 || key == 16)\r\n            return;\r\n" +
+                    "        if (source.maxLength > 0 && source.value.length >= source.maxLength)\r\n        {\r\n" +
+                    "            var next = document.getElementById(nextId);\r\n            if (next && next != source)\r\n" +
+                    "            {\r\n                next.focus();\r\n                next.select();\r\n            }\r\n" +
+                    "        }\r\n    }\r\n</script>\r\n<h1>"));
             @__parser.AddParsedSubObject(this.lblPageTitle = this.@__BuildControl<global::System.Web.UI.WebControls.Label>("lblPageTitle"));
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</h1>\r\n<p>"));
             @__parser.AddParsedSubObject(this.lblIntroduction = this.@__BuildControl<global::System.Web.UI.WebControls.Label>("lblIntroduction"));

@@ -744,5 +744,13 @@ namespace Selvivik.TellMeMore.Types
 		GrammarPoint = 369,
 		[EnumMember]
 		SpotTheDifferencesExerciseWithImages = 370,
+		[EnumMember]
+		Notes = 371,
+		[EnumMember]
+		Media = 372,
+		[EnumMember]
+		Transcription = 373,
+		[EnumMember]
+		Pronunciation = 374,
 	}
 }

@@ -14,17 +14,11 @@ namespace ASP
 /// </summary>
 public class objects_usercontrols_learning_training_pronunciationphoneme_pronunciationphonemesubactivitycontrol_ascx : Selvivik.TellMeMore.Web.Learning.PronunciationPhonemeSubActivityControl
 {
-    /// <summary>
-    /// The string resource is read only once per type, on first construction, and shared by every
-    /// instance after that.
-    /// </summary>
     private static bool initialized;
-    private static object stringResource;
 
     public objects_usercontrols_learning_training_pronunciationphoneme_pronunciationphonemesubactivitycontrol_ascx() {
         AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/PronunciationPhoneme/PronunciationPhonemeSubActivityControl.ascx";
         if (!initialized) {
-            stringResource = ReadStringResource();
             initialized = true;
         }
     }
@@ -43,9 +37,6 @@ public class objects_usercontrols_learning_training_pronunciationphoneme_pronunc
 
     protected override void FrameworkInitialize() {
         base.FrameworkInitialize();
-        // The resource pointer must be set before BuildControlTree, because
-        // CreateResourceBasedLiteralControl reads from it.
-        SetStringResourcePointer(stringResource, 0);
         BuildControlTree();
     }
 
@@ -182,9 +173,13 @@ public class objects_usercontrols_learning_training_pronunciationphoneme_pronunc
         IParserAccessor parser = placeHolder;
         parser.AddParsedSubObject(new LiteralControl("\r\n                <div class=\"videoContainerArea\">\r\n                    "));
         parser.AddParsedSubObject(BuildVideoPlayerControlBar());
-        // Markup taken from the string resource, starting at offset 0 with length 371, placed
-        // between the video bar and the explanation label.
-        parser.AddParsedSubObject(CreateResourceBasedLiteralControl(0, 371, true));
+        parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                </div>\r\n                <div>\r\n" +
+                "                    <div class=\"ipaCharOneArea\" id=\"lbStepOnePhoneme\"></div>\r\n" +
+                "                    <script type=\"text/javascript\">\r\n" +
+                "                        function ipa_setIpa(ipaChar, color) { var e = $get(\"lbStepOnePhoneme\"); if (e) { e.innerHTML = ipaChar; e.style.color = \"#\" + color; } }\r\n" +
+                "                        function ipa_setIpa2(ipaChar, color) { var e = $get(\"lbStepTwoPhoneme\"); if (e) { e.innerHTML = ipaChar; e.style.color = \"#\" + color; } }\r\n" +
+                "                    </script>\r\n                    <div>\r\n" +
+                "                        <div class=\"phoneticExplanation\">\r\n                            "));
         parser.AddParsedSubObject(BuildPhoneticExplanationLabel());
         parser.AddParsedSubObject(new LiteralControl("\r\n                        </div>\r\n                        <div class=\"phoneticWordListArea\">\r\n                            <div class=\"phoneticWordListOneItem\">\r\n                                "));
         parser.AddParsedSubObject(BuildPhoneticWordListGroupOne());

@@ -7,26 +7,14 @@ namespace ASP {
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     public class objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx : global::Selvivik.TellMeMore.Web.SystemManagement.WorkshopListeningUserControl {
         
-        /// <summary>
-        /// Shared by all instances in the application domain. The resource below is read once per
-        /// domain.
-        /// </summary>
         private static bool @__initialized;
 
-        /// <summary>
-        /// Resource backing the literal markup. It is read on first construction and used by
-        /// FrameworkInitialize.
-        /// </summary>
-        private static object @__stringResource;
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/SystemManagement/FreeMode/WorkshopListeningUserControl.a" +
                 "scx";
-            // The check and the write are not synchronized. Concurrent first constructions may
-            // each read the resource before the flag is set.
             if ((global::ASP.objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx.@__initialized == false)) {
-                global::ASP.objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx.@__stringResource = this.ReadStringResource();
                 global::ASP.objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx.@__initialized = true;
             }
         }
@@ -139,9 +127,6 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // Set before the tree build so the literal markup can be read from the resource at
-            // offset 0.
-            base.SetStringResourcePointer(global::ASP.objects_usercontrols_systemmanagement_freemode_workshoplisteningusercontrol_ascx.@__stringResource, 0);
             this.@__BuildControlTree(this);
         }
     }

@@ -11,26 +11,14 @@ namespace ASP {
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     public class objects_usercontrols_systemmanagement_freemode_workshopvocabularyusercontrol_ascx : global::Selvivik.TellMeMore.Web.SystemManagement.WorkshopVocabularyUserControl {
         
-        /// <summary>
-        /// Static, so it is shared by every instance of this control in the application domain. The
-        /// string resource is read only by the first instance built.
-        /// </summary>
         private static bool @__initialized;
 
-        /// <summary>
-        /// Holds the resource that the literal markup is served from. FrameworkInitialize passes it
-        /// on, so it must be filled before the first tree build.
-        /// </summary>
-        private static object @__stringResource;
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_systemmanagement_freemode_workshopvocabularyusercontrol_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/SystemManagement/FreeMode/WorkshopVocabularyUserControl.a" +
                 "scx";
-            // The flag has no lock. Two first requests at once may both read the resource, and
-            // each stores the same kind of value.
             if ((global::ASP.objects_usercontrols_systemmanagement_freemode_workshopvocabularyusercontrol_ascx.@__initialized == false)) {
-                global::ASP.objects_usercontrols_systemmanagement_freemode_workshopvocabularyusercontrol_ascx.@__stringResource = this.ReadStringResource();
                 global::ASP.objects_usercontrols_systemmanagement_freemode_workshopvocabularyusercontrol_ascx.@__initialized = true;
             }
         }
@@ -159,10 +147,6 @@ namespace ASP {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // The resource pointer has to be set before the tree is built. The literals can be
-            // served from it at offset 0, so swapping these two steps would build before the
-            // pointer exists.
-            base.SetStringResourcePointer(global::ASP.objects_usercontrols_systemmanagement_freemode_workshopvocabularyusercontrol_ascx.@__stringResource, 0);
             this.@__BuildControlTree(this);
         }
     }

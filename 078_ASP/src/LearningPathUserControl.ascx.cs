@@ -115,26 +115,19 @@ namespace ASP
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();
-            // The string resource pointer is set here in the same way, though this render method
-            // writes only literals.
-            this.SetStringResourcePointer(@__stringResource, 0);
             this.@__BuildControlTree(this);
         }
         
         private static bool @__initialized = false;
         
-        private static object @__stringResource;
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_learning_training_mytraining_learningpathusercontrol_ascx()
         {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/MyTraining/LearningPathUserControl.ascx" +
                 "";
-            // The resource is read on the first construction and kept in a static field for all
-            // later instances of this type.
             if ((objects_usercontrols_learning_training_mytraining_learningpathusercontrol_ascx.@__initialized == false))
             {
-                objects_usercontrols_learning_training_mytraining_learningpathusercontrol_ascx.@__stringResource = this.ReadStringResource();
                 objects_usercontrols_learning_training_mytraining_learningpathusercontrol_ascx.@__initialized = true;
             }
         }

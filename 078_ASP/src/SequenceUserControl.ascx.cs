@@ -118,36 +118,27 @@ namespace ASP
             // container the overview ends up in; ExportButton must already exist when rendering
             // starts.
             @__w.Write(this.lessonOverview.ExportButton.ClientID);
-            // The rest of the script is written from the shared string resource, starting at
-            // offset 0 for 2549 bytes; changing the markup around it means the resource must
-            // change with it.
-            this.WriteUTF8ResourceString(@__w, 0, 2549, true);
+            @__w.Write("\";\r\n        var exportButton = $get(exportButtonId);\r\n        if (!exportButton)\r\n" +
+                    "            return;\r\n    });\r\n</script>\r\n");
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();
-            // The resource pointer must be set before the tree is built and rendered, because the
-            // render method reads the script text from it.
-            this.SetStringResourcePointer(@__stringResource, 0);
             this.@__BuildControlTree(this);
         }
         
         private static bool @__initialized = false;
         
-        private static object @__stringResource;
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_learning_training_mytraining_sequenceusercontrol_ascx()
         {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/MyTraining/SequenceUserControl.ascx" +
                 "";
-            // The string resource is read only once for each type, on the first instance, and is
-            // then shared through the static field by all later instances.
             if ((objects_usercontrols_learning_training_mytraining_sequenceusercontrol_ascx.@__initialized == false))
             {
-                objects_usercontrols_learning_training_mytraining_sequenceusercontrol_ascx.@__stringResource = this.ReadStringResource();
                 objects_usercontrols_learning_training_mytraining_sequenceusercontrol_ascx.@__initialized = true;
             }
         }

@@ -8,16 +8,12 @@ namespace ASP
     public class objects_usercontrols_learning_training_roleplaying_roleplayingvideosupport_roleplayingvideosupportsubactivity_ascx : RolePlayingVideoSupportSubActivity
     {
         private static bool initialized;
-        private static object stringResource;
 
         public objects_usercontrols_learning_training_roleplaying_roleplayingvideosupport_roleplayingvideosupportsubactivity_ascx()
         {
             AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/RolePlaying/RolePlayingVideoSupport/RolePlayingVideoSupportSubActivity.ascx";
-            // The string resource is read once per application domain and kept in static fields.
-            // Every instance shares it, and later constructors skip the read.
             if (!initialized)
             {
-                stringResource = ReadStringResource();
                 initialized = true;
             }
         }
@@ -25,9 +21,6 @@ namespace ASP
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();
-            // The shared resource is attached at index 0, which WriteUTF8ResourceString refers to
-            // later when rendering.
-            SetStringResourcePointer(stringResource, 0);
             BuildControlTree();
         }
 
@@ -96,10 +89,8 @@ namespace ASP
             writer.Write(VideoContainerId);
             writer.Write("\">\r\n               <div id=\"supportRegionRPG\" class=\"\" style=\"visibility:visible; cursor:pointer; height:372\">\r\n     <div id=\"VideoContainer\" >\r\n            ");
             children[1].RenderControl(writer);
-            // This writes 1005 bytes from the shared resource at offset 0. That markup is closed
-            // by the "</span></a>" after the display-script label, so both writes must stay
-            // together.
-            WriteUTF8ResourceString(writer, 0, 1005, true);
+            writer.Write("\r\n     </div>\r\n               </div>\r\n            </dd>\r\n         </dl>\r\n" +
+                    "          <div class=\"button\">\r\n          <a id=\"display\" href=\"#\" class=\"normal\"><span>");
             writer.Write(lbldisplayscript);
             writer.Write("</span></a>\r\n               \r\n                </div>\r\n</div>\r\n\r\n\r\n    <div id=\"ScriptList\" style=\"display:none\" >\r\n      <div class=\"roleArea\">\r\n         ");
             children[2].RenderControl(writer);

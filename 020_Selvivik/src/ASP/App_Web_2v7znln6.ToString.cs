@@ -15,17 +15,12 @@ namespace ASP {
         
         private static bool __initialized;
         
-        private static object __stringResource;
         
         [System.Diagnostics.DebuggerNonUserCode()]
         public objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithoutlevelusercontrol_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/SystemManagement/TMMEntry/IdentifiedHomeWithoutLevelUserC" +
                 "ontrol.ascx";
-            // The string resource is read once per application domain and cached in static fields
-            // for all later instances. FrameworkInitialize hands the cached pointer to the
-            // runtime.
             if ((global::ASP.objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithoutlevelusercontrol_ascx.__initialized == false)) {
-                global::ASP.objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithoutlevelusercontrol_ascx.__stringResource = this.ReadStringResource();
                 global::ASP.objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithoutlevelusercontrol_ascx.__initialized = true;
             }
         }
@@ -356,9 +351,6 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         override protected void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // This must run before __BuildControlTree, which may render literal text taken from
-            // this resource.
-            SetStringResourcePointer(global::ASP.objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithoutlevelusercontrol_ascx.__stringResource, 0);
             // Builds the child controls in the order the render method's indexes rely on.
             this.__BuildControlTree(this);
         }

@@ -4,13 +4,11 @@ public class objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithle
     
     private static bool __initialized;
     
-    private static object __stringResource;
 
     [System.Diagnostics.DebuggerNonUserCode()]
     public objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithlevelusercontrol_ascx() {
         this.AppRelativeVirtualPath = "~/Objects/UserControls/SystemManagement/TMMEntry/IdentifiedHomeWithLevelUserControl.ascx";
         if ((objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithlevelusercontrol_ascx.__initialized == false)) {
-            objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithlevelusercontrol_ascx.__stringResource = this.ReadStringResource();
             objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithlevelusercontrol_ascx.__initialized = true;
         }
     }
@@ -562,7 +560,6 @@ public class objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithle
     [System.Diagnostics.DebuggerNonUserCode()]
     protected override void FrameworkInitialize() {
         base.FrameworkInitialize();
-        this.SetStringResourcePointer(objects_usercontrols_systemmanagement_tmmentry_identifiedhomewithlevelusercontrol_ascx.__stringResource, 0);
         this.__BuildControlTree(this);
     }
 }

@@ -19,16 +19,8 @@ namespace ASP {
     /// </summary>
     public class objects_usercontrols_systemmanagement_tmmentry_inputoftheactivationkeyusercontrol_ascx : Selvivik.TellMeMore.Web.SystemManagement.InputOfTheActivationKeyUserControl {
         
-        /// <summary>
-        /// Set after the first construction so the string resource is read only once for this type.
-        /// </summary>
         private static bool __initialized;
         
-        /// <summary>
-        /// Shared string resource that the resource-based literal at the start of the tree is
-        /// sliced from.
-        /// </summary>
-        private static object __stringResource;
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_systemmanagement_tmmentry_inputoftheactivationkeyusercontrol_ascx() {
@@ -36,10 +28,7 @@ namespace ASP {
             // match the .ascx location.
             this.AppRelativeVirtualPath = "~/Objects/UserControls/SystemManagement/TMMEntry/InputOfTheActivationKeyUserControl" +
                 ".ascx";
-            // The check and the set are not locked, so concurrent first constructions may each
-            // read the resource. The last assignment is kept.
             if ((ASP.objects_usercontrols_systemmanagement_tmmentry_inputoftheactivationkeyusercontrol_ascx.__initialized == false)) {
-                ASP.objects_usercontrols_systemmanagement_tmmentry_inputoftheactivationkeyusercontrol_ascx.__stringResource = this.ReadStringResource();
                 ASP.objects_usercontrols_systemmanagement_tmmentry_inputoftheactivationkeyusercontrol_ascx.__initialized = true;
             }
         }
@@ -203,9 +192,14 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void __BuildControlTree(objects_usercontrols_systemmanagement_tmmentry_inputoftheactivationkeyusercontrol_ascx __ctrl) {
             System.Web.UI.IParserAccessor @__parser = ((System.Web.UI.IParserAccessor)(__ctrl));
-            // Takes 1815 characters starting at offset 5765 of the shared string resource. That
-            // chunk opens the markup that the following "</h2>" closes.
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(5765, 1815, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n<script type=\"text/javascript\">\r\n    // Moves the focus to the next key box once this one is full.\r\n" +
+                    "    function gotoNext(e, nextId)\r\n    {\r\n        var source = e.target || e.srcElement;\r\n" +
+                    "        var key = e.keyCode || e.which;\r\n        if (key == 9 || key == 16)\r\n            return;\r\n" +
+                    "        if (source.maxLength > 0 && source.value.length >= source.maxLength)\r\n        {\r\n" +
+                    "            var next = document.getElementById(nextId);\r\n            if (next && next != source)\r\n" +
+                    "            {\r\n                next.focus();\r\n                next.select();\r\n            }\r\n" +
+                    "        }\r\n    }\r\n</script>\r\n<div class=\"learning\">\r\n    <div class=\"TMMentry\">\r\n" +
+                    "        <div>\r\n            <h2 class=\"pagetitle\">"));
             System.Web.UI.WebControls.Label __ctrl1 = this.__BuildControllblPageTitle();
             @__parser.AddParsedSubObject(__ctrl1);
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</h2>\r\n            <p class=\"instruction\">\r\n                "));
@@ -242,7 +236,7 @@ namespace ASP {
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                        "));
             Selvivik.Web.WebControls.SelvivikButton __ctrl11 = this.__BuildControlbtnCancel();
             @__parser.AddParsedSubObject(__ctrl11);
-            // Closes the containers opened in the resource chunk and in the literals before it.
+            // Closes the containers opened in the first literal and in the literals before it.
             // Both dialogues follow and render outside that layout.
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                    </div>\r\n                </div>\r\n                </div>\r\n\t\t\t\t<div class=\"outBoxBot\"><b>&nbsp;</b></div>\r\n\t\t\t</div>\r\n            </div>\r\n        </div>\r\n    </div>\r\n"));
             Selvivik.TellMeMore.WebControls.DialogueWindowInformationControl __ctrl12 = this.__BuildControlinfoDialogue();
@@ -250,17 +244,14 @@ namespace ASP {
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n"));
             Selvivik.TellMeMore.WebControls.DialogueWindowInformationControl __ctrl13 = this.__BuildControlerrorMessageDialogue();
             @__parser.AddParsedSubObject(__ctrl13);
-            // Closes the last remaining outer div, which was opened inside the resource chunk.
+            // Closes the last remaining outer div, which was opened in the first literal.
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n</div> "));
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize() {
-            // Base initialization runs before the resource pointer is set.
+            // Base initialization runs before the tree is built.
             base.FrameworkInitialize();
-            // Must come before the tree is built, because the first child reads its markup through
-            // this pointer.
-            this.SetStringResourcePointer(ASP.objects_usercontrols_systemmanagement_tmmentry_inputoftheactivationkeyusercontrol_ascx.__stringResource, 0);
             this.__BuildControlTree(this);
         }
     }

@@ -19,27 +19,15 @@ namespace ASP {
     /// </summary>
     public class objects_usercontrols_systemmanagement_tmmentry_leveldeclarationneedactivationbytestusercontrol_ascx : Selvivik.TellMeMore.Web.SystemManagement.LevelDeclarationNeedActivationByTestUserControl {
         
-        /// <summary>
-        /// Set after the first construction so the string resource is read only once for this type,
-        /// not once per request.
-        /// </summary>
         private static bool __initialized;
         
-        /// <summary>
-        /// Shared string resource holding the longer literal markup. The resource-based literals in
-        /// the control tree take slices of it.
-        /// </summary>
-        private static object __stringResource;
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_systemmanagement_tmmentry_leveldeclarationneedactivationbytestusercontrol_ascx() {
             // This path ties the instance to its .ascx for relative URL resolution, so it must
             // match where the file actually lives.
             this.AppRelativeVirtualPath = "~/Objects/UserControls/SystemManagement/TMMEntry/LevelDeclarationNeedActivationByTestUserControl.ascx";
-            // The check and the set are not locked, so two first constructions running at once may
-            // both read the resource. The last assignment is the one kept.
             if ((ASP.objects_usercontrols_systemmanagement_tmmentry_leveldeclarationneedactivationbytestusercontrol_ascx.__initialized == false)) {
-                ASP.objects_usercontrols_systemmanagement_tmmentry_leveldeclarationneedactivationbytestusercontrol_ascx.__stringResource = this.ReadStringResource();
                 ASP.objects_usercontrols_systemmanagement_tmmentry_leveldeclarationneedactivationbytestusercontrol_ascx.__initialized = true;
             }
         }
@@ -228,12 +216,14 @@ namespace ASP {
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</h2>\r\n        <p class=\"instruction\">\r\n            "));
             System.Web.UI.WebControls.Label __ctrl2 = this.__BuildControllblIntroduction();
             @__parser.AddParsedSubObject(__ctrl2);
-            // Takes 380 characters starting at offset 15340 of the shared string resource. This
-            // needs the resource pointer already set in FrameworkInitialize.
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(15340, 380, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</p>\r\n        <div class=\"contentArea\">\r\n            <div class=\"outBox\">\r\n" +
+                    "\t\t\t\t<div class=\"outBoxTop\"><b>&nbsp;</b></div>\r\n\t\t\t\t<div class=\"outBoxCenter\">\r\n" +
+                    "            <!-- box main -->\r\n            <div>\r\n                <div class=\"whiteBox\">\r\n" +
+                    "\t\t\t<div class=\"whiteBoxTop\"><b>&nbsp;</b></div>\r\n\t\t\t<div class=\"whiteBoxCenter\">\r\n" +
+                    "                <!-- main -->\r\n                "));
             Selvivik.TellMeMore.WebControls.LevelListControl __ctrl3 = this.__BuildControllevelList();
             @__parser.AddParsedSubObject(__ctrl3);
-            // The closing divs here match tags opened inside the resource chunk above.
+            // The closing divs here match tags opened in the literal before the level list.
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                <!-- main end -->\r\n\t\t\t</div>\r\n\t\t\t<div class=\"whiteBoxBot\"><b>&nbsp;</b></div>\r\n\t\t\t\r\n\t\t\t</div>\r\n                <div class=\"levleInstruction\">\r\n                    <dl>\r\n                        "));
             System.Web.UI.HtmlControls.HtmlGenericControl __ctrl4 = this.__BuildControlpnlLevelTitleArea();
             @__parser.AddParsedSubObject(__ctrl4);
@@ -274,12 +264,8 @@ namespace ASP {
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize() {
-            // Base initialization runs first, before the string resource pointer is set and the
-            // tree is built.
+            // Base initialization runs first, before the tree is built.
             base.FrameworkInitialize();
-            // This must come before the tree is built, because CreateResourceBasedLiteralControl
-            // reads from this pointer.
-            this.SetStringResourcePointer(ASP.objects_usercontrols_systemmanagement_tmmentry_leveldeclarationneedactivationbytestusercontrol_ascx.__stringResource, 0);
             this.__BuildControlTree(this);
         }
     }

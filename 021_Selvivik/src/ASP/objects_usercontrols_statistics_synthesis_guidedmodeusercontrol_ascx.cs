@@ -15,25 +15,13 @@ namespace ASP {
     /// </summary>
     public class objects_usercontrols_statistics_synthesis_guidedmodeusercontrol_ascx : Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis.GuidedModeUserControl {
         
-        /// <summary>
-        /// Shared by all instances, so the string resource is read once per application domain
-        /// rather than once per request.
-        /// </summary>
         private static bool @__initialized;
 
-        /// <summary>
-        /// Holds the static markup blocks that CreateResourceBasedLiteralControl slices by offset
-        /// and length. It must be set before any instance builds its tree.
-        /// </summary>
-        private static object @__stringResource;
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_statistics_synthesis_guidedmodeusercontrol_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/Statistics/Synthesis/GuidedModeUserControl.ascx";
-            // The check and the write are not locked. Two first requests may both read the
-            // resource, which only costs a duplicate read because both store the same data.
             if ((global::ASP.objects_usercontrols_statistics_synthesis_guidedmodeusercontrol_ascx.@__initialized == false)) {
-                global::ASP.objects_usercontrols_statistics_synthesis_guidedmodeusercontrol_ascx.@__stringResource = base.ReadStringResource();
                 global::ASP.objects_usercontrols_statistics_synthesis_guidedmodeusercontrol_ascx.@__initialized = true;
             }
         }
@@ -264,20 +252,20 @@ namespace ASP {
             System.Web.UI.WebControls.Label @__ctrl4;
             @__ctrl4 = this.@__BuildControl__control6();
             @__parser.AddParsedSubObject(@__ctrl4);
-            // The three resource slices are contiguous: 0+576 = 576, 576+367 = 943, 943+540 =
-            // 1483. The root tree starts at 1483. Changing one length without shifting the
-            // following offsets makes the output garble or throw.
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(0, 576, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</li>\r\n                                        </ul>\r\n                                    </dd>\r\n" +
+                    "                                    <dd class=\"chart\">\r\n                                        "));
             global::ASP.objects_usercontrols_statistics_synthesis_charts_piechartusercontrol_ascx @__ctrl5;
             // The chart IDs chartDone and chartCorrect repeat in every row. They stay unique on
             // the page because each DataList item is its own naming container.
             @__ctrl5 = this.@__BuildControl__control7();
             @__parser.AddParsedSubObject(@__ctrl5);
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(576, 367, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                                    </dd>\r\n                                    <dd class=\"chart\">\r\n" +
+                    "                                        "));
             global::ASP.objects_usercontrols_statistics_synthesis_charts_piechartusercontrol_ascx @__ctrl6;
             @__ctrl6 = this.@__BuildControl__control8();
             @__parser.AddParsedSubObject(@__ctrl6);
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(943, 540, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                                    </dd>\r\n                                </dl>\r\n" +
+                    "                            </div>\r\n                        "));
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -316,7 +304,8 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void @__BuildControlTree(global::ASP.objects_usercontrols_statistics_synthesis_guidedmodeusercontrol_ascx @__ctrl) {
             System.Web.UI.IParserAccessor @__parser = ((System.Web.UI.IParserAccessor)(@__ctrl));
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(1483, 346, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n    <div class=\"synthesis\">\r\n        <div class=\"guidedMode\">\r\n" +
+                    "            <div class=\"contentArea\">\r\n                <h2>\r\n                "));
             System.Web.UI.WebControls.Literal @__ctrl1;
             @__ctrl1 = this.@__BuildControllblTitle();
             @__parser.AddParsedSubObject(@__ctrl1);
@@ -324,17 +313,21 @@ namespace ASP {
             System.Web.UI.WebControls.Literal @__ctrl2;
             @__ctrl2 = this.@__BuildControllblCurrentTime();
             @__parser.AddParsedSubObject(@__ctrl2);
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(1829, 432, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</span>\r\n                </h2>\r\n                <div class=\"header\">\r\n" +
+                    "                    <div class=\"headerInfo\">\r\n                                <dl>\r\n" +
+                    "                                    <dt>"));
             System.Web.UI.WebControls.Label @__ctrl3;
             @__ctrl3 = this.@__BuildControllblHeader_Levels();
             @__parser.AddParsedSubObject(@__ctrl3);
-            // Closes the dt opened in the previous resource slice. The level label and picker must
+            // Closes the dt opened in the previous literal. The level label and picker must
             // stay in this order to keep the dl well formed.
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</dt>\r\n                                    <dd>"));
             global::Selvivik.Web.WebControls.StyledDropDownListWithButton @__ctrl4;
             @__ctrl4 = this.@__BuildControlddlHeader_Levels();
             @__parser.AddParsedSubObject(@__ctrl4);
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(2261, 397, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</dd>\r\n                                    <dd>\r\n" +
+                    "                                            <ul class=\"time\">\r\n" +
+                    "                                                <li>"));
             System.Web.UI.WebControls.Literal @__ctrl5;
             @__ctrl5 = this.@__BuildControllblHeader_TimePast_Prefix();
             @__parser.AddParsedSubObject(@__ctrl5);
@@ -342,15 +335,20 @@ namespace ASP {
             System.Web.UI.WebControls.Label @__ctrl6;
             @__ctrl6 = this.@__BuildControllblHeader_TimePast_Content();
             @__parser.AddParsedSubObject(@__ctrl6);
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(2658, 608, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</li>\r\n                                            </ul>\r\n                                    </dd>\r\n" +
+                    "                                </dl>\r\n                    </div>\r\n" +
+                    "                    <div class=\"headerCharts\">\r\n                                <dl>\r\n" +
+                    "                                    <dd class=\"chart\">\r\n                                        "));
             global::ASP.objects_usercontrols_statistics_synthesis_charts_piechartusercontrol_ascx @__ctrl7;
             @__ctrl7 = this.@__BuildControlchartHeader_Done();
             @__parser.AddParsedSubObject(@__ctrl7);
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(3266, 387, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                                    </dd>\r\n                                    <dd class=\"chart\">\r\n" +
+                    "                                        "));
             global::ASP.objects_usercontrols_statistics_synthesis_charts_piechartusercontrol_ascx @__ctrl8;
             @__ctrl8 = this.@__BuildControlchartHeader_Correct();
             @__parser.AddParsedSubObject(@__ctrl8);
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(3653, 680, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                                    </dd>\r\n                                </dl>\r\n" +
+                    "                                <dl>\r\n                                    <dd class=\"finished\">"));
             System.Web.UI.WebControls.Label @__ctrl9;
             @__ctrl9 = this.@__BuildControllblHeader_ActivitiesFinished();
             @__parser.AddParsedSubObject(@__ctrl9);
@@ -358,7 +356,9 @@ namespace ASP {
             System.Web.UI.WebControls.Label @__ctrl10;
             @__ctrl10 = this.@__BuildControllblHeader_FinishedAndCorrect();
             @__parser.AddParsedSubObject(@__ctrl10);
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(4333, 408, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</dd>\r\n                                </dl>\r\n                    </div>\r\n                </div>\r\n" +
+                    "                <div class=\"paginationArea\">\r\n                    <!-- Top Pagination Begins -->\r\n" +
+                    "                    <div class=\"pagination\">"));
             global::Selvivik.Web.WebControls.Pagination @__ctrl11;
             // The top and bottom pagers are separate controls. The base class has to keep their
             // page state in step.
@@ -373,7 +373,9 @@ namespace ASP {
             // the header totals.
             @__ctrl12 = this.@__BuildControllistMain();
             @__parser.AddParsedSubObject(@__ctrl12);
-            @__parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(4741, 294, true));
+            @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                    <!-- Data List Ends -->\r\n                </div>\r\n" +
+                    "                <div class=\"paginationArea\">\r\n                    <!-- Bottom Pagination Begins -->\r\n" +
+                    "                    <div class=\"pagination\">"));
             global::Selvivik.Web.WebControls.Pagination @__ctrl13;
             @__ctrl13 = this.@__BuildControlpgnBottom();
             @__parser.AddParsedSubObject(@__ctrl13);
@@ -385,9 +387,6 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // The resource pointer has to be set before the control tree is built, because every
-            // CreateResourceBasedLiteralControl call reads from it.
-            base.SetStringResourcePointer(global::ASP.objects_usercontrols_statistics_synthesis_guidedmodeusercontrol_ascx.@__stringResource, 0);
             // The base initialisation runs first so the control is ready before children are
             // added. The tree is built here, not in Load, so the child controls exist in time for
             // view state and postback data.

@@ -135,7 +135,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                             // of the track.
                             if (!hasPlayedRepeatAfterTitle)
                             {
-                                audioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("2")));
+                                audioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("2")));
                                 hasPlayedRepeatAfterTitle = true;
                             }
                             else
@@ -148,11 +148,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         }
                         else if (activityInformation.Type == ActivityType.RepeatAfter2)
                         {
-                            audioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("3")));
+                            audioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("3")));
                         }
                         else if (activityInformation.Type == ActivityType.RepeatAfter4)
                         {
-                            audioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("4")));
+                            audioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("4")));
                         }
 
                         //get activity
@@ -190,12 +190,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                             }
                             if (dialogueSubActivity.Video != null)
                             {
-                                audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(dialogueSubActivity.Video.Reference)));
+                                audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(dialogueSubActivity.Video.Reference)));
                             }
 
                             if (!String.IsNullOrEmpty(dialogueSubActivity.ComputerQuestion.Audio.Reference))
                             {
-                                audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(dialogueSubActivity.ComputerQuestion.Audio.Reference)));
+                                audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(dialogueSubActivity.ComputerQuestion.Audio.Reference)));
                             }
                             if (activityInformation.Type == ActivityType.RepeatAfter1 ||
                                 activityInformation.Type == ActivityType.RepeatAfter3)
@@ -204,7 +204,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                                 // locutions of the chosen answer and no pause to repeat.
                                 foreach (Sentence sentence in dialogueSubActivity.Answers[fullPathAnswers[j]].Locutions)
                                 {
-                                    audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(sentence.Audio.Reference)));
+                                    audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(sentence.Audio.Reference)));
                                 }
                             }
                             else if (activityInformation.Type == ActivityType.RepeatAfter2)
@@ -214,38 +214,38 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                                 // and plays the locutions again as the model.
                                 foreach (Sentence sentence in dialogueSubActivity.Answers[fullPathAnswers[j]].Locutions)
                                 {
-                                    audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(sentence.Audio.Reference)));
+                                    audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(sentence.Audio.Reference)));
                                 }
                                 audioExportCollection.Add(new BlankElement(BlankModeType.Time, DialogueSilence));
-                                audioExportCollection.Add(new AudioElement(MediumType.Bip, new SelvivikId("2")));
+                                audioExportCollection.Add(new AudioElement(MediumType.Beep, new SelvivikId("2")));
                                 audioExportCollection.Add(new BlankElement(BlankModeType.Time, DialogueSilence2));
                                 if (dialogueSubActivity.Video != null)
                                 {
-                                    audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(dialogueSubActivity.Video.Reference)));
+                                    audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(dialogueSubActivity.Video.Reference)));
                                 }
 
                                 if (!String.IsNullOrEmpty(dialogueSubActivity.ComputerQuestion.Audio.Reference))
                                 {
-                                    audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(dialogueSubActivity.ComputerQuestion.Audio.Reference)));
+                                    audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(dialogueSubActivity.ComputerQuestion.Audio.Reference)));
                                 }
 
                                 // Silence resource 1 is placed before the Coeff pauses, both here
                                 // and in the pronunciation and recorder replays.
-                                audioExportCollection.Add(new AudioElement(MediumType.Bip, new SelvivikId("1")));
+                                audioExportCollection.Add(new AudioElement(MediumType.Beep, new SelvivikId("1")));
                                 foreach (Sentence sentence in dialogueSubActivity.Answers[fullPathAnswers[j]].Locutions)
                                 {
                                     audioExportCollection.Add(new BlankElement(BlankModeType.Coeff, SilenceCoeff, new SelvivikId(sentence.Audio.Reference)));
                                 }
                                 foreach (Sentence sentence in dialogueSubActivity.Answers[fullPathAnswers[j]].Locutions)
                                 {
-                                    audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(sentence.Audio.Reference)));
+                                    audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(sentence.Audio.Reference)));
                                 }
                             }
                             else if (activityInformation.Type == ActivityType.RepeatAfter4)
                             {
                                 // RepeatAfter4 leaves only pauses on this first pass. The answers
                                 // are heard in the second pass below.
-                                audioExportCollection.Add(new AudioElement(MediumType.Bip, new SelvivikId("1")));
+                                audioExportCollection.Add(new AudioElement(MediumType.Beep, new SelvivikId("1")));
                                 foreach (Sentence sentence in dialogueSubActivity.Answers[fullPathAnswers[j]].Locutions)
                                 {
                                     audioExportCollection.Add(new BlankElement(BlankModeType.Coeff, SilenceCoeff, new SelvivikId(sentence.Audio.Reference)));
@@ -255,7 +255,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                             // the learner's part in every RepeatAfter variant.
                             if (dialogueSubActivity.Answers[fullPathAnswers[j]].ComputerAnswer != null)
                             {
-                                audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(dialogueSubActivity.Answers[fullPathAnswers[j]].ComputerAnswer.Audio.Reference)));
+                                audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(dialogueSubActivity.Answers[fullPathAnswers[j]].ComputerAnswer.Audio.Reference)));
                             }
                         }
 
@@ -273,27 +273,27 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                                 int subActivityId = fullPathSubActivities[j];
                                 SubActivityDialogue dialogueSubActivity = repeatAfterActivityReader.GetSubActivity(subActivityId) as SubActivityDialogue;
 
-                                audioExportCollection.Add(new AudioElement(MediumType.Bip, new SelvivikId(("2"))));
+                                audioExportCollection.Add(new AudioElement(MediumType.Beep, new SelvivikId(("2"))));
                                 audioExportCollection.Add(new BlankElement(BlankModeType.Time, DialogueSilence2));
 
                                 if (dialogueSubActivity.Video != null)
                                 {
-                                    audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(dialogueSubActivity.Video.Reference)));
+                                    audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(dialogueSubActivity.Video.Reference)));
                                 }
 
                                 if (!String.IsNullOrEmpty(dialogueSubActivity.ComputerQuestion.Audio.Reference))
                                 {
-                                    audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(dialogueSubActivity.ComputerQuestion.Audio.Reference)));
+                                    audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(dialogueSubActivity.ComputerQuestion.Audio.Reference)));
                                 }
 
                                 foreach (Sentence sentence in dialogueSubActivity.Answers[fullPathAnswers[j]].Locutions)
                                 {
-                                    audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(sentence.Audio.Reference)));
+                                    audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(sentence.Audio.Reference)));
                                 }
 
                                 if (dialogueSubActivity.Answers[fullPathAnswers[j]].ComputerAnswer != null)
                                 {
-                                    audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(dialogueSubActivity.Answers[fullPathAnswers[j]].ComputerAnswer.Audio.Reference)));
+                                    audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(dialogueSubActivity.Answers[fullPathAnswers[j]].ComputerAnswer.Audio.Reference)));
                                 }
                             }
                         }
@@ -312,7 +312,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         // instead gets a pause separating it from the previous dictation.
                         if (previousActivityType != ActivityType.Dictation)
                         {
-                            audioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("8")));
+                            audioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("8")));
                         }
                         else
                         {
@@ -332,7 +332,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         {
                             dictationSubActivity = dictationActivityReader.GetSubActivity(j) as SubActivityDictation;
 
-                            audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(dictationSubActivity.Audio.Reference)));
+                            audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(dictationSubActivity.Audio.Reference)));
                         }
 
                         if (nextActivityType != ActivityType.Dictation)
@@ -349,7 +349,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         if (activityInformation.Type == ActivityType.RepeatAfterVideoSupport &&
                             previousActivityType != ActivityType.RepeatAfterVideoSupport)
                         {
-                            audioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("9")));
+                            audioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("9")));
                         }
                         IActivityReader repeatAfterVideoSupportActivityReader =
                             ContentReaderFactory.GetActivityReader(activityInformation.Id,
@@ -361,7 +361,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         // NullReferenceException that follows is wrapped below.
                         ActivityVideoSupport raVS = repeatAfterVideoSupportActivity as ActivityVideoSupport;
 
-                        audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(raVS.VideoMedium.Reference)));
+                        audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(raVS.VideoMedium.Reference)));
                         
                         if (nextActivityType != ActivityType.RepeatAfterVideoSupport)
                         {
@@ -375,7 +375,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         if (activityInformation.Type == ActivityType.Forum &&
                             previousActivityType != ActivityType.Forum)
                         {
-                            audioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("11")));
+                            audioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("11")));
                         }
                         IActivityReader forumActivityReader =
                             ContentReaderFactory.GetActivityReader(activityInformation.Id,
@@ -386,7 +386,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         // its Video reference is exported as audio.
                         ActivityRolePlaying forum = forumActivity as ActivityRolePlayingVideoSupport;
 
-                        audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(forum.Video.Reference)));
+                        audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(forum.Video.Reference)));
                         
                         if (nextActivityType != ActivityType.Forum)
                         {
@@ -402,7 +402,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         // Consecutive sentences get no extra pause between activities.
                         if (previousActivityType != ActivityType.PronunciationSentence)
                         {
-                            audioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("7")));
+                            audioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("7")));
                         }
 
                         //get activity
@@ -419,8 +419,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                             pronunciationSentenceSubActivity = pronunciationSentenceActivityReader.GetSubActivity(j) as SubActivityPronunciationSentence;
                             // Per sentence the order is model, silence resource 1, then a pause
                             // scaled to that same sentence's recording.
-                            audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(pronunciationSentenceSubActivity.Sentence.Audio.Reference)));
-                            audioExportCollection.Add(new AudioElement(MediumType.Bip, new SelvivikId("1")));
+                            audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(pronunciationSentenceSubActivity.Sentence.Audio.Reference)));
+                            audioExportCollection.Add(new AudioElement(MediumType.Beep, new SelvivikId("1")));
                             audioExportCollection.Add(new BlankElement(BlankModeType.Coeff, SilenceCoeff, new SelvivikId(pronunciationSentenceSubActivity.Sentence.Audio.Reference)));
                         }
                         if (nextActivityType != ActivityType.PronunciationSentence)
@@ -437,8 +437,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         // deferred replay block, so it plays after all the words of the run.
                         if (previousActivityType != ActivityType.Recorder)
                         {
-                            audioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("5")));                            
-                            tempTranslationsForRepeatAfter.Add(new AudioElement(MediumType.Instruction, new SelvivikId("6")));
+                            audioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("5")));                            
+                            tempTranslationsForRepeatAfter.Add(new AudioElement(MediumType.Recording, new SelvivikId("6")));
                         }
                         else
                         {
@@ -461,9 +461,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                             pronunciationWordSubActivity = pronunciationWordActivityReader.GetSubActivity(j) as SubActivityPronunciationWord;
                             // Each word is added twice: once now, and once into the deferred block
                             // with a silence and a scaled pause to repeat it.
-                            audioExportCollection.Add(new AudioElement(MediumType.Content, new SelvivikId(pronunciationWordSubActivity.Sentence.Audio.Reference)));
-                            tempTranslationsForRepeatAfter.Add(new AudioElement(MediumType.Content, new SelvivikId(pronunciationWordSubActivity.Sentence.Audio.Reference)));
-                            tempTranslationsForRepeatAfter.Add(new AudioElement(MediumType.Bip, new SelvivikId("1")));
+                            audioExportCollection.Add(new AudioElement(MediumType.Audio, new SelvivikId(pronunciationWordSubActivity.Sentence.Audio.Reference)));
+                            tempTranslationsForRepeatAfter.Add(new AudioElement(MediumType.Audio, new SelvivikId(pronunciationWordSubActivity.Sentence.Audio.Reference)));
+                            tempTranslationsForRepeatAfter.Add(new AudioElement(MediumType.Beep, new SelvivikId("1")));
                             tempTranslationsForRepeatAfter.Add(new BlankElement(BlankModeType.Coeff, SilenceCoeff, new SelvivikId(pronunciationWordSubActivity.Sentence.Audio.Reference)));
                         }
                         // At the end of the run the deferred block is flushed and replaced by a
@@ -509,7 +509,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             introAudioExportCollection.SequenceId = new SelvivikId(Guid.NewGuid().ToString());
             introAudioExportCollection.DisciplineId = disciplineId;
 
-            introAudioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("1")));
+            introAudioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("1")));
 
             return introAudioExportCollection;
         }
@@ -522,7 +522,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             conclusionAudioExportCollection.SequenceId = new SelvivikId(Guid.NewGuid().ToString());
             conclusionAudioExportCollection.DisciplineId = disciplineId;
 
-            conclusionAudioExportCollection.Add(new AudioElement(MediumType.Instruction, new SelvivikId("10")));
+            conclusionAudioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("10")));
             
             return conclusionAudioExportCollection;
         }

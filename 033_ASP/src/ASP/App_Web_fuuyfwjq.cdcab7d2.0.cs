@@ -16,17 +16,8 @@ namespace ASP {
         ///</summary>
         private System.Web.UI.ITemplate __Template_c;
         
-        /// <summary>
-        /// This is set once per application domain, after the first instance has loaded the string
-        /// resource. Every later instance reuses that same shared resource object.
-        /// </summary>
         private static bool __initialized;
         
-        /// <summary>
-        /// This is the page's shared block of literal markup. The render methods copy it out by
-        /// offset and length through WriteUTF8ResourceString.
-        /// </summary>
-        private static object __stringResource;
         
         /// <summary>
         ///开始构建类型实例所需的信息。
@@ -36,10 +27,7 @@ namespace ASP {
             // This path ties the class to its markup file, and it is used to resolve app-relative
             // URLs in the master. Keep it in step with the file's real location.
             this.AppRelativeVirtualPath = "~/Objects/MasterPages/Default.master";
-            // The resource is loaded only on first construction, so it must be in place before
-            // FrameworkInitialize points this instance at it.
             if ((global::ASP.objects_masterpages_default_master.__initialized == false)) {
-                global::ASP.objects_masterpages_default_master.__stringResource = this.ReadStringResource();
                 global::ASP.objects_masterpages_default_master.__initialized = true;
             }
             // "c" is the only region content pages may fill. The same key is used for the
@@ -95,8 +83,8 @@ namespace ASP {
             ((System.Web.UI.IAttributeAccessor)(__ctrl)).SetAttribute("http-equiv", "Content-Type");
             
             #line 8 "/Objects/MasterPages/Default.master"
-            // This declares UTF-8 to the browser. It must agree with the encoding
-            // WriteUTF8ResourceString uses for the literal markup, or non-ASCII text is garbled.
+            // This declares UTF-8 to the browser. It must agree with the response encoding,
+            // or non-ASCII text is garbled.
             __ctrl.Content = "text/html; charset=utf-8";
             
             #line default
@@ -1133,8 +1121,8 @@ namespace ASP {
         ///呈现方法 '__Render__control1'。
         ///</summary>
         private void __Render__control1(System.Web.UI.HtmlTextWriter __w, System.Web.UI.Control parameterContainer) {
-            // This writes the whole page: doctype and html root, then the head, then literal
-            // script from the resource, then the form, and finally the remaining literal markup.
+            // This writes the whole page: doctype and html root, then the head, then the body and
+            // the reco-mode script, then the form, and finally the closing markup.
             __w.Write("\r\n<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://www.w3" +
                     ".org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">\r\n<html xmlns=\"http://www.w3.org/199" +
                     "9/xhtml\">\r\n");
@@ -1146,10 +1134,11 @@ namespace ASP {
             #line hidden
 
             #line 28 "/Objects/MasterPages/Default.master"
-// This writes resource bytes 0 through 1001. The text stops in the middle of a script string,
-// which recoId and the literal below then complete. Changing the offset or length breaks the
-// emitted script.
-this.WriteUTF8ResourceString(__w, 0, 1002, true);
+__w.Write("\r\n<body>\r\n    <script type=\"text/javascript\" language=\"javascript\">\r\n" +
+        "        // Called by the speech recognition component script (ComponentsDeployment.js) once the\r\n" +
+        "        // component is found on the client: the server then serves the DLL reco mode.\r\n" +
+        "        function setRecoModeDll()\r\n        {\r\n            try\r\n            {\r\n" +
+        "                var obj = document.getElementById(\"");
             
             #line default
             #line hidden
@@ -1219,9 +1208,7 @@ this.WriteUTF8ResourceString(__w, 0, 1002, true);
             #line hidden
 
             #line 51 "/Objects/MasterPages/Default.master"
-// This writes the rest of the resource, from offset 1002 for 9559 bytes. The two ranges must stay
-// contiguous and together cover the whole resource.
-this.WriteUTF8ResourceString(__w, 1002, 9559, true);
+__w.Write(";\r\n    </script>\r\n</body>\r\n</html>\r\n");
             
             #line default
             #line hidden
@@ -1233,9 +1220,6 @@ this.WriteUTF8ResourceString(__w, 1002, 9559, true);
         [System.Diagnostics.DebuggerNonUserCode()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // The string resource pointer must be set before the control tree is built and
-            // rendered, because both render methods read from it.
-            this.SetStringResourcePointer(global::ASP.objects_masterpages_default_master.__stringResource, 0);
             // The tree is built here, during initialization, so content controls and fields exist
             // before any page events run.
             this.__BuildControlTree(this);

@@ -78,10 +78,7 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         private void __BuildControlTree(objects_usercontrols_learning_training_audioandpdaexports_freemodeaudio_ascx __ctrl) {
             System.Web.UI.IParserAccessor __parser = ((System.Web.UI.IParserAccessor)(__ctrl));
-            // The opening markup comes from the string resource at offset 1025, length 294, and
-            // must end just inside the heading, because the next literal begins with its closing
-            // tag.
-            __parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(1025, 294, true));
+            __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n\r\n                <dl class=\"tablist\">\r\n                    <dt class=\"title\"><h1>"));
             System.Web.UI.WebControls.Localize __ctrl1 = this.__BuildControllocDescription();
             __parser.AddParsedSubObject(__ctrl1);
             __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</h1></dt>\r\n                    <dd id=\"exports_list\">\r\n                        <ul>\r\n " +
@@ -95,9 +92,9 @@ namespace ASP {
             __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                        "));
             Selvivik.Web.WebControls.SelvivikButton __ctrl4 = this.__BuildControltmmCancel();
             __parser.AddParsedSubObject(__ctrl4);
-            // The closing markup is read at offset 1319, length 262, which starts right where the
-            // opening slice ends, since 1025 + 294 = 1319.
-            __parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(1319, 262, true));
+            __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n                    </dd>\r\n" +
+                    "                    <dd class=\"text\" id=\"exports_tips\" style=\"visibility:hidden\"><span>&nbsp;</span><a></a></dd>\r\n" +
+                    "                </dl>\r\n"));
         }
         protected System.Web.Profile.DefaultProfile Profile {
             get {
@@ -112,18 +109,13 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            this.SetStringResourcePointer(objects_usercontrols_learning_training_audioandpdaexports_freemodeaudio_ascx.@__stringResource, 0);
             this.__BuildControlTree(this);
         }
         private static bool @__initialized;
-        private static object @__stringResource;
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_learning_training_audioandpdaexports_freemodeaudio_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/AudioAndPDAExports/FreeModeAudio.ascx";
-            // The string resource is read only once per type, by the first instance, and then
-            // shared by all later instances.
             if ((objects_usercontrols_learning_training_audioandpdaexports_freemodeaudio_ascx.@__initialized == false)) {
-                objects_usercontrols_learning_training_audioandpdaexports_freemodeaudio_ascx.@__stringResource = this.ReadStringResource();
                 objects_usercontrols_learning_training_audioandpdaexports_freemodeaudio_ascx.@__initialized = true;
             }
         }

@@ -101,19 +101,14 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // The resource pointer is set even though this tree builds every literal inline,
-            // keeping the same setup as the other export controls.
-            this.SetStringResourcePointer(objects_usercontrols_learning_training_audioandpdaexports_guidedmodeaudioandpda_ascx.@__stringResource, 0);
             this.__BuildControlTree(this);
         }
         private static bool @__initialized;
-        private static object @__stringResource;
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_learning_training_audioandpdaexports_guidedmodeaudioandpda_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/AudioAndPDAExports/GuidedModeAudioAndPDA.as" +
                 "cx";
             if ((objects_usercontrols_learning_training_audioandpdaexports_guidedmodeaudioandpda_ascx.@__initialized == false)) {
-                objects_usercontrols_learning_training_audioandpdaexports_guidedmodeaudioandpda_ascx.@__stringResource = this.ReadStringResource();
                 objects_usercontrols_learning_training_audioandpdaexports_guidedmodeaudioandpda_ascx.@__initialized = true;
             }
         }

@@ -47,9 +47,8 @@ namespace ASP {
                         "\"ico\" id=\"PDAHeadTitle\">"));
             System.Web.UI.WebControls.Localize __ctrl1 = this.__BuildControllocDescription();
             __parser.AddParsedSubObject(__ctrl1);
-            // This literal is read from the shared string resource at offset 0, length 342; it
-            // closes the heading markup opened above and leads into the explanation title.
-            __parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(0, 342, true));
+            __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</span></h1>\r\n    </div>\r\n    <div class=\"popContent\">\r\n        <div class=\"explanation\">\r\n" +
+                    "                    <div class=\"title\">"));
             System.Web.UI.WebControls.Localize __ctrl2 = this.__BuildControllocExplanationTitle();
             __parser.AddParsedSubObject(__ctrl2);
             __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("</div>\r\n                    <div class=\"textArea\">\r\n                    <a  id=" +
@@ -61,9 +60,9 @@ namespace ASP {
                         "\r\n            <div class=\"buttonList\" id=\"exports_buttons\">\r\n                "));
             Selvivik.Web.WebControls.SelvivikButton __ctrl4 = this.__BuildControltmmStop();
             __parser.AddParsedSubObject(__ctrl4);
-            // The tail markup follows directly at offset 342, length 683; the two slices are
-            // contiguous, so changing either range shifts what the other renders.
-            __parser.AddParsedSubObject(this.CreateResourceBasedLiteralControl(342, 683, true));
+            __parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n            </div>\r\n" +
+                    "            <div class=\"text\" id=\"exports_tips\" style=\"visibility:hidden\"><span>&nbsp;</span><a></a></div>\r\n" +
+                    "        </div>\r\n    </div>\r\n  </div>\r\n"));
         }
         protected System.Web.Profile.DefaultProfile Profile {
             get {
@@ -78,16 +77,13 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            this.SetStringResourcePointer(objects_usercontrols_learning_training_audioandpdaexports_pda_ascx.@__stringResource, 0);
             this.__BuildControlTree(this);
         }
         private static bool @__initialized;
-        private static object @__stringResource;
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public objects_usercontrols_learning_training_audioandpdaexports_pda_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/AudioAndPDAExports/PDA.ascx";
             if ((objects_usercontrols_learning_training_audioandpdaexports_pda_ascx.@__initialized == false)) {
-                objects_usercontrols_learning_training_audioandpdaexports_pda_ascx.@__stringResource = this.ReadStringResource();
                 objects_usercontrols_learning_training_audioandpdaexports_pda_ascx.@__initialized = true;
             }
         }

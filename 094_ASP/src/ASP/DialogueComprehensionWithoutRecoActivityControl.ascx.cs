@@ -19,7 +19,6 @@ namespace ASP
         /// Loaded once per application domain and shared by every instance.
         /// </summary>
         private static bool stringResourceLoaded;
-        private static object stringResource;
 
         public objects_usercontrols_learning_training_dialogue_dialoguecomprehensionwithoutrecoactivitycontrol_ascx()
         {
@@ -27,7 +26,6 @@ namespace ASP
             // Not locked; two first requests can both load it, which only repeats the same value.
             if (!stringResourceLoaded)
             {
-                stringResource = ReadStringResource();
                 stringResourceLoaded = true;
             }
         }
@@ -35,8 +33,6 @@ namespace ASP
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();
-            // Set before the tree is built so resource-based output has a source.
-            SetStringResourcePointer(stringResource, 0);
             BuildControlTree();
         }
 

@@ -21,7 +21,6 @@ namespace ASP
         /// Read once per application domain and shared by all instances.
         /// </summary>
         private static bool stringResourceLoaded;
-        private static object stringResource;
 
         public objects_usercontrols_learning_training_dialogue_dialogueexpressionwithrecoactivitycontrol_ascx()
         {
@@ -29,7 +28,6 @@ namespace ASP
             // The flag is set without a lock; a concurrent first read only repeats the same load.
             if (!stringResourceLoaded)
             {
-                stringResource = ReadStringResource();
                 stringResourceLoaded = true;
             }
         }
@@ -37,8 +35,6 @@ namespace ASP
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();
-            // Must precede BuildControlTree so resource-based writes have a pointer to read from.
-            SetStringResourcePointer(stringResource, 0);
             BuildControlTree();
         }
 

@@ -19,21 +19,13 @@ namespace ASP
     */
     public class objects_usercontrols_learning_training_dialogue_dialogueexpressionwithoutrecosubactivitycontrol_ascx : Selvivik.TellMeMore.Web.Learning.DialogueExpressionWithoutRecoSubActivityControl
     {
-        /// <summary>
-        /// Shared by every instance of this control: the string resource is read once per
-        /// application domain and reused, so later constructors skip the read.
-        /// </summary>
         private static bool stringResourceLoaded;
-        private static object stringResource;
 
         public objects_usercontrols_learning_training_dialogue_dialogueexpressionwithoutrecosubactivitycontrol_ascx()
         {
             AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/Dialogue/DialogueExpressionWithoutRecoSubActivityControl.ascx";
-            // The check and set are not locked, so two first requests may both read the resource;
-            // each read yields the same data, so the second assignment only repeats the first.
             if (!stringResourceLoaded)
             {
-                stringResource = ReadStringResource();
                 stringResourceLoaded = true;
             }
         }
@@ -41,9 +33,6 @@ namespace ASP
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();
-            // The resource pointer must be set before the tree is built, because the render
-            // delegate later writes slices of this resource by offset and length.
-            SetStringResourcePointer(stringResource, 0);
             BuildControlTree();
         }
 
@@ -186,10 +175,9 @@ namespace ASP
             writer.Write(ClientID);
             writer.Write("\">\r\n    <div class=\"videoPlayBar\">\r\n                ");
             parts[0].RenderControl(writer);
-            // Writes 338 bytes starting at offset 1034 of the shared string resource; this markup
-            // sits between the video bar and the question area and closes nothing opened above, so
-            // the closing divs written next depend on it.
-            WriteUTF8ResourceString(writer, 1034, 338, true);
+            writer.Write("\r\n    </div>\r\n    <div class=\"dialogueArea\">\r\n        <div class=\"mainArea\">\r\n" +
+                    "            <div class=\"questionArea\">\r\n                <div>\r\n                    <div>\r\n" +
+                    "                        <div>\r\n                            <div>\r\n                                ");
             parts[1].RenderControl(writer);
             writer.Write("\r\n                            </div>\r\n                        </div>\r\n                    </div>\r\n                </div>\r\n            </div>\r\n            ");
             parts[2].RenderControl(writer);

@@ -5,26 +5,14 @@ namespace ASP {
     /// </summary>
     public class objects_usercontrols_learning_training_dialogue_dialoguecomprehensionwithrecosubactivitycontrol_ascx : Selvivik.TellMeMore.Web.Learning.DialogueComprehensionWithRecoSubActivityControl {
 
-        /// <summary>
-        /// Set once per AppDomain, so the string resource is read only by the first instance
-        /// constructed.
-        /// </summary>
         private static bool __initialized;
 
-        /// <summary>
-        /// Holds the shared string resource block that WriteUTF8ResourceString reads from. Every
-        /// instance points at the same object.
-        /// </summary>
-        private static object __stringResource;
 
         [System.Diagnostics.DebuggerNonUserCode()]
         public objects_usercontrols_learning_training_dialogue_dialoguecomprehensionwithrecosubactivitycontrol_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/Dialogue/DialogueComprehensionWithRecoS" +
                 "ubActivityControl.ascx";
-            // The check and the assignment are not locked, so two first requests may both call
-            // ReadStringResource. Each call stores an equivalent block, so either result serves.
             if ((global::ASP.objects_usercontrols_learning_training_dialogue_dialoguecomprehensionwithrecosubactivitycontrol_ascx.__initialized == false)) {
-                global::ASP.objects_usercontrols_learning_training_dialogue_dialoguecomprehensionwithrecosubactivitycontrol_ascx.__stringResource = this.ReadStringResource();
                 global::ASP.objects_usercontrols_learning_training_dialogue_dialoguecomprehensionwithrecosubactivitycontrol_ascx.__initialized = true;
             }
         }
@@ -272,7 +260,7 @@ namespace ASP {
         
         /// <summary>
         /// Writes static markup interleaved with the children. The div tags are only balanced
-        /// across the literals, the resource string and the children taken together.
+        /// across the literals and the children taken together.
         /// </summary>
         private void __Render__control1(System.Web.UI.HtmlTextWriter __w, System.Web.UI.Control parameterContainer) {
             __w.Write("\r\n<div id=\"");
@@ -281,12 +269,12 @@ namespace ASP {
             __w.Write(this.ClientID);
             __w.Write("\" class=\"contentArea\">\r\n    <div class=\"videoPlayBar\">\r\n                ");
             parameterContainer.Controls[0].RenderControl(__w);
-            // Writes 344 bytes of the shared resource starting at offset 383. The offsets are tied
-            // to this page's resource block.
-            base.WriteUTF8ResourceString(__w, 383, 344, true);
+            __w.Write("\r\n    </div>\r\n    <div class=\"dialogueArea\">\r\n            <div class=\"questionArea\">\r\n" +
+                    "                <div>\r\n                    <div>\r\n                        <div>\r\n" +
+                    "                            <div>\r\n                                ");
             parameterContainer.Controls[1].RenderControl(__w);
-            // These closing tags match opening tags that come from the resource string written
-            // above, not from this method.
+            // These closing tags match opening tags written by the literal after the video bar,
+            // not by this one.
             __w.Write("\r\n                        </div>\r\n                    </div>\r\n                </div" +
                     ">\r\n            </div>\r\n        </div>\r\n        \r\n        <div class=\"speechRecoA" +
                     "rea\">\r\n                ");
@@ -310,9 +298,6 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // Must run before __BuildControlTree, because rendering reads resource offsets through
-            // this pointer.
-            this.SetStringResourcePointer(global::ASP.objects_usercontrols_learning_training_dialogue_dialoguecomprehensionwithrecosubactivitycontrol_ascx.__stringResource, 0);
             this.__BuildControlTree(this);
         }
     }

@@ -5,26 +5,14 @@ namespace ASP {
     /// </summary>
     public class objects_usercontrols_learning_training_dialogue_dialogueexpressionwithrecosubactivitycontrol_ascx : Selvivik.TellMeMore.Web.Learning.DialogueExpressionWithRecoSubActivityControl {
 
-        /// <summary>
-        /// Set once per AppDomain, so the string resource is read only by the first instance
-        /// constructed.
-        /// </summary>
         private static bool __initialized;
 
-        /// <summary>
-        /// Holds the shared string resource block used by WriteUTF8ResourceString in the render
-        /// method.
-        /// </summary>
-        private static object __stringResource;
 
         [System.Diagnostics.DebuggerNonUserCode()]
         public objects_usercontrols_learning_training_dialogue_dialogueexpressionwithrecosubactivitycontrol_ascx() {
             this.AppRelativeVirtualPath = "~/Objects/UserControls/Learning/Training/Dialogue/DialogueExpressionWithRecoS" +
                 "ubActivityControl.ascx";
-            // The check is not locked, so concurrent first instances may each read the resource.
-            // The last stored block wins, and the blocks are equivalent.
             if ((global::ASP.objects_usercontrols_learning_training_dialogue_dialogueexpressionwithrecosubactivitycontrol_ascx.__initialized == false)) {
-                global::ASP.objects_usercontrols_learning_training_dialogue_dialogueexpressionwithrecosubactivitycontrol_ascx.__stringResource = this.ReadStringResource();
                 global::ASP.objects_usercontrols_learning_training_dialogue_dialogueexpressionwithrecosubactivitycontrol_ascx.__initialized = true;
             }
         }
@@ -301,11 +289,11 @@ namespace ASP {
             __w.Write(this.ClientID);
             __w.Write("\" class=\"contentArea\">\r\n    <div class=\"videoPlayBar\">\r\n        ");
             parameterContainer.Controls[0].RenderControl(__w);
-            // Writes 307 bytes of the shared resource starting at offset 727. The offsets are
-            // fixed to this page's resource block.
-            base.WriteUTF8ResourceString(__w, 727, 307, true);
+            __w.Write("\r\n    </div>\r\n    <div class=\"dialogueArea\">\r\n        <div class=\"mainArea\">\r\n" +
+                    "            <div class=\"questionArea\">\r\n                <div>\r\n                    <div>\r\n" +
+                    "                        <div>\r\n                            <div>\r\n                                ");
             parameterContainer.Controls[1].RenderControl(__w);
-            // These closing tags balance opening tags supplied by the resource string above.
+            // These closing tags balance opening tags written by the literal after the video bar.
             __w.Write("\r\n                        </div>\r\n                    </div>\r\n                </di" +
                     "v>\r\n            </div>\r\n        </div>\r\n\r\n        <div class=\"speechRecoArea\">" +
                     "\r\n            ");
@@ -330,9 +318,6 @@ namespace ASP {
         [System.Diagnostics.DebuggerNonUserCode()]
         protected override void FrameworkInitialize() {
             base.FrameworkInitialize();
-            // The resource pointer must be set before the tree is built and rendered, because
-            // rendering reads resource offsets through it.
-            this.SetStringResourcePointer(global::ASP.objects_usercontrols_learning_training_dialogue_dialogueexpressionwithrecosubactivitycontrol_ascx.__stringResource, 0);
             this.__BuildControlTree(this);
         }
     }

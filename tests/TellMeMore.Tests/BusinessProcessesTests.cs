@@ -1,0 +1,122 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Selvivik.TellMeMore.BusinessExceptions;
+using Selvivik.TellMeMore.BusinessProcesses.Product;
+using TellMeMore.Tests.DataAccess;
+using Xunit;
+
+namespace TellMeMore.Tests.BusinessProcesses
+{
+    /// <summary>
+    /// One AppDomain configured as the site is for the product settings (database, default product cache),
+    /// with the product and activation tables taken from database/schema.sql.
+    /// </summary>
+    public sealed class ProductDomain : IDisposable
+    {
+        private static readonly string[] Tables =
+        {
+            "p_languages_alternatives", "t_products", "j_products_parameters", "j_products_parameters_localized", "j_products_activation",
+        };
+
+        public readonly AppDomain Domain;
+        private readonly string _config = Path.Combine(Path.GetTempPath(), "tmm-bp-" + Guid.NewGuid().ToString("N") + ".config");
+
+        public ProductDomain()
+        {
+            const string settingsType = "Selvivik.TellMeMore.Cache.CacheSettingsSection, Selvivik.TellMeMore.Cache";
+            const string providersType = "Selvivik.TellMeMore.Cache.Provider.Configuration.ProviderSection, Selvivik.TellMeMore.Cache";
+            string cs = Environment.GetEnvironmentVariable("TMM_TEST_MYSQL");
+            File.WriteAllText(_config,
+                "<?xml version=\"1.0\"?><configuration><configSections>" +
+                "<section name=\"defaultProductCache\" type=\"" + settingsType + "\"/>" +
+                "<section name=\"resourceCache\" type=\"" + settingsType + "\"/>" +
+                "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/></configSections>" +
+                "<appSettings><add key=\"DatabaseType\" value=\"MySql\"/><add key=\"ApplicationExecution\" value=\"DevMode\"/></appSettings>" +
+                "<connectionStrings><add name=\"SelvivikDatabase\" connectionString=\"" +
+                (string.IsNullOrEmpty(cs) ? "server=127.0.0.1;port=3306;database=tmm_test;uid=tmm;pwd=tmm;" : cs) + "\"/></connectionStrings>" +
+                "<resourceCache cacheName=\"resourceCache\" cacheLocation=\"Local\" lifecycleMode=\"NoExpiration\" expirationTime=\"30\" checkCleanUpInterval=\"20\"/>" +
+                "<defaultProductCache cacheName=\"defaultProductCache\" cacheLocation=\"Local\" lifecycleMode=\"NoExpiration\" expirationTime=\"30\" checkCleanUpInterval=\"20\"/>" +
+                "<CacheProviderBase><providers defaultProvider=\"local\">" +
+                "<add name=\"local\" type=\"Selvivik.TellMeMore.Cache.Access.Local, Selvivik.TellMeMore.Cache\"/></providers></CacheProviderBase>" +
+                "</configuration>");
+            Domain = AppDomain.CreateDomain("businessprocesses", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = _config });
+            Domain.SetData("schema", File.ReadAllText(FindSchema()));
+            Domain.DoCallBack(CreateTables);
+        }
+
+        private static string FindSchema()
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string file = Path.Combine(dir.FullName, "database", "schema.sql");
+                if (File.Exists(file))
+                {
+                    return file;
+                }
+            }
+            throw new FileNotFoundException("database/schema.sql");
+        }
+
+        private static void CreateTables()
+        {
+            string schema = (string)AppDomain.CurrentDomain.GetData("schema");
+            DaSql sql = new DaSql();
+            foreach (string table in Tables)
+            {
+                sql.Execute("DROP TABLE IF EXISTS " + table);
+                sql.Execute(Regex.Match(schema, @"CREATE TABLE " + table + @" \(.*?\n\);", RegexOptions.Singleline).Value);
+            }
+            sql.Execute("INSERT INTO t_products (productID, product_code, course_name, default_product, content_version, activation_url, online_faqs_url, internet_site_url, update_url) " +
+                        "VALUES ('P1', 'TMM', 'TellMeMore', 1, 1, 'http://127.0.0.1/activation', 'http://127.0.0.1/faq', 'http://127.0.0.1/', 'http://127.0.0.1/update')");
+            sql.Execute("INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('P1', 'MustActivate', 1)");
+        }
+
+        public T Run<T>(CrossAppDomainDelegate job)
+        {
+            Domain.SetData("result", null);
+            Domain.DoCallBack(job);
+            return (T)Domain.GetData("result");
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(Domain);
+            File.Delete(_config);
+        }
+    }
+
+    public class BusinessProcessesTests : IClassFixture<ProductDomain>
+    {
+        private readonly ProductDomain _fixture;
+
+        public BusinessProcessesTests(ProductDomain fixture)
+        {
+            _fixture = fixture;
+        }
+
+        private static void ActivateWithAWrongKey()
+        {
+            BpProductActivation activation = BpProductActivation.Instance;
+            string refused;
+            try
+            {
+                activation.SetActivationKey("ABCDE-12345", "WRONG-KEY");
+                refused = "stored";
+            }
+            catch (BusinessException exception)
+            {
+                refused = exception.Message;
+            }
+            DataAccessDomain.Result(activation.CheckActivationKey("WRONG-KEY") + "|" + refused + "|" +
+                                    activation.AlreadyActivated() + "|" + activation.GetLicenseNumbers().Count);
+        }
+
+        [Fact]
+        public void AWrongActivationKeyIsRefusedAndNothingIsStored()
+        {
+            Assert.Equal("False|Wrong licence number|False|0", _fixture.Run<string>(ActivateWithAWrongKey));
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System.Collections.Specialized;
+using System.Configuration.Provider;
+using System.Web.Security;
+using Selvivik.TellMeMore.Security;
+using TellMeMore.Tests.DataAccess;
+using Xunit;
+
+namespace TellMeMore.Tests.Security
+{
+    public class SecurityTests : IClassFixture<DataAccessDomain>
+    {
+        private readonly DataAccessDomain _fixture;
+
+        public SecurityTests(DataAccessDomain fixture)
+        {
+            _fixture = fixture;
+        }
+
+        private static void ReadRoles()
+        {
+            DaSql sql = new DaSql();
+            sql.Execute("DELETE FROM j_users_actors");
+            sql.Execute("INSERT INTO j_users_actors (user_actorID, userID, actorID, active_user) VALUES " +
+                        "('UA1', 'U1', 'Pupil', 1), ('UA2', 'U1', 'Tutor', 1), ('UA3', 'U2', 'Pupil', 1)");
+            SelvivikRoleProvider provider = new SelvivikRoleProvider();
+            DataAccessDomain.Result(string.Join(",", provider.GetRolesForUser("U1")) + "|" +
+                                    string.Join(",", provider.GetRolesForUser("U2")) + "|" +
+                                    string.Join(",", provider.GetRolesForUser("U3")));
+        }
+
+        [Fact]
+        public void RolesAreTheActorTypesOfTheUserAccount()
+        {
+            Assert.Equal("Tutor,Pupil|Pupil|", _fixture.Run<string>(ReadRoles));
+        }
+
+        private static SelvivikMembershipProvider Initialize(string passwordFormat)
+        {
+            SelvivikMembershipProvider provider = new SelvivikMembershipProvider();
+            NameValueCollection config = new NameValueCollection { { "applicationName", "/tmm" } };
+            if (passwordFormat != null)
+            {
+                config.Add("passwordFormat", passwordFormat);
+            }
+            provider.Initialize(null, config);
+            return provider;
+        }
+
+        [Theory]
+        [InlineData(null, MembershipPasswordFormat.Hashed)]
+        [InlineData("Clear", MembershipPasswordFormat.Clear)]
+        [InlineData("Encrypted", MembershipPasswordFormat.Encrypted)]
+        public void PasswordFormatIsReadFromTheConfigurationHashedByDefault(string passwordFormat, MembershipPasswordFormat expected)
+        {
+            Assert.Equal(expected, Initialize(passwordFormat).PasswordFormat);
+        }
+
+        [Fact]
+        public void AnUnknownPasswordFormatStopsTheProvider()
+        {
+            Assert.Throws<ProviderException>(() => Initialize("hashed"));
+        }
+    }
+}
