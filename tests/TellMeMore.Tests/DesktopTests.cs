@@ -2,7 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
+using Microsoft.Win32;
 using TorbeRia;
 using UpdateSetup;
 using UpdateSetup.Localization;
@@ -24,10 +27,12 @@ namespace TellMeMore.Tests.Desktop
             Directory.Delete(_dir, true);
         }
 
-        // Job 118 (TorbeRia) and the unpacking of job 117: pack a folder into one archive + index,
-        // save and load the index, then write the files back as UpdateSetup's Form2 does.
+        // Jobs 118 and 117: a folder packed into TmmBin.cab + TmmBin.afi is written into an installed product by the
+        // update that Form2 runs: the files into TmmBin, the uninstall log, the version of the uninstall entry, the
+        // learner databases (DatabaseTool) and the user rights in autorun.inf. The installation's names are the
+        // backslash names the update builds (folders under MONO_IOMAP=all, as the program runs; plain names without it).
         [Fact]
-        public void PackedFolderComesBackThroughTheIndex()
+        public void UpdateWritesThePackedFilesIntoTheInstallation()
         {
             string src = Path.Combine(_dir, "src") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(src);
@@ -35,7 +40,6 @@ namespace TellMeMore.Tests.Desktop
             byte[] big = new byte[100000];
             new Random(1).NextBytes(big);
             File.WriteAllBytes(src + "b.bin", big);
-
             int nbFiles = 0;
             FilesInfo.FindDirectoryFilesNumber(src, src, ref nbFiles);
             CabFiles cf = new CabFiles { _iMajorVersion = 10, _iMinorVersion = 2 };
@@ -47,14 +51,32 @@ namespace TellMeMore.Tests.Desktop
             outFile.Close();
             FilesInfo.SaveFilesInfos(cf, Path.Combine(_dir, "TmmBin.afi"));
 
-            CabFiles loaded = FilesInfo.LoadFilesContent(Path.Combine(_dir, "TmmBin.afi"));
-            string dst = Path.Combine(_dir, "dst") + Path.DirectorySeparatorChar;
-            Form2.ExtractFiles(null, loaded, Path.Combine(_dir, "TmmBin.cab"), dst);
+            string install = Path.Combine(_dir, "product") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(install + "TmmBin");
+            File.WriteAllText(install + "autorun.inf", "[autorun]\r\n");
+            string subKey = @"Software\TellMeMoreTests\Uninstall";
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(subKey))
+            {
+                key.SetValue("MajorVersion", "10");
+                key.SetValue("MinorVersion", "0");
+            }
+            try
+            {
+                Form2.UpdateInstallation(null, Path.Combine(_dir, "TmmBin.afi"), "User", install, subKey, new UpdateSetup.Version(10, 0), new UpdateSetup.Version(10, 2), "cppRights");
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(subKey))
+                {
+                    Assert.Equal(new object[] { "10", "2" }, new[] { key.GetValue("MajorVersion"), key.GetValue("MinorVersion") });
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(@"Software\TellMeMoreTests");
+            }
 
-            Assert.Equal(2, nbFiles);
-            Assert.Equal(new[] { 10, 2 }, new[] { loaded._iMajorVersion, loaded._iMinorVersion });
-            Assert.Equal("first file", File.ReadAllText(dst + "a.txt"));
-            Assert.Equal(big, File.ReadAllBytes(dst + "b.bin"));
+            Assert.Equal("first file", File.ReadAllText(install + "TmmBin\\a.txt"));
+            Assert.Equal(big, File.ReadAllBytes(install + "TmmBin\\b.bin"));
+            Assert.Contains(install + "TmmBin\\b.bin", File.ReadAllLines(install + "Uninstall.log"));
+            Assert.Equal(new[] { "[autorun]", "", "[mode]", "UR=cppRights" }, File.ReadAllLines(install + "autorun.inf"));
         }
 
         // The index loader only binds the index types: any other type in the file is refused.
@@ -67,20 +89,6 @@ namespace TellMeMore.Tests.Desktop
                 new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, new System.Collections.ArrayList());
             }
             Assert.ThrowsAny<System.Runtime.Serialization.SerializationException>(() => FilesInfo.LoadFilesContent(file));
-        }
-
-        // Job 117: the user rights are recorded in the installation's autorun.inf.
-        [Fact]
-        public void AutorunUpdateAppendsTheModeSection()
-        {
-            string install = _dir + Path.DirectorySeparatorChar;
-            File.WriteAllText(install + "autorun.inf", "[autorun]\r\nopen=setup.exe\r\n");
-
-            new Autorun(install).Update("cppRights");
-
-            string[] lines = File.ReadAllLines(install + "autorun.inf");
-            Assert.Equal(new[] { "[autorun]", "open=setup.exe", "", "[mode]", "UR=cppRights" }, lines);
-            Assert.Throws<ArgumentException>(() => new Autorun(install + "missing" + Path.DirectorySeparatorChar));
         }
 
         // Job 117: localization.xml, by the UI culture; an unknown culture falls back to en-US, a
@@ -122,6 +130,33 @@ namespace TellMeMore.Tests.Desktop
             Assert.Equal(expected, text.GetLanguageIdForTmm());
             Assert.Equal("1", text.Get("ShowLicenceDlg"));
             Assert.Contains("{0}", text.Get("InsertDVD"));
+        }
+
+        // Job 113: the browser's local web server serves its Website folder on 127.0.0.1 through ASP.NET
+        // (the site's domain finds the browser's assembly in Website\bin).
+        [Fact]
+        public void LocalServerServesTheWebsiteFolder()
+        {
+            string site = Path.Combine(_dir, "Website");
+            string exe = typeof(global::Selvivik.TellMeMore.Hosting.Server).Assembly.Location;
+            Directory.CreateDirectory(Path.Combine(site, "bin"));
+            File.Copy(exe, Path.Combine(site, "bin", Path.GetFileName(exe)));
+            File.WriteAllText(Path.Combine(site, "Start.htm"), "<html>TellMeMore</html>");
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+
+            global::Selvivik.TellMeMore.Hosting.Server server = new global::Selvivik.TellMeMore.Hosting.Server(port, "/", site);
+            server.Start();
+            try
+            {
+                Assert.Equal("<html>TellMeMore</html>", new WebClient().DownloadString("http://127.0.0.1:" + port + "/Start.htm"));
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
     }
 }

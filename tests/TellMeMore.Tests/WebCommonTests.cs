@@ -1,0 +1,143 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.IO;
+using Selvivik.TellMeMore.BusinessData.Product;
+using Selvivik.TellMeMore.Types;
+using Selvivik.TellMeMore.Web.Common;
+using Xunit;
+
+namespace TellMeMore.Tests.WebCommon
+{
+    public class SiteMapNodeVisibilityTests
+    {
+        private static SelvivikSiteMapNode Node(SiteMapNodeKey key)
+        {
+            return new SelvivikSiteMapNode(new SelvivikSiteMapProvider(), key.ToString(), "~/Page.aspx", key.ToString(), null, null, new NameValueCollection(), null, null);
+        }
+
+        private static ProductSettings AllShown()
+        {
+            ProductSettings settings = new ProductSettings();
+            settings.ShowEuroNews = true;
+            settings.GuidedModeIsAvailable = true;
+            settings.ShowLibraryMaps = true;
+            settings.ShowProgressionTest = true;
+            settings.ShowOnlineStore = true;
+            settings.ShowUpdateSite = true;
+            return settings;
+        }
+
+        [Theory]
+        [InlineData(SiteMapNodeKey.EuroNews)]
+        [InlineData(SiteMapNodeKey.GuidedMode)]
+        [InlineData(SiteMapNodeKey.Atlas)]
+        [InlineData(SiteMapNodeKey.ProgressTest)]
+        [InlineData(SiteMapNodeKey.OnlineStore)]
+        [InlineData(SiteMapNodeKey.CheckForUpdates)]
+        public void ProductFlagShowsOrHidesItsMenuNode(SiteMapNodeKey key)
+        {
+            Assert.True(SelvivikSiteMapNode.GetSiteMapNodeVisible(Node(key), AllShown()));
+            Assert.False(SelvivikSiteMapNode.GetSiteMapNodeVisible(Node(key), new ProductSettings()));
+        }
+
+        [Fact]
+        public void NodeWithoutRuleStaysVisibleButMissingDocumentHidesAnyNode()
+        {
+            Assert.True(SelvivikSiteMapNode.GetSiteMapNodeVisible(Node(SiteMapNodeKey.Home), new ProductSettings()));
+
+            SelvivikSiteMapNode node = Node(SiteMapNodeKey.EuroNews);
+            node.LinkToInexistentFile = true;
+            Assert.False(SelvivikSiteMapNode.GetSiteMapNodeVisible(node, AllShown()));
+        }
+    }
+
+    public class MediumUrlTests
+    {
+        /// <summary>
+        /// Builds the URL in a domain whose configuration holds the site settings the URL is made of.
+        /// </summary>
+        private static string UrlWithSiteSettings(MediumType type, string reference)
+        {
+            string config = Path.Combine(Path.GetTempPath(), "webcommon-" + Guid.NewGuid().ToString("N") + ".config");
+            File.WriteAllText(config,
+                "<?xml version=\"1.0\"?><configuration><appSettings>" +
+                "<add key=\"ServerAddress\" value=\"127.0.0.1\"/><add key=\"ServerVirtualPath\" value=\"tmm\"/>" +
+                "<add key=\"SoundFormat\" value=\"mp3\"/><add key=\"VideoFormat\" value=\"FLVVP6WAV\"/>" +
+                "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("webcommon", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                domain.SetData("type", type);
+                domain.SetData("reference", reference);
+                domain.DoCallBack(BuildUrl);
+                return (string)domain.GetData("url");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+
+        private static void BuildUrl()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            Medium medium = new Medium();
+            medium.MediumType = (MediumType)domain.GetData("type");
+            medium.Reference = (string)domain.GetData("reference");
+            domain.SetData("url", MediumUtility.GetMediumUrlAddress(medium, "03"));
+        }
+
+        [Theory]
+        [InlineData(MediumType.Sound, "quality=03&mediumSubtype=0&extension=mp3&id=R42")]
+        [InlineData(MediumType.Video, "quality=03&mediumSubtype=2&extension=flv&id=R42")]
+        [InlineData(MediumType.Picture, "quality=03&mediumSubtype=0&extension=jpg&id=R42")]
+        public void MediumUrlPointsAtTheMediumHandlerWithTypeSettings(MediumType type, string query)
+        {
+            Assert.Equal("http://127.0.0.1/tmm/MediumHandler.ashx?" + query, UrlWithSiteSettings(type, "R42"));
+        }
+
+        [Fact]
+        public void MediumWithoutTypeOrReferenceHasNoUrl()
+        {
+            Assert.Equal(string.Empty, UrlWithSiteSettings(MediumType.None, "R42"));
+            Assert.Equal(string.Empty, UrlWithSiteSettings(MediumType.Sound, string.Empty));
+        }
+    }
+
+    public class SentenceSlicesTests
+    {
+        private static SentenceSlices Slice(string begin, string end, int priority, params SentencePosition[] positions)
+        {
+            SentenceSlices slices = new SentenceSlices();
+            slices.Positions = new Collection<IPosition>();
+            foreach (SentencePosition position in positions)
+            {
+                slices.Positions.Add(position);
+            }
+            slices.BeginTagFormat = begin;
+            slices.EndTagFormat = end;
+            slices.Priority = priority;
+            return slices;
+        }
+
+        [Fact]
+        public void JoinWrapsEveryPositionOfEachSlice()
+        {
+            SentenceSlices words = Slice("<w>", "</w>", 0, new SentencePosition(0, 1), new SentencePosition(3, 4));
+
+            Assert.Equal("<w>ab</w> <w>cd</w>", SentenceSlices.Join("ab cd", words));
+        }
+
+        [Fact]
+        public void JoinNestsASliceInsideTheOneItStartsIn()
+        {
+            SentenceSlices group = Slice("<g>", "</g>", 0, new SentencePosition(0, 4));
+            SentenceSlices word = Slice("<w>", "</w>", 1, new SentencePosition(3, 4));
+
+            Assert.Equal("<g>ab <w>cd</w></g>", SentenceSlices.Join("ab cd", group, word));
+        }
+    }
+}
