@@ -74,7 +74,7 @@ namespace UpdateSetup
             this._currentUser = DatabaseTool.CleanUser(WindowsIdentity.GetCurrent().Name);
 
             DirectoryInfo inf = new DirectoryInfo(tempLocalAppdata);
-            string[] name = inf.FullName.Split(new char[] { '\\' });
+            string[] name = inf.FullName.Split(new char[] { Path.DirectorySeparatorChar });
             // Turns the local data path into a template by replacing the current user segment with
             // {USR}, for example C:\Users\bob\AppData\Local becomes C:\Users\{USR}\AppData\Local.
             this._finalBaseDirectory = localAppdata.Replace(@"\" + this._currentUser + @"\", @"\{USR}\");
