@@ -39,5 +39,6 @@ namespace Selvivik.TellMeMore.Types
 		Portfolio = 31,
 		ReadingCoaching = 32,
 		Review = 33,
+		Discovery = 34,
 	}
 }

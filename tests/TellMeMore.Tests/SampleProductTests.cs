@@ -4,13 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Selvivik.EditorialContent.Exploitation;
-using Selvivik.TellMeMore.ContentAccess;
 using Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode;
 using Selvivik.Types;
-using TellMeMore.Tests.ContentAccess;
 using TellMeMore.Tests.DataAccess;
 using Xunit;
-using Activity = Selvivik.TellMeMore.BusinessData.Content.Global.Activity;
 using ActivityType = Selvivik.TellMeMore.Types.ActivityType;
 using Generator = SampleProduct.Program;
 
@@ -36,23 +33,11 @@ namespace TellMeMore.Tests.SampleProduct
             Directory.Delete(_dir, true);
         }
 
-        private static void ReadPatchwork()
-        {
-            string dir = (string)AppDomain.CurrentDomain.GetData("dir");
-            string id = Generator.ActivityId(ActivityType.Patchwork);
-            // The site runs with MONO_IOMAP=all, where the reader's backslash path names the generated
-            // folders; this process runs without it, so the file is also placed under that very name.
-            File.Copy(Path.Combine(dir, "D01", "C000001", "R0025", id + ".ai"), dir + "/D01\\C000001\\R0025\\" + id + ".ai");
-            Activity activity = ContentReaderFactory.GetActivityReader(new SelvivikId(id), ActivityType.Patchwork,
-                new Collection<string> { "fr-FR" }).GetActivity();
-            ContentDomain.Result(activity.GetType().Name + " " + activity.NumberOfItems);
-        }
-
+        /// <summary>Each kind is read by its reader in ContentAccessTests, from this generator's output.</summary>
         [Fact]
-        public void GeneratedActivityIsReadByItsContentReader()
+        public void EveryActivityBodyIsWrittenWhereItsIdPoints()
         {
             string content = Path.Combine(_dir, "sample", "Content");
-            Assert.Equal("ActivityPatchwork 1", ContentDomain.Run<string>(content, ReadPatchwork));
             // Every activity type of the course has its body in the folder its id names.
             foreach (object[] row in Generator.Activities)
             {

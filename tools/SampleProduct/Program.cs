@@ -32,6 +32,9 @@ using Selvivik.TellMeMore.Resources.Types;
 using Selvivik.TellMeMore.Types;
 using Medium = Selvivik.EditorialContent.Exploitation.Medium;
 using ContentMediumType = Selvivik.EditorialContent.Exploitation.Enumerations.MediumType;
+using ContentActivityType = Selvivik.EditorialContent.Exploitation.Enumerations.ActivityType;
+using CharacterInformation = Selvivik.EditorialContent.Exploitation.Enumerations.CharacterInformation;
+using SliceType = Selvivik.EditorialContent.Exploitation.Enumerations.SliceType;
 
 namespace SampleProduct
 {
@@ -117,7 +120,9 @@ namespace SampleProduct
         /// <summary>20-character activity id: discipline, content, right (= activity type), number.</summary>
         public static string ActivityId(ActivityType type)
         {
-            return Disc + Course + ((int)type).ToString("0000") + "00000001";
+            // A pronunciation sentence of its own is read from a PronunciationSentenceFile (SentenceReaderFactory).
+            int right = type == ActivityType.PronunciationSentence ? (int)ActivityType.PronunciationSentenceFile : (int)type;
+            return Disc + Course + right.ToString("0000") + "00000001";
         }
 
         public static int Main(string[] args)
@@ -184,6 +189,11 @@ namespace SampleProduct
                 AIBase body = (AIBase)Activator.CreateInstance((Type)row[1]);
                 Fill(body, type.ToString(), 0);
                 body.NumberOfItems = 1;
+                if (body is AIWordAssociation) ((AIWordAssociation)body).ExerciseType = Selvivik.EditorialContent.Exploitation.Enumerations.WordAssociationType.Translation;
+                if (body is AIAudioVideo) Cast((AIAudioVideo)body, type.ToString());
+                // The dubbing plays over the video of its role-playing support.
+                if (type == ActivityType.RolePlayingDubbing)
+                    body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.RolePlayingVideoSupport), ActivityType = ContentActivityType.RolePlayingVideoSupport });
                 Save(Path.Combine(ContentFolder(id), id + ".ai"), body);
                 WriteMedia(id.Substring(0, 12));
             }
@@ -202,6 +212,21 @@ namespace SampleProduct
             WriteCulturalThemes(Disc + Course + "1010");
         }
 
+        /// <summary>Character 1 speaks every paragraph of the script, one word timed by two Codeset zones.</summary>
+        private static void Cast(AIAudioVideo video, string label)
+        {
+            Character actor = new Character();
+            Fill(actor, label, 1);
+            actor.Information[CharacterInformation.Name] = "Sample " + label + " actor";
+            video.Characters[1] = actor;
+            foreach (Paragraph paragraph in video.Script)
+            {
+                paragraph.Text.AddSlice(new Transcription { Text = "word1", IndexStart = 0, IndexEnd = 5 }, SliceType.PhoneticTranscription);
+                paragraph.Text.AddSlice(new Zone { Values = { 0, 0 } }, SliceType.Codeset);
+                paragraph.Text.AddSlice(new Zone { Values = { 0, 1000 } }, SliceType.Codeset);
+            }
+        }
+
         /// <summary>
         /// Fills a content object with placeholder values: strings, numbers, one medium, two items in
         /// each collection and a translation per interface language, down to a few levels.
@@ -216,6 +241,7 @@ namespace SampleProduct
                 object value = p.CanRead ? p.GetValue(target, null) : null;
                 if (t == typeof(string) && p.CanWrite) p.SetValue(target, "Sample " + label + " " + p.Name.ToLowerInvariant(), null);
                 else if (t == typeof(int) && p.CanWrite) p.SetValue(target, 1, null);
+                else if (t == typeof(bool) && p.CanWrite) p.SetValue(target, true, null);
                 else if (t == typeof(Hashtable) && value != null && p.Name == "Translations")
                 {
                     foreach (string lang in Languages)
@@ -386,7 +412,7 @@ namespace SampleProduct
                     nf.IdLevel = i % 3 + 1;
                     nf.IdSound = i + 1;
                     nf.IdGrammarCategories.Add(1);
-                    nf.IdSemanticFamilies.Add(1);
+                    nf.IdSemanticFamilies.Add(270512);
                     Sound sound = new Sound();
                     sound.Id = nf.IdSound;
                     sound.Transcriptions["en-GB"] = words[i];
@@ -399,7 +425,7 @@ namespace SampleProduct
                     new BinaryFormatter().Serialize(acc, translations);
                     nf.TranslationSize = (int)acc.Position - nf.TranslationBegin;
                     list.NeutralFormCollection[nf.Id] = nf;
-                    list.ReversedList[nf.Writing] = nf.Id;
+                    list.ReversedList[nf.IdSound] = nf.Id;
                     AddByLetter(byLetter, words[i], nf.Id);
                     for (int level = 0; level < 7; level++)
                     {
@@ -429,11 +455,12 @@ namespace SampleProduct
             GrammarPointCategories pointCategories = new GrammarPointCategories();
             pointCategories.Categories[1] = LanNumber("STR_SAMPLE_GRAMMAR_CATEGORY");
             Save(Path.Combine(common, "GrammarPointCategories.di"), pointCategories);
+            // One branch of the three-level family tree (big family 270000 > 270500 > 270512).
             SemanticFamilies families = new SemanticFamilies();
-            SemanticFamily family = new SemanticFamily();
-            family.Id = 1;
-            family.IdLan = LanNumber("STR_SAMPLE_SEMANTIC_FAMILY");
-            families.Families[1] = family;
+            foreach (int id in new[] { 270000, 270500, 270512 })
+            {
+                families.Families[id] = new SemanticFamily { Id = id, IdLan = LanNumber("STR_SAMPLE_SEMANTIC_FAMILY") };
+            }
             Save(Path.Combine(common, "Semantic.di"), families);
             Tenses tenses = new Tenses();
             tenses.Table[1] = LanNumber("STR_SAMPLE_TENSE");
@@ -467,13 +494,16 @@ namespace SampleProduct
             Sql.AppendLine("INSERT INTO " + table + " (" + columns + ") VALUES (" + string.Join(", ", values.Select(Q)) + ");");
         }
 
-        /// <summary>A p_localized_strings id with one placeholder text per interface language.</summary>
+        /// <summary>
+        /// A p_localized_strings id with one placeholder text per interface language, all in one translation set:
+        /// DaLocalizedString groups the rows of an id by localized_order (from 0, as AddLocalizedText writes them).
+        /// </summary>
         private static string Text(string text)
         {
             string id = "SAMPLE_LS" + (++_stringCounter).ToString("0000");
             for (int i = 0; i < Languages.Length; i++)
             {
-                Insert("p_localized_strings", "localized_stringID, localized_order, languageID, string_value", id, i + 1, Languages[i], "(" + Languages[i] + ") " + text);
+                Insert("p_localized_strings", "localized_stringID, localized_order, languageID, string_value", id, 0, Languages[i], "(" + Languages[i] + ") " + text);
             }
             return id;
         }

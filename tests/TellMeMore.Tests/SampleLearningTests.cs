@@ -1,0 +1,249 @@
+using System;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Configuration.Provider;
+using System.Web.Hosting;
+using System.Web.Security;
+using Selvivik.TellMeMore.BusinessData.Administration.Types;
+using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
+using Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode;
+using Selvivik.TellMeMore.BusinessObjects.Administration.Hosts;
+using Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts;
+using Selvivik.TellMeMore.BusinessProcesses.Administration.Solution;
+using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
+using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
+using Selvivik.TellMeMore.Security;
+using Selvivik.Types;
+using TellMeMore.Tests.DataAccess;
+using Xunit;
+using Generator = SampleProduct.Program;
+
+namespace TellMeMore.Tests.SampleLearning
+{
+    /// <summary>
+    /// One AppDomain run on the site's own web.config (membership and role providers, caches, paths; the
+    /// database is tmm_test), with every table of database/schema.sql and the rows and content files of the
+    /// sample product (tools/SampleProduct), one host made as the solution administrator makes it, and one
+    /// pupil made as the AccountCreation page makes it. No activation key is stored.
+    /// </summary>
+    public sealed class SampleSite : IDisposable
+    {
+        public const string PupilName = "sample-pupil";
+        public readonly AppDomain Domain;
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "tmm-site-" + Guid.NewGuid().ToString("N"));
+
+        public SampleSite()
+        {
+            Generator.Generate(Path.Combine(_dir, "sample"), Path.Combine(_dir, "sample-product.sql"), null, false);
+            string cs = Environment.GetEnvironmentVariable("TMM_TEST_MYSQL");
+            string config = Path.Combine(_dir, "Web.config");
+            File.WriteAllText(config, File.ReadAllText(Find("site-config", "web.config"))
+                .Replace("@REPO@", _dir)
+                .Replace("server=127.0.0.1;database=tellmemore;uid=tellmemore;pwd=tellmemore;",
+                         string.IsNullOrEmpty(cs) ? "server=127.0.0.1;port=3306;database=tmm_test;uid=tmm;pwd=tmm;" : cs)
+                // The site finds the native stand-ins through LD_LIBRARY_PATH (tools/site/start-site.sh); here the
+                // assemblies stay where they are, beside them.
+                .Replace("<system.web>", "<system.web><hostingEnvironment shadowCopyBinAssemblies=\"false\"/>"));
+            // The site's own hosting: an ASP.NET application on this folder, whose bin is the test output.
+            if (symlink(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(_dir, "bin")) != 0)
+            {
+                throw new IOException("symlink " + _dir + "/bin");
+            }
+            Domain = ((SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", _dir)).Domain;
+            Domain.SetData("schema", File.ReadAllText(Find("database", "schema.sql")));
+            Domain.SetData("sql", File.ReadAllText(Path.Combine(_dir, "sample-product.sql")));
+            Domain.DoCallBack(Load);
+        }
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int symlink(string target, string link);
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int unlink(string link);
+
+        private static string Find(string folder, string name)
+        {
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string file = Path.Combine(dir.FullName, folder, name);
+                if (File.Exists(file))
+                {
+                    return file;
+                }
+            }
+            throw new FileNotFoundException(Path.Combine(folder, name));
+        }
+
+        private static void Load()
+        {
+            string schema = (string)AppDomain.CurrentDomain.GetData("schema");
+            DaSql db = new DaSql();
+            db.Execute("DROP VIEW IF EXISTS p_activity_behaviour");
+            foreach (Match table in Regex.Matches(schema, @"CREATE TABLE (\w+)"))
+            {
+                db.Execute("DROP TABLE IF EXISTS " + table.Groups[1].Value);
+            }
+            foreach (string statement in Regex.Replace(schema, @"^--.*$", string.Empty, RegexOptions.Multiline).Split(new[] { ";\n" }, StringSplitOptions.None)
+                         .Select(s => s.Trim()).Where(s => s.Length > 0 && !s.StartsWith("ALTER DATABASE", StringComparison.Ordinal)))
+            {
+                db.Execute(statement);
+            }
+            foreach (string line in ((string)AppDomain.CurrentDomain.GetData("sql")).Split('\n').Where(l => l.StartsWith("INSERT", StringComparison.Ordinal)))
+            {
+                db.Execute(line);
+            }
+            // The solution administrator creates the host (with its default client), then a visitor creates his
+            // account on the AccountCreation page.
+            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("admin"), new[] { "SolutionAdministrator" });
+            SelvivikId host = BpSolution.Instance.CreateHost(MarketType.CorporateLanguageSchools, "Sample host", "Sample host");
+            // A host's default client is not listed among its clients; the host administrator adds one
+            // (BpHosts.CreateClient, past its permission check).
+            new BoClient("Sample client", "Sample client", string.Empty, "Default", SelvivikId.Empty, MarketType.CorporateLanguageSchools, host);
+            AppDomain.CurrentDomain.SetData("pupil", BpPupils.Instance.CreateLocalPupil(PupilName, "en-GB").ToString());
+        }
+
+        /// <summary>Runs a job in the domain as the pupil, with the roles his account gives him.</summary>
+        public T RunAsPupil<T>(CrossAppDomainDelegate job)
+        {
+            Domain.SetData("result", null);
+            Domain.DoCallBack(SignIn);
+            Domain.DoCallBack(job);
+            return (T)Domain.GetData("result");
+        }
+
+        private static void SignIn()
+        {
+            string pupil = (string)AppDomain.CurrentDomain.GetData("pupil");
+            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(pupil), Roles.Provider.GetRolesForUser(pupil));
+        }
+
+        public static SelvivikId Pupil
+        {
+            get { return new SelvivikId((string)AppDomain.CurrentDomain.GetData("pupil")); }
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(Domain);
+            // The link first, so that nothing of the test output behind it is deleted.
+            unlink(Path.Combine(_dir, "bin"));
+            Directory.Delete(_dir, true);
+        }
+    }
+
+    /// <summary>Made by ApplicationHost in the application's domain, to hand that domain back.</summary>
+    public sealed class SiteHost : MarshalByRefObject
+    {
+        public AppDomain Domain
+        {
+            get { return AppDomain.CurrentDomain; }
+        }
+
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+    }
+
+    public class SampleLearningTests : IClassFixture<SampleSite>
+    {
+        private static readonly SelvivikId English = new SelvivikId("00001");
+        private readonly SampleSite _site;
+
+        public SampleLearningTests(SampleSite site)
+        {
+            _site = site;
+        }
+
+        private static void SignInAsTheLoginPageDoes()
+        {
+            string password = (string)AppDomain.CurrentDomain.GetData("password");
+            string result;
+            try
+            {
+                result = Membership.ValidateUser(SampleSite.PupilName, password) + " " +
+                         SampleSite.Pupil.Equals(((SelvivikMembershipProvider)Membership.Provider).TemporaryAuthenticationId) + " " +
+                         string.Join(",", Roles.Provider.GetRolesForUser(SampleSite.Pupil.ToString()));
+            }
+            catch (ProviderException exception)
+            {
+                result = exception.InnerException.GetType().Name;
+            }
+            DataAccessDomain.Result(result);
+        }
+
+        /// <summary>
+        /// The web.config membership provider checks the account in the database: a local pupil's password is
+        /// empty; a wrong one is refused as the login control expects it, by a ProviderException.
+        /// </summary>
+        [Theory]
+        [InlineData("", "True True Pupil")]
+        [InlineData("wrong", "InvalidConnectionInformationException")]
+        public void ThePupilMadeOnTheAccountCreationPageSignsInWithItsPasswordOnly(string password, string expected)
+        {
+            _site.Domain.SetData("password", password);
+            Assert.Equal(expected, _site.RunAsPupil<string>(SignInAsTheLoginPageDoes));
+        }
+
+        private static void ReadSequenceDashboard()
+        {
+            SelvivikId sequence = new SelvivikId((string)AppDomain.CurrentDomain.GetData("sequence"));
+            SelvivikId level = new SelvivikId("1");
+            Collection<Cell> cells = BpGuidedMode.Instance.GetSequenceDashboard(SampleSite.Pupil, English, "en-GB", level, sequence);
+            string start;
+            try
+            {
+                start = BpGuidedMode.Instance.GetSequenceToStartWith(SampleSite.Pupil, English).ToString();
+            }
+            catch (DataAccessRecordNotFoundException)
+            {
+                start = "none";
+            }
+            DataAccessDomain.Result(BpGuidedMode.Instance.GetCurrentLevel(SampleSite.Pupil, English) + "|" + start + "|" +
+                string.Join(",", BpGuidedMode.Instance.GetDashboardOfSequencesForLevel(SampleSite.Pupil, English, level, "en-GB").Select(s => s.Id)) + "|" +
+                cells.Count + " " + cells[0].Id + " " + cells[0].ActivityType);
+        }
+
+        /// <summary>
+        /// Guided mode over the sample: the sequences of level 1 and the cells of each. No key is stored, so the
+        /// pupil has no activated level: no current level and no sequence to start with.
+        /// </summary>
+        [Theory]
+        [InlineData("SEQ0001", "24 CELL0001 (en-GB) Sample DialogueExpressionWithoutReco")]
+        [InlineData("SEQ0002", "23 CELL0026 (en-GB) Sample Question")]
+        public void GuidedModeShowsTheSequencesAndCellsOfTheSampleLevel(string sequence, string cells)
+        {
+            _site.Domain.SetData("sequence", sequence);
+            Assert.Equal("|none|SEQ0001,SEQ0002|" + cells, _site.RunAsPupil<string>(ReadSequenceDashboard));
+        }
+
+        private static void OpenFreeMode()
+        {
+            string workshops;
+            try
+            {
+                workshops = BpFreeMode.Instance.GetWorkshops(SampleSite.Pupil, English, "en-GB").Count.ToString();
+            }
+            catch (DataAccessRecordNotFoundException)
+            {
+                workshops = "refused";
+            }
+            TopicItem topic = BpThematicWorkshop.Instance.GetTopic(English, new SelvivikId("WK_THEMATIC_1"));
+            DataAccessDomain.Result(workshops + "|" + topic.Id);
+        }
+
+        /// <summary>
+        /// Free mode opens the workshops of the pupil's current level; without an activated level it is refused.
+        /// A topic of a workshop type is still read by its id.
+        /// </summary>
+        [Fact]
+        public void FreeModeNeedsAnActivatedLevelWhileATopicIsReadByItsId()
+        {
+            Assert.Equal("refused|WK_THEMATIC_1", _site.RunAsPupil<string>(OpenFreeMode));
+        }
+    }
+}
