@@ -223,7 +223,7 @@ namespace Selvivik.Web.WebControls
         {
 			// All markup comes from the template utility; RenderBase is available for the standard
 			// Web Forms output.
-			writer.Write(HtmlTemplateUtility.Render(this));
+			writer.Write(HtmlTemplateUtility.Render((object)this));
 			
         }
 

@@ -80,7 +80,7 @@ namespace Selvivik.Web.WebControls {
         protected override void Render(HtmlTextWriter writer) {
             // Output comes entirely from the embedded HTML template, which is expected to read the
             // protected properties above.
-            writer.Write(HtmlTemplateUtility.Render(this));
+            writer.Write(HtmlTemplateUtility.Render((object)this));
         }
         private ProgressBarExtender _extender = new ProgressBarExtender();
     }

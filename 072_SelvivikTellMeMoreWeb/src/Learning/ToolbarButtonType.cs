@@ -8,6 +8,9 @@ namespace Selvivik.TellMeMore.Web.Learning
 		Script,
 		Translation,
 		PedagogicalTools,
-		VideoSupport
+		VideoSupport,
+		// Button types that the compiled activity controls (ASP.*) name in their toolbars.
+		Help, Options, Settings, Validation, Exit, GetHelp, ExposeSettings, ChangeAppPreferences, Exercise,
+		Repeat, Pause, ReplaySmall, NextSmall, Prev, Until, FreePlayBtn, NextBtn
 	}
 }
