@@ -74,10 +74,10 @@ INSERT INTO j_cell_activities (cellID, ref_activityID, activity_name_localized_s
 INSERT INTO j_cell_subactivities (cellID, activityID, ref_subactivityID) VALUES ('CELL0006', '01000001000600000001', '0');
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0019', 0, 'en-GB', '(en-GB) Sample WordOrderWithReco');
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0019', 0, 'fr-FR', '(fr-FR) Sample WordOrderWithReco');
-INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000001000700000001', 'PronunciationSentence', 1);
+INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000001027100000001', 'PronunciationSentence', 1);
 INSERT INTO t_cells (cellID, activity_typeID, duration, is_support) VALUES ('CELL0007', 'PronunciationSentence', 300, 0);
-INSERT INTO j_cell_activities (cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count) VALUES ('CELL0007', '01000001000700000001', NULL, 0, 1);
-INSERT INTO j_cell_subactivities (cellID, activityID, ref_subactivityID) VALUES ('CELL0007', '01000001000700000001', '0');
+INSERT INTO j_cell_activities (cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count) VALUES ('CELL0007', '01000001027100000001', NULL, 0, 1);
+INSERT INTO j_cell_subactivities (cellID, activityID, ref_subactivityID) VALUES ('CELL0007', '01000001027100000001', '0');
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0020', 0, 'en-GB', '(en-GB) Sample PronunciationSentence');
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0020', 0, 'fr-FR', '(fr-FR) Sample PronunciationSentence');
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000001000900000001', 'SentencePractice', 1);
@@ -390,7 +390,7 @@ INSERT INTO t_workshop_details (title_localized_stringID, description_localized_
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001000100000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001000200000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001000600000001', 'WK_SPEAKING_1');
-INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001000700000001', 'WK_SPEAKING_1');
+INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001027100000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001001200000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001001300000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001001900000001', 'WK_SPEAKING_1');
@@ -399,7 +399,7 @@ INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) 
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('2', '01000001000100000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('2', '01000001000200000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('2', '01000001000600000001', 'WK_SPEAKING_1');
-INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('2', '01000001000700000001', 'WK_SPEAKING_1');
+INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('2', '01000001027100000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('2', '01000001001200000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('2', '01000001001300000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('2', '01000001001900000001', 'WK_SPEAKING_1');
@@ -408,7 +408,7 @@ INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) 
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('3', '01000001000100000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('3', '01000001000200000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('3', '01000001000600000001', 'WK_SPEAKING_1');
-INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('3', '01000001000700000001', 'WK_SPEAKING_1');
+INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('3', '01000001027100000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('3', '01000001001200000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('3', '01000001001300000001', 'WK_SPEAKING_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('3', '01000001001900000001', 'WK_SPEAKING_1');

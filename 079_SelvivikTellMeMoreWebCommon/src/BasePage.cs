@@ -67,10 +67,9 @@ namespace Selvivik.TellMeMore.Web.Common {
 
         private AjaxRequestParameter _ajaxRequestParameter = new AjaxRequestParameter();
         /// <summary>
-        /// Indexed by the integer value of ActivityType, so every enum value used as an index must
-        /// stay below 100 or the lookup throws IndexOutOfRangeException.
+        /// Indexed by the integer value of ActivityType, one slot for each value up to the highest.
         /// </summary>
-        private static string[] _activityCssType = new string[100];
+        private static string[] _activityCssType = new string[(int)Selvivik.TellMeMore.Types.ActivityType.Pronunciation + 1];
         #endregion
 
         public bool IsCultrueSwitched {

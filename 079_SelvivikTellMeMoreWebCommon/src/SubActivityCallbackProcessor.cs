@@ -187,7 +187,7 @@ namespace Selvivik.TellMeMore.Web.Common
                     }
 
                     //We have to refresh this navigation info in the response all times we store it
-                    if (_publicPageData.NavigationContext.Mode == NavigationMode.CuratedGuided)
+                    if (_publicPageData.NavigationContext.Mode == NavigationMode.Guided)
                     {
                         NavigationContextGuided context = _publicPageData.NavigationContext as NavigationContextGuided;
                         Response.HighlightNextDifferentTypeActivity = ActivityCatalogue.NeedToHighlightTheGoToNextTypeOfActivityFunctionality(new SelvivikId(UserContext.UserId), context);

@@ -30,17 +30,27 @@ namespace TellMeMore.Tests.SampleLearning
     /// sample product (tools/SampleProduct), one host made as the solution administrator makes it, and one
     /// pupil made as the AccountCreation page makes it. No activation key is stored.
     /// </summary>
-    public sealed class SampleSite : IDisposable
+    public class SampleSite : IDisposable
     {
         public const string PupilName = "sample-pupil";
         public readonly AppDomain Domain;
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "tmm-site-" + Guid.NewGuid().ToString("N"));
+        private readonly string _root;
 
-        public SampleSite()
+        public SampleSite() : this(false)
+        {
+        }
+
+        /// <param name="site">
+        /// The application's folder is the whole site as tools/site/make-site.sh lays it out (markup, bin with the
+        /// *.compiled map of the ASP.* classes) in {dir}/site, rather than {dir} with the test output as bin.
+        /// </param>
+        protected SampleSite(bool site)
         {
             Generator.Generate(Path.Combine(_dir, "sample"), Path.Combine(_dir, "sample-product.sql"), null, false);
             string cs = Environment.GetEnvironmentVariable("TMM_TEST_MYSQL");
-            string config = Path.Combine(_dir, "Web.config");
+            _root = site ? LayOutSite(Path.Combine(_dir, "site")) : _dir;
+            string config = Path.Combine(_root, site ? "web.config" : "Web.config");
             File.WriteAllText(config, File.ReadAllText(Find("site-config", "web.config"))
                 .Replace("@REPO@", _dir)
                 .Replace("server=127.0.0.1;database=tellmemore;uid=tellmemore;pwd=tellmemore;",
@@ -49,14 +59,45 @@ namespace TellMeMore.Tests.SampleLearning
                 // assemblies stay where they are, beside them.
                 .Replace("<system.web>", "<system.web><hostingEnvironment shadowCopyBinAssemblies=\"false\"/>"));
             // The site's own hosting: an ASP.NET application on this folder, whose bin is the test output.
-            if (symlink(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(_dir, "bin")) != 0)
+            if (!site && symlink(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(_dir, "bin")) != 0)
             {
                 throw new IOException("symlink " + _dir + "/bin");
             }
-            Domain = ((SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", _dir)).Domain;
+            Domain = ((SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", _root)).Domain;
             Domain.SetData("schema", File.ReadAllText(Find("database", "schema.sql")));
             Domain.SetData("sql", File.ReadAllText(Path.Combine(_dir, "sample-product.sql")));
             Domain.DoCallBack(Load);
+        }
+
+        private static readonly string[] SampleFolders = { "Resources", "ProductSettings", "ProductInformation" };
+
+        /// <summary>
+        /// tools/site/make-site.sh into the folder, then the sample folders of this run instead of the repository's,
+        /// and the test output's files that the site's bin lacks (this assembly, for the host and the loading job).
+        /// </summary>
+        private string LayOutSite(string root)
+        {
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("bash",
+                "\"" + Find(Path.Combine("tools", "site"), "make-site.sh") + "\" \"" + root + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
+            {
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+            }
+            foreach (string folder in SampleFolders)
+            {
+                unlink(Path.Combine(root, folder));
+                symlink(Path.Combine(_dir, "sample", folder), Path.Combine(root, folder));
+            }
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+            {
+                string target = Path.Combine(root, "bin", Path.GetFileName(file));
+                if (!File.Exists(target))
+                {
+                    File.Copy(file, target);
+                }
+            }
+            return root;
         }
 
         [System.Runtime.InteropServices.DllImport("libc")]
@@ -129,8 +170,12 @@ namespace TellMeMore.Tests.SampleLearning
         public void Dispose()
         {
             AppDomain.Unload(Domain);
-            // The link first, so that nothing of the test output behind it is deleted.
+            // The links first, so that nothing of the test output or the sample behind them is deleted.
             unlink(Path.Combine(_dir, "bin"));
+            foreach (string folder in SampleFolders)
+            {
+                unlink(Path.Combine(_root, folder));
+            }
             Directory.Delete(_dir, true);
         }
     }

@@ -80,13 +80,14 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 				// nothing here.
 				switch (BoActivity<TActivity, TSubActivity>.TypeOfActivity)
 				{
-				    case ActivityType.Lesson:
-                    case ActivityType.Source:
-                    case ActivityType.Document:
-				    case ActivityType.LexAmmoAnkiDictionary:
+				    case ActivityType.DialogueExpressionWithoutReco:
+                    case ActivityType.DialogueExpressionWithReco:
+                    case ActivityType.DialogueComprehensionWithoutReco:
+				    case ActivityType.DialogueComprehensionWithReco:
 				        // The id recorded is the main activity of the tracked one, not the tracked
-				        // id itself.
-				        DaActivityFactory.CreateFactory().AddAccessedNotion(trackingActivityId, NotionType.Activity, boTrackingActivity.NavigationContext.Mode, DialogueAccess.GetMainActivityId(boTrackingActivity.ActivityId));
+				        // id itself: the theme (dialogue) whose title the synthesis of accessed
+				        // themes reads through DialogueAccess.
+				        DaActivityFactory.CreateFactory().AddAccessedNotion(trackingActivityId, NotionType.Thematic, boTrackingActivity.NavigationContext.Mode, DialogueAccess.GetMainActivityId(boTrackingActivity.ActivityId));
 				        break;
 				}
 

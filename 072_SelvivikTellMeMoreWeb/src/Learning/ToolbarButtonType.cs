@@ -9,8 +9,13 @@ namespace Selvivik.TellMeMore.Web.Learning
 		Translation,
 		PedagogicalTools,
 		VideoSupport,
-		// Button types that the compiled activity controls (ASP.*) name in their toolbars.
-		Help, Options, Settings, Validation, Exit, GetHelp, ExposeSettings, ChangeAppPreferences, Exercise,
-		Repeat, Pause, ReplaySmall, NextSmall, Prev, Until, FreePlayBtn, NextBtn
+		// Names that the compiled activity controls (ASP.*) give to the toolbar's buttons (the toolbar has only
+		// the four above, Toolbar.ascx): the help-type name, or the first of a pair, is the pedagogical-tools
+		// ("help") button, its partner the translation button (the toolbar drops translation itself where the
+		// activity allows none).
+		Help = PedagogicalTools, GetHelp = PedagogicalTools, Exercise = PedagogicalTools, Repeat = PedagogicalTools,
+		ReplaySmall = PedagogicalTools, FreePlayBtn = PedagogicalTools, Prev = PedagogicalTools,
+		Options = Translation, Settings = Translation, Validation = Translation, Exit = Translation, ExposeSettings = Translation,
+		ChangeAppPreferences = Translation, Pause = Translation, NextSmall = Translation, Until = Translation, NextBtn = Translation
 	}
 }

@@ -51,7 +51,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 if (answer >= 0) filteredUserAnswerOrder.Add(answer);
 
             AnswerReordering answerReordering = new AnswerReordering();
-            answerReordering.TypeOfAnswer = AnswerType.Monologue;
+            answerReordering.TypeOfAnswer = AnswerType.Reordering;
             answerReordering.Order = filteredUserAnswerOrder;
 
             userAnswer.Answers.Add(answerReordering);
