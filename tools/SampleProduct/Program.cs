@@ -4,7 +4,8 @@
 // Serializer.DeserializeFromFile reads them), Media\ (placeholder media under the names the
 // MediumHandler builds), Resources\<lang>\Global.xml + Resources\global.xml + Resources\audio\
 // (UI strings, XmlSerializer of ResourceElementCollection) and ProductSettings\<productId>.xml
-// (free-mode configuration, XmlSerializer of FreeModeConfiguration). Folders are real folders, as
+// (free-mode configuration, XmlSerializer of FreeModeConfiguration), an empty ProductInformation\<productId>\
+// (product documentation). Folders are real folders, as
 // the site sees the code's backslash paths under MONO_IOMAP=all. [sqlFile] (default
 // database/sample-product.sql) gets the course structure as plain INSERTs into the tables of
 // database/schema.sql, with the ids of the content files. --compact also packs the content
@@ -617,6 +618,9 @@ namespace SampleProduct
             {
                 new XmlSerializer(typeof(FreeModeConfiguration)).Serialize(writer, configuration);
             }
+            // Product documentation (DaProduct.GetProductDocumentation lists ProductInformation\<productId>; the
+            // site map asks for it on every page): the sample has no documents, the folder is there.
+            Directory.CreateDirectory(Path.Combine(_root, "ProductInformation", ProductId));
         }
 
         // ---- UI strings ------------------------------------------------------------------------

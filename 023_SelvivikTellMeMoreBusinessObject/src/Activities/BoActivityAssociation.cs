@@ -51,7 +51,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// </summary>
         static BoActivityAssociation()
         {
-            AddExpectedUserAnswerType(AnswerType.AnswerReordering);
+            AddExpectedUserAnswerType(AnswerType.Reordering);
         }
 
         /// <summary>

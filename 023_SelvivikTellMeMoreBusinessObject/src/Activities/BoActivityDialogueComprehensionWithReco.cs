@@ -45,11 +45,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // Only the recognition variants declare this behaviour; the variant without
             // recognition leaves it out.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DiscussionPageTakesPriority);
-            // Speech and Text are declared beside MultipleAnswers so that either kind of reply is
-            // accepted.
-            AddExpectedUserAnswerType(AnswerType.MultipleAnswers);
-            AddExpectedUserAnswerType(AnswerType.Speech);
-            AddExpectedUserAnswerType(AnswerType.Text);
+            // The chosen answer's index, then the recognition score and the oral production of the
+            // spoken reply (DialogueSpeechRecoSubActivityCallbackProcessor).
+            AddExpectedUserAnswerType(AnswerType.Index);
+            AddExpectedUserAnswerType(AnswerType.RecoScore);
+            AddExpectedUserAnswerType(AnswerType.OralProduction);
         }
 
         /// <summary>

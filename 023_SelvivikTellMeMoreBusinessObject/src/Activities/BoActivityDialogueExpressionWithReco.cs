@@ -39,11 +39,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SpeechRecoPostfiltering);
             // Declared here just as in the comprehension-with-recognition variant.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DiscussionPageTakesPriority);
-            AddExpectedUserAnswerType(AnswerType.MultipleAnswers);
-            // Speech and Text are both accepted alongside MultipleAnswers, unlike the variant
+            AddExpectedUserAnswerType(AnswerType.Index);
+            // The recognition score and the oral production follow the index, unlike the variant
             // without recognition.
-            AddExpectedUserAnswerType(AnswerType.Speech);
-            AddExpectedUserAnswerType(AnswerType.Text);
+            AddExpectedUserAnswerType(AnswerType.RecoScore);
+            AddExpectedUserAnswerType(AnswerType.OralProduction);
         }
 
         /// <summary>

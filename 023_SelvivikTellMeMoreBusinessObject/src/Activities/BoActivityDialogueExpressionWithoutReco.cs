@@ -35,7 +35,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SpeechRecoPrefiltering);
             // Unlike the recognition variant, DiscussionPageTakesPriority is left out here.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SpeechRecoPostfiltering);
-            AddExpectedUserAnswerType(AnswerType.MultipleAnswers);
+            AddExpectedUserAnswerType(AnswerType.Index);
         }
 
         protected override void CleanTranscriptions(Sentence sentence)

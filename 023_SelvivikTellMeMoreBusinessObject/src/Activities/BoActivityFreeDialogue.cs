@@ -45,7 +45,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.WordOffline);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.PointToNextWord);
 
-            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.Dialogue);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.FreeDialogue);
         }
 
         public BoActivityFreeDialogue(

@@ -46,11 +46,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// </summary>
         static BoActivityGrammarPractice()
         {
-            // Grammar practice expects multiple-choice answers, accepts many presentation modes
-            // and supports the ShowExplanations business behavior.
+            // Grammar practice expects a written answer (BoActivityWrittenExpression), accepts many
+            // presentation modes and supports the ShowExplanations business behavior.
             TypeOfActivity = ActivityType.GrammarPractice;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.MultipleChoice);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.WrittenProduction);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Integral);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SlideShow);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ExercisePlayer);

@@ -134,11 +134,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Visibility);
 
             // Add Answer types.
-            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.IndexAnswer);
+            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.Index);
             // Index answers pick words by position, so they depend on the word order set by the
             // mix.
-            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.Keyboard);
-            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.RecoScore);
+            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.OralProduction);
         }
 
         /// <summary>

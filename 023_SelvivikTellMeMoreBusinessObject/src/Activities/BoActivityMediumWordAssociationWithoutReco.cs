@@ -41,7 +41,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             HandlesNoAnswer = false;
 
             // Answers arrive as a chosen index into the shuffled word list.
-            AddExpectedUserAnswerType(AnswerType.Choice);
+            AddExpectedUserAnswerType(AnswerType.Index);
 
             // The distractor count must be present in business behaviors, since the base class
             // reads and clamps it.

@@ -65,7 +65,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             HandlesNoAnswer = false;
 
             // Add UserAnswerType
-            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.Argument);
+            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.Indexes);
 
 
             // Add presetationbehaviors

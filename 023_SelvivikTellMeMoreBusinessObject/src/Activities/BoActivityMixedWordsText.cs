@@ -67,7 +67,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             HandlesNoAnswer = false;
 
             // Add UserAnswerType
-            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.Argument);
+            AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.Indexes);
 
             // Add presetationbehaviors
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ClockwiseDial);

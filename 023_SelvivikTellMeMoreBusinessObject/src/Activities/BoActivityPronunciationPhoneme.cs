@@ -64,8 +64,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
             // A recognition score is expected, since the base GetMistake casts the first answer to
             // AnswerRecoScore. A sound answer is expected as well.
-            AddExpectedUserAnswerType(AnswerType.Score);
-            AddExpectedUserAnswerType(AnswerType.Sound);
+            AddExpectedUserAnswerType(AnswerType.RecoScore);
+            AddExpectedUserAnswerType(AnswerType.OralProduction);
 
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.TypeOfInstruction);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.TypeOfAudioFeedback);

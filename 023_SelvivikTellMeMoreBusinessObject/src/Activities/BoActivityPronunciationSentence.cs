@@ -39,10 +39,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // interaction driven by keyboard and mouse.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ExtendedInteractionSpeechPronunciationAssessmentKeyboardMouse);
 
-            // Answers arrive either as a processing step or as a speech evaluator result; both
-            // types must be accepted.
-            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.Processing);
-            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.SpeechEvaluator);
+            // The recognition score, then the oral production (the recorded sound).
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.RecoScore);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.OralProduction);
         }
 
         public BoActivityPronunciationSentence(Selvivik.Types.SelvivikId activityId,

@@ -26,8 +26,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
 
 			//	For the user, the activity expects the answer to be of this type
-			AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.Processing);
-			AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.SpeechEvaluator);
+			AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.RecoScore);
+			AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.OralProduction);
 
 			//	Presentation Behavior corresponding to the BO features
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SimpleDisplayData);

@@ -27,7 +27,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			HandlesNoAnswer = false;
 
 			//	For the user, the activity expect the answer to be of this type
-			AddExpectedUserAnswerType(AnswerType.AnswerIndexes);
+			AddExpectedUserAnswerType(AnswerType.Indexes);
 
 			//	Every BoActivity must implement at least this behavior
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SimpleDisplayData);

@@ -65,11 +65,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoMistakeHandling);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ListeningTrainer);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RepetitionTrainer);
-			// Three answer kinds are accepted, so one sub activity can be answered by choice, by
-			// yes or no, or by a scored recording.
-			AddExpectedUserAnswerType(AnswerType.MultiChoiceQuestion);
-			AddExpectedUserAnswerType(AnswerType.BooleanQuestion);
-			AddExpectedUserAnswerType(AnswerType.RecognizedVocalRecording);
+			// The chosen index, its recognition score and the oral production, in that order.
+			AddExpectedUserAnswerType(AnswerType.Index);
+			AddExpectedUserAnswerType(AnswerType.RecoScore);
+			AddExpectedUserAnswerType(AnswerType.OralProduction);
 		}
 
 		#region Implementation of IBoActivity<ActivityRightWordWithReco,SubActivityRightWordWithReco>

@@ -47,8 +47,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			// Active the fact that is approval activity by setting the following fields:
 			TypeOfActivity = ActivityType.RolePlayingDubbing;
 			HandlesNoAnswer = true;
-			AddExpectedUserAnswerType(AnswerType.BooleanQuestion);
-			AddExpectedUserAnswerType(AnswerType.RecognizedVocalRecording);
+			AddExpectedUserAnswerType(AnswerType.RecoScore);
+			AddExpectedUserAnswerType(AnswerType.OralProduction);
 			//Useful behaviors
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.NormalMistakeHandling);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SmartMistakeHandling);

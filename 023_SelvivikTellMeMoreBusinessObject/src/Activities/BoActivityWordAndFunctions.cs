@@ -48,7 +48,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
             // Answers are expected as a single AnswerCategoryGroup, which GetMistake reads from
             // the first entry of the answer list.
-            AddExpectedUserAnswerType(AnswerType.WordAndFunctions);
+            AddExpectedUserAnswerType(AnswerType.CategoryGroup);
         }
 
         #endregion

@@ -47,7 +47,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
             // This activity reuses the WordAndFunctions answer type, so answers and solutions
             // share the same AnswerCategoryGroup shape.
-            AddExpectedUserAnswerType(AnswerType.WordAndFunctions);
+            AddExpectedUserAnswerType(AnswerType.CategoryGroup);
         }
 
         #endregion

@@ -50,11 +50,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoSentenceMgtWithFeedbacks);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.WordOrderWithReco);
 
-            // AnswerIndex carries the chosen permutation index and AnswerNoAnswer covers a skipped
-            // or absent answer.
-            AddExpectedUserAnswerType(AnswerType.AnswerIndex);
-            AddExpectedUserAnswerType(AnswerType.AnswerRecoWording);
-            AddExpectedUserAnswerType(AnswerType.AnswerNoAnswer);
+            // The index carries the chosen permutation, followed by the recognition score and the
+            // oral production; a lone NoAnswer covers a skipped answer (HandlesNoAnswer).
+            AddExpectedUserAnswerType(AnswerType.Index);
+            AddExpectedUserAnswerType(AnswerType.RecoScore);
+            AddExpectedUserAnswerType(AnswerType.OralProduction);
         }
 
         /// <summary>

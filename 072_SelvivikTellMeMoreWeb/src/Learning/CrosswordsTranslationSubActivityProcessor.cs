@@ -141,7 +141,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                     this.SetSubActivityResult(argsCounter, true);
                     CorrectAnswer answer = this.GetAnswer(args[argsCounter], argsCounter);
                     Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.Answer result = answer.Answers[0];
-                    if (result.TypeOfAnswer == AnswerType.Sentences)
+                    if (result.TypeOfAnswer == AnswerType.Sentence)
                     {
                         translation = ((AnswerSentences)result).Sentences[0].Transcriptions[TranscriptionType.Normal];
 
@@ -199,7 +199,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 string[] sentenceHtml = new string[words.Length];
                 CorrectAnswer answer = this.GetAnswer(args[0], currentSubActivityIndex);
                 Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.Answer result = answer.Answers[0];
-                if (result.TypeOfAnswer == AnswerType.Sentences)
+                if (result.TypeOfAnswer == AnswerType.Sentence)
                 {
                     translation = ((AnswerSentences)result).Sentences[0].Transcriptions[TranscriptionType.Normal];
 
@@ -226,7 +226,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                     string[] sentenceHtml = new string[words.Length];
                     CorrectAnswer answer = this.GetAnswer(args[argsCounter], argsCounter);
                     Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.Answer result = answer.Answers[0];
-                    if (result.TypeOfAnswer == AnswerType.Sentences)
+                    if (result.TypeOfAnswer == AnswerType.Sentence)
                     {
                         translation = ((AnswerSentences)result).Sentences[0].Transcriptions[TranscriptionType.Normal];
 

@@ -35,10 +35,10 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <returns>User Answer</returns>
         private UserAnswer GetUserAnswer(int index)
         {
-            // The learner's pick is wrapped as a single list-type index answer, so the business
+            // The learner's pick is wrapped as a single index answer, so the business
             // layer sees exactly one answer at position zero; DisplayMistake and the solution
             // lookup both rely on that single entry.
-            var answer = new AnswerIndex { Index = index, TypeOfAnswer = AnswerType.List };
+            var answer = new AnswerIndex { Index = index, TypeOfAnswer = AnswerType.Index };
 
             var userAnswer = new UserAnswer { Answers = new AnswerCollection() };
             userAnswer.Answers.Add(answer);

@@ -27,7 +27,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             var answerIndex = new AnswerIndex();
             answerIndex.Index = index;
-            answerIndex.TypeOfAnswer = AnswerType.AnswerIndex;
+            answerIndex.TypeOfAnswer = AnswerType.Index;
 
             UserAnswer userAnswer = new UserAnswer();
             userAnswer.Answers = new AnswerCollection();

@@ -84,7 +84,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 answerRecoScore.Threshold = (RecoThreshold)threshold;
                 // The sound recording is identified by the activity id.
                 answerOralProduction.SoundDataId = new Selvivik.Types.SelvivikId(activityId);
-                answerOralProduction.TypeOfAnswer = AnswerType.OralRecording;
+                answerOralProduction.TypeOfAnswer = AnswerType.OralProduction;
 
                 userAnswer.Answers = new AnswerCollection();
                 userAnswer.Answers.Add(answerIndex);

@@ -31,17 +31,17 @@ namespace Selvivik.TellMeMore.Web.Learning
             // id.
             int aTStoId = int.Parse(aData[2]);
             AnswerIndex index = new AnswerIndex();
-            index.TypeOfAnswer = AnswerType.AnswerIndex;
+            index.TypeOfAnswer = AnswerType.Index;
             index.Index = aIndex;
 
             AnswerRecoScore recoScore = new AnswerRecoScore();
             recoScore.Score = aTotalScore;
             recoScore.Threshold = (RecoThreshold)aTStoId;
-            recoScore.TypeOfAnswer = AnswerType.AnswerRecoScore;
+            recoScore.TypeOfAnswer = AnswerType.RecoScore;
 
             AnswerOralProduction oralPro = new AnswerOralProduction();
             oralPro.SoundDataId = new SelvivikId(aData[3]);
-            oralPro.TypeOfAnswer = AnswerType.AnswerOralProduction;
+            oralPro.TypeOfAnswer = AnswerType.OralProduction;
             // The answer holds index, reco score and oral production in that order, stamped with
             // server local time.
             var userAnswer = new UserAnswer

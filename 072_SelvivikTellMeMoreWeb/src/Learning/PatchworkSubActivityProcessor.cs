@@ -53,7 +53,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             UserAnswer userAnswer = new UserAnswer();
             userAnswer.Answers = new AnswerCollection();
             AnswerReordering answerOrder = new AnswerReordering();
-            answerOrder.TypeOfAnswer = AnswerType.Order;
+            answerOrder.TypeOfAnswer = AnswerType.Reordering;
             answerOrder.Order = userAnswerOrder;
             userAnswer.Answers.Add(answerOrder);
             // The answer is stamped with the server's local time.

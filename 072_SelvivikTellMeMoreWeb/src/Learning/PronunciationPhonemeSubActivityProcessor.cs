@@ -272,7 +272,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             answerRecoScore.Threshold = (RecoThreshold)targetScore;
             answerRecoScore.Score = score;
-            answerRecoScore.TypeOfAnswer = AnswerType.PronunciationRecoScore;
+            answerRecoScore.TypeOfAnswer = AnswerType.RecoScore;
             answerOralProduction.SoundDataId = new SelvivikId(activityId);
             answerOralProduction.TypeOfAnswer = AnswerType.OralProduction;
 

@@ -112,7 +112,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             var productionAnswer = new AnswerOralProduction();
             // The activity id is also used as the id of the recorded sound.
             productionAnswer.SoundDataId = new Selvivik.Types.SelvivikId(activityId);
-            productionAnswer.TypeOfAnswer = AnswerType.SoundDataId;
+            productionAnswer.TypeOfAnswer = AnswerType.OralProduction;
 
             var result = new UserAnswer();
             result.Answers = new AnswerCollection();

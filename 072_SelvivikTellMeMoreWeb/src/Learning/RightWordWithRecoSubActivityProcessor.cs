@@ -106,7 +106,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 AnswerIndex answerIndex = new AnswerIndex();
                 answerIndex.Index = index;
-                answerIndex.TypeOfAnswer = AnswerType.StudentAnswer;
+                answerIndex.TypeOfAnswer = AnswerType.Index;
                 answer.Answers.Add(answerIndex);
 
                 AnswerRecoScore answerScore = new AnswerRecoScore();
@@ -125,7 +125,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             else
             {
                 Answer answerCategory = new Answer();
-                answerCategory.TypeOfAnswer = AnswerType.Category;
+                answerCategory.TypeOfAnswer = AnswerType.NoAnswer;
                 answer.Answers.Add(answerCategory);
             }
 

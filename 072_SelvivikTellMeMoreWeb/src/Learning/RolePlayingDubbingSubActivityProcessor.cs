@@ -30,10 +30,10 @@ namespace Selvivik.TellMeMore.Web.Learning
             //Set Value
             recoScoreAnswer.Threshold = (Types.RecoThreshold)targetScore;
             recoScoreAnswer.Score = score;
-            recoScoreAnswer.TypeOfAnswer = AnswerType.AnswerRecoScore;
+            recoScoreAnswer.TypeOfAnswer = AnswerType.RecoScore;
 
             oralProduction.SoundDataId = new Selvivik.Types.SelvivikId(activityId);
-            oralProduction.TypeOfAnswer = AnswerType.AnswerOralProduction;
+            oralProduction.TypeOfAnswer = AnswerType.OralProduction;
 
             //The UserAnswer element
             UserAnswer userAnswer = new Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.UserAnswer();

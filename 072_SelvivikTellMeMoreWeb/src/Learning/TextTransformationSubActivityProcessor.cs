@@ -134,7 +134,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             UserAnswer answer = new UserAnswer();
             answer.Answers = new AnswerCollection();
             AnswerWrittenProduction production = new AnswerWrittenProduction();
-            production.TypeOfAnswer = AnswerType.TextTransformation;
+            production.TypeOfAnswer = AnswerType.WrittenProduction;
             production.WrittenProduction = userInput;
             answer.Answers.Add(production);
             // The answer is time-stamped with local server time.

@@ -152,7 +152,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             userAnswer.Answers.Add(
                 new AnswerCategoryGroup()
                     {
-                        TypeOfAnswer = AnswerType.WordFunctionsAndCategories
+                        TypeOfAnswer = AnswerType.CategoryGroup
                         ,
                         Boxes = answer.Boxes
                     }

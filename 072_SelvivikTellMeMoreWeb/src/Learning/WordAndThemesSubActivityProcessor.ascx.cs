@@ -140,7 +140,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 				answerCategoryGroup.Boxes.Add(answerCategoryGroupItem);
 			}
 
-			userAnswer.Answers.Add(new AnswerCategoryGroup{ TypeOfAnswer = Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.ByCategoryGroup, Boxes = answerCategoryGroup.Boxes});
+			userAnswer.Answers.Add(new AnswerCategoryGroup{ TypeOfAnswer = Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.CategoryGroup, Boxes = answerCategoryGroup.Boxes});
 			userAnswer.Date = DateTime.Now;
             return userAnswer;
 		}

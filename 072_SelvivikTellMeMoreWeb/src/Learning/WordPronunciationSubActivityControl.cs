@@ -697,7 +697,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // The activity id is stored as the sound data id of the oral production answer.
             answerSound.SoundDataId = new SelvivikId(activityId);
-            answerSound.TypeOfAnswer = AnswerType.CompliantPronunciation;
+            answerSound.TypeOfAnswer = AnswerType.OralProduction;
 
             UserAnswer userAnswer = new UserAnswer();
             userAnswer.Answers = new AnswerCollection();

@@ -27,7 +27,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution
         /// </summary>
         public AnswerSentences()
         {
-            TypeOfAnswer = AnswerType.Sentences;
+            TypeOfAnswer = AnswerType.Sentence;
             _sentences = new Collection<Sentence>();
         }
     }
@@ -51,7 +51,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution
         /// </summary>
         public AnswerSentencesWithEndOfLine()
         {
-            TypeOfAnswer = AnswerType.Sentences;
+            TypeOfAnswer = AnswerType.Sentence;
             _sentences = new Collection<SentenceWithEndOfLine>();
         }
     }
