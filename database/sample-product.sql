@@ -578,9 +578,9 @@ INSERT INTO j_products_parameters (productID, product_parameter_typeID, paramete
 INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('SAMPLE01', 'MustActivate', 0);
 INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('SAMPLE01', 'ShowOnlineRegistration', 1);
 INSERT INTO j_products_parameters_localized (productID, product_parameter_typeID, disciplineID, parameter_value) VALUES ('SAMPLE01', 'ShowEuroNews', '00001', 0);
-INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('SAMPLE01', 'ShowLevelTest', 1);
-INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('SAMPLE01', 'ShowProficiencyTest', 1);
-INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('SAMPLE01', 'ShowProgressionTest', 1);
+INSERT INTO j_products_parameters_localized (productID, product_parameter_typeID, disciplineID, parameter_value) VALUES ('SAMPLE01', 'ShowLevelTest', '00001', 1);
+INSERT INTO j_products_parameters_localized (productID, product_parameter_typeID, disciplineID, parameter_value) VALUES ('SAMPLE01', 'ShowProficiencyTest', '00001', 1);
+INSERT INTO j_products_parameters_localized (productID, product_parameter_typeID, disciplineID, parameter_value) VALUES ('SAMPLE01', 'ShowProgressionTest', '00001', 1);
 INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('SAMPLE01', 'ShowSynthesis', 1);
 INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('SAMPLE01', 'EnableDiscoveryMode', 1);
 INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('SAMPLE01', 'ShowLiveSupport', 1);

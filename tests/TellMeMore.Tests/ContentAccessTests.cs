@@ -88,7 +88,12 @@ namespace TellMeMore.Tests.ContentAccess
             Generator.Generate(Path.Combine(_root, "sample"), Path.Combine(_root, "sample.sql"), null, false);
             foreach (string file in Directory.GetFiles(Content, "*", SearchOption.AllDirectories))
             {
-                File.Copy(file, Content + "/" + file.Substring(Content.Length + 1).Replace('/', '\\'));
+                // Under MONO_IOMAP=all (TellMeMore.Tests.runsettings) the backslash name is the file itself.
+                string copy = Content + "/" + file.Substring(Content.Length + 1).Replace('/', '\\');
+                if (!File.Exists(copy))
+                {
+                    File.Copy(file, copy);
+                }
             }
         }
 

@@ -37,6 +37,12 @@ namespace TellMeMore.Tests.SampleLearning
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "tmm-site-" + Guid.NewGuid().ToString("N"));
         private readonly string _root;
 
+        /// <summary>The run's folder: sample/ (the generated product) and, for the whole site, site/.</summary>
+        public string Folder
+        {
+            get { return _dir; }
+        }
+
         public SampleSite() : this(false)
         {
         }
@@ -86,7 +92,11 @@ namespace TellMeMore.Tests.SampleLearning
             }
             foreach (string folder in SampleFolders)
             {
-                unlink(Path.Combine(root, folder));
+                // make-site.sh links the repository's sample folder, or makes an empty one where it has none.
+                if (unlink(Path.Combine(root, folder)) != 0 && Directory.Exists(Path.Combine(root, folder)))
+                {
+                    Directory.Delete(Path.Combine(root, folder), true);
+                }
                 symlink(Path.Combine(_dir, "sample", folder), Path.Combine(root, folder));
             }
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))

@@ -580,9 +580,11 @@ namespace SampleProduct
                 ProductId, "SAMPLE", "Sample course", LevelListId, 1, "http://127.0.0.1/activation", 1, "http://127.0.0.1/faq", "http://127.0.0.1/", "http://127.0.0.1/update");
             foreach (ProductParameter parameter in Enum.GetValues(typeof(ProductParameter)))
             {
-                if (parameter == ProductParameter.ShowEuroNews)
+                // the settings DaProduct reads per discipline
+                if (parameter == ProductParameter.ShowEuroNews || parameter == ProductParameter.ShowLevelTest
+                    || parameter == ProductParameter.ShowProficiencyTest || parameter == ProductParameter.ShowProgressionTest)
                 {
-                    Insert("j_products_parameters_localized", "productID, product_parameter_typeID, disciplineID, parameter_value", ProductId, parameter.ToString(), DisciplineId, 0);
+                    Insert("j_products_parameters_localized", "productID, product_parameter_typeID, disciplineID, parameter_value", ProductId, parameter.ToString(), DisciplineId, parameter == ProductParameter.ShowEuroNews ? 0 : 1);
                     continue;
                 }
                 int value = parameter == ProductParameter.MustActivate ? 0 : parameter == ProductParameter.MaximumProficiencyTestAttempt ? 2 : 1;
