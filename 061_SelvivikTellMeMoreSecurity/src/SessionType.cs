@@ -49,7 +49,6 @@ namespace Selvivik.TellMeMore.Security
 		DisciplineId,
 		Discipline,
 		CURRENT_DISCIPLINE_ID,
-		CURRENT_LEARNING_LANGUAGE,
 		CurrentDiscipline,
 		CurrentDisciplineType,
 		CurrentDisciplineSession,
@@ -81,6 +80,8 @@ namespace Selvivik.TellMeMore.Security
 		ActorInterfaceLanguage,
 		Profile,
 		Pupil,
-		UserId
+		UserId,
+		// the learning language chosen on the LanguageChoice page is the one the learning pages read
+		CURRENT_LEARNING_LANGUAGE = LearningCulture
 	}
 }
