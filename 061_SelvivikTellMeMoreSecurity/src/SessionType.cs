@@ -45,27 +45,10 @@ namespace Selvivik.TellMeMore.Security
 		LicenseKey,
 		// Keys read and written by the web pages and controls.
 		DataLanguageId,
-		SelectedDiscipline,
-		DisciplineId,
-		Discipline,
 		CURRENT_DISCIPLINE_ID,
-		CurrentDiscipline,
-		CurrentDisciplineType,
-		CurrentDisciplineSession,
-		CurrentDisciplineData,
-		InitialDisciplineId,
-		TmmDisciplineId,
-		FreeModeDisciplineId,
-		ListeningWorkshopDisciplineId,
-		UserDisciplineSelect,
-		LearningLanguage,
-		Learning,
 		Library,
-		Export,
-		ActiveSession,
 		ProductId,
 		ProductVersionId,
-		ProductClient,
 		ReservedActorType,
 		ReservedPageNeedActivationByLevel,
 		TempLicenceNumber,
@@ -74,14 +57,21 @@ namespace Selvivik.TellMeMore.Security
 		ActivationKeyCatchProcessStarted,
 		LevelActivation,
 		Theme,
-		Culture,
-		EntryCulture,
 		ActorVisualTheme,
 		ActorInterfaceLanguage,
-		Profile,
-		Pupil,
 		UserId,
 		// the learning language chosen on the LanguageChoice page is the one the learning pages read
-		CURRENT_LEARNING_LANGUAGE = LearningCulture
+		CURRENT_LEARNING_LANGUAGE = LearningCulture,
+		// the discipline chosen at log-on or on LanguageChoice is the one every learning, workshop, export and synthesis page reads
+		SelectedDiscipline = CURRENT_DISCIPLINE_ID, DisciplineId = CURRENT_DISCIPLINE_ID, Discipline = CURRENT_DISCIPLINE_ID,
+		CurrentDiscipline = CURRENT_DISCIPLINE_ID, CurrentDisciplineType = CURRENT_DISCIPLINE_ID, CurrentDisciplineSession = CURRENT_DISCIPLINE_ID,
+		CurrentDisciplineData = CURRENT_DISCIPLINE_ID, InitialDisciplineId = CURRENT_DISCIPLINE_ID, TmmDisciplineId = CURRENT_DISCIPLINE_ID,
+		FreeModeDisciplineId = CURRENT_DISCIPLINE_ID, ListeningWorkshopDisciplineId = CURRENT_DISCIPLINE_ID, UserDisciplineSelect = CURRENT_DISCIPLINE_ID,
+		Learning = CURRENT_DISCIPLINE_ID, Export = CURRENT_DISCIPLINE_ID, ActiveSession = CURRENT_DISCIPLINE_ID, ProductClient = CURRENT_DISCIPLINE_ID,
+		LearningLanguage = LearningCulture,
+		// the language LanguageRedirect.aspx stores is the session culture BasePage applies
+		Culture = DataLanguageId,
+		// the home pages' welcome title is in the interface culture and names the signed-in user
+		EntryCulture = InterfaceCulture, Pupil = InterfaceCulture, Profile = UserName
 	}
 }

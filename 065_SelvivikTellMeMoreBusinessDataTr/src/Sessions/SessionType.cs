@@ -13,7 +13,8 @@ namespace Selvivik.TellMeMore.BusinessData.Tracking.Sessions
 		/// The session about all the tracking data. Los into account all tracking during the time it exists.
 		/// </summary>
 		TrackingWorkingSession,
-		ServerConnection,
+		// The connection session under the name BpUsers starts and refreshes it by (sign-in, heartbeat).
+		ServerConnection = ConnectionSession,
 		WebService,
 		WorkingSession,
 	}
