@@ -368,6 +368,30 @@ namespace TellMeMore.Tests.Pages
         }
 
         /// <summary>
+        /// CallbackHandler.ashx (mapped in web.config) takes the master page's heartbeat callback: it makes the
+        /// processor named in the form, hands it the event and the environment (history point key | host id) and
+        /// answers "s" and the processor's response in JSON. Without the environment the processor has no page data
+        /// to save its state in and the handler answers "e" and an error response; a processor it cannot find gets
+        /// an empty answer.
+        /// </summary>
+        [Fact]
+        public void CallbackHandlerDispatchesTheHeartbeatToItsProcessor()
+        {
+            Visitor visitor = _site.NewVisitor();
+            Func<string, string, string> callback = (processor, environment) => visitor.Send("/CallbackHandler.ashx",
+                "__CALLBACKEVENTNAME=heartbeat&__CALLBACKPARAM=&__PROCESSORASSEMBLY=Selvivik.TellMeMore.Web.Common&__PROCESSORTYPE="
+                + processor + "&__ENVIRONMENTPARAMETER=" + HttpUtility.UrlEncode(environment)).Body;
+            const string heartbeat = "Selvivik.TellMeMore.Web.Common.HeartbeatCallbackProcessor";
+            Assert.Equal("s{\"Result\":null,\"Tags\":{},\"Error\":false,\"ExceptionMessage\":null,\"RequestEventName\":\"heartbeat\"}",
+                callback(heartbeat, "page-key|ctl00_tmmHeartbeat"));
+            string error = callback(heartbeat, string.Empty);
+            Assert.StartsWith("e{\"Result\":", error);
+            Assert.Contains("\"Error\":true,\"ExceptionMessage\":\"Object reference not set", error);
+            Assert.EndsWith("\"RequestEventName\":\"heartbeat\"}", error);
+            Assert.Equal(string.Empty, callback("Selvivik.TellMeMore.Web.Common.NoSuchProcessor", "page-key|ctl00_tmmHeartbeat"));
+        }
+
+        /// <summary>
         /// MediumHandler.ashx finds a medium by its id, subtype and quality in the media folder and sends the file
         /// with the type of its extension; an extension it does not serve is answered in plain text.
         /// </summary>

@@ -116,6 +116,7 @@ namespace TellMeMore.Tests.Site
             string home = Read(response);
             Assert.Contains("lbnDisconnect", home);
             Assert.Contains("btnGoLevelList", home);
+            Assert.DoesNotContain("#EMPTY_", home);
         }
 
         [Fact]

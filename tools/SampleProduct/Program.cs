@@ -10,7 +10,7 @@
 // database/sample-product.sql) gets the course structure as plain INSERTs into the tables of
 // database/schema.sql, with the ids of the content files. --compact also packs the content
 // through CompactedContentAccess.Create (for SelvivikCompactedContent=true/hybrid).
-// --strings scans the sources under <sourceRoot> for the STR_* names the pages ask for and gives
+// --strings scans the sources under <sourceRoot> for the STR_* names and the names handed to LocalizationUtility that the pages ask for, and gives
 // each one a placeholder text. All texts are placeholders.
 using System;
 using System.Collections;
@@ -654,13 +654,14 @@ namespace SampleProduct
             foreach (string discipline in new[] { "LAN_STR_ANGLAIS", "STR_ENGLISH", "STR_FRENCH" }) LanNumber(discipline);
             if (sourceRoot != null)
             {
-                // Every STR_ name the sources (code and markup) ask for.
-                Regex names = new Regex("\"((LAN_)?STR_[A-Za-z0-9_]+)\"");
+                // Every STR_ name the sources (code and markup) ask for, and every name handed literally to
+                // LocalizationUtility (TMP_MSG_*, History_*...).
+                Regex names = new Regex("\"((LAN_)?STR_[A-Za-z0-9_]+)\"|(?:GetResourceString|GetSpecificCultureResourceString)\\s*\\(\\s*\"([A-Za-z0-9_]+)\"");
                 foreach (string file in Directory.EnumerateFiles(sourceRoot, "*.*", SearchOption.AllDirectories)
                          .Where(f => Regex.IsMatch(f, @"\.(cs|aspx|ascx|master|config|xml)$") && f.IndexOf(Path.DirectorySeparatorChar + "sample" + Path.DirectorySeparatorChar, StringComparison.Ordinal) < 0)
                          .OrderBy(f => f, StringComparer.Ordinal))
                 {
-                    foreach (Match m in names.Matches(File.ReadAllText(file))) LanNumber(m.Groups[1].Value);
+                    foreach (Match m in names.Matches(File.ReadAllText(file))) LanNumber(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[3].Value);
                 }
             }
             string resources = Path.Combine(_root, "Resources");
