@@ -1,13 +1,15 @@
 // Stand-in for AjaxControlToolkit.ScriptControlBase, written from its callers (008, 031, 072):
 // an ASP.NET AJAX script control whose client control is described from the attributes of the
-// derived class (see ComponentDescriber).
+// derived class (see ComponentDescriber). Each one is a naming container: the callers give the children
+// they add fixed IDs (TestLauncher's "tmmMessageBox" beside the page's own, RadioButtonItemContainer's
+// "rbt0".. in every container of UserOptions).
 using System;
 using System.Collections.Generic;
 using System.Web.UI;
 
 namespace AjaxControlToolkit
 {
-    public class ScriptControlBase : ScriptControl
+    public class ScriptControlBase : ScriptControl, INamingContainer
     {
         private readonly HtmlTextWriterTag _tagKey;
 

@@ -117,6 +117,10 @@ namespace TellMeMore.Tests.Site
             Assert.Contains("lbnDisconnect", home);
             Assert.Contains("btnGoLevelList", home);
             Assert.DoesNotContain("#EMPTY_", home);
+            // Its postbacks reach their controls: the placement test button has the level test launched.
+            Func<string, string> field = name => Uri.EscapeDataString(Regex.Match(home, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
+            Assert.Contains("LaunchTestUrlForTmmBrowser", Read(Send("TellMeMore/Learning/Default.aspx?type=01",
+                "__EVENTTARGET=ctl00%24c%24d%24ctl00%24btnLaunchTest&__VIEWSTATE=" + field("__VIEWSTATE") + "&__hdnPageId=" + field("__hdnPageId"))));
         }
 
         [Fact]

@@ -127,7 +127,7 @@ namespace TellMeMore.Tests.WebControls
             blank.Prepare();
 
             // What AjaxScriptControlBase.Render writes: the control through its HTML template.
-            Assert.Equal("<div id=\"b\" class=\"" + areaCss + "\" style=\"width:65px;\"><span class=\"" + textCss + "\">went</span></div>",
+            Assert.Equal("<div id=\"p_b\" class=\"" + areaCss + "\" style=\"width:65px;\"><span class=\"" + textCss + "\">went</span></div>",
                 HtmlTemplateUtility.Render((object)blank));
             Assert.Equal(panelCss, panel.CssClass);
         }
@@ -150,17 +150,17 @@ namespace TellMeMore.Tests.WebControls
             bar.Buttons.Add(help);
             bar.Controls.Add(help);
 
-            Assert.Equal("<div id=\"nav\" class=\"bar\"><a id=\"learn\"  class=\"n\" title=\"\"><span >Learn</span></a>"
-                + "<a id=\"help\"  href=\"/help.aspx\"  class=\"s\" title=\"\"><span >Help</span></a>"
-                + "<div id=\"m\" class=\"menu\"><a id=\"grammar\" href=\"/g.aspx\"  class=\"on\" title=\"\">Grammar</a></div>"
+            Assert.Equal("<div id=\"nav\" class=\"bar\"><a id=\"nav_learn\"  class=\"n\" title=\"\"><span >Learn</span></a>"
+                + "<a id=\"nav_help\"  href=\"/help.aspx\"  class=\"s\" title=\"\"><span >Help</span></a>"
+                + "<div id=\"nav_m\" class=\"menu\"><a id=\"nav_grammar\" href=\"/g.aspx\"  class=\"on\" title=\"\">Grammar</a></div>"
                 + "<div id=\"nav_tip\" class=\"\" style=\"display:none;\"><div class=\"\"></div><div></div></div></div>",
                 HtmlTemplateUtility.Render((object)bar));
             // The JSON serializer reads the web configuration while a request is current.
             HttpContext.Current = null;
-            Assert.Equal("[{\"ClientId\":\"learn\",\"Index\":\"0\",\"HighlightCss\":\"h\",\"NormalCss\":\"n\",\"RolloverCss\":\"r\",\"HasSecondLevelMenu\":\"True\"},"
-                + "{\"ClientId\":\"help\",\"Index\":\"1\",\"HighlightCss\":\"h\",\"NormalCss\":\"n\",\"RolloverCss\":\"r\",\"HasSecondLevelMenu\":\"False\"}]",
+            Assert.Equal("[{\"ClientId\":\"nav_learn\",\"Index\":\"0\",\"HighlightCss\":\"h\",\"NormalCss\":\"n\",\"RolloverCss\":\"r\",\"HasSecondLevelMenu\":\"True\"},"
+                + "{\"ClientId\":\"nav_help\",\"Index\":\"1\",\"HighlightCss\":\"h\",\"NormalCss\":\"n\",\"RolloverCss\":\"r\",\"HasSecondLevelMenu\":\"False\"}]",
                 bar.FirstLevelButtons);
-            Assert.Equal("[{\"ClientId\":\"grammar\",\"HighlightCss\":\"on\"}]", bar.SecondLevelItems);
+            Assert.Equal("[{\"ClientId\":\"nav_grammar\",\"HighlightCss\":\"on\"}]", bar.SecondLevelItems);
         }
 
         /// <summary>
