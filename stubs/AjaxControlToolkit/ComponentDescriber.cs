@@ -13,6 +13,19 @@ namespace AjaxControlToolkit
     internal static class ComponentDescriber
     {
         /// <summary>
+        /// The ScriptManager of the control's page; it must be there.
+        /// </summary>
+        public static ScriptManager GetScriptManager(Control control)
+        {
+            ScriptManager scriptManager = ScriptManager.GetCurrent(control.Page);
+            if (scriptManager == null)
+            {
+                throw new InvalidOperationException(string.Format("The control with ID '{0}' requires a ScriptManager on the page.", control.ID));
+            }
+            return scriptManager;
+        }
+
+        /// <summary>
         /// The client type of a component: the last [ClientScriptResource] declared on the most
         /// derived class that has one. Null when no class of the chain has one.
         /// </summary>

@@ -33,15 +33,7 @@ namespace AjaxControlToolkit
         /// </summary>
         protected ScriptManager ScriptManager
         {
-            get
-            {
-                ScriptManager scriptManager = ScriptManager.GetCurrent(Page);
-                if (scriptManager == null)
-                {
-                    throw new InvalidOperationException(string.Format("The control with ID '{0}' requires a ScriptManager on the page.", ID));
-                }
-                return scriptManager;
-            }
+            get { return ComponentDescriber.GetScriptManager(this); }
         }
 
         protected override IEnumerable<ScriptDescriptor> GetScriptDescriptors()

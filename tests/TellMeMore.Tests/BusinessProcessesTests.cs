@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
 using TellMeMore.Tests.DataAccess;
@@ -42,32 +41,14 @@ namespace TellMeMore.Tests.BusinessProcesses
                 "</configuration>");
             Domain = AppDomain.CreateDomain("businessprocesses", null,
                 new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = _config });
-            Domain.SetData("schema", File.ReadAllText(FindSchema()));
+            Domain.SetData("schema", File.ReadAllText(DataAccessDomain.FindSchema()));
             Domain.DoCallBack(CreateTables);
-        }
-
-        private static string FindSchema()
-        {
-            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                string file = Path.Combine(dir.FullName, "database", "schema.sql");
-                if (File.Exists(file))
-                {
-                    return file;
-                }
-            }
-            throw new FileNotFoundException("database/schema.sql");
         }
 
         private static void CreateTables()
         {
-            string schema = (string)AppDomain.CurrentDomain.GetData("schema");
             DaSql sql = new DaSql();
-            foreach (string table in Tables)
-            {
-                sql.Execute("DROP TABLE IF EXISTS " + table);
-                sql.Execute(Regex.Match(schema, @"CREATE TABLE " + table + @" \(.*?\n\);", RegexOptions.Singleline).Value);
-            }
+            DataAccessDomain.LoadTables(sql, Tables);
             sql.Execute("INSERT INTO t_products (productID, product_code, course_name, default_product, content_version, activation_url, online_faqs_url, internet_site_url, update_url) " +
                         "VALUES ('P1', 'TMM', 'TellMeMore', 1, 1, 'http://127.0.0.1/activation', 'http://127.0.0.1/faq', 'http://127.0.0.1/', 'http://127.0.0.1/update')");
             sql.Execute("INSERT INTO j_products_parameters (productID, product_parameter_typeID, parameter_value) VALUES ('P1', 'MustActivate', 1)");

@@ -81,7 +81,7 @@ namespace TellMeMore.Tests.DataAccess
             Domain.DoCallBack(CreateTables);
         }
 
-        private static string FindSchema()
+        internal static string FindSchema()
         {
             for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
@@ -96,9 +96,14 @@ namespace TellMeMore.Tests.DataAccess
 
         private static void CreateTables()
         {
+            LoadTables(new DaSql(), Tables);
+        }
+
+        /// <summary>Recreates the given tables of database/schema.sql (set as the domain's "schema" data).</summary>
+        internal static void LoadTables(DaSql sql, string[] tables)
+        {
             string schema = (string)AppDomain.CurrentDomain.GetData("schema");
-            DaSql sql = new DaSql();
-            foreach (string table in Tables)
+            foreach (string table in tables)
             {
                 sql.Execute("DROP TABLE IF EXISTS " + table);
                 sql.Execute(Regex.Match(schema, @"CREATE TABLE " + table + @" \(.*?\n\);", RegexOptions.Singleline).Value);
