@@ -1,10 +1,11 @@
 #!/bin/sh
-# Creates the MariaDB database "tellmemore" used by the site (DatabaseType=MySql) and loads schema.sql.
+# Creates the MariaDB database "tellmemore" (or $TMM_DB) used by the site (DatabaseType=MySql) and loads schema.sql.
 # Run as root on a Debian machine: installs mariadb-server if missing, starts it on 127.0.0.1,
 # drops and recreates the database "tellmemore" (no other database is touched), creates the user
 # tellmemore/tellmemore for localhost and 127.0.0.1, and loads the tables and reference rows.
 set -e
 DIR=$(cd "$(dirname "$0")" && pwd)
+DB="${TMM_DB:-tellmemore}"
 
 if ! command -v mysqld >/dev/null 2>&1 && ! command -v mariadbd >/dev/null 2>&1; then
     apt-get update
@@ -53,14 +54,14 @@ else
 fi
 
 mysql <<SQL
-DROP DATABASE IF EXISTS tellmemore;
-CREATE DATABASE tellmemore CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
+DROP DATABASE IF EXISTS $DB;
+CREATE DATABASE $DB CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
 CREATE USER IF NOT EXISTS 'tellmemore'@'localhost' IDENTIFIED BY 'tellmemore';
 CREATE USER IF NOT EXISTS 'tellmemore'@'127.0.0.1' IDENTIFIED BY 'tellmemore';
-GRANT ALL PRIVILEGES ON tellmemore.* TO 'tellmemore'@'localhost';
-GRANT ALL PRIVILEGES ON tellmemore.* TO 'tellmemore'@'127.0.0.1';
+GRANT ALL PRIVILEGES ON $DB.* TO 'tellmemore'@'localhost';
+GRANT ALL PRIVILEGES ON $DB.* TO 'tellmemore'@'127.0.0.1';
 FLUSH PRIVILEGES;
 SQL
 
-mysql tellmemore < "$DIR/schema.sql"
-echo "Database tellmemore loaded from $DIR/schema.sql"
+mysql "$DB" < "$DIR/schema.sql"
+echo "Database $DB loaded from $DIR/schema.sql"

@@ -61,6 +61,8 @@ namespace TellMeMore.Tests.SampleLearning
                 .Replace("@REPO@", _dir)
                 .Replace("server=127.0.0.1;database=tellmemore;uid=tellmemore;pwd=tellmemore;",
                          string.IsNullOrEmpty(cs) ? "server=127.0.0.1;port=3306;database=tmm_test;uid=tmm;pwd=tmm;" : cs)
+                // This application is hosted at "/", not under the site's virtual folder.
+                .Replace("<add key=\"ServerVirtualPath\" value=\"TellMeMore\"/>", "<add key=\"ServerVirtualPath\" value=\"\"/>")
                 // The site finds the native stand-ins through LD_LIBRARY_PATH (tools/site/start-site.sh); here the
                 // assemblies stay where they are, beside them.
                 .Replace("<system.web>", "<system.web><hostingEnvironment shadowCopyBinAssemblies=\"false\"/>"));

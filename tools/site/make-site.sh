@@ -44,7 +44,9 @@ python3 "$repo/tools/site/gen-compiled.py" "$repo" "$site/bin" || exit 1
 
 # 3. configuration
 for f in web.config Web.sitemap; do
-    [ -f "$repo/site-config/$f" ] && sed "s#@REPO@#$repo#g" "$repo/site-config/$f" > "$site/$f"
+    [ -f "$repo/site-config/$f" ] && sed -e "s#@REPO@#$repo#g" -e "s#database=tellmemore;#database=${TMM_DB:-tellmemore};#" \
+        -e "s#127.0.0.1:8080#127.0.0.1:${SITE_PORT:-8080}#g" \
+        "$repo/site-config/$f" > "$site/$f"
 done
 mkdir -p "$site/App_Data/Temp" "$site/App_Data/Tools"
 

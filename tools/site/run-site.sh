@@ -1,13 +1,13 @@
 #!/usr/bin/env bash
 # One command from a clean clone (after `dotnet build TellMeMore.sln`), as root: the sample site on
-# http://127.0.0.1:8080/ (or PORT), served by nginx + fastcgi-mono-server4 with MONO_IOMAP=all.
+# http://127.0.0.1:8080/TellMeMore/ (or PORT), served by nginx + fastcgi-mono-server4 with MONO_IOMAP=all.
 #   1. MariaDB started, database tellmemore created and loaded from database/schema.sql (database/create-db.sh)
 #   2. the sample product written to sample/ and database/sample-product.sql (tools/SampleProduct), and its rows loaded
 #   3. site/ laid out (tools/site/make-site.sh)
 #   4. the sample users created as the code creates them (tools/SampleUsers: a host, a client, the local pupil
 #      "sample-pupil", who has no password); no licence or activation key is stored
 #   5. the site served (tools/site/start-site.sh; `tools/site/start-site.sh stop` stops it)
-# Usage: tools/site/run-site.sh [PORT]
+# Usage: tools/site/run-site.sh [PORT]     (TMM_DB: the database, default tellmemore)
 set -u
 repo="$(cd "$(dirname "$0")/../.." && pwd)"
 port="${1:-8080}"
@@ -19,8 +19,8 @@ done
 bash tools/site/start-site.sh stop "$port"
 sh database/create-db.sh || exit 1
 mono tools/SampleProduct/bin/Debug/net48/SampleProduct.exe sample database/sample-product.sql --strings . || exit 1
-mysql tellmemore < database/sample-product.sql || exit 1
-bash tools/site/make-site.sh || exit 1
+mysql "${TMM_DB:-tellmemore}" < database/sample-product.sql || exit 1
+SITE_PORT="$port" bash tools/site/make-site.sh || exit 1
 # The users are made inside an ASP.NET application over site/ (its web.config and bin/), where the program must be.
 cp tools/SampleUsers/bin/Debug/net48/SampleUsers.exe site/bin/ &&
     (cd site && MONO_IOMAP=all LD_LIBRARY_PATH="$repo/site/bin" mono bin/SampleUsers.exe . sample-pupil) || exit 1

@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Serves the site (laid out by tools/site/make-site.sh) on 127.0.0.1 with Debian's nginx-light in front of
+# Serves the site (laid out by tools/site/make-site.sh) under the virtual folder /TellMeMore, which the code expects
+# (it cuts its URLs before "/TellMeMore"), on 127.0.0.1 with Debian's nginx-light in front of
 # fastcgi-mono-server4 (xsp4 of Debian 12 does not start under Mono 6.8, see README).
 #   tools/site/start-site.sh [SITE_DIR] [PORT]      start (default: <repo>/site, port 8080), wait until it answers
 #   tools/site/start-site.sh stop [PORT]            stop the two servers started for PORT (by their pid files)
@@ -62,12 +63,13 @@ http {
   client_max_body_size 64m;
   server {
     listen 127.0.0.1:$port;
-    root $site;
-    location = / { return 302 /Default.aspx; }
-    location / {
+    location = / { return 302 /TellMeMore/Default.aspx; }
+    location = /TellMeMore { return 302 /TellMeMore/Default.aspx; }
+    location ~ ^/TellMeMore(/.*)\$ {
+      set \$in_site \$1;
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
-      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_param SCRIPT_FILENAME $site\$in_site;
       fastcgi_read_timeout 300;
       fastcgi_pass 127.0.0.1:$fcgi_port;
     }
@@ -80,7 +82,7 @@ export MONO_IOMAP=all
 # dllmaps) are found through the library path instead of beside the copied assemblies.
 export LD_LIBRARY_PATH="$site/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 # fastcgi-mono-server4 and nginx run in their own sessions so that they outlive this script.
-setsid fastcgi-mono-server4 /applications=/:"$site"/ /socket=tcp:127.0.0.1:"$fcgi_port" \
+setsid fastcgi-mono-server4 /applications=/TellMeMore:"$site"/ /socket=tcp:127.0.0.1:"$fcgi_port" \
     /loglevels=Standard /logfile="$run/fastcgi.log" </dev/null >"$run/fastcgi.out" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 setsid "$nginx_bin" -c "$run/nginx.conf" </dev/null >"$run/nginx.out" 2>&1 &
@@ -88,10 +90,10 @@ echo $! > "$run/nginx.pid"
 
 # The first request compiles nothing (precompiled site) but starts the application: allow a few minutes.
 for i in $(seq 1 ${SITE_WAIT:-180}); do
-    code=$(curl -s -o /dev/null -w '%{http_code}' --max-time 60 "http://127.0.0.1:$port${SITE_WAIT_URL:-/Default.aspx}" 2>/dev/null)
+    code=$(curl -s -o /dev/null -w '%{http_code}' --max-time 60 "http://127.0.0.1:$port${SITE_WAIT_URL:-/TellMeMore/Default.aspx}" 2>/dev/null)
     case "$code" in
         502|503|504|000) ;;   # nginx is up, the application not yet
-        *) echo "site $site answers on http://127.0.0.1:$port/ (${SITE_WAIT_URL:-/Default.aspx}: HTTP $code); logs in $run"; exit 0 ;;
+        *) echo "site $site answers on http://127.0.0.1:$port/TellMeMore/ (${SITE_WAIT_URL:-/TellMeMore/Default.aspx}: HTTP $code); logs in $run"; exit 0 ;;
     esac
     kill -0 "$(cat "$run/fastcgi.pid")" 2>/dev/null || { echo "fastcgi-mono-server4 stopped; see $run/fastcgi.out" >&2; cat "$run/fastcgi.out" >&2; exit 1; }
     kill -0 "$(cat "$run/nginx.pid")" 2>/dev/null || { echo "nginx stopped; see $run/nginx-error.log" >&2; cat "$run/nginx.out" "$run/nginx-error.log" >&2; exit 1; }

@@ -15,7 +15,8 @@ namespace Selvivik.TellMeMore.BusinessData.Tracking.Sessions
 		TrackingWorkingSession,
 		// The connection session under the name BpUsers starts and refreshes it by (sign-in, heartbeat).
 		ServerConnection = ConnectionSession,
-		WebService,
-		WorkingSession,
+		// The working session under the names its callers use (BpActivityBase, SessionDataAccessFactory).
+		WebService = TrackingWorkingSession,
+		WorkingSession = TrackingWorkingSession,
 	}
 }

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TellMeMore.Tests.Site
+{
+    /// <summary>
+    /// A browser's requests to the hosted site (nginx + fastcgi-mono-server4) that tools/site/run-site.sh lays out,
+    /// loads and starts: its address is TMM_SITE_URL (default http://127.0.0.1:8080/TellMeMore/, the virtual folder
+    /// the code expects). Keeps the cookies of one visitor; follows no redirect by itself.
+    /// </summary>
+    public class SiteClient
+    {
+        public const string Pupil = "sample-pupil";
+        public const string Form = "ctl00$c$ctl00$";
+        public static readonly Uri Site = new Uri(Environment.GetEnvironmentVariable("TMM_SITE_URL") ?? "http://127.0.0.1:8080/TellMeMore/");
+        private readonly CookieContainer _cookies = new CookieContainer();
+
+        public HttpWebResponse Send(string path, string form = null, string referrer = null)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(Site, path));
+            request.AllowAutoRedirect = false;
+            request.CookieContainer = _cookies;
+            request.Timeout = 300000;
+            request.Referer = referrer;
+            if (form != null)
+            {
+                byte[] body = Encoding.UTF8.GetBytes(form);
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                using (Stream stream = request.GetRequestStream())
+                {
+                    stream.Write(body, 0, body.Length);
+                }
+            }
+            try
+            {
+                return (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException e) when (e.Response != null)
+            {
+                return (HttpWebResponse)e.Response;
+            }
+        }
+
+        public static string Read(HttpWebResponse response)
+        {
+            using (response)
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>A postback of the named control of the page's content, with the page's view state.</summary>
+        public static string PostBack(string page, string control, params string[] fields)
+        {
+            string viewState = Regex.Match(page, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+            StringBuilder form = new StringBuilder("__EVENTARGUMENT=&__EVENTTARGET=" + Uri.EscapeDataString(Form + control)
+                                                   + "&__VIEWSTATE=" + Uri.EscapeDataString(viewState));
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                form.Append("&" + Uri.EscapeDataString(Form + fields[i]) + "=" + Uri.EscapeDataString(fields[i + 1]));
+            }
+            return form.ToString();
+        }
+
+        /// <summary>The log-on form of Default.aspx (AuthenticationUserControl) posted back with these values.</summary>
+        public HttpWebResponse LogOn(string password, string user = Pupil)
+        {
+            // Default.aspx sends every first visit on (to the licence page); its form shows on a postback.
+            string page = Read(Send("Default.aspx?__EVENTTARGET="));
+            Assert.Contains("name=\"" + Form + "tbPassword\"", page);
+            return Send("Default.aspx", PostBack(page, "btnLogin", "tbUserName", user, "tbPassword", password));
+        }
+
+        /// <summary>
+        /// Logs the pupil on and follows the redirects as a browser does (registration offered: later; course language:
+        /// the sample's), up to the page they end on: the last response, not read.
+        /// </summary>
+        public HttpWebResponse LogOnToHome(string password = "", string user = Pupil)
+        {
+            HttpWebResponse response = LogOn(password, user);
+            string from = "Default.aspx";
+            for (int step = 0; response.StatusCode == HttpStatusCode.Found && step < 10; step++)
+            {
+                string to = response.Headers["Location"];
+                response.Close();
+                response = Send(to, null, new Uri(Site, from).ToString());
+                if (response.StatusCode == HttpStatusCode.OK && to.EndsWith("/OnlineRegistration.aspx", StringComparison.Ordinal))
+                {
+                    response = Send(to, PostBack(Read(response), "btnRegisterLater"));
+                }
+                else if (response.StatusCode == HttpStatusCode.OK && to.EndsWith("/LanguageChoice.aspx", StringComparison.Ordinal))
+                {
+                    response = Send(to, PostBack(Read(response), "btnValidate", "hfSelectedLanguage", "00001"), new Uri(Site, to).ToString());
+                }
+                from = to;
+            }
+            return response;
+        }
+    }
+}
