@@ -25,8 +25,8 @@ namespace Selvivik.LanguageRules
 		/// <summary>
 		/// Returned punctuation marks.
 		/// </summary>
-		private const string _punctuation = ".?!" + "\u0085";
-		private static string _punctuations = ".!?:;,-¡¿" + '\u0085' + '_' + '/';
+		private const string _punctuation = ".?!" + "\u2026";
+		private static string _punctuations = ".!?:;,-¡¿" + '\u2026' + '_' + '/';
 
 		/// <summary>
 		/// Spaces for expressing INCLUDING Tabs, CR, LF, vertical tab, and non-breaking spaces.
@@ -35,7 +35,7 @@ namespace Selvivik.LanguageRules
 		private static readonly string _regularSpaces = "\t" + '\v' + " \u00A0" + '\u2003' + '\u2002' + '\u3000';
 		private static readonly string _wordSeparators = _punctuation + _spaces;
 
-		private const string _endOfSentenceCharacters = ".?!" + "\u0085";
+		private const string _endOfSentenceCharacters = ".?!" + "\u2026";
 
 		#endregion Constants for global punctuation rules
 
@@ -413,7 +413,7 @@ namespace Selvivik.LanguageRules
 				return result;
 
 			// Replace the ellipsis by a single character
-			result = result.Replace("...", "\u0085");
+			result = result.Replace("...", "\u2026");
 
 			//Remove all duplicated punctuations except question marks and exclamation marks
 			foreach (char punctuation in _punctuations)
@@ -845,7 +845,7 @@ namespace Selvivik.LanguageRules
 				return result;
 
 			// Replace the single character ellipsis by the 3 dots
-			return result.Replace("\u0085", "...");
+			return result.Replace("\u2026", "...");
 		}
 
 		/// <summary>

@@ -9,22 +9,15 @@
  *   IsDisciplineExist(id)     - the data folder of the discipline, Reco/<id>, exists and is not empty.
  * The speech engine and its data are not part of the repo, so on a fresh machine both answer
  * false and the browser sends the user to ComponentsInstaller.aspx, as it does on Windows.
- * DecompressCabFile (Microsoft cabinet format) and GetRecoDataUrl (the download address of the
- * engine's data) are not rebuilt: they answer false and give no data. Nothing in the program calls
- * them. FreeDataString releases what a DataString holds.
+ * Only these two, which the program calls, are held; its other declarations (DecompressCabFile,
+ * GetRecoDataUrl, FreeDataString) are never called.
  */
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <dlfcn.h>
 #include <stdint.h>
 #include <stdio.h>
-#include <stdlib.h>
 #include <string.h>
-
-typedef struct {
-    uint16_t *data;   /* UTF-16 text */
-    uint32_t length;  /* in characters */
-} DataString;
 
 /* Directory of this library, i.e. the Reco folder. */
 static int reco_folder(char *buf, size_t size)
@@ -74,29 +67,4 @@ uint8_t IsDisciplineExist(uint32_t idDiscipline)
         return 0;
     snprintf(path, sizeof path, "%s/%u", dir, idDiscipline);
     return (uint8_t)folder_has_files(path);
-}
-
-uint8_t DecompressCabFile(const uint16_t *strCabFile)
-{
-    (void)strCabFile;
-    return 0;
-}
-
-uint8_t GetRecoDataUrl(uint32_t idDiscipline, DataString *pDataString)
-{
-    (void)idDiscipline;
-    if (pDataString != NULL) {
-        pDataString->data = NULL;
-        pDataString->length = 0;
-    }
-    return 0;
-}
-
-void FreeDataString(DataString *pDataString)
-{
-    if (pDataString != NULL) {
-        free(pDataString->data);
-        pDataString->data = NULL;
-        pDataString->length = 0;
-    }
 }

@@ -83,6 +83,23 @@ namespace TellMeMore.Tests.EditorialContent
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(content + string.Format(@"\{0:000}.acc", ogg.FileIndex)).Skip(ogg.Offset).Take(3).ToArray());
         }
 
+        // Compacted content: Get finds a file that Create packed, under the backslash path its callers build
+        // (Paths.Content + @"D01\C000001\R0001\..."), as the site, MediaServer and the exports ask for it.
+        [Fact]
+        public void GetReadsBackAFileOfTheCreatedTable()
+        {
+            string content = Path.Combine(_dir, "Content");
+            Directory.CreateDirectory(Path.Combine(content, "D01", "C000001", "R0001"));
+            byte[] activity = Enumerable.Repeat((byte)'a', 300).ToArray();
+            File.WriteAllBytes(Path.Combine(content, "D01", "C000001", "R0001", "0001.ai"), activity);
+            CompactedContentAccess.Create(content, 1000);
+
+            using (MemoryStream read = CompactedContentAccess.Get(content + @"\D01\C000001\R0001\0001.ai"))
+            {
+                Assert.Equal(activity, read.ToArray());
+            }
+        }
+
         [Fact]
         public void CreateWrapsAMissingFolderInSerializationError()
         {

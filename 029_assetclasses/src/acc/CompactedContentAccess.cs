@@ -105,10 +105,11 @@ namespace Selvivik.EditorialContent.Exploitation
                         // Offset is the file's start within the current chunk. With totalSize 30
                         // and length 20, totalSize becomes 50 and the offset is 50 - 20 = 30.
                         CompactedFile compactedFile = new CompactedFile(index, totalSize - length, length, readLength);
-                        // The key is the path relative to the content folder, in upper case, which
-                        // is how Get builds its lookup key. A duplicate key makes Hashtable.Add
+                        // The key is the path relative to the content folder, in upper case and with
+                        // backslashes (the platform's listing may give other separators), which is
+                        // how Get builds its lookup key. A duplicate key makes Hashtable.Add
                         // throw ArgumentException, which is wrapped below.
-                        routingTable.Add(fileName.ToUpperInvariant().Replace(contentPath.ToUpperInvariant(), string.Empty), compactedFile);
+                        routingTable.Add(fileName.ToUpperInvariant().Replace(contentPath.ToUpperInvariant(), string.Empty).Replace(Path.DirectorySeparatorChar, '\\').TrimStart('\\'), compactedFile);
 
                         while (length > 0)
                         {
