@@ -9,7 +9,8 @@
 // the site sees the code's backslash paths under MONO_IOMAP=all. [sqlFile] (default
 // database/sample-product.sql) gets the course structure as plain INSERTs into the tables of
 // database/schema.sql, with the ids of the content files. --compact also packs the content
-// through CompactedContentAccess.Create (for SelvivikCompactedContent=true/hybrid).
+// through CompactedContentAccess.Create (for SelvivikCompactedContent=true/hybrid), with the media written
+// under Content\ (the site's one mapping table serves both: MediaPath = ContentPath).
 // --strings scans the sources under <sourceRoot> for the STR_* names and the names handed to LocalizationUtility that the pages ask for, and gives
 // each one a placeholder text. All texts are placeholders.
 using System;
@@ -114,6 +115,8 @@ namespace SampleProduct
             "wAALCAABAAEBAREA/8QAFAABAAAAAAAAAAAAAAAAAAAAB//EABQQAQAAAAAAAAAAAAAAAAAAAAD/2gAIAQEAAD8AQH//2Q==");
 
         private static string _root;
+        // Media folder: Media\, or Content\ when the content is packed (one mapping table serves both, MediaPath = ContentPath).
+        private static string _media = "Media";
         private static readonly StringBuilder Sql = new StringBuilder();
         private static readonly List<string[]> Strings = new List<string[]>();
         private static int _stringCounter;
@@ -147,6 +150,7 @@ namespace SampleProduct
         public static void Generate(string outputFolder, string sqlFile, string sourceRoot, bool compact)
         {
             _root = Path.GetFullPath(outputFolder);
+            _media = compact ? "Content" : "Media";
             Sql.Clear(); Strings.Clear(); _stringCounter = 0;
             Sql.AppendLine("-- Sample product written by tools/SampleProduct (placeholder texts). Load after schema.sql.");
             Sql.AppendLine("SET NAMES utf8mb4;");
@@ -300,7 +304,7 @@ namespace SampleProduct
             foreach (object[] m in media)
             {
                 string type = ((int)m[0]).ToString("00");
-                string dir = Path.Combine(_root, "Media", "D" + id12.Substring(0, 2), "C" + id12.Substring(2, 6), "MEDIA", "R" + id12.Substring(8, 4), type, "Q01");
+                string dir = Path.Combine(_root, _media, "D" + id12.Substring(0, 2), "C" + id12.Substring(2, 6), "MEDIA", "R" + id12.Substring(8, 4), type, "Q01");
                 Directory.CreateDirectory(dir);
                 string ext = (string)m[2];
                 byte[] data = ext == "jpg" ? Jpeg : ext == "flv" ? Flv() : SilentMp3();
