@@ -18,6 +18,7 @@ namespace UpdateSetup
     {
         private ArrayList _installPaths;
         private ArrayList _subKeys;
+        private ArrayList _initialVersions;
         private Version _initialVersion;
         private Version _targetVersion;
 
@@ -62,6 +63,7 @@ namespace UpdateSetup
             this.BackColor = Color.LightGray;
             this._installPaths = new ArrayList();
             this._subKeys = new ArrayList();
+            this._initialVersions = new ArrayList();
 
             // Maps each running browser's executable path to its process name, so BuildList can
             // mark an installation as running by matching its InstallLocation.
@@ -154,9 +156,8 @@ namespace UpdateSetup
                             if (!string.IsNullOrEmpty(sMinor))
                                 iMinor = int.Parse(sMinor);
 
-                            // _initialVersion is overwritten for every entry that has the required
-                            // values, so afterwards it holds the version of the last such entry,
-                            // not of the selected one.
+                            // The version of each listed entry is kept in _initialVersions, in the
+                            // order of the list items, for the one selected in button1_Click.
                             this._initialVersion = new Version(iMajor, iMinor);
                             // An entry qualifies only when its uninstaller is Uninstall.exe, its
                             // publisher contains "Selvivik", its Type is not "0" and the minor
@@ -168,6 +169,7 @@ namespace UpdateSetup
                                 uninstProg = uninstProg.Replace("\"", "");
                                 this._installPaths.Add((string)instSub.GetValue("InstallLocation"));
                                 this._subKeys.Add(fullKey + names[k]);
+                                this._initialVersions.Add(this._initialVersion);
 
                                 StringBuilder sb = new StringBuilder();
                                 sb.Append((string)instSub.GetValue("DisplayName"));
@@ -238,6 +240,7 @@ namespace UpdateSetup
                                     uninstProg = uninstProg.Replace("\"", "");
                                     this._installPaths.Add((string)instSub.GetValue("InstallLocation"));
                                     this._subKeys.Add(fullKey + names[k]);
+                                    this._initialVersions.Add(this._initialVersion);
                                     
                                     StringBuilder sb = new StringBuilder();
                                     sb.Append((string)instSub.GetValue("DisplayName"));
@@ -275,7 +278,7 @@ namespace UpdateSetup
             }
 
             Form2 f = new Form2(this._strUserType, (string)this._installPaths[this.listBox1.SelectedIndex], (string)this._subKeys[this.listBox1.SelectedIndex],
-                this._initialVersion, this._targetVersion, _loc, this._cppRights);
+                (Version)this._initialVersions[this.listBox1.SelectedIndex], this._targetVersion, _loc, this._cppRights);
             f.CloseRequest += new EventHandler(this._f2_CloseRequest);
             f.BackColor = Color.LightGray;
             f.ShowDialog(this);

@@ -50,6 +50,8 @@ namespace UpdateSetup
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // Grows to show its controls where the font scaling leaves it too low (457x85 under Mono).
+            this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(392, 97);
             this.ControlBox = false;
             this.Controls.Add(this.button1);
