@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Net;
@@ -130,6 +131,74 @@ namespace TellMeMore.Tests.Desktop
             Assert.Equal(expected, text.GetLanguageIdForTmm());
             Assert.Equal("1", text.Get("ShowLicenceDlg"));
             Assert.Contains("{0}", text.Get("InsertDVD"));
+        }
+
+        // Job 113: the main window, started as Program starts it once its DVD check has passed (tests/BrowserHost), starts
+        // the local web server of its ReadWriteSolution on LocalServerUrl's port, which serves the Website folder beside
+        // the program. It runs under Mono as the program does, on an X server of its own (Xvfb).
+        [Fact]
+        public void MainWindowServesItsWebsiteThroughItsLocalServer()
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string app = Path.Combine(_dir, "TmmBin");
+            Directory.CreateDirectory(Path.Combine(app, "Website", "bin"));
+            foreach (string file in new[] { "BrowserHost.exe", "Selvivik.TellMeMore.Browser.exe", "Selvivik.TellMeMore.Browser.exe.config",
+                "Selvivik.TellMeMore.Components.SpeechRecognition.dll", "LocalizedStrings.xml" })
+            {
+                File.Copy(Path.Combine(bin, file), Path.Combine(app, file));
+            }
+            File.Copy(Path.Combine(bin, "Selvivik.TellMeMore.Browser.exe"), Path.Combine(app, "Website", "bin", "Selvivik.TellMeMore.Browser.exe"));
+            File.WriteAllText(Path.Combine(app, "Website", "Start.htm"), "<html>TellMeMore</html>");
+            int port = FreePort();
+            File.WriteAllText(Path.Combine(app, "BrowserHost.exe.config"),
+                File.ReadAllText(Path.Combine(bin, "Selvivik.TellMeMore.Browser.exe.config")).Replace("http://127.0.0.1:8090/", "http://127.0.0.1:" + port + "/"));
+
+            Process xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true });
+            Process browser = null;
+            try
+            {
+                ProcessStartInfo start = new ProcessStartInfo("mono", "BrowserHost.exe AME") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+                start.EnvironmentVariables["DISPLAY"] = ":" + xvfb.StandardOutput.ReadLine();
+                start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(_dir, "data");
+                browser = Process.Start(start);
+                browser.OutputDataReceived += (sender, e) => { };
+                browser.ErrorDataReceived += (sender, e) => { };
+                browser.BeginOutputReadLine();
+                browser.BeginErrorReadLine();
+                string page = null;
+                for (int i = 0; page == null && i < 120 && !browser.HasExited; i++)
+                {
+                    try
+                    {
+                        page = new WebClient().DownloadString("http://127.0.0.1:" + port + "/Start.htm");
+                    }
+                    catch (WebException)
+                    {
+                        Thread.Sleep(500);
+                    }
+                }
+                Assert.Equal("<html>TellMeMore</html>", page);
+                Assert.True(Directory.Exists(Path.Combine(_dir, "data", "Selvivik", "TMM", "db")));
+            }
+            finally
+            {
+                if (browser != null && !browser.HasExited)
+                {
+                    browser.Kill();
+                    browser.WaitForExit();
+                }
+                xvfb.Kill();
+                xvfb.WaitForExit();
+            }
+        }
+
+        private static int FreePort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
         }
 
         // Job 113: the browser's local web server serves its Website folder on 127.0.0.1 through ASP.NET
