@@ -41,16 +41,7 @@ namespace TellMeMore.Tests.Desktop
             byte[] big = new byte[100000];
             new Random(1).NextBytes(big);
             File.WriteAllBytes(src + "b.bin", big);
-            int nbFiles = 0;
-            FilesInfo.FindDirectoryFilesNumber(src, src, ref nbFiles);
-            CabFiles cf = new CabFiles { _iMajorVersion = 10, _iMinorVersion = 2 };
-            BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true };
-            FileStream outFile = new FileStream(Path.Combine(_dir, "TmmBin.cab"), FileMode.Create);
-            long total = 0;
-            int index = 0;
-            FilesInfo.FindDirectory(ref worker, src, src, ref outFile, ref cf, ref total, ref index, nbFiles);
-            outFile.Close();
-            FilesInfo.SaveFilesInfos(cf, Path.Combine(_dir, "TmmBin.afi"));
+            Pack(src, _dir);
 
             string install = Path.Combine(_dir, "product") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(install + "TmmBin");
@@ -78,6 +69,68 @@ namespace TellMeMore.Tests.Desktop
             Assert.Equal(big, File.ReadAllBytes(install + "TmmBin\\b.bin"));
             Assert.Contains(install + "TmmBin\\b.bin", File.ReadAllLines(install + "Uninstall.log"));
             Assert.Equal(new[] { "[autorun]", "", "[mode]", "UR=cppRights" }, File.ReadAllLines(install + "autorun.inf"));
+        }
+
+        // Job 118: with two products listed, the update of the one selected (the first listed, which is not the last
+        // entry read) starts from that product's own version: the learner database (DatabaseTool, from the "All Users"
+        // copy) is deployed only for a product at 10.0. UpdateSetup runs as a program under Mono, clicked through by
+        // tests/UpdateSetupHost, with its registry (HKLM) and user folders in the test folder.
+        [Fact]
+        public void UpdateStartsFromTheVersionOfTheSelectedProduct()
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            string app = Path.Combine(_dir, "app") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(app);
+            foreach (string file in new[] { "UpdateSetupHost.exe", "UpdateSetup.exe", "UpdateSetup.exe.config", "libAppendUninstallFile.so", "localization.xml" })
+            {
+                File.Copy(Path.Combine(bin, file), app + file);
+            }
+            string src = Path.Combine(_dir, "src") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(src);
+            File.WriteAllText(src + "a.txt", "new file");
+            Pack(src, app);
+            string productId = Guid.NewGuid().ToString("N");
+            string install = Path.Combine(_dir, "product") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(install + "TmmBin");
+            File.WriteAllText(install + "TmmBin/TellMeMoreBrowser.exe.config", "<configuration><appSettings><add key=\"ProductId\" value=\"" + productId + "\" /></appSettings></configuration>");
+            // Under Mono, DatabaseTool finds the "All Users" database in CommonApplicationData (/usr/share), for a
+            // profile folder "All Users" under the first folder of ApplicationData (XDG_CONFIG_HOME).
+            string shared = "/usr/share/Selvivik/" + productId + "/db";
+            string profiles = "/tmm-desktop-" + productId;
+            Directory.CreateDirectory(shared);
+            Directory.CreateDirectory(Path.Combine(profiles, "All Users"));
+            File.WriteAllText(Path.Combine(shared, "tmm.sdf"), "learner database");
+            string display;
+            Process xvfb = StartXvfb(out display);
+            try
+            {
+                ProcessStartInfo start = new ProcessStartInfo("mono", "UpdateSetupHost.exe " + install + " TmmTestA=10.0 TmmTestB=10.1") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true };
+                start.EnvironmentVariables["DISPLAY"] = display;
+                start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(_dir, "registry");
+                start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(profiles, "config");
+                start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(_dir, "data");
+                using (Process setup = Process.Start(start))
+                {
+                    string selected = setup.StandardOutput.ReadLine();
+                    if (!setup.WaitForExit(60000))
+                    {
+                        setup.Kill();
+                    }
+                    Assert.Equal("new file", File.ReadAllText(install + "TmmBin/a.txt"));
+                    Assert.Equal(selected.EndsWith(" 10.0", StringComparison.Ordinal), File.Exists(Path.Combine(_dir, "data", "Selvivik", productId, "db", "tmm.sdf")));
+                }
+            }
+            finally
+            {
+                xvfb.Kill();
+                xvfb.WaitForExit();
+                Directory.Delete(profiles, true);
+                Directory.Delete("/usr/share/Selvivik/" + productId, true);
+                if (Directory.GetFileSystemEntries("/usr/share/Selvivik").Length == 0)
+                {
+                    Directory.Delete("/usr/share/Selvivik");
+                }
+            }
         }
 
         // The index loader only binds the index types: any other type in the file is refused.
@@ -153,12 +206,13 @@ namespace TellMeMore.Tests.Desktop
             File.WriteAllText(Path.Combine(app, "BrowserHost.exe.config"),
                 File.ReadAllText(Path.Combine(bin, "Selvivik.TellMeMore.Browser.exe.config")).Replace("http://127.0.0.1:8090/", "http://127.0.0.1:" + port + "/"));
 
-            Process xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true });
+            string display;
+            Process xvfb = StartXvfb(out display);
             Process browser = null;
             try
             {
                 ProcessStartInfo start = new ProcessStartInfo("mono", "BrowserHost.exe AME") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-                start.EnvironmentVariables["DISPLAY"] = ":" + xvfb.StandardOutput.ReadLine();
+                start.EnvironmentVariables["DISPLAY"] = display;
                 start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(_dir, "data");
                 browser = Process.Start(start);
                 browser.OutputDataReceived += (sender, e) => { };
@@ -190,6 +244,29 @@ namespace TellMeMore.Tests.Desktop
                 xvfb.Kill();
                 xvfb.WaitForExit();
             }
+        }
+
+        /// <summary>An X server of the test's own for the desktop programs, on a free display.</summary>
+        private static Process StartXvfb(out string display)
+        {
+            Process xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp") { UseShellExecute = false, RedirectStandardOutput = true });
+            display = ":" + xvfb.StandardOutput.ReadLine();
+            return xvfb;
+        }
+
+        /// <summary>Packs a folder into TmmBin.cab and TmmBin.afi (version 10.2) in another, as TorbeRia's packer does.</summary>
+        private static void Pack(string src, string folder)
+        {
+            int nbFiles = 0;
+            FilesInfo.FindDirectoryFilesNumber(src, src, ref nbFiles);
+            CabFiles cf = new CabFiles { _iMajorVersion = 10, _iMinorVersion = 2 };
+            BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true };
+            FileStream outFile = new FileStream(Path.Combine(folder, "TmmBin.cab"), FileMode.Create);
+            long total = 0;
+            int index = 0;
+            FilesInfo.FindDirectory(ref worker, src, src, ref outFile, ref cf, ref total, ref index, nbFiles);
+            outFile.Close();
+            FilesInfo.SaveFilesInfos(cf, Path.Combine(folder, "TmmBin.afi"));
         }
 
         private static int FreePort()
