@@ -1,8 +1,12 @@
 using System.Web.UI;
 
-// Scripts of this assembly that the site's pages add to their ScriptManager by name; not in the first commit,
-// written from their callers.
+// Scripts of this assembly that the site's pages and the controls' [ClientScriptResource] attributes add to the
+// ScriptManager by name; not in the first commit, written from their callers and controls.
 // PopupContainer.js: WelcomeNeedActivation.RegisterScript.
 [assembly: WebResource("Selvivik.Web.WebControls.Common.Script.PopupContainer.js", "text/javascript")]
 // CommonScript.js: DefaultMasterPage.OnPreRender, on every page of the master page.
 [assembly: WebResource("Selvivik.Web.WebControls.Common.Script.CommonScript.js", "text/javascript")]
+// The client bases of the extenders and script controls, and the controls' own scripts.
+[assembly: WebResource("Selvivik.Web.WebControls.Common.Script.BehaviorBase.js", "text/javascript")]
+[assembly: WebResource("Selvivik.Web.WebControls.Common.Script.ControlBase.js", "text/javascript")]
+[assembly: WebResource("Selvivik.Web.WebControls.PopupMenu.PopupMenu.js", "text/javascript")]
