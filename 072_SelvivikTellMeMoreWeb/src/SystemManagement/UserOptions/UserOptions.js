@@ -3,7 +3,8 @@
 // first commit, written from the control. Each option is saved through the callback extender (callbackExtenderId, a
 // BasePageBehavior of UserOptionsProcessor) with the arguments "OptionsType name|value"; the processor answers
 // {type, value} and the option's label shows the new value. The save buttons start inactive: a new name, or another
-// item of an option's radio buttons, makes them work. The tunnel (discovery) mode button switches the mode.
+// item of an option's radio buttons, makes them work. An option's content shows while its
+// collapsible panel is expanded. The tunnel (discovery) mode button switches the mode.
 Type.registerNamespace('Selvivik.TellMeMore.WebControls.SystemManagement');
 
 Selvivik.TellMeMore.WebControls.SystemManagement.UserOptions = function(element) {
@@ -31,6 +32,10 @@ Selvivik.TellMeMore.WebControls.SystemManagement.UserOptions.prototype = {
         this._onSave(this._userNameSaveButtonId, function() { return ['UserName', userName ? userName.value : '']; }, this._userNameLabelId, this._cpeUserNameId);
         this._onSave(this._speechRecoSaveButtonId, function() { return ['SpeechReco', $find(this._speechRecoLevelContainerId).get_selectedIndex()]; }, this._speechRecoLevelLabelId, this._cpeSpeechRecoId);
         this._onSave(this._rulesSaveButtonId, function() { return ['Rules', $find(this._rulesContainerId).get_selectedIndex()]; }, this._rulesLabelId, this._cpeRulesId);
+        this._followPanel(this._cpeUserNameId, this._userNameContentId);
+        this._followPanel(this._cpeSpeechRecoId, this._speechRecoContentId);
+        this._followPanel(this._cpeRulesId, this._rulesContentId);
+        this._followPanel(this._cpeInterfaceLanguageId, this._interfaceLanguageContentId);
         this._onChange(this._speechRecoLevelContainerId, this._speechRecoSaveButtonId);
         this._onChange(this._rulesContainerId, this._rulesSaveButtonId);
         this._onChange(this._interfaceLanguageContainerId, this._interfaceLanguageSaveButtonId);
@@ -50,6 +55,17 @@ Selvivik.TellMeMore.WebControls.SystemManagement.UserOptions.prototype = {
                 return;
             }
             button.disabled = !active;
+        }
+    },
+
+    // An option's content panel stands in a hidden list item that shows while the panel is expanded.
+    _followPanel: function(panelId, contentId) {
+        var panel = $find(panelId);
+        var content = $get(contentId);
+        if (panel && content) {
+            panel.add_propertyChanged(function() {
+                content.parentNode.style.display = panel.get_collapsed() ? 'none' : '';
+            });
         }
     },
 
