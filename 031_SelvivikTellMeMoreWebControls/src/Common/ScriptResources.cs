@@ -8,3 +8,7 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Common.TMMEntry.Popup.DialogueWindowInformation.Script.DialogueWindowInformationBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.SystemManagement.UserOptions.Script.RadioButtonItemBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.SystemManagement.UserOptions.Script.RadioButtonItemContainerBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Common.ScreenHelper.Script.ScreenHelperBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Common.TMMEntry.LevelList.LevelListControl.Script.LevelListControlBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Common.TMMEntry.TestResultTip.Script.TestResultTipBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Common.Tooltip.Script.TooltipBehavior.js", "text/javascript")]
