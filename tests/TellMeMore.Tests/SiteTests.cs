@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web;
 using Xunit;
 
 namespace TellMeMore.Tests.Site
@@ -64,6 +65,40 @@ namespace TellMeMore.Tests.Site
             string page = Read(response);
             Assert.Contains("errorPopUp", page);
             Assert.Contains("Bad identification", page);
+        }
+
+        /// <summary>
+        /// The client scripts: each client type that a page creates ($create) is registered by a script the page
+        /// loads (the controls' embedded scripts through ScriptResource.axd), and the master page's path script
+        /// ComponentsDeployment.js is served; on the licence gate, the account creation, the pupil's home page and
+        /// his options page.
+        /// </summary>
+        [Fact]
+        public void PagesLoadTheScriptsOfTheClientTypesTheyCreate()
+        {
+            Action<string> check = path =>
+            {
+                string page = Read(Send(path));
+                StringBuilder scripts = new StringBuilder();
+                foreach (Match src in Regex.Matches(page, "src=\"([^\"]*(?:ScriptResource\\.axd|ComponentsDeployment\\.js)[^\"]*)\""))
+                {
+                    HttpWebResponse response = Send(HttpUtility.HtmlDecode(src.Groups[1].Value));
+                    Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                    scripts.Append(Read(response));
+                }
+                Assert.Contains("ComponentsDeployment.js", page);
+                MatchCollection types = Regex.Matches(page, @"\$create\(([\w.]+),");
+                Assert.NotEmpty(types);
+                foreach (Match type in types)
+                {
+                    Assert.Contains("registerClass('" + type.Groups[1].Value + "'", scripts.ToString());
+                }
+            };
+            check("WelcomeNeedActivation.aspx");
+            check("AccountCreation.aspx");
+            _client.LogOnToHome().Close();
+            check("TellMeMore/Learning/Default.aspx");
+            check("TellMeMore/SystemManagement/UserOptions.aspx");
         }
     }
 }
