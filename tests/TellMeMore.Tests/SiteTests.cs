@@ -100,5 +100,50 @@ namespace TellMeMore.Tests.Site
             check("TellMeMore/Learning/Default.aspx");
             check("TellMeMore/SystemManagement/UserOptions.aspx");
         }
+
+        /// <summary>
+        /// User options in the browser (headless chromium): the pupil opens the speech recognition level, chooses
+        /// another level and applies it; the page saves it through its callback (UserOptionsProcessor) and shows
+        /// it, and the options page shows it again when it is loaded anew.
+        /// </summary>
+        [Fact]
+        public void UserOptionsSaveAChangedOptionThroughTheirCallback()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.Navigate(Site + "Default.aspx?__EVENTTARGET=");
+                browser.Evaluate("document.getElementsByName('" + Form + "tbUserName')[0].value = '" + SiteClient.Pupil + "'; __doPostBack('" + Form + "btnLogin', '')");
+                browser.WaitFor("!/Default\\.aspx$/.test(location.pathname)");
+                for (int step = 0; step < 5; step++)
+                {
+                    string path = (string)browser.Evaluate("location.pathname");
+                    if (path.EndsWith("/OnlineRegistration.aspx", StringComparison.Ordinal))
+                    {
+                        browser.Evaluate("__doPostBack('" + Form + "btnRegisterLater', '')");
+                    }
+                    else if (path.EndsWith("/LanguageChoice.aspx", StringComparison.Ordinal))
+                    {
+                        browser.Evaluate("location.href = $get('ctl00_c_ctl00_btnValidate').href");
+                    }
+                    else if (path.EndsWith("/Learning/Default.aspx", StringComparison.Ordinal))
+                    {
+                        break;
+                    }
+                    browser.WaitFor("location.pathname != '" + path + "'");
+                }
+                const string Options = "ctl00_c_userOptions_";
+                browser.Navigate(Site + "TellMeMore/SystemManagement/UserOptions.aspx");
+                string before = (string)browser.Evaluate("$get('" + Options + "lblSpeechRecoDifficultyLevel').innerHTML");
+                browser.Evaluate("$get('" + Options + "pnlSpeechRecoHeader').click();"
+                    + "var other = $get('" + Options + "tmmSpeechRecoLevelContainer').querySelector('input:not(:checked)').parentNode;"
+                    + "other.click(); window.chosen = other.getElementsByTagName('label')[0].innerHTML;"
+                    + "$get('" + Options + "tmmSaveSpeechReco').click();");
+                string chosen = (string)browser.Evaluate("window.chosen");
+                Assert.NotEqual(before, chosen);
+                browser.WaitFor("$get('" + Options + "lblSpeechRecoDifficultyLevel').innerHTML == window.chosen");
+                browser.Navigate(Site + "TellMeMore/SystemManagement/UserOptions.aspx?again");
+                Assert.Equal(chosen, browser.Evaluate("$get('" + Options + "lblSpeechRecoDifficultyLevel').innerHTML"));
+            }
+        }
     }
 }

@@ -13,16 +13,14 @@ Selvivik.TellMeMore.WebControls.SystemManagement.UserOptions = function(element)
 };
 
 Selvivik.TellMeMore.WebControls.SystemManagement.UserOptions.prototype = {
-    // The option containers and the callback extender are created after this control: it joins them on the page's
-    // load.
+    // The option containers, the collapsible panels and the callback extender may be created after this control
+    // (their descriptors come in later script blocks of the page): it joins them once the page has run them.
     initialize: function() {
         Selvivik.TellMeMore.WebControls.SystemManagement.UserOptions.callBaseMethod(this, 'initialize');
-        this._loadHandler = Function.createDelegate(this, this._onLoad);
-        Sys.Application.add_load(this._loadHandler);
+        window.setTimeout(Function.createDelegate(this, this._join), 0);
     },
 
-    _onLoad: function() {
-        Sys.Application.remove_load(this._loadHandler);
+    _join: function() {
         var userName = document.getElementsByName('username')[0];
         if (userName) {
             $addHandler(userName, 'keyup', Function.createDelegate(this, function() {

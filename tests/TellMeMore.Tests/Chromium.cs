@@ -1,0 +1,118 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.WebSockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Web.Script.Serialization;
+
+namespace TellMeMore.Tests.Site
+{
+    /// <summary>
+    /// Debian's headless chromium (/usr/bin/chromium, or TMM_CHROMIUM) with a new empty profile, driven through its
+    /// DevTools protocol: one page, in which scripts run as the page's own (Evaluate) and conditions are awaited.
+    /// </summary>
+    public sealed class Chromium : IDisposable
+    {
+        private readonly string _profile = Path.Combine(Path.GetTempPath(), "tmm-chromium-" + Guid.NewGuid().ToString("N"));
+        private readonly Process _process;
+        private readonly ClientWebSocket _socket = new ClientWebSocket();
+        private readonly JavaScriptSerializer _json = new JavaScriptSerializer();
+        private int _id;
+
+        public Chromium()
+        {
+            Directory.CreateDirectory(_profile);
+            _process = Process.Start(new ProcessStartInfo(Environment.GetEnvironmentVariable("TMM_CHROMIUM") ?? "/usr/bin/chromium",
+                "--headless --no-sandbox --disable-gpu --disable-quic --no-first-run --disable-background-networking "
+                + "--disable-component-update --disable-sync --remote-debugging-port=0 --user-data-dir=" + _profile + " about:blank")
+            { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+            _process.ErrorDataReceived += (sender, e) => { };
+            _process.OutputDataReceived += (sender, e) => { };
+            _process.BeginErrorReadLine();
+            _process.BeginOutputReadLine();
+            string portFile = Path.Combine(_profile, "DevToolsActivePort");
+            for (int i = 0; i < 300 && !File.Exists(portFile); i++)
+            {
+                Thread.Sleep(100);
+            }
+            string port = File.ReadAllLines(portFile)[0];
+            string targets = new WebClient().DownloadString("http://127.0.0.1:" + port + "/json/list");
+            string page = Regex.Match(targets, "\"webSocketDebuggerUrl\":\\s*\"(ws://[^\"]*/page/[^\"]*)\"").Groups[1].Value;
+            _socket.ConnectAsync(new Uri(page), CancellationToken.None).Wait();
+        }
+
+        /// <summary>Runs a script in the page and gives its value (null when it has none).</summary>
+        public object Evaluate(string expression)
+        {
+            int id = ++_id;
+            string message = _json.Serialize(new { id, method = "Runtime.evaluate", @params = new { expression, returnByValue = true } });
+            _socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(message)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+            while (true)
+            {
+                dynamic reply = _json.DeserializeObject(Receive());
+                if (reply.ContainsKey("id") && reply["id"] == id)
+                {
+                    // A page that is being replaced answers with an error or without a value.
+                    dynamic result = reply.ContainsKey("result") ? reply["result"]["result"] : null;
+                    return result != null && result.ContainsKey("value") ? result["value"] : null;
+                }
+            }
+        }
+
+        /// <summary>Waits (up to 30 s) until a script's value is true in the page once it has loaded and created its components.</summary>
+        public void WaitFor(string condition)
+        {
+            for (int i = 0; i < 300; i++)
+            {
+                if (Evaluate("document.readyState == 'complete' && typeof(Sys) != 'undefined' && Sys.Application.get_isInitialized() && !!(" + condition + ")") as bool? == true)
+                {
+                    return;
+                }
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException(condition);
+        }
+
+        public void Navigate(string url)
+        {
+            Evaluate("location.href = " + _json.Serialize(url));
+            WaitFor("location.href == " + _json.Serialize(url));
+        }
+
+        private string Receive()
+        {
+            ArraySegment<byte> buffer = new ArraySegment<byte>(new byte[1 << 16]);
+            using (MemoryStream message = new MemoryStream())
+            {
+                WebSocketReceiveResult result;
+                do
+                {
+                    result = _socket.ReceiveAsync(buffer, CancellationToken.None).Result;
+                    message.Write(buffer.Array, 0, result.Count);
+                }
+                while (!result.EndOfMessage);
+                return Encoding.UTF8.GetString(message.ToArray());
+            }
+        }
+
+        public void Dispose()
+        {
+            _socket.Dispose();
+            if (!_process.HasExited)
+            {
+                _process.Kill();
+                _process.WaitForExit(5000);
+            }
+            try
+            {
+                Directory.Delete(_profile, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
