@@ -131,7 +131,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		AtTemplateWriting = 63,
 		[EnumMember]
-		AtlasLibrary = 64,
+		AtlasLibrary = Maps,
 		[EnumMember]
 		BrowsingActivity = 65,
 		[EnumMember]
@@ -151,7 +151,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		ChooseMissingWordsGlossary = 73,
 		[EnumMember]
-		CivilizationLibrary = 74,
+		CivilizationLibrary = CulturalCards,
 		[EnumMember]
 		ClickOnGood = 75,
 		[EnumMember]
@@ -163,11 +163,11 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		ConjugateVerb = 79,
 		[EnumMember]
-		Conjugation = 80,
+		Conjugation = ConjugatedVerbs,
 		[EnumMember]
-		ConjugationLibrary = 81,
+		ConjugationLibrary = ConjugatedVerbs,
 		[EnumMember]
-		ConjugationOfOneVerb = 82,
+		ConjugationOfOneVerb = ConjugatedVerb,
 		[EnumMember]
 		ConjugationTable = 83,
 		[EnumMember]
@@ -337,9 +337,9 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		GlossaryKeyVocabulary = 166,
 		[EnumMember]
-		Grammar = 167,
+		Grammar = GrammarExplanation,
 		[EnumMember]
-		GrammarExplanationLibrary = 168,
+		GrammarExplanationLibrary = GrammarExplanation,
 		[EnumMember]
 		GrammarExplanations = 169,
 		[EnumMember]
@@ -389,9 +389,9 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		HIDDEN_CONTENT = 192,
 		[EnumMember]
-		HOW_Conjugated_Verb = 193,
+		HOW_Conjugated_Verb = ConjugatedVerb,
 		[EnumMember]
-		HOW_Pronunciation_Word = 194,
+		HOW_Pronunciation_Word = PronunciationWord,
 		[EnumMember]
 		Hangman = 195,
 		[EnumMember]
@@ -427,7 +427,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		Library = 211,
 		[EnumMember]
-		LibraryGlossary = 212,
+		LibraryGlossary = Glossary,
 		[EnumMember]
 		LinkGraphemesToSounds = 213,
 		[EnumMember]
@@ -671,7 +671,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		TrueFalse = 333,
 		[EnumMember]
-		Tutorials = 334,
+		Tutorials = GrammarExplanation,
 		[EnumMember]
 		UNDETERMINED_LAST = 335,
 		[EnumMember]
@@ -707,7 +707,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		WordPronunciation = 351,
 		[EnumMember]
-		WordWork = 352,
+		WordWork = PronunciationWord,
 		[EnumMember]
 		Wordcamps_Crosswords = 353,
 		[EnumMember]

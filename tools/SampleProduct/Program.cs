@@ -557,17 +557,37 @@ namespace SampleProduct
                     i[0], i[1], i[2], i[4] == null ? 0 : 1, i[3], i[6], i[7], i[4], i[5]);
             }
 
-            Sql.AppendLine("-- workshops: one topic per workshop type holding its activities, for every level");
+            Sql.AppendLine("-- workshops: the item tree each workshop page reads (category -> family or topic -> activities), for every level");
             foreach (WorkshopType workshop in Activities.Select(r => (WorkshopType)r[3]).Distinct())
             {
-                string topicId = "WK_" + workshop.ToString().ToUpperInvariant() + "_1";
-                Insert("t_workshops_items", "disciplineID, workshop_item_typeID, workshop_itemID", DisciplineId, workshop.ToString(), topicId);
-                Insert("t_workshop_details", "title_localized_stringID, description_localized_stringID", Text(workshop + " workshop"), Text(workshop + " workshop description"));
-                foreach (string level in Levels)
+                // Grammar: category -> subcategory -> rule; Vocabulary: category -> family; Listening: category -> topic;
+                // Speaking: communication medium -> topic; Writing, Thematic: topic; Cultural: category; Bonus: one topic an activity.
+                int depth = workshop == WorkshopType.Grammar ? 3
+                    : workshop == WorkshopType.Vocabulary || workshop == WorkshopType.Listening || workshop == WorkshopType.Speaking ? 2 : 1;
+                object[][] rows = Activities.Where(r => (WorkshopType)r[3] == workshop).ToArray();
+                IEnumerable<object[][]> topics = workshop == WorkshopType.Bonus ? rows.Select(r => new[] { r }) : new[] { rows };
+                int number = 0;
+                foreach (object[][] topic in topics)
                 {
-                    foreach (object[] row in Activities.Where(r => (WorkshopType)r[3] == workshop))
+                    string itemId = "WK_" + workshop.ToString().ToUpperInvariant() + "_" + (++number);
+                    for (int level = 1; level <= depth; level++)
                     {
-                        Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", level, ActivityId((ActivityType)row[0]), topicId);
+                        string parentId = itemId;
+                        if (level > 1) itemId += "_1";
+                        Insert("t_workshops_items", "disciplineID, workshop_item_typeID, workshop_itemID", DisciplineId, workshop.ToString(), itemId);
+                        Insert("t_workshop_details", "title_localized_stringID, description_localized_stringID", Text(workshop + " workshop " + itemId), Text(workshop + " workshop description"));
+                        if (level == 1) continue;
+                        foreach (string levelId in Levels)
+                        {
+                            Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, itemId, parentId);
+                        }
+                    }
+                    foreach (string levelId in Levels)
+                    {
+                        foreach (object[] row in topic)
+                        {
+                            Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, ActivityId((ActivityType)row[0]), itemId);
+                        }
                     }
                 }
             }

@@ -5,7 +5,8 @@ using Selvivik.TellMeMore.Types;
 namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 {
     /// <summary>
-    /// Library mode always counts one item and takes its behaviours from the activity type alone.
+    /// Library mode always counts one item; BoMode has no mode type for it, so it takes the empty behaviours of
+    /// ActivityType.Undefined (its NavigationContext.ActivityType is a content type, not a mode type).
     /// </summary>
     internal class BoLibraryMode : BoMode
     {
@@ -18,12 +19,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 
         public override BusinessActivityBehaviorDictionary BusinessActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetBusinessActivityBehaviors(NavigationContext.ActivityType, tellMeMoreOptions);
+            return BoMode.GetBusinessActivityBehaviors(ActivityType.Undefined, tellMeMoreOptions);
         }
 
         public override PresentationActivityBehaviorDictionary PresentationActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetPresentationActivityBehaviors(NavigationContext.ActivityType, tellMeMoreOptions);
+            return BoMode.GetPresentationActivityBehaviors(ActivityType.Undefined, tellMeMoreOptions);
         }
 
         /// <summary>

@@ -5,8 +5,8 @@ using Selvivik.TellMeMore.Types;
 namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 {
     /// <summary>
-    /// Link mode always counts one item and takes its behaviours from the activity type alone, like
-    /// library mode.
+    /// Link mode always counts one item and, like library mode, takes the empty behaviours of
+    /// ActivityType.Undefined (its NavigationContext.ActivityType is a content type, not a mode type).
     /// </summary>
     internal class BoLinkMode : BoMode
     {
@@ -19,13 +19,13 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 
         public override BusinessActivityBehaviorDictionary BusinessActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetBusinessActivityBehaviors (NavigationContext.ActivityType, tellMeMoreOptions);
+            return BoMode.GetBusinessActivityBehaviors (ActivityType.Undefined, tellMeMoreOptions);
         }
 
 
         public override PresentationActivityBehaviorDictionary PresentationActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetPresentationActivityBehaviors (NavigationContext.ActivityType, tellMeMoreOptions);
+            return BoMode.GetPresentationActivityBehaviors (ActivityType.Undefined, tellMeMoreOptions);
         }
 
         /// <summary>

@@ -78,6 +78,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                     return ContentReaderFactory.GetConjugationActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
                 case ActivityType.Glossary:
                     return ContentReaderFactory.GetGlossaryActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
+                case ActivityType.CulturalCards:
                 case ActivityType.CulturalCard:
                     return ContentReaderFactory.GetCulturalCardsActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
                 case ActivityType.Maps:

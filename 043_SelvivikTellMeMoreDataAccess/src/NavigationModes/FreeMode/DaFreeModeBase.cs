@@ -68,6 +68,12 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                                                  "AND WI.disciplineID = @disciplineID AND " + LEVEL_IN_RANGE +
                                                  "ORDER BY A.ref_activityID";
 
+        /// <summary>
+        /// The reference activity a topic holds (a bonus topic is one activity).
+        /// </summary>
+        private const string SELECT_TOPIC_ACTIVITY = "SELECT A.ref_activityID, A.activity_typeID FROM j_workshop_item_links WIL, t_ref_activities A " +
+                                                     "WHERE WIL.workshop_itemID = @workshop_itemID AND WIL.objectID = A.ref_activityID ORDER BY A.ref_activityID";
+
         private const string SELECT_ACTIVITIES_FOR_EXPORT = "SELECT DISTINCT A.ref_activityID, A.activity_typeID " +
                                                             "FROM j_workshop_item_links WIL, t_ref_activities A " +
                                                             "WHERE WIL.workshop_itemID = @workshop_itemID AND WIL.learning_levelID = @learning_levelID " +
@@ -365,7 +371,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                     }
                     if (itemId != null)
                     {
-                        command.Parameters.Add(BuildSqlParameter(query == SELECT_ITEM ? "workshop_itemID" : "parentID", DbType.String, itemId.ToString()));
+                        command.Parameters.Add(BuildSqlParameter(query == SELECT_CHILDREN_ITEMS ? "parentID" : "workshop_itemID", DbType.String, itemId.ToString()));
                     }
                     DataView dv = ExecuteDataView(command);
                     return IsDataViewEmpty(dv) ? new DataTable().Rows : dv.Table.Rows;
@@ -432,10 +438,19 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
             return activities;
         }
 
-        private static TopicData MapTopic(DataRow dr)
+        /// <summary>
+        /// A topic with the type and id of the first reference activity it holds.
+        /// </summary>
+        private TopicData MapTopic(DataRow dr)
         {
             TopicData topic = new TopicData();
             topic.Id = new SelvivikId(dr["workshop_itemID"].ToString());
+            DataRowCollection activities = Read("MapTopic", SELECT_TOPIC_ACTIVITY, WorkshopType.Undefined, null, null, topic.Id);
+            if (activities.Count > 0)
+            {
+                topic.ActivityInstanceId = new SelvivikId(activities[0]["ref_activityID"].ToString());
+                topic.TypeOfActivity = StringToEnum<ActivityType>(activities[0]["activity_typeID"].ToString(), true);
+            }
             return topic;
         }
 

@@ -1,1 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.SystemManagement.WorkshopTopicUserControl" %>
+<asp:Panel ID="upContainer" runat="server" />
+<tmmwc:TooltipControl ID="tootipControl" runat="server" />
+<asp:Label ID="lblTitle" runat="server" />
+<tmml:CategoriesTopicsPanel ID="CategoriesTopicsPanel1" runat="server" />
+<tmml:ActivityGroups ID="ActivityGroups1" runat="server" />

@@ -1,0 +1,7 @@
+namespace Selvivik.TellMeMore.Web.SystemManagement
+{
+    public partial class WorkshopUserControl
+    {
+        protected global::Selvivik.TellMeMore.WebControls.Learning.WorkshopGroups WorkshopGroups1;
+    }
+}
