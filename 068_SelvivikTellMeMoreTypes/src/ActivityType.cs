@@ -131,7 +131,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		AtTemplateWriting = 63,
 		[EnumMember]
-		AtlasLibrary = Maps,
+		AtlasLibrary = 64,
 		[EnumMember]
 		BrowsingActivity = 65,
 		[EnumMember]
@@ -151,7 +151,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		ChooseMissingWordsGlossary = 73,
 		[EnumMember]
-		CivilizationLibrary = CulturalCards,
+		CivilizationLibrary = 74,
 		[EnumMember]
 		ClickOnGood = 75,
 		[EnumMember]
@@ -165,7 +165,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		Conjugation = ConjugatedVerbs,
 		[EnumMember]
-		ConjugationLibrary = ConjugatedVerbs,
+		ConjugationLibrary = 81,
 		[EnumMember]
 		ConjugationOfOneVerb = ConjugatedVerb,
 		[EnumMember]
@@ -339,7 +339,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		Grammar = GrammarExplanation,
 		[EnumMember]
-		GrammarExplanationLibrary = GrammarExplanation,
+		GrammarExplanationLibrary = 168,
 		[EnumMember]
 		GrammarExplanations = 169,
 		[EnumMember]
@@ -427,7 +427,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		Library = 211,
 		[EnumMember]
-		LibraryGlossary = Glossary,
+		LibraryGlossary = 212,
 		[EnumMember]
 		LinkGraphemesToSounds = 213,
 		[EnumMember]

@@ -36,27 +36,31 @@ namespace Selvivik.TellMeMore.Web.TellMeMore.Library
 
 			// The query value is matched exactly, letter case included, against the five names
 			// declared above.
-			NavigationContextLibrary navigationContext = new NavigationContextLibrary() as NavigationContextLibrary;
+			// BpLibraryMode (through ActivityCatalogue) gives the context with the library activity of the pupil's
+			// discipline; a bare context has no activity id, and tracking refuses it.
+			SelvivikId userId = new SelvivikId(UserContext.UserId);
+			SelvivikId disciplineId = new SelvivikId(UserSession.GetSession(SessionType.Discipline));
+			NavigationContextLibrary navigationContext;
 			switch (libraryType)
 			{
 				case Library.GrammarExplanationLibraryTypeName:
-					navigationContext.ActivityType = Selvivik.TellMeMore.Types.ActivityType.GrammarExplanationLibrary;
+					navigationContext = ActivityCatalogue.StartGrammarExplanations(userId, disciplineId);
 					break;
 
 				case Library.ConjugationLibraryTypeName:
-					navigationContext.ActivityType = Selvivik.TellMeMore.Types.ActivityType.ConjugationLibrary;
+					navigationContext = ActivityCatalogue.StartConjugatedVerbs(userId, disciplineId);
 					break;
 
 				case Library.GlossaryLibraryTypeName:
-					navigationContext.ActivityType = Selvivik.TellMeMore.Types.ActivityType.LibraryGlossary;
+					navigationContext = ActivityCatalogue.StartGlossary(userId, disciplineId);
 					break;
 
 				case Library.CivilizationLibraryTypeName:
-					navigationContext.ActivityType = Selvivik.TellMeMore.Types.ActivityType.CivilizationLibrary;
+					navigationContext = ActivityCatalogue.StartCulturalCards(userId, disciplineId);
 					break;
 
 				case Library.AtlasLibraryTypeName:
-					navigationContext.ActivityType = Selvivik.TellMeMore.Types.ActivityType.AtlasLibrary;
+					navigationContext = ActivityCatalogue.StartMaps(userId, disciplineId);
 					break;
 
 				// An unknown library name returns without starting any activity.
