@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -101,6 +102,52 @@ namespace TellMeMore.Tests.Site
                 from = to;
             }
             return response;
+        }
+
+        /// <summary>
+        /// A callback as the page's script sends it to Selvivik.Web.CallbackHandler (CallbackHandler.ashx): the
+        /// arguments each URL-encoded and joined by '|', the event name, the processor's type and assembly and the
+        /// environment (for a sub-activity: userId|trackingId|activityId|language|pageHistoryId|hostClientId). Returns
+        /// the answer, "s{…}" or "e{…}".
+        /// </summary>
+        public string Callback(string[] environment, string processorType, string processorAssembly, string eventName, params string[] arguments)
+        {
+            string[] encoded = Array.ConvertAll(arguments, Uri.EscapeDataString);
+            string form = "__CALLBACKPARAM=" + Uri.EscapeDataString(string.Join("|", encoded))
+                          + "&__CALLBACKEVENTNAME=" + Uri.EscapeDataString(eventName)
+                          + "&__PROCESSORTYPE=" + Uri.EscapeDataString(processorType)
+                          + "&__PROCESSORASSEMBLY=" + Uri.EscapeDataString(processorAssembly)
+                          + "&__ENVIRONMENTPARAMETER=" + Uri.EscapeDataString(string.Join("|", environment));
+            return Read(Send("CallbackHandler.ashx", form));
+        }
+
+        /// <summary>
+        /// The sub-activity controls of a rendered activity page, as their $create calls give them to the script: for
+        /// each, its client properties (processorType, processorAssembly, userId, trackingId, activityId,
+        /// translationLanguage, pageHistoryId, the event names …) and "hostClientId", the element it is created on.
+        /// </summary>
+        public static System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>> SubActivities(string page)
+        {
+            var found = new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, object>>();
+            var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+            foreach (Match create in Regex.Matches(page, @"\$create\([\w.]+, (\{.*?\}), [^;]*?\$get\(""([^""]+)""\)\);"))
+            {
+                var properties = serializer.Deserialize<System.Collections.Generic.Dictionary<string, object>>(create.Groups[1].Value);
+                if (properties.ContainsKey("processorType") && properties.ContainsKey("trackingId"))
+                {
+                    properties["hostClientId"] = create.Groups[2].Value;
+                    found.Add(properties);
+                }
+            }
+            return found;
+        }
+
+        /// <summary>The environment a sub-activity's script sends with its callbacks.</summary>
+        public static string[] EnvironmentOf(System.Collections.Generic.Dictionary<string, object> subActivity)
+        {
+            return new[] { "userId", "trackingId", "activityId", "translationLanguage", "pageHistoryId", "hostClientId" }
+                .Select(name => subActivity.ContainsKey(name) ? Convert.ToString(subActivity[name]) : "")
+                .Select((value, i) => i == 4 ? Uri.EscapeDataString(value) : value).ToArray();
         }
     }
 }
