@@ -341,7 +341,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		GrammarExplanationLibrary = 168,
 		[EnumMember]
-		GrammarExplanations = 169,
+		GrammarExplanations = GrammarExplanation,
 		[EnumMember]
 		GrammarFiche = 170,
 		[EnumMember]

@@ -557,10 +557,12 @@ namespace SampleProduct
                     i[0], i[1], i[2], i[4] == null ? 0 : 1, i[3], i[6], i[7], i[4], i[5]);
             }
 
-            Sql.AppendLine("-- the library activities (ContentReaderFactory's ids: discipline, library centre, content) that library mode tracks");
+            Sql.AppendLine("-- the library activities (ContentReaderFactory's ids: discipline, library centre, content) that library and free mode track");
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GrammarFolder + "00000000", ActivityType.GrammarExplanation.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", Disc + LibraryCourse + "000000000000", ActivityType.ConjugatedVerbs.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GlossaryFolder + "00000000" + (int)ActivityType.Glossary, ActivityType.Glossary.ToString(), 1);
+            // the glossary free mode reads (ContentReaderFactory.GetFreeModeGlossaryActivityId)
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GlossaryFolder + "00000000" + (int)ActivityType.FreeModeGlossary, ActivityType.Glossary.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", CulturalFolder + "00000000", ActivityType.CulturalCards.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", MapsFolder + "00000000", ActivityType.Maps.ToString(), 1);
 
