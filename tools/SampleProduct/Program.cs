@@ -565,6 +565,9 @@ namespace SampleProduct
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GlossaryFolder + "00000000" + (int)ActivityType.FreeModeGlossary, ActivityType.Glossary.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", CulturalFolder + "00000000", ActivityType.CulturalCards.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", MapsFolder + "00000000", ActivityType.Maps.ToString(), 1);
+            // the help-on-word activities that word links lead to (LearningUtility: a link's activity id is its type's name)
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Conjugated_Verb", ActivityType.ConjugatedVerb.ToString(), 1);
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Pronunciation_Word", ActivityType.PronunciationWord.ToString(), 1);
 
             Sql.AppendLine("-- workshops: the item tree each workshop page reads (category -> family or topic -> activities), for every level");
             foreach (WorkshopType workshop in Activities.Select(r => (WorkshopType)r[3]).Distinct())
