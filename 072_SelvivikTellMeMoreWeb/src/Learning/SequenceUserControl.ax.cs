@@ -127,19 +127,22 @@ namespace Selvivik.TellMeMore.Web.Learning
             PublicActivityPageData parentPageData = PublicActivityPageData.Parse(page.PublicData);
 
             // When both SessionID and CurrentHistoryPointKey are in the query string, the
-            // parameter rebuilt in OnInit is used; otherwise the one passed to the control. Either
-            // way its progress and remaining time are refreshed here.
+            // parameter rebuilt in OnInit is used; otherwise the one passed to the control.
             var parameter = this.Page.Request.QueryString["SessionID"] != null && this.Page.Request.QueryString["CurrentHistoryPointKey"] != null
-                     ? GetObjectParameter(userId, this.ContinueSequenceParameter)
-                     : GetObjectParameter(userId, ObjectParameter as SequenceObjectParameter);
+                     ? this.ContinueSequenceParameter
+                     : ObjectParameter as SequenceObjectParameter;
 
-            SiteMapNodeTitle = parameter.SequenceTitle;
-            // A missing or empty discipline falls back to the default one before the level and
-            // cells are looked up, since both lookups need it.
+            // A missing or empty discipline falls back to the default one before the summary, the
+            // level and the cells are looked up, since these lookups need it.
             if (parameter.DisciplineId == null || parameter.DisciplineId.Equals(SelvivikId.Empty))
             {
                 parameter.DisciplineId = CommonUtility.DefaultDisciplineId;
             }
+
+            // Either way its progress and remaining time are refreshed here.
+            parameter = GetObjectParameter(userId, parameter);
+
+            SiteMapNodeTitle = parameter.SequenceTitle;
 
             SelvivikId levelId = ActivityCatalogue.GetCurrentLevelId(userId, parameter.DisciplineId);
 
