@@ -163,7 +163,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		ConjugateVerb = 79,
 		[EnumMember]
-		Conjugation = ConjugatedVerbs,
+		Conjugation = 80,
 		[EnumMember]
 		ConjugationLibrary = 81,
 		[EnumMember]
@@ -341,7 +341,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		GrammarExplanationLibrary = 168,
 		[EnumMember]
-		GrammarExplanations = GrammarExplanation,
+		GrammarExplanations = 169,
 		[EnumMember]
 		GrammarFiche = 170,
 		[EnumMember]
@@ -671,7 +671,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		TrueFalse = 333,
 		[EnumMember]
-		Tutorials = GrammarExplanation,
+		Tutorials = 334,
 		[EnumMember]
 		UNDETERMINED_LAST = 335,
 		[EnumMember]

@@ -17,7 +17,7 @@ languages=BoDiscipline.GetLanguagesForDiscipline(disciplineId);foreach(String la
 // unlike the Start methods that follow, so any caller can trigger the caching.
 GlossaryAccess.PreLoad(glossaryActivityId);}}[PrincipalPermission(SecurityAction.Demand,Role="Pupil")]public NavigationContextLibrary
  StartGrammarExplanations(SelvivikId userId,SelvivikId disciplineId){return(NavigationContextLibrary)
-new BoNavigationLibrary(userId,Selvivik.TellMeMore.Types.ActivityType.Tutorials,disciplineId).Context;}[PrincipalPermission(SecurityAction.Demand,
+new BoNavigationLibrary(userId,Selvivik.TellMeMore.Types.ActivityType.GrammarExplanation,disciplineId).Context;}[PrincipalPermission(SecurityAction.Demand,
  Role="Pupil")]public NavigationContextLibrary StartConjugatedVerbs(SelvivikId userId,SelvivikId disciplineId){return(NavigationContextLibrary
 )new BoNavigationLibrary(userId,Selvivik.TellMeMore.Types.ActivityType.ConjugatedVerbs,disciplineId).Context;}[PrincipalPermission(SecurityAction.Demand,
  Role="Pupil")]public NavigationContextLibrary StartGlossary(SelvivikId userId,SelvivikId disciplineId){return(NavigationContextLibrary

@@ -175,7 +175,7 @@ public class BpWorkshopBase
 		// empty.
 		switch (activityType)
 		{
-			case ActivityType.GrammarExplanations:
+			case ActivityType.GrammarExplanation:
 				return CreateNavigationContextGrammarExplanation (disciplineId, workshopType, activityType, activityInstanceIds);
 
 			case ActivityType.Glossary:

@@ -17,7 +17,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 		{
 			switch (activityType)
 			{
-				case ActivityType.GrammarExplanations:
+				case ActivityType.GrammarExplanation:
 					return ContentReaderFactory.GetGrammarActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
 				case ActivityType.Glossary:
 					return ContentReaderFactory.GetFreeModeGlossaryActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));

@@ -74,6 +74,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                     throw new BusinessException("Unknown activity type");
                 case ActivityType.Grammar:
                     return ContentReaderFactory.GetGrammarActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
+                case ActivityType.ConjugatedVerbs:
                 case ActivityType.Conjugation:
                     return ContentReaderFactory.GetConjugationActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
                 case ActivityType.Glossary:
