@@ -2,5 +2,5 @@
 <asp:Panel ID="upContainer" runat="server" />
 <tmmwc:TooltipControl ID="tootipControl" runat="server" />
 <asp:Label ID="lblTitle" runat="server" />
-<tmml:CategoriesTopicsPanel ID="CategoriesTopicsPanel1" runat="server" />
+<tmml:CategoriesTopicsPanel ID="CategoriesTopicsPanel1" runat="server" OnItemClick="CategoriesTopicsPanel1_ItemClick" />
 <tmml:ActivityGroups ID="ActivityGroups1" runat="server" />
