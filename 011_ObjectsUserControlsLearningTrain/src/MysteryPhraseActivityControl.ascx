@@ -1,5 +1,5 @@
 <%@ Control Language="C#" EnableTheming="True" CodeBehind="MysteryPhraseActivityControl.ascx.cs" Inherits="Selvivik.TellMeMore.Web.Learning.MysteryPhraseActivityControl" %>
-<%@ Register Src="../common/toolbar/Toolbar.ascx" TagName="Toolbar" TagPrefix="uc" %>
+<%@ Register Src="../Common/Toolbar/Toolbar.ascx" TagName="Toolbar" TagPrefix="uc" %>
 <%@ Register Src="MysteryPhraseSubActivityControl.ascx" TagName="MysteryPhraseSubActivityControl"
     TagPrefix="uc" %>
 <div id="<%=this.ClientID%>" class="mysteryPhrase">

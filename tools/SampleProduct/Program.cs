@@ -509,6 +509,34 @@ namespace SampleProduct
             return id;
         }
 
+        /// <summary>
+        /// The behaviour names (BusinessActivityBehaviorType, PresentationActivityBehaviorType) that the business object of
+        /// an activity type expects: the static constructor of each BoActivity class fills them with its TypeOfActivity.
+        /// </summary>
+        private static IEnumerable<string> CellBehaviours(ActivityType type)
+        {
+            foreach (Type boType in typeof(Selvivik.TellMeMore.BusinessObjects.Activities.BoActivityDialogueExpressionWithoutReco).Assembly.GetTypes())
+            {
+                Type generic = boType;
+                while (generic != null && !(generic.IsGenericType && generic.GetGenericTypeDefinition().Name == "BoActivity`2"))
+                {
+                    generic = generic.BaseType;
+                }
+                if (generic == null || boType.IsAbstract || boType.ContainsGenericParameters)
+                {
+                    continue;
+                }
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(boType.TypeHandle);
+                if ((ActivityType)generic.GetProperty("TypeOfActivity").GetValue(null) == type)
+                {
+                    return ((IEnumerable)generic.GetProperty("ExpectedBusinessBehaviors").GetValue(null)).Cast<object>()
+                        .Concat(((IEnumerable)generic.GetProperty("ExpectedPresentationBehaviors").GetValue(null)).Cast<object>())
+                        .Select(b => b.ToString()).ToList();
+                }
+            }
+            return new string[0];
+        }
+
         private static void WriteCourseStructure()
         {
             Sql.AppendLine("-- levels");
@@ -545,6 +573,11 @@ namespace SampleProduct
                     Insert("t_cells", "cellID, activity_typeID, duration, is_support", cellId, type.ToString(), 300, 0);
                     Insert("j_cell_activities", "cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count", cellId, activityId, null, 0, 1);
                     Insert("j_cell_subactivities", "cellID, activityID, ref_subactivityID", cellId, activityId, "0");
+                    // The cell's behaviours: those its activity's business object expects (BoActivity checks them).
+                    foreach (string behaviour in CellBehaviours(type))
+                    {
+                        Insert("j_cell_activity_behaviours", "activity_behaviourID, cellID, behaviour_value", behaviour, cellId, 1);
+                    }
                     items.Add(new object[] { "CI_" + cellId, sequence[0], 4, cellId, Text("Sample " + type), 0, counter++, counter++ });
                 }
                 sequence[7] = counter++;

@@ -27,7 +27,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             {
                 if (_contextCell == null || _contextCell.Id != _navigationContext.CellId)
                 {
-                    _contextCell = DaCellFactory.CreateFactory().LoadById(_navigationContext.CellId);
+                    // The cell is read with the languages of the interface (with their fallbacks).
+                    _contextCell = DaCellFactory.CreateFactory().LoadById(_navigationContext.CellId,
+                        Selvivik.TellMeMore.Internationalization.FallbackLanguages.Instance.GetFallbackTranslationLanguagesWithFallbacksToDefaultLanguages(
+                            System.Globalization.CultureInfo.CurrentUICulture.Name));
                 }
 
                 return _contextCell;

@@ -376,8 +376,9 @@ namespace Selvivik.TellMeMore.Web.Learning
         public void RaisePostBackEvent(string eventArgument)
         {
             // The first part is the event name; the rest depends on the event: two ids for a cell
-            // click, one false-cell key otherwise.
-            var args = eventArgument.Split('|');
+            // click, one false-cell key otherwise. The button sends each of its arguments URL-encoded
+            // (the cell's "sequence|cell" pair as one), so the whole is decoded before it is split.
+            var args = HttpUtility.UrlDecode(eventArgument).Split('|');
             if (args[0] == CLICK_CELL_EVENT_NAME)
             {
                 BasePage basePage = Page as BasePage;

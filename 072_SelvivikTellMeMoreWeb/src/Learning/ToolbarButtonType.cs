@@ -14,8 +14,9 @@ namespace Selvivik.TellMeMore.Web.Learning
 		// ("help") button, its partner the translation button (the toolbar drops translation itself where the
 		// activity allows none).
 		Help = PedagogicalTools, GetHelp = PedagogicalTools, Exercise = PedagogicalTools, Repeat = PedagogicalTools,
-		ReplaySmall = PedagogicalTools, FreePlayBtn = PedagogicalTools, Prev = PedagogicalTools,
+		ReplaySmall = PedagogicalTools, FreePlayBtn = PedagogicalTools, Prev = PedagogicalTools, Restart = PedagogicalTools,
 		Options = Translation, Settings = Translation, Validation = Translation, Exit = Translation, ExposeSettings = Translation,
-		ChangeAppPreferences = Translation, Pause = Translation, NextSmall = Translation, Until = Translation, NextBtn = Translation
+		ChangeAppPreferences = Translation, Pause = Translation, NextSmall = Translation, Until = Translation, NextBtn = Translation,
+		Sound = Translation
 	}
 }
