@@ -717,9 +717,11 @@ CREATE TABLE t_users (
   PRIMARY KEY (userID)
 );
 
+-- workshop_itemID: the item (t_workshops_items) whose texts a row holds (DaFreeModeBase reads an item's title here)
 CREATE TABLE t_workshop_details (
   title_localized_stringID VARCHAR(64),
-  description_localized_stringID VARCHAR(64)
+  description_localized_stringID VARCHAR(64),
+  workshop_itemID VARCHAR(64)
 );
 
 CREATE TABLE t_workshops_items (

@@ -620,7 +620,7 @@ namespace SampleProduct
                         string parentId = itemId;
                         if (level > 1) itemId += "_1";
                         Insert("t_workshops_items", "disciplineID, workshop_item_typeID, workshop_itemID", DisciplineId, workshop.ToString(), itemId);
-                        Insert("t_workshop_details", "title_localized_stringID, description_localized_stringID", Text(workshop + " workshop " + itemId), Text(workshop + " workshop description"));
+                        Insert("t_workshop_details", "title_localized_stringID, description_localized_stringID, workshop_itemID", Text(workshop + " topic " + itemId), Text(workshop + " topic description"), itemId);
                         if (level == 1) continue;
                         foreach (string levelId in Levels)
                         {

@@ -21,8 +21,8 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
     /// j_workshop_item_links (what a workshop item holds at one learning level: a child workshop
     /// item or a reference activity of t_ref_activities) and, for the level ranges, the default
     /// level list of j_learning_levels_lists (row orders MinimumLevel..MaximumLevel).
-    /// The reads that need data no table holds (glossary words and families, free-mode import,
-    /// texts of the items) raise a DataAccessException.
+    /// An item's title is its row of t_workshop_details (p_localized_strings). The reads that need data
+    /// no table holds (glossary words and families, free-mode import) raise a DataAccessException.
     /// </summary>
     internal sealed class DaFreeModeBase : DaTool, IDaFreeModeBase
     {
@@ -42,7 +42,8 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
         /// <summary>
         /// Items of one workshop type that are no child of another item, with content in the range.
         /// </summary>
-        private const string SELECT_BASE_ITEMS = "SELECT DISTINCT WI.workshop_itemID FROM t_workshops_items WI, j_workshop_item_links WIL " +
+        private const string SELECT_BASE_ITEMS = "SELECT DISTINCT WI.workshop_itemID, " +
+            "(SELECT D.title_localized_stringID FROM t_workshop_details D WHERE D.workshop_itemID = WI.workshop_itemID) AS title_localized_stringID FROM t_workshops_items WI, j_workshop_item_links WIL " +
                                                  "WHERE WI.workshop_item_typeID = @workshop_item_typeID AND WI.disciplineID = @disciplineID " +
                                                  "AND WIL.workshop_itemID = WI.workshop_itemID AND " + LEVEL_IN_RANGE +
                                                  "AND NOT EXISTS (SELECT 1 FROM j_workshop_item_links PARENT WHERE PARENT.objectID = WI.workshop_itemID) " +
@@ -51,12 +52,14 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
         /// <summary>
         /// Items of one workshop type linked under the parent item within the range.
         /// </summary>
-        private const string SELECT_CHILDREN_ITEMS = "SELECT DISTINCT WI.workshop_itemID FROM t_workshops_items WI, j_workshop_item_links WIL " +
+        private const string SELECT_CHILDREN_ITEMS = "SELECT DISTINCT WI.workshop_itemID, " +
+            "(SELECT D.title_localized_stringID FROM t_workshop_details D WHERE D.workshop_itemID = WI.workshop_itemID) AS title_localized_stringID FROM t_workshops_items WI, j_workshop_item_links WIL " +
                                                      "WHERE WI.workshop_item_typeID = @workshop_item_typeID AND WI.disciplineID = @disciplineID " +
                                                      "AND WIL.workshop_itemID = @parentID AND WIL.objectID = WI.workshop_itemID AND " + LEVEL_IN_RANGE +
                                                      "ORDER BY WI.workshop_itemID";
 
-        private const string SELECT_ITEM = "SELECT WI.workshop_itemID FROM t_workshops_items WI WHERE WI.workshop_itemID = @workshop_itemID AND WI.workshop_item_typeID = @workshop_item_typeID";
+        private const string SELECT_ITEM = "SELECT WI.workshop_itemID, " +
+            "(SELECT D.title_localized_stringID FROM t_workshop_details D WHERE D.workshop_itemID = WI.workshop_itemID) AS title_localized_stringID FROM t_workshops_items WI WHERE WI.workshop_itemID = @workshop_itemID AND WI.workshop_item_typeID = @workshop_item_typeID";
 
         /// <summary>
         /// Reference activities linked under the item within the range, with their type and item count.
@@ -122,7 +125,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
             Collection<TopicData> topics = new Collection<TopicData>();
             foreach (DataRow dr in Read("GetBaseTopicItems", SELECT_BASE_ITEMS, workshopType, range, discplineId, null))
             {
-                topics.Add(MapTopic(dr));
+                topics.Add(MapTopic(dr, requiredLanguages));
             }
             return topics;
         }
@@ -134,7 +137,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
             {
                 throw new DataAccessRecordNotFoundException("No topic " + topicId + " in the workshop " + type);
             }
-            return MapTopic(rows[0]);
+            return MapTopic(rows[0], requiredLanguages);
         }
 
         Collection<TopicData> IDaFreeModeBase.GetChildrenTopicItems(WorkshopType workshopType, LevelRange range, SelvivikId disciplineId, SelvivikId parentTopicId, Collection<string> requiredLanguages)
@@ -142,24 +145,24 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
             Collection<TopicData> topics = new Collection<TopicData>();
             foreach (DataRow dr in Read("GetChildrenTopicItems", SELECT_CHILDREN_ITEMS, workshopType, range, disciplineId, parentTopicId))
             {
-                topics.Add(MapTopic(dr));
+                topics.Add(MapTopic(dr, requiredLanguages));
             }
             return topics;
         }
 
         Collection<CategoryData> IDaFreeModeBase.GetBaseCategoryItems(WorkshopType workshopType, LevelRange range, SelvivikId discplineId, Collection<string> requiredLanguages)
         {
-            return MapCategories(Read("GetBaseCategoryItems", SELECT_BASE_ITEMS, workshopType, range, discplineId, null));
+            return MapCategories(Read("GetBaseCategoryItems", SELECT_BASE_ITEMS, workshopType, range, discplineId, null), requiredLanguages);
         }
 
         Collection<CategoryData> IDaFreeModeBase.GetBaseDidYouKnowTypesItems(WorkshopType workshopType, LevelRange range, SelvivikId disciplineId, Collection<string> requiredLanguages)
         {
-            return MapCategories(Read("GetBaseDidYouKnowTypesItems", SELECT_BASE_ITEMS, workshopType, range, disciplineId, null));
+            return MapCategories(Read("GetBaseDidYouKnowTypesItems", SELECT_BASE_ITEMS, workshopType, range, disciplineId, null), requiredLanguages);
         }
 
         Collection<CategoryData> IDaFreeModeBase.GetChildrenCategoryItems(WorkshopType workshopType, LevelRange range, SelvivikId disciplineId, SelvivikId parentCategoryId, Collection<string> requiredLanguages)
         {
-            return MapCategories(Read("GetChildrenCategoryItems", SELECT_CHILDREN_ITEMS, workshopType, range, disciplineId, parentCategoryId));
+            return MapCategories(Read("GetChildrenCategoryItems", SELECT_CHILDREN_ITEMS, workshopType, range, disciplineId, parentCategoryId), requiredLanguages);
         }
 
         Collection<ActivityTypeGroupData> IDaFreeModeBase.GetActivitiesGroups(WorkshopType workshopType, LevelRange range, SelvivikId disciplineId, SelvivikId parentTopicId, SelvivikId userId)
@@ -441,10 +444,11 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
         /// <summary>
         /// A topic with the type and id of the first reference activity it holds.
         /// </summary>
-        private TopicData MapTopic(DataRow dr)
+        private TopicData MapTopic(DataRow dr, Collection<string> requiredLanguages)
         {
             TopicData topic = new TopicData();
             topic.Id = new SelvivikId(dr["workshop_itemID"].ToString());
+            DaLocalizedStringFactory.CreateFactory().FillInLocalizedString(topic.LocalizedText, new SelvivikId(dr["title_localized_stringID"].ToString()), requiredLanguages);
             DataRowCollection activities = Read("MapTopic", SELECT_TOPIC_ACTIVITY, WorkshopType.Undefined, null, null, topic.Id);
             if (activities.Count > 0)
             {
@@ -454,13 +458,14 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
             return topic;
         }
 
-        private static Collection<CategoryData> MapCategories(DataRowCollection rows)
+        private static Collection<CategoryData> MapCategories(DataRowCollection rows, Collection<string> requiredLanguages)
         {
             Collection<CategoryData> categories = new Collection<CategoryData>();
             foreach (DataRow dr in rows)
             {
                 CategoryData category = new CategoryData();
                 category.Id = new SelvivikId(dr["workshop_itemID"].ToString());
+                DaLocalizedStringFactory.CreateFactory().FillInLocalizedString(category.LocalizedText, new SelvivikId(dr["title_localized_stringID"].ToString()), requiredLanguages);
                 categories.Add(category);
             }
             return categories;
