@@ -167,7 +167,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		ConjugationLibrary = 81,
 		[EnumMember]
-		ConjugationOfOneVerb = 82,
+		ConjugationOfOneVerb = ConjugatedVerb,
 		[EnumMember]
 		ConjugationTable = 83,
 		[EnumMember]
@@ -337,7 +337,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		GlossaryKeyVocabulary = 166,
 		[EnumMember]
-		Grammar = 167,
+		Grammar = GrammarExplanation,
 		[EnumMember]
 		GrammarExplanationLibrary = 168,
 		[EnumMember]
@@ -389,9 +389,9 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		HIDDEN_CONTENT = 192,
 		[EnumMember]
-		HOW_Conjugated_Verb = 193,
+		HOW_Conjugated_Verb = ConjugatedVerb,
 		[EnumMember]
-		HOW_Pronunciation_Word = 194,
+		HOW_Pronunciation_Word = PronunciationWord,
 		[EnumMember]
 		Hangman = 195,
 		[EnumMember]
@@ -707,7 +707,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		WordPronunciation = 351,
 		[EnumMember]
-		WordWork = 352,
+		WordWork = PronunciationWord,
 		[EnumMember]
 		Wordcamps_Crosswords = 353,
 		[EnumMember]

@@ -513,6 +513,34 @@ namespace SampleProduct
             return id;
         }
 
+        /// <summary>
+        /// The behaviour names (BusinessActivityBehaviorType, PresentationActivityBehaviorType) that the business object of
+        /// an activity type expects: the static constructor of each BoActivity class fills them with its TypeOfActivity.
+        /// </summary>
+        private static IEnumerable<string> CellBehaviours(ActivityType type)
+        {
+            foreach (Type boType in typeof(Selvivik.TellMeMore.BusinessObjects.Activities.BoActivityDialogueExpressionWithoutReco).Assembly.GetTypes())
+            {
+                Type generic = boType;
+                while (generic != null && !(generic.IsGenericType && generic.GetGenericTypeDefinition().Name == "BoActivity`2"))
+                {
+                    generic = generic.BaseType;
+                }
+                if (generic == null || boType.IsAbstract || boType.ContainsGenericParameters)
+                {
+                    continue;
+                }
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(boType.TypeHandle);
+                if ((ActivityType)generic.GetProperty("TypeOfActivity").GetValue(null) == type)
+                {
+                    return ((IEnumerable)generic.GetProperty("ExpectedBusinessBehaviors").GetValue(null)).Cast<object>()
+                        .Concat(((IEnumerable)generic.GetProperty("ExpectedPresentationBehaviors").GetValue(null)).Cast<object>())
+                        .Select(b => b.ToString()).ToList();
+                }
+            }
+            return new string[0];
+        }
+
         private static void WriteCourseStructure()
         {
             Sql.AppendLine("-- levels");
@@ -549,6 +577,11 @@ namespace SampleProduct
                     Insert("t_cells", "cellID, activity_typeID, duration, is_support", cellId, type.ToString(), 300, 0);
                     Insert("j_cell_activities", "cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count", cellId, activityId, null, 0, 1);
                     Insert("j_cell_subactivities", "cellID, activityID, ref_subactivityID", cellId, activityId, "0");
+                    // The cell's behaviours: those its activity's business object expects (BoActivity checks them).
+                    foreach (string behaviour in CellBehaviours(type))
+                    {
+                        Insert("j_cell_activity_behaviours", "activity_behaviourID, cellID, behaviour_value", behaviour, cellId, 1);
+                    }
                     items.Add(new object[] { "CI_" + cellId, sequence[0], 4, cellId, Text("Sample " + type), 0, counter++, counter++ });
                 }
                 sequence[7] = counter++;
@@ -561,17 +594,49 @@ namespace SampleProduct
                     i[0], i[1], i[2], i[4] == null ? 0 : 1, i[3], i[6], i[7], i[4], i[5]);
             }
 
-            Sql.AppendLine("-- workshops: one topic per workshop type holding its activities, for every level");
+            Sql.AppendLine("-- the library activities (ContentReaderFactory's ids: discipline, library centre, content) that library and free mode track");
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GrammarFolder + "00000000", ActivityType.GrammarExplanation.ToString(), 1);
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", Disc + LibraryCourse + "000000000000", ActivityType.ConjugatedVerbs.ToString(), 1);
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GlossaryFolder + "00000000" + (int)ActivityType.Glossary, ActivityType.Glossary.ToString(), 1);
+            // the glossary free mode reads (ContentReaderFactory.GetFreeModeGlossaryActivityId)
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GlossaryFolder + "00000000" + (int)ActivityType.FreeModeGlossary, ActivityType.Glossary.ToString(), 1);
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", CulturalFolder + "00000000", ActivityType.CulturalCards.ToString(), 1);
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", MapsFolder + "00000000", ActivityType.Maps.ToString(), 1);
+            // the help-on-word activities that word links lead to (LearningUtility: a link's activity id is its type's name)
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Conjugated_Verb", ActivityType.ConjugatedVerb.ToString(), 1);
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Pronunciation_Word", ActivityType.PronunciationWord.ToString(), 1);
+
+            Sql.AppendLine("-- workshops: the item tree each workshop page reads (category -> family or topic -> activities), for every level");
             foreach (WorkshopType workshop in Activities.Select(r => (WorkshopType)r[3]).Distinct())
             {
-                string topicId = "WK_" + workshop.ToString().ToUpperInvariant() + "_1";
-                Insert("t_workshops_items", "disciplineID, workshop_item_typeID, workshop_itemID", DisciplineId, workshop.ToString(), topicId);
-                Insert("t_workshop_details", "title_localized_stringID, description_localized_stringID", Text(workshop + " workshop"), Text(workshop + " workshop description"));
-                foreach (string level in Levels)
+                // Grammar: category -> subcategory -> rule; Vocabulary: category -> family; Listening: category -> topic;
+                // Speaking: communication medium -> topic; Writing, Thematic: topic; Cultural: category; Bonus: one topic an activity.
+                int depth = workshop == WorkshopType.Grammar ? 3
+                    : workshop == WorkshopType.Vocabulary || workshop == WorkshopType.Listening || workshop == WorkshopType.Speaking ? 2 : 1;
+                object[][] rows = Activities.Where(r => (WorkshopType)r[3] == workshop).ToArray();
+                IEnumerable<object[][]> topics = workshop == WorkshopType.Bonus ? rows.Select(r => new[] { r }) : new[] { rows };
+                int number = 0;
+                foreach (object[][] topic in topics)
                 {
-                    foreach (object[] row in Activities.Where(r => (WorkshopType)r[3] == workshop))
+                    string itemId = "WK_" + workshop.ToString().ToUpperInvariant() + "_" + (++number);
+                    for (int level = 1; level <= depth; level++)
                     {
-                        Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", level, ActivityId((ActivityType)row[0]), topicId);
+                        string parentId = itemId;
+                        if (level > 1) itemId += "_1";
+                        Insert("t_workshops_items", "disciplineID, workshop_item_typeID, workshop_itemID", DisciplineId, workshop.ToString(), itemId);
+                        Insert("t_workshop_details", "title_localized_stringID, description_localized_stringID, workshop_itemID", Text(workshop + " topic " + itemId), Text(workshop + " topic description"), itemId);
+                        if (level == 1) continue;
+                        foreach (string levelId in Levels)
+                        {
+                            Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, itemId, parentId);
+                        }
+                    }
+                    foreach (string levelId in Levels)
+                    {
+                        foreach (object[] row in topic)
+                        {
+                            Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, ActivityId((ActivityType)row[0]), itemId);
+                        }
                     }
                 }
             }
