@@ -76,14 +76,14 @@ CREATE TABLE j_disciplines_languages (
 );
 
 CREATE TABLE j_export_process_items (
-  export_processID VARCHAR(64),
+  export_processID VARCHAR(64) NOT NULL,
   export_process_itemID VARCHAR(64) NOT NULL,
   export_process_item_stateID VARCHAR(64),
   current_step INT,
   max_step INT,
   file_name VARCHAR(255),
   file_size INT,
-  PRIMARY KEY (export_process_itemID)
+  PRIMARY KEY (export_processID, export_process_itemID)
 );
 
 CREATE TABLE j_learning_levels_lists (
@@ -869,6 +869,47 @@ INSERT INTO p_languages_alternatives (languageID, alternative_languageId, langua
 -- p_objective_types: the two objective types DaSequence.SELECT_OBJECTIVES_FOR_SEQUENCE asks for (by resourceID)
 INSERT INTO p_objective_types (objective_typeID, resourceID) VALUES ('GrammarPoints', 'STR_GRAMMAR_POINTS'),
   ('IndexedCategory', 'STR_INDEXED_CATEGORY');
+
+-- p_indexed_objectives / j_activity_type_objectives: the skills (Types.Skills names, read by DaGlobalSynthesis and
+-- DaSequence.GetSkills under STR_INDEXED_CATEGORY) and the skills each scored activity type works
+INSERT INTO p_indexed_objectives (indexed_objectiveID, objective_typeID) VALUES ('WrittenExpression', 'IndexedCategory'),
+  ('OralExpression', 'IndexedCategory'),
+  ('WrittenComprehension', 'IndexedCategory'),
+  ('OralComprehension', 'IndexedCategory');
+INSERT INTO j_activity_type_objectives (activity_typeID, indexed_objectiveID) VALUES ('DialogueExpressionWithoutReco', 'OralExpression'),
+  ('DialogueExpressionWithReco', 'OralExpression'),
+  ('WordOrderWithReco', 'OralExpression'),
+  ('PronunciationSentence', 'OralExpression'),
+  ('PronunciationPhoneme', 'OralExpression'),
+  ('PronunciationWord', 'OralExpression'),
+  ('MediumWordAssociationWithReco', 'OralExpression'),
+  ('RightWordWithReco', 'OralExpression'),
+  ('FreeDialogue', 'OralExpression'),
+  ('RolePlayingDubbing', 'OralExpression'),
+  ('DialogueComprehensionWithoutReco', 'OralComprehension'),
+  ('DialogueComprehensionWithReco', 'OralComprehension'),
+  ('CrosswordsAudioDiffusion', 'OralComprehension'),
+  ('Dictation', 'OralComprehension'),
+  ('Question', 'OralComprehension'),
+  ('MixedWordsAudioDiffusion', 'OralComprehension'),
+  ('Dictation', 'WrittenExpression'),
+  ('Writing', 'WrittenExpression'),
+  ('TextTransformation', 'WrittenExpression'),
+  ('WordOrderWithoutReco', 'WrittenExpression'),
+  ('FillInTheBlanks', 'WrittenExpression'),
+  ('GrammarPractice', 'WrittenExpression'),
+  ('SentencePractice', 'WrittenExpression'),
+  ('WordAssociation', 'WrittenComprehension'),
+  ('CrosswordsTranslation', 'WrittenComprehension'),
+  ('MediumWordAssociationWithoutReco', 'WrittenComprehension'),
+  ('RightWordWithoutReco', 'WrittenComprehension'),
+  ('MysteryPhrase', 'WrittenComprehension'),
+  ('Riddle', 'WrittenComprehension'),
+  ('Patchwork', 'WrittenComprehension'),
+  ('WordAndThemes', 'WrittenComprehension'),
+  ('WordAndFunctions', 'WrittenComprehension'),
+  ('MapPlacement', 'WrittenComprehension'),
+  ('MixedWordsText', 'WrittenComprehension');
 
 -- p_time_zones: time_zone = offset from UTC in seconds (DaTool.TransformTimeSpanToBusiness); one row per whole-hour offset
 INSERT INTO p_time_zones (time_zoneID, resourceID, time_zone, row_order) VALUES ('UTC-12:00', 'STR_TIMEZONE_UTC-12:00', -43200, 1),

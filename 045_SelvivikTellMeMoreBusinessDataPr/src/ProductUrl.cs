@@ -79,7 +79,6 @@ namespace Selvivik.TellMeMore.BusinessData.Product
         ActivationRenewal,
         Assessment,
         CallCenter,
-        CertificationTest,
         EuroNewsLesson,
         LearningMethod,
         LevelCompletion,
@@ -87,6 +86,7 @@ namespace Selvivik.TellMeMore.BusinessData.Product
         PlacementTest,
         Register,
         WeeklyLesson,
+        CertificationTest = ProficiencyTest,
     }
 
     /// <summary>

@@ -5,13 +5,13 @@ namespace Selvivik.TellMeMore.Types
 		ProficiencyTest = 0,
 		LevelTest = 1,
 		ProgressionTest = 2,
-		ASSESSMENT_BEGIN_LEVEL = 3,
-		ASSESSMENT_END_LEVEL = 4,
+		ASSESSMENT_BEGIN_LEVEL = LevelTest,
+		ASSESSMENT_END_LEVEL = ProgressionTest,
 		CLT = 5,
 		CourseLevelTest = 6,
-		ExamineTest = 7,
+		ExamineTest = ProficiencyTest,
 		Level = 8,
-		PROFICIENCY = 9,
+		PROFICIENCY = ProficiencyTest,
 		SDL = 10,
 	}
 }

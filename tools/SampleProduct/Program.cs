@@ -635,10 +635,34 @@ namespace SampleProduct
             return index + 1;
         }
 
+        // UI strings that the code formats (string.Format over a resource lookup), with the number of format items it fills.
+        private static readonly Dictionary<string, int> FormatItems = new Dictionary<string, int>
+        {
+            { "STR_TIME_HOURS", 2 }, { "STR_TIME_MINUTS", 1 }, { "STR_HOURS_TIME", 1 }, { "STR_CERTIFICATION_TEXT", 1 },
+            { "STR_WORK_CERTIFICATE", 1 }, { "STR_GLOBAL_SYNTHESIS_YOUR_WORK_THIS_WEEK", 1 }, { "STR_CERTIFICATION_SCORE", 1 },
+            { "STR_TEST_RESULT_NUMBER", 1 }, { "STR_PT_TEST_RESULT_NUMBER", 1 }, { "STR_UE_LEVELS_EQUIVALENCES_PDF_ACCESS", 1 },
+            { "STR_SYNTHESIS_THIS_WEEK_date", 2 }, { "STR_SYNTHESIS_BEFORE_Date", 1 }, { "STR_GUIDED_MODE_SYNTHESIS_TITLE", 1 },
+            { "STR_PERCENT_DONE_OF_THE_LESSON", 1 }, { "STR_TIME_TO_FINISH_ESTIMATION_hours", 2 }, { "STR_TIME_TO_FINISH_ESTIMATION_minutes", 1 },
+            { "STR_EXERCISE_NUMBER", 1 }, { "STR_SELECTION_RESULT_NUMBER", 1 }, { "STR_TEXT_NOT_DISPLAY_DIALOG_Answers", 1 },
+            { "STR_WORD_TO_DROP_remaining_number", 1 }, { "STR_PDA_EXPORT_DATA_EXPLANATION_TEXT", 1 }, { "STR_PAGE_FORMAT", 2 },
+            { "STR_CONFIRM_QUIT", 1 }, { "STR_USER_PROFIL_START_POPUP_TEXT", 1 }, { "STR_USER_PROFIL_END_POPUP_TEXT", 1 },
+            { "STR_IDENTIFIED_HOME_WELCOME_TITLE", 1 }, { "STR_IDENTIFIED_HOME_NO_WORK_WELCOME_TEXT", 1 }, { "STR_IDENTIFIED_HOME_WORKED_WELCOME_TEXT", 1 },
+            { "STR_IS_IT_YOUR_ACCOUNT", 1 }, { "STR_LEVELS_ACTIVATION_NO_CONNECTION", 1 }, { "STR_UNIDENTIFIED_HOME_WELCOME_TEXT", 1 },
+            { "STR_PERSONAL_INFOS_DESCRIPTION", 1 }, { "STR_GUIDED_TOUR_CATCHPHRASE", 1 }, { "STR_REGISTRATION_TEXT", 1 },
+            { "STR_ACTIVATION_PDF_ACCESS", 1 }, { "STR_ACTIVATE_LEVELS_AND_CATCH_KEY_BUTTON", 1 }, { "STR_ACTIVATE_LEVELS_AND_WORK_BUTTON", 1 },
+            { "STR_ACTIVATE_NEW_LEVELS_SCREEN1_DESCRIPTION", 1 }, { "STR_ACTIVATION_KEY_CATCH_PROCESS_SCREEN1_NOTE", 1 },
+            { "STR_ENTER_ACTIVATION_KEY_EXPLANATION_POPUP_TEXT", 1 }, { "STR_ENTER_LICENCE_NUMBER_EXPLANATION_POPUP_TEXT", 1 },
+            { "STR_LEVELS_ACTIVATION_SCREEN_DESCRIPTION_Notification", 1 }, { "STR_LEVELS_ACTIVATION_SCREEN_DESCRIPTION_Test", 1 },
+            { "STR_LEVELS_ACTIVATION_SECOND_USER_SCREEN_DESCRIPTION_Test", 1 }, { "STR_POP_UP_INACTIV_LEVEL_SELECTED_TEXT_Notification", 1 },
+            { "STR_POP_UP_INACTIV_LEVEL_SELECTED_TEXT_Test", 1 },
+        };
+
         private static string Placeholder(string name)
         {
             string words = Regex.Replace(name, "^(LAN_)?STR_", "").Replace('_', ' ').ToLowerInvariant();
-            return words.Length == 0 ? name : char.ToUpperInvariant(words[0]) + words.Substring(1);
+            words = words.Length == 0 ? name : char.ToUpperInvariant(words[0]) + words.Substring(1);
+            int items;
+            return FormatItems.TryGetValue(name, out items) ? words + ":" + string.Concat(Enumerable.Range(0, items).Select(i => " {" + i + "}")) : words;
         }
 
         private static void WriteResources(string sourceRoot)

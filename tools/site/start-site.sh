@@ -49,6 +49,13 @@ nginx_bin="$(command -v nginx || echo /usr/sbin/nginx)"
 mkdir -p "$run/tmp"
 stop_servers "$run"
 
+# The stand-in for the maker's test server (stubs/TestServer), served under /activation, the path of the sample's
+# activation_url (run-site.sh points that setting at this port); it reads the sample glossary through the content classes.
+tests="$run/TestServer"
+rm -rf "$tests" && cp -r "$repo/stubs/TestServer" "$tests" && mkdir -p "$tests/bin" &&
+    sed -i "s#@REPO@#$repo#g" "$tests/web.config" &&
+    cp "$site/bin/Selvivik.EditorialContent.Exploitation.dll" "$site/bin/Selvivik.Types.dll" "$tests/bin/" || exit 1
+
 cat > "$run/nginx.conf" <<EOF
 daemon off;
 worker_processes 1;
@@ -65,6 +72,13 @@ http {
     listen 127.0.0.1:$port;
     location = / { return 302 /TellMeMore/Default.aspx; }
     location = /TellMeMore { return 302 /TellMeMore/Default.aspx; }
+    location ~ ^/activation(/.*)\$ {
+      set \$in_tests \$1;
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO "";
+      fastcgi_param SCRIPT_FILENAME $tests\$in_tests;
+      fastcgi_pass 127.0.0.1:$fcgi_port;
+    }
     location ~ ^/TellMeMore(/.*)\$ {
       set \$in_site \$1;
       include /etc/nginx/fastcgi_params;
@@ -82,7 +96,7 @@ export MONO_IOMAP=all
 # dllmaps) are found through the library path instead of beside the copied assemblies.
 export LD_LIBRARY_PATH="$site/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 # fastcgi-mono-server4 and nginx run in their own sessions so that they outlive this script.
-setsid fastcgi-mono-server4 /applications=/TellMeMore:"$site"/ /socket=tcp:127.0.0.1:"$fcgi_port" \
+setsid fastcgi-mono-server4 /applications=/TellMeMore:"$site"/,/activation:"$tests"/ /socket=tcp:127.0.0.1:"$fcgi_port" \
     /loglevels=Standard /logfile="$run/fastcgi.log" </dev/null >"$run/fastcgi.out" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 setsid "$nginx_bin" -c "$run/nginx.conf" </dev/null >"$run/nginx.out" 2>&1 &

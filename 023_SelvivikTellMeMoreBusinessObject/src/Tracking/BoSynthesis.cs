@@ -100,7 +100,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
         private Collection<AccessedNotion> GetAccessNotionsForExplanation(Collection<TrackingAccessedNotion> trackingAccessedNotions)
         {
             SelvivikId grammarActivityId = ContentReaderFactory.GetGrammarActivityId(BoDiscipline.GetLanguageForDiscipline(_disciplineId));
-            var reader = ((IGrammarExplanation)ContentReaderFactory.GetActivityReader(grammarActivityId, ActivityType.Grammar, InterfaceLanguages));
+            var reader = ((IGrammarExplanation)ContentReaderFactory.GetActivityReader(grammarActivityId, ActivityType.GrammarExplanation, InterfaceLanguages));
             var accessedNotions = new Collection<AccessedNotion>();
             foreach (var accessedNotion in trackingAccessedNotions)
             {

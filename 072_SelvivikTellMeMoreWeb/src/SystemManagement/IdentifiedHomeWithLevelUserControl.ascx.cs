@@ -372,19 +372,19 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
 
                 switch (synthesisOfSkill.Skill)
                 {
-                    case Skills.HearingOralComprehension:
+                    case Skills.OralComprehension:
                         skillTranslation = LocalizationUtility.GetResourceString("STR_SKILLS_ORAL_COMPREHENSION");
                         break;
 
-                    case Skills.HearingOralExpression:
+                    case Skills.OralExpression:
                         skillTranslation = LocalizationUtility.GetResourceString("STR_SKILLS_ORAL_EXPRESSION");
                         break;
 
-                    case Skills.ReadingWrittenComprehension:
+                    case Skills.WrittenComprehension:
                         skillTranslation = LocalizationUtility.GetResourceString("STR_SKILLS_WRITTEN_COMPREHENSION");
                         break;
 
-                    case Skills.ReadingWrittenExpression:
+                    case Skills.WrittenExpression:
                         skillTranslation = LocalizationUtility.GetResourceString("STR_SKILLS_WRITTEN_EXPRESSION");
                         break;
 

@@ -378,7 +378,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
                         skillString = LocalizationUtility.GetResourceString("STR_SKILLS_ORAL_EXPRESSION");
                         break;
 
-                    case Skills.OralUnderstanding                                                                                                                                                                                                                                          :
+                    case Skills.OralComprehension:
                         skillString = LocalizationUtility.GetResourceString("STR_SKILLS_ORAL_COMPREHENSION");
                         break;
 
@@ -386,7 +386,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
                         skillString = LocalizationUtility.GetResourceString("STR_SKILLS_WRITTEN_EXPRESSION");
                         break;
 
-                    case Skills.WrittenUnderstanding:
+                    case Skills.WrittenComprehension:
                         skillString = LocalizationUtility.GetResourceString("STR_SKILLS_WRITTEN_COMPREHENSION");
                         break;
 
