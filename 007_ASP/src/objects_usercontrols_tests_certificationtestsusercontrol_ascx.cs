@@ -77,7 +77,20 @@ namespace ASP {
             this.testLauncher.ApplyStyleSheetSkin(this.Page);
             this.testLauncher.ID = "testLauncher";
             @__parser.AddParsedSubObject(this.testLauncher);
+            System.Web.UI.WebControls.PlaceHolder @__scoreScript = new System.Web.UI.WebControls.PlaceHolder();
+            @__scoreScript.SetRenderMethodDelegate(new System.Web.UI.RenderMethod(this.@__RenderScoreScript));
+            @__parser.AddParsedSubObject(@__scoreScript);
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n"));
+        }
+        
+        /// <summary>
+        /// The function the desktop window calls with the mark of the test it ran (formTest_Closing): posts the page
+        /// back to this control with the mark as the event argument, which the code-behind stores.
+        /// </summary>
+        private void @__RenderScoreScript(System.Web.UI.HtmlTextWriter @__w, System.Web.UI.Control parameterContainer) {
+            @__w.Write("\r\n<script type=\"text/javascript\">\r\n    function SetScoreFromTmmBrowser(score)\r\n    {\r\n        setTimeout(function () { __doPostBack('");
+            @__w.Write(this.UniqueID);
+            @__w.Write("', score); }, 1);\r\n    }\r\n</script>\r\n");
         }
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]

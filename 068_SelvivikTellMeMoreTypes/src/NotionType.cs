@@ -10,6 +10,6 @@ namespace Selvivik.TellMeMore.Types
 		Thematic = 2,
 		Activity = 3,
 		MainActivity = 4,
-		Theme = 5,
+		Theme = Thematic,
 	}
 }

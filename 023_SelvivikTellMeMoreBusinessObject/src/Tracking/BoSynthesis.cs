@@ -112,7 +112,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                 if (grammarPointTitle.Count > 0)
                 {
                     var thematicAccessedNotion = new AccessedNotion();
-                    thematicAccessedNotion.Text = grammarPointTitle[0].PointTitle.Transcriptions[TranscriptionType.Normal];
+                    thematicAccessedNotion.Text = grammarPointTitle[0].PointTitle.Transcriptions[TranscriptionType.Latin];
                     thematicAccessedNotion.LastAccessedDateTime = accessedNotion.LastAccessedDate + UserTimeZoneOffset;
                     accessedNotions.Add(thematicAccessedNotion);
                 }
