@@ -86,7 +86,6 @@ namespace Selvivik.TellMeMore.BusinessData.Product
         PlacementTest,
         Register,
         WeeklyLesson,
-        CertificationTest = ProficiencyTest,
     }
 
     /// <summary>

@@ -10,6 +10,5 @@ namespace Selvivik.TellMeMore.Types
 		Thematic = 2,
 		Activity = 3,
 		MainActivity = 4,
-		Theme = Thematic,
 	}
 }

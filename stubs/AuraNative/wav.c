@@ -19,7 +19,8 @@ char *aura_path(const uint16_t *path)
         if (c >= 0xD800 && c < 0xDC00 && i + 1 < n && path[i + 1] >= 0xDC00 && path[i + 1] < 0xE000)
             c = 0x10000 + ((c - 0xD800) << 10) + (path[++i] - 0xDC00);
         if (c < 0x80) {
-            *p++ = (char)c;
+            /* The callers build Windows paths: a backslash is a folder separator here too. */
+            *p++ = c == '\\' ? '/' : (char)c;
         } else if (c < 0x800) {
             *p++ = (char)(0xC0 | c >> 6);
             *p++ = (char)(0x80 | (c & 0x3F));

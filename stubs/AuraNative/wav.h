@@ -9,7 +9,7 @@
 /* Interleaved 16-bit samples: frames * channels values. */
 typedef struct { int16_t *data; uint32_t frames; int channels; int rate; } wav_pcm;
 
-/* UTF-16 path (as the callers marshal it) to a malloc'ed UTF-8 string; NULL on failure. */
+/* UTF-16 path (as the callers marshal it) to a malloc'ed UTF-8 string, backslashes as slashes; NULL on failure. */
 char *aura_path(const uint16_t *path);
 /* Reads a RIFF/WAVE PCM file (8/16/24/32-bit integer, plain or WAVE_FORMAT_EXTENSIBLE); 0 on failure. */
 int wav_read(const char *path, wav_pcm *out);

@@ -208,6 +208,8 @@ namespace SampleProduct
             {
                 WriteGrammar(ActivityId(type));
             }
+            WriteExportSounds(Disc + Course);
+            WriteExportSounds(Disc + LibraryCourse);
             // Maps and cultural themes of the course (CommonAccess reads them beside the activities).
             WriteMaps(ActivityId(ActivityType.Maps).Substring(0, 12));
             WriteCulturalThemes(Disc + Course + "1010");
@@ -307,6 +309,35 @@ namespace SampleProduct
                 Directory.CreateDirectory(dir);
                 byte[] data = ext == "jpg" ? Jpeg : ext == "flv" ? Flv() : ext == "ogg" ? SilentOgg : SilentMp3();
                 File.WriteAllBytes(Path.Combine(dir, id12 + type + ((int)m[1]).ToString("00") + "00000001." + ext), data);
+            }
+        }
+
+        /// <summary>
+        /// The Ogg sounds the audio export reads (MediumFile.GetMediumPath) under the medium ids the readers build
+        /// (Core.GetMediumIdForPresentation: content activity type and medium type of each sound, medium ids 1 to 4).
+        /// </summary>
+        private static void WriteExportSounds(string id8)
+        {
+            var sounds = new[]
+            {
+                ContentActivityType.AIWordOrder + ":Sound", ContentActivityType.Dialogue + ":Video", ContentActivityType.DialogueComprehensionWithoutReco + ":Video",
+                ContentActivityType.Dictation + ":Audio", ContentActivityType.FreeDialog + ":Video", ContentActivityType.Glossary + ":Audio",
+                ContentActivityType.GlossaryEntries + ":PrimaryWAV", ContentActivityType.GlossaryPicture + ":Sound", ContentActivityType.InteractiveScript + ":Sound",
+                ContentActivityType.LearningWordPronunciation + ":Sound", ContentActivityType.PhonosimilarListeningDiscrimination + ":Video",
+                ContentActivityType.Reception + ":Audio", ContentActivityType.RolePlayingVideoSupport + ":Video", ContentActivityType.VideoSupport + ":AudioVideo",
+                ContentActivityType.WordBuilderContent + ":Sound",
+            };
+            foreach (string sound in sounds)
+            {
+                string[] parts = sound.Split(':');
+                string type = ((int)Enum.Parse(typeof(ContentActivityType), parts[0])).ToString("0000");
+                string medium = ((int)Enum.Parse(typeof(ContentMediumType), parts[1])).ToString("00");
+                string dir = Path.Combine(_root, "Media", "D" + id8.Substring(0, 2), "C" + id8.Substring(2, 6), "MEDIA", "R" + type, medium, "Q50");
+                Directory.CreateDirectory(dir);
+                for (int id = 1; id <= 4; id++)
+                {
+                    File.WriteAllBytes(Path.Combine(dir, id8 + type + medium + "00" + id.ToString("00000000") + ".ogg"), SilentOgg);
+                }
             }
         }
 
@@ -772,9 +803,10 @@ namespace SampleProduct
             // Beeps and recorded silences of the audio export (AudioExport: bip<n>.wav, <culture>\s<nn>.wav).
             string audio = Path.Combine(resources, "audio");
             Directory.CreateDirectory(Path.Combine(audio, "en-GB"));
-            for (int i = 1; i <= 3; i++)
+            // BoExportAudio names the recordings 1 to 11 and the beeps 1 and 2.
+            for (int i = 1; i <= 11; i++)
             {
-                File.WriteAllBytes(Path.Combine(audio, "bip" + i + ".wav"), SilentWav());
+                if (i <= 3) File.WriteAllBytes(Path.Combine(audio, "bip" + i + ".wav"), SilentWav());
                 File.WriteAllBytes(Path.Combine(audio, "en-GB", "s" + i.ToString("00") + ".wav"), SilentWav());
             }
         }

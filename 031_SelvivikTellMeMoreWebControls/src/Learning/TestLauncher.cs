@@ -150,7 +150,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         }
         else if (_testToLaunch == TestToLaunch.CertificationTest)
         {
-          _url = BpProduct.Instance.GetUrlOfTest(ServiceType.CertificationTest, _disciplineId, _interfaceLanguage);
+          _url = BpProduct.Instance.GetUrlOfTest(ServiceType.ProficiencyTest, _disciplineId, _interfaceLanguage);
         }
         else if (_testToLaunch == TestToLaunch.LevelTest)
         {

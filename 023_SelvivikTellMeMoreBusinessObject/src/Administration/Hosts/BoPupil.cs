@@ -169,7 +169,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Hosts
                 // Test types other than the three listed are skipped and appear in neither list.
                 switch (tests[i].TestType)
                 {
-                    case TestType.PROFICIENCY:
+                    case TestType.ProficiencyTest:
                         // Only the first proficiency test met in list order becomes
                         // LatestProficiencyTest.
                         if (synthesis.LatestProficiencyTest == null)
@@ -179,8 +179,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Hosts
                         synthesis.ProficiencyTests.Add(tests[i]);
                         break;
 
-                    case TestType.ASSESSMENT_BEGIN_LEVEL:
-                    case TestType.ASSESSMENT_END_LEVEL:
+                    case TestType.LevelTest:
+                    case TestType.ProgressionTest:
                         synthesis.LevelTests.Add(tests[i]);
                         break;
                 }

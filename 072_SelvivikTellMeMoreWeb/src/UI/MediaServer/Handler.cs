@@ -73,7 +73,9 @@ namespace Selvivik.TellMeMore.Web.UI.MediaServer
                         _filename = context.Request.QueryString.Get(i);
                         break;
                     case "PROCESSID":
-                        _processId = context.Request.QueryString.Get(i).ToUpperInvariant();
+                        // The process folder is named by the id as the export wrote it (a lower-case Guid): its case
+                        // counts where file names are case-sensitive.
+                        _processId = context.Request.QueryString.Get(i);
                         break;
                     case "ZOOM":
                     case "LAYER":

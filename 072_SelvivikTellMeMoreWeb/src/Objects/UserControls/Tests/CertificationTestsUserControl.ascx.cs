@@ -101,7 +101,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Tests
                 float actualScore = float.Parse(scores[0], CultureInfo.InvariantCulture);
                 float fullScore = float.Parse(scores[1], CultureInfo.InvariantCulture);
 
-                BpPupils.Instance.AddTestResult(_userId, _disciplineId, actualScore, fullScore, Types.TestType.ExamineTest);
+                BpPupils.Instance.AddTestResult(_userId, _disciplineId, actualScore, fullScore, Types.TestType.ProficiencyTest);
             }
             catch (FormatException)
             {

@@ -99,7 +99,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
                 {
                     explanationsSynthesis = synthesis;
                 }
-                else if (synthesis.TypeOfNotion == NotionType.Theme)
+                else if (synthesis.TypeOfNotion == NotionType.Thematic)
                 {
                     themesSynthesis = synthesis;
                 }
@@ -169,7 +169,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
                     themesSynthesis.PreviousWeekDate.ToString(DATE_FORMAT_STRING, CultureInfo.CurrentCulture));
 
                 Collection<AccessedNotion> themes = _bpSynthesis.GetPaginatedAccessedNotions(_userId, _disciplineId,
-                    NotionType.Theme, pgnThemes.CurrentPage, _interfaceLanguage);
+                    NotionType.Thematic, pgnThemes.CurrentPage, _interfaceLanguage);
 
                 foreach (AccessedNotion accessedNotion in themes)
                 {

@@ -1,0 +1,220 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using MySql.Data.MySqlClient;
+using Xunit;
+
+namespace TellMeMore.Tests.Site
+{
+    /// <summary>
+    /// Synthesis pages, progression and certification tests, the test-server stand-in and the exports, behind the
+    /// licence gate (ActivatedPupil), through the hosted site. The pupil's tracking is written with the statements
+    /// DaActivity and DaWorkingSession use when activities are worked: a guided activity (3 items done, 2 correct,
+    /// 65 minutes), a free-mode writing activity (2 done, 1 correct, 20 minutes) and an accessed grammar explanation.
+    /// </summary>
+    public class SynthesisTests
+    {
+        private readonly SiteClient _client = new SiteClient();
+
+        public SynthesisTests()
+        {
+            ActivatedPupil.Ensure();
+            Tracking.Ensure();
+            _client.LogOnToHome().Close();
+        }
+
+        private string Text(string path)
+        {
+            HttpWebResponse response = _client.Send(path);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            string page = Regex.Replace(SiteClient.Read(response), "(?s)<script.*?</script>|<[^>]+>", " ");
+            return Regex.Replace(WebUtility.HtmlDecode(page), @"\s+", " ");
+        }
+
+        [Fact]
+        public void SynthesisPagesShowThePupilsWork()
+        {
+            // Global: 85 minutes worked (guided and free), the skills chart, the level worked.
+            string global = Text("TellMeMore/Learning/Synthesis/Synthesis.aspx");
+            Assert.Contains("Global synthesis time repartition modes: Time hours: 1 25", global);
+            Assert.Contains("Skills oral expression", global);
+            Assert.Contains("Skills written expression", global);
+            Assert.Contains("(en-GB) Level 1", global);
+
+            string guided = Text("TellMeMore/Learning/Synthesis/GuidedMode.aspx");
+            Assert.Contains("Time hours: 1 05", guided);
+
+            // Free mode: the writing workshop's row, half of its items correct.
+            string free = Text("TellMeMore/Learning/Synthesis/FreeMode.aspx");
+            Assert.Contains("Sample workshop writing 67 33 67% 50 50 50%", free);
+
+            string notions = Text("TellMeMore/Learning/Synthesis/ExplanationsAndThemes.aspx");
+            Assert.Contains("(en-GB) Sample grammar point", notions);
+            Assert.Contains("Sample DialogueExpressionWithoutReco", notions);
+        }
+
+        /// <summary>
+        /// The desktop window's way with a test: the page's launch button writes the test and mark addresses (the
+        /// test server's, from the product's activation_url), the test is taken there, the mark fetched and handed to
+        /// the page's SetScoreFromTmmBrowser, which posts it back to the tests control.
+        /// </summary>
+        private string TakeTest(string path, string launchButton, int correctAnswers)
+        {
+            string page = SiteClient.Read(_client.Send(path));
+            page = SiteClient.Read(_client.Send(path, SiteClient.PostBack(page, launchButton)));
+            string testUrl = WebUtility.HtmlDecode(Regex.Match(page, "id=\"LaunchTestUrlForTmmBrowser\" value=\"([^\"]+)\"").Groups[1].Value);
+            string markUrl = WebUtility.HtmlDecode(Regex.Match(page, "id=\"GetScoreUrlForTmmBrowser\" value=\"([^\"]+)\"").Groups[1].Value);
+            Assert.StartsWith(new Uri(SiteClient.Site, "/activation/").ToString(), testUrl);
+            Assert.Contains("function SetScoreFromTmmBrowser", page);
+
+            using (WebClient browser = new WebClient())
+            {
+                // The test server's form: one question a glossary word, its translation among the choices.
+                string test = browser.DownloadString(testUrl);
+                MatchCollection words = Regex.Matches(test, "<legend>([^<]+)</legend>");
+                Assert.True(words.Count >= correctAnswers);
+                string answers = "";
+                for (int i = 0; i < words.Count; i++)
+                {
+                    string word = WebUtility.HtmlDecode(words[i].Groups[1].Value);
+                    answers += "&" + Uri.EscapeDataString(word) + "=" + Uri.EscapeDataString(i < correctAnswers ? "(en-GB) " + word : "-");
+                }
+                browser.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                browser.UploadString(testUrl, answers.Substring(1));
+                string mark = browser.DownloadString(markUrl);
+
+                string viewState = Regex.Match(page, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+                string form = "__EVENTTARGET=" + Uri.EscapeDataString(SiteClient.Form.TrimEnd('$')) + "&__EVENTARGUMENT=" + Uri.EscapeDataString(mark)
+                              + "&__VIEWSTATE=" + Uri.EscapeDataString(viewState);
+                using (HttpWebResponse response = _client.Send(path, form))
+                {
+                    Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                }
+                return mark;
+            }
+        }
+
+        [Fact]
+        public void ProgressionAndCertificationScoresAreStoredAndListed()
+        {
+            Assert.Equal("7.5", TakeTest("TellMeMore/Learning/Tests/ProgressionTests.aspx", "btnLaunchTest", 3));
+            Assert.Contains("7.5", Text("TellMeMore/Learning/Tests/ProgressionTests.aspx"));
+
+            Assert.Equal("2/4", TakeTest("TellMeMore/Learning/Tests/CertificationTests.aspx", "ucTestResultOne$btnLaunchTest", 2));
+            string certification = Text("TellMeMore/Learning/Tests/CertificationTests.aspx");
+            Assert.Contains("Certification score: 2", certification);
+        }
+
+        private string Callback(string page, string eventName, params string[] arguments)
+        {
+            string history = Regex.Match(page, "\"pageHistoryId\":\"([^\"]+)\"").Groups[1].Value;
+            return _client.Callback(new[] { Uri.EscapeDataString(history), "__Page" }, "Selvivik.TellMeMore.Web.TellMeMore.Learning.LoaderProcessor",
+                                    "Selvivik.TellMeMore.WebApplication", eventName, arguments);
+        }
+
+        /// <summary>Starts an export as the export dialogue's script does and follows it until it ends.</summary>
+        private string Export(string page, string eventName, string items, bool cancel = false)
+        {
+            string process = Regex.Match(Callback(page, eventName, "export", items), "\"Result\":\"([^;\"]+);").Groups[1].Value;
+            Assert.NotEmpty(process);
+            if (cancel)
+            {
+                Callback(page, "CancelExportProcess", "get", process);
+            }
+            string state = "";
+            for (int i = 0; i < 60 && !Regex.IsMatch(state, ";(Done|Canceled);"); i++)
+            {
+                System.Threading.Thread.Sleep(500);
+                state = Callback(page, "GetExportProcess", "get", process);
+            }
+            return state;
+        }
+
+        [Fact]
+        public void AudioExportsRunAndAreFollowedCancelledAndDownloaded()
+        {
+            string guided = SiteClient.Read(_client.Send("TellMeMore/Learning/Loader.aspx?cp=AudioAndPDAExports/GuidedModeAudioAndPDA&t=2"));
+            Assert.Contains("value=\"SEQ0001\"", guided);
+            string done = Export(guided, "ExportAudioForSequences", "SEQ0001");
+            Match track = Regex.Match(done, @"SEQ0001\|Done\|9\|9\|\?type=export&processId=([^&]+)&filename=([^;""]+)");
+            Assert.True(track.Success, done);
+            using (HttpWebResponse file = _client.Send("MediumHandler.ashx?type=export&processId=" + track.Groups[1].Value + "&filename=" + Uri.EscapeDataString(track.Groups[2].Value)))
+            using (System.IO.BinaryReader reader = new System.IO.BinaryReader(file.GetResponseStream()))
+            {
+                Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(reader.ReadBytes(4)));
+            }
+            Assert.Contains(";Canceled;", Export(guided, "ExportAudioForSequences", "SEQ0001,SEQ0002", true));
+
+            // Free-mode audio: the pupil's topics, exported to the end.
+            string free = SiteClient.Read(_client.Send("TellMeMore/Learning/Loader.aspx?cp=AudioAndPDAExports/FreeModeAudio"));
+            Assert.Contains("value=\"WK_THEMATIC_1\"", free);
+            Assert.Contains("WK_THEMATIC_1|Done|", Export(free, "ExportAudioForTopics", "WK_THEMATIC_1"));
+        }
+
+        /// <summary>Tracking rows as DaActivity.INSERT_TRACKING… and DaWorkingSession.INSERT write them.</summary>
+        private static class Tracking
+        {
+            public static void Ensure()
+            {
+                using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
+                {
+                    connection.Open();
+                    if (Scalar(connection, "SELECT trackingID FROM t_tracking WHERE trackingID = @track", "track", "SYNTHESIS-TEST-GUIDED") != null)
+                    {
+                        return;
+                    }
+                    object project = Scalar(connection, "SELECT l.learning_project_pupilID FROM j_learning_projects_pupils l, j_users_actors a, t_users u WHERE u.user_name = @name AND a.userID = u.userID AND a.actorID = 'Pupil' AND a.user_actorID = l.user_actorID AND l.disciplineID = '00001' AND l.active = 1",
+                                            "name", SiteClient.Pupil);
+                    DateTime now = DateTime.UtcNow;
+                    Activity(connection, project, "Guided", "SYNTHESIS-TEST-GUIDED", "01000001000100000001", 2, 3, TimeSpan.FromMinutes(65), now);
+                    Execute(connection, "INSERT INTO j_tracking_cells(trackingID, learning_pathID, sequenceID, cellID) VALUES (@track, @path, @seq, @cell)",
+                            "track", "SYNTHESIS-TEST-GUIDED", "path", "LP0001", "seq", "SEQ0001", "cell", "CELL0001");
+                    Activity(connection, project, "Free", "SYNTHESIS-TEST-FREE", "01000001003700000001", 1, 2, TimeSpan.FromMinutes(20), now);
+                    Execute(connection, "insert into t_tracking_notions VALUES (@tracking_notionID, @learning_projectID, @notion_typeID, @last_access, @notionID)",
+                            "tracking_notionID", "SYNTHESIS-TEST-NOTION", "learning_projectID", project, "notion_typeID", "Explanation", "last_access", now, "notionID", "01000000100200000001");
+                    Execute(connection, "insert into t_tracking_notions VALUES (@tracking_notionID, @learning_projectID, @notion_typeID, @last_access, @notionID)",
+                            "tracking_notionID", "SYNTHESIS-TEST-THEME", "learning_projectID", project, "notion_typeID", "Thematic", "last_access", now, "notionID", "01000001000100000001");
+                }
+            }
+
+            private static void Activity(MySqlConnection connection, object project, string mode, string track, string activity, int correct, int done, TimeSpan duration, DateTime now)
+            {
+                Execute(connection, "INSERT INTO t_tracking(trackingID, learning_projectID, navigation_modeID, creation_date, link_from) VALUES (@track, @proj, @nav, @date, @link)",
+                        "track", track, "proj", project, "nav", mode, "date", now, "link", null);
+                Execute(connection, "INSERT INTO j_tracking_activities_items(tracking_activity_itemID, trackingID, ref_activityID, subactivity_key) VALUES (@item, @track, @act, @subKey)",
+                        "item", track + "-ITEM", "track", track, "act", activity, "subKey", "0");
+                Execute(connection, "INSERT INTO t_tracking_subactivities_items(tracking_subactivity_itemID, tracking_activity_itemID, ref_subactivityID, total_tries_count, number_of_subactivity_completion, items_correct, items_done, complete, creation_date) VALUES (@sub, @track, @ref, @tot, @compl, @corr, @done, @complete, @date)",
+                        "sub", track + "-SUB", "track", track + "-ITEM", "ref", "0", "tot", 1, "compl", 1, "corr", correct, "done", done, "complete", 1, "date", now);
+                Execute(connection, "INSERT INTO t_tracking_working_sessions(tracking_working_sessionID, tracking_activity_itemID, heartbeat_start, heartbeat_end, duration, current_start, current_duration, real_duration) VALUES(@session, @track, @start, @end, @dur, @current_start, @current_duration, @real_duration)",
+                        "session", track + "-SESSION", "track", track + "-ITEM", "start", now - duration, "end", now, "dur", duration.Ticks,
+                        "current_start", now - duration, "current_duration", duration.Ticks, "real_duration", duration.Ticks);
+            }
+
+            private static MySqlCommand Command(MySqlConnection connection, string sql, object[] parameters)
+            {
+                MySqlCommand command = new MySqlCommand(sql, connection);
+                for (int i = 0; i < parameters.Length; i += 2)
+                {
+                    command.Parameters.AddWithValue("@" + parameters[i], parameters[i + 1]);
+                }
+                return command;
+            }
+
+            private static object Scalar(MySqlConnection connection, string sql, params object[] parameters)
+            {
+                using (MySqlCommand command = Command(connection, sql, parameters))
+                {
+                    return command.ExecuteScalar();
+                }
+            }
+
+            private static void Execute(MySqlConnection connection, string sql, params object[] parameters)
+            {
+                using (MySqlCommand command = Command(connection, sql, parameters))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+    }
+}
