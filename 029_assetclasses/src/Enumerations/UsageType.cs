@@ -4,14 +4,16 @@ using System;
 namespace Selvivik.EditorialContent.Exploitation.Enumerations
 {
     /// <summary>
-    /// Usages of an exercise content.
+    /// Usages of an exercise content. A usage is written into the keys of the content's sentences
+    /// (activityId_usage_index), where FormReaderFactory reads it back as the activity type whose
+    /// reader reads that content: its value is that activity type's.
     /// </summary>
     [Serializable]
     public enum UsageType
     {
-        CrosswordAudioDiffusion = 0,
-        CrosswordTranslation = 1,
-        PronunciationSentence = 2
+        CrosswordAudioDiffusion = 14,
+        CrosswordTranslation = 15,
+        PronunciationSentence = 7
     }
 }
 #endregion

@@ -27,7 +27,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         PedagogicalArabic,
         Abbreviations,
         Accessibility,
-        ActivityLanguage,
         AssessedPhoneticTranscription,
         AssessedProsodicTranscription,
         Basic,
@@ -64,12 +63,10 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Model,
         Modified,
         MonoReset,
-        Neutral,
         NoPOSTranscription,
         NoTranscription,
         NonceSphontics,
         None,
-        Normal,
         OralForm,
         Original,
         Orthographic,
@@ -85,7 +82,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Pronunciation,
         PronunciationKeyboard,
         Raw,
-        Readable,
         Reference,
         Romanisation,
         Sentence,
@@ -113,5 +109,8 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         ZenPhon,
         phonemic,
         printed,
+        // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
+        // pages read as Default, Normal, Neutral or ActivityLanguage: one transcription under several names.
+        Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default
     }
 }

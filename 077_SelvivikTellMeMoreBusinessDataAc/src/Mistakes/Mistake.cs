@@ -65,8 +65,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         IncompleteAnswer,
         AllOrder,
         BadOrder,
-        Choice,
-        Correct,
         CorrectAnswer,
         DifferentButCorrect,
         DifferentButNoError,
@@ -75,13 +73,10 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         GoodAnswer,
         Incomprehensible,
         Incorrect,
-        Index,
         ItemLeftUnplaced,
         Mistake,
-        MistakeChoice,
         NoError,
         NoGradableAnswerYet,
-        NoMistake,
         NoMistakeMade,
         Nothing,
         Null,
@@ -97,6 +92,10 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         Valid,
         WordAndFunctionsWithWrongCategory,
         WrongAnswer,
+        // Names the activities and their pages give to the first members: no mistake (a new Mistake) and a wrong
+        // choice (a MistakeChoice).
+        NoMistake = None, Correct = None,
+        Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
     }
 
     [DataContract]
