@@ -227,6 +227,12 @@ namespace Selvivik.TellMeMore.Web.Common
 
                 if (_activityExtender != null)
                 {
+                    // Named as the activities that name it do (this.UniqueID): with an automatic id it could
+                    // take this control's own id and be found in its place as the target.
+                    if (string.IsNullOrEmpty(_activityExtender.ID))
+                    {
+                        _activityExtender.ID = this.UniqueID;
+                    }
                     this.Controls.Add(_activityExtender);
                 }
             }

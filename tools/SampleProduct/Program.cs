@@ -192,6 +192,13 @@ namespace SampleProduct
                 body.NumberOfItems = 1;
                 if (body is AIWordAssociation) ((AIWordAssociation)body).ExerciseType = Selvivik.EditorialContent.Exploitation.Enumerations.WordAssociationType.Translation;
                 if (body is AIAudioVideo) Cast((AIAudioVideo)body, type.ToString());
+                // The blank of a right-word sentence and the words of a word-order sentence are zones of its text.
+                if (body is AIRightWord) ((AIRightWord)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.WordZone);
+                if (body is AIWordOrder)
+                {
+                    ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.AIWordOrderWordZone);
+                    ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 7, IndexEnd = 10 }, SliceType.AIWordOrderWordZone);
+                }
                 // The dubbing plays over the video of its role-playing support.
                 if (type == ActivityType.RolePlayingDubbing)
                     body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.RolePlayingVideoSupport), ActivityType = ContentActivityType.RolePlayingVideoSupport });

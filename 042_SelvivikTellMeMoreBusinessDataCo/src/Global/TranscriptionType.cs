@@ -38,7 +38,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         End,
         FormattedBeginning,
         FormattedEnd,
-        GlobalText,
         Grapheme,
         HiddenTranscription,
         HtmlText,
@@ -55,7 +54,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Liaisons,
         Loose,
         LooseRomanized,
-        Main,
         Manuscript_RomanCursiveBold,
         Manuscript_RomanCursiveRegular,
         Manuscript_RomanItalicCursiveBold,
@@ -91,7 +89,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         StringForGrouping,
         Syllabic,
         Syllabification,
-        Synthetic,
         Target,
         Text,
         Textual,
@@ -110,7 +107,8 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         phonemic,
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
-        // pages read as Default, Normal, Neutral or ActivityLanguage: one transcription under several names.
-        Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default
+        // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main or Synthetic: one transcription under several names.
+        Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
+        Main = Default, Synthetic = Default
     }
 }
