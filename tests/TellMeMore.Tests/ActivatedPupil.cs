@@ -133,6 +133,16 @@ namespace TellMeMore.Tests.Site
             return command;
         }
 
+        /// <summary>The first value of a query on the site's database (parameters: name, value, ...).</summary>
+        public static object Scalar(string sql, params object[] parameters)
+        {
+            using (MySqlConnection connection = new MySqlConnection(ConnectionString))
+            {
+                connection.Open();
+                return Scalar(connection, sql, parameters);
+            }
+        }
+
         private static object Scalar(MySqlConnection connection, string sql, params object[] parameters)
         {
             using (MySqlCommand command = Command(connection, sql, parameters))
