@@ -37,6 +37,25 @@ namespace TellMeMore.Tests.Site
             }
         }
 
+        /// <summary>
+        /// Takes that state away again (the fixture's key row, the pupil's level and learning-path rows), for the tests
+        /// of the gate itself.
+        /// </summary>
+        public static void Remove()
+        {
+            lock (Lock)
+            {
+                using (MySqlConnection connection = new MySqlConnection(ConnectionString))
+                {
+                    connection.Open();
+                    Execute(connection, "DELETE FROM j_products_activation WHERE activation_keys = @key", "key", Key);
+                    const string projects = " WHERE learning_project_pupilID IN (SELECT l.learning_project_pupilID FROM j_learning_projects_pupils l, j_users_actors a, t_users u WHERE u.user_name = @name AND a.userID = u.userID AND a.actorID = 'Pupil' AND a.user_actorID = l.user_actorID)";
+                    Execute(connection, "DELETE FROM j_learning_projects_pupils_levels" + projects, "name", SiteClient.Pupil);
+                    Execute(connection, "DELETE FROM j_learning_paths_learning_projects" + projects, "name", SiteClient.Pupil);
+                }
+            }
+        }
+
         private static void Write()
         {
             using (MySqlConnection connection = new MySqlConnection(ConnectionString))

@@ -17,6 +17,12 @@ namespace TellMeMore.Tests.Site
         private static readonly Uri Site = SiteClient.Site;
         private readonly SiteClient _client = new SiteClient();
 
+        public SiteTests()
+        {
+            // The gate as the start script leaves it, even after the guided-path tests wrote an activation's state.
+            ActivatedPupil.Remove();
+        }
+
         private HttpWebResponse Send(string path, string form = null, string referrer = null)
         {
             return _client.Send(path, form, referrer);
