@@ -27,7 +27,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         PedagogicalArabic,
         Abbreviations,
         Accessibility,
-        ActivityLanguage,
         AssessedPhoneticTranscription,
         AssessedProsodicTranscription,
         Basic,
@@ -39,7 +38,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         End,
         FormattedBeginning,
         FormattedEnd,
-        GlobalText,
         Grapheme,
         HiddenTranscription,
         HtmlText,
@@ -56,7 +54,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Liaisons,
         Loose,
         LooseRomanized,
-        Main,
         Manuscript_RomanCursiveBold,
         Manuscript_RomanCursiveRegular,
         Manuscript_RomanItalicCursiveBold,
@@ -64,12 +61,10 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Model,
         Modified,
         MonoReset,
-        Neutral,
         NoPOSTranscription,
         NoTranscription,
         NonceSphontics,
         None,
-        Normal,
         OralForm,
         Original,
         Orthographic,
@@ -85,7 +80,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Pronunciation,
         PronunciationKeyboard,
         Raw,
-        Readable,
         Reference,
         Romanisation,
         Sentence,
@@ -95,7 +89,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         StringForGrouping,
         Syllabic,
         Syllabification,
-        Synthetic,
         Target,
         Text,
         Textual,
@@ -113,5 +106,9 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         ZenPhon,
         phonemic,
         printed,
+        // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
+        // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main or Synthetic: one transcription under several names.
+        Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
+        Main = Default, Synthetic = Default
     }
 }
