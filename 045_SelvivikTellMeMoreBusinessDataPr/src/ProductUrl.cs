@@ -79,7 +79,6 @@ namespace Selvivik.TellMeMore.BusinessData.Product
         ActivationRenewal,
         Assessment,
         CallCenter,
-        CertificationTest,
         EuroNewsLesson,
         LearningMethod,
         LevelCompletion,

@@ -196,6 +196,13 @@ namespace SampleProduct
                 body.NumberOfItems = 1;
                 if (body is AIWordAssociation) ((AIWordAssociation)body).ExerciseType = Selvivik.EditorialContent.Exploitation.Enumerations.WordAssociationType.Translation;
                 if (body is AIAudioVideo) Cast((AIAudioVideo)body, type.ToString());
+                // The blank of a right-word sentence and the words of a word-order sentence are zones of its text.
+                if (body is AIRightWord) ((AIRightWord)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.WordZone);
+                if (body is AIWordOrder)
+                {
+                    ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.AIWordOrderWordZone);
+                    ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 7, IndexEnd = 10 }, SliceType.AIWordOrderWordZone);
+                }
                 // The dubbing plays over the video of its role-playing support.
                 if (type == ActivityType.RolePlayingDubbing)
                     body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.RolePlayingVideoSupport), ActivityType = ContentActivityType.RolePlayingVideoSupport });
@@ -212,6 +219,8 @@ namespace SampleProduct
             {
                 WriteGrammar(ActivityId(type));
             }
+            WriteExportSounds(Disc + Course);
+            WriteExportSounds(Disc + LibraryCourse);
             // Maps and cultural themes of the course (CommonAccess reads them beside the activities).
             WriteMaps(ActivityId(ActivityType.Maps).Substring(0, 12));
             WriteCulturalThemes(Disc + Course + "1010");
@@ -300,15 +309,46 @@ namespace SampleProduct
                 new object[] { ContentMediumType.Sound, 0, "mp3" }, new object[] { ContentMediumType.Sound, 0, "snf" },
                 new object[] { ContentMediumType.Picture, 0, "jpg" }, new object[] { ContentMediumType.Image, 0, "jpg" },
                 new object[] { ContentMediumType.Video, 1, "flv" }, new object[] { ContentMediumType.Video, 2, "flv" },
+                new object[] { ContentMediumType.Sound, 0, "ogg" },
             };
             foreach (object[] m in media)
             {
                 string type = ((int)m[0]).ToString("00");
-                string dir = Path.Combine(_root, _media, "D" + id12.Substring(0, 2), "C" + id12.Substring(2, 6), "MEDIA", "R" + id12.Substring(8, 4), type, "Q01");
-                Directory.CreateDirectory(dir);
                 string ext = (string)m[2];
-                byte[] data = ext == "jpg" ? Jpeg : ext == "flv" ? Flv() : SilentMp3();
+                // The audio export reads the Ogg sounds at its own quality folder (MediumFile.MediumQuality: Q50).
+                string dir = Path.Combine(_root, _media, "D" + id12.Substring(0, 2), "C" + id12.Substring(2, 6), "MEDIA", "R" + id12.Substring(8, 4), type, ext == "ogg" ? "Q50" : "Q01");
+                Directory.CreateDirectory(dir);
+                byte[] data = ext == "jpg" ? Jpeg : ext == "flv" ? Flv() : ext == "ogg" ? SilentOgg : SilentMp3();
                 File.WriteAllBytes(Path.Combine(dir, id12 + type + ((int)m[1]).ToString("00") + "00000001." + ext), data);
+            }
+        }
+
+        /// <summary>
+        /// The Ogg sounds the audio export reads (MediumFile.GetMediumPath) under the medium ids the readers build
+        /// (Core.GetMediumIdForPresentation: content activity type and medium type of each sound, medium ids 1 to 4).
+        /// </summary>
+        private static void WriteExportSounds(string id8)
+        {
+            var sounds = new[]
+            {
+                ContentActivityType.AIWordOrder + ":Sound", ContentActivityType.Dialogue + ":Video", ContentActivityType.DialogueComprehensionWithoutReco + ":Video",
+                ContentActivityType.Dictation + ":Audio", ContentActivityType.FreeDialog + ":Video", ContentActivityType.Glossary + ":Audio",
+                ContentActivityType.GlossaryEntries + ":PrimaryWAV", ContentActivityType.GlossaryPicture + ":Sound", ContentActivityType.InteractiveScript + ":Sound",
+                ContentActivityType.LearningWordPronunciation + ":Sound", ContentActivityType.PhonosimilarListeningDiscrimination + ":Video",
+                ContentActivityType.Reception + ":Audio", ContentActivityType.RolePlayingVideoSupport + ":Video", ContentActivityType.VideoSupport + ":AudioVideo",
+                ContentActivityType.WordBuilderContent + ":Sound",
+            };
+            foreach (string sound in sounds)
+            {
+                string[] parts = sound.Split(':');
+                string type = ((int)Enum.Parse(typeof(ContentActivityType), parts[0])).ToString("0000");
+                string medium = ((int)Enum.Parse(typeof(ContentMediumType), parts[1])).ToString("00");
+                string dir = Path.Combine(_root, _media, "D" + id8.Substring(0, 2), "C" + id8.Substring(2, 6), "MEDIA", "R" + type, medium, "Q50");
+                Directory.CreateDirectory(dir);
+                for (int id = 1; id <= 4; id++)
+                {
+                    File.WriteAllBytes(Path.Combine(dir, id8 + type + medium + "00" + id.ToString("00000000") + ".ogg"), SilentOgg);
+                }
             }
         }
 
@@ -322,6 +362,39 @@ namespace SampleProduct
             }
             return frames;
         }
+
+        // Ogg Vorbis, mono, 8 kHz, 0.25 s of silence (SilentWav encoded by libvorbisenc at VBR quality 0.5).
+        private static readonly byte[] SilentOgg = Convert.FromBase64String(
+            "T2dnUwACAAAAAAAAAABd/KRlAAAAAJanQaABHgF2b3JiaXMAAAAAAUAfAAAAAAAAYG0AAAAAAACZAU9nZ1MAAAAAAAAAAAAAXfykZQEAAADFkrAQC0T/////" +
+            "//////+1A3ZvcmJpczQAAABYaXBoLk9yZyBsaWJWb3JiaXMgSSAyMDIwMDcwNCAoUmVkdWNpbmcgRW52aXJvbm1lbnQpAAAAAAEFdm9yYmlzEkJDVgEAAAEA" +
+            "DFIUISUZU0pjCJVSUikFHWNQW0cdY9Q5RiFkEFOISRmle08qlVhKyBFSWClFHVNMU0mVUpYpRR1jFFNIIVPWMWWhcxRLhkkJJWxNrnQWS+iZY5YxRh1jzlpK" +
+            "nWPWMUUdY1JSSaFzGDpmJWQUOkbF6GJ8MDqVokIovsfeUukthYpbir3XGlPrLYQYS2nBCGFz7bXV3EpqxRhjjDHGxeJTKILQkFUAAAEAAEAEAUJDVgEACgAA" +
+            "wlAMRVGA0JBVAEAGAIAAFEVxFMdxHEeSJMsCQkNWAQBAAAACAAAojuEokiNJkmRZlmVZlqZ5lqi5qi/7ri7rru3qug6EhqwEAMgAABiGIYfeScyQU5BJJilV" +
+            "zDkIofUOOeUUZNJSxphijFHOkFMMMQUxhtAphRDUTjmlDCIIQ0idZM4gSz3o4GLnOBAasiIAiAIAAIxBjCHGkHMMSgYhco5JyCBEzjkpnZRMSiittJZJCS2V" +
+            "1iLnnJROSialtBZSy6SU1kIrBQAABDgAAARYCIWGrAgAogAAEIOQUkgpxJRiTjGHlFKOKceQUsw5xZhyjDHoIFTMMcgchEgpxRhzTjnmIGQMKuYchAwyAQAA" +
+            "AQ4AAAEWQqEhKwKAOAEAgyRpmqVpomhpmih6pqiqoiiqquV5pumZpqp6oqmqpqq6rqmqrmx5nml6pqiqnimqqqmqrmuqquuKqmrLpqvatumqtuzKsm67sqzb" +
+            "nqrKtqm6sm6qrm27smzrrizbuuR5quqZput6pum6quvasuq6su2ZpuuKqivbpuvKsuvKtq3Ksq5rpum6oqvarqm6su3Krm27sqz7puvqturKuq7Ksu7btq77" +
+            "sq0Lu+i6tq7Krq6rsqzrsi3rtmzbQsnzVNUzTdf1TNN1Vde1bdV1bVszTdc1XVeWRdV1ZdWVdV11ZVv3TNN1TVeVZdNVZVmVZd12ZVeXRde1bVWWfV11ZV+X" +
+            "bd33ZVnXfdN1dVuVZdtXZVn3ZV33hVm3fd1TVVs3XVfXTdfVfVvXfWG2bd8XXVfXVdnWhVWWdd/WfWWYdZ0wuq6uq7bs66os676u68Yw67owrLpt/K6tC8Or" +
+            "68ax676u3L6Patu+8Oq2Mby6bhy7sBu/7fvGsamqbZuuq+umK+u6bOu+b+u6cYyuq+uqLPu66sq+b+u68Ou+Lwyj6+q6Ksu6sNqyr8u6Lgy7rhvDatvC7tq6" +
+            "cMyyLgy37yvHrwtD1baF4dV1o6vbxm8Lw9I3dr4AAIABBwCAABPKQKEhKwKAOAEABiEIFWMQKsYghBBSCiGkVDEGIWMOSsYclBBKSSGU0irGIGSOScgckxBK" +
+            "aKmU0EoopaVQSkuhlNZSai2m1FoMobQUSmmtlNJaaim21FJsFWMQMuekZI5JKKW0VkppKXNMSsagpA5CKqWk0kpJrWXOScmgo9I5SKmk0lJJqbVQSmuhlNZK" +
+            "SrGl0kptrcUaSmktpNJaSam11FJtrbVaI8YgZIxByZyTUkpJqZTSWuaclA46KpmDkkopqZWSUqyYk9JBKCWDjEpJpbWSSiuhlNZKSrGFUlprrdWYUks1lJJa" +
+            "SanFUEprrbUaUys1hVBSC6W0FkpprbVWa2ottlBCa6GkFksqMbUWY22txRhKaa2kElspqcUWW42ttVhTSzWWkmJsrdXYSi051lprSi3W0lKMrbWYW0y5xVhr" +
+            "DSW0FkpprZTSWkqtxdZaraGU1koqsZWSWmyt1dhajDWU0mIpKbWQSmyttVhbbDWmlmJssdVYUosxxlhzS7XVlFqLrbVYSys1xhhrbjXlUgAAwIADAECACWWg" +
+            "0JCVAEAUAABgDGOMQWgUcsw5KY1SzjknJXMOQggpZc5BCCGlzjkIpbTUOQehlJRCKSmlFFsoJaXWWiwAAKDAAQAgwAZNicUBCg1ZCQBEAQAgxijFGITGIKUY" +
+            "g9AYoxRjECqlGHMOQqUUY85ByBhzzkEpGWPOQSclhBBCKaWEEEIopZQCAAAKHAAAAmzQlFgcoNCQFQFAFAAAYAxiDDGGIHRSOikRhExKJ6WREloLKWWWSool" +
+            "xsxaia3E2EgJrYXWMmslxtJiRq3EWGIqAADswAEA7MBCKDRkJQCQBwBAGKMUY845ZxBizDkIITQIMeYchBAqxpxzDkIIFWPOOQchhM455yCEEELnnHMQQgih" +
+            "gxBCCKWU0kEIIYRSSukghBBCKaV0EEIIoZRSCgAAKnAAAAiwUWRzgpGgQkNWAgB5AACAMUo5JyWlRinGIKQUW6MUYxBSaq1iDEJKrcVYMQYhpdZi7CCk1FqM" +
+            "tXYQUmotxlpDSq3FWGvOIaXWYqw119RajLXm3HtqLcZac865AADcBQcAsAMbRTYnGAkqNGQlAJAHAEAgpBRjjDmHlGKMMeecQ0oxxphzzinGGHPOOecUY4w5" +
+            "55xzjDHnnHPOOcaYc84555xzzjnnoIOQOeecc9BB6JxzzjkIIXTOOecchBAKAAAqcAAACLBRZHOCkaBCQ1YCAOEAAIAxlFJKKaWUUkqoo5RSSimllFICIaWU" +
+            "UkoppZRSSimllFJKKaWUUkoppZRSSimllFJKKaWUUkoppZRSSimllFJKKaWUUkoppZRSSimllFJKKaWUUkoppZRSSimllFJKKaWUUkoppZRSSimllFJKKaWU" +
+            "UkoppZRSSimllFJKKZVSSimllFJKKaWUUkoppQAg3woHAP8HG2dYSTorHA0uNGQlABAOAAAYwxiEjDknJaWGMQildE5KSSU1jEEopXMSUkopg9BaaqWk0lJK" +
+            "GYSUYgshlZRaCqW0VmspqbWUUigpxRpLSqml1jLnJKSSWkuttpg5B6Wk1lpqrcUQQkqxtdZSa7F1UlJJrbXWWm0tpJRaay3G1mJsJaWWWmupxdZaTKm1FltL" +
+            "LcbWYkutxdhiizHGGgsA4G5wAIBIsHGGlaSzwtHgQkNWAgAhAQAEMko555yDEEIIIVKKMeeggxBCCCFESjHmnIMQQgghhIwx5yCEEEIIoZSQMeYchBBCCCGE" +
+            "UjrnIIRQSgmllFJK5xyEEEIIpZRSSgkhhBBCKKWUUkopIYQQSimllFJKKSWEEEIopZRSSimlhBBCKKWUUkoppZQQQiillFJKKaWUEkIIoZRSSimllFJCCKWU" +
+            "UkoppZRSSighhFJKKaWUUkoJJZRSSimllFJKKSGUUkoppZRSSimlAACAAwcAgAAj6CSjyiJsNOHCAxAAAAACAAJMAIEBgoJRCAKEEQgAAAAAAAgA+AAASAqA" +
+            "iIho5gwOEBIUFhgaHB4gIiQAAAAAAAAAAAAAAAAET2dnUwAE0AcAAAAAAABd/KRlAgAAACd7G3wJAQEBAQEBAQEBAAAAAAAAAAAA");
 
         public static byte[] Flv()
         {
@@ -704,10 +777,34 @@ namespace SampleProduct
             return index + 1;
         }
 
+        // UI strings that the code formats (string.Format over a resource lookup), with the number of format items it fills.
+        private static readonly Dictionary<string, int> FormatItems = new Dictionary<string, int>
+        {
+            { "STR_TIME_HOURS", 2 }, { "STR_TIME_MINUTS", 1 }, { "STR_HOURS_TIME", 1 }, { "STR_CERTIFICATION_TEXT", 1 },
+            { "STR_WORK_CERTIFICATE", 1 }, { "STR_GLOBAL_SYNTHESIS_YOUR_WORK_THIS_WEEK", 1 }, { "STR_CERTIFICATION_SCORE", 1 },
+            { "STR_TEST_RESULT_NUMBER", 1 }, { "STR_PT_TEST_RESULT_NUMBER", 1 }, { "STR_UE_LEVELS_EQUIVALENCES_PDF_ACCESS", 1 },
+            { "STR_SYNTHESIS_THIS_WEEK_date", 2 }, { "STR_SYNTHESIS_BEFORE_Date", 1 }, { "STR_GUIDED_MODE_SYNTHESIS_TITLE", 1 },
+            { "STR_PERCENT_DONE_OF_THE_LESSON", 1 }, { "STR_TIME_TO_FINISH_ESTIMATION_hours", 2 }, { "STR_TIME_TO_FINISH_ESTIMATION_minutes", 1 },
+            { "STR_EXERCISE_NUMBER", 1 }, { "STR_SELECTION_RESULT_NUMBER", 1 }, { "STR_TEXT_NOT_DISPLAY_DIALOG_Answers", 1 },
+            { "STR_WORD_TO_DROP_remaining_number", 1 }, { "STR_PDA_EXPORT_DATA_EXPLANATION_TEXT", 1 }, { "STR_PAGE_FORMAT", 2 },
+            { "STR_CONFIRM_QUIT", 1 }, { "STR_USER_PROFIL_START_POPUP_TEXT", 1 }, { "STR_USER_PROFIL_END_POPUP_TEXT", 1 },
+            { "STR_IDENTIFIED_HOME_WELCOME_TITLE", 1 }, { "STR_IDENTIFIED_HOME_NO_WORK_WELCOME_TEXT", 1 }, { "STR_IDENTIFIED_HOME_WORKED_WELCOME_TEXT", 1 },
+            { "STR_IS_IT_YOUR_ACCOUNT", 1 }, { "STR_LEVELS_ACTIVATION_NO_CONNECTION", 1 }, { "STR_UNIDENTIFIED_HOME_WELCOME_TEXT", 1 },
+            { "STR_PERSONAL_INFOS_DESCRIPTION", 1 }, { "STR_GUIDED_TOUR_CATCHPHRASE", 1 }, { "STR_REGISTRATION_TEXT", 1 },
+            { "STR_ACTIVATION_PDF_ACCESS", 1 }, { "STR_ACTIVATE_LEVELS_AND_CATCH_KEY_BUTTON", 1 }, { "STR_ACTIVATE_LEVELS_AND_WORK_BUTTON", 1 },
+            { "STR_ACTIVATE_NEW_LEVELS_SCREEN1_DESCRIPTION", 1 }, { "STR_ACTIVATION_KEY_CATCH_PROCESS_SCREEN1_NOTE", 1 },
+            { "STR_ENTER_ACTIVATION_KEY_EXPLANATION_POPUP_TEXT", 1 }, { "STR_ENTER_LICENCE_NUMBER_EXPLANATION_POPUP_TEXT", 1 },
+            { "STR_LEVELS_ACTIVATION_SCREEN_DESCRIPTION_Notification", 1 }, { "STR_LEVELS_ACTIVATION_SCREEN_DESCRIPTION_Test", 1 },
+            { "STR_LEVELS_ACTIVATION_SECOND_USER_SCREEN_DESCRIPTION_Test", 1 }, { "STR_POP_UP_INACTIV_LEVEL_SELECTED_TEXT_Notification", 1 },
+            { "STR_POP_UP_INACTIV_LEVEL_SELECTED_TEXT_Test", 1 },
+        };
+
         private static string Placeholder(string name)
         {
             string words = Regex.Replace(name, "^(LAN_)?STR_", "").Replace('_', ' ').ToLowerInvariant();
-            return words.Length == 0 ? name : char.ToUpperInvariant(words[0]) + words.Substring(1);
+            words = words.Length == 0 ? name : char.ToUpperInvariant(words[0]) + words.Substring(1);
+            int items;
+            return FormatItems.TryGetValue(name, out items) ? words + ":" + string.Concat(Enumerable.Range(0, items).Select(i => " {" + i + "}")) : words;
         }
 
         private static void WriteResources(string sourceRoot)
@@ -749,9 +846,10 @@ namespace SampleProduct
             // Beeps and recorded silences of the audio export (AudioExport: bip<n>.wav, <culture>\s<nn>.wav).
             string audio = Path.Combine(resources, "audio");
             Directory.CreateDirectory(Path.Combine(audio, "en-GB"));
-            for (int i = 1; i <= 3; i++)
+            // BoExportAudio names the recordings 1 to 11 and the beeps 1 and 2.
+            for (int i = 1; i <= 11; i++)
             {
-                File.WriteAllBytes(Path.Combine(audio, "bip" + i + ".wav"), SilentWav());
+                if (i <= 3) File.WriteAllBytes(Path.Combine(audio, "bip" + i + ".wav"), SilentWav());
                 File.WriteAllBytes(Path.Combine(audio, "en-GB", "s" + i.ToString("00") + ".wav"), SilentWav());
             }
         }

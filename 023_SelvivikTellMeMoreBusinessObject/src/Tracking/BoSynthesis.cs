@@ -100,7 +100,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
         private Collection<AccessedNotion> GetAccessNotionsForExplanation(Collection<TrackingAccessedNotion> trackingAccessedNotions)
         {
             SelvivikId grammarActivityId = ContentReaderFactory.GetGrammarActivityId(BoDiscipline.GetLanguageForDiscipline(_disciplineId));
-            var reader = ((IGrammarExplanation)ContentReaderFactory.GetActivityReader(grammarActivityId, ActivityType.Grammar, InterfaceLanguages));
+            var reader = ((IGrammarExplanation)ContentReaderFactory.GetActivityReader(grammarActivityId, ActivityType.GrammarExplanation, InterfaceLanguages));
             var accessedNotions = new Collection<AccessedNotion>();
             foreach (var accessedNotion in trackingAccessedNotions)
             {
@@ -112,7 +112,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                 if (grammarPointTitle.Count > 0)
                 {
                     var thematicAccessedNotion = new AccessedNotion();
-                    thematicAccessedNotion.Text = grammarPointTitle[0].PointTitle.Transcriptions[TranscriptionType.Normal];
+                    thematicAccessedNotion.Text = grammarPointTitle[0].PointTitle.Transcriptions[TranscriptionType.Latin];
                     thematicAccessedNotion.LastAccessedDateTime = accessedNotion.LastAccessedDate + UserTimeZoneOffset;
                     accessedNotions.Add(thematicAccessedNotion);
                 }
