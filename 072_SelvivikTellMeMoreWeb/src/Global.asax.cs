@@ -20,6 +20,9 @@ namespace Selvivik.TellMeMore.Web
     {
         protected void Application_Start(object sender, EventArgs e)
         {
+            // The <log4net> section of web.config, read once for the whole site (Selvivik.Log).
+            log4net.Config.XmlConfigurator.Configure();
+
             // init Script
             JavaScriptResourceConfiguration.InitializeScriptReferences();
         }

@@ -157,6 +157,11 @@ namespace Selvivik.TellMeMore.Web
                 {
                     url = productSettings.InternetSiteUrl;
                 }
+                else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificActivationUrlType.OnlineFaq.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+                {
+                    // The FAQ link of the help menu and of the no-script warning: t_products.online_faqs_url.
+                    url = productSettings.OnlineFaqsUrl;
+                }
                 else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificActivationUrlType.Recovery.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
                 {
                     url = BpProduct.Instance.GetUrl(ServiceType.ActivationRecovery, disciplineId, language);

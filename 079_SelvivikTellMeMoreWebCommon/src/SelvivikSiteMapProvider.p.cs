@@ -419,7 +419,7 @@ namespace Selvivik.TellMeMore.Web.Common
 			}
 			else if (key == SiteMapNodeKey.ActivationHelp.ToString())
 			{
-				url = CommonUtility.GetDocumentationUrl(DocumentationType.Activation);
+				url = CommonUtility.GetDocumentationUrl(DocumentationType.HowToGetMyActivationKey);
 
 				if (string.IsNullOrEmpty(url))
 				{
@@ -430,7 +430,7 @@ namespace Selvivik.TellMeMore.Web.Common
 			}
 			else if (key == SiteMapNodeKey.SpeechRecognition.ToString())
 			{
-				url = CommonUtility.GetDocumentationUrl(DocumentationType.SpeechRecognition);
+				url = CommonUtility.GetDocumentationUrl(DocumentationType.HelpOnSpeechRecognition);
 
 				if (string.IsNullOrEmpty(url))
 				{

@@ -4,8 +4,8 @@
 // Serializer.DeserializeFromFile reads them), Media\ (placeholder media under the names the
 // MediumHandler builds), Resources\<lang>\Global.xml + Resources\global.xml + Resources\audio\
 // (UI strings, XmlSerializer of ResourceElementCollection) and ProductSettings\<productId>.xml
-// (free-mode configuration, XmlSerializer of FreeModeConfiguration), an empty ProductInformation\<productId>\
-// (product documentation). Folders are real folders, as
+// (free-mode configuration, XmlSerializer of FreeModeConfiguration), ProductInformation\<productId>\
+// (blank product documents). Folders are real folders, as
 // the site sees the code's backslash paths under MONO_IOMAP=all. [sqlFile] (default
 // database/sample-product.sql) gets the course structure as plain INSERTs into the tables of
 // database/schema.sql, with the ids of the content files. --compact also packs the content
@@ -620,9 +620,22 @@ namespace SampleProduct
             {
                 new XmlSerializer(typeof(FreeModeConfiguration)).Serialize(writer, configuration);
             }
-            // Product documentation (DaProduct.GetProductDocumentation lists ProductInformation\<productId>; the
-            // site map asks for it on every page): the sample has no documents, the folder is there.
-            Directory.CreateDirectory(Path.Combine(_root, "ProductInformation", ProductId));
+            // Product documentation (DaProduct.GetProductDocumentation lists ProductInformation\<productId>: a
+            // prefix and the interface language's code name the type and culture, a .swf is the guided tour):
+            // one blank document of each type for each interface language.
+            string documentation = Path.Combine(_root, "ProductInformation", ProductId);
+            Directory.CreateDirectory(documentation);
+            byte[] blankPdf = Encoding.ASCII.GetBytes("%PDF-1.4\n1 0 obj<</Type/Catalog/Pages 2 0 R>>endobj\n2 0 obj<</Type/Pages/Kids[3 0 R]/Count 1>>endobj\n"
+                + "3 0 obj<</Type/Page/Parent 2 0 R/MediaBox[0 0 595 842]>>endobj\ntrailer<</Root 1 0 R>>\n%%EOF\n");
+            byte[] blankSwf = { (byte)'F', (byte)'W', (byte)'S', 6, 17, 0, 0, 0, 0, 0, 12, 1, 0, 0x40, 0, 0, 0 };
+            foreach (string code in new[] { "ANG", "FRA" })
+            {
+                foreach (string prefix in new[] { "EQ_", "CRED_", "WR_", "PDA_", "RECO_", "KEY_", "ML_", "QSG_", "LC_", "QM_" })
+                {
+                    File.WriteAllBytes(Path.Combine(documentation, prefix + code + ".pdf"), blankPdf);
+                }
+                File.WriteAllBytes(Path.Combine(documentation, code + "_GuidedTour.swf"), blankSwf);
+            }
         }
 
         // ---- UI strings ------------------------------------------------------------------------
@@ -658,7 +671,7 @@ namespace SampleProduct
                 // LocalizationUtility (TMP_MSG_*, History_*...).
                 Regex names = new Regex("\"((LAN_)?STR_[A-Za-z0-9_]+)\"|(?:GetResourceString|GetSpecificCultureResourceString)\\s*\\(\\s*\"([A-Za-z0-9_]+)\"");
                 foreach (string file in Directory.EnumerateFiles(sourceRoot, "*.*", SearchOption.AllDirectories)
-                         .Where(f => Regex.IsMatch(f, @"\.(cs|aspx|ascx|master|config|xml)$") && f.IndexOf(Path.DirectorySeparatorChar + "sample" + Path.DirectorySeparatorChar, StringComparison.Ordinal) < 0)
+                         .Where(f => Regex.IsMatch(f, @"\.(cs|aspx|ascx|master|config|xml|sitemap)$") && f.IndexOf(Path.DirectorySeparatorChar + "sample" + Path.DirectorySeparatorChar, StringComparison.Ordinal) < 0)
                          .OrderBy(f => f, StringComparer.Ordinal))
                 {
                     foreach (Match m in names.Matches(File.ReadAllText(file))) LanNumber(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[3].Value);
