@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TellMeMore.Tests.Site
+{
+    /// <summary>
+    /// The entry and common pages through the hosted site (SiteClient): the site map's header, bar and start page, the
+    /// help redirection, the download page, the product documentation and the site's log.
+    /// </summary>
+    public class EntryPagesTests
+    {
+        private readonly SiteClient _client = new SiteClient();
+
+        [Fact]
+        public void HomePageNavigationListsTheSiteMapItemsWithTheirTitles()
+        {
+            string home = SiteClient.Read(_client.LogOnToHome());
+            // The header lists the children of NavigationHeader, each with its UI string; the level choice leads to
+            // the level list of the study home.
+            string header = Regex.Match(home, "<ul class=\"topNav\">(.*?)</ul>", RegexOptions.Singleline).Groups[1].Value;
+            MatchCollection titles = Regex.Matches(header, "<span>([^<]*)</span>");
+            Assert.True(titles.Count >= 5);
+            foreach (Match title in titles)
+            {
+                Assert.NotEqual(string.Empty, title.Groups[1].Value.Trim());
+            }
+            Assert.Contains("href=\"/TellMeMore/TellMeMore/Learning/Default.aspx?type=04\"", header);
+            // The navigation bar (group LeftMenuRoot) has its Home button.
+            Assert.Matches("<a id=\"ctl00_GlobalNavigationBar_ctl\\d+\"\\s+href=\"/TellMeMore/TellMeMore/Learning/Default.aspx\"", home);
+        }
+
+        [Fact]
+        public void RoleChoosingPageSendsThePupilToHisStartPage()
+        {
+            _client.LogOnToHome().Close();
+            using (HttpWebResponse response = _client.Send("TellMeMore/SystemManagement/RoleChoosingPage.aspx"))
+            {
+                Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+                Assert.Equal("/TellMeMore/TellMeMore/Learning/Default.aspx", response.Headers["Location"]);
+            }
+        }
+
+        [Fact]
+        public void RedirectHelpGoesToTheProductsFaqAddress()
+        {
+            // The FAQ link of the help menu; the address is the sample's t_products.online_faqs_url.
+            using (HttpWebResponse response = _client.Send("RedirectHelp.aspx?key=OnlineFaq&ifl=en-GB&rb=activation&disc=00001"))
+            {
+                Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+                Assert.Equal("http://127.0.0.1/faq", response.Headers["Location"]);
+            }
+        }
+
+        [Fact]
+        public void DownloadPageShowsTheServerAddress()
+        {
+            Assert.Contains("href=\"" + SiteClient.Site + "\"", SiteClient.Read(_client.Send("Download.aspx")));
+        }
+
+        [Fact]
+        public void HomePageFindsTheProductDocumentation()
+        {
+            string home = SiteClient.Read(_client.LogOnToHome());
+            // The guided tour and the help menu's quick start guide, from the sample's ProductInformation folder.
+            Match tour = Regex.Match(home, "http://[^\"']*/ProductInformation/SAMPLE01/ANG_GuidedTour\\.swf");
+            Assert.True(tour.Success);
+            Assert.Contains("/ProductInformation/SAMPLE01/QSG_ANG.pdf", home);
+            using (HttpWebResponse document = _client.Send(new Uri(tour.Value).AbsolutePath.Substring("/TellMeMore/".Length)))
+            {
+                Assert.Equal(HttpStatusCode.OK, document.StatusCode);
+            }
+        }
+
+        [Fact]
+        public void AnErrorIsWrittenToTheSiteLog()
+        {
+            string log = null;
+            for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null && log == null; dir = dir.Parent)
+            {
+                if (File.Exists(Path.Combine(dir.FullName, "site", "web.config")))
+                {
+                    log = Path.Combine(dir.FullName, "site", "App_Data", "tellmemore.log");
+                }
+            }
+            Assert.NotNull(log);
+            long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            // A licence number the licence stand-in refuses: the refusal is logged (ExceptionHandler).
+            _client.LogOnToHome().Close();
+            SiteClient.Read(_client.Send("LevelDeclarationByList.aspx?lic=0000"));
+            Assert.True(new FileInfo(log).Length > before);
+        }
+    }
+}
