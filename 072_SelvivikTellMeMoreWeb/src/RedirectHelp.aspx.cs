@@ -162,6 +162,11 @@ namespace Selvivik.TellMeMore.Web
                     // The FAQ link of the help menu and of the no-script warning: t_products.online_faqs_url.
                     url = productSettings.OnlineFaqsUrl;
                 }
+                else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificActivationUrlType.OnlineStore.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+                {
+                    // The header's online store: the address the service gives (BoProduct.GetUrl).
+                    url = BpProduct.Instance.GetUrl(ServiceType.OnlineStore, disciplineId, language);
+                }
                 else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificActivationUrlType.Recovery.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
                 {
                     url = BpProduct.Instance.GetUrl(ServiceType.ActivationRecovery, disciplineId, language);
@@ -235,6 +240,11 @@ namespace Selvivik.TellMeMore.Web
             if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == ServiceType.PlacementTest.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {
                 url = GetAddress(ServiceType.PlacementTest);
+            }
+            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == ServiceType.LiveSupport.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            {
+                // The help menu's live support (SiteMapNodeKey.AllTime), which BoProduct.GetUrl serves.
+                url = GetAddress(ServiceType.LiveSupport);
             }
             else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == ServiceType.LevelCompletion.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {
