@@ -40,6 +40,8 @@ namespace SampleUsers
     {
         public string CreateUsers(string pupilName)
         {
+            // The site's <log4net> section, as Global.Application_Start reads it (no request starts the site here).
+            log4net.Config.XmlConfigurator.Configure();
             Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("admin"), new[] { "SolutionAdministrator" });
             SelvivikId host = BpSolution.Instance.CreateHost(MarketType.CorporateLanguageSchools, "Sample host", "Sample host");
             new BoClient("Sample client", "Sample client", string.Empty, "Default", SelvivikId.Empty, MarketType.CorporateLanguageSchools, host);
