@@ -1,0 +1,64 @@
+// Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.Script.ProposalRadioGroup.js: client control of
+// ProposalRadioGroup, registered as Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup; not in the
+// first commit, written from the control. It holds the proposals (allItemIds, a JSON array of their ids), keeps one
+// of them selected and raises onSelectedItem (args: the proposal) when the user chooses one.
+Type.registerNamespace('Selvivik.TellMeMore.WebControls.Learning.RightWord');
+
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup = function(element) {
+    Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.initializeBase(this, [element]);
+    this._selected = null;
+};
+
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.prototype = {
+    set_id: function(value) {
+    },
+
+    getItems: function() {
+        var ids = this._allItemIds;
+        if (typeof(ids) == 'string') ids = ids ? Sys.Serialization.JavaScriptSerializer.deserialize(ids) : [];
+        var items = [];
+        for (var i = 0; ids && i < ids.length; i++) {
+            var item = $find(ids[i]);
+            if (item) items.push(item);
+        }
+        return items;
+    },
+
+    selectItem: function(item) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) items[i].select(items[i] === item);
+        this._selected = item;
+        var handler = this.get_events().getHandler('onSelectedItem');
+        if (handler) handler(this, item);
+    },
+
+    getSelectedItem: function() {
+        return this._selected;
+    },
+
+    getItemByIndex: function(index) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) {
+            if (String(items[i].get_index()) == String(index)) return items[i];
+        }
+        return null;
+    },
+
+    setEnable: function(enable) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) items[i].setEnable(enable);
+    },
+
+    add_onSelectedItem: function(handler) {
+        this.get_events().addHandler('onSelectedItem', handler);
+    },
+
+    remove_onSelectedItem: function(handler) {
+        this.get_events().removeHandler('onSelectedItem', handler);
+    }
+};
+
+Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup, ['containerId', 'allItemIds']);
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.registerClass('Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup', Selvivik.Web.WebControls.ControlBase);
+
+if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
