@@ -4,3 +4,4 @@ using System.Web.UI;
 // ScriptManager.RegisterClientScriptResource); not in the first commit, written from the controls.
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.Common.Toolbar.Script.Toolbar.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.RightWord.RightWordWithoutRecoSubActivity.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.WordOrder.Script.WordOrderWithoutRecoSubActivity.js", "text/javascript")]
