@@ -10,3 +10,5 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.Question.Script.Question.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.WordOrder.WordOrderItem.Script.WordOrderItemBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.WordOrder.WordOrderPanel.Script.WordOrderPanelBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Common.WordHelp.WordHelpExtender.Script.WordHelpBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.MediaWordAssociation.MediaWordAssociationWordList.Script.MediaWordAssociationWordListBehavior.js", "text/javascript")]

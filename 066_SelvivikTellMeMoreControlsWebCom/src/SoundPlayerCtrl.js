@@ -1,28 +1,38 @@
 // Selvivik.TellMeMore.Controls.WebComponents.SoundPlayerCtrl.js: the page's sound player (SoundPlayerCtrl, registered by
-// ScriptUtility.RegisterSoundPlayerScriptResource); not in the first commit, written from the control, which renders
-// only its element. One HTML audio element plays a sound at a time:
-// Selvivik.TellMeMore.Controls.WebComponents.SoundPlayer.play(url[, onEnded]) and .stop().
-Type.registerNamespace('Selvivik.TellMeMore.Controls.WebComponents');
+// ScriptUtility.RegisterSoundPlayerScriptResource before the startup scripts that call it); not in the first commit,
+// written from its callers. It is added with the page's other client script resources, before the AJAX library, so
+// it uses plain functions. sp_insert(playerUrl) readies the player: one HTML audio element (the player file the
+// callers name, a Flash movie, is not used); sp_play(url, mode) plays a sound, or stops it when the same sound is
+// playing (mode 0, SoundPlayerMode.SOUND_PLAYER_MODE_PLAY_AND_STOP); sp_stop() stops it.
+var sp_audio = null;
 
-Selvivik.TellMeMore.Controls.WebComponents.SoundPlayer = {
-    _audio: null,
-
-    play: function(url, onEnded) {
-        this.stop();
-        var audio = this._audio || (this._audio = new Audio());
-        audio.onended = onEnded || null;
-        audio.src = url;
-        var played = audio.play();
-        if (played && played['catch']) played['catch'](function() { });
-        return audio;
-    },
-
-    stop: function() {
-        if (this._audio) {
-            this._audio.pause();
-            this._audio.onended = null;
-        }
+function sp_insert(playerUrl) {
+    if (!sp_audio) {
+        sp_audio = document.createElement('audio');
+        sp_audio.id = 'soundPlayer';
+        (document.body || document.documentElement).appendChild(sp_audio);
     }
-};
+    return sp_audio;
+}
+
+function sp_play(url, mode) {
+    var audio = sp_insert();
+    if (!url) return audio;
+    if (!audio.paused && audio.getAttribute('src') == url && String(mode || 0) == '0') {
+        sp_stop();
+        return audio;
+    }
+    audio.setAttribute('src', url);
+    var played = audio.play();
+    if (played && played['catch']) played['catch'](function() { });
+    return audio;
+}
+
+function sp_stop() {
+    if (sp_audio) {
+        sp_audio.pause();
+        try { sp_audio.currentTime = 0; } catch (e) { }
+    }
+}
 
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();

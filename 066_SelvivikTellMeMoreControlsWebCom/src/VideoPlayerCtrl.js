@@ -1,36 +1,41 @@
 // Selvivik.TellMeMore.Controls.WebComponents.VideoPlayerCtrl.js: the page's video player (VideoPlayerCtrl, registered by
-// ScriptUtility.RegisterVideoPlayerScriptResource); not in the first commit, written from the control, which renders
-// only its element. Selvivik.TellMeMore.Controls.WebComponents.VideoPlayer.play(container, url[, onEnded]) plays a
-// video in an HTML video element put into the container (an element or its id); stop(container) stops it.
-Type.registerNamespace('Selvivik.TellMeMore.Controls.WebComponents');
+// ScriptUtility.RegisterVideoPlayerScriptResource before the startup scripts that call it); not in the first commit,
+// written from its callers. Like the sound player it loads before the AJAX library and uses plain functions.
+// vp_insert(playerUrl, controlId, width, height) puts an HTML video element of that size before the element controlId
+// (the player file the callers name, a Flash movie, is not used) and gives it back; vp_play(controlId, url) plays a
+// video in it, vp_stop(controlId) stops it.
+function vp_get(controlId) {
+    return document.getElementById(controlId + '_video');
+}
 
-Selvivik.TellMeMore.Controls.WebComponents.VideoPlayer = {
-    getVideo: function(container) {
-        var element = typeof(container) == 'string' ? document.getElementById(container) : container;
-        if (!element) return null;
-        if (element.tagName.toLowerCase() == 'video') return element;
-        var found = element.getElementsByTagName('video');
-        if (found.length) return found[0];
-        var video = document.createElement('video');
-        video.controls = true;
-        element.appendChild(video);
-        return video;
-    },
-
-    play: function(container, url, onEnded) {
-        var video = this.getVideo(container);
-        if (!video) return null;
-        video.onended = onEnded || null;
-        if (url) video.src = url;
-        var played = video.play();
-        if (played && played['catch']) played['catch'](function() { });
-        return video;
-    },
-
-    stop: function(container) {
-        var video = this.getVideo(container);
-        if (video) video.pause();
+function vp_insert(playerUrl, controlId, width, height) {
+    var video = vp_get(controlId);
+    if (video) return video;
+    var control = document.getElementById(controlId);
+    video = document.createElement('video');
+    video.id = controlId + '_video';
+    video.controls = true;
+    if (width) video.width = width;
+    if (height) video.height = height;
+    if (control && control.parentNode) {
+        control.parentNode.insertBefore(video, control);
+    } else {
+        (document.body || document.documentElement).appendChild(video);
     }
-};
+    return video;
+}
+
+function vp_play(controlId, url) {
+    var video = vp_insert(null, controlId);
+    if (url) video.setAttribute('src', url);
+    var played = video.play();
+    if (played && played['catch']) played['catch'](function() { });
+    return video;
+}
+
+function vp_stop(controlId) {
+    var video = vp_get(controlId);
+    if (video) video.pause();
+}
 
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();

@@ -5,3 +5,4 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.Common.Toolbar.Script.Toolbar.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.RightWord.RightWordWithoutRecoSubActivity.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.WordOrder.Script.WordOrderWithoutRecoSubActivity.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.MediaWordAssociation.MediaWordAssociationWithoutRecoSubActivity.js", "text/javascript")]

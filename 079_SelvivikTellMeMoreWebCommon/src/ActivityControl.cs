@@ -632,6 +632,20 @@ namespace Selvivik.TellMeMore.Web.Common
                 pageData.SubActivityCount = this.SubActivityCount;
             }
         }
+
+        /// <summary>
+        /// The extender is added in code, so the render method of the control's markup does not render it (nor
+        /// register its client behaviour): it is rendered here when the markup did not.
+        /// </summary>
+        protected override void Render(System.Web.UI.HtmlTextWriter writer)
+        {
+            base.Render(writer);
+
+            if (_activityExtender != null && !_activityExtender.IsRendered)
+            {
+                _activityExtender.RenderControl(writer);
+            }
+        }
         #endregion
 
         #region private method

@@ -260,6 +260,17 @@ namespace Selvivik.TellMeMore.Web.Common
             }
         }
 
+        /// <summary>
+        /// Whether the extender has been rendered (and its client behaviour registered) in this request.
+        /// </summary>
+        public bool IsRendered { get; private set; }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            base.Render(writer);
+            IsRendered = true;
+        }
+
         #region SetLinks
         /// <summary>
         /// Records the links of one link owner. It is keyed by the owner's id value, so calling it

@@ -1,7 +1,8 @@
 // Selvivik.TellMeMore.Web.Common.SubActivity.SubActivityControlBase.js: the client base of every sub-activity control
 // (SubActivityControlBase<TSubActivity>), registered as Selvivik.Web.WebControls.SubActivityControlBase; not in the
 // first commit, written from its server control. The control renders no element of its own (its Render writes only
-// its content), so the client object is a component named by its id (the control's ClientID). Each event goes to
+// its content), so the client object is a component named by its id (the control's ClientID): the element that its
+// markup gives that id, or the "id" property that some controls send. Each event goes to
 // CallbackHandler.ashx (Selvivik.Web.WebControls.sendCallback of BehaviorBase.js) for the control's processor, with
 // the environment SubActivityCallbackProcessor.GetEnvironmentArgument reads: userId|trackingId|activityId|
 // translationLanguage|pageHistoryId (URL-encoded)|hostClientId (the ClientID under which the control stores the
@@ -10,9 +11,10 @@
 // every heartbeatInterval milliseconds.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.SubActivityControlBase = function() {
+Selvivik.Web.WebControls.SubActivityControlBase = function(element) {
     Selvivik.Web.WebControls.SubActivityControlBase.initializeBase(this);
     this._heartbeatTimer = null;
+    if (element && element.id) this.set_id(element.id);
 };
 
 Selvivik.Web.WebControls.SubActivityControlBase.prototype = {

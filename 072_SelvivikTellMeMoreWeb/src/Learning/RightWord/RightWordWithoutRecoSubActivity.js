@@ -8,8 +8,8 @@
 // shown in the blank.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.RightWordWithoutRecoSubActivity = function() {
-    Selvivik.Web.WebControls.RightWordWithoutRecoSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.RightWordWithoutRecoSubActivity = function(element) {
+    Selvivik.Web.WebControls.RightWordWithoutRecoSubActivity.initializeBase(this, [element]);
 };
 
 Selvivik.Web.WebControls.RightWordWithoutRecoSubActivity.prototype = {

@@ -8,8 +8,8 @@
 // [states, solution texts]; the texts fill the solution zone (correctAnswerPanelId).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity = function() {
-    Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity = function(element) {
+    Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity.initializeBase(this, [element]);
 };
 
 Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity.prototype = {
