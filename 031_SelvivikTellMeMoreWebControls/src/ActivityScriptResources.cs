@@ -12,3 +12,7 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.WordOrder.WordOrderPanel.Script.WordOrderPanelBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Common.WordHelp.WordHelpExtender.Script.WordHelpBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.MediaWordAssociation.MediaWordAssociationWordList.Script.MediaWordAssociationWordListBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup.Script.ProposalCheckGroup.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.Script.ProposalQuestionRadioGroup.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalWithCheck.Script.ProposalItemWithCheckBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalWithQuestionRadio.Script.ProposalItemWithQuestionRadio.js", "text/javascript")]

@@ -6,3 +6,6 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.RightWord.RightWordWithoutRecoSubActivity.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.WordOrder.Script.WordOrderWithoutRecoSubActivity.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.MediaWordAssociation.MediaWordAssociationWithoutRecoSubActivity.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.Dictation.DictationSubActivity.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.TextTransformation.TextTransformationSubActivity.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.VideoQuestions.Questions.QuestionsSubActivity.js", "text/javascript")]

@@ -1,0 +1,69 @@
+// Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.Script.ProposalQuestionRadioGroup.js: client control of
+// ProposalQuestionRadioGroup, registered as Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup; not in the
+// first commit, written from the control. It holds the proposals (allItemIds, a JSON array of their ids), of which
+// the user chooses one, and raises onSelectedItem (args: the proposal) at each choice.
+Type.registerNamespace('Selvivik.TellMeMore.WebControls.Learning.RightWord');
+
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup = function(element) {
+    Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.initializeBase(this, [element]);
+};
+
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.prototype = {
+    set_id: function(value) {
+    },
+
+    getItems: function() {
+        var ids = this._allItemIds;
+        if (typeof(ids) == 'string') ids = ids ? Sys.Serialization.JavaScriptSerializer.deserialize(ids) : [];
+        var items = [];
+        for (var i = 0; ids && i < ids.length; i++) {
+            var item = $find(ids[i]);
+            if (item) items.push(item);
+        }
+        return items;
+    },
+
+    selectItem: function(item) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) {
+            items[i].select(items[i] === item);
+        }
+        var handler = this.get_events().getHandler('onSelectedItem');
+        if (handler) handler(this, item);
+    },
+
+    // The indexes of the chosen proposals.
+    getSelectedIndexes: function() {
+        var items = this.getItems(), indexes = [];
+        for (var i = 0; i < items.length; i++) {
+            if (items[i].get_isSelected()) indexes.push(items[i].get_index());
+        }
+        return indexes;
+    },
+
+    getItemByIndex: function(index) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) {
+            if (String(items[i].get_index()) == String(index)) return items[i];
+        }
+        return null;
+    },
+
+    setEnable: function(enable) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) items[i].setEnable(enable);
+    },
+
+    add_onSelectedItem: function(handler) {
+        this.get_events().addHandler('onSelectedItem', handler);
+    },
+
+    remove_onSelectedItem: function(handler) {
+        this.get_events().removeHandler('onSelectedItem', handler);
+    }
+};
+
+Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup, ['containterID', 'allItemIds']);
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.registerClass('Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup', Selvivik.Web.WebControls.ControlBase);
+
+if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
