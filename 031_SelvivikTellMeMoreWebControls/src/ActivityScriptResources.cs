@@ -16,3 +16,6 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.Script.ProposalQuestionRadioGroup.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalWithCheck.Script.ProposalItemWithCheckBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalWithQuestionRadio.Script.ProposalItemWithQuestionRadio.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.GrammarPractice.ActivityExtender.GrammarPracticeActivityExtender.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.SentencePractice.ActivityExtender.SentencePracticeActivityExtender.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.GrammarLinks.GrammarLinksButtonExtender.Script.GrammarLinksButtonBehavior.js", "text/javascript")]

@@ -9,3 +9,5 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.Dictation.DictationSubActivity.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.TextTransformation.TextTransformationSubActivity.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.VideoQuestions.Questions.QuestionsSubActivity.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.SentencePractice.SentencePracticeSubActivity.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.GrammarPractice.GrammarPracticeSubActivity.js", "text/javascript")]
