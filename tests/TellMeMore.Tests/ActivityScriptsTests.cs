@@ -1,52 +1,62 @@
 using System;
-using System.Net;
-using System.Text;
-using System.Text.RegularExpressions;
-using System.Web;
 using Xunit;
 
 namespace TellMeMore.Tests.Site
 {
     /// <summary>
-    /// The client scripts of the activities, behind the licence gate (ActivatedPupil), through the hosted site.
+    /// The client scripts of the activities in headless chromium, behind the licence gate (ActivatedPupil), through the
+    /// hosted site.
     /// </summary>
     public class ActivityScriptsTests
     {
-        private readonly SiteClient _client = new SiteClient();
-
         public ActivityScriptsTests()
         {
             ActivatedPupil.Ensure();
         }
 
         /// <summary>
-        /// A cell opened from the training page (the sequence's openCell postback) gives an activity page that creates
-        /// the behaviour of its activity extender and its sub-activity, and loads the script of every client type it
-        /// creates (the controls' embedded scripts through ScriptResource.axd).
+        /// The sample's dictation, opened from the training page (the sequence's openCell postback): a wrong sentence
+        /// typed and validated comes back marked wrong and scored 0%, the right one marked right and scored 100%, as
+        /// the sub-activity's callbacks (DictationSubActivityProcessor) correct and track them.
         /// </summary>
         [Fact]
-        public void ActivityPageLoadsTheScriptsOfTheClientTypesItCreates()
+        public void DictationAnsweredInTheBrowserIsCorrectedAndTracked()
         {
-            const string training = "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001";
-            _client.LogOnToHome().Close();
-            string sequence = SiteClient.Read(_client.Send(training));
-            Func<string, string> field = name => Uri.EscapeDataString(Regex.Match(sequence, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
-            // the link of the sample's medium word association cell
-            string page = SiteClient.Read(_client.Send(training, "__EVENTTARGET=" + Uri.EscapeDataString("ctl00$c$t$ctl00")
-                + "&__EVENTARGUMENT=" + Uri.EscapeDataString("openCell|SEQ0001%7cCELL0017")
-                + "&__VIEWSTATE=" + field("__VIEWSTATE") + "&__hdnPageId=" + field("__hdnPageId")));
-            Assert.Contains("$create(Selvivik.Web.WebControls.ActivityBehaviorBase,", page);
-            Assert.Contains("$create(Selvivik.Web.WebControls.MediaWordAssociationWithoutRecoSubActivity,", page);
-            StringBuilder scripts = new StringBuilder();
-            foreach (Match src in Regex.Matches(page, "src=\"([^\"]*ScriptResource\\.axd[^\"]*)\""))
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
             {
-                HttpWebResponse response = _client.Send(HttpUtility.HtmlDecode(src.Groups[1].Value));
-                Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-                scripts.Append(SiteClient.Read(response));
-            }
-            foreach (Match type in Regex.Matches(page, @"\$create\(([\w.]+),"))
-            {
-                Assert.Contains("registerClass('" + type.Groups[1].Value + "'", scripts.ToString());
+                browser.Navigate(SiteClient.Site + "Default.aspx?__EVENTTARGET=");
+                browser.Evaluate("document.getElementsByName('" + SiteClient.Form + "tbUserName')[0].value = '" + SiteClient.Pupil + "'; __doPostBack('" + SiteClient.Form + "btnLogin', '')");
+                browser.WaitFor("!/\\/TellMeMore\\/Default\\.aspx$/.test(location.pathname)");
+                for (int step = 0; step < 5; step++)
+                {
+                    string path = (string)browser.Evaluate("location.pathname");
+                    if (path.EndsWith("/OnlineRegistration.aspx", StringComparison.Ordinal))
+                    {
+                        browser.Evaluate("__doPostBack('" + SiteClient.Form + "btnRegisterLater', '')");
+                    }
+                    else if (path.EndsWith("/LanguageChoice.aspx", StringComparison.Ordinal))
+                    {
+                        browser.Evaluate("location.href = $get('ctl00_c_ctl00_btnValidate').href");
+                    }
+                    else
+                    {
+                        break;
+                    }
+                    browser.WaitFor("location.pathname != '" + path + "'");
+                }
+                browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001");
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7cCELL0020')");
+                browser.WaitFor("$find('" + Sub + "') && $find('ctl00_c_t_ctl00_ctl00_c_t_ctl00')");
+                Func<string, string> answer = text =>
+                {
+                    browser.Evaluate("var input = $get('" + Sub + "_i'); input.value = '" + text + "';"
+                        + "input.dispatchEvent(new Event('input')); $get('" + Sub + "_btnCorrection').click();");
+                    browser.WaitFor("/badItem|correctItem/.test($get('" + Sub + "_i').className)");
+                    return browser.Evaluate("$get('" + Sub + "_i').className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
+                };
+                Assert.Equal("badItem 0%", answer("Sample Dictation test"));
+                Assert.Equal("correctItem 100%", answer("Sample Dictation text"));
             }
         }
     }
