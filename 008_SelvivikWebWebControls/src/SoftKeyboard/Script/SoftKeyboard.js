@@ -27,7 +27,11 @@ Selvivik.Web.WebControls.SoftKeyboard.prototype = {
         var input = this.getInput();
         if (input && this._autoHide !== false) {
             $addHandler(input, 'focus', Function.createDelegate(this, this.show));
-            $addHandler(input, 'blur', Function.createDelegate(this, this.hide));
+            // hidden a moment after the input loses the focus, so that a click that took it (on a button below the
+            // keyboard) lands before the page moves up
+            $addHandler(input, 'blur', Function.createDelegate(this, function() {
+                window.setTimeout(Function.createDelegate(this, this.hide), 300);
+            }));
         } else {
             this.show();
         }

@@ -1,7 +1,8 @@
 // Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.SentencePractice.SentencePracticeSubActivity.js: client
 // control of SentencePracticeSubActivity, registered as Selvivik.Web.WebControls.SentencePracticeSubActivity; not in the
 // first commit, written from the control and SentencePracticeSubActivityProcessor. The sentence is typed into the text
-// box (inputTextBoxId; the soft keyboard keyBoardId types into it too). Validate sends correctUserAnswer with the
+// box (inputTextBoxId, shown on the sub-activity's turn: focused, then after the one before it ends; the soft keyboard
+// keyBoardId types into it too). Validate sends correctUserAnswer with the
 // sub-activity's index and the text; the processor answers {userAnswerIsRight, text, mistakenText, index, length}: a
 // right sentence shows text (solutionSpanId, correctAnswerCss) and ends the sub-activity, a wrong one shows
 // mistakenText in the analysis area (analysisDivId, errorTextCss). Solution sends getSolution the same way and shows
@@ -27,8 +28,17 @@ Selvivik.Web.WebControls.SentencePracticeSubActivity.prototype = {
             });
             $addHandler(input, 'input', changed);
             $addHandler(input, 'keyup', changed);
-            if (this._focused) input.focus();
         }
+        if (this._focused) this.activate();
+    },
+
+    // The sub-activity being answered shows its text box (the others keep theirs hidden until their turn).
+    activate: function() {
+        this._focused = true;
+        var input = this.$(this._inputTextBoxId);
+        if (!input) return;
+        input.style.display = '';
+        input.focus();
     },
 
     _show: function(id, html, css) {
@@ -48,6 +58,15 @@ Selvivik.Web.WebControls.SentencePracticeSubActivity.prototype = {
         }
         this.setButtonActive(this._correctionButtonId, false);
         this.setButtonActive(this._solutionButtonId, false);
+        // the next sub-activity of the page takes its turn
+        var components = Sys.Application.getComponents();
+        for (var i = 0; i < components.length; i++) {
+            var next = components[i];
+            if (Object.getType(next) === Object.getType(this) && next.getSubActivityDataIndex() > this.getSubActivityDataIndex() && !next._finished) {
+                next.activate();
+                break;
+            }
+        }
     },
 
     _value: function() {
@@ -61,6 +80,7 @@ Selvivik.Web.WebControls.SentencePracticeSubActivity.prototype = {
         this.correctUserAnswer([this.getSubActivityDataIndex(), this._value()], function(result) {
             if (!result) return;
             if (result.userAnswerIsRight) {
+                this._show(this._analysisDivId, '', null);
                 this._show(this._solutionSpanId, result.text, this._correctAnswerCss);
                 this._finish(this._correctAnswerCss);
             } else {
