@@ -90,7 +90,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Syllabic,
         Syllabification,
         Target,
-        Text,
         Textual,
         Tight,
         TightRomanized,
@@ -107,8 +106,8 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         phonemic,
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
-        // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main or Synthetic: one transcription under several names.
+        // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic or Text: one transcription under several names.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
-        Main = Default, Synthetic = Default
+        Main = Default, Synthetic = Default, Text = Default
     }
 }

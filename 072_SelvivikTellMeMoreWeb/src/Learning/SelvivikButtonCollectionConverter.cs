@@ -62,7 +62,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 // Entries are not trimmed, so "Save, Print" fails on " Print"; an empty string
                 // yields one empty entry and Enum.Parse throws.
-                string[] strValues = (value as string).Split(',');
+                // The markup separates the names with ',' (or '|', MysteryPhrase).
+                string[] strValues = (value as string).Split(',', '|');
                 SelvivikButtonCollection buttons = new SelvivikButtonCollection();
                 Type enumType = typeof(ToolbarButtonType);
                 foreach (string strValue in strValues)
@@ -110,7 +111,8 @@ namespace Selvivik.TellMeMore.Web.Learning
                 int count = buttons.Count;
                 // Copies into an object array so the descriptor argument matches the params
                 // ToolbarButtonType[] constructor.
-                var buttonsObj = new object[count];
+                // Typed as the constructor's params array, which the generated code of the markup passes it to.
+                var buttonsObj = new ToolbarButtonType[count];
                 for (int i = 0; i < count; i++)
                 {
                     buttonsObj[i] = buttons[i];

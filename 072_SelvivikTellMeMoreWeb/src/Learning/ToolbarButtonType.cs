@@ -15,8 +15,9 @@ namespace Selvivik.TellMeMore.Web.Learning
 		// activity allows none).
 		Help = PedagogicalTools, GetHelp = PedagogicalTools, Exercise = PedagogicalTools, Repeat = PedagogicalTools,
 		ReplaySmall = PedagogicalTools, FreePlayBtn = PedagogicalTools, Prev = PedagogicalTools, Restart = PedagogicalTools,
+		EndSubActivity = PedagogicalTools,
 		Options = Translation, Settings = Translation, Validation = Translation, Exit = Translation, ExposeSettings = Translation,
 		ChangeAppPreferences = Translation, Pause = Translation, NextSmall = Translation, Until = Translation, NextBtn = Translation,
-		Sound = Translation
+		Sound = Translation, Solution = Translation, EndActivity = Translation
 	}
 }
