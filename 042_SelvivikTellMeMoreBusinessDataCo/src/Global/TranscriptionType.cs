@@ -61,7 +61,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Model,
         Modified,
         MonoReset,
-        NoPOSTranscription,
         NoTranscription,
         NonceSphontics,
         None,
@@ -80,7 +79,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Pronunciation,
         PronunciationKeyboard,
         Raw,
-        Reference,
         Romanisation,
         Sentence,
         Solution,
@@ -106,8 +104,10 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         phonemic,
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
-        // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic or Text: one transcription under several names.
+        // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
+        // Text, NoPOSTranscription (the mystery phrase) or Reference (a map's city): one transcription under several names.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
-        Main = Default, Synthetic = Default, Text = Default
+        Main = Default, Synthetic = Default, Text = Default,
+        NoPOSTranscription = Default, Reference = Default
     }
 }
