@@ -74,10 +74,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                     throw new BusinessException("Unknown activity type");
                 case ActivityType.Grammar:
                     return ContentReaderFactory.GetGrammarActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
+                case ActivityType.ConjugatedVerbs:
                 case ActivityType.Conjugation:
                     return ContentReaderFactory.GetConjugationActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
                 case ActivityType.Glossary:
                     return ContentReaderFactory.GetGlossaryActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
+                case ActivityType.CulturalCards:
                 case ActivityType.CulturalCard:
                     return ContentReaderFactory.GetCulturalCardsActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
                 case ActivityType.Maps:
