@@ -14,3 +14,5 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FreeMode.Categories.Script.TopicsPanel.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FreeMode.Categories.Script.VocabularyCategoriesControl.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FreeMode.ActivityGroups.Script.ActivityItemCell.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Common.SpeechRecoMessageBox.Script.SpeechRecoMessageBox.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.AudioAndPDAExports.ExportButton.Script.ExportButton.js", "text/javascript")]

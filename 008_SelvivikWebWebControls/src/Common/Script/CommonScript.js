@@ -90,4 +90,9 @@ function addPageLoadOnce(action) {
     Sys.Application.add_load(handler);
 }
 
+// Runs a page script's function (named by its script block's id, SequenceUserControl.ascx) once the page has loaded.
+function addPageLoad(key, action) {
+    addPageLoadOnce(action);
+}
+
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
