@@ -6,8 +6,8 @@
 // LoaderProcessor events ExportAudioForSequences, ExportAudioForTopics or ExportPDAForSequences ("export", the ids
 // joined by ','); its answer "processId;" + Process ("id;state;count;step;maxStep;item|state|step|maxStep|url;…") is
 // polled with GetExportProcess ("get", processId) and shown as a progress bar with a stop button (CancelExportProcess)
-// until the state is Done; each item's file is then offered for download at downloadBasePath
-// ("?processid=…&type=export&filename=…", MediumHandler.ashx).
+// until the state is Done; each item's file is then offered for download at downloadBasePath (MediumHandler.ashx)
+// followed by the item's URL ("?type=export&processId=…&filename=…").
 Type.registerNamespace('Selvivik.Web.WebControls');
 
 // The dialogues are script user controls, whose scripts the page may load before the control bases (BehaviorBase.js):
@@ -140,7 +140,7 @@ Selvivik.Web.WebControls.ExportDialogue.prototype = {
             var url = process.items[i].url;
             var link = document.createElement('a');
             link.className = 'download';
-            link.href = /^(https?:|\/)/.test(url) ? url : this._downloadBasePath + '?processid=' + encodeURIComponent(this._processId) + '&type=export&filename=' + encodeURIComponent(url);
+            link.href = /^(https?:|\/)/.test(url) ? url : url.charAt(0) == '?' ? this._downloadBasePath + url : this._downloadBasePath + '?processid=' + encodeURIComponent(this._processId) + '&type=export&filename=' + encodeURIComponent(url);
             link.appendChild(document.createTextNode(this._downloadLinkText || url));
             panel.appendChild(link);
         }
