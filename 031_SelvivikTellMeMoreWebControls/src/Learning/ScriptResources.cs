@@ -16,3 +16,6 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FreeMode.ActivityGroups.Script.ActivityItemCell.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Common.SpeechRecoMessageBox.Script.SpeechRecoMessageBox.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.AudioAndPDAExports.ExportButton.Script.ExportButton.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RolePlaying.ScriptList.Script.ScriptListItem.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RolePlaying.VideoPlayerControlBar.Script.VideoPlayerControlBarBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RolePlaying.RolePlayingControlBar.Script.RolePlayingControlBarBehavior.js", "text/javascript")]

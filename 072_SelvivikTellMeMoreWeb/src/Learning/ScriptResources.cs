@@ -3,3 +3,4 @@ using System.Web.UI;
 // Client scripts of the activities (second half), free mode, exports and speech recognition that this assembly's
 // controls name ([ClientScriptResource]); not in the first commit, written from the controls.
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.AudioAndPDAExports.Script.GuidedModeAudioAndPDA.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.RolePlaying.RolePlayingVideoSupport.RolePlayingVideoSupportSubActivity.js", "text/javascript")]
