@@ -82,6 +82,31 @@ namespace TellMeMore.Tests.Site
             WaitFor("location.href == " + _json.Serialize(url));
         }
 
+        /// <summary>Signs the sample pupil in (empty password) as SiteClient.LogOnToHome does, up to the home page.</summary>
+        public void LogOnToHome()
+        {
+            Navigate(SiteClient.Site + "Default.aspx?__EVENTTARGET=");
+            Evaluate("document.getElementsByName('" + SiteClient.Form + "tbUserName')[0].value = '" + SiteClient.Pupil + "'; __doPostBack('" + SiteClient.Form + "btnLogin', '')");
+            WaitFor("!/Default\\.aspx$/.test(location.pathname)");
+            for (int step = 0; step < 5; step++)
+            {
+                string path = (string)Evaluate("location.pathname");
+                if (path.EndsWith("/OnlineRegistration.aspx", StringComparison.Ordinal))
+                {
+                    Evaluate("__doPostBack('" + SiteClient.Form + "btnRegisterLater', '')");
+                }
+                else if (path.EndsWith("/LanguageChoice.aspx", StringComparison.Ordinal))
+                {
+                    Evaluate("location.href = $get('ctl00_c_ctl00_btnValidate').href");
+                }
+                else if (path.EndsWith("/Learning/Default.aspx", StringComparison.Ordinal))
+                {
+                    break;
+                }
+                WaitFor("location.pathname != '" + path + "'");
+            }
+        }
+
         private string Receive()
         {
             ArraySegment<byte> buffer = new ArraySegment<byte>(new byte[1 << 16]);

@@ -91,5 +91,25 @@ namespace TellMeMore.Tests.Site
                 Assert.True(before + 1 == Tracked("Library", kind.Item2), kind.Item1);
             }
         }
+
+        /// <summary>
+        /// In the browser (headless chromium): the writing workshop's topic, clicked, posts its selection back through
+        /// the categories and topics panel, and the page lists the topic's activities.
+        /// </summary>
+        [Fact]
+        public void WorkshopTopicClickedInTheBrowserListsItsActivities()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopWriting.aspx");
+                string topic = (string)browser.Evaluate("var t = Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0];"
+                    + "window.clicked = true; t.get_element().getElementsByTagName('a')[0].click(); t._topicItemId");
+                browser.WaitFor("!window.clicked");
+                Assert.Equal(topic, browser.Evaluate(
+                    "$get(Sys.Application.getComponents().filter(function(c) { return c._hCurrentTopicItemId; })[0]._hCurrentTopicItemId).value"));
+                Assert.Equal(true, browser.Evaluate("!!document.querySelector('a[href*=\"FreeMode.aspx?WorkShopType=WritingWorkshop&TopicId=" + topic + "&\"]')"));
+            }
+        }
     }
 }

@@ -111,26 +111,7 @@ namespace TellMeMore.Tests.Site
         {
             using (Chromium browser = new Chromium())
             {
-                browser.Navigate(Site + "Default.aspx?__EVENTTARGET=");
-                browser.Evaluate("document.getElementsByName('" + Form + "tbUserName')[0].value = '" + SiteClient.Pupil + "'; __doPostBack('" + Form + "btnLogin', '')");
-                browser.WaitFor("!/Default\\.aspx$/.test(location.pathname)");
-                for (int step = 0; step < 5; step++)
-                {
-                    string path = (string)browser.Evaluate("location.pathname");
-                    if (path.EndsWith("/OnlineRegistration.aspx", StringComparison.Ordinal))
-                    {
-                        browser.Evaluate("__doPostBack('" + Form + "btnRegisterLater', '')");
-                    }
-                    else if (path.EndsWith("/LanguageChoice.aspx", StringComparison.Ordinal))
-                    {
-                        browser.Evaluate("location.href = $get('ctl00_c_ctl00_btnValidate').href");
-                    }
-                    else if (path.EndsWith("/Learning/Default.aspx", StringComparison.Ordinal))
-                    {
-                        break;
-                    }
-                    browser.WaitFor("location.pathname != '" + path + "'");
-                }
+                browser.LogOnToHome();
                 const string Options = "ctl00_c_userOptions_";
                 browser.Navigate(Site + "TellMeMore/SystemManagement/UserOptions.aspx");
                 string before = (string)browser.Evaluate("$get('" + Options + "lblSpeechRecoDifficultyLevel').innerHTML");

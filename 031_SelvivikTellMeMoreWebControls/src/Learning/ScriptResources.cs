@@ -19,3 +19,7 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RolePlaying.ScriptList.Script.ScriptListItem.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RolePlaying.VideoPlayerControlBar.Script.VideoPlayerControlBarBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RolePlaying.RolePlayingControlBar.Script.RolePlayingControlBarBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Common.TranslationButton.Script.TranslationButton.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Writing.ImageHolder.ImageHolder.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Writing.TextMediumLabel.TextMediumLabel.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Writing.VideoHolder.VideoHolder.js", "text/javascript")]

@@ -1,0 +1,102 @@
+// Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.GrammarExplanation.GrammarExplanationSubActivity.js:
+// client control of GrammarExplanationSubActivityControl, registered as Selvivik.Web.WebControls.GrammarExplanationSubActivity;
+// not in the first commit, written from the control and GrammarExplanationSubActivityProcessor. The grammar points of
+// the chosen level and category (the menus' items call MenuItemClick(text, value, type): type menuCategoryTypeValue or
+// menuLevelTypeValue) are asked from the processor (grammarPointListsEevntName, or the key-grammar and free-mode ones
+// by accessMode: level, section, category) and shown in the interface and course languages (GrammarPointList,
+// GrammarPointListT; GrammarPointNumber in pointNumberId) with the first point's explanation (GrammarPointPart,
+// GrammarPointPartT). A point clicked in the list (an element with its id) is asked (grammarPointPartsEevntName: the
+// point's id, its index), which the processor tracks as consulted, and its explanation is shown.
+Type.registerNamespace('Selvivik.Web.WebControls');
+
+Selvivik.Web.WebControls.GrammarExplanationSubActivity = function() {
+    Selvivik.Web.WebControls.GrammarExplanationSubActivity.initializeBase(this);
+    this._level = 0;
+    this._category = '';
+};
+
+Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
+    initialize: function() {
+        Selvivik.Web.WebControls.GrammarExplanationSubActivity.callBaseMethod(this, 'initialize');
+        var self = this, lists = [this._grammarListInfoId, this._grammarListInfoIdT];
+        for (var i = 0; i < lists.length; i++) {
+            var list = this.$(lists[i]);
+            if (list) $addHandler(list, 'click', function(e) { self._onListClick(e); });
+        }
+        var menus = [[this._selectCategroyId, this._categoryMenuClientId], [this._selectLevelId, this._levelMenuClientId]];
+        for (var j = 0; j < menus.length; j++) {
+            var button = this.$(menus[j][0]);
+            if (button && menus[j][1]) {
+                $addHandler(button, 'click', Function.createCallback(function(e, menuId) {
+                    e.preventDefault();
+                    Selvivik.Web.WebControls.PopupMenuManager.instance().showMenu(menuId);
+                }, menus[j][1]));
+            }
+        }
+        this.loadList();
+    },
+
+    _listEventName: function() {
+        var mode = String(this._accessMode || '');
+        if (/key/i.test(mode) && this._keyGrammarPointListsEevntName) return this._keyGrammarPointListsEevntName;
+        if (/free/i.test(mode) && this._freeModeGrammarPointListsEevntName) return this._freeModeGrammarPointListsEevntName;
+        return this._grammarPointListsEevntName;
+    },
+
+    loadList: function() {
+        this.callback(this._listEventName(), [this._level, 0, this._category], function(result) {
+            if (!result) return;
+            this._set(this._grammarListInfoId, result.GrammarPointList);
+            this._set(this._grammarListInfoIdT, result.GrammarPointListT);
+            this._set(this._grammarPartInfoId, result.GrammarPointPart);
+            this._set(this._grammarPartInfoIdT, result.GrammarPointPartT);
+            this._set(this._pointNumberId, result.GrammarPointNumber);
+        });
+    },
+
+    _set: function(id, html) {
+        var element = this.$(id);
+        if (element && html != null) element.innerHTML = html;
+    },
+
+    _onListClick: function(e) {
+        var target = e.target;
+        while (target && !target.id) target = target.parentNode;
+        if (!target || target.id == this._grammarListInfoId || target.id == this._grammarListInfoIdT) return;
+        e.preventDefault();
+        var items = target.parentNode ? target.parentNode.children : [], index = 0;
+        for (var i = 0; i < items.length; i++) if (items[i] == target) index = i;
+        this.showPoint(target.id, index);
+    },
+
+    showPoint: function(pointId, index) {
+        this.callback(this._grammarPointPartsEevntName, [pointId, index], function(result) {
+            if (!result) return;
+            this._set(this._grammarPartInfoId, result.GrammarPointPart);
+            this._set(this._grammarPartInfoIdT, result.GrammarPointPartT);
+        });
+    },
+
+    MenuItemClick: function(text, value, type) {
+        if (type == this._menuLevelTypeValue) {
+            this._level = value || 0;
+            this._set(this._selectLevelId, '<span>' + text + '</span>');
+        } else {
+            this._category = value || '';
+            this._set(this._selectCategroyId, '<span>' + text + '</span>');
+        }
+        this.loadList();
+    }
+};
+
+Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.GrammarExplanationSubActivity, ['tabAreaId', 'grammarGroupId',
+    'wordsGroupId', 'phoneticGroupId', 'filterAreaId', 'grammarGroupFilter', 'selectCategroyId', 'selectLevelId',
+    'wordsGroupFilter', 'grammarRadioBoxId1', 'grammarRadioBoxId2', 'wordRadioBoxId1', 'wordRadioBoxId2', 'pointNumberId',
+    'grammarListInfoId', 'grammarPartInfoId', 'grammarListInfoIdT', 'grammarPartInfoIdT', 'grammarPointListsEevntName',
+    'grammarPointPartsEevntName', 'keyGrammarPointListsEevntName', 'freeModeGrammarPointListsEevntName', 'currentOption',
+    'unCurrentOption', 'firstgrammarPointCategories', 'selectResultTitleId', 'chooseYourCategory', 'chooseYourLevel',
+    'categoryMenuClientId', 'categoryMenuTClientId', 'levelMenuClientId', 'menuCategoryTypeValue', 'menuLevelTypeValue',
+    'accessMode', 'interGrammarClientId', 'courseGrammarClientId', 'activityInformationClientId', 'toolbarClientId']);
+Selvivik.Web.WebControls.GrammarExplanationSubActivity.registerClass('Selvivik.Web.WebControls.GrammarExplanationSubActivity', Selvivik.Web.WebControls.SubActivityControlBase);
+
+if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
