@@ -23,3 +23,8 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Writing.ImageHolder.ImageHolder.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Writing.TextMediumLabel.TextMediumLabel.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Writing.VideoHolder.VideoHolder.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.GrammarLinks.GrammarLinksButtonExtender.Script.GrammarLinksButtonBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.GrammarLinks.GrammarLinksExplanation.GrammarLinksExplanationClientControl.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Crosswords.CrosswordsControl.Script.CrosswordsControl.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Crosswords.CrosswordsGrid.Script.CrosswordsGrid.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Crosswords.WordList.Script.WordList.js", "text/javascript")]

@@ -1,0 +1,54 @@
+// Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.Crosswords.CrosswordsTranslationSubActivity.js: client
+// control of CrosswordsTranslationSubActivityControl, registered as Selvivik.Web.WebControls.CrosswordsTranslationSubActivity; not in
+// the first commit, written from the control and its processor. The correction button sends the words of the grid
+// (correctUserAnswer: the sub-activity's index, the words as CrosswordsGrid joins them); the processor's Positions
+// (the words again, a mistaken letter replaced by its position) mark the letters good or bad. The solution menu's
+// items call getCurrentSolution (the selected word) and getAllSolution (every word): getSolution with the same
+// arguments gives the solution's letters, written in the grid.
+Type.registerNamespace('Selvivik.Web.WebControls');
+
+Selvivik.Web.WebControls.CrosswordsTranslationSubActivity = function() {
+    Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.initializeBase(this);
+};
+
+Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.prototype = {
+    initialize: function() {
+        Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.callBaseMethod(this, 'initialize');
+        this.onButtonClick(this._correctionButtonId, this.correct);
+    },
+
+    _crosswords: function() {
+        return $find(this._crosswordControlId);
+    },
+
+    correct: function() {
+        var crosswords = this._crosswords();
+        if (!crosswords) return;
+        this.correctUserAnswer([this.getSubActivityDataIndex(), crosswords.getWords()], function(result) {
+            if (result) crosswords.showAnswer(result.Positions, false);
+        });
+    },
+
+    _solution: function(only) {
+        var crosswords = this._crosswords();
+        if (!crosswords) return;
+        this.getSolution([this.getSubActivityDataIndex(), crosswords.getWords()], function(result) {
+            if (result) crosswords.showAnswer(result.Positions, true, only);
+        });
+    },
+
+    getCurrentSolution: function() {
+        var crosswords = this._crosswords(), word = crosswords ? crosswords.getCurrentWord() : -1;
+        if (word >= 0) this._solution(word);
+    },
+
+    getAllSolution: function() {
+        this._solution(null);
+    }
+};
+
+Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.CrosswordsTranslationSubActivity, ['correctionButtonId', 'solutionButtonId',
+    'crosswordControlId', 'currentMenuItemId', 'allMenuItemId']);
+Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.registerClass('Selvivik.Web.WebControls.CrosswordsTranslationSubActivity', Selvivik.Web.WebControls.SubActivityControlBase);
+
+if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
