@@ -28,3 +28,7 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Crosswords.CrosswordsControl.Script.CrosswordsControl.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Crosswords.CrosswordsGrid.Script.CrosswordsGrid.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Crosswords.WordList.Script.WordList.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.ConjugatedVerbControl.Script.ConjugatedVerbControl.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.ConjugatedVerbsControl.Script.ConjugatedVerbsControls.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.SearchTextAndLevelList.Script.SearchTextAndLevelList.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.VerbListAndCongjugations.Script.VerbListAndCongjugations.js", "text/javascript")]
