@@ -1,0 +1,108 @@
+// Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.WordAndFunctions.WordAndFunctionsSubActivity.js: client control of
+// WordAndFunctionsSubActivityControl, registered as Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl; not in the first commit,
+// written from the control and WordAndFunctionsSubActivityProcessor. The words (wordBlockIdPrefix + "-" + the sentence's id) are
+// sorted into the functions' boxes (categoryBoxIds): a word clicked is taken, a box clicked then receives it (a word in a
+// box clicked goes back to the words). The confirm button sends the boxes (correctUserAnswer: the sub-activity's
+// index, each box's id followed by its words' ids joined by ',', the boxes by ';'); the processor's {isCorrect,
+// content} shows its correction in the read area; the solution button shows its solution (getSolution, same
+// arguments: {content}). The number of words left is shown in the statistic bar (remainNumberContent, {0}).
+Type.registerNamespace('Selvivik.Web.WebControls');
+
+Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl = function() {
+    Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.initializeBase(this);
+    this._taken = null;
+};
+
+Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.prototype = {
+    initialize: function() {
+        Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.callBaseMethod(this, 'initialize');
+        var self = this, body = this.$(this._bodyId) || document.body;
+        this._words = [];
+        var divs = body.getElementsByTagName('div'), prefix = this._wordBlockIdPrefix + '-';
+        for (var i = 0; i < divs.length; i++) {
+            if (divs[i].id && divs[i].id.indexOf(prefix) == 0) this._words.push(divs[i]);
+        }
+        this._home = this._words.length ? this._words[0].parentNode : null;
+        for (var j = 0; j < this._words.length; j++) {
+            $addHandler(this._words[j], 'click', Function.createCallback(function(e, word) { e.stopPropagation(); self._onWord(word); }, this._words[j]));
+        }
+        var boxes = this._boxes();
+        for (var k = 0; k < boxes.length; k++) {
+            $addHandler(boxes[k], 'click', Function.createCallback(function(e, box) { self._onBox(box); }, boxes[k]));
+        }
+        this.onButtonClick(this._confirmButtonId, this.confirm);
+        this.onButtonClick(this._solutionButtonId, this.showSolution);
+        this._count();
+    },
+
+    _boxes: function() {
+        var ids = this._categoryBoxIds ? this._categoryBoxIds.split(',') : [], boxes = [];
+        for (var i = 0; i < ids.length; i++) if ($get(ids[i])) boxes.push($get(ids[i]));
+        return boxes;
+    },
+
+    _onWord: function(word) {
+        if (this._finished) return;
+        if (word.parentNode != this._home && this._home) {
+            this._home.appendChild(word);
+            this._count();
+            return;
+        }
+        if (this._taken) Sys.UI.DomElement.removeCssClass(this._taken, 'selected');
+        this._taken = word;
+        Sys.UI.DomElement.addCssClass(word, 'selected');
+    },
+
+    _onBox: function(box) {
+        if (!this._taken || this._finished) return;
+        Sys.UI.DomElement.removeCssClass(this._taken, 'selected');
+        box.appendChild(this._taken);
+        this._taken = null;
+        this._count();
+    },
+
+    _count: function() {
+        var left = 0;
+        for (var i = 0; i < this._words.length; i++) if (this._words[i].parentNode == this._home) left++;
+        var bar = this.$(this._statisticBarId);
+        if (bar && this._remainNumberContent) bar.innerHTML = this._remainNumberContent.replace('{0}', left);
+    },
+
+    getUserInput: function() {
+        var boxes = this._boxes(), groups = [];
+        for (var i = 0; i < boxes.length; i++) {
+            var items = [boxes[i].id], divs = boxes[i].getElementsByTagName('div');
+            for (var j = 0; j < divs.length; j++) if (Array.indexOf(this._words, divs[j]) >= 0) items.push(divs[j].id);
+            groups.push(items.join(','));
+        }
+        return groups.join(';');
+    },
+
+    _show: function(html) {
+        var area = this.$(this._readAreaId);
+        if (area && html != null) area.innerHTML = html;
+    },
+
+    confirm: function() {
+        this.correctUserAnswer([this.getSubActivityDataIndex(), this.getUserInput()], function(result) {
+            if (!result) return;
+            this._show(result.content);
+            if (result.isCorrect) this._finished = true;
+        });
+    },
+
+    showSolution: function() {
+        this.getSolution([this.getSubActivityDataIndex(), this.getUserInput()], function(result) {
+            if (!result) return;
+            this._finished = true;
+            this._show(result.content);
+        });
+    }
+};
+
+Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl, ['remainNumberContent', 'bodyId', 'arrowAreaID',
+    'solutionButtonId', 'confirmButtonId', 'readAreaId', 'statisticBarId', 'wordBlockIdPrefix', 'totalWordAmount',
+    'categoryBoxIds', 'toolbarID']);
+Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.registerClass('Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl', Selvivik.Web.WebControls.SubActivityControlBase);
+
+if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
