@@ -1,9 +1,8 @@
 // Selvivik.TellMeMore.WebControls.Learning.GrammarLinks.GrammarLinksButtonExtender.Script.GrammarLinksButtonBehavior.js:
-// client behaviour of GrammarLinksButtonExtender (the grammar links button of PrimaryGrammarLinks), registered as
-// Selvivik.TellMeMore.WebControls.Learning.GrammarLinksButtonBehavior; not in the first commit, written from the
-// extender (group activities-2 of the plan; written here because the activity pages of group 1 create it). A click on
-// its button (the target, or associatedButtonId) opens the popup menu of the grammar links (popupMenuClientId) below
-// it, or closes it when it is open.
+// client behaviour of GrammarLinksButtonExtender; not in the first commit, written from the extender. A click on the
+// grammar links button (associatedButtonId, or the target) opens the menu of the activity's grammar links
+// (popupMenuClientId; its items open the linked explanation) under the button, which takes the classes of its states
+// (allPopButtonCss, joined by ',': normal, then open) while the menu is open.
 Type.registerNamespace('Selvivik.TellMeMore.WebControls.Learning');
 
 Selvivik.TellMeMore.WebControls.Learning.GrammarLinksButtonBehavior = function(element) {
@@ -13,20 +12,34 @@ Selvivik.TellMeMore.WebControls.Learning.GrammarLinksButtonBehavior = function(e
 Selvivik.TellMeMore.WebControls.Learning.GrammarLinksButtonBehavior.prototype = {
     initialize: function() {
         Selvivik.TellMeMore.WebControls.Learning.GrammarLinksButtonBehavior.callBaseMethod(this, 'initialize');
-        var button = (this._associatedButtonId && $get(this._associatedButtonId)) || this.get_element();
-        if (button && button.tagName) $addHandler(button, 'click', Function.createDelegate(this, this.toggleMenu));
+        var button = $get(this._associatedButtonId) || this.get_element();
+        this._button = button;
+        $addHandler(button, 'click', Function.createDelegate(this, this._onClick));
     },
 
-    toggleMenu: function(e) {
-        var menu = this._popupMenuClientId ? $find(this._popupMenuClientId) : null;
+    _css: function(index) {
+        var css = (this._allPopButtonCss || '').split(',');
+        return css[Math.min(index, css.length - 1)] || '';
+    },
+
+    _onClick: function(e) {
+        e.preventDefault();
+        var menu = $find(this._popupMenuClientId);
         if (!menu) return;
-        if (e) e.preventDefault();
         if (menu.get_visible()) {
             menu.hide();
             return;
         }
-        var bounds = Sys.UI.DomElement.getBounds(e && e.target ? e.target : this.get_element());
-        menu.show(bounds.x, bounds.y + bounds.height);
+        Selvivik.Web.WebControls.PopupMenuManager.instance().showMenu(this._popupMenuClientId);
+        var open = this._css(1);
+        if (open) this._button.className = open;
+        if (!this._hiddenHandler) {
+            this._hiddenHandler = Function.createDelegate(this, function() {
+                var normal = this._css(0);
+                if (normal) this._button.className = normal;
+            });
+            menu.add_menuHidden(this._hiddenHandler);
+        }
     }
 };
 
