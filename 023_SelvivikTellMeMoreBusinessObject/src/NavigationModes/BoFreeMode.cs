@@ -6,8 +6,8 @@ using Selvivik.TellMeMore.Types;
 namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 {
     /// <summary>
-    /// Navigation mode for free browsing. Behaviours come from the mode type of free mode, and
-    /// the item count comes from the activity referential.
+    /// Navigation mode for free browsing. Behaviours are the ones the activity type's business object expects
+    /// (BoMode), and the item count comes from the activity referential.
     /// </summary>
     internal class BoFreeMode : BoMode
     {
@@ -20,12 +20,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 
         public override BusinessActivityBehaviorDictionary BusinessActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetBusinessActivityBehaviors(ModeType, tellMeMoreOptions);
+            return BoMode.GetExpectedBusinessActivityBehaviors(NavigationContext.ActivityType);
         }
 
         public override PresentationActivityBehaviorDictionary PresentationActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetPresentationActivityBehaviors(ModeType, tellMeMoreOptions);
+            return BoMode.GetExpectedPresentationActivityBehaviors(NavigationContext.ActivityType);
         }
 
         /// <summary>
@@ -36,15 +36,6 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             return DaRefActivityFactory.CreateFactory().GetActivityItemsCount(NavigationContext.ActivityId);
         }
 
-
-        /// <summary>
-        /// The mode type BoMode switches over: free mode trains by topic, its dictations are dictation trainings
-        /// (BoMode: "training by topic free mode", dictation trainings "both free mode and guided mode").
-        /// </summary>
-        private ActivityType ModeType
-        {
-            get { return NavigationContext.ActivityType == ActivityType.Dictation ? ActivityType.TrainingDictation : ActivityType.TrainingByTopic; }
-        }
 
         public override NavigationContext NavigationContext
         {

@@ -5,8 +5,7 @@ using Selvivik.TellMeMore.Types;
 namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 {
     /// <summary>
-    /// Library mode always counts one item; BoMode has no mode type for it, so it takes the empty behaviours of
-    /// ActivityType.Undefined (its NavigationContext.ActivityType is a content type, not a mode type).
+    /// Library mode always counts one item and takes the behaviours the activity type's business object expects (BoMode).
     /// </summary>
     internal class BoLibraryMode : BoMode
     {
@@ -19,12 +18,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 
         public override BusinessActivityBehaviorDictionary BusinessActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetBusinessActivityBehaviors(ActivityType.Undefined, tellMeMoreOptions);
+            return BoMode.GetExpectedBusinessActivityBehaviors(NavigationContext.ActivityType);
         }
 
         public override PresentationActivityBehaviorDictionary PresentationActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetPresentationActivityBehaviors(ActivityType.Undefined, tellMeMoreOptions);
+            return BoMode.GetExpectedPresentationActivityBehaviors(NavigationContext.ActivityType);
         }
 
         /// <summary>

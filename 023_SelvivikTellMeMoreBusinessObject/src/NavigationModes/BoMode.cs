@@ -96,6 +96,57 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
         }
 
         /// <summary>
+        /// The behaviours that the business object of a content type expects (the lists its class constructor fills,
+        /// BoActivity.ExpectedBusinessBehaviors / ExpectedPresentationBehaviors, which BoActivity checks), each set to 1
+        /// as guided cells hold them: free, library and link mode have no cell to read them from, and the mode types
+        /// of the switches below give other names than the business objects expect.
+        /// </summary>
+        protected static BusinessActivityBehaviorDictionary GetExpectedBusinessActivityBehaviors(ActivityType activityType)
+        {
+            BusinessActivityBehaviorDictionary behaviors = new BusinessActivityBehaviorDictionary();
+            foreach (BusinessActivityBehaviorType behavior in ExpectedBehaviors(activityType, "ExpectedBusinessBehaviors"))
+            {
+                behaviors.Add(behavior, 1);
+            }
+            return behaviors;
+        }
+
+        protected static PresentationActivityBehaviorDictionary GetExpectedPresentationActivityBehaviors(ActivityType activityType)
+        {
+            PresentationActivityBehaviorDictionary behaviors = new PresentationActivityBehaviorDictionary();
+            foreach (PresentationActivityBehaviorType behavior in ExpectedBehaviors(activityType, "ExpectedPresentationBehaviors"))
+            {
+                behaviors.Add(behavior, 1);
+            }
+            return behaviors;
+        }
+
+        /// <summary>
+        /// The named static list of the BoActivity&lt;,&gt; whose TypeOfActivity (set by its class constructor) is the type.
+        /// </summary>
+        private static System.Collections.IEnumerable ExpectedBehaviors(ActivityType activityType, string listName)
+        {
+            foreach (Type type in typeof(BoMode).Assembly.GetTypes())
+            {
+                Type generic = type;
+                while (generic != null && !(generic.IsGenericType && generic.GetGenericTypeDefinition() == typeof(Activities.BoActivity<,>)))
+                {
+                    generic = generic.BaseType;
+                }
+                if (generic == null || type.IsAbstract || type.ContainsGenericParameters)
+                {
+                    continue;
+                }
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+                if ((ActivityType)generic.GetProperty("TypeOfActivity").GetValue(null, null) == activityType)
+                {
+                    return (System.Collections.IEnumerable)generic.GetProperty(listName).GetValue(null, null);
+                }
+            }
+            return new object[0];
+        }
+
+        /// <summary>
         /// Create an object representing the behavior of a given activity type
         /// </summary>
         /// <param name="activityType">The type of the activity.</param>
