@@ -70,7 +70,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         /// Represents that the answer is a list of sentences (the solution of an item).
         /// </summary>
         Sentences,
-        AnswerConsultation,
         AnswerIndex,
         AnswerIndexes,
         AnswerNoAnswer,
@@ -86,8 +85,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         Category,
         Choice,
         CompliantPronunciation,
-        Consultation,
-        CulturalCardThreshold,
         Dialogue,
         GlossaryPresentation,
         IndexAnswer,
@@ -113,5 +110,8 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         WordAndFunctions,
         WordFunctionsAndCategories,
         MultipleChoice,
+        // The consultation the consultation processes send (BpActivityConsultation, BpActivityConsultationById) under the
+        // names the business objects expect it: one answer type under several names.
+        Consultation = Consulted, AnswerConsultation = Consulted, CulturalCardThreshold = Consulted,
     }
 }

@@ -413,6 +413,7 @@ namespace Selvivik.TellMeMore.Web.Common
             _loadsNewSubActivities = true;
             try
             {
+                CreateSubActivityControls();
                 LoadControls();
                 LoadSubActivities();
             }
@@ -499,9 +500,26 @@ namespace Selvivik.TellMeMore.Web.Common
         }
 
         /// <summary>
-        /// Creates the sub activity controls of the current page in <see cref="SubActivityContainer"/>.
+        /// Loads the dynamic controls of the sub activity controls of the current page (created before by
+        /// CreateSubActivityControls: activity controls that override this without calling it still read
+        /// <see cref="SubActivityControls"/>).
         /// </summary>
         public virtual void LoadControls()
+        {
+            foreach (Control control in _subActivityControls)
+            {
+                SubActivityControlBase<TSubActivity> subActivityControl = control as SubActivityControlBase<TSubActivity>;
+                if (subActivityControl != null)
+                {
+                    subActivityControl.LoadControls();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Creates the sub activity controls of the current page in <see cref="SubActivityContainer"/>.
+        /// </summary>
+        private void CreateSubActivityControls()
         {
             if (_subActivityContainer != null)
             {
@@ -536,15 +554,6 @@ namespace Selvivik.TellMeMore.Web.Common
 
                 _subActivityContainer.Controls.Add(control);
                 _subActivityControls.Add(control);
-            }
-
-            foreach (Control control in _subActivityControls)
-            {
-                SubActivityControlBase<TSubActivity> subActivityControl = control as SubActivityControlBase<TSubActivity>;
-                if (subActivityControl != null)
-                {
-                    subActivityControl.LoadControls();
-                }
             }
         }
 
@@ -604,6 +613,7 @@ namespace Selvivik.TellMeMore.Web.Common
                 }
             }
 
+            CreateSubActivityControls();
             LoadControls();
 
             if (isFirstTimeLoaded)
@@ -661,7 +671,8 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             int dataCount = GetSubActivityDataCount();
             Collection<TSubActivity> subActivities = new Collection<TSubActivity>();
-            for (int i = 0; i < dataCount; i++)
+            // the sub activities of a consultation by id are read by id, by their controls and processors
+            for (int i = 0; i < dataCount && !(BpActivityInstance is BpActivityConsultationById<TActivity, TSubActivity>); i++)
             {
                 subActivities.Add(GetSubActivityData(this.CurrentSubActivityIndex + i));
             }
@@ -677,6 +688,11 @@ namespace Selvivik.TellMeMore.Web.Common
 
         private int GetSubActivityControlCount()
         {
+            // a consultation by id has its controls whatever number of sub activities it reads by id (none for the conjugations)
+            if (BpActivityInstance is BpActivityConsultationById<TActivity, TSubActivity> && _maxSubActivityControlNumberPerPage >= 0)
+            {
+                return _maxSubActivityControlNumberPerPage;
+            }
             int dataCount = GetSubActivityDataCount();
             return (_maxSubActivityControlNumberPerPage < 0 || _maxSubActivityControlNumberPerPage > dataCount) ? dataCount : _maxSubActivityControlNumberPerPage;
         }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
-using Selvivik.TellMeMore.Types;
 using Xunit;
 
 namespace TellMeMore.Tests.Site
@@ -32,25 +31,17 @@ namespace TellMeMore.Tests.Site
                         .Select(m => m.Groups[1].Value.Replace("&amp;", "&")).Distinct().ToArray();
         }
 
-        /// <summary>Trackings in the navigation mode of activities of the type (its stored name is any of the type's names).</summary>
-        private static int Tracked(string navigationMode, ActivityType activityType)
+        /// <summary>The navigation mode of the tracking a page's working session (its trackingId) belongs to.</summary>
+        private static string ModeOf(object workingSession)
         {
             using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
             using (MySqlCommand command = new MySqlCommand(
-                "SELECT A.activity_typeID FROM t_tracking T, j_tracking_activities_items J, t_ref_activities A WHERE J.trackingID = T.trackingID " +
-                "AND A.ref_activityID = J.ref_activityID AND T.navigation_modeID = @mode", connection))
+                "SELECT T.navigation_modeID FROM t_tracking_working_sessions W, j_tracking_activities_items J, t_tracking T WHERE " +
+                "W.tracking_working_sessionID = @session AND J.tracking_activity_itemID = W.tracking_activity_itemID AND T.trackingID = J.trackingID", connection))
             {
                 connection.Open();
-                command.Parameters.AddWithValue("@mode", navigationMode);
-                int count = 0;
-                using (MySqlDataReader reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        count += (ActivityType)Enum.Parse(typeof(ActivityType), reader.GetString(0)) == activityType ? 1 : 0;
-                    }
-                }
-                return count;
+                command.Parameters.AddWithValue("@session", workingSession);
+                return (string)command.ExecuteScalar();
             }
         }
 
@@ -69,26 +60,47 @@ namespace TellMeMore.Tests.Site
         }
 
         [Fact]
-        public void ActivityStartedFromAWorkshopIsTrackedInFreeMode()
+        public void ActivityStartedFromAWorkshopIsCorrectedAndTracked()
         {
             string link = Links(Page("TellMeMore/FreeMode/WorkshopWriting.aspx"), "FreeMode.aspx?WorkShopType=WritingWorkshop&")
                 .First(l => l.Contains("&ActivityType=20&"));
-            int before = Tracked("Free", ActivityType.Dictation);
-            Page("TellMeMore/FreeMode/" + link);
-            Assert.Equal(before + 1, Tracked("Free", ActivityType.Dictation));
+            var subActivities = SiteClient.SubActivities(Page("TellMeMore/FreeMode/" + link));
+            Func<int, string, string, string> send = (index, eventName, answer) => _client.Callback(SiteClient.EnvironmentOf(subActivities[index]),
+                (string)subActivities[index]["processorType"], (string)subActivities[index]["processorAssembly"], eventName, answer, index.ToString());
+            // the dictation's script sends the written text and the sub-activity's index
+            Assert.Contains("\"good\":false", send(0, "correctUserAnswer", "not what was said"));
+            string solution = Regex.Match(send(0, "getSolution", "not what was said"), "\"txt\":\"([^\"]+)\"").Groups[1].Value;
+            Assert.Contains("\"good\":true", send(1, "correctUserAnswer", solution));
+            using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
+            using (MySqlCommand command = new MySqlCommand(
+                // the page's trackingId is the working session; the sub-activities with a production in it, in free mode
+                "SELECT S.ref_subactivityID, S.items_correct, S.items_done FROM t_tracking_working_sessions W, j_tracking_activities_items J, t_tracking T, " +
+                "t_tracking_subactivities_items S WHERE W.tracking_working_sessionID = @session AND J.tracking_activity_itemID = W.tracking_activity_itemID " +
+                "AND T.trackingID = J.trackingID AND T.navigation_modeID = 'Free' AND S.tracking_activity_itemID = J.tracking_activity_itemID AND EXISTS (SELECT 1 " +
+                "FROM t_tracking_subactivities_production P WHERE P.tracking_subactivity_itemID = S.tracking_subactivity_itemID AND P.tracking_working_sessionID = " +
+                "W.tracking_working_sessionID) ORDER BY S.ref_subactivityID", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@session", subActivities[0]["trackingId"]);
+                using (MySqlDataReader reader = command.ExecuteReader())
+                {
+                    Assert.True(reader.Read() && reader.GetInt32(1) == 0 && reader.GetInt32(2) == 1, "the wrong answer is tracked");
+                    Assert.True(reader.Read() && reader.GetInt32(1) == 1 && reader.GetInt32(2) == 1, "the right answer is tracked");
+                }
+            }
         }
 
         [Fact]
-        public void EachLibraryKindStartsItsActivity()
+        public void EachLibraryKindOpensItsControl()
         {
-            // the library page starts the library activity of the pupil's discipline (BpLibraryMode), tracked in library mode
-            foreach (Tuple<string, ActivityType> kind in new[] { Tuple.Create("grammar", ActivityType.GrammarExplanation),
-                         Tuple.Create("conjugation", ActivityType.ConjugatedVerbs), Tuple.Create("glossary", ActivityType.Glossary),
-                         Tuple.Create("civilization", ActivityType.CulturalCards), Tuple.Create("atlas", ActivityType.Maps) })
+            // the library page starts the library activity of the pupil's discipline (BpLibraryMode), tracked in library mode,
+            // and its control, whose sub-activity reads the kind's content by id through its processor
+            foreach (Tuple<string, string> kind in new[] { Tuple.Create("grammar", "GrammarExplanation"), Tuple.Create("conjugation", "ConjugatedVerbs"),
+                         Tuple.Create("glossary", "Glossary"), Tuple.Create("civilization", "CulturalCards"), Tuple.Create("atlas", "Maps") })
             {
-                int before = Tracked("Library", kind.Item2);
-                Page("TellMeMore/Library/Library.aspx?library=" + kind.Item1);
-                Assert.True(before + 1 == Tracked("Library", kind.Item2), kind.Item1);
+                var subActivity = SiteClient.SubActivities(Page("TellMeMore/Library/Library.aspx?library=" + kind.Item1))
+                    .Single(s => (string)s["processorType"] == "Selvivik.TellMeMore.Web.Learning." + kind.Item2 + "SubActivityProcessor");
+                Assert.Equal("Library", ModeOf(subActivity["trackingId"]));
             }
         }
     }

@@ -362,7 +362,7 @@ namespace SampleProduct
             foreach (string lang in Languages) subPoint.AddGrammarSubPointTitle(lang, "(" + lang + ") Sample grammar rule");
             subPoint.AddGrammarPartListId(partId);
             subPoint.LevelId = 1;
-            subPoint.CategoryId = 1;
+            subPoint.CategoryId = 1010000;
             subPoints.AddGrammarSubPoint(pointId.Substring(0, 16) + "0100", subPoint);
             GrammarPartList parts = new GrammarPartList();
             GrammarPart part = new GrammarPart();
@@ -413,7 +413,7 @@ namespace SampleProduct
             NeutralFormList list = new NeutralFormList();
             SortedNFByLetter byLetter = new SortedNFByLetter();
             SortedNFByLevel byLevel = new SortedNFByLevel();
-            string[] words = { "apple", "book", "cat", "door" };
+            string[] words = { "apple", "book", "cat", "dance" };
             using (MemoryStream acc = new MemoryStream())
             {
                 for (int i = 0; i < words.Length; i++)
@@ -423,7 +423,8 @@ namespace SampleProduct
                     nf.Writing = words[i];
                     nf.IdLevel = i % 3 + 1;
                     nf.IdSound = i + 1;
-                    nf.IdGrammarCategories.Add(1);
+                    // the conjugation library lists the verbs of a level: grammar categories 50000-59999
+                    nf.IdGrammarCategories.Add(words[i] == "dance" ? 50000 : 1);
                     nf.IdSemanticFamilies.Add(270512);
                     Sound sound = new Sound();
                     sound.Id = nf.IdSound;
@@ -463,9 +464,14 @@ namespace SampleProduct
             GrammarCategory category = new GrammarCategory();
             foreach (string lang in Languages) category.Abbreviations[lang] = "n.";
             categories.Categories[1] = category;
+            GrammarCategory verb = new GrammarCategory();
+            foreach (string lang in Languages) verb.Abbreviations[lang] = "v.";
+            categories.Categories[50000] = verb;
             Save(Path.Combine(common, "GrammarCategories.di"), categories);
             GrammarPointCategories pointCategories = new GrammarPointCategories();
-            pointCategories.Categories[1] = LanNumber("STR_SAMPLE_GRAMMAR_CATEGORY");
+            // GrammarExplanation: ids that are multiples of 1000000 are categories, the others their subcategories.
+            pointCategories.Categories[1000000] = LanNumber("STR_SAMPLE_GRAMMAR_CATEGORY");
+            pointCategories.Categories[1010000] = LanNumber("STR_SAMPLE_GRAMMAR_SUBCATEGORY");
             Save(Path.Combine(common, "GrammarPointCategories.di"), pointCategories);
             // One branch of the three-level family tree (big family 270000 > 270500 > 270512).
             SemanticFamilies families = new SemanticFamilies();

@@ -48,7 +48,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         IpaTeaching,
         JED,
         LanguageTone,
-        Latin,
         Liaison,
         LiaisonTranscription,
         Liaisons,
@@ -67,14 +66,12 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         None,
         OralForm,
         Original,
-        Orthographic,
         POSTranscription,
         Phonetic,
         PhoneticCopy,
         PhoneticLong,
         PhoneticOrthographic,
         PhoneticPronunciation,
-        PhoneticRoman,
         PhoneticShort,
         PhoneticsSapi,
         Pronunciation,
@@ -98,7 +95,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Transcription,
         Undefined,
         WordSplit,
-        WorldTransliteration,
         WritingText,
         Written,
         WrittenForm,
@@ -108,7 +104,10 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main or Synthetic: one transcription under several names.
+        // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
+        // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
-        Main = Default, Synthetic = Default
+        Main = Default, Synthetic = Default, Latin = Default, PhoneticRoman = Default,
+        WorldTransliteration = Default, Orthographic = Default
     }
 }
