@@ -739,8 +739,6 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		ExerciseWithAnimation = 367,
 		[EnumMember]
-		GrammarInformative = 368,
-		[EnumMember]
 		GrammarPoint = 369,
 		[EnumMember]
 		SpotTheDifferencesExerciseWithImages = 370,

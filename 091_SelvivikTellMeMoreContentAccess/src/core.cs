@@ -312,11 +312,11 @@ namespace Selvivik.TellMeMore.ContentAccess
                         // grammar link
                         var grammarLinkPosition = new __LinkPosition();
                         var grammarLink = new __Link();
-                        grammarLink.ActivityType = ActivityType.GrammarInformative;
+                        grammarLink.ActivityType = ActivityType.GrammarLink;
                         // The grammar target id is the link's activity id with the numeric
-                        // GrammarInformative value appended. The section and title are looked up
+                        // GrammarLink value appended (the grammar-link activity it opens). The section and title are looked up
                         // with the bare id.
-                        grammarLink.ActivityId = new SelvivikId(link.ActivityId + (int)ActivityType.GrammarInformative);
+                        grammarLink.ActivityId = new SelvivikId(link.ActivityId + (int)ActivityType.GrammarLink);
 
                         // A negative sub-item id means no specific sub-point, so no sub-point data
                         // is attached.
@@ -716,8 +716,8 @@ namespace Selvivik.TellMeMore.ContentAccess
         protected static void AddGrammarLink(Collection<__Link> links, string activityId, int subActivityItemId, Collection<string> translationLanguages)
         {
             __Link grammarLink = new __Link();
-            grammarLink.ActivityType = ActivityType.GrammarInformative;
-            grammarLink.ActivityId = new SelvivikId(activityId + ((int)ActivityType.GrammarInformative));
+            grammarLink.ActivityType = ActivityType.GrammarLink;
+            grammarLink.ActivityId = new SelvivikId(activityId + ((int)ActivityType.GrammarLink));
             if (subActivityItemId >= 0)
             {
                 grammarLink.AdditionalLinkData = new __GrammarLinkSubPoints();

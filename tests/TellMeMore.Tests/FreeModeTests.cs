@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
+using Selvivik.TellMeMore.Types;
 using Xunit;
 
 namespace TellMeMore.Tests.Site
@@ -88,6 +89,20 @@ namespace TellMeMore.Tests.Site
                     Assert.True(reader.Read() && reader.GetInt32(1) == 1 && reader.GetInt32(2) == 1, "the right answer is tracked");
                 }
             }
+        }
+
+        [Fact]
+        public void ALinkOfAnActivityOpensItsWindow()
+        {
+            // the sample's dictation links to the grammar point of the grammar-link activity (Core.AddGrammarLink: the
+            // point's id and the grammar-link type's number); the link window finds it in the opener page's data
+            string link = Links(Page("TellMeMore/FreeMode/WorkshopWriting.aspx"), "FreeMode.aspx?WorkShopType=WritingWorkshop&")
+                .First(l => l.Contains("&ActivityType=20&"));
+            var opener = SiteClient.SubActivities(Page("TellMeMore/FreeMode/" + link))[0];
+            string window = Page("TellMeMore/Learning/LinkWindow.aspx?openerid=" + Uri.EscapeDataString((string)opener["pageHistoryId"]) +
+                                 "&linkownerid=" + opener["activityId"] + "&linkid=" + global::SampleProduct.Program.ActivityId(ActivityType.GrammarLink) + (int)ActivityType.GrammarLink);
+            var linked = SiteClient.SubActivities(window).Single(s => (string)s["processorType"] == "Selvivik.TellMeMore.Web.Learning.GrammarLinksSubActivityProcessor");
+            Assert.Equal("Link", ModeOf(linked["trackingId"]));
         }
 
         [Fact]

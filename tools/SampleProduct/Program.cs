@@ -206,6 +206,9 @@ namespace SampleProduct
                 // The dubbing plays over the video of its role-playing support.
                 if (type == ActivityType.RolePlayingDubbing)
                     body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.RolePlayingVideoSupport), ActivityType = ContentActivityType.RolePlayingVideoSupport });
+                // The dictation links to the grammar point (sub-point 1) of the grammar-link activity: its reader takes WrittenExpected links for grammar links.
+                if (type == ActivityType.Dictation)
+                    body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.GrammarLink), ActivityType = ContentActivityType.WrittenExpected, SubActivityItemId = 1 });
                 Save(Path.Combine(ContentFolder(id), id + ".ai"), body);
                 WriteMedia(id.Substring(0, 12));
             }
@@ -618,6 +621,8 @@ namespace SampleProduct
             // the help-on-word activities that word links lead to (LearningUtility: a link's activity id is its type's name)
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Conjugated_Verb", ActivityType.ConjugatedVerb.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Pronunciation_Word", ActivityType.PronunciationWord.ToString(), 1);
+            // the grammar link of the dictation (Core.AddGrammarLink: the grammar point's id and the grammar-link type's number)
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", ActivityId(ActivityType.GrammarLink) + (int)ActivityType.GrammarLink, ActivityType.GrammarLink.ToString(), 1);
 
             Sql.AppendLine("-- workshops: the item tree each workshop page reads (category -> family or topic -> activities), for every level");
             foreach (WorkshopType workshop in Activities.Select(r => (WorkshopType)r[3]).Distinct())

@@ -40,7 +40,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         FormattedEnd,
         Grapheme,
         HiddenTranscription,
-        HtmlText,
         IPA,
         Informal,
         IntelliTranscription,
@@ -63,7 +62,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         NoPOSTranscription,
         NoTranscription,
         NonceSphontics,
-        None,
         OralForm,
         Original,
         POSTranscription,
@@ -105,9 +103,10 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main or Synthetic: one transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
-        // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration.
+        // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
+        // link's titles are written as None and read as HtmlText.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
         Main = Default, Synthetic = Default, Latin = Default, PhoneticRoman = Default,
-        WorldTransliteration = Default, Orthographic = Default
+        WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default
     }
 }
