@@ -17,6 +17,6 @@ namespace Selvivik.TellMeMore.Web.Learning
 		ReplaySmall = PedagogicalTools, FreePlayBtn = PedagogicalTools, Prev = PedagogicalTools, Restart = PedagogicalTools,
 		Options = Translation, Settings = Translation, Validation = Translation, Exit = Translation, ExposeSettings = Translation,
 		ChangeAppPreferences = Translation, Pause = Translation, NextSmall = Translation, Until = Translation, NextBtn = Translation,
-		Sound = Translation
+		Sound = Translation, Solution = Translation
 	}
 }
