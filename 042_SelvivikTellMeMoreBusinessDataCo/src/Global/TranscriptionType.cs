@@ -45,7 +45,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         IntelliTranscription,
         Intonation,
         IpaTeaching,
-        JED,
         LanguageTone,
         Liaison,
         LiaisonTranscription,
@@ -104,9 +103,10 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main or Synthetic: one transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
         // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
-        // link's titles are written as None and read as HtmlText.
+        // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
         Main = Default, Synthetic = Default, Latin = Default, PhoneticRoman = Default,
-        WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default
+        WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
+        JED = Default
     }
 }
