@@ -206,6 +206,9 @@ namespace SampleProduct
                 // The dubbing plays over the video of its role-playing support.
                 if (type == ActivityType.RolePlayingDubbing)
                     body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.RolePlayingVideoSupport), ActivityType = ContentActivityType.RolePlayingVideoSupport });
+                // The dictation links to the grammar point (sub-point 1) of the grammar-link activity: its reader takes WrittenExpected links for grammar links.
+                if (type == ActivityType.Dictation)
+                    body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.GrammarLink), ActivityType = ContentActivityType.WrittenExpected, SubActivityItemId = 1 });
                 Save(Path.Combine(ContentFolder(id), id + ".ai"), body);
                 WriteMedia(id.Substring(0, 12));
             }
@@ -428,7 +431,7 @@ namespace SampleProduct
             foreach (string lang in Languages) subPoint.AddGrammarSubPointTitle(lang, "(" + lang + ") Sample grammar rule");
             subPoint.AddGrammarPartListId(partId);
             subPoint.LevelId = 1;
-            subPoint.CategoryId = 1;
+            subPoint.CategoryId = 1010000;
             subPoints.AddGrammarSubPoint(pointId.Substring(0, 16) + "0100", subPoint);
             GrammarPartList parts = new GrammarPartList();
             GrammarPart part = new GrammarPart();
@@ -479,7 +482,7 @@ namespace SampleProduct
             NeutralFormList list = new NeutralFormList();
             SortedNFByLetter byLetter = new SortedNFByLetter();
             SortedNFByLevel byLevel = new SortedNFByLevel();
-            string[] words = { "apple", "book", "cat", "door" };
+            string[] words = { "apple", "book", "cat", "dance" };
             using (MemoryStream acc = new MemoryStream())
             {
                 for (int i = 0; i < words.Length; i++)
@@ -489,7 +492,8 @@ namespace SampleProduct
                     nf.Writing = words[i];
                     nf.IdLevel = i % 3 + 1;
                     nf.IdSound = i + 1;
-                    nf.IdGrammarCategories.Add(1);
+                    // the conjugation library lists the verbs of a level: grammar categories 50000-59999
+                    nf.IdGrammarCategories.Add(words[i] == "dance" ? 50000 : 1);
                     nf.IdSemanticFamilies.Add(270512);
                     Sound sound = new Sound();
                     sound.Id = nf.IdSound;
@@ -529,9 +533,14 @@ namespace SampleProduct
             GrammarCategory category = new GrammarCategory();
             foreach (string lang in Languages) category.Abbreviations[lang] = "n.";
             categories.Categories[1] = category;
+            GrammarCategory verb = new GrammarCategory();
+            foreach (string lang in Languages) verb.Abbreviations[lang] = "v.";
+            categories.Categories[50000] = verb;
             Save(Path.Combine(common, "GrammarCategories.di"), categories);
             GrammarPointCategories pointCategories = new GrammarPointCategories();
-            pointCategories.Categories[1] = LanNumber("STR_SAMPLE_GRAMMAR_CATEGORY");
+            // GrammarExplanation: ids that are multiples of 1000000 are categories, the others their subcategories.
+            pointCategories.Categories[1000000] = LanNumber("STR_SAMPLE_GRAMMAR_CATEGORY");
+            pointCategories.Categories[1010000] = LanNumber("STR_SAMPLE_GRAMMAR_SUBCATEGORY");
             Save(Path.Combine(common, "GrammarPointCategories.di"), pointCategories);
             // One branch of the three-level family tree (big family 270000 > 270500 > 270512).
             SemanticFamilies families = new SemanticFamilies();
@@ -678,6 +687,8 @@ namespace SampleProduct
             // the help-on-word activities that word links lead to (LearningUtility: a link's activity id is its type's name)
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Conjugated_Verb", ActivityType.ConjugatedVerb.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Pronunciation_Word", ActivityType.PronunciationWord.ToString(), 1);
+            // the grammar link of the dictation (Core.AddGrammarLink: the grammar point's id and the grammar-link type's number)
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", ActivityId(ActivityType.GrammarLink) + (int)ActivityType.GrammarLink, ActivityType.GrammarLink.ToString(), 1);
 
             Sql.AppendLine("-- workshops: the item tree each workshop page reads (category -> family or topic -> activities), for every level");
             foreach (WorkshopType workshop in Activities.Select(r => (WorkshopType)r[3]).Distinct())

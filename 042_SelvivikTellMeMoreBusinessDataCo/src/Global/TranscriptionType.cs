@@ -40,15 +40,12 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         FormattedEnd,
         Grapheme,
         HiddenTranscription,
-        HtmlText,
         IPA,
         Informal,
         IntelliTranscription,
         Intonation,
         IpaTeaching,
-        JED,
         LanguageTone,
-        Latin,
         Liaison,
         LiaisonTranscription,
         Liaisons,
@@ -63,17 +60,14 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         MonoReset,
         NoTranscription,
         NonceSphontics,
-        None,
         OralForm,
         Original,
-        Orthographic,
         POSTranscription,
         Phonetic,
         PhoneticCopy,
         PhoneticLong,
         PhoneticOrthographic,
         PhoneticPronunciation,
-        PhoneticRoman,
         PhoneticShort,
         PhoneticsSapi,
         Pronunciation,
@@ -95,7 +89,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Transcription,
         Undefined,
         WordSplit,
-        WorldTransliteration,
         WritingText,
         Written,
         WrittenForm,
@@ -106,8 +99,13 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
         // Text, NoPOSTranscription (the mystery phrase) or Reference (a map's city): one transcription under several names.
+        // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
+        // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
+        // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
         Main = Default, Synthetic = Default, Text = Default,
-        NoPOSTranscription = Default, Reference = Default
+        NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
+        WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
+        JED = Default
     }
 }
