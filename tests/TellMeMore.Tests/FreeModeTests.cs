@@ -32,13 +32,16 @@ namespace TellMeMore.Tests.Site
                         .Select(m => m.Groups[1].Value.Replace("&amp;", "&")).Distinct().ToArray();
         }
 
-        /// <summary>Trackings in the navigation mode of activities of the type (its stored name is any of the type's names).</summary>
+        /// <summary>
+        /// Working sessions in the navigation mode of activities of the type (its stored name is any of the type's names):
+        /// each start opens one; the tracking of an activity is made once and taken up again at its next start.
+        /// </summary>
         private static int Tracked(string navigationMode, ActivityType activityType)
         {
             using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
             using (MySqlCommand command = new MySqlCommand(
-                "SELECT A.activity_typeID FROM t_tracking T, j_tracking_activities_items J, t_ref_activities A WHERE J.trackingID = T.trackingID " +
-                "AND A.ref_activityID = J.ref_activityID AND T.navigation_modeID = @mode", connection))
+                "SELECT A.activity_typeID FROM t_tracking T, j_tracking_activities_items J, t_ref_activities A, t_tracking_working_sessions W WHERE J.trackingID = T.trackingID " +
+                "AND A.ref_activityID = J.ref_activityID AND W.tracking_activity_itemID = J.tracking_activity_itemID AND T.navigation_modeID = @mode", connection))
             {
                 connection.Open();
                 command.Parameters.AddWithValue("@mode", navigationMode);

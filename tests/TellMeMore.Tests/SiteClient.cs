@@ -18,13 +18,16 @@ namespace TellMeMore.Tests.Site
         public const string Pupil = "sample-pupil";
         public const string Form = "ctl00$c$ctl00$";
         public static readonly Uri Site = new Uri(Environment.GetEnvironmentVariable("TMM_SITE_URL") ?? "http://127.0.0.1:8080/TellMeMore/");
-        private readonly CookieContainer _cookies = new CookieContainer();
+        // The cookies as a browser keeps them (name, value). Not a CookieContainer: it ends a value at a comma (the
+        // tunnel-mode cookie of GlobalNavigationBar is "startShown,"), files the rest under each page's own path, and
+        // those paths then hide the session cookie (path /TellMeMore) from later requests: the session is lost.
+        private readonly System.Collections.Generic.Dictionary<string, string> _cookies = new System.Collections.Generic.Dictionary<string, string>();
 
         public HttpWebResponse Send(string path, string form = null, string referrer = null)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(Site, path));
             request.AllowAutoRedirect = false;
-            request.CookieContainer = _cookies;
+            request.Headers[HttpRequestHeader.Cookie] = string.Join("; ", _cookies.Select(c => c.Key + "=" + c.Value));
             request.Timeout = 300000;
             request.Referer = referrer;
             if (form != null)
@@ -37,14 +40,33 @@ namespace TellMeMore.Tests.Site
                     stream.Write(body, 0, body.Length);
                 }
             }
+            HttpWebResponse response;
             try
             {
-                return (HttpWebResponse)request.GetResponse();
+                response = (HttpWebResponse)request.GetResponse();
             }
             catch (WebException e) when (e.Response != null)
             {
-                return (HttpWebResponse)e.Response;
+                response = (HttpWebResponse)e.Response;
             }
+            // The Set-Cookie headers, joined by commas: a cookie starts after a comma with "name=".
+            foreach (string cookie in Regex.Split(response.Headers["Set-Cookie"] ?? "", @",(?=\s*[^;,=\s]+=)").Where(c => c.Contains("=")))
+            {
+                string pair = cookie.Split(';')[0];
+                string name = pair.Substring(0, pair.IndexOf('=')).Trim();
+                DateTime expires;
+                Match expiry = Regex.Match(cookie, @";\s*expires=([^;]+)", RegexOptions.IgnoreCase);
+                if (expiry.Success && DateTime.TryParse(expiry.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture,
+                                                        System.Globalization.DateTimeStyles.AdjustToUniversal, out expires) && expires < DateTime.UtcNow)
+                {
+                    _cookies.Remove(name);
+                }
+                else
+                {
+                    _cookies[name] = pair.Substring(pair.IndexOf('=') + 1);
+                }
+            }
+            return response;
         }
 
         public static string Read(HttpWebResponse response)
