@@ -70,8 +70,16 @@ namespace UpdateSetup
             Process[] procs = Process.GetProcesses();
             for (int i = 0; i <= procs.GetUpperBound(0); i++)
             {
-                if (procs[i].ProcessName.ToUpperInvariant().Contains("TELLMEMOREBROWSER"))
-                    this.dicPaths.Add(procs[i].MainModule.FileName, procs[i].ProcessName);
+                // Under Mono the name is read when asked for: a process that has exited since GetProcesses throws
+                // InvalidOperationException, and is not running any more.
+                try
+                {
+                    if (procs[i].ProcessName.ToUpperInvariant().Contains("TELLMEMOREBROWSER"))
+                        this.dicPaths.Add(procs[i].MainModule.FileName, procs[i].ProcessName);
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
 
             // With no arguments, or a first argument containing "ADMIN", the HKLM uninstall key is

@@ -125,11 +125,9 @@ namespace TellMeMore.Tests.Desktop
                 xvfb.Kill();
                 xvfb.WaitForExit();
                 Directory.Delete(profiles, true);
+                // Only the test's own product folder: /usr/share/Selvivik is shared with the same test of other runs
+                // on the machine, and removing it when empty raced with their creating their folder in it.
                 Directory.Delete("/usr/share/Selvivik/" + productId, true);
-                if (Directory.GetFileSystemEntries("/usr/share/Selvivik").Length == 0)
-                {
-                    Directory.Delete("/usr/share/Selvivik");
-                }
             }
         }
 
