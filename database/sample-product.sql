@@ -706,6 +706,7 @@ INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_co
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000000100600000000', 'Maps', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('HOW_Conjugated_Verb', 'HOW_Conjugated_Verb', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('HOW_Pronunciation_Word', 'HOW_Pronunciation_Word', 1);
+INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('0100000100280000000128', 'GrammarLink', 1);
 -- workshops: the item tree each workshop page reads (category -> family or topic -> activities), for every level
 INSERT INTO t_workshops_items (disciplineID, workshop_item_typeID, workshop_itemID) VALUES ('00001', 'Speaking', 'WK_SPEAKING_1');
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0065', 0, 'en-GB', '(en-GB) Speaking topic WK_SPEAKING_1');
