@@ -11,3 +11,4 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.VideoQuestions.Questions.QuestionsSubActivity.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.SentencePractice.SentencePracticeSubActivity.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.GrammarPractice.GrammarPracticeSubActivity.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.VideoQuestions.VideoSupport.VideoSupportSubActivity.js", "text/javascript")]
