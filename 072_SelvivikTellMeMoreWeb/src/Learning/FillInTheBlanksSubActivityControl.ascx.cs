@@ -180,7 +180,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.btnSolution.Attributes.Add("tooltiptext", LocalizationUtility.GetResourceString("STR_HELP_TOOLTIP_SOLUTION_BUTTON_TEXTE"));
 
             // The extender targets this whole control and limits dragging to its client area.
-            this.tmmDragAndDropExtender.TargetControlID = UniqueID;
+            this.tmmDragAndDropExtender.TargetControlID = ID;
             this.tmmDragAndDropExtender.RangeControlClientId = this.ClientID;
         }
 
