@@ -25,28 +25,7 @@ namespace TellMeMore.Tests.Site
             const string Sub = "ctl00_c_t_ctl00_subActivity0";
             using (Chromium browser = new Chromium())
             {
-                browser.Navigate(SiteClient.Site + "Default.aspx?__EVENTTARGET=");
-                browser.Evaluate("document.getElementsByName('" + SiteClient.Form + "tbUserName')[0].value = '" + SiteClient.Pupil + "'; __doPostBack('" + SiteClient.Form + "btnLogin', '')");
-                browser.WaitFor("!/\\/TellMeMore\\/Default\\.aspx$/.test(location.pathname)");
-                for (int step = 0; step < 5; step++)
-                {
-                    string path = (string)browser.Evaluate("location.pathname");
-                    if (path.EndsWith("/OnlineRegistration.aspx", StringComparison.Ordinal))
-                    {
-                        browser.Evaluate("__doPostBack('" + SiteClient.Form + "btnRegisterLater', '')");
-                    }
-                    else if (path.EndsWith("/LanguageChoice.aspx", StringComparison.Ordinal))
-                    {
-                        browser.Evaluate("location.href = $get('ctl00_c_ctl00_btnValidate').href");
-                    }
-                    else
-                    {
-                        break;
-                    }
-                    browser.WaitFor("location.pathname != '" + path + "'");
-                }
-                browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001");
-                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7cCELL0020')");
+                OpenCell(browser, "SEQ0001", "CELL0020");
                 browser.WaitFor("$find('" + Sub + "') && $find('ctl00_c_t_ctl00_ctl00_c_t_ctl00')");
                 Func<string, string> answer = text =>
                 {
@@ -58,6 +37,52 @@ namespace TellMeMore.Tests.Site
                 Assert.Equal("badItem 0%", answer("Sample Dictation test"));
                 Assert.Equal("correctItem 100%", answer("Sample Dictation text"));
             }
+        }
+
+        /// <summary>
+        /// The sample's video support, opened from the training page: its script's first section is shown and tracked as
+        /// consulted (VideoSupportSubActivityProcessor, the consultation BoActivityVideoSupport takes).
+        /// </summary>
+        [Fact]
+        public void VideoSupportShownInTheBrowserIsTrackedAsConsulted()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0027");
+                browser.WaitFor("$find('" + Sub + "') && /Sample VideoSupport text/.test($get('" + Sub + "').innerHTML)");
+                browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+                Assert.EndsWith("/TrainingPage.aspx", (string)browser.Evaluate("location.pathname"));
+            }
+        }
+
+        /// <summary>
+        /// The pupil logs on and opens a cell of a sequence from the training page (the sequence's openCell postback).
+        /// </summary>
+        private static void OpenCell(Chromium browser, string sequence, string cell)
+        {
+            browser.Navigate(SiteClient.Site + "Default.aspx?__EVENTTARGET=");
+            browser.Evaluate("document.getElementsByName('" + SiteClient.Form + "tbUserName')[0].value = '" + SiteClient.Pupil + "'; __doPostBack('" + SiteClient.Form + "btnLogin', '')");
+            browser.WaitFor("!/\\/TellMeMore\\/Default\\.aspx$/.test(location.pathname)");
+            for (int step = 0; step < 5; step++)
+            {
+                string path = (string)browser.Evaluate("location.pathname");
+                if (path.EndsWith("/OnlineRegistration.aspx", StringComparison.Ordinal))
+                {
+                    browser.Evaluate("__doPostBack('" + SiteClient.Form + "btnRegisterLater', '')");
+                }
+                else if (path.EndsWith("/LanguageChoice.aspx", StringComparison.Ordinal))
+                {
+                    browser.Evaluate("location.href = $get('ctl00_c_ctl00_btnValidate').href");
+                }
+                else
+                {
+                    break;
+                }
+                browser.WaitFor("location.pathname != '" + path + "'");
+            }
+            browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=" + sequence + "&lpId=LP0001");
+            browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|" + sequence + "%7c" + cell + "')");
         }
     }
 }
