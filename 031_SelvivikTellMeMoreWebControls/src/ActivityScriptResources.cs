@@ -19,3 +19,5 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.GrammarPractice.ActivityExtender.GrammarPracticeActivityExtender.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.SentencePractice.ActivityExtender.SentencePracticeActivityExtender.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.GrammarLinks.GrammarLinksButtonExtender.Script.GrammarLinksButtonBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FillInTheBlanks.FillInTheBlanksItem.Script.FillInTheBlanksItemBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FillInTheBlanks.FillInTheBlanksPanel.Script.FillInTheBlanksPanelBehavior.js", "text/javascript")]

@@ -203,6 +203,16 @@ namespace SampleProduct
                     ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.AIWordOrderWordZone);
                     ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 7, IndexEnd = 10 }, SliceType.AIWordOrderWordZone);
                 }
+                // The blanks of a fill-in-the-blanks sentence are grammatical-element zones of its text (value 0: not capitalized).
+                if (body is AIFillInTheBlanks)
+                {
+                    foreach (var sentence in ((AIFillInTheBlanks)body).Sentences)
+                    {
+                        Zone blank = new Zone { IndexStart = 7, IndexEnd = 10 };
+                        blank.Values.Add(0);
+                        sentence.AddSlice(blank, SliceType.GrammaticalElement);
+                    }
+                }
                 // The dubbing plays over the video of its role-playing support.
                 if (type == ActivityType.RolePlayingDubbing)
                     body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.RolePlayingVideoSupport), ActivityType = ContentActivityType.RolePlayingVideoSupport });

@@ -99,15 +99,15 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         WordSplit,
         WorldTransliteration,
         WritingText,
-        Written,
         WrittenForm,
         WrittenUp,
         ZenPhon,
         phonemic,
         printed,
-        // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
+        // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
+        // parts of a fill-in-the-blanks or word-order sentence) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic or Text: one transcription under several names.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
-        Main = Default, Synthetic = Default, Text = Default
+        Main = Default, Synthetic = Default, Text = Default, Written = Default
     }
 }

@@ -216,6 +216,8 @@ namespace Selvivik.TellMeMore.Web.Learning
                 if (subActivityControl != null)
                 {
                     subActivityControl.LoadData(e.SubActivityDataCollection[i]);
+                    // its blanks and words are built from the data (its first LoadControls ran before them)
+                    subActivityControl.LoadControls();
                 }
             }
         }

@@ -89,12 +89,11 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         TooLate,
         TooShortAnswer,
         TotalSolution,
-        Valid,
         WordAndFunctionsWithWrongCategory,
         WrongAnswer,
         // Names the activities and their pages give to the first members: no mistake (a new Mistake) and a wrong
         // choice (a MistakeChoice).
-        NoMistake = None, Correct = None,
+        NoMistake = None, Correct = None, Valid = None,
         Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
     }
 

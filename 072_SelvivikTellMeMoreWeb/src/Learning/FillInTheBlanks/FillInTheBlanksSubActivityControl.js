@@ -1,0 +1,162 @@
+// Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.FillInTheBlanks.FillInTheBlanksSubActivityControl.js:
+// client control of FillInTheBlanksSubActivityControl, registered as Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl;
+// not in the first commit, written from the control and FillInTheBlanksSubActivityControlProcessor. The words are
+// dragged (extenderId) into the blanks of the text; a word dropped on a filled blank sends the blank's word back to its
+// place. A filled blank activates validate, which sends correctUserAnswer with the sub-activity's index and the word
+// index of each blank in order ("i|j|…", empty for an empty blank); the processor answers "s" when all are right, else
+// {goodPosition: "i|…", badPosition: "j|…"}, the words in a right or a wrong blank, marked good or bad. Solution sends getSolution the same way and
+// gets "s" or {isCorrect, goodPosition, badPosition, correctPosition: the word of each blank}, which are put in place.
+Type.registerNamespace('Selvivik.Web.WebControls');
+
+Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl = function(element) {
+    Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl.initializeBase(this, [element]);
+};
+
+Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl.prototype = {
+    initialize: function() {
+        Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl.callBaseMethod(this, 'initialize');
+        this.setButtonActive(this._correctionButtonId, false);
+        this.setButtonActive(this._solutionButtonId, true);
+        this.onButtonClick(this._correctionButtonId, this.correct);
+        this.onButtonClick(this._solutionButtonId, this.showSolution);
+        Sys.Application.add_load(Function.createDelegate(this, this._attach));
+    },
+
+    _attach: function() {
+        var extender = $find(this._extenderId);
+        if (!extender || this._attached) return;
+        this._attached = true;
+        extender.add_dropped(Function.createDelegate(this, this._onDropped));
+        var places = this._panels(false);
+        for (var i = 0; i < places.length; i++) {
+            var items = places[i].getItemBehaviors();
+            for (var j = 0; j < items.length; j++) items[j].setTextState('initial');
+        }
+    },
+
+    // The panels of this sub-activity: its blanks (ordered by index) or its words' places.
+    _panels: function(blanks) {
+        var components = Sys.Application.getComponents(), panels = [];
+        for (var i = 0; i < components.length; i++) {
+            var c = components[i];
+            if (Selvivik.TellMeMore.WebControls.Learning.FillInTheBlanksPanelBehavior.isInstanceOfType(c)
+                && c.get_subActivityClientId() == this.get_id() && c.isBlank() == blanks) panels.push(c);
+        }
+        panels.sort(function(a, b) { return a.get_index() - b.get_index(); });
+        return panels;
+    },
+
+    _item: function(wordIndex) {
+        var places = this._panels(false), extender = $find(this._extenderId);
+        for (var i = 0; i < places.length; i++) {
+            if (places[i].get_index() == wordIndex) {
+                var items = places[i].getItemBehaviors();
+                if (items.length) return items[0];
+            }
+        }
+        var blanks = this._panels(true);
+        for (i = 0; i < blanks.length; i++) {
+            var held = blanks[i].getItemBehaviors();
+            for (var j = 0; j < held.length; j++) if (held[j].get_destinationIndex() == wordIndex) return held[j];
+        }
+        return null;
+    },
+
+    _place: function(wordIndex) {
+        var places = this._panels(false);
+        for (var i = 0; i < places.length; i++) if (places[i].get_index() == wordIndex) return places[i];
+        return null;
+    },
+
+    _onDropped: function(sender, args) {
+        var extender = $find(this._extenderId), target = $find(args.target.id);
+        if (target && target.isBlank()) {
+            var held = target.getItemBehaviors();
+            for (var i = 0; i < held.length; i++) {
+                if (held[i].get_element() == args.item) continue;
+                var place = this._place(held[i].get_destinationIndex());
+                if (place) place.get_element().appendChild(held[i].get_element());
+            }
+        }
+        var blanks = this._panels(true), filled = false;
+        for (i = 0; i < blanks.length; i++) {
+            var items = blanks[i].getItemBehaviors();
+            for (var j = 0; j < items.length; j++) items[j].setTextState('initial');
+            if (items.length) filled = true;
+        }
+        var moved = $find(args.item.id);
+        if (moved) moved.setTextState('initial');
+        this.setButtonActive(this._correctionButtonId, filled && !this._finished);
+    },
+
+    _getOrder: function() {
+        var blanks = this._panels(true), order = [];
+        for (var i = 0; i < blanks.length; i++) {
+            var items = blanks[i].getItemBehaviors();
+            order.push(items.length ? items[0].get_destinationIndex() : '');
+        }
+        return order.join('|');
+    },
+
+    // goodPosition and badPosition name the words (their indexes; -1 an empty blank) placed in a right or wrong blank.
+    _marks: function(result) {
+        var lists = { good: result.goodPosition, bad: result.badPosition };
+        for (var state in lists) {
+            var words = Selvivik.Web.WebControls.DragAndDropBehavior.split(lists[state]);
+            for (var i = 0; i < words.length; i++) {
+                var item = words[i] !== '' && parseInt(words[i], 10) >= 0 ? this._item(parseInt(words[i], 10)) : null;
+                if (item) item.setTextState(state);
+            }
+        }
+    },
+
+    _finish: function(state) {
+        this._finished = true;
+        var blanks = this._panels(true);
+        for (var i = 0; i < blanks.length; i++) {
+            var items = blanks[i].getItemBehaviors();
+            if (items.length && state) items[0].setTextState(state);
+        }
+        var extender = $find(this._extenderId);
+        if (extender) extender.set_enabled(false);
+        this.setButtonActive(this._correctionButtonId, false);
+        this.setButtonActive(this._solutionButtonId, false);
+    },
+
+    correct: function() {
+        this.setButtonActive(this._correctionButtonId, false);
+        this.correctUserAnswer([this.getSubActivityDataIndex(), this._getOrder()], function(result) {
+            if (result == 's') {
+                this._finish('good');
+            } else if (result) {
+                this._marks(result);
+            }
+        });
+    },
+
+    showSolution: function() {
+        this.getSolution([this.getSubActivityDataIndex(), this._getOrder()], function(result) {
+            if (result && result != 's') {
+                var blanks = this._panels(true);
+                var words = Selvivik.Web.WebControls.DragAndDropBehavior.split(result.correctPosition);
+                for (var i = 0; i < blanks.length && i < words.length; i++) {
+                    var held = blanks[i].getItemBehaviors();
+                    if (held.length && held[0].get_destinationIndex() == parseInt(words[i], 10)) continue;
+                    for (var j = 0; j < held.length; j++) {
+                        var place = this._place(held[j].get_destinationIndex());
+                        if (place) place.get_element().appendChild(held[j].get_element());
+                    }
+                    var item = this._item(parseInt(words[i], 10));
+                    if (item) blanks[i].get_element().appendChild(item.get_element());
+                }
+            }
+            this._finish('finished');
+        });
+    }
+};
+
+Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl, ['extenderId',
+    'correctionButtonId', 'solutionButtonId', 'subActivityControlId']);
+Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl.registerClass('Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl', Selvivik.Web.WebControls.SubActivityControlBase);
+
+if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
