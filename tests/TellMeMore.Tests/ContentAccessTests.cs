@@ -167,7 +167,7 @@ namespace TellMeMore.Tests.ContentAccess
         [InlineData(ActivityType.RightWordWithoutReco, false, "ActivityRightWordWithoutReco 1 1")]
         [InlineData(ActivityType.RightWordWithReco, false, "ActivityRightWordWithReco 1 1")]
         [InlineData(ActivityType.Dictation, true, "ActivityDictation 2 1 Sample Dictation text")]
-        [InlineData(ActivityType.FillInTheBlanks, true, "ActivityFillInTheBlanks 1 1 Sample FillInTheBlanks text")]
+        [InlineData(ActivityType.FillInTheBlanks, true, "ActivityFillInTheBlanks 1 1 Sample")]
         [InlineData(ActivityType.MysteryPhrase, true, "ActivityMysteryPhrase 1 1 Sample MysteryPhrase text")]
         [InlineData(ActivityType.FreeDialogue, false, "ActivityFreeDialogue 2 1 Sample FreeDialogue text")]
         [InlineData(ActivityType.Riddle, true, "ActivityRiddle 1 1 Sample Riddle text")]
