@@ -90,13 +90,13 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Undefined,
         WordSplit,
         WritingText,
-        Written,
         WrittenForm,
         WrittenUp,
         ZenPhon,
         phonemic,
         printed,
-        // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
+        // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
+        // parts of a fill-in-the-blanks or word-order sentence) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
         // Text, NoPOSTranscription (the mystery phrase) or Reference (a map's city): one transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
@@ -106,6 +106,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Main = Default, Synthetic = Default, Text = Default,
         NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
-        JED = Default
+        JED = Default, Written = Default
     }
 }
