@@ -159,12 +159,15 @@ namespace TellMeMore.Tests.Site
                 using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
                 {
                     connection.Open();
+                    object project = Scalar(connection, "SELECT l.learning_project_pupilID FROM j_learning_projects_pupils l, j_users_actors a, t_users u WHERE u.user_name = @name AND a.userID = u.userID AND a.actorID = 'Pupil' AND a.user_actorID = l.user_actorID AND l.disciplineID = '00001' AND l.active = 1",
+                                            "name", SiteClient.Pupil);
+                    // The free-mode figures are this work's alone: what other tests worked in free mode is taken away.
+                    Execute(connection, "DELETE T, J, S, W FROM t_tracking T LEFT JOIN j_tracking_activities_items J ON J.trackingID = T.trackingID LEFT JOIN t_tracking_subactivities_items S ON S.tracking_activity_itemID = J.tracking_activity_itemID LEFT JOIN t_tracking_working_sessions W ON W.tracking_activity_itemID = J.tracking_activity_itemID WHERE T.learning_projectID = @proj AND T.navigation_modeID = 'Free' AND T.trackingID <> @track",
+                            "proj", project, "track", "SYNTHESIS-TEST-FREE");
                     if (Scalar(connection, "SELECT trackingID FROM t_tracking WHERE trackingID = @track", "track", "SYNTHESIS-TEST-GUIDED") != null)
                     {
                         return;
                     }
-                    object project = Scalar(connection, "SELECT l.learning_project_pupilID FROM j_learning_projects_pupils l, j_users_actors a, t_users u WHERE u.user_name = @name AND a.userID = u.userID AND a.actorID = 'Pupil' AND a.user_actorID = l.user_actorID AND l.disciplineID = '00001' AND l.active = 1",
-                                            "name", SiteClient.Pupil);
                     DateTime now = DateTime.UtcNow;
                     Activity(connection, project, "Guided", "SYNTHESIS-TEST-GUIDED", "01000001000100000001", 2, 3, TimeSpan.FromMinutes(65), now);
                     Execute(connection, "INSERT INTO j_tracking_cells(trackingID, learning_pathID, sequenceID, cellID) VALUES (@track, @path, @seq, @cell)",
