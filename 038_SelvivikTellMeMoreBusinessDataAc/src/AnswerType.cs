@@ -70,7 +70,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         /// Represents that the answer is a list of sentences (the solution of an item).
         /// </summary>
         Sentences,
-        AnswerConsultation,
         AnswerIndex,
         AnswerIndexes,
         AnswerNoAnswer,
@@ -86,7 +85,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         Category,
         Choice,
         CompliantPronunciation,
-        Consultation,
         CulturalCardThreshold,
         Dialogue,
         GlossaryPresentation,
@@ -113,5 +111,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         WordAndFunctions,
         WordFunctionsAndCategories,
         MultipleChoice,
+        Consultation = Consulted, AnswerConsultation = Consulted
     }
 }

@@ -675,7 +675,8 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             int dataCount = GetSubActivityDataCount();
             Collection<TSubActivity> subActivities = new Collection<TSubActivity>();
-            for (int i = 0; i < dataCount; i++)
+            // a consultation by id loads its sub activities by their id when they are consulted
+            for (int i = 0; i < dataCount && !(BpActivityInstance is BpActivityConsultationById<TActivity, TSubActivity>); i++)
             {
                 subActivities.Add(GetSubActivityData(this.CurrentSubActivityIndex + i));
             }

@@ -60,7 +60,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // presented integrally or as a slide show.
             TypeOfActivity = ActivityType.Glossary;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.Consulted);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Integral);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SlideShow);
         }

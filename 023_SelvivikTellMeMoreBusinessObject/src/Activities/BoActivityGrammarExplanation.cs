@@ -73,7 +73,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         {
             TypeOfActivity = ActivityType.GrammarExplanation;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.Consulted);
         }
         #endregion
 

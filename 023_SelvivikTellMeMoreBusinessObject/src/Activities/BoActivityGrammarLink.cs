@@ -75,7 +75,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         {
             TypeOfActivity = ActivityType.GrammarLink;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.Consulted);
         }
         #endregion
 

@@ -47,7 +47,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         {
             TypeOfActivity = ActivityType.KeyGrammarExplanations;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.Consulted);
         }
         #endregion
 

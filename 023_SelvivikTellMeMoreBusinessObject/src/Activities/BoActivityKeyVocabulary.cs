@@ -39,7 +39,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         {
             TypeOfActivity = ActivityType.KeyVocabulary;
             HandlesNoAnswer = false;
-            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.Consulted);
         }
         #endregion
 

@@ -16,7 +16,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
     public class BoActivityVideoSupport : BoActivityConsultation<ActivityVideoSupport, SubActivityVideoSupport>
     {
         /// <summary>
-        /// The answer type is NoAnswer because this is a consultation activity. No written answer
+        /// The answer type is Consulted because this is a consultation activity. No written answer
         /// is checked.
         /// </summary>
         static BoActivityVideoSupport()
@@ -25,7 +25,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             HandlesNoAnswer = false;
 
             // Define the expected data
-            AddExpectedUserAnswerType(AnswerType.NoAnswer);
+            AddExpectedUserAnswerType(AnswerType.Consulted);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.NavigationType);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DisplayType);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.MistakeManagement);
