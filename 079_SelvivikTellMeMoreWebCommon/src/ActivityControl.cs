@@ -413,6 +413,7 @@ namespace Selvivik.TellMeMore.Web.Common
             _loadsNewSubActivities = true;
             try
             {
+                CreateSubActivityControls();
                 LoadControls();
                 LoadSubActivities();
             }
@@ -499,9 +500,16 @@ namespace Selvivik.TellMeMore.Web.Common
         }
 
         /// <summary>
-        /// Creates the sub activity controls of the current page in <see cref="SubActivityContainer"/>.
+        /// Called once the sub activity controls of the current page are created.
         /// </summary>
         public virtual void LoadControls()
+        {
+        }
+
+        /// <summary>
+        /// Creates the sub activity controls of the current page in <see cref="SubActivityContainer"/>.
+        /// </summary>
+        private void CreateSubActivityControls()
         {
             if (_subActivityContainer != null)
             {
@@ -604,6 +612,7 @@ namespace Selvivik.TellMeMore.Web.Common
                 }
             }
 
+            CreateSubActivityControls();
             LoadControls();
 
             if (isFirstTimeLoaded)
