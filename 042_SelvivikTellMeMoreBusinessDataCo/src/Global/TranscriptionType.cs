@@ -66,14 +66,12 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         None,
         OralForm,
         Original,
-        Orthographic,
         POSTranscription,
         Phonetic,
         PhoneticCopy,
         PhoneticLong,
         PhoneticOrthographic,
         PhoneticPronunciation,
-        PhoneticRoman,
         PhoneticShort,
         PhoneticsSapi,
         Pronunciation,
@@ -95,7 +93,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Transcription,
         Undefined,
         WordSplit,
-        WorldTransliteration,
         WritingText,
         Written,
         WrittenForm,
@@ -105,9 +102,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
-        // Text, NoPOSTranscription (the mystery phrase) or Reference (a map's city): one transcription under several names.
+        // Text, NoPOSTranscription (the mystery phrase), Reference (a map's city) or, for a title or a card's name,
+        // PhoneticRoman (the menus), Orthographic or WorldTransliteration: one transcription under several names.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
         Main = Default, Synthetic = Default, Text = Default,
-        NoPOSTranscription = Default, Reference = Default
+        NoPOSTranscription = Default, Reference = Default,
+        PhoneticRoman = Default, Orthographic = Default, WorldTransliteration = Default
     }
 }
