@@ -85,7 +85,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         Category,
         Choice,
         CompliantPronunciation,
-        CulturalCardThreshold,
         Dialogue,
         GlossaryPresentation,
         IndexAnswer,
@@ -111,6 +110,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         WordAndFunctions,
         WordFunctionsAndCategories,
         MultipleChoice,
-        Consultation = Consulted, AnswerConsultation = Consulted
+        // the answer a consultation sends (BpActivityConsultation), which the cultural cards expect as CulturalCardThreshold
+        Consultation = Consulted, AnswerConsultation = Consulted, CulturalCardThreshold = Consulted
     }
 }
