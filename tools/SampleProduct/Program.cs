@@ -428,7 +428,7 @@ namespace SampleProduct
             foreach (string lang in Languages) subPoint.AddGrammarSubPointTitle(lang, "(" + lang + ") Sample grammar rule");
             subPoint.AddGrammarPartListId(partId);
             subPoint.LevelId = 1;
-            subPoint.CategoryId = 1;
+            subPoint.CategoryId = 1000000;
             subPoints.AddGrammarSubPoint(pointId.Substring(0, 16) + "0100", subPoint);
             GrammarPartList parts = new GrammarPartList();
             GrammarPart part = new GrammarPart();
@@ -531,7 +531,8 @@ namespace SampleProduct
             categories.Categories[1] = category;
             Save(Path.Combine(common, "GrammarCategories.di"), categories);
             GrammarPointCategories pointCategories = new GrammarPointCategories();
-            pointCategories.Categories[1] = LanNumber("STR_SAMPLE_GRAMMAR_CATEGORY");
+            // A top-level category (its id a multiple of 1000000, GrammarExplanation), which titles the grammar menus.
+            pointCategories.Categories[1000000] = LanNumber("STR_SAMPLE_GRAMMAR_CATEGORY");
             Save(Path.Combine(common, "GrammarPointCategories.di"), pointCategories);
             // One branch of the three-level family tree (big family 270000 > 270500 > 270512).
             SemanticFamilies families = new SemanticFamilies();

@@ -40,7 +40,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         FormattedEnd,
         Grapheme,
         HiddenTranscription,
-        HtmlText,
         IPA,
         Informal,
         IntelliTranscription,
@@ -48,7 +47,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         IpaTeaching,
         JED,
         LanguageTone,
-        Latin,
         Liaison,
         LiaisonTranscription,
         Liaisons,
@@ -103,10 +101,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // The sentence's own text, which the content readers write as Readable (and Normal) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
         // Text, NoPOSTranscription (the mystery phrase), Reference (a map's city) or, for a title or a card's name,
-        // PhoneticRoman (the menus), Orthographic or WorldTransliteration: one transcription under several names.
+        // PhoneticRoman (the menus), Orthographic or WorldTransliteration, and the grammar titles, which the grammar
+        // reader writes as Latin and the grammar links read as HtmlText: one transcription under several names.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
         Main = Default, Synthetic = Default, Text = Default,
         NoPOSTranscription = Default, Reference = Default,
-        PhoneticRoman = Default, Orthographic = Default, WorldTransliteration = Default
+        PhoneticRoman = Default, Orthographic = Default, WorldTransliteration = Default, Latin = Default, HtmlText = Default
     }
 }
