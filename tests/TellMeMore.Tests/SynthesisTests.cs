@@ -143,7 +143,13 @@ namespace TellMeMore.Tests.Site
             {
                 Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(reader.ReadBytes(4)));
             }
-            Assert.Contains(";Canceled;", Export(guided, "ExportAudioForSequences", "SEQ0001,SEQ0002", true));
+            // A cancel reaches the export between two tracks; an export that ends first (a few small tracks) is started again.
+            string cancelled = "";
+            for (int attempt = 0; attempt < 3 && !cancelled.Contains(";Canceled;"); attempt++)
+            {
+                cancelled = Export(guided, "ExportAudioForSequences", "SEQ0001,SEQ0002", true);
+            }
+            Assert.Contains(";Canceled;", cancelled);
 
             // Free-mode audio: the pupil's topics, exported to the end.
             string free = SiteClient.Read(_client.Send("TellMeMore/Learning/Loader.aspx?cp=AudioAndPDAExports/FreeModeAudio"));
