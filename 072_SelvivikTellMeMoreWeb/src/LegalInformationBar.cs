@@ -237,9 +237,9 @@ namespace Selvivik.TellMeMore.Web
                 url = this.ProductDocuments.Url[DocumentationType.MethodGuide];
             }
             else if (siteMapNodeKey == SiteMapNodeKey.LegalInformationTechnicalGuide.ToString() &&
-                this.ProductDocuments.Url.ContainsKey(DocumentationType.LicenseKeyGuide))
+                this.ProductDocuments.Url.ContainsKey(DocumentationType.HowToGetMyActivationKey))
             {
-                url = this.ProductDocuments.Url[DocumentationType.LicenseKeyGuide];
+                url = this.ProductDocuments.Url[DocumentationType.HowToGetMyActivationKey];
             }
             else if (siteMapNodeKey == SiteMapNodeKey.LegalInformationUsersGuide.ToString() &&
                 this.ProductDocuments.Url.ContainsKey(DocumentationType.UserGuide))

@@ -160,6 +160,18 @@ namespace Selvivik.TellMeMore.Web
             {
                 this.ContentAddress = GetAddress(DocumentationType.TechnicalService);
             }
+            else
+            {
+                // The legal documents of the site map (CommonUtility.GetProductDocumentSitePageUrl), which
+                // DaProduct gives as local files: read and shown inline.
+                foreach (DocumentationType legal in new[] { DocumentationType.Credits, DocumentationType.Guarantee, DocumentationType.LegalInformation, DocumentationType.EndUserLicenseAgreement })
+                {
+                    if (key.ToUpper(CultureInfo.InvariantCulture) == legal.ToString().ToUpper(CultureInfo.InvariantCulture))
+                    {
+                        this.InnerHTML = GetInnerHTML(GetAddress(legal));
+                    }
+                }
+            }
         }
 
         /// <summary>

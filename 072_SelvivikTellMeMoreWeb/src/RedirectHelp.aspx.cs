@@ -153,7 +153,7 @@ namespace Selvivik.TellMeMore.Web
             else
             {
                 ProductSettings productSettings = BpProduct.Instance.GetProductSettings(UserContext.InterfaceCulture, new SelvivikId(UserSession.GetSession(SessionType.ProductClient)));
-                if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificActivationUrlType.Wizard.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+                if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == SpecificActivationUrlType.EditorSite.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
                 {
                     url = productSettings.InternetSiteUrl;
                 }
@@ -245,6 +245,16 @@ namespace Selvivik.TellMeMore.Web
             {
                 // The help menu's live support (SiteMapNodeKey.AllTime), which BoProduct.GetUrl serves.
                 url = GetAddress(ServiceType.LiveSupport);
+            }
+            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == ServiceType.EuroNews.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            {
+                // The help menu's EuroNews and the home page's weekly lesson.
+                url = GetAddress(ServiceType.EuroNews);
+            }
+            else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == ServiceType.OnlineRegistration.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
+            {
+                // The registration links of the user options and of the online registration control.
+                url = GetAddress(ServiceType.OnlineRegistration);
             }
             else if (key.ToUpper(System.Globalization.CultureInfo.InvariantCulture) == ServiceType.LevelCompletion.ToString().ToUpper(System.Globalization.CultureInfo.InvariantCulture))
             {

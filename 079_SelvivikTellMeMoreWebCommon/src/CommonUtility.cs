@@ -384,13 +384,13 @@ namespace Selvivik.TellMeMore.Web.Common
                 case DocumentationType.Credits:
                     tag = SiteMapNodeKey.Credits.ToString();
                     break;
-                case DocumentationType.Guaranty:
+                case DocumentationType.Guarantee:
                     tag = SiteMapNodeKey.Guaranty.ToString();
                     break;
-                case DocumentationType.LegalMentions:
+                case DocumentationType.LegalInformation:
                     tag = SiteMapNodeKey.LegalMentions.ToString();
                     break;
-                case DocumentationType.LicenseAgreement:
+                case DocumentationType.EndUserLicenseAgreement:
                     tag = SiteMapNodeKey.LicenseAgreement.ToString();
                     break;
  

@@ -375,7 +375,7 @@ namespace Selvivik.TellMeMore.Web.Common
 			// back; service keys never set that flag and may return an empty URL.
 			if (key == SiteMapNodeKey.LicenseAgreement.ToString())
 			{
-				url = CommonUtility.GetProductDocumentSitePageUrl(DocumentationType.LicenseAgreement);
+				url = CommonUtility.GetProductDocumentSitePageUrl(DocumentationType.EndUserLicenseAgreement);
 
 				if (string.IsNullOrEmpty(url))
 				{
@@ -386,7 +386,7 @@ namespace Selvivik.TellMeMore.Web.Common
 			}
 			else if (key == SiteMapNodeKey.Guaranty.ToString())
 			{
-				url = CommonUtility.GetProductDocumentSitePageUrl(DocumentationType.Guaranty);
+				url = CommonUtility.GetProductDocumentSitePageUrl(DocumentationType.Guarantee);
 
 				if (string.IsNullOrEmpty(url))
 				{
@@ -408,7 +408,7 @@ namespace Selvivik.TellMeMore.Web.Common
 			}
 			else if (key == SiteMapNodeKey.LegalMentions.ToString())
 			{
-				url = CommonUtility.GetProductDocumentSitePageUrl(DocumentationType.LegalMentions);
+				url = CommonUtility.GetProductDocumentSitePageUrl(DocumentationType.LegalInformation);
 
 				if (string.IsNullOrEmpty(url))
 				{

@@ -14,7 +14,6 @@ namespace Selvivik.TellMeMore.Web.Common
         OnlineRegistration,
         // Keys read by RedirectHelp.GetActivationUrl (072).
         Renewal,
-        Wizard,
         Recovery,
         NonPermanent
     }

@@ -43,15 +43,38 @@ namespace TellMeMore.Tests.Site
             }
         }
 
-        [Fact]
-        public void RedirectHelpGoesToTheProductsFaqAddress()
+        [Theory]
+        // The help menu's FAQ (t_products.online_faqs_url) and editor site (internet_site_url); the EuroNews lesson
+        // and the registration from the entry service's addresses (the product's activation_url).
+        [InlineData("OnlineFaq", "activation", "http://127.0.0.1/faq")]
+        [InlineData("EditorSite", "activation", "http://127.0.0.1/")]
+        [InlineData("EuroNews", "service", "/activation/WeeklyLesson.aspx?")]
+        [InlineData("OnlineRegistration", "service", "/activation/OnlineRecord.aspx?")]
+        public void RedirectHelpGoesToTheAddressOfEachKeyThePagesSend(string key, string behaviour, string address)
         {
-            // The FAQ link of the help menu; the address is the sample's t_products.online_faqs_url.
-            using (HttpWebResponse response = _client.Send("RedirectHelp.aspx?key=OnlineFaq&ifl=en-GB&rb=activation&disc=00001"))
+            using (HttpWebResponse response = _client.Send("RedirectHelp.aspx?key=" + key + "&ifl=en-GB&rb=" + behaviour + "&disc=00001"))
             {
                 Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-                Assert.Equal("http://127.0.0.1/faq", response.Headers["Location"]);
+                Assert.Contains(address, response.Headers["Location"]);
             }
+        }
+
+        [Fact]
+        public void LegalDocumentIsShownInlineByTheProductAndServicePage()
+        {
+            // The site map's licence agreement link (CommonUtility.GetProductDocumentSitePageUrl): the sample's LC_ANG.htm.
+            string page = SiteClient.Read(_client.Send("ProductAndServiceSitePage.aspx?key=EndUserLicenseAgreement&ifl=en-GB&rb=pd&disc=00001&dsmnuk=LicenseAgreement"));
+            Assert.Matches("<iframe [^>]*display:none;", page);
+        }
+
+        [Fact]
+        public void LanguageChoiceRadioButtonCarriesTheDisciplineAsItsValue()
+        {
+            _client.LogOnToHome().Close();
+            string page = SiteClient.Read(_client.Send("TellMeMore/SystemManagement/TMMEntry/LanguageChoice.aspx", null, SiteClient.Site + "Default.aspx"));
+            // A browser keeps the first value attribute: it is what OnLanguageSelect puts in hfSelectedLanguage.
+            Assert.Matches("<input [^>]*type=\"radio\" [^>]*?value=\"00001\"", page);
+            Assert.DoesNotMatch("<input [^>]*type=\"radio\" [^>]*?value=\"ctl", page);
         }
 
         [Fact]

@@ -44,9 +44,10 @@ namespace TellMeMore.Tests.Site
             string guided = Text("TellMeMore/Learning/Synthesis/GuidedMode.aspx");
             Assert.Contains("Time hours: 1 05", guided);
 
-            // Free mode: the writing workshop's row, half of its items correct.
+            // Free mode: the writing workshop's row, half of its items correct, its 20 minutes (the one level worked) counted once.
             string free = Text("TellMeMore/Learning/Synthesis/FreeMode.aspx");
             Assert.Contains("Sample workshop writing 67 33 67% 50 50 50%", free);
+            Assert.Contains("Time hours: 0 20", free);
 
             string notions = Text("TellMeMore/Learning/Synthesis/ExplanationsAndThemes.aspx");
             Assert.Contains("(en-GB) Sample grammar point", notions);

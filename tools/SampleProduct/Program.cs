@@ -725,7 +725,9 @@ namespace SampleProduct
                             Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, itemId, parentId);
                         }
                     }
-                    foreach (string levelId in Levels)
+                    // An activity belongs to one level (DaFreeSynthesis sums a workshop's time and items over the
+                    // activities' links: one at each level would count them once a level under "All levels").
+                    foreach (string levelId in Levels.Take(1))
                     {
                         foreach (object[] row in topic)
                         {
@@ -793,9 +795,15 @@ namespace SampleProduct
             byte[] blankSwf = { (byte)'F', (byte)'W', (byte)'S', 6, 17, 0, 0, 0, 0, 0, 12, 1, 0, 0x40, 0, 0, 0 };
             foreach (string code in new[] { "ANG", "FRA" })
             {
-                foreach (string prefix in new[] { "EQ_", "CRED_", "WR_", "PDA_", "RECO_", "KEY_", "ML_", "QSG_", "LC_", "QM_" })
+                foreach (string prefix in new[] { "EQ_", "PDA_", "RECO_", "KEY_", "QSG_", "QM_" })
                 {
                     File.WriteAllBytes(Path.Combine(documentation, prefix + code + ".pdf"), blankPdf);
+                }
+                // Credits, guarantee, legal information and licence agreement are local files that
+                // ProductAndServiceSitePage reads and shows inline: blank HTML.
+                foreach (string prefix in new[] { "CRED_", "WR_", "ML_", "LC_" })
+                {
+                    File.WriteAllText(Path.Combine(documentation, prefix + code + ".htm"), "<p></p>");
                 }
                 File.WriteAllBytes(Path.Combine(documentation, code + "_GuidedTour.swf"), blankSwf);
             }

@@ -203,8 +203,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Product
                         break;
 
                     case ServiceType.LiveSupport:
-                    case ServiceType.WeeklyLesson:
-                    case ServiceType.OnlineRecord:
+                    case ServiceType.EuroNews:
+                    case ServiceType.OnlineRegistration:
                     case ServiceType.OnlineFaqs:
                     case ServiceType.OnlineStore:
                         // These types return one address, not a test address plus a result
@@ -275,10 +275,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Product
                     case ServiceType.LiveSupport:
                         return ServiceMethods.GetUrlLiveSupport(discipline, language);
 
-                    case ServiceType.WeeklyLesson:
+                    case ServiceType.EuroNews:
                         return ServiceMethods.GetUrlWeeklyLesson(discipline, language);
 
-                    case ServiceType.OnlineRecord:
+                    case ServiceType.OnlineRegistration:
                         return ServiceMethods.GetUrlOnlineRecord(discipline, language);
 
                     case ServiceType.OnlineFaqs:

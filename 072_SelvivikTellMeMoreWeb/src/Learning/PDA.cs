@@ -45,7 +45,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             locExplanationTitle.Text = LocalizationUtility.GetResourceString("STR_PDA_EXPORT_DATA_EXPLANATION_TITLE");
             // The link HTML is built first because the localized explanation text has a {0}
             // placeholder for it.
-            string linkHtml = String.Format(System.Globalization.CultureInfo.CurrentUICulture, "<a target='_blank' rel='pdf' href='{0}' id='SelvivikTellMeMoreLinkID'>{1}</a>", CommonUtility.GetDocumentationUrl(Selvivik.TellMeMore.BusinessData.Product.DocumentationType.PDAExport), LocalizationUtility.GetResourceString("STR_PDA_EXPORT_DATA_EXPLANATION_LINK"));
+            string linkHtml = String.Format(System.Globalization.CultureInfo.CurrentUICulture, "<a target='_blank' rel='pdf' href='{0}' id='SelvivikTellMeMoreLinkID'>{1}</a>", CommonUtility.GetDocumentationUrl(Selvivik.TellMeMore.BusinessData.Product.DocumentationType.HelpOnPdaExport), LocalizationUtility.GetResourceString("STR_PDA_EXPORT_DATA_EXPLANATION_LINK"));
             // If the resource string has no {0}, the link is silently dropped; a stray brace makes
             // Format throw.
             locExplanationText.Text = String.Format(

@@ -58,7 +58,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             // The resource string for lblPDFAccess is expected to hold a {0} where this anchor
             // markup is inserted. The Label renders it as HTML.
             string pdfLink = string.Format("<a href='{0}' target='_blank' rel='pdf'>{1}</a>",
-            CommonUtility.GetDocumentationUrl(DocumentationType.ActivationKeyDocument),
+            CommonUtility.GetDocumentationUrl(DocumentationType.HowToGetMyActivationKey),
             LocalizationUtility.GetResourceString(LocalizationKeysConstants.STR_ACTIVATION_PDF_HYPERLINK));
             lblPDFAccess.Text = string.Format(LocalizationUtility.GetResourceString(LocalizationKeysConstants.STR_ACTIVATION_PDF_ACCESS), pdfLink);
         }

@@ -330,7 +330,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             {
                 this.lnkWeekLesson.Text = LocalizationUtility.GetResourceString("STR_IDENTIFIED_HOME_WORKED_EURONEWS_ACCESS");
 
-                this.lnkWeekLesson.NavigateUrl = CommonUtility.GetUrlByServiceType(ServiceType.EuroNewsLesson);
+                this.lnkWeekLesson.NavigateUrl = CommonUtility.GetUrlByServiceType(ServiceType.EuroNews);
             }
             else
             {

@@ -146,6 +146,9 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                 foreach (Discipline discipline in lanList)
                 {
                     RadioButton rb = new RadioButton();
+                    // Mono's RadioButton writes its ID as its value before the "value" attribute below (.NET
+                    // writes that attribute instead): the ID is the same value, so the first one is right.
+                    rb.ID = discipline.Id.Value;
                     // Added to the placeholder before properties are set so it joins the control
                     // tree and gets its ClientID.
                     phCourseLanguageList.Controls.Add(rb);

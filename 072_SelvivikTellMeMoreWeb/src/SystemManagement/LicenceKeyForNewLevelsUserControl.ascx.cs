@@ -172,7 +172,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
 
             string documentLink = string.Format(
                 "<a href='{0}' target='_blank' rel='pdf'>{1}</a>",
-                CommonUtility.GetDocumentationUrl(Selvivik.TellMeMore.BusinessData.Product.DocumentationType.QuickStart),
+                CommonUtility.GetDocumentationUrl(Selvivik.TellMeMore.BusinessData.Product.DocumentationType.QuickStartGuide),
                 LocalizationUtility.GetResourceString("STR_CLICK_HERE_BIS"));
 
             //-- Title

@@ -182,7 +182,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         /// <returns>return the url of register page</returns>
         private string GetUrlForRegister()
         {
-            return Page.ResolveUrl(CommonUtility.GetUrlByServiceType(ServiceType.Register));
+            return Page.ResolveUrl(CommonUtility.GetUrlByServiceType(ServiceType.OnlineRegistration));
         }
 
         /// <summary>

@@ -58,9 +58,9 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Tests
             buttonDocumentLink.Text = string.Format(CultureInfo.CurrentCulture, LocalizationUtility.GetResourceString("STR_UE_LEVELS_EQUIVALENCES_PDF_ACCESS"), "475");
 
             ProductDocumentation productDocumentation = BpProduct.Instance.GetProductDocumentation(_interfaceLanguage);
-            if (productDocumentation.Url.ContainsKey(DocumentationType.PdfDocumentation))
+            if (productDocumentation.Url.ContainsKey(DocumentationType.CouncilOfEuropeEquivalences))
             {
-                string cefUrl = productDocumentation.Url[DocumentationType.PdfDocumentation];
+                string cefUrl = productDocumentation.Url[DocumentationType.CouncilOfEuropeEquivalences];
                 buttonDocumentLink.SetStrategy(new ClientHrefStrategy(cefUrl));
 
                 buttonDocumentLink.Attributes["target"] = "_blank";

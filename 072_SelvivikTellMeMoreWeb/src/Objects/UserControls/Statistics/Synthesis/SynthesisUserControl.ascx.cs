@@ -169,11 +169,11 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
                 475);
 
             ProductDocumentation productDoc = BpProduct.Instance.GetProductDocumentation(_interfaceLanguage);
-            // The documentation link is live only when the product documentation has a Menu entry
+            // The documentation link is live only when the product documentation has a CouncilOfEuropeEquivalences entry
             // for this interface language. Otherwise the button is disabled.
-            if (productDoc.Url.ContainsKey(DocumentationType.Menu))
+            if (productDoc.Url.ContainsKey(DocumentationType.CouncilOfEuropeEquivalences))
             {
-                string linkUrl = productDoc.Url[DocumentationType.Menu];
+                string linkUrl = productDoc.Url[DocumentationType.CouncilOfEuropeEquivalences];
                 linkMyProgression_Cert_Doc.SetStrategy(new Selvivik.Web.WebControls.SelvivikButtonStrategies.ClientHrefStrategy(linkUrl));
                 linkMyProgression_Cert_Doc.Attributes["target"] = "_blank";
                 linkMyProgression_Cert_Doc.Attributes["rel"] = "pdf";
