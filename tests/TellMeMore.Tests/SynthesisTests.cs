@@ -158,6 +158,20 @@ namespace TellMeMore.Tests.Site
             Assert.Contains("WK_THEMATIC_1|Done|", Export(free, "ExportAudioForTopics", "WK_THEMATIC_1"));
         }
 
+        [Fact]
+        public void PdaExportRunsAndItsCabinetIsDownloaded()
+        {
+            // The sample's PDA lessons, packed by the cab wizard's stand-in (stubs/CabWiz).
+            string guided = SiteClient.Read(_client.Send("TellMeMore/Learning/Loader.aspx?cp=AudioAndPDAExports/GuidedModeAudioAndPDA&t=2"));
+            Match cab = Regex.Match(Export(guided, "ExportPDAForSequences", "SEQ0001,SEQ0002"), @"SEQ0002\|Done\|5\|5\|\?type=export&processId=([^&]+)&filename=mycab\.cab");
+            Assert.True(cab.Success);
+            using (HttpWebResponse file = _client.Send("MediumHandler.ashx?type=export&processId=" + cab.Groups[1].Value + "&filename=mycab.cab"))
+            using (System.IO.BinaryReader reader = new System.IO.BinaryReader(file.GetResponseStream()))
+            {
+                Assert.Equal("MSCF", System.Text.Encoding.ASCII.GetString(reader.ReadBytes(4)));
+            }
+        }
+
         /// <summary>Tracking rows as DaActivity.INSERT_TRACKING… and DaWorkingSession.INSERT write them.</summary>
         private static class Tracking
         {

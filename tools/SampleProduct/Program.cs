@@ -157,6 +157,7 @@ namespace SampleProduct
             WriteActivities();
             WriteLibrary();
             WriteCourseStructure();
+            WritePda();
             WriteProduct();
             WriteResources(sourceRoot);
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(sqlFile)));
@@ -735,6 +736,53 @@ namespace SampleProduct
                         }
                     }
                 }
+            }
+        }
+
+        // ---- PDA content --------------------------------------------------------------------------
+
+        /// <summary>
+        /// The PDA content that PdaExport (091 Export/PDAExport.cs) reads under Content\D&lt;nn&gt;\Pda\: the learning
+        /// paths (pda_learningpaths.xml, LP_DIRECTORY with a leading separator), a lesson file a sequence (title, file
+        /// count and size, one pronunciation phrase with its translation and sound), the page templates (XHTML whose
+        /// elements the export finds by their "key" and id) and Templates.xml, the shared files copied with the pages.
+        /// </summary>
+        private static void WritePda()
+        {
+            string root = Path.Combine(_root, "Content", "D" + DisciplineId.Substring(DisciplineId.Length - 2), "Pda");
+            string templates = Path.Combine(root, "Templates");
+            Directory.CreateDirectory(Path.Combine(root, LearningPathId));
+            Directory.CreateDirectory(Path.Combine(root, "Media"));
+            Directory.CreateDirectory(templates);
+            File.WriteAllText(Path.Combine(root, "pda_learningpaths.xml"),
+                "<LEARNING_PATHS><LEARNING_PATH LP_NAME=\"" + LearningPathId + "\" LP_DIRECTORY=\"\\" + LearningPathId + "\" /></LEARNING_PATHS>");
+            string page = "<html><head><title>TellMeMore</title><link rel=\"stylesheet\" href=\"pda.css\" /></head><body>{0}</body></html>";
+            string list = "<div key=\"title\">title</div><div key=\"sub_title\">sub title</div><selvivik_paragraph key=\"content\"><p key=\"line\"><a href=\"\">line</a></p></selvivik_paragraph>";
+            var pages = new Dictionary<string, string>
+            {
+                { "SE000AT000EL000.htm", "<selvivik_paragraph key=\"content\"><p key=\"line\"><a href=\"\">lesson</a></p></selvivik_paragraph>" },
+                { "lesson.html", "<div key=\"lesson_name\">lesson</div>" + string.Concat(new[] { "audio_phrases", "audio_dialogs", "videos", "words_to_keep", "cultural_slides" }
+                    .Select(k => "<div key=\"" + k + "\"><a href=\"\">" + k + "</a></div>")) },
+                { "phrases.html", list }, { "dialogs.html", list }, { "videos.html", list }, { "words_to_keep.html", list }, { "cultural_slides.html", list },
+                { "phrase.html", "<div key=\"audio\"><a id=\"audio_file\" href=\"\">text</a></div><div key=\"content_2\">translation</div>" },
+                { "dialog.html", "<div key=\"audio\"><a id=\"audio_file\" href=\"\">text</a></div><div key=\"content_2\">translation</div>" },
+                { "cultural_slide.html", "<div key=\"title\">title</div><div key=\"text\">text</div><img key=\"image\" src=\"\" alt=\"\" />" },
+            };
+            foreach (var template in pages)
+            {
+                File.WriteAllText(Path.Combine(templates, template.Key), string.Format(page, template.Value));
+            }
+            File.WriteAllText(Path.Combine(templates, "pda.css"), "body { font-family: sans-serif; }\n");
+            File.WriteAllText(Path.Combine(root, "Templates.xml"), "<TEMPLATES><FILE SOURCE=\"\\Templates\\pda.css\" /></TEMPLATES>");
+            byte[] sound = SilentWav();
+            for (int seq = 1; seq <= 2; seq++)
+            {
+                string sequenceId = "SEQ000" + seq;
+                File.WriteAllBytes(Path.Combine(root, "Media", sequenceId + "_PHRASE1.wma"), sound);
+                File.WriteAllText(Path.Combine(root, LearningPathId, sequenceId + ".xml"),
+                    "<LESSON><TITLE>Sample sequence " + seq + "</TITLE><CONTENT TOTAL_FILE_SIZE=\"" + (sound.Length + 4096) + "\" TOTAL_FILE_NUMBER=\"5\">"
+                    + "<AUDIOS><PHRASES_PRONUNCIATION><PHRASE><TEXT>Sample phrase " + seq + "</TEXT><TRANSLATIONS><TRANSLATION LT=\"en-GB\">(en-GB) Sample phrase " + seq
+                    + "</TRANSLATION></TRANSLATIONS><SOUND SOURCE=\"\\Media\\" + sequenceId + "_PHRASE1.wma\" /></PHRASE></PHRASES_PRONUNCIATION></AUDIOS></CONTENT></LESSON>");
             }
         }
 

@@ -48,7 +48,9 @@ for f in web.config Web.sitemap; do
         -e "s#127.0.0.1:8080#127.0.0.1:${SITE_PORT:-8080}#g" \
         "$repo/site-config/$f" > "$site/$f"
 done
-mkdir -p "$site/App_Data/Temp" "$site/App_Data/Tools"
+mkdir -p "$site/App_Data/Temp" "$site/App_Data/Tools/CabWiz"
+# the cab wizard the PDA export runs (ToolsPath + CabWiz\cabwiz.exe): the stand-in of stubs/CabWiz
+cp -p "$repo/stubs/CabWiz/bin/$cfg/net48/cabwiz.exe" "$site/App_Data/Tools/CabWiz/" 2>/dev/null
 
 # 4. folders of the sample product that the code reaches under the site root (WebSite + ResourcesPath, ...)
 for d in Resources ProductSettings ProductInformation; do
