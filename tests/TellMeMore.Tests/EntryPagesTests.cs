@@ -98,6 +98,13 @@ namespace TellMeMore.Tests.Site
         }
 
         [Fact]
+        public void ActivationKeyPageLinksTheActivationKeyDocument()
+        {
+            _client.LogOnToHome().Close();
+            Assert.Contains("/ProductInformation/SAMPLE01/KEY_ANG.pdf' target='_blank'", SiteClient.Read(_client.Send("ActivationKeyDisplaying.aspx")));
+        }
+
+        [Fact]
         public void AnErrorIsWrittenToTheSiteLog()
         {
             string log = null;
