@@ -16,13 +16,9 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		TextCorrectionTolerance = 3,
 		[EnumMember]
-		DistractorNumber = 4,
-		[EnumMember]
 		ExpectingSpeech = 5,
 		[EnumMember]
 		ExpectingTextAlso = 6,
-		[EnumMember]
-		IsTranslationInLanguageEnabled = 7,
 		[EnumMember]
 		MotherTongueTranslation = 8,
 		[EnumMember]
@@ -37,11 +33,5 @@ namespace Selvivik.TellMeMore.Types
 		ShuffleChoices = 13,
 		[EnumMember]
 		Target = 14,
-		[EnumMember]
-		Tolerance = 15,
-		[EnumMember]
-		TolerantTypo = 16,
-		[EnumMember]
-		WrongDistractorsNumber = 17,
 	}
 }

@@ -27,7 +27,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.IsConjugationEnabled] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.EnableConjugation] == 1;
             }
         }
 
@@ -35,7 +35,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.IsGrammarLinkEnabled] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.EnableGrammar] == 1;
             }
         }
 
@@ -43,7 +43,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.IsHelpOnWordEnabled] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.EnableGlossary] == 1;
             }
         }
 
@@ -51,7 +51,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.IsPronunciationEnabled] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.EnableLinkToWordPronunciation] == 1;
             }
         }
 
@@ -59,7 +59,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.IsCommentaryCardEnabled] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.EnableCommentaryCard] == 1;
             }
         }
 
@@ -67,7 +67,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.IsOptionOfFormTranslationViewed] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.EnableFormTranslation] == 1;
             }
         }
 
@@ -75,7 +75,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.ChronometerSetting] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.UseChronometer] == 1;
             }
         }
 
@@ -83,7 +83,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.DurationOfChronometer];
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.ChronometerDuration];
             }
         }
 
@@ -91,7 +91,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.Threshold];
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.RecoThreshold];
             }
         }
 
@@ -99,7 +99,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.IsAutoCorrectOfSentences] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.SentencePronunciationEnableSETS] == 1;
             }
         }
        
@@ -107,7 +107,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.DisplayLocutions] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.DialogueDisplayLocutions] == 1;
             }
         }
 
@@ -115,7 +115,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.DisplayQuestionsAndComputerMsg] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.DialogueDisplayQuestionAndComputerMessage] == 1;
             }
         }
 
@@ -123,7 +123,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _presentationActivityBehaviour[PresentationActivityBehaviorType.IsChangeOfRecoThresholdAuthorized] == 1;
+                return _presentationActivityBehaviour[PresentationActivityBehaviorType.UserCanChangeRecoThreshold] == 1;
             }
         }
 
@@ -131,7 +131,7 @@ namespace Selvivik.TellMeMore.Web.Common
         {
             get
             {
-                return _businessActivityBehavior[BusinessActivityBehaviorType.IsTranslationInLanguageEnabled] == 1;
+                return _businessActivityBehavior[BusinessActivityBehaviorType.EnableSentenceTranslation] == 1;
             }
         }
 
@@ -144,7 +144,7 @@ namespace Selvivik.TellMeMore.Web.Common
             get
             {
                 return _presentationActivityBehaviour[
-                    PresentationActivityBehaviorType.NumberOfTimeQuestionsRepeated];
+                    PresentationActivityBehaviorType.FreeDialogueLoopSameQuestionMaxCount];
             }
         }
 
@@ -156,7 +156,7 @@ namespace Selvivik.TellMeMore.Web.Common
             get
             {
                 return _presentationActivityBehaviour[
-                    PresentationActivityBehaviorType.TimeOfDisplayingComputerMsg];
+                    PresentationActivityBehaviorType.FreeDialogueDisplayBalloonsMode];
             }
         }
 
@@ -168,7 +168,7 @@ namespace Selvivik.TellMeMore.Web.Common
             get
             {
                 return _presentationActivityBehaviour[
-                    PresentationActivityBehaviorType.DisplayFreeDialogueSituationText] == 1;
+                    PresentationActivityBehaviorType.FreeDialogueDisplayContextText] == 1;
             }
         }
         #endregion

@@ -190,7 +190,7 @@ namespace TellMeMore.Tests.BusinessObjects
                     return subActivity;
                 });
             var business = new BusinessActivityBehaviorDictionary();
-            business.Add(BusinessActivityBehaviorType.TolerantTypo, tolerantTypo);
+            business.Add(BusinessActivityBehaviorType.TextCorrectionTolerance, tolerantTypo);
             var activity = new BoActivityDictation(new SelvivikId("3"), null,
                 Behaviors(PresentationActivityBehaviorType.ContentsMixed, PresentationActivityBehaviorType.ItemSelectable,
                           PresentationActivityBehaviorType.ReorderAllowed, PresentationActivityBehaviorType.SynthesisForbidden,

@@ -611,6 +611,8 @@ namespace SampleProduct
         /// </summary>
         private static IEnumerable<string> CellBehaviours(ActivityType type)
         {
+            // one verb's conjugation is shown by the conjugated verbs' business object (BpConjugatedVerb)
+            type = type == ActivityType.ConjugatedVerb ? ActivityType.ConjugatedVerbs : type;
             foreach (Type boType in typeof(Selvivik.TellMeMore.BusinessObjects.Activities.BoActivityDialogueExpressionWithoutReco).Assembly.GetTypes())
             {
                 Type generic = boType;

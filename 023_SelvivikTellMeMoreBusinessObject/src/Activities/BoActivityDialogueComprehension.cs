@@ -40,10 +40,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         {
             // Keeps the distractor count within 0 to 3; a value outside that range becomes 3, not
             // 0. For example, 5 becomes 3 and -1 becomes 3.
-            int nbDistractors = BusinessActivityBehavior[BusinessActivityBehaviorType.WrongDistractorsNumber];
+            int nbDistractors = BusinessActivityBehavior[BusinessActivityBehaviorType.DialogueNumberOfDistracters];
             if (nbDistractors < 0 || nbDistractors > MaxDistractors)
             {
-                BusinessActivityBehavior[BusinessActivityBehaviorType.WrongDistractorsNumber] = MaxDistractors;
+                BusinessActivityBehavior[BusinessActivityBehaviorType.DialogueNumberOfDistracters] = MaxDistractors;
             }
         }
 
@@ -113,7 +113,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         }
 
         /// <summary>
-        /// Keeps the first correct answer and up to WrongDistractorsNumber wrong ones, shuffled
+        /// Keeps the first correct answer and up to DialogueNumberOfDistracters wrong ones, shuffled
         /// when ShuffleChoices is set and in content order otherwise. The kept order goes into the
         /// presentation data, and the correct indexes are cleared so the solution is not sent.
         /// </summary>
@@ -129,7 +129,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
                 throw new InvalidContentException(TypeOfActivity, "No correct answer found");
             }
 
-            int nbDistractors = Math.Min(BusinessActivityBehavior[BusinessActivityBehaviorType.WrongDistractorsNumber],
+            int nbDistractors = Math.Min(BusinessActivityBehavior[BusinessActivityBehaviorType.DialogueNumberOfDistracters],
                                          presentation.SubActivity.Answers.Count - presentation.SubActivity.CorrectAnswerIndexes.Count);
             Collection<int> keptAnswers = CollectionMixer<Collection<DialogueAnswer>>.ChooseAndShuffle(
                 presentation.SubActivity.CorrectAnswerIndexes, presentation.SubActivity.Answers, 1, nbDistractors);

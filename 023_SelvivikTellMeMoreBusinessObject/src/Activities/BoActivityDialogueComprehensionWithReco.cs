@@ -34,6 +34,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // Paired with ExpectingSpeech: this variant takes a typed answer as well as a spoken
             // one.
             AddExpectedBusinessBehavior(BusinessActivityBehaviorType.ExpectingTextAlso);
+            // Read by the comprehension base (BoActivityDialogueComprehension), as in the variant without recognition.
+            AddExpectedBusinessBehavior(BusinessActivityBehaviorType.ShuffleChoices);
+            AddExpectedBusinessBehavior(BusinessActivityBehaviorType.DialogueNumberOfDistracters);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.OnlyLatestAnswerPossible);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.AwaitingAnswer);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DiscussionAboutLatestAnswer);
@@ -45,6 +48,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // Only the recognition variants declare this behaviour; the variant without
             // recognition leaves it out.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DiscussionPageTakesPriority);
+            // Read by its controls (PresentationActivityBehaviour).
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DialogueDisplayLocutions);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DialogueDisplayQuestionAndComputerMessage);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.EnableFormTranslation);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
             // The chosen answer's index, then the recognition score and the oral production of the
             // spoken reply (DialogueSpeechRecoSubActivityCallbackProcessor).
             AddExpectedUserAnswerType(AnswerType.Index);

@@ -38,7 +38,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // Choice shuffling and the distractor count are read from business behaviours; the
             // base constructor clamps the count to at most 3.
             AddExpectedBusinessBehavior(BusinessActivityBehaviorType.ShuffleChoices);
-            AddExpectedBusinessBehavior(BusinessActivityBehaviorType.WrongDistractorsNumber);
+            AddExpectedBusinessBehavior(BusinessActivityBehaviorType.DialogueNumberOfDistracters);
 
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.NewActivity);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.NewSubActivity);
@@ -48,6 +48,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.NextToTheNextToTheNext);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Replay);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Multi);
+            // Read by its controls (PresentationActivityBehaviour).
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DialogueDisplayLocutions);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DialogueDisplayQuestionAndComputerMessage);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.EnableFormTranslation);
 
             AddExpectedUserAnswerType(AnswerType.Index);
         }

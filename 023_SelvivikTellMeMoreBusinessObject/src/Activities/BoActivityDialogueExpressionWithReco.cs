@@ -39,6 +39,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SpeechRecoPostfiltering);
             // Declared here just as in the comprehension-with-recognition variant.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DiscussionPageTakesPriority);
+            // Read by its controls (PresentationActivityBehaviour).
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DialogueDisplayLocutions);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DialogueDisplayQuestionAndComputerMessage);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.EnableFormTranslation);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
             AddExpectedUserAnswerType(AnswerType.Index);
             // The recognition score and the oral production follow the index, unlike the variant
             // without recognition.

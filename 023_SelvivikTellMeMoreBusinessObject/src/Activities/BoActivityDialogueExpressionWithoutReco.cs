@@ -35,6 +35,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SpeechRecoPrefiltering);
             // Unlike the recognition variant, DiscussionPageTakesPriority is left out here.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SpeechRecoPostfiltering);
+            // Read by its controls (PresentationActivityBehaviour).
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DialogueDisplayLocutions);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DialogueDisplayQuestionAndComputerMessage);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.EnableFormTranslation);
             AddExpectedUserAnswerType(AnswerType.Index);
         }
 

@@ -20,7 +20,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 	{
 		/// <summary>
 		/// Declares what this activity type accepts: written-production answers and the
-		/// TolerantTypo business behavior that AnalyzeUserText reads.
+		/// TextCorrectionTolerance business behavior that AnalyzeUserText reads.
 		/// </summary>
 		static BoActivityDictation()
 		{
@@ -36,7 +36,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.MouseOverVisible);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.HoleVisible);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.TranslationVisible);
-			AddExpectedBusinessBehavior(BusinessActivityBehaviorType.TolerantTypo);
+			AddExpectedBusinessBehavior(BusinessActivityBehaviorType.TextCorrectionTolerance);
 		}
 
 		public BoActivityDictation(SelvivikId activityId,

@@ -44,6 +44,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RequestAnotherExampleFromConsistency);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.WordOffline);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.PointToNextWord);
+            // Read by its controls (PresentationActivityBehaviour).
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.FreeDialogueLoopSameQuestionMaxCount);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.FreeDialogueDisplayBalloonsMode);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.FreeDialogueDisplayContextText);
 
             AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.FreeDialogue);
         }

@@ -53,7 +53,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // how many words this sub-activity has.
             TSubActivity subActivity = base.GetSubActivityData(subActivityIndex);
 
-            int distractorNumber = BusinessActivityBehavior[BusinessActivityBehaviorType.DistractorNumber];
+            int distractorNumber = BusinessActivityBehavior[BusinessActivityBehaviorType.MediumWordAssociationNumberOfDistracters];
 
             // Negative or oversized settings fall back to the maximum rather than failing.
             if ((distractorNumber < 0) || (distractorNumber > MaxDistractors))
@@ -69,7 +69,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             }
 
             // Max 4 distractors (behavior : 1 to 4 + the correct one) 
-            BusinessActivityBehavior[BusinessActivityBehaviorType.DistractorNumber] = distractorNumber;
+            BusinessActivityBehavior[BusinessActivityBehaviorType.MediumWordAssociationNumberOfDistracters] = distractorNumber;
 
             // The clamped value is written back into the shared behavior dictionary, so later
             // reads such as the chronometer see it.
@@ -122,7 +122,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         {
             // Two seconds per distractor, e.g. 4 distractors gives 8 seconds. With 0 distractors
             // the duration is 0.
-            return 2 * BusinessActivityBehavior[BusinessActivityBehaviorType.DistractorNumber];
+            return 2 * BusinessActivityBehavior[BusinessActivityBehaviorType.MediumWordAssociationNumberOfDistracters];
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             MixCollectionIndexes choicePresentationData = new MixCollectionIndexes(
                 CollectionMixer<Collection<Sentence>>.ChooseAndShuffle(0,
                 subActivityPresentation.SubActivity.Words,
-                BusinessActivityBehavior[BusinessActivityBehaviorType.DistractorNumber]
+                BusinessActivityBehavior[BusinessActivityBehaviorType.MediumWordAssociationNumberOfDistracters]
                 ));
 
             // Since I don't use SimplePresentationBase (as in BoActivityMultipleChoice), I don't use the return value

@@ -119,6 +119,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
             // Add business behaviors.
             AddExpectedBusinessBehavior(BusinessActivityBehaviorType.NumberOfNoAnswer);
+            // Read by the base (BoActivityMediumWordAssociation), as in the variant without recognition.
+            AddExpectedBusinessBehavior(BusinessActivityBehaviorType.MediumWordAssociationNumberOfDistracters);
 
             // Add presentation behaviors.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ClockwiseDial);
@@ -132,6 +134,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Record);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Sound);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.Visibility);
+            // Read by its controls (PresentationActivityBehaviour).
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
 
             // Add Answer types.
             AddExpectedUserAnswerType(BusinessData.Activities.UserAnswers.AnswerType.Index);

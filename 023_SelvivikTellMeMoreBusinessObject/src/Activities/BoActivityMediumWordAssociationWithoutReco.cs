@@ -45,7 +45,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
             // The distractor count must be present in business behaviors, since the base class
             // reads and clamps it.
-            AddExpectedBusinessBehavior(BusinessActivityBehaviorType.DistractorNumber);
+            AddExpectedBusinessBehavior(BusinessActivityBehaviorType.MediumWordAssociationNumberOfDistracters);
 
             // Display and repetition modes accepted for this exercise.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.DisplayWithSpeaker);

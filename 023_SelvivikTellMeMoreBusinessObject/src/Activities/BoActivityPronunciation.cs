@@ -81,11 +81,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             }
 
             // The difficulty level is the default pass mark.
-            int maxScore = (int)PresentationActivityBehavior[PresentationActivityBehaviorType.TypeOfDifficultyLevel];
+            int maxScore = (int)PresentationActivityBehavior[PresentationActivityBehaviorType.RecoThreshold];
 
             // When the pronunciation-threshold behavior is positive, the threshold carried by the
             // answer replaces the difficulty level.
-            if (PresentationActivityBehavior[PresentationActivityBehaviorType.TypeOfPronunciationThreshold] > 0)
+            if (PresentationActivityBehavior[PresentationActivityBehaviorType.UserCanChangeRecoThreshold] > 0)
             {
                 maxScore = (int)answer.Threshold;
             }
@@ -121,7 +121,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AnswerRecoScore answer = new AnswerRecoScore();
             // The solution carries a score equal to the difficulty threshold, so it meets the >=
             // test used in GetMistake.
-            answer.Threshold = (RecoThreshold)PresentationActivityBehavior[PresentationActivityBehaviorType.TypeOfDifficultyLevel];
+            answer.Threshold = (RecoThreshold)PresentationActivityBehavior[PresentationActivityBehaviorType.RecoThreshold];
             answer.Score = (int)answer.Threshold;         
             correctAnswer.Answers.Add(answer);
 

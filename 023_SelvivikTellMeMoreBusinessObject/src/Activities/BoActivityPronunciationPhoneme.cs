@@ -75,8 +75,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.TypeOfActivityType);
             // The difficulty level and the pronunciation threshold are read by the base GetMistake
             // to set the pass mark, so both must be present.
-            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.TypeOfDifficultyLevel);
-            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.TypeOfPronunciationThreshold);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.UserCanChangeRecoThreshold);
         }
 
 

@@ -38,6 +38,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // Unlike the word activity, the sentence activity also expects the speech assessment
             // interaction driven by keyboard and mouse.
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ExtendedInteractionSpeechPronunciationAssessmentKeyboardMouse);
+            // Read by the pronunciation base (GetMistake, GetSolution) and its controls.
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.UserCanChangeRecoThreshold);
 
             // The recognition score, then the oral production (the recorded sound).
             AddExpectedUserAnswerType(Selvivik.TellMeMore.BusinessData.Activities.UserAnswers.AnswerType.RecoScore);

@@ -42,6 +42,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			// Unlike the sentence activity, no speech assessment keyboard and mouse behavior is
 			// registered here.
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ExtendedInteractionReadingRecordKeyboard);
+			// Read by the pronunciation base (GetMistake, GetSolution) and its controls.
+			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
+			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.UserCanChangeRecoThreshold);
 
 		}
 

@@ -62,7 +62,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.PhonemesTrainer);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SpotlightPhrase);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.PronunciationTrainer);
-			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoMistakeHandling);
+			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.ListeningTrainer);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RepetitionTrainer);
 			// The chosen index, its recognition score and the oral production, in that order.

@@ -40,7 +40,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
 		/// <summary>
 		/// Runs once per type and records the answer kinds and behaviors this activity accepts,
-		/// including PhonemesTrainerPro, which GetMistake reads.
+		/// including UserCanChangeRecoThreshold, which GetMistake reads.
 		/// </summary>
 		static BoActivityRolePlayingDubbing()
 		{
@@ -56,10 +56,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.PhonemesTrainer);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.SpotlightPhrase);
 			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.PronunciationTrainer);
-			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoMistakeHandling);
+			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
 			// GetMistake checks this behavior to decide whether the threshold comes from the
-			// answer or from RecoMistakeHandling.
-			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.PhonemesTrainerPro);
+			// answer or from RecoThreshold.
+			AddExpectedPresentationBehavior(PresentationActivityBehaviorType.UserCanChangeRecoThreshold);
 		}
 
 		//Subactivity count
@@ -113,11 +113,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 															RecoThreshold.MaxValue));
 			}
 
-			// By default the pass mark is the configured RecoMistakeHandling value. When
-			// PhonemesTrainerPro is above zero, the threshold carried by the answer is used
+			// By default the pass mark is the configured RecoThreshold value. When
+			// UserCanChangeRecoThreshold is above zero, the threshold carried by the answer is used
 			// instead.
-			int recoThreshold = (PresentationActivityBehavior[PresentationActivityBehaviorType.RecoMistakeHandling]);
-			if (PresentationActivityBehavior[PresentationActivityBehaviorType.PhonemesTrainerPro] > 0)
+			int recoThreshold = (PresentationActivityBehavior[PresentationActivityBehaviorType.RecoThreshold]);
+			if (PresentationActivityBehavior[PresentationActivityBehaviorType.UserCanChangeRecoThreshold] > 0)
 			{
 				recoThreshold = (int)userAnswerRecoScore.Threshold;
 			}
@@ -153,7 +153,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			AnswerRecoScore userAnswerRecoScore = new AnswerRecoScore();
 			// The solution is a score sitting exactly at the configured threshold, which is the
 			// lowest score that passes GetMistake's >= test.
-			userAnswerRecoScore.Threshold = (RecoThreshold)PresentationActivityBehavior[PresentationActivityBehaviorType.RecoMistakeHandling];
+			userAnswerRecoScore.Threshold = (RecoThreshold)PresentationActivityBehavior[PresentationActivityBehaviorType.RecoThreshold];
 			userAnswerRecoScore.Score = (int)userAnswerRecoScore.Threshold;
 			correctAnswer.Answers.Add(userAnswerRecoScore);
 			// Asking for the solution counts the item as done but never as correct.

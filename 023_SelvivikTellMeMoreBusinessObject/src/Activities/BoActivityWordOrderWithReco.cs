@@ -49,6 +49,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoSentenceMgtWithScenarios);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoSentenceMgtWithFeedbacks);
             AddExpectedPresentationBehavior(PresentationActivityBehaviorType.WordOrderWithReco);
+            // Read by its controls (PresentationActivityBehaviour).
+            AddExpectedPresentationBehavior(PresentationActivityBehaviorType.RecoThreshold);
 
             // The index carries the chosen permutation, followed by the recognition score and the
             // oral production; a lone NoAnswer covers a skipped answer (HandlesNoAnswer).

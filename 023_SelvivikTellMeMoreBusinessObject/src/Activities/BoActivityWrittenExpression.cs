@@ -175,13 +175,13 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
 			Collection<int> indexOfBestAnswers = new Collection<int>();
 			int currentBestFirstDifferent = -1;
-			// Tolerance defaults to on when the TolerantTypo behavior is absent; only an explicit
+			// Tolerance defaults to on when the TextCorrectionTolerance behavior is absent; only an explicit
 			// zero turns it off.
 			bool isTolerantTypo = true;
 
-			if (ExpectedBusinessBehaviors.Contains(BusinessActivityBehaviorType.TolerantTypo))
+			if (ExpectedBusinessBehaviors.Contains(BusinessActivityBehaviorType.TextCorrectionTolerance))
 			{
-				isTolerantTypo = BusinessActivityBehavior[BusinessActivityBehaviorType.TolerantTypo] != 0;
+				isTolerantTypo = BusinessActivityBehavior[BusinessActivityBehaviorType.TextCorrectionTolerance] != 0;
 			}
 
 			for (int i = 0; i < subActivityWrittenExpression.SolutionSentences.Count; ++i)

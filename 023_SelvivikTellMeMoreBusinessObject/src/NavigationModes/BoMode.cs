@@ -126,6 +126,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
         /// </summary>
         private static System.Collections.IEnumerable ExpectedBehaviors(ActivityType activityType, string listName)
         {
+            // One verb's conjugation has no business object of its own: BpConjugatedVerb builds the conjugated verbs' one.
+            activityType = activityType == ActivityType.ConjugatedVerb ? ActivityType.ConjugatedVerbs : activityType;
             foreach (Type type in typeof(BoMode).Assembly.GetTypes())
             {
                 Type generic = type;
@@ -188,7 +190,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                 case ActivityType.Dictation:
                     // This copies the pupil's written-expression tolerance without range checks,
                     // so whatever the options hold is what spelling checks receive.
-                    behaviors.Add(BusinessActivityBehaviorType.Tolerance, options.WrittenExpressionTolerance);
+                    behaviors.Add(BusinessActivityBehaviorType.TextCorrectionTolerance, options.WrittenExpressionTolerance);
                     goto case ActivityType.Lesson;
                 // The personal notebook gets no business behaviors, so its dictionary is empty,
                 // not null.
@@ -209,15 +211,15 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     // Dictation and the free-mode training activities differ here only in the
                     // tolerance they copy from the options. None of them adds translation or
                     // ordering entries.
-                    behaviors.Add(BusinessActivityBehaviorType.Tolerance, options.WrittenExpressionTolerance);
+                    behaviors.Add(BusinessActivityBehaviorType.TextCorrectionTolerance, options.WrittenExpressionTolerance);
                     goto case ActivityType.Lesson;
                 // Training by topic free mode
                 case ActivityType.TrainingByTopic:
-                    behaviors.Add(BusinessActivityBehaviorType.Tolerance, options.WrittenExpressionTolerance);
+                    behaviors.Add(BusinessActivityBehaviorType.TextCorrectionTolerance, options.WrittenExpressionTolerance);
                     goto case ActivityType.Lesson;
                 //Training by level free mode
                 case ActivityType.TrainingByLevel:
-                    behaviors.Add(BusinessActivityBehaviorType.Tolerance, options.WrittenExpressionTolerance);
+                    behaviors.Add(BusinessActivityBehaviorType.TextCorrectionTolerance, options.WrittenExpressionTolerance);
                     goto case ActivityType.Lesson;
 
                 // Evaluation Activities
@@ -340,7 +342,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     // The speech recognition threshold is stored as an int. If the setting holds a
                     // fractional value, the cast drops the fraction, so 72.9 would be stored as
                     // 72.
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
                     goto case ActivityType.Undefined;
                 case ActivityType.LessonByTopic:
                     behaviors.Add(PresentationActivityBehaviorType.Arrows, 1);
@@ -361,7 +363,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
                     behaviors.Add(PresentationActivityBehaviorType.ReqReveal, 1);
                     behaviors.Add(PresentationActivityBehaviorType.ReqMTReveal, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
                     goto case ActivityType.Undefined;
                 case ActivityType.Dictation:
                     behaviors.Add(PresentationActivityBehaviorType.Arrows, 1);
@@ -372,8 +374,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
                     // The chronometer flag is stored as 1 or 0, not as a boolean. The duration is
                     // added whatever the flag is. Example: UseChronometer false and
-                    // ChronometerDuration 30 give Chronometer = 0 and ChronometerDuration = 30.
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    // ChronometerDuration 30 give UseChronometer = 0 and ChronometerDuration = 30.
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                     // personal notebook : words wich are recorded
@@ -384,7 +386,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
                     // Toolbar is added only for PersonalNotebook, EvaluationActivitySequenceType,
                     // EvaluationActivitySequence and ExplorationPlay.
                     behaviors.Add(PresentationActivityBehaviorType.Toolbar, 1);
@@ -397,7 +399,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1: 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1: 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.ReviewLevel:
@@ -407,12 +409,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1: 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1: 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
-                    // ReviewLevel adds VoiceCheck on top of the chronometer pair. ReviewTopic,
+                    // ReviewLevel adds RecoThreshold on top of the chronometer pair. ReviewTopic,
                     // just above, adds only the chronometer pair, so the two reviews differ in
                     // voice checking.
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
                     goto case ActivityType.Undefined;
 // Training activities
                 case ActivityType.TrainingDictation:
@@ -433,7 +435,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1: 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1: 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 //Training by level free mode
@@ -444,7 +446,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 // Evaluation Activities
@@ -455,7 +457,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.EvaluationByLevel:
@@ -466,10 +468,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
                     // EvaluationByLevel and EvaluationByLevelAndTypeSequences are the evaluation
-                    // cases that add both VoiceCheck and the chronometer pair. The order of the
+                    // cases that add both RecoThreshold and the chronometer pair. The order of the
                     // Add calls does not affect which keys end up present.
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.EvaluationByTypeSequences:
@@ -479,7 +481,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1: 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1: 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.EvaluationByLevelAndTypeSequences:
@@ -489,11 +491,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
                     goto case ActivityType.Undefined;
-                // The two activity-sequence evaluations add a Toolbar and VoiceCheck but no
+                // The two activity-sequence evaluations add a Toolbar and RecoThreshold but no
                 // chronometer entries. This is unlike the by-topic and by-level evaluations.
                 case ActivityType.EvaluationActivitySequenceType:
                     behaviors.Add(PresentationActivityBehaviorType.Arrows, 1);
@@ -502,7 +504,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
                     behaviors.Add(PresentationActivityBehaviorType.Toolbar, 1);
                     goto case ActivityType.Undefined;
                 case ActivityType.EvaluationActivitySequence:
@@ -512,7 +514,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
                     behaviors.Add(PresentationActivityBehaviorType.Toolbar, 1);
                     goto case ActivityType.Undefined;
                 case ActivityType.EvaluationByDownwardsLevel:
@@ -522,7 +524,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1: 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1: 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.EvaluationByUpwardsLevel:
@@ -532,7 +534,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1: 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1: 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.EvaluationBySkill:
@@ -550,7 +552,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
                     behaviors.Add(PresentationActivityBehaviorType.Toolbar, 1);
                     goto case ActivityType.Undefined;
                 // Concept dictionary and grammar in guided mode add only Arrows and UK. There is
@@ -566,7 +568,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.GuidedModeLesson:
@@ -576,7 +578,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.GuidedModeTraining:
@@ -586,11 +588,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 // Only the pronunciation exercise adds Record, Playback and Waveform, together
-                // with VoiceCheck taken from the pupil's threshold.
+                // with RecoThreshold taken from the pupil's threshold.
                 case ActivityType.PronunciationExercise:
                     behaviors.Add(PresentationActivityBehaviorType.Arrows, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Sound, 1);
@@ -598,7 +600,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.VoiceCheck, (int) options.SpeechRecognitionThreshold);
+                    behaviors.Add(PresentationActivityBehaviorType.RecoThreshold, (int) options.SpeechRecognitionThreshold);
                     behaviors.Add(PresentationActivityBehaviorType.Record, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Playback, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Waveform, 1);
@@ -610,7 +612,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.GuidedModeReview:
@@ -620,7 +622,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.GuidedModeDictation:
@@ -630,7 +632,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.GuidedModeExploration:
@@ -667,7 +669,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.EvaluationFinalTest:
@@ -677,7 +679,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.EvaluationCertification:
@@ -687,7 +689,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 // The custom training, lesson, review and exploration activities get the six
@@ -715,7 +717,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 case ActivityType.ReviewCustom:
@@ -741,7 +743,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                     behaviors.Add(PresentationActivityBehaviorType.UK, 1);
                     behaviors.Add(PresentationActivityBehaviorType.NameCheck, 1);
                     behaviors.Add(PresentationActivityBehaviorType.Keyboard, 1);
-                    behaviors.Add(PresentationActivityBehaviorType.Chronometer, options.UseChronometer ? 1 : 0);
+                    behaviors.Add(PresentationActivityBehaviorType.UseChronometer, options.UseChronometer ? 1 : 0);
                     behaviors.Add(PresentationActivityBehaviorType.ChronometerDuration, options.ChronometerDuration);
                     goto case ActivityType.Undefined;
                 // Values not listed in this switch throw here. The labels placed after this
