@@ -213,6 +213,38 @@ namespace TellMeMore.Tests.BusinessObjects
             }
         }
 
+        // A pronunciation is marked against the reco threshold of the behaviours its cell holds (those its business
+        // object expects, as the sample's cells and free mode hand them): a name read but not expected fails here.
+        [Theory]
+        [InlineData(typeof(BoActivityPronunciationSentence))]
+        [InlineData(typeof(BoActivityPronunciationWord))]
+        [InlineData(typeof(BoActivityPronunciationPhoneme))]
+        public void PronunciationIsMarkedAgainstTheRecoThresholdOfItsBehaviours(Type bo)
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(bo.TypeHandle);
+            Type boActivity = bo;
+            while (!boActivity.IsGenericType || boActivity.GetGenericTypeDefinition() != typeof(BoActivity<,>))
+            {
+                boActivity = boActivity.BaseType;
+            }
+            var presentation = new PresentationActivityBehaviorDictionary();
+            foreach (PresentationActivityBehaviorType type in (System.Collections.IEnumerable)boActivity.GetProperty("ExpectedPresentationBehaviors").GetValue(null, null))
+            {
+                presentation.Add(type, type == PresentationActivityBehaviorType.RecoThreshold ? (int)RecoThreshold.Normal : 0);
+            }
+            object pronunciation = Activator.CreateInstance(bo, new SelvivikId("7"), null, presentation, new BusinessActivityBehaviorDictionary(), new Collection<string> { "en" }, null);
+
+            Func<int, MistakeType> mark = score =>
+            {
+                var answer = new UserAnswer();
+                answer.Answers.Add(new AnswerRecoScore { Score = score, Threshold = RecoThreshold.Easy });
+                answer.Answers.Add(new AnswerOralProduction());
+                return ((Mistake)bo.GetMethod("GetMistake", new[] { typeof(int), typeof(PresentationData), typeof(UserAnswer) }).Invoke(pronunciation, new object[] { 0, null, answer })).TypeOfMistake;
+            };
+            Assert.Equal(MistakeType.Correct, mark((int)RecoThreshold.Normal));
+            Assert.Equal(MistakeType.RecognitionError, mark((int)RecoThreshold.Easy));
+        }
+
         // Percent of a cell: whole percents, capped at 100 %, and a tiny or almost complete share
         // shown as 1 % or 99 % rather than 0 % or 100 %.
         [Theory]
