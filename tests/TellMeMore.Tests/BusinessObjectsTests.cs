@@ -213,13 +213,11 @@ namespace TellMeMore.Tests.BusinessObjects
             }
         }
 
-        // A pronunciation is marked against the reco threshold of the behaviours its cell holds (those its business
-        // object expects, as the sample's cells and free mode hand them): a name read but not expected fails here.
-        [Theory]
-        [InlineData(typeof(BoActivityPronunciationSentence))]
-        [InlineData(typeof(BoActivityPronunciationWord))]
-        [InlineData(typeof(BoActivityPronunciationPhoneme))]
-        public void PronunciationIsMarkedAgainstTheRecoThresholdOfItsBehaviours(Type bo)
+        /// <summary>
+        /// The behaviours a business object expects (its static lists), as the sample's cells and free mode hand them:
+        /// each 1, but the reco threshold Normal, which the pupil may not change.
+        /// </summary>
+        private static object WithExpectedBehaviours(Type bo, out PresentationActivityBehaviorDictionary presentation, out BusinessActivityBehaviorDictionary business)
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(bo.TypeHandle);
             Type boActivity = bo;
@@ -227,13 +225,31 @@ namespace TellMeMore.Tests.BusinessObjects
             {
                 boActivity = boActivity.BaseType;
             }
-            var presentation = new PresentationActivityBehaviorDictionary();
+            presentation = new PresentationActivityBehaviorDictionary();
             foreach (PresentationActivityBehaviorType type in (System.Collections.IEnumerable)boActivity.GetProperty("ExpectedPresentationBehaviors").GetValue(null, null))
             {
-                presentation.Add(type, type == PresentationActivityBehaviorType.RecoThreshold ? (int)RecoThreshold.Normal : 0);
+                presentation.Add(type, type == PresentationActivityBehaviorType.RecoThreshold ? (int)RecoThreshold.Normal
+                                       : type == PresentationActivityBehaviorType.UserCanChangeRecoThreshold ? 0 : 1);
             }
-            object pronunciation = Activator.CreateInstance(bo, new SelvivikId("7"), null, presentation, new BusinessActivityBehaviorDictionary(), new Collection<string> { "en" }, null);
+            business = new BusinessActivityBehaviorDictionary();
+            foreach (BusinessActivityBehaviorType type in (System.Collections.IEnumerable)boActivity.GetProperty("ExpectedBusinessBehaviors").GetValue(null, null))
+            {
+                business.Add(type, 1);
+            }
+            return Activator.CreateInstance(bo, new SelvivikId("7"), null, presentation, business, new Collection<string> { "en" }, null);
+        }
 
+        // A pronunciation is marked against the reco threshold of the behaviours its business object expects (a name
+        // read but not expected fails here); the answer's own threshold counts only where the pupil may change it.
+        [Theory]
+        [InlineData(typeof(BoActivityPronunciationSentence))]
+        [InlineData(typeof(BoActivityPronunciationWord))]
+        [InlineData(typeof(BoActivityPronunciationPhoneme))]
+        public void PronunciationIsMarkedAgainstTheRecoThresholdOfItsBehaviours(Type bo)
+        {
+            PresentationActivityBehaviorDictionary presentation;
+            BusinessActivityBehaviorDictionary business;
+            object pronunciation = WithExpectedBehaviours(bo, out presentation, out business);
             Func<int, MistakeType> mark = score =>
             {
                 var answer = new UserAnswer();
@@ -243,6 +259,26 @@ namespace TellMeMore.Tests.BusinessObjects
             };
             Assert.Equal(MistakeType.Correct, mark((int)RecoThreshold.Normal));
             Assert.Equal(MistakeType.RecognitionError, mark((int)RecoThreshold.Easy));
+        }
+
+        // A dialogue's pages read the display behaviours (Selvivik.TellMeMore.Web.Common.PresentationActivityBehaviour)
+        // from the behaviours its business object expects, and the comprehension reads its distracters there.
+        [Theory]
+        [InlineData(typeof(BoActivityDialogueExpressionWithoutReco))]
+        [InlineData(typeof(BoActivityDialogueExpressionWithReco))]
+        [InlineData(typeof(BoActivityDialogueComprehensionWithoutReco))]
+        [InlineData(typeof(BoActivityDialogueComprehensionWithReco))]
+        public void DialoguePagesReadTheBehavioursItsBusinessObjectExpects(Type bo)
+        {
+            PresentationActivityBehaviorDictionary presentation;
+            BusinessActivityBehaviorDictionary business;
+            WithExpectedBehaviours(bo, out presentation, out business);
+            var read = new Selvivik.TellMeMore.Web.Common.PresentationActivityBehaviour(presentation, business);
+            Assert.True(read.DialogueDisplayLocutions && read.DialogueDisplayQuestionAndComputerMessage && read.EnableFormTranslation);
+            if (bo.Name.Contains("WithReco"))
+            {
+                Assert.Equal((int)RecoThreshold.Normal, read.RecoThreshold);
+            }
         }
 
         // Percent of a cell: whole percents, capped at 100 %, and a tiny or almost complete share
