@@ -7,7 +7,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 {
     /// <summary>
     /// Navigation mode for free browsing. Behaviours are the ones the activity type's business object expects
-    /// (BoMode), and the item count comes from the activity referential.
+    /// (BoMode), valued as BoMode's training by topic free mode values them, and the item count comes from the activity referential.
     /// </summary>
     internal class BoFreeMode : BoMode
     {
@@ -20,12 +20,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 
         public override BusinessActivityBehaviorDictionary BusinessActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetExpectedBusinessActivityBehaviors(NavigationContext.ActivityType);
+            return BoMode.GetExpectedBusinessActivityBehaviors(NavigationContext.ActivityType, BoMode.GetBusinessActivityBehaviors(ActivityType.TrainingByTopic, tellMeMoreOptions));
         }
 
         public override PresentationActivityBehaviorDictionary PresentationActivityBehaviors(PupilTellMeMoreOptions tellMeMoreOptions)
         {
-            return BoMode.GetExpectedPresentationActivityBehaviors(NavigationContext.ActivityType);
+            return BoMode.GetExpectedPresentationActivityBehaviors(NavigationContext.ActivityType, BoMode.GetPresentationActivityBehaviors(ActivityType.TrainingByTopic, tellMeMoreOptions));
         }
 
         /// <summary>

@@ -98,25 +98,26 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
         /// <summary>
         /// The behaviours that the business object of a content type expects (the lists its class constructor fills,
         /// BoActivity.ExpectedBusinessBehaviors / ExpectedPresentationBehaviors, which BoActivity checks), each set to 1
-        /// as guided cells hold them: free, library and link mode have no cell to read them from, and the mode types
-        /// of the switches below give other names than the business objects expect.
+        /// as guided cells hold them, or to the value the mode type's behaviours give it (the switches below, e.g. the
+        /// pupil's written expression tolerance): free, library and link mode have no cell to read them from, and the
+        /// mode types' sets hold other behaviours besides, which the business objects refuse.
         /// </summary>
-        protected static BusinessActivityBehaviorDictionary GetExpectedBusinessActivityBehaviors(ActivityType activityType)
+        protected static BusinessActivityBehaviorDictionary GetExpectedBusinessActivityBehaviors(ActivityType activityType, BusinessActivityBehaviorDictionary modeBehaviors = null)
         {
             BusinessActivityBehaviorDictionary behaviors = new BusinessActivityBehaviorDictionary();
             foreach (BusinessActivityBehaviorType behavior in ExpectedBehaviors(activityType, "ExpectedBusinessBehaviors"))
             {
-                behaviors.Add(behavior, 1);
+                behaviors.Add(behavior, modeBehaviors != null && modeBehaviors.ContainsKey(behavior) ? modeBehaviors[behavior] : 1);
             }
             return behaviors;
         }
 
-        protected static PresentationActivityBehaviorDictionary GetExpectedPresentationActivityBehaviors(ActivityType activityType)
+        protected static PresentationActivityBehaviorDictionary GetExpectedPresentationActivityBehaviors(ActivityType activityType, PresentationActivityBehaviorDictionary modeBehaviors = null)
         {
             PresentationActivityBehaviorDictionary behaviors = new PresentationActivityBehaviorDictionary();
             foreach (PresentationActivityBehaviorType behavior in ExpectedBehaviors(activityType, "ExpectedPresentationBehaviors"))
             {
-                behaviors.Add(behavior, 1);
+                behaviors.Add(behavior, modeBehaviors != null && modeBehaviors.ContainsKey(behavior) ? modeBehaviors[behavior] : 1);
             }
             return behaviors;
         }
