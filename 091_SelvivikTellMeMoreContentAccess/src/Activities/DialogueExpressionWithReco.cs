@@ -141,7 +141,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
         /// <returns>The SubActivity object</returns>
         SubActivity IActivityReader.GetSubActivity(int subActivityIndex)
         {
-            int activityTypeId = (int)Selvivik.TellMeMore.Types.ActivityType.Dialogue;
+            int activityTypeId = (int)Selvivik.TellMeMore.Types.ActivityType.DialogueExpressionWithReco;
             try
             {
                 if (((AIDialogue)ContentObject).Questions.Count <= subActivityIndex)
@@ -155,7 +155,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 int answerIndex = 0;
                 int locutionIndex = 0;
 
-                // The numeric value of the Dialogue activity type is appended directly to the
+                // The numeric value of this activity type (as the sentence and form reader factories map it) is appended directly to the
                 // 20-character activity id, with no separator.
                 subActivity.ActivityId = new SelvivikId(_activityId.ToString() + activityTypeId);
                 subActivity.Index = subActivityIndex;
