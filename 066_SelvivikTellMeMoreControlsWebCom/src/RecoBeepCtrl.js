@@ -2,7 +2,11 @@
 // commit, written from the control, whose Flash object (acSpeechRecognitionRecoBeep) no current browser plays. The
 // beep that marks the start of a recording is a short tone of the page's audio:
 // Selvivik.TellMeMore.Controls.WebComponents.RecoBeep.play().
-Type.registerNamespace('Selvivik.TellMeMore.Controls.WebComponents');
+// The speech recognition control adds it before the AJAX library (as its sibling scripts), so its namespace is made
+// without Type.registerNamespace.
+(function(root, names) {
+    for (var i = 0; i < names.length; i++) root = root[names[i]] = root[names[i]] || {};
+})(window, ['Selvivik', 'TellMeMore', 'Controls', 'WebComponents']);
 
 Selvivik.TellMeMore.Controls.WebComponents.RecoBeep = {
     play: function() {

@@ -213,6 +213,19 @@ namespace SampleProduct
                         sentence.AddSlice(blank, SliceType.GrammaticalElement);
                     }
                 }
+                // A dialogue's answers tell the right ones (good answers) from the wrong ones (bad answers) by their text;
+                // each sentence has its recognition transcription (one Reconnaissance slice), which the reco dialogues read.
+                if (body is AIDialogue)
+                {
+                    foreach (DialogueQuestion question in ((AIDialogue)body).Questions)
+                    {
+                        for (int i = 0; i < question.GoodAnswers.Count; i++) foreach (Sentence locution in question.GoodAnswers[i].Locutions) locution.Text = "Right answer " + (i + 1);
+                        for (int i = 0; i < question.BadAnswers.Count; i++) foreach (Sentence locution in question.BadAnswers[i].Locutions) locution.Text = "Wrong answer " + (i + 1);
+                        List<Sentence> sentences = new List<Sentence> { question.ComputerQuestion };
+                        foreach (DialogueAnswer answer in question.GoodAnswers.Concat(question.BadAnswers)) sentences.AddRange(answer.Locutions.Concat(new[] { answer.ComputerAnswer }));
+                        foreach (Sentence sentence in sentences) sentence.AddSlice(new Transcription { Text = sentence.Text, IndexStart = 0, IndexEnd = sentence.Text.Length }, SliceType.Reconnaissance);
+                    }
+                }
                 // The dubbing plays over the video of its role-playing support.
                 if (type == ActivityType.RolePlayingDubbing)
                     body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.RolePlayingVideoSupport), ActivityType = ContentActivityType.RolePlayingVideoSupport });

@@ -21,6 +21,8 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalWithRadio.Script.ProposalItemWithRadio.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.Script.ProposalRadioGroup.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.Question.Script.Question.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Dialogue.AnswerListBox.Script.AnswerListBox.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Dialogue.AnswerAnimationExtender.Script.AnswerAnimationBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.WordOrder.WordOrderItem.Script.WordOrderItemBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.WordOrder.WordOrderPanel.Script.WordOrderPanelBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Common.WordHelp.WordHelpExtender.Script.WordHelpBehavior.js", "text/javascript")]

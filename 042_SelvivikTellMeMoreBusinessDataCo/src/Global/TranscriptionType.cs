@@ -70,7 +70,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         PhoneticPronunciation,
         PhoneticShort,
         PhoneticsSapi,
-        Pronunciation,
         PronunciationKeyboard,
         Raw,
         Romanisation,
@@ -105,6 +104,9 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Main = Default, Synthetic = Default, Text = Default,
         NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
-        JED = Default, Written = Default, Undefined = Default, Transcription = Default
+        JED = Default, Written = Default, Undefined = Default, Transcription = Default,
+        // The recognition transcription, which the content readers write as Reco and the expression dialogue's vocabulary
+        // reads as Pronunciation.
+        Pronunciation = Reco
     }
 }
