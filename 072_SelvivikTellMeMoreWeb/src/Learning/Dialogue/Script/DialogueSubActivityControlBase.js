@@ -2,13 +2,13 @@
 // client base of the dialogues (DialogueSubActivityControlBase, DialogueSpeechRecoSubActivityControlBase), registered as
 // Selvivik.Web.WebControls.DialogueSubActivityControlBase; not in the first commit, written from the dialogue controls
 // and DialogueSubActivityCallbackProcessor. At its start it runs the control's video script (vpInsertAndSet), writes its
-// instruction and enables its answer list (answerListBoxId), which tells it the answer the pupil clicks
-// (onAnswerSelected). The processors answer with the chosen item's class (itemSelectedCss) and, for the answer that
+// instruction and enables its answer list (answerListBoxId), whose onClientSelected tells it the answer the pupil
+// clicks (onAnswerSelected). The processors answer with the chosen item's class (itemSelectedCss) and, for the answer that
 // lets the dialogue go on, the computer's reply (DialogueSubActivityCallbackProcessor.SetGoodAnswerInfo: index, text,
 // audio, itemCss, textCss, nextIndex): showReply adds it under the answer, the answer animation (animationExtenderId)
 // brings both in, the reply is heard and the turn is over (the activity's next button goes on). The animation's events
 // name the page functions onAnswerAnimationFinished and onComputerAnswerAnimationFinished, which hand them to the
-// sub-activity of the animated list. A recording that ends in error shows the speech recognition message box's
+// dialogue sub-activity of the animated list. A recording that ends in error shows the speech recognition message box's
 // microphone error (speechRecoMessageBoxId).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
@@ -24,7 +24,12 @@ Selvivik.Web.WebControls.DialogueSubActivityControlBase.prototype = {
         if (instruction && this._instructionText) instruction.innerHTML = this._instructionText;
         Sys.Application.add_load(Function.createDelegate(this, function() {
             var list = this.getList();
-            if (list && !this._finished) list.setEnabled(true);
+            if (!list || this._listening) return;
+            this._listening = true;
+            list.add_onClientSelected(Function.createDelegate(this, function(sender, args) {
+                this.onAnswerSelected(args.index);
+            }));
+            if (!this._finished) list.setEnabled(true);
         }));
     },
 
@@ -85,8 +90,11 @@ Selvivik.Web.WebControls.DialogueSubActivityControlBase.registerClass('Selvivik.
 // The answer animation's events (AnswerAnimationExtender.OnClientAnswerAnimationFinished and
 // OnClientComputerAnswerAnimationFinished of the dialogue templates), handed to the sub-activity of the animated list.
 function dialogue_animationSubActivity(sender) {
-    var list = sender && sender.get_element ? $find(sender.get_element().id) : null;
-    return list && list.get_subActivityId ? $find(list.get_subActivityId()) : null;
+    var listId = sender && sender.get_element ? sender.get_element().id : null, components = Sys.Application.getComponents();
+    for (var i = 0; listId && i < components.length; i++) {
+        if (components[i]._answerListBoxId == listId && components[i] instanceof Selvivik.Web.WebControls.DialogueSubActivityControlBase) return components[i];
+    }
+    return null;
 }
 
 function onAnswerAnimationFinished(sender, args) {

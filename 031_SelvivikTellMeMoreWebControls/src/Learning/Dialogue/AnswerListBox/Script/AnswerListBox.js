@@ -2,8 +2,7 @@
 // (the answers of a dialogue, see its item templates), registered as Selvivik.TellMeMore.WebControls.Learning.Dialogue
 // .AnswerListBox; not in the first commit, written from the control. Each answer is the item "ea_<n>" (its value the
 // answer's index, its audios the locutions' sound addresses joined by separator "*"). A click on an enabled item selects
-// it: the item is marked, onClientSelected is raised and the sub-activity (subActivityId) is told through its
-// onAnswerSelected(index). A click on an item's audio button plays its sounds, one after the other, with the audio player
+// it: the item is marked and onClientSelected is raised (the dialogue sub-activity listens to it). A click on an item's audio button plays its sounds, one after the other, with the audio player
 // extender (audioBehaviorId). The sub-activity marks items (setItemCss) and adds the computer's answer under an answer
 // ("ec_<n>", showComputerAnswer). doWhileVideoIsPlaying and set_initFirstVideo are called by the dialogue's video script
 // (vp_setData): the list is marked playing until the video ends, then the given function runs.
@@ -76,8 +75,6 @@ Selvivik.TellMeMore.WebControls.Learning.Dialogue.AnswerListBox.prototype = {
         if (radios.length) radios[0].checked = true;
         var handler = this.get_events().getHandler('onClientSelected');
         if (handler) handler(this, { index: index, value: item.getAttribute('value') });
-        var subActivity = this._subActivityId ? $find(this._subActivityId) : null;
-        if (subActivity && subActivity.onAnswerSelected) subActivity.onAnswerSelected(index);
     },
 
     get_selectedIndex: function() {
