@@ -57,6 +57,108 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's dialogue comprehension (DialogueComprehensionWithoutRecoSubActivityProcessor): a wrong answer clicked
+        /// and validated comes back marked bad and scored 0%, the right one marked good, scored 100% and answered by the
+        /// computer; the next button moves on to the next activity.
+        /// </summary>
+        [Fact]
+        public void DialogueComprehensionAnsweredInTheBrowserIsCorrectedTrackedAndLeftByTheNextButton()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                OpenDialogue(browser, "CELL0003");
+                const string Validate = "answer.click(); $get('" + Dialogue + "_tmmCorrect').click()";
+                Assert.Equal("userAnswerItemBad 0%", Answer(browser, AnswerSaying("Wrong answer"), Validate));
+                Assert.Equal("userAnswerItemGood 100%", Answer(browser, AnswerSaying("Right answer"), Validate));
+                Assert.Equal(true, browser.Evaluate("!!$get(answer.id.replace('ea_', 'ec_'))"));
+                browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_ctl01_ctl00').click()");
+                browser.WaitFor("$find('" + Dialogue + "') && Object.getType($find('" + Dialogue + "')).getName() == 'Selvivik.Web.WebControls.DialogueComprehensionWithRecoSubActivity'");
+            }
+        }
+
+        /// <summary>
+        /// The dialogue comprehension with recognition answered with the mouse (DialogueComprehensionWithRecoSubActivityProcessor,
+        /// the threshold as score): the wrong answer is marked bad and scored 0%, the right one marked good, scored 100% and
+        /// answered by the computer.
+        /// </summary>
+        [Fact]
+        public void DialogueComprehensionWithRecoClickedInTheBrowserIsCorrectedAndTracked()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                OpenDialogue(browser, "CELL0004");
+                Assert.Equal("userAnswerItemBad 0%", Answer(browser, AnswerSaying("Wrong answer"), "answer.click()"));
+                Assert.Equal("userAnswerItemGood 100%", Answer(browser, AnswerSaying("Right answer"), "answer.click()"));
+                Assert.Equal(true, browser.Evaluate("!!$get(answer.id.replace('ea_', 'ec_'))"));
+            }
+        }
+
+        /// <summary>
+        /// The dialogue expression with recognition: a recording (no recognition engine in the browser) ends in the
+        /// recognition message and the microphone error; the solution shows the first answer with the computer's reply and
+        /// is tracked as failed (DialogueExpressionWithRecoSubActivityProcessor.GetSolution).
+        /// </summary>
+        [Fact]
+        public void DialogueExpressionWithRecoRecordingFailsAndItsSolutionIsShownAndTracked()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                OpenDialogue(browser, "CELL0002");
+                browser.Evaluate("$get('RecoButtonRecord').click()");
+                browser.WaitFor("$get('RecoMessage').style.display == 'block' && $get('" + Dialogue + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
+                Assert.Equal("correctAnswerItem 0%", Answer(browser, "$get('ea_0')", "$get('" + Dialogue + "_tmmSolution').click()"));
+                Assert.Equal(true, browser.Evaluate("!!$get('ec_0')"));
+            }
+        }
+
+        /// <summary>
+        /// The dialogue expression (DialogueExpressionWithoutRecoSubActivityProcessor): the pupil's line, clicked, is answered
+        /// by the computer and tracked, the first answer as right (100%), another as wrong (0%).
+        /// </summary>
+        [Fact]
+        public void DialogueExpressionClickedInTheBrowserIsAnsweredAndTracked()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                foreach (string answer in new[] { "1 0%", "0 100%" })
+                {
+                    OpenDialogue(browser, "CELL0001");
+                    string index = answer.Substring(0, 1);
+                    browser.Evaluate("$get('ea_" + index + "').click()");
+                    browser.WaitFor("$get('ec_" + index + "') && " + Score + " != ''");
+                    Assert.Equal(answer, index + " " + browser.Evaluate(Score));
+                }
+            }
+        }
+
+        private const string Dialogue = "ctl00_c_t_ctl00_subActivity0";
+        private const string Score = "$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML";
+
+        private static void OpenDialogue(Chromium browser, string cell)
+        {
+            OpenCell(browser, "SEQ0001", cell);
+            browser.WaitFor("$find('" + Dialogue + "') && $get('ea_1')");
+        }
+
+        /// <summary>The dialogue's answer item whose text holds the given words.</summary>
+        private static string AnswerSaying(string words)
+        {
+            return "Array.prototype.filter.call(document.querySelectorAll('[id^=ea_]'), function(e) { return e.textContent.indexOf('" + words + "') >= 0; })[0]";
+        }
+
+        /// <summary>
+        /// Answers a dialogue as the pupil does (clicks on the answer item and buttons), waits for the item's mark and gives
+        /// the mark and the tracked score.
+        /// </summary>
+        private static string Answer(Chromium browser, string item, string clicks)
+        {
+            const string Mark = "/(userAnswerItem|correctAnswerItem)[A-Za-z]*/.exec(answer.className)";
+            browser.Evaluate("window.answer = " + item + "; " + clicks);
+            browser.WaitFor(Mark);
+            return (string)browser.Evaluate(Mark + "[0] + ' ' + " + Score);
+        }
+
+        /// <summary>
         /// The pupil logs on and opens a cell of a sequence from the training page (the sequence's openCell postback).
         /// </summary>
         private static void OpenCell(Chromium browser, string sequence, string cell)
