@@ -11,12 +11,14 @@ namespace Selvivik.TellMeMore.Types
 		Idea = 3,
 		Translation = 4,
 		Transcription = 5,
-		Antonyms = 6,
-		Synonyms = 7,
-		Topics = 8,
-		CAT = 9,
-		EAT = 10,
-		English = 11,
-		WordGiven = 12,
+		// The names the business object (Antonyms, Synonyms, Topics) and the content reader (English, CAT, EAT,
+		// WordGiven: the content's types in this order, Translation the fourth in both) give to the types above.
+		Antonyms = Opposite,
+		Synonyms = Similar,
+		Topics = Idea,
+		CAT = Similar,
+		EAT = Idea,
+		English = Opposite,
+		WordGiven = Transcription,
 	}
 }

@@ -57,6 +57,20 @@ namespace AjaxControlToolkit
             }
         }
 
+        /// <summary>
+        /// A control of the extender's naming container, else of the containers around it (up to the page, where a
+        /// UniqueID is found too): the target may stand outside the extender's own container.
+        /// </summary>
+        public override Control FindControl(string id)
+        {
+            Control control = base.FindControl(id);
+            for (Control container = NamingContainer; control == null && container != null; container = container.NamingContainer)
+            {
+                control = container.FindControl(id);
+            }
+            return control;
+        }
+
         private string ClientStateFieldID
         {
             get { return ClientID + "_ClientState"; }

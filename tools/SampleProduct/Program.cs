@@ -194,8 +194,35 @@ namespace SampleProduct
                 AIBase body = (AIBase)Activator.CreateInstance((Type)row[1]);
                 Fill(body, type.ToString(), 0);
                 body.NumberOfItems = 1;
-                if (body is AIWordAssociation) ((AIWordAssociation)body).ExerciseType = Selvivik.EditorialContent.Exploitation.Enumerations.WordAssociationType.Translation;
+                // A word association of a type its business object reads, with distinct words: left word i goes with right word i.
+                if (body is AIWordAssociation)
+                {
+                    AIWordAssociation association = (AIWordAssociation)body;
+                    association.ExerciseType = Selvivik.EditorialContent.Exploitation.Enumerations.WordAssociationType.EAT;
+                    for (int i = 0; i < association.LeftWords.Count; i++)
+                    {
+                        association.LeftWords[i].Text = "Sample WordAssociation left" + (i + 1);
+                        association.RightWords[i].Text = "Sample WordAssociation right" + (i + 1);
+                    }
+                }
                 if (body is AIAudioVideo) Cast((AIAudioVideo)body, type.ToString());
+                // The mixed words hide CAT (row 0) and DOG (row 2) left to right in a 4x4 grid of letters.
+                if (type == ActivityType.MixedWordsText || type == ActivityType.MixedWordsAudioDiffusion)
+                {
+                    AIWordsGrid grid = (AIWordsGrid)body;
+                    string[] rows = { "CATE", "LPRS", "MDOG", "UNIB" };
+                    grid.Size = 4;
+                    grid.GridLetters.Clear();
+                    for (int i = 0; i < grid.Words.Count; i++)
+                    {
+                        grid.Words[i].Line = 2 * i; grid.Words[i].Column = i; grid.Words[i].Length = 3;
+                        grid.Words[i].Orientation = Selvivik.EditorialContent.Exploitation.Enumerations.TextOrientation.Left;
+                        grid.Words[i].WordInfos.Text = rows[2 * i].Substring(i, 3);
+                    }
+                    for (int line = 0; line < 4; line++)
+                        for (int column = 0; column < 4; column++)
+                            grid.GridLetters.Add(new GridLetter { Line = line, Column = column, Letter = rows[line][column] });
+                }
                 // The blank of a right-word sentence and the words of a word-order sentence are zones of its text.
                 if (body is AIRightWord) ((AIRightWord)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.WordZone);
                 if (body is AIWordOrder)

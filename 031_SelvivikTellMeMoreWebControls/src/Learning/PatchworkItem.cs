@@ -195,9 +195,9 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         /// <param name="writer">The <see cref="HtmlTextWriter"/> that represents the output stream to render HTML content on the client.</param>
         protected override void Render(HtmlTextWriter writer)
         {
-            // RenderBase is called instead of base.Render, so this class's own template rendering
-            // is used and the parent's Render step is skipped.
-            base.RenderBase(writer);
+            // The item is its template (HtmlCode: the text or image div under the item's id), which base.Render
+            // writes; RenderBase would write only an empty tag of the control.
+            base.Render(writer);
         }
 
         /// <summary>

@@ -55,7 +55,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Manuscript_RomanCursiveRegular,
         Manuscript_RomanItalicCursiveBold,
         Manuscript_RomanRegular,
-        Model,
         Modified,
         MonoReset,
         NoTranscription,
@@ -98,7 +97,8 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
         // parts of a fill-in-the-blanks or word-order sentence) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
-        // Text, NoPOSTranscription (the mystery phrase) or Reference (a map's city): one transcription under several names.
+        // Text, NoPOSTranscription (the mystery phrase), Reference (a map's city) or Model (the mixed words' list): one
+        // transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
         // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
         // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED.
@@ -106,6 +106,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Main = Default, Synthetic = Default, Text = Default,
         NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
-        JED = Default, Written = Default
+        JED = Default, Written = Default, Model = Default
     }
 }

@@ -233,7 +233,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 Selvivik.TellMeMore.BusinessData.Content.Crosswords.Word word = e.SubActivityDataCollection[0].Words[i];
                 Selvivik.TellMeMore.WebControls.Learning.Word crosswordWord = new Selvivik.TellMeMore.WebControls.Learning.Word(word.Column, word.Length, word.Line, i, word.OrientationOfText, null);
-                crosswordWord.AudioDiffusionWord = word.WordInformation.Transcriptions[Selvivik.TellMeMore.BusinessData.Content.Global.TranscriptionType.Phonetic];
+                // The word's own text, as the reader writes it (Readable) and the audio twin reads it.
+                crosswordWord.AudioDiffusionWord = word.WordInformation.Transcriptions[Selvivik.TellMeMore.BusinessData.Content.Global.TranscriptionType.Normal];
                 this.Words.Add(crosswordWord);
 
                 Sentence sentence = new Sentence();

@@ -83,7 +83,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         OK,
         Order,
         OrderWithPositions,
-        Perfect,
         RecognitionError,
         SolutionCorrect,
         TooLate,
@@ -91,9 +90,9 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         TotalSolution,
         WordAndFunctionsWithWrongCategory,
         WrongAnswer,
-        // Names the activities and their pages give to the first members: no mistake (a new Mistake) and a wrong
-        // choice (a MistakeChoice).
-        NoMistake = None, Correct = None, Valid = None,
+        // Names the activities and their pages give to the first members: no mistake (a new Mistake; Perfect in the
+        // association and crossword objects) and a wrong choice (a MistakeChoice).
+        NoMistake = None, Correct = None, Valid = None, Perfect = None,
         Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
     }
 

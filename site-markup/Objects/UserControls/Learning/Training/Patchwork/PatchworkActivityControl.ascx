@@ -1,11 +1,1 @@
-<%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.PatchworkActivityControl" %>
-<%@ Register Src="~/Objects/UserControls/Learning/Training/Common/Toolbar/Toolbar.ascx" TagName="Toolbar" TagPrefix="uc" %>
-<tmmwc:TooltipControl ID="tootipOnButton" runat="server" />
-<sw:SelvivikLabel ID="tmmTitle" runat="server" />
-<uc:Toolbar ID="tmmToolbar" runat="server" />
-<sw:SelvivikLabel ID="tmmMessage" runat="server" />
-<sw:SelvivikLabel ID="tmmInstruction" runat="server" />
-<tmmwc:ScreenHelperControl ID="screenHelper" runat="server" />
-<tmml:ActivityInformation ID="activityInformation" runat="server" />
-<asp:Panel ID="pnlSubActivity" runat="server" />
-<tmmc:SoundPlayerCtrl ID="tmmSoundPlayer" runat="server" />
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="UserControls_Learning_Training_Patchwork_PatchworkActivityControl" %>
