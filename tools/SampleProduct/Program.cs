@@ -206,6 +206,9 @@ namespace SampleProduct
                     }
                 }
                 if (body is AIAudioVideo) Cast((AIAudioVideo)body, type.ToString());
+                // The patchwork's pictures have distinct sentences.
+                if (body is AIPatchwork)
+                    for (int i = 0; i < ((AIPatchwork)body).Media.Count; i++) ((AIPatchwork)body).Media[i].Text.Text = "Sample Patchwork text" + (i + 1);
                 // The mixed words hide CAT (row 0) and DOG (row 2) left to right in a 4x4 grid of letters.
                 if (type == ActivityType.MixedWordsText || type == ActivityType.MixedWordsAudioDiffusion)
                 {

@@ -33,6 +33,12 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.SentencePractice.ActivityExtender.SentencePracticeActivityExtender.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FillInTheBlanks.FillInTheBlanksItem.Script.FillInTheBlanksItemBehavior.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FillInTheBlanks.FillInTheBlanksPanel.Script.FillInTheBlanksPanelBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.WordAssociation.WordAssociationItem.Script.WordAssociationItemBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.WordAssociation.WordAssociationPanel.Script.WordAssociationPanelBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Patchwork.Script.PatchworkItemBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.Patchwork.Script.PatchworkPanelBehavior.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.MixedWords.MixedWordsGrid.Script.MixedWordsGrid.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.MixedWords.MixedWordsList.Script.MixedWordsList.js", "text/javascript")]
 
 // Client scripts of the activities (second half), free mode, exports and speech recognition that this assembly's
 // controls name ([ClientScriptResource]); not in the first commit, written from the controls.

@@ -142,9 +142,9 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             StringBuilder result = new StringBuilder();
             result.Append('[');
-            // The codes are 1 for correct, 2 for wrong place and 3 for an empty slot. With
-            // MistakeType.Order every filled slot counts as 1.
-            if (mistake.TypeOfMistake == MistakeType.Order)
+            // The codes are 1 for correct, 2 for wrong place and 3 for an empty slot. With no
+            // mistake (all in order) every filled slot counts as 1.
+            if (mistake.TypeOfMistake == MistakeType.None)
             {
                 foreach (var position in userAnswerOrder)
                 {

@@ -111,6 +111,8 @@ namespace Selvivik.TellMeMore.Web.Learning
                 if (wordAssociationSubActivityControl != null)
                 {
                     wordAssociationSubActivityControl.LoadData(e.SubActivityDataCollection[i]);
+                    // its rows are built from the data (its first LoadControls ran before them)
+                    wordAssociationSubActivityControl.LoadControls();
                 }
 			}
 		}

@@ -82,7 +82,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         Null,
         OK,
         Order,
-        OrderWithPositions,
         RecognitionError,
         SolutionCorrect,
         TooLate,
@@ -91,8 +90,9 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         WordAndFunctionsWithWrongCategory,
         WrongAnswer,
         // Names the activities and their pages give to the first members: no mistake (a new Mistake; Perfect in the
-        // association and crossword objects) and a wrong choice (a MistakeChoice).
-        NoMistake = None, Correct = None, Valid = None, Perfect = None,
+        // association and crossword objects), a wrong choice (a MistakeChoice) and a wrong order with the positions
+        // (a MistakeOrder, as the patchwork reads it).
+        NoMistake = None, Correct = None, Valid = None, Perfect = None, OrderWithPositions = WrongOrder,
         Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
     }
 
