@@ -57,6 +57,95 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's word association: the right words dragged beside the wrong left words and validated come back
+        /// marked bad and scored 0%, beside their own words marked good and scored 100%
+        /// (WordAssociationSubActivityControlProcessor).
+        /// </summary>
+        [Fact]
+        public void WordAssociationDraggedInTheBrowserIsCorrectedAndTracked()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0010");
+                browser.WaitFor("$find('" + Sub + "') && $get('" + Sub + "_r1_tmmWordAssociationPanelSource')");
+                Func<string, string> word = text => "Array.prototype.filter.call(document.querySelectorAll('#" + Sub + " .userAnswer > div, #" + Sub
+                    + " .questionLast > div'), function(d) { return /" + text + "$/.test(d.textContent.trim()); })[0].id";
+                Func<string, string, string> answer = (first, second) =>
+                {
+                    browser.Evaluate(Drag + "drag(" + word(first) + ", '" + Sub + "_r0_tmmWordAssociationPanelSource');"
+                        + "drag(" + word(second) + ", '" + Sub + "_r1_tmmWordAssociationPanelSource'); $get('" + Sub + "_btnCorrection').click();");
+                    browser.WaitFor("/good|bad/.test($get(" + word(first) + ").className)");
+                    return browser.Evaluate("$get(" + word(first) + ").className + ' ' + $get(" + word(second) + ").className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
+                };
+                Assert.Equal("bad bad 0%", answer("right2", "right1"));
+                Assert.Equal("good good 100%", answer("right1", "right2"));
+            }
+        }
+
+        /// <summary>
+        /// The sample's patchwork: a sentence dragged under the wrong picture and validated comes back marked bad and
+        /// scored 0%; both sentences under their pictures are marked good and scored 100% (PatchworkSubActivityProcessor).
+        /// </summary>
+        [Fact]
+        public void PatchworkDraggedInTheBrowserIsCorrectedAndTracked()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0", Places = Sub + "_tmmImagePanelDragAndDrop_100";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0025");
+                browser.WaitFor("$find('" + Sub + "') && $find('" + Places + "1')");
+                Func<string, string> sentence = text => "Array.prototype.filter.call(document.querySelectorAll('#" + Sub + "_tmmTextPanel > div'), "
+                    + "function(d) { return /" + text + "$/.test(d.textContent.trim()); })[0].id";
+                Func<string> marks = () =>
+                {
+                    browser.Evaluate("$get('" + Sub + "_tmmCorrection').click()");
+                    browser.WaitFor("/goodText|badText/.test($get('" + Places + "0').className)");
+                    return browser.Evaluate("$get('" + Places + "0').className + ' ' + $get('" + Places + "1').className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
+                };
+                browser.Evaluate(Drag + "drag(" + sentence("text2") + ", '" + Places + "0');");
+                Assert.Equal("item badText item hiddenText 0%", marks());
+                browser.Evaluate(Drag + "drag(" + sentence("text1") + ", '" + Places + "0'); drag(" + sentence("text2") + ", '" + Places + "1');");
+                Assert.Equal("item goodText item goodText 100%", marks());
+            }
+        }
+
+        /// <summary>
+        /// The sample's mixed words (text): letters selected in the grid that spell no word are marked bad and scored 0%,
+        /// a word selected backwards is found and scored 50% (MixedWordsTextSubActivityProcessor); the solution shows the
+        /// other word in the grid.
+        /// </summary>
+        [Fact]
+        public void MixedWordsSelectedInTheBrowserAreCorrectedTrackedAndSolved()
+        {
+            const string Grid = "ctl00_c_t_ctl00_subActivity0_MixedWordsGridGridTable_";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0050");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && $get('" + Grid + "3_3')");
+                Func<string, string, string, string> select = (from, to, cell) =>
+                {
+                    string percent = "$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML";
+                    browser.Evaluate("window.before = " + percent + "; " + Drag + "drag('" + Grid + from + "', '" + Grid + to + "');");
+                    browser.WaitFor(percent + " != window.before && $get('" + Grid + cell + "').className != ''");
+                    return browser.Evaluate("$get('" + Grid + cell + "').className + ' ' + " + percent) as string;
+                };
+                Assert.Equal("bad 0%", select("1_0", "1_3", "1_2"));
+                Assert.Equal("found 50%", select("0_2", "0_0", "0_1"));
+                browser.Evaluate("$get('ctl00_c_t_ctl00_subActivity0_btnSolution').click()");
+                browser.WaitFor("$get('" + Grid + "2_2').className == 'solution'");
+            }
+        }
+
+        /// <summary>
+        /// A drag as the mouse makes it: pressed on an element, released over another (scrolled into view).
+        /// </summary>
+        private const string Drag = "function drag(from, to) {"
+            + " function at(id, type, target) { var e = $get(id); e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect();"
+            + " (target || e).dispatchEvent(new MouseEvent(type, { bubbles: true, cancelable: true, button: 0, clientX: r.left + r.width / 2, clientY: r.top + r.height / 2 })); }"
+            + " at(from, 'mousedown'); at(to, 'mousemove', document); at(to, 'mouseup', $get(to)); } ";
+
+        /// <summary>
         /// The pupil logs on and opens a cell of a sequence from the training page (the sequence's openCell postback).
         /// </summary>
         private static void OpenCell(Chromium browser, string sequence, string cell)
