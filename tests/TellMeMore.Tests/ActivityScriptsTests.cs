@@ -111,24 +111,26 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's mixed words (text): letters selected in the grid that spell no word are marked bad and scored 0%,
-        /// a word selected backwards is found and scored 50% (MixedWordsTextSubActivityProcessor); the solution shows the
-        /// other word in the grid.
+        /// The sample's mixed words (audio, text): letters selected in the grid that spell no word are marked bad and
+        /// scored 0%, a word selected backwards is found and scored 50% (MixedWordsAudioDiffusionSubActivityProcessor,
+        /// MixedWordsTextSubActivityProcessor); the solution shows the other word in the grid.
         /// </summary>
-        [Fact]
-        public void MixedWordsSelectedInTheBrowserAreCorrectedTrackedAndSolved()
+        [Theory]
+        [InlineData("CELL0047")]
+        [InlineData("CELL0050")]
+        public void MixedWordsSelectedInTheBrowserAreCorrectedTrackedAndSolved(string cell)
         {
             const string Grid = "ctl00_c_t_ctl00_subActivity0_MixedWordsGridGridTable_";
             using (Chromium browser = new Chromium())
             {
-                OpenCell(browser, "SEQ0002", "CELL0050");
+                OpenCell(browser, "SEQ0002", cell);
                 browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && $get('" + Grid + "3_3')");
-                Func<string, string, string, string> select = (from, to, cell) =>
+                Func<string, string, string, string> select = (from, to, letter) =>
                 {
                     string percent = "$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML";
                     browser.Evaluate("window.before = " + percent + "; " + Drag + "drag('" + Grid + from + "', '" + Grid + to + "');");
-                    browser.WaitFor(percent + " != window.before && $get('" + Grid + cell + "').className != ''");
-                    return browser.Evaluate("$get('" + Grid + cell + "').className + ' ' + " + percent) as string;
+                    browser.WaitFor(percent + " != window.before && $get('" + Grid + letter + "').className != ''");
+                    return browser.Evaluate("$get('" + Grid + letter + "').className + ' ' + " + percent) as string;
                 };
                 Assert.Equal("bad 0%", select("1_0", "1_3", "1_2"));
                 Assert.Equal("found 50%", select("0_2", "0_0", "0_1"));
