@@ -55,7 +55,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Manuscript_RomanCursiveRegular,
         Manuscript_RomanItalicCursiveBold,
         Manuscript_RomanRegular,
-        Model,
         Modified,
         MonoReset,
         NoTranscription,
@@ -95,8 +94,9 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
         // parts of a fill-in-the-blanks or word-order sentence) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
-        // Text, NoPOSTranscription (the mystery phrase), Reference (a map's city), Undefined (the expression dialogue) or
-        // Transcription (the expression dialogue with recognition): one transcription under several names.
+        // Text, NoPOSTranscription (the mystery phrase), Reference (a map's city), Undefined (the expression dialogue),
+        // Transcription (the expression dialogue with recognition) or Model (the mixed words' list): one transcription
+        // under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
         // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
         // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED.
@@ -104,7 +104,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Main = Default, Synthetic = Default, Text = Default,
         NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
-        JED = Default, Written = Default, Undefined = Default, Transcription = Default,
+        JED = Default, Written = Default, Undefined = Default, Transcription = Default, Model = Default,
         // The recognition transcription, which the content readers write as Reco and the expression dialogue's vocabulary
         // reads as Pronunciation.
         Pronunciation = Reco
