@@ -206,7 +206,7 @@ namespace TellMeMore.Tests.Site
                 Execute(connection, "INSERT INTO t_tracking(trackingID, learning_projectID, navigation_modeID, creation_date, link_from) VALUES (@track, @proj, @nav, @date, @link)",
                         "track", track, "proj", project, "nav", mode, "date", now, "link", null);
                 Execute(connection, "INSERT INTO j_tracking_activities_items(tracking_activity_itemID, trackingID, ref_activityID, subactivity_key) VALUES (@item, @track, @act, @subKey)",
-                        "item", track + "-ITEM", "track", track, "act", activity, "subKey", "0");
+                        "item", track + "-ITEM", "track", track, "act", activity, "subKey", null);
                 Execute(connection, "INSERT INTO t_tracking_subactivities_items(tracking_subactivity_itemID, tracking_activity_itemID, ref_subactivityID, total_tries_count, number_of_subactivity_completion, items_correct, items_done, complete, creation_date) VALUES (@sub, @track, @ref, @tot, @compl, @corr, @done, @complete, @date)",
                         "sub", track + "-SUB", "track", track + "-ITEM", "ref", "0", "tot", 1, "compl", 1, "corr", correct, "done", done, "complete", 1, "date", now);
                 Execute(connection, "INSERT INTO t_tracking_working_sessions(tracking_working_sessionID, tracking_activity_itemID, heartbeat_start, heartbeat_end, duration, current_start, current_duration, real_duration) VALUES(@session, @track, @start, @end, @dur, @current_start, @current_duration, @real_duration)",
