@@ -12,7 +12,7 @@ namespace TellMeMore.Tests.Site
     /// DaActivity and DaWorkingSession use when activities are worked: a guided activity (3 items done, 2 correct,
     /// 65 minutes), a free-mode writing activity (2 done, 1 correct, 20 minutes) and an accessed grammar explanation.
     /// </summary>
-    public class SynthesisTests
+    public class SynthesisTests : IDisposable
     {
         private readonly SiteClient _client = new SiteClient();
 
@@ -21,6 +21,11 @@ namespace TellMeMore.Tests.Site
             ActivatedPupil.Ensure();
             Tracking.Ensure();
             _client.LogOnToHome().Close();
+        }
+
+        public void Dispose()
+        {
+            Tracking.Clear();
         }
 
         private string Text(string path)
@@ -177,18 +182,10 @@ namespace TellMeMore.Tests.Site
         {
             public static void Ensure()
             {
+                object project = Clear();
                 using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
                 {
                     connection.Open();
-                    object project = Scalar(connection, "SELECT l.learning_project_pupilID FROM j_learning_projects_pupils l, j_users_actors a, t_users u WHERE u.user_name = @name AND a.userID = u.userID AND a.actorID = 'Pupil' AND a.user_actorID = l.user_actorID AND l.disciplineID = '00001' AND l.active = 1",
-                                            "name", SiteClient.Pupil);
-                    // The free-mode figures are this work's alone: what other tests worked in free mode is taken away.
-                    Execute(connection, "DELETE T, J, S, W FROM t_tracking T LEFT JOIN j_tracking_activities_items J ON J.trackingID = T.trackingID LEFT JOIN t_tracking_subactivities_items S ON S.tracking_activity_itemID = J.tracking_activity_itemID LEFT JOIN t_tracking_working_sessions W ON W.tracking_activity_itemID = J.tracking_activity_itemID WHERE T.learning_projectID = @proj AND T.navigation_modeID = 'Free' AND T.trackingID <> @track",
-                            "proj", project, "track", "SYNTHESIS-TEST-FREE");
-                    if (Scalar(connection, "SELECT trackingID FROM t_tracking WHERE trackingID = @track", "track", "SYNTHESIS-TEST-GUIDED") != null)
-                    {
-                        return;
-                    }
                     DateTime now = DateTime.UtcNow;
                     Activity(connection, project, "Guided", "SYNTHESIS-TEST-GUIDED", "01000001000100000001", 2, 3, TimeSpan.FromMinutes(65), now);
                     Execute(connection, "INSERT INTO j_tracking_cells(trackingID, learning_pathID, sequenceID, cellID) VALUES (@track, @path, @seq, @cell)",
@@ -198,6 +195,24 @@ namespace TellMeMore.Tests.Site
                             "tracking_notionID", "SYNTHESIS-TEST-NOTION", "learning_projectID", project, "notion_typeID", "Explanation", "last_access", now, "notionID", "01000000100200000001");
                     Execute(connection, "insert into t_tracking_notions VALUES (@tracking_notionID, @learning_projectID, @notion_typeID, @last_access, @notionID)",
                             "tracking_notionID", "SYNTHESIS-TEST-THEME", "learning_projectID", project, "notion_typeID", "Thematic", "last_access", now, "notionID", "01000001000100000001");
+                }
+            }
+
+            /// <summary>
+            /// The figures are this work's alone: the pupil's guided and free-mode tracking (other tests' and this one's)
+            /// is taken away, so that neither these rows nor other tests' work add to the other's.
+            /// </summary>
+            public static object Clear()
+            {
+                using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
+                {
+                    connection.Open();
+                    object project = Scalar(connection, "SELECT l.learning_project_pupilID FROM j_learning_projects_pupils l, j_users_actors a, t_users u WHERE u.user_name = @name AND a.userID = u.userID AND a.actorID = 'Pupil' AND a.user_actorID = l.user_actorID AND l.disciplineID = '00001' AND l.active = 1",
+                                            "name", SiteClient.Pupil);
+                    Execute(connection, "DELETE T, C, J, S, W FROM t_tracking T LEFT JOIN j_tracking_cells C ON C.trackingID = T.trackingID LEFT JOIN j_tracking_activities_items J ON J.trackingID = T.trackingID LEFT JOIN t_tracking_subactivities_items S ON S.tracking_activity_itemID = J.tracking_activity_itemID LEFT JOIN t_tracking_working_sessions W ON W.tracking_activity_itemID = J.tracking_activity_itemID WHERE T.learning_projectID = @proj AND T.navigation_modeID IN ('Free', 'Guided')",
+                            "proj", project);
+                    Execute(connection, "DELETE FROM t_tracking_notions WHERE tracking_notionID IN ('SYNTHESIS-TEST-NOTION', 'SYNTHESIS-TEST-THEME')");
+                    return project;
                 }
             }
 
