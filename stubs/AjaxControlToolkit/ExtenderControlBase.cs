@@ -57,6 +57,20 @@ namespace AjaxControlToolkit
             }
         }
 
+        /// <summary>
+        /// Looks a control up from the extender's naming container outwards, up to the page, as the
+        /// toolkit's extenders do: a TargetControlID may name a control of an outer container or its UniqueID.
+        /// </summary>
+        public override Control FindControl(string id)
+        {
+            Control control = base.FindControl(id);
+            for (Control container = NamingContainer; control == null && container != null; container = container.NamingContainer)
+            {
+                control = container.FindControl(id);
+            }
+            return control;
+        }
+
         private string ClientStateFieldID
         {
             get { return ClientID + "_ClientState"; }

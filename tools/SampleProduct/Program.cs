@@ -213,6 +213,15 @@ namespace SampleProduct
                         sentence.AddSlice(blank, SliceType.GrammaticalElement);
                     }
                 }
+                // The places of a map placement stand apart on the map (percent of its width and height).
+                if (body is AIMapPlacement)
+                {
+                    for (int i = 0; i < ((AIMapPlacement)body).ItemPositions.Count; i++)
+                    {
+                        ((AIMapPlacement)body).ItemPositions[i].PosX = 25 + 45 * i;
+                        ((AIMapPlacement)body).ItemPositions[i].PosY = 30 + 40 * i;
+                    }
+                }
                 // The dubbing plays over the video of its role-playing support.
                 if (type == ActivityType.RolePlayingDubbing)
                     body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.RolePlayingVideoSupport), ActivityType = ContentActivityType.RolePlayingVideoSupport });

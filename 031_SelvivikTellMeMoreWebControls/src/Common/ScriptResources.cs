@@ -66,3 +66,5 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.ConjugatedVerbsControl.Script.ConjugatedVerbsControls.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.SearchTextAndLevelList.Script.SearchTextAndLevelList.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.VerbListAndCongjugations.Script.VerbListAndCongjugations.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.MapPlacement.MapPlacementItem.MapPlacementItemControl.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.MapPlacement.MapPlacementPanel.MapPlacementPanelControl.js", "text/javascript")]
