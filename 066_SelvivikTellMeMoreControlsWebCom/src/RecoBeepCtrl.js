@@ -2,7 +2,8 @@
 // commit, written from the control, whose Flash object (acSpeechRecognitionRecoBeep) no current browser plays. The
 // beep that marks the start of a recording is a short tone of the page's audio:
 // Selvivik.TellMeMore.Controls.WebComponents.RecoBeep.play().
-Type.registerNamespace('Selvivik.TellMeMore.Controls.WebComponents');
+// Registered too with the page's client script resources, before the AJAX library: its namespace is made plainly.
+(function(names) { for (var i = 0, o = window; i < names.length; i++) o = o[names[i]] = o[names[i]] || {}; })(['Selvivik', 'TellMeMore', 'Controls', 'WebComponents']);
 
 Selvivik.TellMeMore.Controls.WebComponents.RecoBeep = {
     play: function() {

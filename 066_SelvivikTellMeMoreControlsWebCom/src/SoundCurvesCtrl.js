@@ -2,7 +2,8 @@
 // registered by ScriptUtility.RegisterSoundCurvesScriptResource); not in the first commit, written from the control
 // and the curves the recognition engine gives (SignalModule.GetWaveCurves: the points of the wave as numbers). It
 // draws them in a canvas: Selvivik.TellMeMore.Controls.WebComponents.SoundCurves.draw(container, curves[, colour]).
-Type.registerNamespace('Selvivik.TellMeMore.Controls.WebComponents');
+// Registered too with the page's client script resources, before the AJAX library: its namespace is made plainly.
+(function(names) { for (var i = 0, o = window; i < names.length; i++) o = o[names[i]] = o[names[i]] || {}; })(['Selvivik', 'TellMeMore', 'Controls', 'WebComponents']);
 
 Selvivik.TellMeMore.Controls.WebComponents.SoundCurves = {
     parse: function(curves) {

@@ -35,4 +35,38 @@ function sp_stop() {
     }
 }
 
+// The free dialogue's player (sp_insert_free_dialog, PlayerJavaScript's free dialogue calls): an audio element of its
+// own, so that its messages and the page's other sounds do not stop each other. sp_play_free_dialog(url, title) plays
+// a sound (or goes on with the paused one) and gives the element, sp_pause_free_dialog() pauses, sp_stop_free_dialog()
+// stops.
+var sp_audio_free_dialog = null;
+
+function sp_insert_free_dialog(playerUrl) {
+    if (!sp_audio_free_dialog) {
+        sp_audio_free_dialog = document.createElement('audio');
+        sp_audio_free_dialog.id = 'soundPlayerFreeDialog';
+        (document.body || document.documentElement).appendChild(sp_audio_free_dialog);
+    }
+    return sp_audio_free_dialog;
+}
+
+function sp_play_free_dialog(url, title) {
+    var audio = sp_insert_free_dialog();
+    if (url && audio.getAttribute('src') != url) audio.setAttribute('src', url);
+    var played = audio.play();
+    if (played && played['catch']) played['catch'](function() { });
+    return audio;
+}
+
+function sp_pause_free_dialog() {
+    if (sp_audio_free_dialog) sp_audio_free_dialog.pause();
+}
+
+function sp_stop_free_dialog() {
+    if (sp_audio_free_dialog) {
+        sp_audio_free_dialog.pause();
+        try { sp_audio_free_dialog.currentTime = 0; } catch (e) { }
+    }
+}
+
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();

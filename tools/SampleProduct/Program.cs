@@ -222,6 +222,17 @@ namespace SampleProduct
                         ((AIMapPlacement)body).ItemPositions[i].PosY = 30 + 40 * i;
                     }
                 }
+                // The replies of a free dialogue's objective patterns lie deeper than Fill goes: each gets its sentence.
+                if (body is AIFreeDialog)
+                {
+                    foreach (FreeDialogueObjective objective in ((AIFreeDialog)body).Objectives)
+                        foreach (FreeDialogueAnswer answer in objective.Patterns.Concat(objective.Questions.SelectMany(q => q.Patterns)).SelectMany(p => p.Answers))
+                            foreach (FreeDialogueMessage message in answer.Answers.Where(m => m.Sentence == null))
+                            {
+                                message.Sentence = new Sentence();
+                                Fill(message.Sentence, type.ToString(), 3);
+                            }
+                }
                 // The dubbing plays over the video of its role-playing support.
                 if (type == ActivityType.RolePlayingDubbing)
                     body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.RolePlayingVideoSupport), ActivityType = ContentActivityType.RolePlayingVideoSupport });

@@ -12,6 +12,11 @@
             window.setRecoModeDll();
         }
     };
+    // DetectSelvivikComponentVX(siteRoot): called by the master page when an activity sets the discipline of its
+    // recognition (DefaultMasterPage.DefineCurrentDiscipline); it looks for the component again.
+    window.DetectSelvivikComponentVX = function(siteRoot) {
+        deploy();
+    };
     if (window.addEventListener) {
         window.addEventListener('load', deploy, false);
     } else if (window.attachEvent) {
