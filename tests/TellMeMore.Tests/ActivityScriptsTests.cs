@@ -57,6 +57,67 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's map placement, opened from the training page: the names dragged onto the map's places are
+        /// validated; wrong ones are marked bad (MapPlacementSubActivityControlProcessor), and once swapped both are good
+        /// and the activity is tracked at 100%.
+        /// </summary>
+        [Fact]
+        public void MapPlacementDraggedInTheBrowserIsCorrectedAndTracked()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0044");
+                browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_extDrapAndDrop')");
+                // The mouse pressed on a name and released over a place (DragAndDropBehavior).
+                Action<int, int> drag = (name, place) => browser.Evaluate("var c = $find('" + Sub + "'), target = $get(c.get_targetPanels().split('|')[" + place + "]);"
+                    + "var item = $find('" + Sub + "_extDrapAndDrop').get_allItemId().split('|').map(function(id) { return $find(id); }).filter(function(i) { return i.get_initialIndex() == " + name + "; })[0].get_element();"
+                    + "target.scrollIntoView(); var r = target.getBoundingClientRect();"
+                    + "item.dispatchEvent(new MouseEvent('mousedown', { bubbles: true, button: 0 }));"
+                    + "document.dispatchEvent(new MouseEvent('mouseup', { bubbles: true, clientX: r.left + r.width / 2, clientY: r.top + r.height / 2 }));");
+                Func<string> validate = () =>
+                {
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''; eval($get('" + Sub + "_btnCorrection').href.substr(11))");
+                    browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
+                    return browser.Evaluate("Array.prototype.map.call(document.querySelectorAll('#" + Sub + "_pnlMap .good, #" + Sub + "_pnlMap .bad'),"
+                        + " function(e) { return e.className; }).join() + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
+                };
+                drag(0, 0);
+                drag(1, 1);
+                string first = validate();
+                if (first != "good,good 100%")
+                {
+                    Assert.Equal("bad,bad 0%", first);
+                    drag(0, 1);
+                    drag(1, 0);
+                    Assert.Equal("good,good 100%", validate());
+                }
+            }
+        }
+
+        /// <summary>
+        /// The sample's free dialogue, opened from the training page: its situation (getContext) and its first messages
+        /// (getFirstDialogue) are shown, the context button closes the situation, a suggestion chosen is marked and played,
+        /// and a recording, which no recognition engine makes, ends in the panel's message and the microphone error.
+        /// </summary>
+        [Fact]
+        public void FreeDialogueStepsWorkInTheBrowserAndARecordingEndsInItsError()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0023");
+                browser.WaitFor("$get('" + Sub + "_speechBalloonControl_t').innerHTML == 'Sample FreeDialogue text' && $get('" + Sub + "_contextControl_t').innerHTML != ''");
+                browser.Evaluate("$get('" + Sub + "_contextDropDownMenu_ctl00').click(); $get('" + Sub + "_suggestionControl_f').click(); $get('" + Sub + "_suggestionControl_0').click();");
+                Assert.Equal("none block selected", browser.Evaluate("$get('" + Sub + "_contextControl').style.display + ' ' + $get('" + Sub + "_suggestionControl_i').style.display"
+                    + " + ' ' + $get('" + Sub + "_suggestionControl_0_s').className"));
+                Assert.Contains("MediumHandler.ashx", (string)browser.Evaluate("$get('soundPlayerFreeDialog').getAttribute('src')"));
+                browser.Evaluate("$get('RecoButtonRecord').click()");
+                browser.WaitFor("$get('RecoMessage').style.display == 'block' && $get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
+            }
+        }
+
+        /// <summary>
         /// The pupil logs on and opens a cell of a sequence from the training page (the sequence's openCell postback).
         /// </summary>
         private static void OpenCell(Chromium browser, string sequence, string cell)
