@@ -88,7 +88,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
             switch (mistake.TypeOfMistake)
             {
-                case MistakeType.None:
+                case MistakeType.Perfect:
                     // A perfect answer counts every mixed item as both done and correct.
                     ItemsDone = mapping.Count;
                     ItemsCorrect = ItemsDone;
