@@ -717,6 +717,7 @@ namespace Selvivik.TellMeMore.ContentAccess
         {
             __Link grammarLink = new __Link();
             grammarLink.ActivityType = ActivityType.GrammarLink;
+            grammarLink.LevelOfLink = Selvivik.TellMeMore.BusinessData.Content.Global.LinkLevel.PrimaryLink;
             grammarLink.ActivityId = new SelvivikId(activityId + ((int)ActivityType.GrammarLink));
             if (subActivityItemId >= 0)
             {

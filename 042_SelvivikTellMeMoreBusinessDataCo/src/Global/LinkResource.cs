@@ -50,13 +50,17 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
 		/// </summary>
 		SecondaryLink,
 		Actual,
-		ChainPrimary,
 		Internal,
-		Main,
 		None,
 		OutOfBookLink,
-		Primary,
-		PrimaryLevel,
-		ReferencedLink,
+
+		/// <summary>
+		/// Other names of the primary link, as the activity controls and the grammar dictionary read and set it.
+		/// </summary>
+		ChainPrimary = PrimaryLink,
+		Main = PrimaryLink,
+		Primary = PrimaryLink,
+		PrimaryLevel = PrimaryLink,
+		ReferencedLink = PrimaryLink,
 	}
 }

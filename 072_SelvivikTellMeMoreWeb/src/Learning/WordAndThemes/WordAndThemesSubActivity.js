@@ -8,8 +8,8 @@
 // arguments: {content}). The number of words left is shown in the statistic bar (remainNumberContent, {0}).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.WordAndThemesSubActivityControl = function() {
-    Selvivik.Web.WebControls.WordAndThemesSubActivityControl.initializeBase(this);
+Selvivik.Web.WebControls.WordAndThemesSubActivityControl = function(element) {
+    Selvivik.Web.WebControls.WordAndThemesSubActivityControl.initializeBase(this, [element]);
     this._taken = null;
 };
 

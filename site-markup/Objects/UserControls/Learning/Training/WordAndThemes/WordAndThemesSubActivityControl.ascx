@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.WordAndThemesSubActivityControl" %>
+<div id="<%=this.ClientID%>">
 <div id="statisticBar" runat="server"></div>
 <div id="readArea" runat="server"></div>
 <div id="arrowArea" runat="server"></div>
@@ -7,3 +8,4 @@
 <sw:SelvivikButton ID="solutionButton" runat="server" />
 <sw:SelvivikButton ID="confirmButton" runat="server" />
 <tmmc:SoundPlayerCtrl ID="tmmSoundPlayer" runat="server" />
+</div>
