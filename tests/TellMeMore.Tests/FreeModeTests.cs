@@ -106,6 +106,17 @@ namespace TellMeMore.Tests.Site
         }
 
         [Fact]
+        public void AnActivitysGrammarLinksAreItsPrimaryLinks()
+        {
+            // the content's grammar links of the activity (Core.AddGrammarLink) are its primary links: the dictation's
+            // primary grammar links button lists the sample's grammar point
+            string link = Links(Page("TellMeMore/FreeMode/WorkshopWriting.aspx"), "FreeMode.aspx?WorkShopType=WritingWorkshop&")
+                .First(l => l.Contains("&ActivityType=20&"));
+            Assert.Matches("\"cssClass\":\"grammarLinksPopUpMenu\"[^}]*\"jsonItems\":\"\\[\\{[^\"]*\"IsLink[^}]*Sample grammar point",
+                           Page("TellMeMore/FreeMode/" + link));
+        }
+
+        [Fact]
         public void EachLibraryKindOpensItsControl()
         {
             // the library page starts the library activity of the pupil's discipline (BpLibraryMode), tracked in library mode,
@@ -136,6 +147,27 @@ namespace TellMeMore.Tests.Site
                 Assert.Equal(topic, browser.Evaluate(
                     "$get(Sys.Application.getComponents().filter(function(c) { return c._hCurrentTopicItemId; })[0]._hCurrentTopicItemId).value"));
                 Assert.Equal(true, browser.Evaluate("!!document.querySelector('a[href*=\"FreeMode.aspx?WorkShopType=WritingWorkshop&TopicId=" + topic + "&\"]')"));
+            }
+        }
+
+        /// <summary>
+        /// In the browser: the topic workshop's topic, clicked, lists its activities; its word-and-themes activity, started
+        /// from its cell, sends a word put in a theme's box to its processor and shows the correction in its read area.
+        /// </summary>
+        [Fact]
+        public void TopicActivityStartedInTheBrowserIsCorrected()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopTopic.aspx");
+                browser.Evaluate("window.clicked = true; Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0].get_element().getElementsByTagName('a')[0].click()");
+                browser.WaitFor("!window.clicked");
+                browser.Evaluate("document.querySelector('a[href*=\"WorkShopType=ThematicWorkshop\"][href*=\"&ActivityType=41&\"]').click()");
+                browser.WaitFor("/FreeMode\\.aspx/.test(location.pathname) && $find('ctl00_c_t_ctl00_subActivity0')");
+                browser.Evaluate("var a = $find('ctl00_c_t_ctl00_subActivity0'); a._words[0].click(); a._boxes()[0].click(); $get(a._confirmButtonId).click()");
+                // the processor's correction: each word's id, then 1 (right) or 0 (wrong)
+                browser.WaitFor("/\\|\\d+,[01]/.test($get($find('ctl00_c_t_ctl00_subActivity0')._readAreaId).innerHTML)");
             }
         }
     }
