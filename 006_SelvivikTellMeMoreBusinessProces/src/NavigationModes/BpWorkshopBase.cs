@@ -179,6 +179,7 @@ public class BpWorkshopBase
 				return CreateNavigationContextGrammarExplanation (disciplineId, workshopType, activityType, activityInstanceIds);
 
 			case ActivityType.Glossary:
+			case ActivityType.FreeModeGlossary:
 				return CreateNavigationContextGlossary (disciplineId, workshopType, activityType, activityInstanceIds);
 
 			default:

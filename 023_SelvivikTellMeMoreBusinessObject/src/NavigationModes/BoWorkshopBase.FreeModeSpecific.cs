@@ -20,6 +20,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 				case ActivityType.GrammarExplanation:
 					return ContentReaderFactory.GetGrammarActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
 				case ActivityType.Glossary:
+				case ActivityType.FreeModeGlossary:
 					return ContentReaderFactory.GetFreeModeGlossaryActivityId(BoDiscipline.GetLanguageForDiscipline(disciplineId));
 				default:
 					throw new NotSupportedException();

@@ -9,8 +9,8 @@
 // point's id, its index), which the processor tracks as consulted, and its explanation is shown.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.GrammarExplanationSubActivity = function() {
-    Selvivik.Web.WebControls.GrammarExplanationSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.GrammarExplanationSubActivity = function(element) {
+    Selvivik.Web.WebControls.GrammarExplanationSubActivity.initializeBase(this, [element]);
     this._level = 0;
     this._category = '';
 };
@@ -39,7 +39,8 @@ Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
     _listEventName: function() {
         var mode = String(this._accessMode || '');
         if (/key/i.test(mode) && this._keyGrammarPointListsEevntName) return this._keyGrammarPointListsEevntName;
-        if (/free/i.test(mode) && this._freeModeGrammarPointListsEevntName) return this._freeModeGrammarPointListsEevntName;
+        // accessMode is the number of the start's NavigationMode (Free = 1)
+        if ((/free/i.test(mode) || mode == '1') && this._freeModeGrammarPointListsEevntName) return this._freeModeGrammarPointListsEevntName;
         return this._grammarPointListsEevntName;
     },
 
