@@ -29,6 +29,7 @@ namespace Selvivik.TellMeMore.Web.Common
     /// This is a common base class for all the sub activities.
     /// </summary>
     /// <typeparam name="TSubActivity"></typeparam>
+    [RequiredScript(typeof(Selvivik.Web.WebControls.AjaxExtenderControlBase))]
     [ClientScriptResource("Selvivik.Web.WebControls.SubActivityControlBase", "Selvivik.TellMeMore.Web.Common.SubActivity.SubActivityControlBase.js")]
     public class SubActivityControlBase<TSubActivity> : ScriptUserControl, ICallbackProcessorHost where TSubActivity : SubActivity
     {

@@ -6,8 +6,8 @@
 // the text: the verbs found and the first one's conjugations); the processor's answer goes back to the control.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.ConjugatedVerbsSubActivity = function() {
-    Selvivik.Web.WebControls.ConjugatedVerbsSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.ConjugatedVerbsSubActivity = function(element) {
+    Selvivik.Web.WebControls.ConjugatedVerbsSubActivity.initializeBase(this, [element]);
 };
 
 Selvivik.Web.WebControls.ConjugatedVerbsSubActivity.prototype = {
