@@ -151,6 +151,26 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// In the browser: the link window that the dictation's activity behaviour names for its grammar link (its URL keys and
+        /// the link's id) creates the linked grammar-links sub-activity and its explanations without a script error.
+        /// </summary>
+        [Fact]
+        public void ALinkWindowOpensInTheBrowser()
+        {
+            string link = Links(Page("TellMeMore/FreeMode/WorkshopWriting.aspx"), "FreeMode.aspx?WorkShopType=WritingWorkshop&")
+                .First(l => l.Contains("&ActivityType=20&"));
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/" + link);
+                browser.WaitFor("$find('ctl00_c_t_ctl00_ctl00_c_t_ctl00')");
+                browser.Evaluate("var e = $find('ctl00_c_t_ctl00_ctl00_c_t_ctl00'); location.href = e._linkWindowUrl + '?' + e._openerUrlKey + '=' + encodeURIComponent(e._pageHistoryId)"
+                    + " + '&' + e._linkOwnerIdUrlKey + '=' + e._activityId + '&' + e._linkIdUrlKey + '=' + JSON.parse(e._links)[0][0].ActivityId.Value");
+                browser.WaitFor("/LinkWindow\\.aspx$/.test(location.pathname) && $find('t_ctl00_subActivity0')");
+            }
+        }
+
+        /// <summary>
         /// In the browser: the topic workshop's topic, clicked, lists its activities; its word-and-themes activity, started
         /// from its cell, sends a word put in a theme's box to its processor and shows the correction in its read area.
         /// </summary>

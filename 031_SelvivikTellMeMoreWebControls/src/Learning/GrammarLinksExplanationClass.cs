@@ -246,6 +246,14 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         /// <summary>
         /// Gets or sets the Id.
         /// </summary>
+        /// <summary>
+        /// The template's root element carries Id: the client control is created on it.
+        /// </summary>
+        public override string ClientID
+        {
+            get { return string.IsNullOrEmpty(_id) ? base.ClientID : _id; }
+        }
+
         [ExtenderControlProperty, ClientPropertyName("id")]
         public string Id
         {
