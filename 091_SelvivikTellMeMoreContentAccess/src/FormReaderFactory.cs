@@ -134,6 +134,8 @@ namespace Selvivik.TellMeMore.ContentAccess
                             case ActivityType.Writing:                          
                                 return new Writing(crossWordsId, translationLanguages);
                             
+                            // The video question's sentences carry the VideoQuestion type (Question.GetSubActivity).
+                            case ActivityType.VideoQuestion:
                             case ActivityType.Question:
                                 return new Question(crossWordsId, translationLanguages, parentActivityId);
                             case ActivityType.VideoSupport:

@@ -194,6 +194,8 @@ namespace SampleProduct
                 AIBase body = (AIBase)Activator.CreateInstance((Type)row[1]);
                 Fill(body, type.ToString(), 0);
                 body.NumberOfItems = 1;
+                // The writing's subject is a picture (medium 1, WriteMedia's image).
+                if (body is AIWrittenExpression) ((Medium)((AIWrittenExpression)body).Media[0]).TypeOfMedium = ContentMediumType.Image;
                 if (body is AIWordAssociation) ((AIWordAssociation)body).ExerciseType = Selvivik.EditorialContent.Exploitation.Enumerations.WordAssociationType.Translation;
                 if (body is AIAudioVideo) Cast((AIAudioVideo)body, type.ToString());
                 // The blank of a right-word sentence and the words of a word-order sentence are zones of its text.
@@ -699,6 +701,19 @@ namespace SampleProduct
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Pronunciation_Word", ActivityType.PronunciationWord.ToString(), 1);
             // the grammar link of the dictation (Core.AddGrammarLink: the grammar point's id and the grammar-link type's number)
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", ActivityId(ActivityType.GrammarLink) + (int)ActivityType.GrammarLink, ActivityType.GrammarLink.ToString(), 1);
+
+            Sql.AppendLine("-- guided cells that read the library: the key vocabulary's glossary words (neutral forms) and the key grammar's points"
+                + " (DaLearningContent.GetActivityOfSequence); the cultural cards and maps cells hold the discipline's library, the only id"
+                + " their readers read cards and maps by (ContentReaderFactory.GetCulturalCardsActivityId, GetMapsActivityId)");
+            Insert("j_activities_of_sequence", "ref_activityID, activity_of_sequenceID, row_order", ActivityId(ActivityType.KeyVocabulary), "1", 0);
+            Insert("j_activities_of_sequence", "ref_activityID, activity_of_sequenceID, row_order", ActivityId(ActivityType.KeyVocabulary), "2", 1);
+            Insert("j_activities_of_sequence", "ref_activityID, activity_of_sequenceID, row_order", ActivityId(ActivityType.KeyGrammarExplanations), GrammarFolder + "00000001", 0);
+            foreach (ActivityType library in new[] { ActivityType.CulturalCards, ActivityType.Maps })
+            {
+                string libraryId = Q((library == ActivityType.Maps ? MapsFolder : CulturalFolder) + "00000000"), cell = Q("CELL" + ((int)library).ToString("0000"));
+                Sql.AppendLine("UPDATE j_cell_activities SET ref_activityID = " + libraryId + " WHERE cellID = " + cell + ";");
+                Sql.AppendLine("UPDATE j_cell_subactivities SET activityID = " + libraryId + " WHERE cellID = " + cell + ";");
+            }
 
             Sql.AppendLine("-- workshops: the item tree each workshop page reads (category -> family or topic -> activities), for every level");
             foreach (WorkshopType workshop in Activities.Select(r => (WorkshopType)r[3]).Distinct())

@@ -40,7 +40,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         FormattedEnd,
         Grapheme,
         HiddenTranscription,
-        IPA,
         Informal,
         IntelliTranscription,
         Intonation,
@@ -101,11 +100,12 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // Text, NoPOSTranscription (the mystery phrase) or Reference (a map's city): one transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
         // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
-        // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED.
+        // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED;
+        // the grammar titles in the course language and a phoneme's word are read as IPA.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
         Main = Default, Synthetic = Default, Text = Default,
         NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
-        JED = Default, Written = Default
+        JED = Default, Written = Default, IPA = Default
     }
 }

@@ -7,8 +7,8 @@
 // arguments gives the solution's letters, written in the grid.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity = function() {
-    Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity = function(element) {
+    Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity.initializeBase(this, [element]);
 };
 
 Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity.prototype = {

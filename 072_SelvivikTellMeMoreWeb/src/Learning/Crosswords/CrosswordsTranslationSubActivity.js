@@ -7,8 +7,8 @@
 // arguments gives the solution's letters, written in the grid.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.CrosswordsTranslationSubActivity = function() {
-    Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.CrosswordsTranslationSubActivity = function(element) {
+    Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.initializeBase(this, [element]);
 };
 
 Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.prototype = {

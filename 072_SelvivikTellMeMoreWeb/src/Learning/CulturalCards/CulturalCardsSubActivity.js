@@ -9,8 +9,8 @@
 // (moreInfoButtonID) shows or hides the script header (displayUpClass / displayDownClass).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.CulturalCardsSubActivity = function() {
-    Selvivik.Web.WebControls.CulturalCardsSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.CulturalCardsSubActivity = function(element) {
+    Selvivik.Web.WebControls.CulturalCardsSubActivity.initializeBase(this, [element]);
 };
 
 Selvivik.Web.WebControls.CulturalCardsSubActivity.prototype = {

@@ -10,8 +10,8 @@
 // the page's sound player; the listed words are tracked as consulted by the processor.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.GlossarySubActivity = function() {
-    Selvivik.Web.WebControls.GlossarySubActivity.initializeBase(this);
+Selvivik.Web.WebControls.GlossarySubActivity = function(element) {
+    Selvivik.Web.WebControls.GlossarySubActivity.initializeBase(this, [element]);
     this._hoverLetter = null;
 };
 

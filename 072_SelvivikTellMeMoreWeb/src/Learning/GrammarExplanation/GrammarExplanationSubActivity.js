@@ -9,8 +9,8 @@
 // point's id, its index), which the processor tracks as consulted, and its explanation is shown.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.GrammarExplanationSubActivity = function() {
-    Selvivik.Web.WebControls.GrammarExplanationSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.GrammarExplanationSubActivity = function(element) {
+    Selvivik.Web.WebControls.GrammarExplanationSubActivity.initializeBase(this, [element]);
     this._level = 0;
     this._category = '';
 };

@@ -6,8 +6,8 @@
 // (grammarPointTranslationEevntName) and written in its panel.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.GrammarLinksSubActivity = function() {
-    Selvivik.Web.WebControls.GrammarLinksSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.GrammarLinksSubActivity = function(element) {
+    Selvivik.Web.WebControls.GrammarLinksSubActivity.initializeBase(this, [element]);
 };
 
 Selvivik.Web.WebControls.GrammarLinksSubActivity.prototype = {

@@ -7,8 +7,8 @@
 // with a box that shows or hides it; the level zoom bar's levels (zooms) scale the map.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.MapsSubActivity = function() {
-    Selvivik.Web.WebControls.MapsSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.MapsSubActivity = function(element) {
+    Selvivik.Web.WebControls.MapsSubActivity.initializeBase(this, [element]);
     this._zoom = 1;
 };
 

@@ -7,8 +7,8 @@
 // box (speechRecoMessageBoxId).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.PronunciationPhonemeSubActivity = function() {
-    Selvivik.Web.WebControls.PronunciationPhonemeSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.PronunciationPhonemeSubActivity = function(element) {
+    Selvivik.Web.WebControls.PronunciationPhonemeSubActivity.initializeBase(this, [element]);
     this._history = 0;
 };
 

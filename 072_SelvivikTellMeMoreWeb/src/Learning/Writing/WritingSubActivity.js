@@ -7,8 +7,8 @@
 // text (getSolution, the text) in the solution area.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.WritingSubActivityControl = function() {
-    Selvivik.Web.WebControls.WritingSubActivityControl.initializeBase(this);
+Selvivik.Web.WebControls.WritingSubActivityControl = function(element) {
+    Selvivik.Web.WebControls.WritingSubActivityControl.initializeBase(this, [element]);
     this._countTimer = null;
 };
 
