@@ -716,6 +716,17 @@ namespace Selvivik.TellMeMore.Web.Common
         /// </summary>
         private bool StartOtherActivity(NavigationContext context)
         {
+            // Past the end of a sequence the guided path goes on to the next sequence, at the end of a level to the next
+            // level, after the last level nowhere.
+            NavigationContextGuided guided = context as NavigationContextGuided;
+            if (guided != null && guided.EndOfSequence)
+            {
+                SelvivikId userId = new SelvivikId(UserContext.UserId);
+                context = ActivityCatalogue.HasReachedEndOfLastLevel(userId, guided) ? null
+                    : ActivityCatalogue.HasReachedEndOfLevel(userId, guided) ? ActivityCatalogue.GoToNextLevel(userId, guided)
+                    : ActivityCatalogue.GoToNextSequence(userId, guided);
+            }
+
             if (context == null)
             {
                 return false;

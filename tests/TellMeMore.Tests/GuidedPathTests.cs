@@ -98,6 +98,39 @@ namespace TellMeMore.Tests.Site
             Assert.Equal(1, Count("SELECT i.items_done FROM t_tracking_subactivities_items i JOIN t_tracking_subactivities_production p ON p.tracking_subactivity_itemID = i.tracking_subactivity_itemID WHERE p.tracking_working_sessionID = @s", "s", session));
         }
 
+        /// <summary>
+        /// Cells whose readers or sample content failed: the video question (its sentences carry the VideoQuestion
+        /// type), the cultural cards (the library id), the key grammar (its list of points) and the writing (its picture).
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0026", "Sample Question text")]
+        [InlineData("CELL0045", "Sample cultural theme")]
+        [InlineData("CELL0032", "Explanations to know")]
+        [InlineData("CELL0037", "Suggested writing")]
+        public void CellOpensFromTheTrainingPage(string cell, string shown)
+        {
+            string page = OpenCell(Sequence2, cell);
+            Assert.DoesNotContain("errorPopUp", page);
+            Assert.Contains(shown, page);
+        }
+
+        /// <summary>
+        /// The grammar explanation in the browser: its script sends its host id, under which the processor keeps its
+        /// state, and the list of points comes back (the page stays, the count is shown).
+        /// </summary>
+        [Fact]
+        public void GrammarExplanationListsItsPointsInTheBrowser()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(new Uri(SiteClient.Site, Sequence2).ToString());
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7cCELL0029')");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && /Selection result number: \\d/.test(document.body.innerHTML)");
+                Assert.EndsWith("/TrainingPage.aspx", (string)browser.Evaluate("location.pathname"));
+            }
+        }
+
         [Fact]
         public void NextActivityReachesTheNextCell()
         {
