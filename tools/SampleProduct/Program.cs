@@ -194,6 +194,9 @@ namespace SampleProduct
                 AIBase body = (AIBase)Activator.CreateInstance((Type)row[1]);
                 Fill(body, type.ToString(), 0);
                 body.NumberOfItems = 1;
+                // A phoneme's word shows its phoneme highlighted: a syllabation zone of the word (its first letter).
+                if (body is AIPronunciationPhoneme)
+                    foreach (PhonemeWord word in ((AIPronunciationPhoneme)body).Words) word.Word.AddSlice(new Zone { IndexStart = 0, IndexEnd = 0 }, SliceType.FromSyllabation);
                 // The writing's subject is a picture (medium 1, WriteMedia's image).
                 if (body is AIWrittenExpression) ((Medium)((AIWrittenExpression)body).Media[0]).TypeOfMedium = ContentMediumType.Image;
                 if (body is AIWordAssociation) ((AIWordAssociation)body).ExerciseType = Selvivik.EditorialContent.Exploitation.Enumerations.WordAssociationType.Translation;
