@@ -115,18 +115,22 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The grammar explanation in the browser: its script sends its host id, under which the processor keeps its
-        /// state, and the list of points comes back (the page stays, the count is shown).
+        /// Consultations in the browser: their scripts send their host id, under which the processor keeps its state.
+        /// The grammar explanation lists its points; the key vocabulary lists its words and is tracked as consulted;
+        /// the maps show the map chosen (its layers and pictograms).
         /// </summary>
-        [Fact]
-        public void GrammarExplanationListsItsPointsInTheBrowser()
+        [Theory]
+        [InlineData("CELL0029", "/Selection result number: \\d/.test(document.body.innerHTML)")]
+        [InlineData("CELL0031", "/apple/.test(document.body.innerHTML) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'")]
+        [InlineData("CELL0046", "/Pictograms/.test(document.body.innerHTML)")]
+        public void ConsultationWorksInTheBrowser(string cell, string shown)
         {
             using (Chromium browser = new Chromium())
             {
                 browser.LogOnToHome();
                 browser.Navigate(new Uri(SiteClient.Site, Sequence2).ToString());
-                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7cCELL0029')");
-                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && /Selection result number: \\d/.test(document.body.innerHTML)");
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7c" + cell + "')");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && " + shown);
                 Assert.EndsWith("/TrainingPage.aspx", (string)browser.Evaluate("location.pathname"));
             }
         }

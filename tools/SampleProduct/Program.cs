@@ -197,6 +197,13 @@ namespace SampleProduct
                 // A phoneme's word shows its phoneme highlighted: a syllabation zone of the word (its first letter).
                 if (body is AIPronunciationPhoneme)
                     foreach (PhonemeWord word in ((AIPronunciationPhoneme)body).Words) word.Word.AddSlice(new Zone { IndexStart = 0, IndexEnd = 0 }, SliceType.FromSyllabation);
+                // A map's pictograms: the cultural theme of their icon and the cultural card they lead to (Maps.GetSubActivity).
+                if (body is AIMap)
+                    foreach (PositionText pictogram in ((AIMap)body).Pictograms)
+                    {
+                        pictogram.Text.AddSlice(new Zone { Values = { 1 } }, SliceType.Pictogram);
+                        pictogram.Text.AddSlice(new Link { ActivityId = ActivityId(ActivityType.CulturalCard) }, SliceType.Link);
+                    }
                 // The writing's subject is a picture (medium 1, WriteMedia's image).
                 if (body is AIWrittenExpression) ((Medium)((AIWrittenExpression)body).Media[0]).TypeOfMedium = ContentMediumType.Image;
                 if (body is AIWordAssociation) ((AIWordAssociation)body).ExerciseType = Selvivik.EditorialContent.Exploitation.Enumerations.WordAssociationType.Translation;

@@ -43,7 +43,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Informal,
         IntelliTranscription,
         Intonation,
-        IpaTeaching,
         LanguageTone,
         Liaison,
         LiaisonTranscription,
@@ -81,15 +80,12 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Syllabic,
         Syllabification,
         Target,
-        Textual,
         Tight,
         TightRomanized,
         ToneLanguages,
         Transcription,
         Undefined,
         WordSplit,
-        WritingText,
-        WrittenForm,
         WrittenUp,
         ZenPhon,
         phonemic,
@@ -101,11 +97,13 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
         // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
         // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED;
-        // the grammar titles in the course language and a phoneme's word are read as IPA.
+        // the grammar titles in the course language and a phoneme's word are read as IPA; a glossary word is written as IpaTeaching;
+        // a contextual form's and its neutral form's writing as Textual, WritingText or WrittenForm.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
         Main = Default, Synthetic = Default, Text = Default,
         NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
-        JED = Default, Written = Default, IPA = Default
+        JED = Default, Written = Default, IPA = Default, IpaTeaching = Default,
+        Textual = Default, WritingText = Default, WrittenForm = Default
     }
 }
