@@ -115,6 +115,34 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The video question in the browser: its proposals are shown (built once their data are loaded); every
+        /// proposal chosen is marked wrong where it is wrong, then the right ones alone are marked right and scored 100%.
+        /// </summary>
+        [Fact]
+        public void QuestionAnsweredInTheBrowserIsCorrectedAndTracked()
+        {
+            const string Sub = "$find('ctl00_c_t_ctl00_subActivity0')";
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(new Uri(SiteClient.Site, Sequence2).ToString());
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7cCELL0026')");
+                browser.WaitFor(Sub + " && " + Sub + "._group() && " + Sub + "._group().getItems().length == 4");
+                Func<string, string> answer = chosen =>
+                {
+                    browser.Evaluate("var group = " + Sub + "._group(); for (var i = 0; i < 4; i++) { group.getItemByIndex(i).mark(null); group.getItemByIndex(i).select(" + chosen + "); }"
+                                     + Sub + ".correct();");
+                    browser.WaitFor("(function() { for (var i = 0; i < 4; i++) if (/good|bad/.test(" + Sub + "._group().getItemByIndex(i).get_element().className)) return true; })()");
+                    return (string)browser.Evaluate("var group = " + Sub + "._group(), marks = []; for (var i = 0; i < 4; i++) marks.push(/good/.test(group.getItemByIndex(i).get_element().className) ? i : -1); marks.join(',')");
+                };
+                string right = answer("true");
+                Assert.Matches("-1", right);
+                answer("[" + right + "].indexOf(i) >= 0");
+                browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+            }
+        }
+
+        /// <summary>
         /// Consultations in the browser: their scripts send their host id, under which the processor keeps its state.
         /// The grammar explanation lists its points; the key vocabulary lists its words and is tracked as consulted;
         /// the maps show the map chosen (its layers and pictograms).

@@ -165,6 +165,8 @@ namespace Selvivik.TellMeMore.Web.Learning
                     SubActivityQuestion saCode = e.SubActivityDataCollection[i];
 
                     sc.LoadData(saCode);
+                    // its proposals are built from the data (its first LoadControls ran before them)
+                    sc.LoadControls();
 
                     // A sub-activity without a reference video removes the VideoSupport toolbar
                     // button for the whole activity. With several sub-activities, one missing link

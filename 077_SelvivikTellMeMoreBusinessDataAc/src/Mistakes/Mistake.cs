@@ -88,12 +88,11 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         SolutionCorrect,
         TooLate,
         TooShortAnswer,
-        TotalSolution,
         WordAndFunctionsWithWrongCategory,
         WrongAnswer,
         // Names the activities and their pages give to the first members: no mistake (a new Mistake) and a wrong
-        // choice (a MistakeChoice).
-        NoMistake = None, Correct = None, Valid = None,
+        // choice (a MistakeChoice); a video question all answered right is read as TotalSolution.
+        NoMistake = None, Correct = None, Valid = None, TotalSolution = None,
         Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
     }
 
