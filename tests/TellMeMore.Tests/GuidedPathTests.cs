@@ -144,11 +144,12 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// Consultations in the browser: their scripts send their host id, under which the processor keeps its state.
-        /// The grammar explanation lists its points; the key vocabulary lists its words and is tracked as consulted;
+        /// The grammar explanation and the key grammar list their points; the key vocabulary lists its words and is tracked as consulted;
         /// the maps show the map chosen (its layers and pictograms).
         /// </summary>
         [Theory]
         [InlineData("CELL0029", "/Selection result number: \\d/.test(document.body.innerHTML)")]
+        [InlineData("CELL0032", "/Sample grammar point/.test(document.body.innerHTML)")]
         [InlineData("CELL0031", "/apple/.test(document.body.innerHTML) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'")]
         [InlineData("CELL0046", "/Pictograms/.test(document.body.innerHTML)")]
         public void ConsultationWorksInTheBrowser(string cell, string shown)

@@ -2,8 +2,8 @@
 // client control of GrammarExplanationSubActivityControl, registered as Selvivik.Web.WebControls.GrammarExplanationSubActivity;
 // not in the first commit, written from the control and GrammarExplanationSubActivityProcessor. The grammar points of
 // the chosen level and category (the menus' items call MenuItemClick(text, value, type): type menuCategoryTypeValue or
-// menuLevelTypeValue) are asked from the processor (grammarPointListsEevntName, or the key-grammar and free-mode ones
-// by accessMode: level, section, category) and shown in the interface and course languages (GrammarPointList,
+// menuLevelTypeValue) are asked from the processor (grammarPointListsEevntName, or the key-grammar and free-mode ones:
+// level, section, category) and shown in the interface and course languages (GrammarPointList,
 // GrammarPointListT; GrammarPointNumber in pointNumberId) with the first point's explanation (GrammarPointPart,
 // GrammarPointPartT). A point clicked in the list (an element with its id) is asked (grammarPointPartsEevntName: the
 // point's id, its index), which the processor tracks as consulted, and its explanation is shown.
@@ -36,10 +36,12 @@ Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
         this.loadList();
     },
 
+    // accessMode is the navigation mode (NavigationMode: Free = 1); the key grammar explanations (guided, their tab
+    // area hidden) list the points of their activity.
     _listEventName: function() {
-        var mode = String(this._accessMode || '');
-        if (/key/i.test(mode) && this._keyGrammarPointListsEevntName) return this._keyGrammarPointListsEevntName;
-        if (/free/i.test(mode) && this._freeModeGrammarPointListsEevntName) return this._freeModeGrammarPointListsEevntName;
+        var tabs = this.$(this._tabAreaId);
+        if (this._accessMode == 1 && this._freeModeGrammarPointListsEevntName) return this._freeModeGrammarPointListsEevntName;
+        if (tabs && tabs.style.display == 'none' && this._keyGrammarPointListsEevntName) return this._keyGrammarPointListsEevntName;
         return this._grammarPointListsEevntName;
     },
 
