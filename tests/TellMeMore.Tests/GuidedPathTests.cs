@@ -99,22 +99,6 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// Cells whose readers or sample content failed: the video question (its sentences carry the VideoQuestion
-        /// type), the cultural cards (the library id), the key grammar (its list of points) and the writing (its picture).
-        /// </summary>
-        [Theory]
-        [InlineData("CELL0026", "Sample Question text")]
-        [InlineData("CELL0045", "Sample cultural theme")]
-        [InlineData("CELL0032", "Explanations to know")]
-        [InlineData("CELL0037", "Suggested writing")]
-        public void CellOpensFromTheTrainingPage(string cell, string shown)
-        {
-            string page = OpenCell(Sequence2, cell);
-            Assert.DoesNotContain("errorPopUp", page);
-            Assert.Contains(shown, page);
-        }
-
-        /// <summary>
         /// The video question in the browser: its proposals are shown (built once their data are loaded); every
         /// proposal chosen is marked wrong where it is wrong, then the right ones alone are marked right and scored 100%.
         /// </summary>
@@ -143,23 +127,30 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// Consultations in the browser: their scripts send their host id, under which the processor keeps its state.
-        /// The grammar explanation and the key grammar list their points; the key vocabulary lists its words and is tracked as consulted;
-        /// the maps show the map chosen (its layers and pictograms).
+        /// Activities in the browser, used as a pupil uses them (S: the sub-activity's client control); their scripts send
+        /// their host id, under which the processor keeps its state. The grammar explanation and the key grammar list
+        /// their points; the key vocabulary lists its words and is tracked as consulted; the maps show the map chosen
+        /// (its layers and pictograms); the cultural card's tab chosen is tracked; the writing confirmed is tracked.
         /// </summary>
         [Theory]
-        [InlineData("CELL0029", "/Selection result number: \\d/.test(document.body.innerHTML)")]
-        [InlineData("CELL0032", "/Sample grammar point/.test(document.body.innerHTML)")]
-        [InlineData("CELL0031", "/apple/.test(document.body.innerHTML) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'")]
-        [InlineData("CELL0046", "/Pictograms/.test(document.body.innerHTML)")]
-        public void ConsultationWorksInTheBrowser(string cell, string shown)
+        [InlineData("CELL0029", "", "/Selection result number: \\d/.test(document.body.innerHTML)")]
+        [InlineData("CELL0032", "", "/Sample grammar point/.test(document.body.innerHTML)")]
+        [InlineData("CELL0031", "", "/apple/.test(document.body.innerHTML) && PI == '100%'")]
+        [InlineData("CELL0046", "", "/Pictograms/.test(document.body.innerHTML)")]
+        [InlineData("CELL0045", "S.selectTab(1)", "PI == '100%'")]
+        [InlineData("CELL0037", "S.getInput().value = 'one two three'; S.confirm()", "S.getInput().readOnly && PI == '100%'")]
+        public void ActivityWorksInTheBrowser(string cell, string use, string shown)
         {
+            Func<string, string> names = script => script.Replace("S.", "$find('ctl00_c_t_ctl00_subActivity0').")
+                .Replace("PI", "$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML");
             using (Chromium browser = new Chromium())
             {
                 browser.LogOnToHome();
                 browser.Navigate(new Uri(SiteClient.Site, Sequence2).ToString());
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7c" + cell + "')");
-                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && " + shown);
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0')");
+                browser.Evaluate(names(use));
+                browser.WaitFor(names(shown));
                 Assert.EndsWith("/TrainingPage.aspx", (string)browser.Evaluate("location.pathname"));
             }
         }
