@@ -98,6 +98,63 @@ namespace TellMeMore.Tests.Site
             Assert.Equal(1, Count("SELECT i.items_done FROM t_tracking_subactivities_items i JOIN t_tracking_subactivities_production p ON p.tracking_subactivity_itemID = i.tracking_subactivity_itemID WHERE p.tracking_working_sessionID = @s", "s", session));
         }
 
+        /// <summary>
+        /// The video question in the browser: its proposals are shown (built once their data are loaded); every
+        /// proposal chosen is marked wrong where it is wrong, then the right ones alone are marked right and scored 100%.
+        /// </summary>
+        [Fact]
+        public void QuestionAnsweredInTheBrowserIsCorrectedAndTracked()
+        {
+            const string Sub = "$find('ctl00_c_t_ctl00_subActivity0')";
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(new Uri(SiteClient.Site, Sequence2).ToString());
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7cCELL0026')");
+                browser.WaitFor(Sub + " && " + Sub + "._group() && " + Sub + "._group().getItems().length == 4");
+                Func<string, string> answer = chosen =>
+                {
+                    browser.Evaluate("var group = " + Sub + "._group(); for (var i = 0; i < 4; i++) { group.getItemByIndex(i).mark(null); group.getItemByIndex(i).select(" + chosen + "); }"
+                                     + Sub + ".correct();");
+                    browser.WaitFor("(function() { for (var i = 0; i < 4; i++) if (/good|bad/.test(" + Sub + "._group().getItemByIndex(i).get_element().className)) return true; })()");
+                    return (string)browser.Evaluate("var group = " + Sub + "._group(), marks = []; for (var i = 0; i < 4; i++) marks.push(/good/.test(group.getItemByIndex(i).get_element().className) ? i : -1); marks.join(',')");
+                };
+                string right = answer("true");
+                Assert.Matches("-1", right);
+                answer("[" + right + "].indexOf(i) >= 0");
+                browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+            }
+        }
+
+        /// <summary>
+        /// Activities in the browser, used as a pupil uses them (S: the sub-activity's client control); their scripts send
+        /// their host id, under which the processor keeps its state. The grammar explanation and the key grammar list
+        /// their points; the key vocabulary lists its words and is tracked as consulted; the maps show the map chosen
+        /// (its layers and pictograms); the cultural card's tab chosen is tracked; the writing confirmed is tracked.
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0029", "", "/Selection result number: \\d/.test(document.body.innerHTML)")]
+        [InlineData("CELL0032", "", "/Sample grammar point/.test(document.body.innerHTML)")]
+        [InlineData("CELL0031", "", "/apple/.test(document.body.innerHTML) && PI == '100%'")]
+        [InlineData("CELL0046", "", "/Pictograms/.test(document.body.innerHTML)")]
+        [InlineData("CELL0045", "S.selectTab(1)", "PI == '100%'")]
+        [InlineData("CELL0037", "S.getInput().value = 'one two three'; S.confirm()", "S.getInput().readOnly && PI == '100%'")]
+        public void ActivityWorksInTheBrowser(string cell, string use, string shown)
+        {
+            Func<string, string> names = script => script.Replace("S.", "$find('ctl00_c_t_ctl00_subActivity0').")
+                .Replace("PI", "$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML");
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(new Uri(SiteClient.Site, Sequence2).ToString());
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7c" + cell + "')");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0')");
+                browser.Evaluate(names(use));
+                browser.WaitFor(names(shown));
+                Assert.EndsWith("/TrainingPage.aspx", (string)browser.Evaluate("location.pathname"));
+            }
+        }
+
         [Fact]
         public void NextActivityReachesTheNextCell()
         {

@@ -86,13 +86,12 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         SolutionCorrect,
         TooLate,
         TooShortAnswer,
-        TotalSolution,
         WordAndFunctionsWithWrongCategory,
         WrongAnswer,
         // Names the activities and their pages give to the first members: no mistake (a new Mistake; Perfect in the
-        // association and crossword objects), a wrong choice (a MistakeChoice) and a wrong order with the positions
-        // (a MistakeOrder, as the patchwork reads it).
-        NoMistake = None, Correct = None, Valid = None, Perfect = None, OrderWithPositions = WrongOrder,
+        // association and crossword objects; a video question all answered right is read as TotalSolution), a wrong
+        // choice (a MistakeChoice) and a wrong order with the positions (a MistakeOrder, as the patchwork reads it).
+        NoMistake = None, Correct = None, Valid = None, Perfect = None, TotalSolution = None, OrderWithPositions = WrongOrder,
         Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
     }
 
