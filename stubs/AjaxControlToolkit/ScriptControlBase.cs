@@ -36,6 +36,18 @@ namespace AjaxControlToolkit
             get { return ComponentDescriber.GetScriptManager(this); }
         }
 
+        /// <summary>
+        /// Renders the control, then describes it, as ASP.NET's ScriptControl does (Mono's describes it first): the
+        /// client properties that a control sets while it renders (SoftKeyboard's kbHtml, kbBaseId) are sent.
+        /// </summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            RenderBeginTag(writer);
+            RenderContents(writer);
+            RenderEndTag(writer);
+            ScriptManager.RegisterScriptDescriptors(this);
+        }
+
         protected override IEnumerable<ScriptDescriptor> GetScriptDescriptors()
         {
             string componentType = ComponentDescriber.GetComponentType(GetType());

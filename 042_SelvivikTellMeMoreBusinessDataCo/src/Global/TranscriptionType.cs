@@ -32,7 +32,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Basic,
         Begin,
         CasualTranscription,
-        Content,
         CourseLanguage,
         Dubbed,
         End,
@@ -98,13 +97,13 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
         // parts of a fill-in-the-blanks or word-order sentence) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
-        // Text, NoPOSTranscription (the mystery phrase) or Reference (a map's city): one transcription under several names.
+        // Text, NoPOSTranscription or Content (the mystery phrase) or Reference (a map's city): one transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
         // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
         // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
         Main = Default, Synthetic = Default, Text = Default,
-        NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
+        NoPOSTranscription = Default, Content = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
         JED = Default, Written = Default
     }

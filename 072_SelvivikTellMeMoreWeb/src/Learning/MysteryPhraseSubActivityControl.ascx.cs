@@ -396,6 +396,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             // script both work from this string.
             this._solution = subActivityInstance.Solution.Transcriptions[TranscriptionType.Content];
             this._translationLanguage = this.ActivityControl.TranslationLanguage;
+            // On the first load LoadControls ran before the data was there: the text zone is built from it now.
+            this.InitializeTextZone();
         }
         /// <summary>
         /// Loads the controls used by the MysteryPhraseSubActivityControl.

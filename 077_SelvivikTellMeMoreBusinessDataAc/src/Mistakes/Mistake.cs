@@ -77,7 +77,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         Mistake,
         NoError,
         NoGradableAnswerYet,
-        NoMistakeMade,
         Nothing,
         Null,
         OK,
@@ -93,7 +92,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         WrongAnswer,
         // Names the activities and their pages give to the first members: no mistake (a new Mistake) and a wrong
         // choice (a MistakeChoice).
-        NoMistake = None, Correct = None, Valid = None,
+        NoMistake = None, Correct = None, Valid = None, NoMistakeMade = None,
         Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
     }
 
