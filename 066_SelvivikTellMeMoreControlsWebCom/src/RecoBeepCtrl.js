@@ -2,7 +2,10 @@
 // commit, written from the control, whose Flash object (acSpeechRecognitionRecoBeep) no current browser plays. The
 // beep that marks the start of a recording is a short tone of the page's audio:
 // Selvivik.TellMeMore.Controls.WebComponents.RecoBeep.play().
-Type.registerNamespace('Selvivik.TellMeMore.Controls.WebComponents');
+// ScriptUtility.RegisterRecoBeepScriptResource registers it before the AJAX library: its namespace is made by hand.
+(function(names) {
+    for (var i = 0, parent = window; i < names.length; i++) parent = parent[names[i]] || (parent[names[i]] = {});
+})(['Selvivik', 'TellMeMore', 'Controls', 'WebComponents']);
 
 Selvivik.TellMeMore.Controls.WebComponents.RecoBeep = {
     play: function() {

@@ -1201,24 +1201,24 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             // control requires one on the page and would otherwise fail with a
             // NullReferenceException here.
             ScriptManager.GetCurrent(Page).Scripts.Add(
-                new ScriptReference("Selvivik.TellMeMore.Controls.WebComponents.RecoActiveXCtrl.js", "Selvivik.TellMeMore.Controls"));
+                new ScriptReference("Selvivik.TellMeMore.Controls.WebComponents.RecoActiveXCtrl.js", "Selvivik.TellMeMore.Controls.WebComponents"));
             // Each script is added through the ScriptManager and also registered as a client
             // script include built from the assembly's web resources.
             Page.ClientScript.RegisterClientScriptInclude(GetType(), "JavaScriptFileKey",
                 Page.ClientScript.GetWebResourceUrl(GetType(), "Selvivik.TellMeMore.Controls.WebComponents.RecoActiveXCtrl.js"));
 
             ScriptManager.GetCurrent(Page).Scripts.Add(
-                new ScriptReference("Selvivik.TellMeMore.Controls.WebComponents.RecoBeepCtrl.js", "Selvivik.TellMeMore.Controls"));
+                new ScriptReference("Selvivik.TellMeMore.Controls.WebComponents.RecoBeepCtrl.js", "Selvivik.TellMeMore.Controls.WebComponents"));
             Page.ClientScript.RegisterClientScriptInclude(GetType(), "JavaScriptFileKey",
                 Page.ClientScript.GetWebResourceUrl(GetType(), "Selvivik.TellMeMore.Controls.WebComponents.RecoBeepCtrl.js"));
 
             ScriptManager.GetCurrent(Page).Scripts.Add(
-                new ScriptReference("Selvivik.TellMeMore.Controls.WebComponents.RecoServerCtrl.js", "Selvivik.TellMeMore.Controls"));
+                new ScriptReference("Selvivik.TellMeMore.Controls.WebComponents.RecoServerCtrl.js", "Selvivik.TellMeMore.Controls.WebComponents"));
             Page.ClientScript.RegisterClientScriptInclude(GetType(), "JavaScriptFileKey",
                 Page.ClientScript.GetWebResourceUrl(GetType(), "Selvivik.TellMeMore.Controls.WebComponents.RecoServerCtrl.js"));
 
             ScriptManager.GetCurrent(Page).Scripts.Add(
-                new ScriptReference("Selvivik.TellMeMore.Controls.WebComponents.RecoDllCtrl.js", "Selvivik.TellMeMore.Controls"));
+                new ScriptReference("Selvivik.TellMeMore.Controls.WebComponents.RecoDllCtrl.js", "Selvivik.TellMeMore.Controls.WebComponents"));
             Page.ClientScript.RegisterClientScriptInclude(GetType(), "JavaScriptFileKey",
                 Page.ClientScript.GetWebResourceUrl(GetType(), "Selvivik.TellMeMore.Controls.WebComponents.RecoDllCtrl.js"));
             

@@ -203,6 +203,23 @@ namespace SampleProduct
                     ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.AIWordOrderWordZone);
                     ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 7, IndexEnd = 10 }, SliceType.AIWordOrderWordZone);
                 }
+                // The recognition variants: the right word's blank and spoken form, the media words' spoken forms, the word
+                // order's words as recognized (the whole sentence, then its words, each a zone of "Sample <type> text").
+                if (type == ActivityType.RightWordWithReco)
+                {
+                    ((AIRightWord)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.SENTENCE_WORD_ZONE);
+                    ((AIRightWord)body).Sentence.AddSlice(new Transcription { Text = "sample", IndexStart = 0, IndexEnd = 5 }, SliceType.GLOBAL_TRANSCRIPTION);
+                }
+                if (type == ActivityType.MediumWordAssociationWithReco)
+                    foreach (var word in ((AIMediumWordAssociation)body).Words)
+                        foreach (SliceType slice in new[] { SliceType.Reconnaissance, SliceType.Transcription })
+                            word.AddSlice(new Transcription { Text = "sample", IndexStart = 0, IndexEnd = 5 }, slice);
+                if (type == ActivityType.WordOrderWithReco)
+                {
+                    int end = ((AIWordOrder)body).Sentence.Text.Length - 1;
+                    foreach (int[] zone in new[] { new[] { 0, end }, new[] { 0, 5 }, new[] { 7, end - 5 }, new[] { end - 3, end } })
+                        ((AIWordOrder)body).Sentence.AddSlice(new Transcription { Text = "word" + zone[0], IndexStart = zone[0], IndexEnd = zone[1] }, SliceType.RecoTranscription);
+                }
                 // The blanks of a fill-in-the-blanks sentence are grammatical-element zones of its text (value 0: not capitalized).
                 if (body is AIFillInTheBlanks)
                 {

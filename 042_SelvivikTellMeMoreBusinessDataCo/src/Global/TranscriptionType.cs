@@ -73,7 +73,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         PronunciationKeyboard,
         Raw,
         Romanisation,
-        Sentence,
         Solution,
         SpontaneousTranscription,
         Standard,
@@ -88,14 +87,13 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Transcription,
         Undefined,
         WordSplit,
-        WritingText,
         WrittenForm,
         WrittenUp,
         ZenPhon,
         phonemic,
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
-        // parts of a fill-in-the-blanks or word-order sentence) and the activities and
+        // parts of a fill-in-the-blanks or word-order sentence; WritingText, Sentence: of a right-word or word-order one) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
         // Text, NoPOSTranscription or Content (the mystery phrase) or Reference (a map's city): one transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
@@ -105,6 +103,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Main = Default, Synthetic = Default, Text = Default,
         NoPOSTranscription = Default, Content = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
-        JED = Default, Written = Default
+        JED = Default, Written = Default, WritingText = Default, Sentence = Default
     }
 }

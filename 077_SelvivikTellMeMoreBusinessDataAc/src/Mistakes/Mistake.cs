@@ -70,7 +70,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         DifferentButNoError,
         Error,
         Good,
-        GoodAnswer,
         Incomprehensible,
         Incorrect,
         ItemLeftUnplaced,
@@ -79,7 +78,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         NoGradableAnswerYet,
         Nothing,
         Null,
-        OK,
         Order,
         OrderWithPositions,
         Perfect,
@@ -90,9 +88,9 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         TotalSolution,
         WordAndFunctionsWithWrongCategory,
         WrongAnswer,
-        // Names the activities and their pages give to the first members: no mistake (a new Mistake) and a wrong
-        // choice (a MistakeChoice).
-        NoMistake = None, Correct = None, Valid = None, NoMistakeMade = None,
+        // Names the activities and their pages give to the first members: no mistake (a new Mistake; OK, GoodAnswer) and
+        // a wrong choice (a MistakeChoice).
+        NoMistake = None, Correct = None, Valid = None, NoMistakeMade = None, OK = None, GoodAnswer = None,
         Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
     }
 

@@ -12,6 +12,11 @@
             window.setRecoModeDll();
         }
     };
+    // Also called by the page when an activity defines its discipline (DefaultMasterPage.DefineCurrentDiscipline,
+    // with the site's address).
+    window.DetectSelvivikComponentVX = function(serverAddress) {
+        deploy();
+    };
     if (window.addEventListener) {
         window.addEventListener('load', deploy, false);
     } else if (window.attachEvent) {
