@@ -57,6 +57,51 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's mystery phrase, opened from the training page: a letter not in the phrase, clicked on its keyboard,
+        /// costs a try (the countdown's first cell); the phrase's letters then reveal it, and the win is tracked (100%), as
+        /// MysteryPhraseSubActivityProcessor corrects the letters tried.
+        /// </summary>
+        [Fact]
+        public void MysteryPhraseGuessedInTheBrowserIsCorrectedAndTracked()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0022");
+                browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_keyboard1')");
+                Action<string> click = letters => browser.Evaluate("Array.prototype.forEach.call(document.querySelectorAll('#" + Sub
+                    + "_inputArea i'), function(key) { if ('" + letters + "'.indexOf(key.textContent) >= 0) key.click(); })");
+                click("Q");
+                browser.WaitFor("$get('" + Sub + "_countdownImageArea').className == 'countDownArea1'");
+                click("SAMPLEYTRHX");
+                browser.WaitFor("/good/.test($get('" + Sub + "_textZone').className)");
+                Assert.Equal("Sample MysteryPhrase text", browser.Evaluate("$find('" + Sub + "').get_phraseLabelIds().split(',').map(function(id) { return $get(id).textContent; }).join('').replace(/\\u00a0/g, ' ')"));
+                browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+            }
+        }
+
+        /// <summary>
+        /// The sample's right word with recognition, opened from the training page: a recording, which no engine makes,
+        /// ends in the recognition panel's message and the microphone error; the solution then fills the blank with the
+        /// right proposal and the activity is tracked as done (0%), as RightWordWithRecoSubActivityProcessor gives it.
+        /// </summary>
+        [Fact]
+        public void RightWordWithRecognitionEndsARecordingInItsErrorAndShowsTheSolution()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0019");
+                browser.WaitFor("$find('" + Sub + "') && $find('SpeechRecognitionBehavior1')");
+                browser.Evaluate("$get('RecoButtonRecord').click()");
+                browser.WaitFor("$get('RecoMessage').style.display == 'block' && $get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
+                browser.Evaluate("$get('" + Sub + "_btnSolution').click()");
+                browser.WaitFor("$get('" + Sub + "_tmmQuestion').querySelector('.answerBorder').textContent == 'Sample'");
+                browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '0%'");
+            }
+        }
+
+        /// <summary>
         /// The pupil logs on and opens a cell of a sequence from the training page (the sequence's openCell postback).
         /// </summary>
         private static void OpenCell(Chromium browser, string sequence, string cell)

@@ -203,6 +203,21 @@ namespace SampleProduct
                     ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.AIWordOrderWordZone);
                     ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 7, IndexEnd = 10 }, SliceType.AIWordOrderWordZone);
                 }
+                // A text transformation tells for each of its sentences whether a new line follows it.
+                if (body is AITextTransformation)
+                    foreach (var sentence in ((AITextTransformation)body).Sentences)
+                        ((AITextTransformation)body).NewLineSourceSentences.Add(false);
+                // The words to sort of a words-and-functions text are grammatical-property zones valued with their category (1).
+                if (body is AIGrammaticalNature)
+                {
+                    Sentence text = ((AIGrammaticalNature)body).Text;
+                    foreach (int[] zone in new[] { new[] { 0, 5 }, new[] { text.Text.Length - 4, text.Text.Length - 1 } })
+                    {
+                        Zone word = new Zone { IndexStart = zone[0], IndexEnd = zone[1] };
+                        word.Values.Add(1);
+                        text.AddSlice(word, SliceType.GrammaticalProperty);
+                    }
+                }
                 // The recognition variants: the right word's blank and spoken form, the media words' spoken forms, the word
                 // order's words as recognized (the whole sentence, then its words, each a zone of "Sample <type> text").
                 if (type == ActivityType.RightWordWithReco)

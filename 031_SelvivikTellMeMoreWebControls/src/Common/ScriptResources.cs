@@ -67,3 +67,4 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.SearchTextAndLevelList.Script.SearchTextAndLevelList.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.VerbListAndCongjugations.Script.VerbListAndCongjugations.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.MysteryPhrase.Script.MysteryPhraseKeyboardEnhanced.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalWithoutRadio.Script.ProposalItemWithoutRadio.js", "text/javascript")]

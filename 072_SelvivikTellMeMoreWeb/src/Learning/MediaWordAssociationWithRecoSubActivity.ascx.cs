@@ -265,6 +265,8 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             Words = words;
             Reference = subActivityData.Medium.Reference;
+            // On the first load LoadControls ran before the data was there: the word list and recognition are set now.
+            LoadControls();
         }
 
         /// <summary>

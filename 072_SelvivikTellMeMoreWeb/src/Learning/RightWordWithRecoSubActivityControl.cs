@@ -421,6 +421,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.LeftPart = rightWordWithReco.LeftPart;
             this.RightPart = rightWordWithReco.RightPart;
             this.TranscriptionsForVocabulary = this.GenerateVocabulary(rightWordWithReco.Transcriptions);
+            // On the first load LoadControls ran before the data was there: the question and proposals are built now.
+            this.LoadControlInternal();
         }
 
         /// <summary>
