@@ -86,13 +86,12 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Undefined,
         WordSplit,
         WrittenForm,
-        WrittenUp,
         ZenPhon,
         phonemic,
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
         // parts of a fill-in-the-blanks or word-order sentence; WritingText, Sentence: of a right-word or word-order one;
-        // NoTranscription: the parts and boxes of a words-and-functions text; read as Basic by the text transformation) and the activities and
+        // NoTranscription: the parts and boxes of a words-and-functions text; read as Basic, its solutions as WrittenUp, by the text transformation) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
         // Text, NoPOSTranscription or Content (the mystery phrase) or Reference (a map's city): one transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
@@ -103,6 +102,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         NoPOSTranscription = Default, Content = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
         JED = Default, Written = Default, WritingText = Default, Sentence = Default,
-        NoTranscription = Default, Basic = Default
+        NoTranscription = Default, Basic = Default, WrittenUp = Default
     }
 }

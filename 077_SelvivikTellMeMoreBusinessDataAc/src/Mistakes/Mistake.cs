@@ -70,7 +70,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         DifferentButNoError,
         Error,
         Good,
-        Incomprehensible,
         Incorrect,
         ItemLeftUnplaced,
         Mistake,
@@ -91,7 +90,9 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         // Names the activities and their pages give to the first members: no mistake (a new Mistake; OK, GoodAnswer) and
         // a wrong choice (a MistakeChoice).
         NoMistake = None, Correct = None, Valid = None, NoMistakeMade = None, OK = None, GoodAnswer = None,
-        Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
+        Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice,
+        // The word order with recognition's wrong order (BoActivityWordOrderWithReco), which its processor reads as BadOrder.
+        Incomprehensible = BadOrder
     }
 
     [DataContract]

@@ -1,15 +1,15 @@
 // Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.WordAndFunctions.WordAndFunctionsSubActivity.js: client control of
 // WordAndFunctionsSubActivityControl, registered as Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl; not in the first commit,
-// written from the control and WordAndFunctionsSubActivityProcessor. The words (wordBlockIdPrefix + "-" + the sentence's id) are
+// written from the control and WordAndFunctionsSubActivityProcessor. The words (the read area's spans: wordBlockIdPrefix + "-" + the sentence's id) are
 // sorted into the functions' boxes (categoryBoxIds): a word clicked is taken, a box clicked then receives it (a word in a
 // box clicked goes back to the words). The confirm button sends the boxes (correctUserAnswer: the sub-activity's
 // index, each box's id followed by its words' ids joined by ',', the boxes by ';'); the processor's {isCorrect,
-// content} shows its correction in the read area; the solution button shows its solution (getSolution, same
-// arguments: {content}). The number of words left is shown in the statistic bar (remainNumberContent, {0}).
+// content} marks each word placed right or wrong; the solution button puts the words in their boxes (getSolution, same
+// arguments: {content}, the boxes as they are sent). The number of words left is shown in the statistic bar (remainNumberContent, {0}).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl = function() {
-    Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.initializeBase(this);
+Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl = function(element) {
+    Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.initializeBase(this, [element]);
     this._taken = null;
 };
 
@@ -18,7 +18,7 @@ Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.prototype = {
         Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.callBaseMethod(this, 'initialize');
         var self = this, body = this.$(this._bodyId) || document.body;
         this._words = [];
-        var divs = body.getElementsByTagName('div'), prefix = this._wordBlockIdPrefix + '-';
+        var divs = body.getElementsByTagName('*'), prefix = this._wordBlockIdPrefix + '-';
         for (var i = 0; i < divs.length; i++) {
             if (divs[i].id && divs[i].id.indexOf(prefix) == 0) this._words.push(divs[i]);
         }
@@ -71,22 +71,39 @@ Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.prototype = {
     getUserInput: function() {
         var boxes = this._boxes(), groups = [];
         for (var i = 0; i < boxes.length; i++) {
-            var items = [boxes[i].id], divs = boxes[i].getElementsByTagName('div');
+            var items = [boxes[i].id], divs = boxes[i].getElementsByTagName('*');
             for (var j = 0; j < divs.length; j++) if (Array.indexOf(this._words, divs[j]) >= 0) items.push(divs[j].id);
             groups.push(items.join(','));
         }
         return groups.join(';');
     },
 
-    _show: function(html) {
-        var area = this.$(this._readAreaId);
-        if (area && html != null) area.innerHTML = html;
+    // The correction: pairs "sentence id,1 or 0" (in the right box or not), marked on the words.
+    _mark: function(content) {
+        var parts = (content || '').split(',');
+        for (var i = 0; i + 1 < parts.length; i += 2) {
+            this.markElement($get(this._wordBlockIdPrefix + '-' + parts[i]), parts[i + 1] == '1' ? 'good' : 'bad');
+        }
+    },
+
+    // The solution: each group "box id,sentence id,…" (groups joined by ';') puts its words in its box.
+    _place: function(content) {
+        var groups = (content || '').split(';');
+        for (var i = 0; i < groups.length; i++) {
+            var ids = groups[i].split(','), box = $get('categoryBox' + ids[0]);
+            for (var j = 1; j < ids.length; j++) {
+                var word = $get(this._wordBlockIdPrefix + '-' + ids[j]);
+                if (box && word) box.appendChild(word);
+                this.markElement(word, 'solution');
+            }
+        }
+        this._count();
     },
 
     confirm: function() {
         this.correctUserAnswer([this.getSubActivityDataIndex(), this.getUserInput()], function(result) {
             if (!result) return;
-            this._show(result.content);
+            this._mark(result.content);
             if (result.isCorrect) this._finished = true;
         });
     },
@@ -95,7 +112,7 @@ Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.prototype = {
         this.getSolution([this.getSubActivityDataIndex(), this.getUserInput()], function(result) {
             if (!result) return;
             this._finished = true;
-            this._show(result.content);
+            this._place(result.content);
         });
     }
 };

@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.TextTransformationSubActivityControl" %>
+<div id="<%= ClientID %>" class="learning">
 <asp:Label ID="definitionLabel" runat="server" />
 <div id="readArea" runat="server"></div>
 <div id="textArea" runat="server"></div>
@@ -10,3 +11,4 @@
 <sw:SelvivikButton ID="solutionButton" runat="server" />
 <sw:SelvivikButton ID="confirmButton" runat="server" />
 <div id="solutionArea" runat="server"></div>
+</div>
