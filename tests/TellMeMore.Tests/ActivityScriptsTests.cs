@@ -102,6 +102,49 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's text transformation, opened from the training page: a wrong text, typed and validated, comes back
+        /// marked wrong (TextTransformationSubActivityProcessor); the solution shows the text and the activity is tracked as
+        /// done (0%).
+        /// </summary>
+        [Fact]
+        public void TextTransformationAnsweredInTheBrowserIsCorrectedAndShowsItsSolution()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0034");
+                browser.WaitFor("$find('" + Sub + "')");
+                browser.Evaluate("var input = $find('" + Sub + "').getInput(); input.value = 'Wrong text'; input.dispatchEvent(new Event('input')); $get('" + Sub + "_confirmButton').click()");
+                browser.WaitFor("/bad/.test($get('" + Sub + "_validationArea').className)");
+                browser.Evaluate("$get('" + Sub + "_solutionButton').click()");
+                browser.WaitFor("/Sample TextTransformation text/.test($get('" + Sub + "_solutionArea').innerHTML) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '0%'");
+            }
+        }
+
+        /// <summary>
+        /// The sample's words and functions, opened from the training page: a word clicked and dropped in its box and
+        /// confirmed leaves the other unplaced (not correct); both placed are marked right and the activity is tracked
+        /// (100%), as WordAndFunctionsSubActivityProcessor corrects the boxes sent.
+        /// </summary>
+        [Fact]
+        public void WordsSortedIntoTheirFunctionsInTheBrowserAreCorrectedAndTracked()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0042");
+                browser.WaitFor("$find('" + Sub + "')");
+                Action<int> place = word => browser.Evaluate("$find('" + Sub + "')._words[" + word + "].click(); $get('categoryBox1').click(); $get('"
+                    + Sub + "_confirmButton').click()");
+                place(0);
+                browser.WaitFor("/good/.test($find('" + Sub + "')._words[0].className)");
+                Assert.Equal("true,false", browser.Evaluate("$find('" + Sub + "')._words.map(function(w) { return /good/.test(w.className); }).join()"));
+                place(1);
+                browser.WaitFor("/good/.test($find('" + Sub + "')._words[1].className) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+            }
+        }
+
+        /// <summary>
         /// The pupil logs on and opens a cell of a sequence from the training page (the sequence's openCell postback).
         /// </summary>
         private static void OpenCell(Chromium browser, string sequence, string cell)
