@@ -24,14 +24,19 @@ Selvivik.Web.WebControls.MediaWordAssociationWithRecoSubActivity.prototype = {
         return $find(this._mediaWordAssociationWordListId);
     },
 
+    // The list of a recognition shows its words as rows (no radios): the row of a word gets the class of a correction.
+    _mark: function(index, css) {
+        var list = this._list(), table = list ? $get(list.get_wordListID()) : null;
+        var rows = table ? table.getElementsByTagName('tr') : [];
+        if (rows[index]) rows[index].className = css;
+    },
+
     _answer: function(index, score) {
         return [index, score, this._recoThreshold, this._activityId].join(',');
     },
 
     _finish: function() {
         this._finished = true;
-        var list = this._list();
-        if (list) list.setEnabled(false);
         this.setButtonActive(this._solutionButtonId, false);
     },
 
@@ -39,8 +44,8 @@ Selvivik.Web.WebControls.MediaWordAssociationWithRecoSubActivity.prototype = {
         if (this._finished) return;
         this.setButtonActive(this._solutionButtonId, true);
         this.correctUserAnswer([this._answer(index, score)], function(result) {
-            var list = this._list(), good = result && result.index == -1;
-            if (list) list.mark(good ? index : result.index, good ? this._correctAnswerCss : this._errorTextCss);
+            var good = result && result.index == -1;
+            this._mark(good ? index : result.index, good ? this._correctAnswerCss : this._errorTextCss);
             if (good) this._finish();
         });
     },
@@ -52,8 +57,7 @@ Selvivik.Web.WebControls.MediaWordAssociationWithRecoSubActivity.prototype = {
     showSolution: function() {
         this._finish();
         this.getSolution([this._answer(-1, 0)], function(result) {
-            var list = this._list();
-            if (list && result) list.mark(result.index, this._correctAnswerCss);
+            if (result) this._mark(result.index, this._correctAnswerCss);
         });
     }
 };
