@@ -303,6 +303,94 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's mystery phrase, opened from the training page: a letter not in the phrase, clicked on its keyboard,
+        /// costs a try (the countdown's first cell); the phrase's letters then reveal it, and the win is tracked (100%), as
+        /// MysteryPhraseSubActivityProcessor corrects the letters tried.
+        /// </summary>
+        [Fact]
+        public void MysteryPhraseGuessedInTheBrowserIsCorrectedAndTracked()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0022");
+                browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_keyboard1')");
+                Action<string> click = letters => browser.Evaluate("Array.prototype.forEach.call(document.querySelectorAll('#" + Sub
+                    + "_inputArea i'), function(key) { if ('" + letters + "'.indexOf(key.textContent) >= 0) key.click(); })");
+                click("Q");
+                browser.WaitFor("$get('" + Sub + "_countdownImageArea').className == 'countDownArea1'");
+                click("SAMPLEYTRHX");
+                browser.WaitFor("/good/.test($get('" + Sub + "_textZone').className)");
+                Assert.Equal("Sample MysteryPhrase text", browser.Evaluate("$find('" + Sub + "').get_phraseLabelIds().split(',').map(function(id) { return $get(id).textContent; }).join('').replace(/\\u00a0/g, ' ')"));
+                browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+            }
+        }
+
+        /// <summary>
+        /// The sample's right word with recognition, opened from the training page: a recording, which no engine makes,
+        /// ends in the recognition panel's message and the microphone error; the solution then fills the blank with the
+        /// right proposal and the activity is tracked as done (0%), as RightWordWithRecoSubActivityProcessor gives it.
+        /// </summary>
+        [Fact]
+        public void RightWordWithRecognitionEndsARecordingInItsErrorAndShowsTheSolution()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0019");
+                browser.WaitFor("$find('" + Sub + "') && $find('SpeechRecognitionBehavior1')");
+                browser.Evaluate("$get('RecoButtonRecord').click()");
+                browser.WaitFor("$get('RecoMessage').style.display == 'block' && $get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
+                browser.Evaluate("$get('" + Sub + "_btnSolution').click()");
+                browser.WaitFor("$get('" + Sub + "_tmmQuestion').querySelector('.answerBorder').textContent == 'Sample'");
+                browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '0%'");
+            }
+        }
+
+        /// <summary>
+        /// The sample's text transformation, opened from the training page: a wrong text, typed and validated, comes back
+        /// marked wrong (TextTransformationSubActivityProcessor); the solution shows the text and the activity is tracked as
+        /// done (0%).
+        /// </summary>
+        [Fact]
+        public void TextTransformationAnsweredInTheBrowserIsCorrectedAndShowsItsSolution()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0034");
+                browser.WaitFor("$find('" + Sub + "')");
+                browser.Evaluate("var input = $find('" + Sub + "').getInput(); input.value = 'Wrong text'; input.dispatchEvent(new Event('input')); $get('" + Sub + "_confirmButton').click()");
+                browser.WaitFor("/bad/.test($get('" + Sub + "_validationArea').className)");
+                browser.Evaluate("$get('" + Sub + "_solutionButton').click()");
+                browser.WaitFor("/Sample TextTransformation text/.test($get('" + Sub + "_solutionArea').innerHTML) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '0%'");
+            }
+        }
+
+        /// <summary>
+        /// The sample's words and functions, opened from the training page: a word clicked and dropped in its box and
+        /// confirmed leaves the other unplaced (not correct); both placed are marked right and the activity is tracked
+        /// (100%), as WordAndFunctionsSubActivityProcessor corrects the boxes sent.
+        /// </summary>
+        [Fact]
+        public void WordsSortedIntoTheirFunctionsInTheBrowserAreCorrectedAndTracked()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0042");
+                browser.WaitFor("$find('" + Sub + "')");
+                Action<int> place = word => browser.Evaluate("$find('" + Sub + "')._words[" + word + "].click(); $get('categoryBox1').click(); $get('"
+                    + Sub + "_confirmButton').click()");
+                place(0);
+                browser.WaitFor("/good/.test($find('" + Sub + "')._words[0].className)");
+                Assert.Equal("true,false", browser.Evaluate("$find('" + Sub + "')._words.map(function(w) { return /good/.test(w.className); }).join()"));
+                place(1);
+                browser.WaitFor("/good/.test($find('" + Sub + "')._words[1].className) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+            }
+        }
+
+        /// <summary>
         /// A drag as the mouse makes it: pressed on an element, released over another (scrolled into view).
         /// </summary>
         private const string Drag = "function drag(from, to) {"

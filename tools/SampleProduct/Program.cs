@@ -246,6 +246,38 @@ namespace SampleProduct
                     ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.AIWordOrderWordZone);
                     ((AIWordOrder)body).Sentence.AddSlice(new Zone { IndexStart = 7, IndexEnd = 10 }, SliceType.AIWordOrderWordZone);
                 }
+                // A text transformation tells for each of its sentences whether a new line follows it.
+                if (body is AITextTransformation)
+                    foreach (var sentence in ((AITextTransformation)body).Sentences)
+                        ((AITextTransformation)body).NewLineSourceSentences.Add(false);
+                // The words to sort of a words-and-functions text are grammatical-property zones valued with their category (1).
+                if (body is AIGrammaticalNature)
+                {
+                    Sentence text = ((AIGrammaticalNature)body).Text;
+                    foreach (int[] zone in new[] { new[] { 0, 5 }, new[] { text.Text.Length - 4, text.Text.Length - 1 } })
+                    {
+                        Zone word = new Zone { IndexStart = zone[0], IndexEnd = zone[1] };
+                        word.Values.Add(1);
+                        text.AddSlice(word, SliceType.GrammaticalProperty);
+                    }
+                }
+                // The recognition variants: the right word's blank and spoken form, the media words' spoken forms, the word
+                // order's words as recognized (the whole sentence, then its words, each a zone of "Sample <type> text").
+                if (type == ActivityType.RightWordWithReco)
+                {
+                    ((AIRightWord)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.SENTENCE_WORD_ZONE);
+                    ((AIRightWord)body).Sentence.AddSlice(new Transcription { Text = "sample", IndexStart = 0, IndexEnd = 5 }, SliceType.GLOBAL_TRANSCRIPTION);
+                }
+                if (type == ActivityType.MediumWordAssociationWithReco)
+                    foreach (var word in ((AIMediumWordAssociation)body).Words)
+                        foreach (SliceType slice in new[] { SliceType.Reconnaissance, SliceType.Transcription })
+                            word.AddSlice(new Transcription { Text = "sample", IndexStart = 0, IndexEnd = 5 }, slice);
+                if (type == ActivityType.WordOrderWithReco)
+                {
+                    int end = ((AIWordOrder)body).Sentence.Text.Length - 1;
+                    foreach (int[] zone in new[] { new[] { 0, end }, new[] { 0, 5 }, new[] { 7, end - 5 }, new[] { end - 3, end } })
+                        ((AIWordOrder)body).Sentence.AddSlice(new Transcription { Text = "word" + zone[0], IndexStart = zone[0], IndexEnd = zone[1] }, SliceType.RecoTranscription);
+                }
                 // The blanks of a fill-in-the-blanks sentence are grammatical-element zones of its text (value 0: not capitalized).
                 if (body is AIFillInTheBlanks)
                 {

@@ -89,3 +89,5 @@ using System.Web.UI;
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FreeDialogue.SuggestionControl.SuggestionControl.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FreeDialogue.VeilControl.VeilControl.js", "text/javascript")]
 [assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.FreeDialogue.VoiceoverControl.VoiceoverControl.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.MysteryPhrase.Script.MysteryPhraseKeyboardEnhanced.js", "text/javascript")]
+[assembly: WebResource("Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalWithoutRadio.Script.ProposalItemWithoutRadio.js", "text/javascript")]

@@ -29,10 +29,8 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Accessibility,
         AssessedPhoneticTranscription,
         AssessedProsodicTranscription,
-        Basic,
         Begin,
         CasualTranscription,
-        Content,
         CourseLanguage,
         Dubbed,
         End,
@@ -55,7 +53,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Manuscript_RomanRegular,
         Modified,
         MonoReset,
-        NoTranscription,
         NonceSphontics,
         OralForm,
         Original,
@@ -70,7 +67,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         PronunciationKeyboard,
         Raw,
         Romanisation,
-        Sentence,
         Solution,
         SpontaneousTranscription,
         Standard,
@@ -82,16 +78,16 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         TightRomanized,
         ToneLanguages,
         WordSplit,
-        WrittenUp,
         ZenPhon,
         phonemic,
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
-        // parts of a fill-in-the-blanks or word-order sentence) and the activities and
+        // parts of a fill-in-the-blanks or word-order sentence; WritingText, Sentence: of a right-word or word-order one;
+        // NoTranscription: the parts and boxes of a words-and-functions text; read as Basic, its solutions as WrittenUp, by the text transformation) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
-        // Text, NoPOSTranscription (the mystery phrase), Reference (a map's city), Undefined (the expression dialogue),
-        // Transcription (the expression dialogue with recognition) or Model (the mixed words' list): one transcription
-        // under several names.
+        // Text, NoPOSTranscription or Content (the mystery phrase), Reference (a map's city), Undefined (the expression
+        // dialogue), Transcription (the expression dialogue with recognition) or Model (the mixed words' list): one
+        // transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
         // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
         // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED;
@@ -99,10 +95,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // a contextual form's and its neutral form's writing as Textual, WritingText or WrittenForm.
         Readable = Default, Normal = Default, Neutral = Default, ActivityLanguage = Default, GlobalText = Default,
         Main = Default, Synthetic = Default, Text = Default,
-        NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
+        NoPOSTranscription = Default, Content = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
         JED = Default, Written = Default, Undefined = Default, Transcription = Default, Model = Default, IPA = Default,
-        IpaTeaching = Default, Textual = Default, WritingText = Default, WrittenForm = Default,
+        IpaTeaching = Default, Textual = Default, WritingText = Default, WrittenForm = Default, Sentence = Default,
+        NoTranscription = Default, Basic = Default, WrittenUp = Default,
         // The recognition transcription, which the content readers write as Reco and the expression dialogue's vocabulary
         // reads as Pronunciation.
         Pronunciation = Reco

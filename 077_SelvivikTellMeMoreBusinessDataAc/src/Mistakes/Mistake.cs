@@ -70,17 +70,13 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         DifferentButNoError,
         Error,
         Good,
-        GoodAnswer,
-        Incomprehensible,
         Incorrect,
         ItemLeftUnplaced,
         Mistake,
         NoError,
         NoGradableAnswerYet,
-        NoMistakeMade,
         Nothing,
         Null,
-        OK,
         Order,
         RecognitionError,
         SolutionCorrect,
@@ -88,11 +84,14 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         TooShortAnswer,
         WordAndFunctionsWithWrongCategory,
         WrongAnswer,
-        // Names the activities and their pages give to the first members: no mistake (a new Mistake; Perfect in the
-        // association and crossword objects; a video question all answered right is read as TotalSolution), a wrong
-        // choice (a MistakeChoice) and a wrong order with the positions (a MistakeOrder, as the patchwork reads it).
-        NoMistake = None, Correct = None, Valid = None, Perfect = None, TotalSolution = None, OrderWithPositions = WrongOrder,
-        Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice
+        // Names the activities and their pages give to the first members: no mistake (a new Mistake; OK, GoodAnswer;
+        // Perfect in the association and crossword objects; a video question all answered right is read as TotalSolution),
+        // a wrong choice (a MistakeChoice) and a wrong order with the positions (a MistakeOrder, as the patchwork reads it).
+        NoMistake = None, Correct = None, Valid = None, Perfect = None, TotalSolution = None, NoMistakeMade = None, OK = None,
+        GoodAnswer = None, OrderWithPositions = WrongOrder,
+        Choice = WrongChoice, Index = WrongChoice, MistakeChoice = WrongChoice,
+        // The word order with recognition's wrong order (BoActivityWordOrderWithReco), which its processor reads as BadOrder.
+        Incomprehensible = BadOrder
     }
 
     [DataContract]
