@@ -154,7 +154,7 @@ namespace TellMeMore.Tests.ContentAccess
         [InlineData(ActivityType.DialogueComprehensionWithReco, true, "ActivityDialogueComprehensionWithReco 2 1 Sample DialogueComprehensionWithReco text")]
         [InlineData(ActivityType.WordOrderWithoutReco, false, "ActivityWordOrderWithoutReco 1 1")]
         [InlineData(ActivityType.WordOrderWithReco, false, "ActivityWordOrderWithReco 1 1")]
-        [InlineData(ActivityType.PronunciationSentence, true, "ActivityPronunciationSentence 1 1 Sample PronunciationSentence curvesdata")]
+        [InlineData(ActivityType.PronunciationSentence, true, "ActivityPronunciationSentence 1 1 Sample PronunciationSentence text")]
         [InlineData(ActivityType.SentencePractice, true, "ActivitySentencePractice 2 1 Sample SentencePractice text")]
         [InlineData(ActivityType.WordAssociation, true, "ActivityWordAssociation 1 1 Sample WordAssociation text")]
         [InlineData(ActivityType.GrammarPractice, true, "ActivityGrammarPractice 2 1 Sample GrammarPractice text")]

@@ -114,6 +114,7 @@ namespace SampleProduct
             "/9j/4AAQSkZJRgABAQAAAQABAAD/2wBDABALDA4MChAODQ4SERATGCgaGBYWGDEjJR0oOjM9PDkzODdASFxOQERXRTc4UG1RV19iZ2hnPk1xeXBkeFxlZ2P/" +
             "wAALCAABAAEBAREA/8QAFAABAAAAAAAAAAAAAAAAAAAAB//EABQQAQAAAAAAAAAAAAAAAAAAAAD/2gAIAQEAAD8AQH//2Q==");
 
+        private const string SampleCurves = "0 40 80 60 20 0|0 30 -30 20 -20 0|1000";
         private static string _root;
         // Media folder: Media\, or Content\ when the content is packed (one mapping table serves both, MediaPath = ContentPath).
         private static string _media = "Media";
@@ -126,6 +127,8 @@ namespace SampleProduct
         {
             // A pronunciation sentence of its own is read from a PronunciationSentenceFile (SentenceReaderFactory).
             int right = type == ActivityType.PronunciationSentence ? (int)ActivityType.PronunciationSentenceFile : (int)type;
+            // A pronunciation word's id names a glossary word (PronunciationWord reader): the word pronunciation's right and the neutral form ("book").
+            if (type == ActivityType.PronunciationWord) return Disc + Course + ((int)ContentActivityType.LearningWordPronunciation).ToString("0000") + "00000002";
             return Disc + Course + right.ToString("0000") + "00000001";
         }
 
@@ -292,7 +295,9 @@ namespace SampleProduct
                 if (p.GetIndexParameters().Length > 0 || p.Name == "Links") continue;
                 Type t = p.PropertyType;
                 object value = p.CanRead ? p.GetValue(target, null) : null;
-                if (t == typeof(string) && p.CanWrite) p.SetValue(target, "Sample " + label + " " + p.Name.ToLowerInvariant(), null);
+                // A sound's curves: basic curve, wave curve and the defile duration, split by '|' (the pronunciation controls).
+                if (t == typeof(string) && p.CanWrite && p.Name == "CurvesData") p.SetValue(target, SampleCurves, null);
+                else if (t == typeof(string) && p.CanWrite) p.SetValue(target, "Sample " + label + " " + p.Name.ToLowerInvariant(), null);
                 else if (t == typeof(int) && p.CanWrite) p.SetValue(target, 1, null);
                 else if (t == typeof(bool) && p.CanWrite) p.SetValue(target, true, null);
                 else if (t == typeof(Hashtable) && value != null && p.Name == "Translations")
@@ -534,6 +539,8 @@ namespace SampleProduct
                     Sound sound = new Sound();
                     sound.Id = nf.IdSound;
                     sound.Transcriptions["en-GB"] = words[i];
+                    sound.Transcriptions[Selvivik.EditorialContent.Exploitation.Enumerations.TranscriptionType.Transcription] = words[i];
+                    sound.CurvesData = SampleCurves;
                     nf.SoundBegin = (int)acc.Position;
                     new BinaryFormatter().Serialize(acc, sound);
                     nf.SoundSize = (int)acc.Position - nf.SoundBegin;
