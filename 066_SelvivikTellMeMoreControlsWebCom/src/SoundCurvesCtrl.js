@@ -2,7 +2,11 @@
 // registered by ScriptUtility.RegisterSoundCurvesScriptResource); not in the first commit, written from the control
 // and the curves the recognition engine gives (SignalModule.GetWaveCurves: the points of the wave as numbers). It
 // draws them in a canvas: Selvivik.TellMeMore.Controls.WebComponents.SoundCurves.draw(container, curves[, colour]).
-Type.registerNamespace('Selvivik.TellMeMore.Controls.WebComponents');
+// It is registered with the page's client script resources, before the AJAX library, so its namespace is made
+// without Type.registerNamespace.
+(function(root, names) {
+    for (var i = 0; i < names.length; i++) root = root[names[i]] = root[names[i]] || {};
+})(window, ['Selvivik', 'TellMeMore', 'Controls', 'WebComponents']);
 
 Selvivik.TellMeMore.Controls.WebComponents.SoundCurves = {
     parse: function(curves) {

@@ -42,6 +42,31 @@ function sc_draw_generic(objectId, basic, wave, color) {
     context.globalAlpha = 1;
 }
 
+// sc_defile(duration): the handler the pronunciation pages give their model's answer box before it plays
+// (ClientEventHandler "sc_defile", the defile duration of the curves' data, in ms): a cursor runs over the model curve
+// for that time.
+function sc_defile(duration) {
+    var canvas = document.getElementById('SoundCurvesModel');
+    if (!canvas) return;
+    var cursor = document.getElementById('SoundCurvesModelCursor');
+    if (!cursor) {
+        cursor = document.createElement('div');
+        cursor.id = 'SoundCurvesModelCursor';
+        cursor.style.cssText = 'position:absolute;width:1px;background:#c00;';
+        canvas.parentNode.style.position = 'relative';
+        canvas.parentNode.appendChild(cursor);
+    }
+    cursor.style.top = canvas.offsetTop + 'px';
+    cursor.style.height = canvas.height + 'px';
+    var start = new Date().getTime(), total = parseFloat(duration) || 0;
+    var step = function() {
+        var done = total > 0 ? Math.min(1, (new Date().getTime() - start) / total) : 1;
+        cursor.style.left = (canvas.offsetLeft + done * canvas.width) + 'px';
+        if (done < 1) window.setTimeout(step, 40);
+    };
+    step();
+}
+
 Selvivik.Web.WebControls.SoundCurvesExtenderBehavior = function(element) {
     Selvivik.Web.WebControls.SoundCurvesExtenderBehavior.initializeBase(this, [element]);
 };

@@ -4,7 +4,11 @@
 // each step (lbStepOnePhoneme, lbStepTwoPhoneme), where the control's ipa_setIpa/ipa_setIpa2 write the IPA character,
 // in place of the player the path names: the area shows the character in the IPA font of the theme (class "ipa")
 // and, clicked, plays the phoneme's sound that the page names in the area's data-sound attribute.
-Type.registerNamespace('Selvivik.TellMeMore.Ajax.Tools.IPA');
+// It is registered with the page's client script resources, before the AJAX library, so its namespace is made
+// without Type.registerNamespace.
+(function(root, names) {
+    for (var i = 0; i < names.length; i++) root = root[names[i]] = root[names[i]] || {};
+})(window, ['Selvivik', 'TellMeMore', 'Ajax', 'Tools', 'IPA']);
 
 Selvivik.TellMeMore.Ajax.Tools.IPA.insert = function(areaId, path) {
     var area = document.getElementById(areaId);
