@@ -1,4 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.WordPronunciationSubActivityControl" %>
+<div id="<%=this.ClientID%>" class="learning">
+<%-- the code moves the player extender into the curves graph: the children stand in a place holder, whose collection may change --%>
+<asp:PlaceHolder ID="phSubActivity" runat="server">
 <asp:Label ID="instructionLabel" runat="server" />
 <asp:UpdatePanel ID="upReco" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Panel ID="recoArea" runat="server" />
@@ -10,3 +13,5 @@
 <sw:MediumPlayerExtender ID="audioPlayerExtender" runat="server" />
 <tmmc:SoundPlayerCtrl ID="tmmSoundPlayer" runat="server" />
 <tmml:SpeechRecoMessageBox ID="tmmSpeechRecoMessageBox" runat="server" />
+</asp:PlaceHolder>
+</div>
