@@ -145,5 +145,28 @@ namespace TellMeMore.Tests.Site
             Assert.Equal("01000001001800000001", (string)SiteClient.SubActivities(page).Single()["activityId"]);
             Assert.Equal("CELL0018", ActivatedPupil.Scalar("SELECT LPL.last_cellID FROM j_learning_projects_pupils_levels LPL JOIN j_learning_projects_pupils LPP ON LPP.learning_project_pupilID = LPL.learning_project_pupilID JOIN j_users_actors UA ON UA.user_actorID = LPP.user_actorID JOIN t_users U ON U.userID = UA.userID WHERE U.user_name = @n AND LPL.current_level = 1", "n", SiteClient.Pupil));
         }
-    }
+
+        /// <summary>
+        /// The pronunciation cells (sentence, phoneme, word) in the browser: each opens from the training page with its
+        /// sub-activity and the speech recognition (the curves' data split in three, the word read from the glossary); a
+        /// recording, which no engine makes, ends in the microphone error.
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0007")]
+        [InlineData("CELL0012")]
+        [InlineData("CELL0013")]
+        public void PronunciationRecordingEndsInTheMicrophoneError(string cell)
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(new Uri(SiteClient.Site, Sequence1).ToString());
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7c" + cell + "')");
+                browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "').get_id && $find('SpeechRecognitionBehavior1')");
+                browser.Evaluate("$get('RecoButtonRecord').click()");
+                browser.WaitFor("$get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
+            }
+        }
+}
 }
