@@ -168,5 +168,5 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("$get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
             }
         }
-}
+    }
 }
