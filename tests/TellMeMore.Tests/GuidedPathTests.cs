@@ -147,22 +147,23 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The pronunciation cells (sentence, phoneme, word) in the browser: each opens from the training page with its
-        /// sub-activity and the speech recognition (the curves' data split in three, the word read from the glossary); a
-        /// recording, which no engine makes, ends in the microphone error.
+        /// The speaking cells with recognition in the browser, pronunciation (sentence, phoneme, word) and dubbing: each opens
+        /// from the training page with its sub-activity and the speech recognition (the curves' data split in three, the
+        /// word read from the glossary); a recording, which no engine makes, ends in the microphone error.
         /// </summary>
         [Theory]
-        [InlineData("CELL0007")]
-        [InlineData("CELL0012")]
-        [InlineData("CELL0013")]
-        public void PronunciationRecordingEndsInTheMicrophoneError(string cell)
+        [InlineData(Sequence1, "CELL0007")]
+        [InlineData(Sequence1, "CELL0012")]
+        [InlineData(Sequence1, "CELL0013")]
+        [InlineData(Sequence2, "CELL0035")]
+        public void RecordingEndsInTheMicrophoneError(string sequence, string cell)
         {
             const string Sub = "ctl00_c_t_ctl00_subActivity0";
             using (Chromium browser = new Chromium())
             {
                 browser.LogOnToHome();
-                browser.Navigate(new Uri(SiteClient.Site, Sequence1).ToString());
-                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7c" + cell + "')");
+                browser.Navigate(new Uri(SiteClient.Site, sequence).ToString());
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|" + Regex.Match(sequence, "SEQ\\d+").Value + "%7c" + cell + "')");
                 browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "').get_id && $find('SpeechRecognitionBehavior1')");
                 browser.Evaluate("$get('RecoButtonRecord').click()");
                 browser.WaitFor("$get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
