@@ -65,6 +65,8 @@ namespace Selvivik.TellMeMore.Web.Common
                     extension = "jpg";
                     break;
 
+                // The controls name their sounds Audio (the pronunciations, the dialogues, the word list): the same sound.
+                case MediumType.Audio:
                 case MediumType.Sound:
                     // The extension comes from configuration. If SoundFormat is missing, the URL
                     // gets an empty extension.

@@ -169,5 +169,26 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("$get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
             }
         }
+    
+
+        /// <summary>
+        /// Without recognition the pupil still listens to the model: the pronunciation sentence's and word's sound button
+        /// plays the model's sound (a Sound the controls name Audio; the word's, its glossary sound) in the page's player.
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0007")]
+        [InlineData("CELL0013")]
+        public void PronunciationModelIsHeard(string cell)
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(new Uri(SiteClient.Site, Sequence1).ToString());
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7c" + cell + "')");
+                browser.WaitFor("$find('behaviorAudioPlayer') && document.querySelector('.sentenceBox a.sound')");
+                browser.Evaluate("document.querySelector('.sentenceBox a.sound').click()");
+                browser.WaitFor("(function(m) { return /MediumHandler\\.ashx/.test(m.src) && m.readyState > 0 && !m.error; })($find('behaviorAudioPlayer').getMedia(false))");
+            }
+        }
     }
 }

@@ -250,6 +250,13 @@ namespace SampleProduct
                     body.Links.Add(new Link { ActivityId = ActivityId(ActivityType.GrammarLink), ActivityType = ContentActivityType.WrittenExpected, SubActivityItemId = 1 });
                 Save(Path.Combine(ContentFolder(id), id + ".ai"), body);
                 WriteMedia(id.Substring(0, 12));
+                // The word pronunciation plays its glossary word's sound (medium id: the sound's, the neutral form's number).
+                if (type == ActivityType.PronunciationWord)
+                {
+                    string sound = ((int)ContentMediumType.Sound).ToString("00");
+                    File.WriteAllBytes(Path.Combine(_root, _media, "D" + id.Substring(0, 2), "C" + id.Substring(2, 6), "MEDIA", "R" + id.Substring(8, 4), sound, "Q01",
+                        id.Substring(0, 12) + sound + "00" + id.Substring(12) + ".mp3"), SilentMp3());
+                }
             }
             // Phonetic point named by the phoneme activity (Core.GetPhoneticPoint).
             AIPhoneticPoint point = new AIPhoneticPoint();
