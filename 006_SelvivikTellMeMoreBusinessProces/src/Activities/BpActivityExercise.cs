@@ -89,9 +89,9 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 				// The relative index goes to the activity and the absolute index to the tracking
 				// data. Mixing the two would read the presentation data of another item.
 				mistake = boActivity.GetMistake(subActivityIndex, presentationData, userAnswer);
-				// Only a NoError mistake counts as correct. Any other mistake type scores the
+				// Only no mistake (None) counts as correct. Any other mistake type scores the
 				// attempt as wrong.
-				bool isCorrect = mistake.TypeOfMistake == MistakeType.NoError;
+				bool isCorrect = mistake.TypeOfMistake == MistakeType.None;
 
 				// The score is updated before the answer is stored, using the activity's try count
 				// and item totals.

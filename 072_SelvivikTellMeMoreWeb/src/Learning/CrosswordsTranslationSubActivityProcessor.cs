@@ -134,7 +134,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                         words[position] = position.ToString();
                     }
                 }
-                else if (mistakesList.TypeOfMistake == MistakeType.Null)
+                else if (mistakesList.TypeOfMistake == MistakeType.None)
                 {
                     // No mistake: the word is correct, so its solution is fetched to send the
                     // per-letter HTML.

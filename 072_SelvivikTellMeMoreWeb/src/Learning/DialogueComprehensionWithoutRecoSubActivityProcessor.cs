@@ -86,7 +86,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 // GetUserAnswer; any other answer shape would throw here.
                 this.DisplayCorrectAnswer(json, ((AnswerIndex)userAnswer.Answers[0]).Index, Dialogue.CustomAnswerType.UserGoodAnswer);
             }
-            else if (mistake.TypeOfMistake == MistakeType.Error)
+            else if (mistake.TypeOfMistake == MistakeType.WrongChoice)
             {
                 json.AddProperty("result", "0");
                 json.AddProperty("itemSelectedCss", "userAnswerItemBad");

@@ -47,7 +47,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             MistakeWrittenProduction mistakeWrittenProduction = mistake as MistakeWrittenProduction;
             // The result is cast to MistakeWrittenProduction, and its text and mistake positions
             // are sent whatever the mistake type.
-            bool isWin = (mistake.TypeOfMistake == MistakeType.SolutionCorrect);
+            bool isWin = (mistake.TypeOfMistake == MistakeType.None);
 
             JsonInstanceDictionary jsonObject = new JsonInstanceDictionary();
             jsonObject.AddProperty(JsonSolutiongIsWinPropertyName, isWin);
@@ -76,7 +76,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             Mistake mistake = GetMistake(userInput, 0);
 
-            bool isWin = (mistake.TypeOfMistake == MistakeType.SolutionCorrect);
+            bool isWin = (mistake.TypeOfMistake == MistakeType.None);
 
             // Retrieve the solution
             CorrectAnswer correctAnswer = GetSolution<BpRiddle, ActivityRiddle, SubActivityRiddle>(GetUserAnswer(userInput), 0);

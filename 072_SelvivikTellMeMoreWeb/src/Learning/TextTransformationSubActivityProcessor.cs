@@ -40,7 +40,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             Mistake aMistake = this.GetMistake(eventArguments[1], Convert.ToInt32(eventArguments[0], CultureInfo.CurrentUICulture));
 
             JsonInstanceDictionary json = new JsonInstanceDictionary();
-            if (aMistake.TypeOfMistake != MistakeType.Nothing)
+            if (aMistake.TypeOfMistake != MistakeType.None)
             {
                 // A mistake is read as a written-production mistake, and its SentenceIndex is read
                 // from the sentence-level mistake type. The first entry of MistakesPositions is
@@ -86,7 +86,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // The solution is always corrected against sub-activity data index 0, unlike
             // CorrectUserAnswer, which reads the index from the request.
             Mistake aMistake = GetMistake(ownMarks, 0);
-            bool isCorrect = aMistake.TypeOfMistake == MistakeType.Nothing;
+            bool isCorrect = aMistake.TypeOfMistake == MistakeType.None;
             if (!isCorrect)
             {
                 CorrectAnswer solution = base.GetSolution<BpTextTransformation, ActivityTextTransformation, SubActivityTextTransformation>(GetUserAnswer(ownMarks), 0);

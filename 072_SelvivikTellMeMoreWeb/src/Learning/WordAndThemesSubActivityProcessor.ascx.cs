@@ -54,7 +54,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
 			jsonResult.AddProperty(
 				WordAndThemesSubActivityProcessor.JsonIsCorrectPropertyName,
-				mistake.TypeOfMistake == MistakeType.CorrectAnswer);
+				mistake.TypeOfMistake == MistakeType.None);
 			jsonResult.AddProperty(
 				WordAndThemesSubActivityProcessor.JsonContentPropertyName,
 				this.GenerateCorrectionContent(mistakeSentencePlacement.CategoryBoxMistakes));

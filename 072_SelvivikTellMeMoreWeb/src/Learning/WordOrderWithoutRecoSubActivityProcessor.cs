@@ -125,18 +125,18 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             mistakeJson.Append('[');
 
-            if (mistake.TypeOfMistake == MistakeType.AllOrder)
+            if (mistake.TypeOfMistake == MistakeType.None)
             {
                 foreach (int userAnswer in userAnswerOrder)
                 {
-                    // With AllOrder, every filled slot is marked Good.
+                    // With no mistake (all in order), every filled slot is marked Good.
                     mistakeJson.Append((int)(userAnswer > -1 ? DragAndDropItemState.Good : DragAndDropItemState.None));
                     mistakeJson.Append(',');
                 }
             }
             else
             {
-                if (mistake.TypeOfMistake == MistakeType.Order)
+                if (mistake.TypeOfMistake == MistakeType.WrongOrder)
                 {
                     MistakeOrder mistakeOrder = mistake as MistakeOrder;
 
