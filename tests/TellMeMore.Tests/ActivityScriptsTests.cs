@@ -213,6 +213,34 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's word order, opened from the training page: the two words dragged into the answer in the mixed order
+        /// and validated come back marked bad and scored 0%, swapped into their order marked good and scored 100%
+        /// (WordOrderWithoutRecoSubActivityProcessor reads the business object's no mistake and wrong order).
+        /// </summary>
+        [Fact]
+        public void WordOrderDraggedInTheBrowserIsCorrectedAndTracked()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0", Words = Sub + "_tmmQuestionZone_";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0005");
+                browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_tmmDragAndDropExtender')");
+                Func<string> marks = () =>
+                {
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''; $get('" + Sub + "_btnCorrection').click()");
+                    browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
+                    return browser.Evaluate("$get('" + Words + "0').className + ' ' + $get('" + Words + "1').className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
+                };
+                // The theme's style sheets are not in the first commit: the empty answer zone gets the height one would give it.
+                browser.Evaluate("$get('" + Sub + "_tmmUserAnswerZone').style.minHeight = '40px'; " + Drag
+                    + "drag('" + Words + "0', '" + Sub + "_tmmUserAnswerZone'); drag('" + Words + "1', '" + Sub + "_tmmUserAnswerZone');");
+                Assert.Equal("bad bad 0%", marks());
+                browser.Evaluate(Drag + "drag('" + Words + "1', '" + Words + "0');");
+                Assert.Equal("good good 100%", marks());
+            }
+        }
+
+        /// <summary>
         /// The sample's mixed words (audio, text): letters selected in the grid that spell no word are marked bad and
         /// scored 0%, a word selected backwards is found and scored 50% (MixedWordsAudioDiffusionSubActivityProcessor,
         /// MixedWordsTextSubActivityProcessor); the solution shows the other word in the grid.

@@ -55,12 +55,9 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Manuscript_RomanCursiveRegular,
         Manuscript_RomanItalicCursiveBold,
         Manuscript_RomanRegular,
-        Modified,
-        MonoReset,
         NoTranscription,
         NonceSphontics,
         OralForm,
-        Original,
         POSTranscription,
         Phonetic,
         PhoneticCopy,
@@ -107,6 +104,8 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         JED = Default, Written = Default, Undefined = Default, Transcription = Default, Model = Default,
         // The recognition transcription, which the content readers write as Reco and the expression dialogue's vocabulary
         // reads as Pronunciation.
-        Pronunciation = Reco
+        Pronunciation = Reco,
+        // The word order's question text (the slot GetSentenceHtml reads) and its first and last words' forms.
+        Original = Default, Modified = Begin, MonoReset = End
     }
 }
