@@ -222,6 +222,8 @@ namespace SampleProduct
                         grid.Words[i].Line = 2 * i; grid.Words[i].Column = i; grid.Words[i].Length = 3;
                         grid.Words[i].Orientation = Selvivik.EditorialContent.Exploitation.Enumerations.TextOrientation.Left;
                         grid.Words[i].WordInfos.Text = rows[2 * i].Substring(i, 3);
+                        // Each word is a glossary form (a word with help and its sound), whose text the audio mode's list replaces by the word's title.
+                        grid.Words[i].WordInfos.AddSlice(new Selvivik.EditorialContent.Exploitation.GlossaryLink { WritingText = grid.Words[i].WordInfos.Text, NFWritingText = grid.Words[i].WordInfos.Text, IdSound = 1, IndexStart = 0, IndexEnd = 2 }, SliceType.Glossary);
                     }
                     for (int line = 0; line < 4; line++)
                         for (int column = 0; column < 4; column++)
