@@ -243,7 +243,7 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// The sample's mixed words (audio, text): letters selected in the grid that spell no word are marked bad and
         /// scored 0%, a word selected backwards is found and scored 50% (MixedWordsAudioDiffusionSubActivityProcessor,
-        /// MixedWordsTextSubActivityProcessor); the solution shows the other word in the grid.
+        /// MixedWordsTextSubActivityProcessor); the solution shows the other word in the grid. The audio mode's list hides the words.
         /// </summary>
         [Theory]
         [InlineData("CELL0047")]
@@ -255,6 +255,8 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0002", cell);
                 browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && $get('" + Grid + "3_3')");
+                // The word list shows the words in the text mode and their titles in the audio mode.
+                Assert.Equal(cell == "CELL0050", browser.Evaluate("/CAT/.test($get('ctl00_c_t_ctl00_subActivity0').querySelector('li b').innerText)"));
                 Func<string, string, string, string> select = (from, to, letter) =>
                 {
                     string percent = "$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML";
