@@ -83,6 +83,8 @@ namespace TellMeMore.Tests.Site
             Assert.Equal(2, Count("SELECT COUNT(*) FROM t_tracking_subactivities_production WHERE tracking_working_sessionID = @s", "s", session));
             // The item's score is that of the latest answer.
             Assert.Equal(answers[1].Contains("\"index\":-1") ? 1 : 0, Count("SELECT i.items_correct FROM t_tracking_subactivities_items i JOIN t_tracking_subactivities_working_sessions w ON w.tracking_subactivity_itemID = i.tracking_subactivity_itemID WHERE w.tracking_working_sessionID = @s", "s", session));
+            // The right answer (no mistake) completes the item.
+            Assert.Equal(1, Count("SELECT i.complete FROM t_tracking_subactivities_items i JOIN t_tracking_subactivities_working_sessions w ON w.tracking_subactivity_itemID = i.tracking_subactivity_itemID WHERE w.tracking_working_sessionID = @s", "s", session));
             Assert.Equal(session, ActivatedPupil.Scalar("SELECT current_working_sessionID FROM t_users WHERE user_name = @n", "n", SiteClient.Pupil));
         }
 
