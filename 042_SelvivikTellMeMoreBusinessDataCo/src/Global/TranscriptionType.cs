@@ -51,11 +51,8 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Manuscript_RomanCursiveRegular,
         Manuscript_RomanItalicCursiveBold,
         Manuscript_RomanRegular,
-        Modified,
-        MonoReset,
         NonceSphontics,
         OralForm,
-        Original,
         POSTranscription,
         Phonetic,
         PhoneticCopy,
@@ -102,6 +99,8 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         NoTranscription = Default, Basic = Default, WrittenUp = Default,
         // The recognition transcription, which the content readers write as Reco and the expression dialogue's vocabulary
         // reads as Pronunciation.
-        Pronunciation = Reco
+        Pronunciation = Reco,
+        // The word order's question text (the slot GetSentenceHtml reads) and its first and last words' forms.
+        Original = Default, Modified = Begin, MonoReset = End
     }
 }
