@@ -7,8 +7,8 @@
 // box (speechRecoMessageBoxId).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.PronunciationSentenceSubActivity = function() {
-    Selvivik.Web.WebControls.PronunciationSentenceSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.PronunciationSentenceSubActivity = function(element) {
+    Selvivik.Web.WebControls.PronunciationSentenceSubActivity.initializeBase(this, [element]);
     this._history = 0;
 };
 

@@ -7,8 +7,8 @@
 // box (speechRecoMessageBoxId).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.WordPronunciationSubActivity = function() {
-    Selvivik.Web.WebControls.WordPronunciationSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.WordPronunciationSubActivity = function(element) {
+    Selvivik.Web.WebControls.WordPronunciationSubActivity.initializeBase(this, [element]);
     this._history = 0;
 };
 

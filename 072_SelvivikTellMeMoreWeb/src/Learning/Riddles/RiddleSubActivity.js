@@ -7,8 +7,8 @@
 // (getSolution: index, the word typed, translationLanguage) and shows its text.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.RiddlesSubActivityControl = function() {
-    Selvivik.Web.WebControls.RiddlesSubActivityControl.initializeBase(this);
+Selvivik.Web.WebControls.RiddlesSubActivityControl = function(element) {
+    Selvivik.Web.WebControls.RiddlesSubActivityControl.initializeBase(this, [element]);
     this._tries = 0;
 };
 

@@ -9,8 +9,8 @@
 // (speechRecoMessageBoxId).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.RolePlayingDubbingSubActivity = function() {
-    Selvivik.Web.WebControls.RolePlayingDubbingSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.RolePlayingDubbingSubActivity = function(element) {
+    Selvivik.Web.WebControls.RolePlayingDubbingSubActivity.initializeBase(this, [element]);
     this._line = 0;
 };
 

@@ -7,8 +7,8 @@
 // and the film plays from the paragraph's start.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.RolePlayingVideoSupportSubActivity = function() {
-    Selvivik.Web.WebControls.RolePlayingVideoSupportSubActivity.initializeBase(this);
+Selvivik.Web.WebControls.RolePlayingVideoSupportSubActivity = function(element) {
+    Selvivik.Web.WebControls.RolePlayingVideoSupportSubActivity.initializeBase(this, [element]);
 };
 
 Selvivik.Web.WebControls.RolePlayingVideoSupportSubActivity.prototype = {

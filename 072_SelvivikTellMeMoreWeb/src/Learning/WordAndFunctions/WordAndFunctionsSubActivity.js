@@ -8,8 +8,8 @@
 // arguments: {content}). The number of words left is shown in the statistic bar (remainNumberContent, {0}).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
-Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl = function() {
-    Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.initializeBase(this);
+Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl = function(element) {
+    Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.initializeBase(this, [element]);
     this._taken = null;
 };
 
