@@ -239,6 +239,24 @@ namespace SampleProduct
                         for (int column = 0; column < 4; column++)
                             grid.GridLetters.Add(new GridLetter { Line = line, Column = column, Letter = rows[line][column] });
                 }
+                // The crosswords cross "dance" (across, from 0,0) and "cat" (down, from 0,3) in a 5x5 grid; each word is
+                // a glossary word: its link is read for the help on word (GlossaryLink) and for its glossarized form (Glossary).
+                if (type == ActivityType.CrosswordsAudioDiffusion || type == ActivityType.CrosswordsTranslation)
+                {
+                    AIWordsGrid grid = (AIWordsGrid)body;
+                    grid.Size = 5;
+                    foreach (char letter in "dancet") grid.Letters.Add(letter);
+                    string[] texts = { "dance", "cat" };
+                    for (int i = 0; i < grid.Words.Count; i++)
+                    {
+                        grid.Words[i].Line = 0; grid.Words[i].Column = 3 * i; grid.Words[i].Length = texts[i].Length;
+                        grid.Words[i].Orientation = i == 0 ? Selvivik.EditorialContent.Exploitation.Enumerations.TextOrientation.Left : Selvivik.EditorialContent.Exploitation.Enumerations.TextOrientation.DownDiag;
+                        grid.Words[i].WordInfos.Text = texts[i];
+                        GlossaryLink link = new GlossaryLink { IndexStart = 0, IndexEnd = texts[i].Length - 1, WritingText = texts[i], NFWritingText = texts[i], IdNF = 4 - i, IdSound = 4 - i };
+                        grid.Words[i].WordInfos.AddSlice(link, SliceType.GlossaryLink);
+                        grid.Words[i].WordInfos.AddSlice(link, SliceType.Glossary);
+                    }
+                }
                 // The blank of a right-word sentence and the words of a word-order sentence are zones of its text.
                 if (body is AIRightWord) ((AIRightWord)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.WordZone);
                 if (body is AIWordOrder)

@@ -23,6 +23,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         BottomLeftToTopRight,
 
         BottomRightToTopLeft,
-        Horizontal,
+        Horizontal = LeftToRight,
     }
 }

@@ -262,6 +262,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             }
             
             activityControl.Words = words;
+            // The sub-activity controls were loaded before their data: the grid takes its words now.
+            activityControl.LoadControls();
         }
 
 

@@ -295,6 +295,9 @@ namespace Selvivik.TellMeMore.Web.Learning
 			}
 
             subActivityControl.Words = words;
+            // The sub-activity controls were loaded before their data: the grid takes its words now.
+            IsFirstLoad = true;
+            subActivityControl.LoadControls();
 		}
 
         /// <summary>

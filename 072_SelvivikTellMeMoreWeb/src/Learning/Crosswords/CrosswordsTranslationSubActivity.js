@@ -3,8 +3,8 @@
 // the first commit, written from the control and its processor. The correction button sends the words of the grid
 // (correctUserAnswer: the sub-activity's index, the words as CrosswordsGrid joins them); the processor's Positions
 // (the words again, a mistaken letter replaced by its position) mark the letters good or bad. The solution menu's
-// items call getCurrentSolution (the selected word) and getAllSolution (every word): getSolution with the same
-// arguments gives the solution's letters, written in the grid.
+// items call getCurrentSolution (the selected word) and getAllSolution (every word): getSolution (the word's index and
+// letters, or -1 and every word) gives the solution's letters, written in the grid.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
 Selvivik.Web.WebControls.CrosswordsTranslationSubActivity = function(element) {
@@ -32,8 +32,11 @@ Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.prototype = {
     _solution: function(only) {
         var crosswords = this._crosswords();
         if (!crosswords) return;
-        this.getSolution([this.getSubActivityDataIndex(), crosswords.getWords()], function(result) {
-            if (result) crosswords.showAnswer(result.Positions, true, only);
+        // -1 asks for every word; one word is sent alone and its solution put back in its place.
+        var separator = Selvivik.TellMeMore.WebControls.Learning.CrosswordsGrid.WordSeparator, words = crosswords.getWords().split(separator);
+        this.getSolution([only == null ? -1 : only, only == null ? words.join(separator) : words[only]], function(result) {
+            if (result && only != null) words[only] = result.Positions;
+            if (result) crosswords.showAnswer(only == null ? result.Positions : words.join(separator), true, only);
         });
     },
 
