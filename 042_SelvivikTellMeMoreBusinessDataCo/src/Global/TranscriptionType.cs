@@ -84,12 +84,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         WordSplit,
         WrittenUp,
         ZenPhon,
-        phonemic,
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
         // parts of a fill-in-the-blanks or word-order sentence) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
-        // Text, NoPOSTranscription (the mystery phrase), Reference (a map's city), Undefined (the expression dialogue),
+        // Text, NoPOSTranscription (the mystery phrase), phonemic (the riddle), Reference (a map's city), Undefined (the expression dialogue),
         // Transcription (the expression dialogue with recognition) or Model (the mixed words' list): one transcription
         // under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
@@ -102,7 +101,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         NoPOSTranscription = Default, Reference = Default, Latin = Default, PhoneticRoman = Default,
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
         JED = Default, Written = Default, Undefined = Default, Transcription = Default, Model = Default, IPA = Default,
-        IpaTeaching = Default, Textual = Default, WritingText = Default, WrittenForm = Default,
+        IpaTeaching = Default, Textual = Default, WritingText = Default, WrittenForm = Default, phonemic = Default,
         // The recognition transcription, which the content readers write as Reco and the expression dialogue's vocabulary
         // reads as Pronunciation.
         Pronunciation = Reco

@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="Selvivik.TellMeMore.Web.Learning.RolePlayingDubbingSubActivity" %>
+<div id="<%=this.ClientID%>" class="learning">
 <tmml:SpeechRecoMessageBox ID="tmmSpeechRecoMessageBox" runat="server" />
 <tmml:SpeechRecoMessageBox ID="SpeechRecoMessageBox1" runat="server" />
 <asp:Label ID="lblA" runat="server" />
@@ -9,3 +10,4 @@
 <asp:Label ID="lblTittle" runat="server" />
 <tmmc:VideoPlayerCtrl ID="VideoPlayerCtrl1" runat="server" />
 <tmmc:SoundPlayerCtrl ID="tmmSoundPlayer" runat="server" />
+</div>
