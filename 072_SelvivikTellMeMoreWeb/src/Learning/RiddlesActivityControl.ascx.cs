@@ -105,6 +105,8 @@ namespace Selvivik.TellMeMore.Web.Learning
                     if (sbControl != null)
                     {
                         sbControl.LoadData(e.SubActivityDataCollection[i]);
+                        // The sub-activity controls were loaded before their data: the letter boxes are built now.
+                        sbControl.LoadControls();
                     }
                 }
             }
