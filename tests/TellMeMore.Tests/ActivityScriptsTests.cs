@@ -303,6 +303,80 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's crosswords (audio diffusion; translation, for a pupil who has switched to French): letters typed in the
+        /// grid are marked good or bad and tracked (0%, then 50% once one word is right); the solution of the selected word,
+        /// then of the whole grid, fills its letters and tracks it (CrosswordsAudioDiffusionSubActivityProcessor,
+        /// CrosswordsTranslationSubActivityProcessor).
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0014", null)]
+        [InlineData("CELL0015", "fr-FR")]
+        public void CrosswordsTypedInTheBrowserAreMarkedSolvedAndTracked(string cell, string language)
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0", Grid = Sub + "_crosswordControl_c";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", cell, language);
+                browser.WaitFor("$find('" + Sub + "') && $find('" + Grid + "') && $find('" + Grid + "')._words.length == 2");
+                Func<string, string, string> answer = (clicks, words) =>
+                {
+                    browser.Evaluate("var grid = $find('" + Grid + "'); $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = '';"
+                        + "[" + words + "].forEach(function(text, w) { if (text) grid._words[w].forEach(function(id, i) { var e = $get(id); e.focus(); e.value = text[i];"
+                        + " e.dispatchEvent(new KeyboardEvent('keyup', { bubbles: true })); }); }); " + clicks);
+                    browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
+                    return browser.Evaluate("grid._words.map(function(w) { return w.map(function(id) { return $get(id).value + $get(id).className.replace('userAnswerItem', ''); }).join(); })"
+                        + ".join(' ') + ' ' + parseInt($get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML, 10)") as string;
+                };
+                const string Confirm = "$get('" + Sub + "_btnConfirm').click();";
+                Assert.Equal("dGood,uBad,nGood,cGood,eGood cGood,oBad,tGood 0", answer(Confirm, "'dunce', 'cot'"));
+                Assert.Equal("dGood,aGood,nGood,cGood,eGood cGood,oBad,tGood 50", answer(Confirm, "'dance'"));
+                Assert.Equal("dGood,aGood,nGood,cNeutral,eGood cNeutral,aNeutral,tNeutral 50", answer("grid.selectWord(1); $find('" + Sub + "').getCurrentSolution();", ""));
+                Assert.Equal("dNeutral,aNeutral,nNeutral,cNeutral,eNeutral cNeutral,aNeutral,tNeutral 100", answer("$find('" + Sub + "').getAllSolution();", ""));
+            }
+        }
+
+        /// <summary>
+        /// The sample's riddle: the word typed in its letter boxes with a wrong letter comes back with that letter marked
+        /// and scored 0%, the right word scored 100%; the solution shows the word (RiddleSubActivityProcessor).
+        /// </summary>
+        [Fact]
+        public void RiddleTypedInTheBrowserIsMarkedTrackedAndSolved()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0024");
+                browser.WaitFor("$find('" + Sub + "') && $get('" + Sub + "_char0')");
+                Func<string, string, string> answer = (word, button) =>
+                {
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''; document.querySelectorAll('#" + Sub + "_inputArea input').forEach(function(box, i) {"
+                        + " box.focus(); box.value = '" + word + "'[i]; }); $get('" + Sub + "_" + button + "').click();");
+                    browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
+                    return browser.Evaluate("$get('" + Sub + "_hintArea').innerHTML.replace(/<div class=.hint.>.*?<\\/div>/g, '') + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
+                };
+                Assert.Equal("Sample Riddle t<span class=\"mistake\">i</span>xt 0%", answer("sampleriddletixt", "confirmButton"));
+                Assert.Equal("Sample Riddle text 100%", answer("sampleriddletext", "confirmButton"));
+                Assert.Equal("<div class=\"solution\">Sample Riddle text</div> 100%", answer("sampleriddletext", "solutionButton"));
+            }
+        }
+
+        /// <summary>
+        /// The sample's role-playing video support: a paragraph of its script consulted (its speaker clicked) is tracked as
+        /// consulted (RolePlayingVideoSupportSubActivityProcessor).
+        /// </summary>
+        [Fact]
+        public void RolePlayingVideoSupportParagraphConsultedInTheBrowserIsTracked()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0038");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0_ctl01') && $get($find('ctl00_c_t_ctl00_subActivity0_ctl01')._theid)");
+                browser.Evaluate("$get($find('ctl00_c_t_ctl00_subActivity0_ctl01')._theid).click()");
+                browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+            }
+        }
+
+        /// <summary>
         /// A drag as the mouse makes it: pressed on an element, released over another (scrolled into view).
         /// </summary>
         private const string Drag = "function drag(from, to) {"
@@ -313,7 +387,7 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// The pupil logs on and opens a cell of a sequence from the training page (the sequence's openCell postback).
         /// </summary>
-        private static void OpenCell(Chromium browser, string sequence, string cell)
+        private static void OpenCell(Chromium browser, string sequence, string cell, string language = null)
         {
             browser.Navigate(SiteClient.Site + "Default.aspx?__EVENTTARGET=");
             browser.Evaluate("document.getElementsByName('" + SiteClient.Form + "tbUserName')[0].value = '" + SiteClient.Pupil + "'; __doPostBack('" + SiteClient.Form + "btnLogin', '')");
@@ -336,6 +410,12 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("location.pathname != '" + path + "'");
             }
             browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=" + sequence + "&lpId=LP0001");
+            if (language != null)
+            {
+                // The pupil switches the interface (and translation) language, as the page's language switcher does.
+                browser.Evaluate("window.switching = true; __doPostBack('ctl00$ctl05$ctl00', 'LANGUAGE_SWITCHER_" + language + "')");
+                browser.WaitFor("!window.switching");
+            }
             browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|" + sequence + "%7c" + cell + "')");
         }
     }
