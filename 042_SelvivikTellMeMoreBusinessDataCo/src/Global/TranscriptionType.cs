@@ -76,15 +76,14 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         ToneLanguages,
         WordSplit,
         ZenPhon,
-        phonemic,
         printed,
         // The sentence's own text, which the content readers write as Readable (and Normal, or Written: the words and
         // parts of a fill-in-the-blanks or word-order sentence; WritingText, Sentence: of a right-word or word-order one;
         // NoTranscription: the parts and boxes of a words-and-functions text; read as Basic, its solutions as WrittenUp, by the text transformation) and the activities and
         // pages read as Default, Normal, Neutral, ActivityLanguage, GlobalText, Main, Synthetic,
-        // Text, NoPOSTranscription or Content (the mystery phrase), Reference (a map's city), Undefined (the expression
-        // dialogue), Transcription (the expression dialogue with recognition) or Model (the mixed words' list): one
-        // transcription under several names.
+        // Text, NoPOSTranscription or Content (the mystery phrase), phonemic (the riddle), Reference (a map's city),
+        // Undefined (the expression dialogue), Transcription (the expression dialogue with recognition) or Model (the mixed
+        // words' list): one transcription under several names.
         // The library's grammar categories and points are written as Latin, the cultural cards as Normal; their menus read
         // PhoneticRoman (the first category Orthographic), the cultural cards' pages WorldTransliteration; the grammar
         // link's titles are written as None and read as HtmlText, the words and themes' words and boxes written as JED;
@@ -96,7 +95,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         WorldTransliteration = Default, Orthographic = Default, None = Default, HtmlText = Default,
         JED = Default, Written = Default, Undefined = Default, Transcription = Default, Model = Default, IPA = Default,
         IpaTeaching = Default, Textual = Default, WritingText = Default, WrittenForm = Default, Sentence = Default,
-        NoTranscription = Default, Basic = Default, WrittenUp = Default,
+        NoTranscription = Default, Basic = Default, WrittenUp = Default, phonemic = Default,
         // The recognition transcription, which the content readers write as Reco and the expression dialogue's vocabulary
         // reads as Pronunciation.
         Pronunciation = Reco,
