@@ -86,7 +86,6 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         Choice,
         CompliantPronunciation,
         Dialogue,
-        GlossaryPresentation,
         IndexAnswer,
         Keyboard,
         List,
@@ -106,12 +105,12 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         StudentAnswer,
         Text,
         TextTransformation,
-        TouchscreenSequence,
         WordAndFunctions,
         WordFunctionsAndCategories,
         MultipleChoice,
         // The consultation the consultation processes send (BpActivityConsultation, BpActivityConsultationById) under the
-        // names the business objects expect it: one answer type under several names.
+        // names the business objects expect it (the free mode glossary's, the maps'): one answer type under several names.
         Consultation = Consulted, AnswerConsultation = Consulted, CulturalCardThreshold = Consulted,
+        GlossaryPresentation = Consulted, TouchscreenSequence = Consulted,
     }
 }

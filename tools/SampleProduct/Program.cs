@@ -769,7 +769,7 @@ namespace SampleProduct
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", Disc + LibraryCourse + "000000000000", ActivityType.ConjugatedVerbs.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GlossaryFolder + "00000000" + (int)ActivityType.Glossary, ActivityType.Glossary.ToString(), 1);
             // the glossary free mode reads (ContentReaderFactory.GetFreeModeGlossaryActivityId)
-            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GlossaryFolder + "00000000" + (int)ActivityType.FreeModeGlossary, ActivityType.Glossary.ToString(), 1);
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", GlossaryFolder + "00000000" + (int)ActivityType.FreeModeGlossary, ActivityType.FreeModeGlossary.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", CulturalFolder + "00000000", ActivityType.CulturalCards.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", MapsFolder + "00000000", ActivityType.Maps.ToString(), 1);
             // the help-on-word activities that word links lead to (LearningUtility: a link's activity id is its type's name)
@@ -798,7 +798,9 @@ namespace SampleProduct
                 // Speaking: communication medium -> topic; Writing, Thematic: topic; Cultural: category; Bonus: one topic an activity.
                 int depth = workshop == WorkshopType.Grammar ? 3
                     : workshop == WorkshopType.Vocabulary || workshop == WorkshopType.Listening || workshop == WorkshopType.Speaking ? 2 : 1;
-                object[][] rows = Activities.Where(r => (WorkshopType)r[3] == workshop).ToArray();
+                // a grammar link is opened by a link only, which hands on its sub-points (BoNavigationLink, BoActivityGrammarLink); the glossary
+                // of the library is the free mode glossary in a workshop (BoWorkshopBase.GetFreeModeSpecificActivityId)
+                object[][] rows = Activities.Where(r => (WorkshopType)r[3] == workshop && (ActivityType)r[0] != ActivityType.GrammarLink && (ActivityType)r[0] != ActivityType.Glossary).ToArray();
                 IEnumerable<object[][]> topics = workshop == WorkshopType.Bonus ? rows.Select(r => new[] { r }) : new[] { rows };
                 int number = 0;
                 foreach (object[][] topic in topics)
@@ -822,7 +824,15 @@ namespace SampleProduct
                     {
                         foreach (object[] row in topic)
                         {
-                            Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, ActivityId((ActivityType)row[0]), itemId);
+                            // the free mode glossary's instances are the glossary's words (neutral form ids, BpWorkshopBase.CreateNavigationContextGlossary);
+                            // the cultural cards and maps are the discipline's library, as in their guided cells
+                            ActivityType type = (ActivityType)row[0];
+                            foreach (string id in type == ActivityType.FreeModeGlossary ? new[] { "1", "2" } : type == ActivityType.CulturalCards || type == ActivityType.Maps
+                                ? new[] { (type == ActivityType.Maps ? MapsFolder : CulturalFolder) + "00000000" } : new[] { ActivityId(type) })
+                            {
+                                if (id.Length == 1) Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", id, ActivityType.FreeModeGlossary.ToString(), 1);
+                                Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, id, itemId);
+                            }
                         }
                     }
                 }
