@@ -60,6 +60,22 @@ namespace TellMeMore.Tests.Site
             }
         }
 
+        /// <summary>
+        /// The workshops' consultations start, tracked in free mode: the free mode glossary of the vocabulary workshop (its
+        /// words as the item's instances), the cultural workshop's cultural cards and maps (the discipline's library) and map.
+        /// </summary>
+        [Theory]
+        [InlineData("WorkshopVocabulary.aspx", "Vocabulary", ActivityType.FreeModeGlossary)]
+        [InlineData("WorkshopCultural.aspx", "Cultural", ActivityType.CulturalCards)]
+        [InlineData("WorkshopCultural.aspx", "Cultural", ActivityType.Maps)]
+        [InlineData("WorkshopCultural.aspx", "Cultural", ActivityType.Map)]
+        public void WorkshopConsultationStartsInFreeMode(string page, string workshop, ActivityType type)
+        {
+            string link = Links(Page("TellMeMore/FreeMode/" + page), "FreeMode.aspx?WorkShopType=" + workshop + "Workshop&")
+                .First(l => l.Contains("&ActivityType=" + (int)type + "&"));
+            Assert.Equal("Free", ModeOf(SiteClient.SubActivities(Page("TellMeMore/FreeMode/" + link))[0]["trackingId"]));
+        }
+
         [Fact]
         public void ActivityStartedFromAWorkshopIsCorrectedAndTracked()
         {
