@@ -167,6 +167,24 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// In the browser: the vocabulary workshop's free mode glossary lists the item's words, each with its comments
+        /// (by comment type, none in the sample) and no empty ones.
+        /// </summary>
+        [Fact]
+        public void FreeModeGlossaryListsItsWordsInTheBrowser()
+        {
+            string link = Links(Page("TellMeMore/FreeMode/WorkshopVocabulary.aspx"), "FreeMode.aspx?WorkShopType=VocabularyWorkshop&")
+                .First(l => l.Contains("&ActivityType=" + (int)ActivityType.FreeModeGlossary + "&"));
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/" + link);
+                browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 2");
+                Assert.Equal(0, Convert.ToInt32(browser.Evaluate("document.querySelectorAll('.word .comments').length")));
+            }
+        }
+
+        /// <summary>
         /// In the browser: the link window that the dictation's activity behaviour names for its grammar link (its URL keys and
         /// the link's id) creates the linked grammar-links sub-activity and its explanations without a script error.
         /// </summary>

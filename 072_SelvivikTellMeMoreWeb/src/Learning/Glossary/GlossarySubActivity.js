@@ -135,10 +135,13 @@ Selvivik.Web.WebControls.GlossarySubActivity.prototype = {
             translation.className = 'translation';
             translation.innerHTML = text.join(', ');
             item.appendChild(translation);
-            if (word.comments) {
+            // the comments by comment type (GlossarySubActivityProcessor.GetJsonWord)
+            var notes = [];
+            for (var c in word.comments || {}) notes.push(word.comments[c]);
+            if (notes.length) {
                 var comments = document.createElement('div');
                 comments.className = 'comments';
-                comments.innerHTML = word.comments;
+                comments.innerHTML = notes.join('<br/>');
                 item.appendChild(comments);
             }
             list.appendChild(item);
