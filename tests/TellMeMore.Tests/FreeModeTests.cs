@@ -60,6 +60,22 @@ namespace TellMeMore.Tests.Site
             }
         }
 
+        /// <summary>
+        /// The workshops' consultations start, tracked in free mode: the free mode glossary of the vocabulary workshop (its
+        /// words as the item's instances), the cultural workshop's cultural cards and maps (the discipline's library) and map.
+        /// </summary>
+        [Theory]
+        [InlineData("WorkshopVocabulary.aspx", "Vocabulary", ActivityType.FreeModeGlossary)]
+        [InlineData("WorkshopCultural.aspx", "Cultural", ActivityType.CulturalCards)]
+        [InlineData("WorkshopCultural.aspx", "Cultural", ActivityType.Maps)]
+        [InlineData("WorkshopCultural.aspx", "Cultural", ActivityType.Map)]
+        public void WorkshopConsultationStartsInFreeMode(string page, string workshop, ActivityType type)
+        {
+            string link = Links(Page("TellMeMore/FreeMode/" + page), "FreeMode.aspx?WorkShopType=" + workshop + "Workshop&")
+                .First(l => l.Contains("&ActivityType=" + (int)type + "&"));
+            Assert.Equal("Free", ModeOf(SiteClient.SubActivities(Page("TellMeMore/FreeMode/" + link))[0]["trackingId"]));
+        }
+
         [Fact]
         public void ActivityStartedFromAWorkshopIsCorrectedAndTracked()
         {
@@ -147,6 +163,24 @@ namespace TellMeMore.Tests.Site
                 Assert.Equal(topic, browser.Evaluate(
                     "$get(Sys.Application.getComponents().filter(function(c) { return c._hCurrentTopicItemId; })[0]._hCurrentTopicItemId).value"));
                 Assert.Equal(true, browser.Evaluate("!!document.querySelector('a[href*=\"FreeMode.aspx?WorkShopType=WritingWorkshop&TopicId=" + topic + "&\"]')"));
+            }
+        }
+
+        /// <summary>
+        /// In the browser: the vocabulary workshop's free mode glossary lists the item's words, each with its comments
+        /// (by comment type, none in the sample) and no empty ones.
+        /// </summary>
+        [Fact]
+        public void FreeModeGlossaryListsItsWordsInTheBrowser()
+        {
+            string link = Links(Page("TellMeMore/FreeMode/WorkshopVocabulary.aspx"), "FreeMode.aspx?WorkShopType=VocabularyWorkshop&")
+                .First(l => l.Contains("&ActivityType=" + (int)ActivityType.FreeModeGlossary + "&"));
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/" + link);
+                browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 2");
+                Assert.Equal(0, Convert.ToInt32(browser.Evaluate("document.querySelectorAll('.word .comments').length")));
             }
         }
 
