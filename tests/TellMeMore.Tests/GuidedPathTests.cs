@@ -155,15 +155,22 @@ namespace TellMeMore.Tests.Site
             }
         }
 
-        [Fact]
-        public void NextActivityReachesTheNextCell()
+        /// <summary>
+        /// The activity's next button: the next cell; past the last cell of a sequence the first activity of the next
+        /// sequence; past the last sequence of the pupil's last level nowhere (the activity stays).
+        /// </summary>
+        [Theory]
+        [InlineData(Sequence1, "CELL0017", "01000001001800000001", "SEQ0001", "CELL0018")]
+        [InlineData(Sequence1, "CELL0025", "01000001002600000001", "SEQ0002", "CELL0026")]
+        [InlineData(Sequence2, "CELL0050", "01000001005000000001", "SEQ0002", "CELL0050")]
+        public void NextActivityReachesTheNextCell(string sequence, string cell, string nextActivity, string lastSequence, string lastCell)
         {
-            string page = OpenCell(Sequence1, "CELL0017");
+            string page = OpenCell(sequence, cell);
             Match next = Regex.Match(page, @"__doPostBack\('([^']+\$activityInformation\$ctl01\$ctl00)',''\)");
             Assert.True(next.Success, "the activity offers its next button");
-            page = Post(Sequence1, page, next.Groups[1].Value, "");
-            Assert.Equal("01000001001800000001", (string)SiteClient.SubActivities(page).Single()["activityId"]);
-            Assert.Equal("CELL0018", ActivatedPupil.Scalar("SELECT LPL.last_cellID FROM j_learning_projects_pupils_levels LPL JOIN j_learning_projects_pupils LPP ON LPP.learning_project_pupilID = LPL.learning_project_pupilID JOIN j_users_actors UA ON UA.user_actorID = LPP.user_actorID JOIN t_users U ON U.userID = UA.userID WHERE U.user_name = @n AND LPL.current_level = 1", "n", SiteClient.Pupil));
+            page = Post(sequence, page, next.Groups[1].Value, "");
+            Assert.Equal(nextActivity, (string)SiteClient.SubActivities(page).Single()["activityId"]);
+            Assert.Equal(lastSequence + lastCell, ActivatedPupil.Scalar("SELECT CONCAT(LPL.last_sequenceID, LPL.last_cellID) FROM j_learning_projects_pupils_levels LPL JOIN j_learning_projects_pupils LPP ON LPP.learning_project_pupilID = LPL.learning_project_pupilID JOIN j_users_actors UA ON UA.user_actorID = LPP.user_actorID JOIN t_users U ON U.userID = UA.userID WHERE U.user_name = @n AND LPL.current_level = 1", "n", SiteClient.Pupil));
         }
     }
 }
