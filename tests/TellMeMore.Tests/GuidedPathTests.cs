@@ -172,5 +172,21 @@ namespace TellMeMore.Tests.Site
             Assert.Equal(nextActivity, (string)SiteClient.SubActivities(page).Single()["activityId"]);
             Assert.Equal(lastSequence + lastCell, ActivatedPupil.Scalar("SELECT CONCAT(LPL.last_sequenceID, LPL.last_cellID) FROM j_learning_projects_pupils_levels LPL JOIN j_learning_projects_pupils LPP ON LPP.learning_project_pupilID = LPL.learning_project_pupilID JOIN j_users_actors UA ON UA.user_actorID = LPP.user_actorID JOIN t_users U ON U.userID = UA.userID WHERE U.user_name = @n AND LPL.current_level = 1", "n", SiteClient.Pupil));
         }
+
+        /// <summary>The home page's Resume after an activity: the sequence page of the last sequence, its suggested cell the last one.</summary>
+        [Fact]
+        public void ResumeOpensTheLastSequenceAtTheLastCell()
+        {
+            string page = OpenCell(Sequence1, "CELL0017");
+            Post(Sequence1, page, Regex.Match(page, @"__doPostBack\('([^']+\$activityInformation\$ctl01\$ctl00)',''\)").Groups[1].Value, "");
+            const string Home = "TellMeMore/Learning/Default.aspx";
+            string home = SiteClient.Read(_client.Send(Home));
+            HttpWebResponse resumed = _client.Send(Home, "__EVENTTARGET=" + Uri.EscapeDataString(Regex.Match(home, @"__doPostBack\('([^']*btnResume)'").Groups[1].Value)
+                                                         + "&__EVENTARGUMENT=&__VIEWSTATE=" + Uri.EscapeDataString(Regex.Match(home, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value)
+                                                         + "&__hdnPageId=" + Uri.EscapeDataString(Regex.Match(home, "id=\"__hdnPageId\" value=\"([^\"]*)\"").Groups[1].Value));
+            string location = resumed.Headers["Location"];
+            Assert.Contains("TrainingPage.aspx?type=01&sid=SEQ0001&", location);
+            Assert.Equal("SEQ0001%7cCELL0018", Regex.Match(SiteClient.Read(_client.Send(new Uri(resumed.ResponseUri, location).ToString())), @"'openCell\|([^']+)'").Groups[1].Value);
+        }
     }
 }
