@@ -106,12 +106,11 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         StudentAnswer,
         Text,
         TextTransformation,
-        TouchscreenSequence,
         WordAndFunctions,
         WordFunctionsAndCategories,
         MultipleChoice,
         // The consultation the consultation processes send (BpActivityConsultation, BpActivityConsultationById) under the
-        // names the business objects expect it: one answer type under several names.
-        Consultation = Consulted, AnswerConsultation = Consulted, CulturalCardThreshold = Consulted,
+        // names the business objects expect it (the maps: TouchscreenSequence): one answer type under several names.
+        Consultation = Consulted, AnswerConsultation = Consulted, CulturalCardThreshold = Consulted, TouchscreenSequence = Consulted,
     }
 }
