@@ -132,13 +132,15 @@ namespace TellMeMore.Tests.Site
         /// Activities in the browser, used as a pupil uses them (S: the sub-activity's client control); their scripts send
         /// their host id, under which the processor keeps its state. The grammar explanation and the key grammar list
         /// their points; the key vocabulary lists its words and is tracked as consulted; the maps show the map chosen
-        /// (its layers and pictograms); the cultural card's tab chosen is tracked; the writing confirmed is tracked.
+        /// (its layers and pictograms), the map opens (its consultation accepted); the cultural card's tab chosen is tracked; the
+        /// writing confirmed is tracked.
         /// </summary>
         [Theory]
         [InlineData("CELL0029", "", "/Selection result number: \\d/.test(document.body.innerHTML)")]
         [InlineData("CELL0032", "", "/Sample grammar point/.test(document.body.innerHTML)")]
         [InlineData("CELL0031", "", "/apple/.test(document.body.innerHTML) && PI == '100%'")]
         [InlineData("CELL0046", "", "/Pictograms/.test(document.body.innerHTML)")]
+        [InlineData("CELL0049", "", "S.get_id()")]
         [InlineData("CELL0045", "S.selectTab(1)", "PI == '100%'")]
         [InlineData("CELL0037", "S.getInput().value = 'one two three'; S.confirm()", "S.getInput().readOnly && PI == '100%'")]
         public void ActivityWorksInTheBrowser(string cell, string use, string shown)
@@ -157,15 +159,38 @@ namespace TellMeMore.Tests.Site
             }
         }
 
-        [Fact]
-        public void NextActivityReachesTheNextCell()
+        /// <summary>
+        /// The activity's next button: the next cell; past the last cell of a sequence the first activity of the next
+        /// sequence; past the last sequence of the pupil's last level nowhere (the activity stays).
+        /// </summary>
+        [Theory]
+        [InlineData(Sequence1, "CELL0017", "01000001001800000001", "SEQ0001", "CELL0018")]
+        [InlineData(Sequence1, "CELL0025", "01000001002600000001", "SEQ0002", "CELL0026")]
+        [InlineData(Sequence2, "CELL0050", "01000001005000000001", "SEQ0002", "CELL0050")]
+        public void NextActivityReachesTheNextCell(string sequence, string cell, string nextActivity, string lastSequence, string lastCell)
         {
-            string page = OpenCell(Sequence1, "CELL0017");
+            string page = OpenCell(sequence, cell);
             Match next = Regex.Match(page, @"__doPostBack\('([^']+\$activityInformation\$ctl01\$ctl00)',''\)");
             Assert.True(next.Success, "the activity offers its next button");
-            page = Post(Sequence1, page, next.Groups[1].Value, "");
-            Assert.Equal("01000001001800000001", (string)SiteClient.SubActivities(page).Single()["activityId"]);
-            Assert.Equal("CELL0018", ActivatedPupil.Scalar("SELECT LPL.last_cellID FROM j_learning_projects_pupils_levels LPL JOIN j_learning_projects_pupils LPP ON LPP.learning_project_pupilID = LPL.learning_project_pupilID JOIN j_users_actors UA ON UA.user_actorID = LPP.user_actorID JOIN t_users U ON U.userID = UA.userID WHERE U.user_name = @n AND LPL.current_level = 1", "n", SiteClient.Pupil));
+            page = Post(sequence, page, next.Groups[1].Value, "");
+            Assert.Equal(nextActivity, (string)SiteClient.SubActivities(page).Single()["activityId"]);
+            Assert.Equal(lastSequence + lastCell, ActivatedPupil.Scalar("SELECT CONCAT(LPL.last_sequenceID, LPL.last_cellID) FROM j_learning_projects_pupils_levels LPL JOIN j_learning_projects_pupils LPP ON LPP.learning_project_pupilID = LPL.learning_project_pupilID JOIN j_users_actors UA ON UA.user_actorID = LPP.user_actorID JOIN t_users U ON U.userID = UA.userID WHERE U.user_name = @n AND LPL.current_level = 1", "n", SiteClient.Pupil));
+        }
+
+        /// <summary>The home page's Resume after an activity: the sequence page of the last sequence, its suggested cell the last one.</summary>
+        [Fact]
+        public void ResumeOpensTheLastSequenceAtTheLastCell()
+        {
+            string page = OpenCell(Sequence1, "CELL0017");
+            Post(Sequence1, page, Regex.Match(page, @"__doPostBack\('([^']+\$activityInformation\$ctl01\$ctl00)',''\)").Groups[1].Value, "");
+            const string Home = "TellMeMore/Learning/Default.aspx";
+            string home = SiteClient.Read(_client.Send(Home));
+            HttpWebResponse resumed = _client.Send(Home, "__EVENTTARGET=" + Uri.EscapeDataString(Regex.Match(home, @"__doPostBack\('([^']*btnResume)'").Groups[1].Value)
+                                                         + "&__EVENTARGUMENT=&__VIEWSTATE=" + Uri.EscapeDataString(Regex.Match(home, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value)
+                                                         + "&__hdnPageId=" + Uri.EscapeDataString(Regex.Match(home, "id=\"__hdnPageId\" value=\"([^\"]*)\"").Groups[1].Value));
+            string location = resumed.Headers["Location"];
+            Assert.Contains("TrainingPage.aspx?type=01&sid=SEQ0001&", location);
+            Assert.Equal("SEQ0001%7cCELL0018", Regex.Match(SiteClient.Read(_client.Send(new Uri(resumed.ResponseUri, location).ToString())), @"'openCell\|([^']+)'").Groups[1].Value);
         }
 
         /// <summary>
