@@ -3,6 +3,8 @@ using System;
 namespace Selvivik.TellMeMore.Types
 {
 	[Serializable]
+	// Names that the callers give to one kind of medium point at it: a sound, a fixed image or a video
+	// (MediumUtility builds the address of these three).
 	public enum MediumType
 	{
 		Undefined = 0,
@@ -11,22 +13,22 @@ namespace Selvivik.TellMeMore.Types
 			Video = 3, // Video with sound or without sound
             Text = 4, // Text
 		Any = 5,
-		Audio = 6,
-		Cell = 7,
-		ImageJpg = 8,
-		InternalVideo = 9,
-		Movie = 10,
+		Audio = Sound,
+		Cell = Image,
+		ImageJpg = Image,
+		InternalVideo = Video,
+		Movie = Video,
 		None = 11,
-		Normal = 12,
-		Picture = 13,
-		Portrait = 14,
-		SoundWav = 15,
+		Normal = Sound,
+		Picture = Image,
+		Portrait = Image,
+		SoundWav = Sound,
 		StaticType = 16,
-		ThumbNail = 17,
+		ThumbNail = Image,
 		Animation = 18,
 		Background = 19,
 		Flash = 20,
-		NormalImage = 21,
+		NormalImage = Image,
 		PrimaryWAV = 22,
 		AudioVideo = 23,
 	}

@@ -210,6 +210,8 @@ namespace SampleProduct
                 // The patchwork's pictures have distinct sentences.
                 if (body is AIPatchwork)
                     for (int i = 0; i < ((AIPatchwork)body).Media.Count; i++) ((AIPatchwork)body).Media[i].Text.Text = "Sample Patchwork text" + (i + 1);
+                // They are pictures (the medium type of their medium ids).
+                if (body is AIPatchwork) foreach (MediumText picture in ((AIPatchwork)body).Media) picture.TypeOfMedium = ContentMediumType.Picture;
                 // The mixed words hide CAT (row 0) and DOG (row 2) left to right in a 4x4 grid of letters.
                 if (type == ActivityType.MixedWordsText || type == ActivityType.MixedWordsAudioDiffusion)
                 {
@@ -298,6 +300,7 @@ namespace SampleProduct
             }
             WriteExportSounds(Disc + Course);
             WriteExportSounds(Disc + LibraryCourse);
+            WriteReaderMedia(Disc + Course);
             // Maps and cultural themes of the course (CommonAccess reads them beside the activities).
             WriteMaps(ActivityId(ActivityType.Maps).Substring(0, 12));
             WriteCulturalThemes(Disc + Course + "1010");
@@ -399,6 +402,36 @@ namespace SampleProduct
                 File.WriteAllBytes(Path.Combine(dir, id12 + type + ((int)m[1]).ToString("00") + "00000001." + ext), data);
             }
         }
+
+        /// <summary>
+        /// The media that the readers name under another content activity type than the activity's own code
+        /// (Core.GetMediumIdForPresentation: content activity type, content medium type, medium id 1), with the
+        /// extension the pages ask for (MediumUtility: jpg pictures, flv videos of both subtypes, png maps and pictures).
+        /// </summary>
+        private static void WriteReaderMedia(string id8)
+        {
+            var media = new[]
+            {
+                ContentActivityType.Patchwork + ":Picture:jpg", ContentActivityType.Dictation + ":Audio:mp3", ContentActivityType.FreeDialog + ":Picture:png",
+                ContentActivityType.VideoSupport + ":AudioVideo:flv", ContentActivityType.RolePlayingVideoSupport + ":Image:jpg",
+                ContentActivityType.RolePlayingVideoSupport + ":Video:flv", ContentActivityType.MapPlacement + ":Background:png", ContentActivityType.CulturalCards + ":NormalImage:jpg",
+            };
+            foreach (string medium in media)
+            {
+                string[] parts = medium.Split(':');
+                string type = ((int)Enum.Parse(typeof(ContentActivityType), parts[0])).ToString("0000");
+                string mediumType = ((int)Enum.Parse(typeof(ContentMediumType), parts[1])).ToString("00");
+                string dir = Path.Combine(_root, _media, "D" + id8.Substring(0, 2), "C" + id8.Substring(2, 6), "MEDIA", "R" + type, mediumType, "Q01");
+                Directory.CreateDirectory(dir);
+                byte[] data = parts[2] == "jpg" ? Jpeg : parts[2] == "png" ? Png : parts[2] == "flv" ? Flv() : SilentMp3();
+                foreach (string subtype in parts[2] == "flv" ? new[] { "01", "02" } : new[] { "00" })
+                    File.WriteAllBytes(Path.Combine(dir, id8 + type + mediumType + subtype + "00000001." + parts[2]), data);
+            }
+        }
+
+        // A 1x1 white PNG.
+        private static readonly byte[] Png = Convert.FromBase64String(
+            "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC");
 
         /// <summary>
         /// The Ogg sounds the audio export reads (MediumFile.GetMediumPath) under the medium ids the readers build

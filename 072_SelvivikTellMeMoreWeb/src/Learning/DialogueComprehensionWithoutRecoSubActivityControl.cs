@@ -469,6 +469,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 medium.Reference = DialogueSubActivityData.ComputerQuestion.AudioReference;
                 medium.MediumType = MediumType.Audio;
                 questionAudio = MediumUtility.GetMediumUrlAddress(medium);
+                hlAudioLink.Attributes.Add("onclick", string.Format(CultureInfo.CurrentCulture, "sp_play('{0}','{1}');return false;", questionAudio, (int)SoundPlayerMode.SOUND_PLAYER_MODE_PLAY_AND_STOP));
             }
 
             // Video takes precedence over the image; the image is used only when there is no

@@ -140,7 +140,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 foreach (MediumText patchworkMedium in ((AIPatchwork)ContentObject).Media)
                 {
                     var mediumText = new Medium();
-                    mediumText.MediumType = MediumType.Text;
+                    mediumText.MediumType = MediumType.Image;
                     mediumText.Reference = GetMediumIdForPresentation(_activityId, patchworkMedium.Id, ActivityType.Patchwork, patchworkMedium.TypeOfMedium);
 
                     patchworkSubactivity.SourceList.Add(mediumText);
