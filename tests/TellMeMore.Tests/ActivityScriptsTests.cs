@@ -303,6 +303,25 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The pictures of the sample's patchwork, map placement and free dialogue, opened from the training page, are
+        /// served by MediumHandler.ashx as images (MediumUtility's addresses of the readers' medium ids) and shown.
+        /// </summary>
+        [Theory]
+        [InlineData("SEQ0001", "CELL0025", 2)]
+        [InlineData("SEQ0002", "CELL0044", 1)]
+        [InlineData("SEQ0001", "CELL0023", 3)]
+        public void PicturesOfTheActivityAreServedAndShown(string sequence, string cell, int pictures)
+        {
+            const string Images = "document.querySelectorAll('#ctl00_c_t_ctl00_subActivity0 img[src*=\"MediumHandler.ashx\"]')";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, sequence, cell);
+                browser.WaitFor(Images + ".length == " + pictures + " && Array.prototype.every.call(" + Images + ", function(i) { return i.complete; })");
+                Assert.Equal(pictures, Convert.ToInt32(browser.Evaluate("Array.prototype.filter.call(" + Images + ", function(i) { return i.naturalWidth > 0; }).length")));
+            }
+        }
+
+        /// <summary>
         /// A drag as the mouse makes it: pressed on an element, released over another (scrolled into view).
         /// </summary>
         private const string Drag = "function drag(from, to) {"
