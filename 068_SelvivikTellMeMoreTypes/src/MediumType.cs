@@ -23,7 +23,7 @@ namespace Selvivik.TellMeMore.Types
 		Picture = Image,
 		Portrait = Image,
 		SoundWav = Sound,
-		StaticType = 16,
+		StaticType = Sound,
 		ThumbNail = Image,
 		Animation = 18,
 		Background = 19,

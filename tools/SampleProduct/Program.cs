@@ -301,6 +301,7 @@ namespace SampleProduct
             WriteExportSounds(Disc + Course);
             WriteExportSounds(Disc + LibraryCourse);
             WriteReaderMedia(Disc + Course);
+            WriteReaderMedia(Disc + LibraryCourse);
             // Maps and cultural themes of the course (CommonAccess reads them beside the activities).
             WriteMaps(ActivityId(ActivityType.Maps).Substring(0, 12));
             WriteCulturalThemes(Disc + Course + "1010");
@@ -405,8 +406,9 @@ namespace SampleProduct
 
         /// <summary>
         /// The media that the readers name under another content activity type than the activity's own code
-        /// (Core.GetMediumIdForPresentation: content activity type, content medium type, medium id 1), with the
-        /// extension the pages ask for (MediumUtility: jpg pictures, flv videos of both subtypes, png maps and pictures).
+        /// (Core.GetMediumIdForPresentation: content activity type, content medium type, medium ids 1 to 4 as the glossary's
+        /// sounds), with the extension the pages ask for (MediumUtility: jpg pictures, flv videos of both subtypes, png maps
+        /// and pictures).
         /// </summary>
         private static void WriteReaderMedia(string id8)
         {
@@ -415,6 +417,7 @@ namespace SampleProduct
                 ContentActivityType.Patchwork + ":Picture:jpg", ContentActivityType.Dictation + ":Audio:mp3", ContentActivityType.FreeDialog + ":Picture:png",
                 ContentActivityType.VideoSupport + ":AudioVideo:flv", ContentActivityType.RolePlayingVideoSupport + ":Image:jpg",
                 ContentActivityType.RolePlayingVideoSupport + ":Video:flv", ContentActivityType.MapPlacement + ":Background:png", ContentActivityType.CulturalCards + ":NormalImage:jpg",
+                ContentActivityType.Glossary + ":Audio:mp3",
             };
             foreach (string medium in media)
             {
@@ -425,7 +428,8 @@ namespace SampleProduct
                 Directory.CreateDirectory(dir);
                 byte[] data = parts[2] == "jpg" ? Jpeg : parts[2] == "png" ? Png : parts[2] == "flv" ? Flv() : SilentMp3();
                 foreach (string subtype in parts[2] == "flv" ? new[] { "01", "02" } : new[] { "00" })
-                    File.WriteAllBytes(Path.Combine(dir, id8 + type + mediumType + subtype + "00000001." + parts[2]), data);
+                    for (int id = 1; id <= 4; id++)
+                        File.WriteAllBytes(Path.Combine(dir, id8 + type + mediumType + subtype + id.ToString("00000000") + "." + parts[2]), data);
             }
         }
 
