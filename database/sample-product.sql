@@ -222,10 +222,10 @@ INSERT INTO j_cell_activity_behaviours (activity_behaviourID, cellID, behaviour_
 INSERT INTO j_cell_activity_behaviours (activity_behaviourID, cellID, behaviour_value) VALUES ('UserCanChangeRecoThreshold', 'CELL0012', 1);
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0024', 0, 'en-GB', '(en-GB) Sample PronunciationPhoneme');
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0024', 0, 'fr-FR', '(fr-FR) Sample PronunciationPhoneme');
-INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000001001300000001', 'HOW_Pronunciation_Word', 1);
+INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000001004100000002', 'HOW_Pronunciation_Word', 1);
 INSERT INTO t_cells (cellID, activity_typeID, duration, is_support) VALUES ('CELL0013', 'HOW_Pronunciation_Word', 300, 0);
-INSERT INTO j_cell_activities (cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count) VALUES ('CELL0013', '01000001001300000001', NULL, 0, 1);
-INSERT INTO j_cell_subactivities (cellID, activityID, ref_subactivityID) VALUES ('CELL0013', '01000001001300000001', '0');
+INSERT INTO j_cell_activities (cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count) VALUES ('CELL0013', '01000001004100000002', NULL, 0, 1);
+INSERT INTO j_cell_subactivities (cellID, activityID, ref_subactivityID) VALUES ('CELL0013', '01000001004100000002', '0');
 INSERT INTO j_cell_activity_behaviours (activity_behaviourID, cellID, behaviour_value) VALUES ('SimpleDisplayData', 'CELL0013', 1);
 INSERT INTO j_cell_activity_behaviours (activity_behaviourID, cellID, behaviour_value) VALUES ('SimpleInteractionData', 'CELL0013', 1);
 INSERT INTO j_cell_activity_behaviours (activity_behaviourID, cellID, behaviour_value) VALUES ('SimpleInteractionKeyboard', 'CELL0013', 1);
@@ -729,7 +729,7 @@ INSERT INTO t_course_items (course_itemID, parent_course_itemID, course_item_typ
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000000100200000000', 'GrammarExplanation', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000000000000000000', 'ConjugatedVerbs', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('0100000010010000000033', 'Glossary', 1);
-INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('0100000010010000000043', 'Glossary', 1);
+INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('0100000010010000000043', 'FreeModeGlossary', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000000101000000000', 'CulturalCards', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000000100600000000', 'Maps', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('HOW_Conjugated_Verb', 'HOW_Conjugated_Verb', 1);
@@ -764,7 +764,7 @@ INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) 
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001000600000001', 'WK_SPEAKING_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001027100000001', 'WK_SPEAKING_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001001200000001', 'WK_SPEAKING_1_1');
-INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001001300000001', 'WK_SPEAKING_1_1');
+INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001004100000002', 'WK_SPEAKING_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001001900000001', 'WK_SPEAKING_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001002300000001', 'WK_SPEAKING_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001003500000001', 'WK_SPEAKING_1_1');
@@ -815,7 +815,6 @@ INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) 
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001000500000001', 'WK_GRAMMAR_1_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001001100000001', 'WK_GRAMMAR_1_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001002100000001', 'WK_GRAMMAR_1_1_1');
-INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001002800000001', 'WK_GRAMMAR_1_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001002900000001', 'WK_GRAMMAR_1_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001003000000001', 'WK_GRAMMAR_1_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001003200000001', 'WK_GRAMMAR_1_1_1');
@@ -842,8 +841,10 @@ INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) 
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001001700000001', 'WK_VOCABULARY_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001001800000001', 'WK_VOCABULARY_1_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001003100000001', 'WK_VOCABULARY_1_1');
-INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001003300000001', 'WK_VOCABULARY_1_1');
-INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001004300000001', 'WK_VOCABULARY_1_1');
+INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('1', 'FreeModeGlossary', 1);
+INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '1', 'WK_VOCABULARY_1_1');
+INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('2', 'FreeModeGlossary', 1);
+INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '2', 'WK_VOCABULARY_1_1');
 INSERT INTO t_workshops_items (disciplineID, workshop_item_typeID, workshop_itemID) VALUES ('00001', 'Bonus', 'WK_BONUS_1');
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0083', 0, 'en-GB', '(en-GB) Bonus topic WK_BONUS_1');
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0083', 0, 'fr-FR', '(fr-FR) Bonus topic WK_BONUS_1');
@@ -904,8 +905,8 @@ INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID
 INSERT INTO p_localized_strings (localized_stringID, localized_order, languageID, string_value) VALUES ('SAMPLE_LS0098', 0, 'fr-FR', '(fr-FR) Cultural topic description');
 INSERT INTO t_workshop_details (title_localized_stringID, description_localized_stringID, workshop_itemID) VALUES ('SAMPLE_LS0097', 'SAMPLE_LS0098', 'WK_CULTURAL_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001004400000001', 'WK_CULTURAL_1');
-INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001004500000001', 'WK_CULTURAL_1');
-INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001004600000001', 'WK_CULTURAL_1');
+INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000000101000000000', 'WK_CULTURAL_1');
+INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000000100600000000', 'WK_CULTURAL_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001004800000001', 'WK_CULTURAL_1');
 INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', '01000001004900000001', 'WK_CULTURAL_1');
 -- default product and its settings (DaProduct)
