@@ -847,6 +847,9 @@ namespace SampleProduct
                     string cellId = "CELL" + ((int)type).ToString("0000");
                     string activityId = ActivityId(type);
                     Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", activityId, type.ToString(), 1);
+                    // A grammar link and the free mode's glossary need parameters that only a link or free mode hands them
+                    // (BoActivityGrammarLink, BoActivityFreeModeGlossary; BoNavigationGuided gives a cell none): no cell of the path.
+                    if (type == ActivityType.GrammarLink || type == ActivityType.FreeModeGlossary) continue;
                     Insert("t_cells", "cellID, activity_typeID, duration, is_support", cellId, type.ToString(), 300, 0);
                     Insert("j_cell_activities", "cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count", cellId, activityId, null, 0, 1);
                     Insert("j_cell_subactivities", "cellID, activityID, ref_subactivityID", cellId, activityId, "0");
