@@ -72,4 +72,12 @@ Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.MixedWordsTextSu
     'solutionButtonId', 'mixedWordsList']);
 Selvivik.Web.WebControls.MixedWordsTextSubActivity.registerClass('Selvivik.Web.WebControls.MixedWordsTextSubActivity', Selvivik.Web.WebControls.SubActivityControlBase);
 
+// The audio diffusion variant (MixedWordsAudioDiffusionSubActivityControl, MixedWordsAudioDiffusionSubActivityProcessor)
+// works the same way: its list (mixedWordsList) plays its words instead of showing them until they are found. This file
+// is embedded under its resource name (…MixedWords.MixedWordsAudioDiffusionSubActivity.js) too.
+Selvivik.Web.WebControls.MixedWordsAudioDiffusionSubActivity = function(element) {
+    Selvivik.Web.WebControls.MixedWordsAudioDiffusionSubActivity.initializeBase(this, [element]);
+};
+Selvivik.Web.WebControls.MixedWordsAudioDiffusionSubActivity.registerClass('Selvivik.Web.WebControls.MixedWordsAudioDiffusionSubActivity', Selvivik.Web.WebControls.MixedWordsTextSubActivity);
+
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
