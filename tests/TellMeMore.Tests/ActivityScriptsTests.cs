@@ -231,9 +231,7 @@ namespace TellMeMore.Tests.Site
                     browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
                     return browser.Evaluate("$get('" + Words + "0').className + ' ' + $get('" + Words + "1').className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
                 };
-                // The theme's style sheets are not in the first commit: the empty answer zone gets the height one would give it.
-                browser.Evaluate("$get('" + Sub + "_tmmUserAnswerZone').style.minHeight = '40px'; " + Drag
-                    + "drag('" + Words + "0', '" + Sub + "_tmmUserAnswerZone'); drag('" + Words + "1', '" + Sub + "_tmmUserAnswerZone');");
+                browser.Evaluate(Drag + "drag('" + Words + "0', '" + Sub + "_tmmUserAnswerZone'); drag('" + Words + "1', '" + Sub + "_tmmUserAnswerZone');");
                 Assert.Equal("bad bad 0%", marks());
                 browser.Evaluate(Drag + "drag('" + Words + "1', '" + Words + "0');");
                 Assert.Equal("good good 100%", marks());
