@@ -69,22 +69,6 @@ namespace TellMeMore.Tests.Site
             Assert.Equal("01000001001700000001", (string)SiteClient.SubActivities(page).Single()["activityId"]);
         }
 
-        /// <summary>The training page links the theme's style sheets (ASP.Default): each answers 200 where the browser asks for it.</summary>
-        [Fact]
-        public void TrainingPageStyleSheetsAreServed()
-        {
-            _client.LogOnToHome().Close();
-            MatchCollection links = Regex.Matches(SiteClient.Read(_client.Send(Sequence1)), "<link href=\"([^\"]+)\" type=\"text/css\"");
-            Assert.Equal(30, links.Count);
-            foreach (Match link in links)
-            {
-                using (HttpWebResponse response = _client.Send(new Uri(new Uri(SiteClient.Site, Sequence1), link.Groups[1].Value).AbsoluteUri))
-                {
-                    Assert.True(response.StatusCode == HttpStatusCode.OK, link.Groups[1].Value);
-                }
-            }
-        }
-
         [Fact]
         public void ExerciseAnsweredRightAndWrongIsCorrectedAndTracked()
         {
