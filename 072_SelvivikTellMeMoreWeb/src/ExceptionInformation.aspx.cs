@@ -74,6 +74,9 @@ namespace Selvivik.TellMeMore.Web
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         protected void Page_Load(object sender, EventArgs e)
         {
+            // Reached by Server.Transfer from pages in other folders (BasePage.OnError): the form posts back to this
+            // page itself, not to its name beside the page that failed (Mono writes the action relative to the request).
+            form1.Action = ResolveUrl(AppRelativeVirtualPath);
             if (!IsPostBack)
             {
                 Exception exception = CommonUtility.GetLatestException();

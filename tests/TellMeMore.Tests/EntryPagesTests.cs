@@ -122,5 +122,16 @@ namespace TellMeMore.Tests.Site
             SiteClient.Read(_client.Send("LevelDeclarationByList.aspx?lic=0000"));
             Assert.True(new FileInfo(log).Length > before);
         }
+
+        [Fact]
+        public void AServerErrorOnALearningPageShowsTheErrorPageThatPostsToItself()
+        {
+            // A sequence id the training page cannot read: BasePage.OnError transfers to the error page, whose form
+            // (and the callbacks sent through it) goes to the error page, not to its name in the Learning folder.
+            _client.LogOnToHome().Close();
+            string page = SiteClient.Read(_client.Send("TellMeMore/Learning/TrainingPage.aspx?type=01&sid=NOSEQ&lpId=LP0001"));
+            Assert.Contains("errorPopUp", page);
+            Assert.Contains("action=\"/TellMeMore/ExceptionInformation.aspx\"", page);
+        }
     }
 }
