@@ -224,5 +224,23 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("/\\|\\d+,[01]/.test($get($find('ctl00_c_t_ctl00_subActivity0')._readAreaId).innerHTML)");
             }
         }
+
+        /// <summary>
+        /// In the browser: the grammar workshop's key grammar explanations (started in free mode) list the grammar points of
+        /// their activity, which the key processor answers, not the free mode grammar's list.
+        /// </summary>
+        [Fact]
+        public void KeyGrammarExplanationsFromAWorkshopListTheirPointsInTheBrowser()
+        {
+            string link = Links(Page("TellMeMore/FreeMode/WorkshopGrammar.aspx"), "FreeMode.aspx?WorkShopType=GrammarWorkshop&")
+                .First(l => l.Contains("&ActivityType=" + (int)ActivityType.KeyGrammarExplanations + "&"));
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/" + link);
+                browser.WaitFor("/FreeMode\\.aspx/.test(location.pathname) && $find('ctl00_c_t_ctl00_subActivity0')"
+                    + " && $get($find('ctl00_c_t_ctl00_subActivity0')._grammarListInfoId).innerHTML.length > 0");
+            }
+        }
     }
 }

@@ -36,10 +36,12 @@ Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
         this.loadList();
     },
 
-    // accessMode is the navigation mode (NavigationMode: Free = 1); the key grammar explanations (guided, their tab
-    // area hidden) list the points of their activity.
+    // accessMode is the navigation mode (NavigationMode: Free = 1); the key grammar explanations (their tab area
+    // hidden; started from a workshop too, where the activity id's type, characters 8 to 11, is KeyGrammarExplanations
+    // = 32) list the points of their activity.
     _listEventName: function() {
         var tabs = this.$(this._tabAreaId);
+        if (this._activityId && parseInt(this._activityId.substr(8, 4), 10) == 32 && this._keyGrammarPointListsEevntName) return this._keyGrammarPointListsEevntName;
         if (this._accessMode == 1 && this._freeModeGrammarPointListsEevntName) return this._freeModeGrammarPointListsEevntName;
         if (tabs && tabs.style.display == 'none' && this._keyGrammarPointListsEevntName) return this._keyGrammarPointListsEevntName;
         return this._grammarPointListsEevntName;
