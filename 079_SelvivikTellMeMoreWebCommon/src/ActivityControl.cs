@@ -297,7 +297,10 @@ namespace Selvivik.TellMeMore.Web.Common
             StartLinkActivityParameter linkParameter = parameter as StartLinkActivityParameter;
             if (parameter.Mode == NavigationMode.Link && linkParameter != null)
             {
-                context = ActivityCatalogue.FollowLink(userId, linkParameter.TrackingId, linkParameter.Context, linkParameter.Link);
+                // a word's conjugation link opens the conjugation of its verb, the link owner (the verb's conjugation id)
+                context = linkParameter.Link.ActivityType == ActivityType.ConjugationOfOneVerb
+                    ? ActivityCatalogue.GoToConjugationOfOneVerb(userId, linkParameter.TrackingId, linkParameter.Context, linkParameter.LinkOwnerId)
+                    : ActivityCatalogue.FollowLink(userId, linkParameter.TrackingId, linkParameter.Context, linkParameter.Link);
                 parameter.Context = context;
             }
 

@@ -205,6 +205,28 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// In the browser: the conjugation link of the verb of the guided dialogue's question (the sample's "dance", its conjugation
+        /// id the link owner) opens the link window on the conjugation of that verb (BpLinkMode.GoToConjugationOfOneVerb).
+        /// </summary>
+        [Fact]
+        public void AVerbsConjugationLinkOpensItsConjugation()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001");
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7cCELL0001')");
+                browser.WaitFor("Sys.Application.getComponents().filter(function(c) { return c._linkWindowUrl; }).length");
+                browser.Evaluate("var e = Sys.Application.getComponents().filter(function(c) { return c._linkWindowUrl; })[0], verb = document.querySelector('[conj=True]');"
+                    + " location.href = e._linkWindowUrl + '?' + e._openerUrlKey + '=' + encodeURIComponent(e._pageHistoryId) + '&' + e._linkOwnerIdUrlKey + '=' + verb.getAttribute('xid').split('*')[0]"
+                    + " + '&' + e._linkIdUrlKey + '=' + e.getLinks(verb.getAttribute('xid').split('*')[0])[0].ActivityId.Value");
+                browser.WaitFor("/LinkWindow\\.aspx$/.test(location.pathname) && document.querySelector('.conjugatePopUpTitle')");
+                Assert.Equal("dance", browser.Evaluate("document.querySelector('.conjugatePopUpTitle').textContent.trim()"));
+                Assert.Equal("I\u00a0dance", browser.Evaluate("document.querySelector('.conjugate dd.conjugation').textContent"));
+            }
+        }
+
+        /// <summary>
         /// In the browser: the topic workshop's topic, clicked, lists its activities; its word-and-themes activity, started
         /// from its cell, sends a word put in a theme's box to its processor and shows the correction in its read area.
         /// </summary>

@@ -326,6 +326,15 @@ namespace SampleProduct
                         foreach (Sentence sentence in sentences) sentence.AddSlice(new Transcription { Text = sentence.Text, IndexStart = 0, IndexEnd = sentence.Text.Length }, SliceType.Reconnaissance);
                     }
                 }
+                // The dialogue expression's question begins with a glossary verb ("dance", grammar category 50000): its help on
+                // word links to the verb's conjugation.
+                if (type == ActivityType.DialogueExpressionWithoutReco)
+                {
+                    GlossaryLink verb = new GlossaryLink { IndexStart = 0, IndexEnd = 5, WritingText = "Sample", NFWritingText = "dance", IdNF = 4, IdSound = 4 };
+                    verb.GrammarCategories.Add(50000);
+                    ((AIDialogue)body).Questions[0].ComputerQuestion.AddSlice(verb, SliceType.GlossaryLink);
+                    ((AIDialogue)body).Questions[0].ComputerQuestion.AddSlice(verb, SliceType.Glossary);
+                }
                 // The places of a map placement stand apart on the map (percent of its width and height).
                 if (body is AIMapPlacement)
                 {

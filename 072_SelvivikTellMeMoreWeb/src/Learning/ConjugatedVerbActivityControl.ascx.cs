@@ -180,6 +180,8 @@ namespace Selvivik.TellMeMore.Web.Learning
                 LoadData(subActivityControl, conjugatedVerb);
             }
             subActivityControl.Moods = this.Moods;
+            // the sub-activity's controls need its verb and moods (ConjugatedVerbSubActivity.LoadControls): loaded once they are set
+            base.LoadControls();
         }
 
         #endregion activite user control experts
@@ -188,7 +190,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         public override void LoadControls()
         {
-            base.LoadControls();
+            // the sub-activity's controls are loaded with its data (OnSubActivityDataLoaded), which comes after this
         }
 
         #endregion methods
