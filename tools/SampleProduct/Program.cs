@@ -856,9 +856,10 @@ namespace SampleProduct
                     string cellId = "CELL" + ((int)type).ToString("0000");
                     string activityId = ActivityId(type);
                     Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", activityId, type.ToString(), 1);
-                    // A grammar link and the free mode's glossary need parameters that only a link or free mode hands them
-                    // (BoActivityGrammarLink, BoActivityFreeModeGlossary; BoNavigationGuided gives a cell none): no cell of the path.
-                    if (type == ActivityType.GrammarLink || type == ActivityType.FreeModeGlossary) continue;
+                    // A grammar link, the free mode's glossary and one verb's conjugation need parameters that only a link (or
+                    // free mode) hands them (BoActivityGrammarLink, BoActivityFreeModeGlossary, the verb of the link's owner;
+                    // BoNavigationGuided gives a cell none): no cell of the path.
+                    if (type == ActivityType.GrammarLink || type == ActivityType.FreeModeGlossary || type == ActivityType.ConjugatedVerb) continue;
                     Insert("t_cells", "cellID, activity_typeID, duration, is_support", cellId, type.ToString(), 300, 0);
                     Insert("j_cell_activities", "cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count", cellId, activityId, null, 0, 1);
                     Insert("j_cell_subactivities", "cellID, activityID, ref_subactivityID", cellId, activityId, "0");
@@ -913,9 +914,9 @@ namespace SampleProduct
                 // Speaking: communication medium -> topic; Writing, Thematic: topic; Cultural: category; Bonus: one topic an activity.
                 int depth = workshop == WorkshopType.Grammar ? 3
                     : workshop == WorkshopType.Vocabulary || workshop == WorkshopType.Listening || workshop == WorkshopType.Speaking ? 2 : 1;
-                // a grammar link is opened by a link only, which hands on its sub-points (BoNavigationLink, BoActivityGrammarLink); the glossary
+                // a grammar link is opened by a link only, which hands on its sub-points (BoNavigationLink, BoActivityGrammarLink), one verb's conjugation too (its verb is the link's owner); the glossary
                 // of the library is the free mode glossary in a workshop (BoWorkshopBase.GetFreeModeSpecificActivityId)
-                object[][] rows = Activities.Where(r => (WorkshopType)r[3] == workshop && (ActivityType)r[0] != ActivityType.GrammarLink && (ActivityType)r[0] != ActivityType.Glossary).ToArray();
+                object[][] rows = Activities.Where(r => (WorkshopType)r[3] == workshop && (ActivityType)r[0] != ActivityType.GrammarLink && (ActivityType)r[0] != ActivityType.ConjugatedVerb && (ActivityType)r[0] != ActivityType.Glossary).ToArray();
                 IEnumerable<object[][]> topics = workshop == WorkshopType.Bonus ? rows.Select(r => new[] { r }) : new[] { rows };
                 int number = 0;
                 foreach (object[][] topic in topics)
