@@ -57,4 +57,12 @@ Selvivik.Web.WebControls.DialogueExpressionWithRecoSubActivity.prototype = {
 
 Selvivik.Web.WebControls.DialogueExpressionWithRecoSubActivity.registerClass('Selvivik.Web.WebControls.DialogueExpressionWithRecoSubActivity', Selvivik.Web.WebControls.DialogueSubActivityControlBase);
 
+// The comprehension with recognition (DialogueComprehensionWithRecoSubActivityControl, its processor the same
+// DialogueSpeechRecoSubActivityCallbackProcessor) is answered the same way; this file is embedded under its resource name
+// (…Dialogue.Script.DialogueComprehensionWithRecoSubActivity.js) too.
+Selvivik.Web.WebControls.DialogueComprehensionWithRecoSubActivity = function(element) {
+    Selvivik.Web.WebControls.DialogueComprehensionWithRecoSubActivity.initializeBase(this, [element]);
+};
+Selvivik.Web.WebControls.DialogueComprehensionWithRecoSubActivity.registerClass('Selvivik.Web.WebControls.DialogueComprehensionWithRecoSubActivity', Selvivik.Web.WebControls.DialogueExpressionWithRecoSubActivity);
+
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
