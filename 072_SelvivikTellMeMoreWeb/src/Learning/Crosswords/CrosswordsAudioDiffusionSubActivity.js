@@ -54,4 +54,11 @@ Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.CrosswordsAudioD
     'crosswordControlId', 'currentMenuItemId', 'allMenuItemId']);
 Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity.registerClass('Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity', Selvivik.Web.WebControls.SubActivityControlBase);
 
+// The crosswords translation (CrosswordsTranslationSubActivityControl, its processor) is answered the same way; this file is embedded under its resource name
+// (Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.Crosswords.CrosswordsTranslationSubActivity.js) too.
+Selvivik.Web.WebControls.CrosswordsTranslationSubActivity = function(element) {
+    Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.initializeBase(this, [element]);
+};
+Selvivik.Web.WebControls.CrosswordsTranslationSubActivity.registerClass('Selvivik.Web.WebControls.CrosswordsTranslationSubActivity', Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity);
+
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();

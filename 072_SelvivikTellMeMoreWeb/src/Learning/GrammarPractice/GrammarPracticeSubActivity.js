@@ -106,4 +106,11 @@ Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.GrammarPracticeS
     'correctAnswerCss', 'focused', 'subActivityDataIndex']);
 Selvivik.Web.WebControls.GrammarPracticeSubActivity.registerClass('Selvivik.Web.WebControls.GrammarPracticeSubActivity', Selvivik.Web.WebControls.SubActivityControlBase);
 
+// The sentence practice (SentencePracticeSubActivityControl, its processor) is answered the same way; this file is embedded under its resource name
+// (Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.SentencePractice.SentencePracticeSubActivity.js) too.
+Selvivik.Web.WebControls.SentencePracticeSubActivity = function(element) {
+    Selvivik.Web.WebControls.SentencePracticeSubActivity.initializeBase(this, [element]);
+};
+Selvivik.Web.WebControls.SentencePracticeSubActivity.registerClass('Selvivik.Web.WebControls.SentencePracticeSubActivity', Selvivik.Web.WebControls.GrammarPracticeSubActivity);
+
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
