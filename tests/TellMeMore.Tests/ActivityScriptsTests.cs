@@ -419,13 +419,14 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's crosswords (audio diffusion; translation, for a pupil who has switched to French): letters typed in the
+        /// The sample's crosswords (audio diffusion; translation, in immersion and for a pupil who has switched to French): letters typed in the
         /// grid are marked good or bad and tracked (0%, then 50% once one word is right); the solution of the selected word,
         /// then of the whole grid, fills its letters and tracks it (CrosswordsAudioDiffusionSubActivityProcessor,
         /// CrosswordsTranslationSubActivityProcessor).
         /// </summary>
         [Theory]
         [InlineData("CELL0014", null)]
+        [InlineData("CELL0015", null)]
         [InlineData("CELL0015", "fr-FR")]
         public void CrosswordsTypedInTheBrowserAreMarkedSolvedAndTracked(string cell, string language)
         {

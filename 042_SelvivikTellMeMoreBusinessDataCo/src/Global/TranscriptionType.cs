@@ -32,7 +32,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         Begin,
         CasualTranscription,
         CourseLanguage,
-        Dubbed,
         End,
         FormattedBeginning,
         FormattedEnd,
@@ -70,7 +69,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         StringForGrouping,
         Syllabic,
         Syllabification,
-        Target,
         Tight,
         TightRomanized,
         ToneLanguages,
@@ -99,6 +97,9 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // The recognition transcription, which the content readers write as Reco and the expression dialogue's vocabulary
         // reads as Pronunciation.
         Pronunciation = Reco,
+        // The crosswords translation's answer, its text in the course (target) language, and, for a pupil in immersion, its
+        // text in the interface (dubbed) language, which is then the course language.
+        Target = Default, Dubbed = Default,
         // The word order's question text (the slot GetSentenceHtml reads) and its first and last words' forms.
         Original = Default, Modified = Begin, MonoReset = End
     }
