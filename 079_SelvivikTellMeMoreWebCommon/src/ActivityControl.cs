@@ -297,9 +297,12 @@ namespace Selvivik.TellMeMore.Web.Common
             StartLinkActivityParameter linkParameter = parameter as StartLinkActivityParameter;
             if (parameter.Mode == NavigationMode.Link && linkParameter != null)
             {
-                // a word's conjugation link opens the conjugation of its verb, the link owner (the verb's conjugation id)
+                // a word's conjugation link opens the conjugation of its verb, the link owner (the verb's conjugation id), its
+                // pronunciation link the pronunciation of the word, the link owner (the word's pronunciation id)
                 context = linkParameter.Link.ActivityType == ActivityType.ConjugationOfOneVerb
                     ? ActivityCatalogue.GoToConjugationOfOneVerb(userId, linkParameter.TrackingId, linkParameter.Context, linkParameter.LinkOwnerId)
+                    : linkParameter.Link.ActivityType == ActivityType.WordWork
+                    ? ActivityCatalogue.GoToPronunciationOfOneWord(userId, linkParameter.TrackingId, linkParameter.Context, linkParameter.LinkOwnerId)
                     : ActivityCatalogue.FollowLink(userId, linkParameter.TrackingId, linkParameter.Context, linkParameter.Link);
                 parameter.Context = context;
             }

@@ -891,6 +891,8 @@ namespace SampleProduct
             // the help-on-word activities that word links lead to (LearningUtility: a link's activity id is its type's name)
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Conjugated_Verb", ActivityType.ConjugatedVerb.ToString(), 1);
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", "HOW_Pronunciation_Word", ActivityType.PronunciationWord.ToString(), 1);
+            // the word pronunciation (Core: activity_type_sentence%form) of the dialogue question's verb, which its pronunciation link opens
+            Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", ActivityId(ActivityType.DialogueExpressionWithoutReco) + "_1_S0%0", ActivityType.PronunciationWord.ToString(), 1);
             // the grammar link of the dictation (Core.AddGrammarLink: the grammar point's id and the grammar-link type's number)
             Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", ActivityId(ActivityType.GrammarLink) + (int)ActivityType.GrammarLink, ActivityType.GrammarLink.ToString(), 1);
 

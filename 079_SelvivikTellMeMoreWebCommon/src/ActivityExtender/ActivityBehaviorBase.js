@@ -41,6 +41,8 @@ Selvivik.Web.WebControls.ActivityBehaviorBase.prototype = {
     // Opens the link of an owner (a word, a sentence, the activity) in the link window.
     openLink: function(linkOwnerId, linkId) {
         if (!this._linkWindowUrl) return;
+        // A link's ActivityId comes in the page's links as a SelvivikId ({ Value: … }); the link window looks it up by value.
+        if (linkId && linkId.Value !== undefined) linkId = linkId.Value;
         var url = this._linkWindowUrl + (this._linkWindowUrl.indexOf('?') < 0 ? '?' : '&')
             + this._openerUrlKey + '=' + encodeURIComponent(this._pageHistoryId)
             + '&' + this._linkOwnerIdUrlKey + '=' + encodeURIComponent(linkOwnerId)

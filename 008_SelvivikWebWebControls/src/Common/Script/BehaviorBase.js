@@ -7,6 +7,14 @@
 // in JSON (Result, Tags, Error, ExceptionMessage, RequestEventName), or nothing.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
+// ClientEventHandler's handlers are script text "method.newDelegate(scope, [arguments])()": defined when the page has none.
+if (!Function.prototype.newDelegate) {
+    Function.prototype.newDelegate = function(scope, args) {
+        var method = this;
+        return function() { return method.apply(scope, args || []); };
+    };
+}
+
 // Adds get_name/set_name accessors over the field _name for each name, as $create sets the script descriptor's
 // properties through them.
 Selvivik.Web.WebControls.addProperties = function(type, names) {

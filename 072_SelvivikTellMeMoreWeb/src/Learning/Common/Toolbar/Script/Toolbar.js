@@ -5,18 +5,12 @@
 // (wordHelpBehaviorId) in that mode; updateTags(tags) takes the Tags of a sub-activity answer (enableConjugation,
 // enableGrammar, enablePronunciation, enablePlaySound: whether the page holds such words) and makes the pedagogical
 // tools button active when one of them is set. The default actions are script text run by the buttons
-// (SelvivikButton.ClientTriggerFunction "get_…DefaultAction().eval()"), and the menu items run ClientEventHandler's
-// "….newDelegate(scope, [arguments])()": both helpers are defined here when the page has none.
+// (SelvivikButton.ClientTriggerFunction "get_…DefaultAction().eval()"), defined here when the page has none; the menu
+// items run ClientEventHandler's "….newDelegate(scope, [arguments])()" (BehaviorBase.js).
 Type.registerNamespace('Selvivik.Web.WebControls');
 
 if (!String.prototype.eval) {
     String.prototype.eval = function() { return window.eval(String(this)); };
-}
-if (!Function.prototype.newDelegate) {
-    Function.prototype.newDelegate = function(scope, args) {
-        var method = this;
-        return function() { return method.apply(scope, args || []); };
-    };
 }
 
 Selvivik.Web.WebControls.Toolbar = function(element) {
