@@ -513,6 +513,36 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The word help (WordHelpBehavior) on the verb of the sample dialogue's question ("dance", conj, pron and audio): put in
+        /// conjugation mode by the toolbar's menu item, a click on the verb opens the link window on its conjugation (the link of
+        /// the conj part of its xid); in translation mode the word clicked shows its neutral form, category and translation; a
+        /// right click shows the menu of the help it has (listen, pronounce, conjugate).
+        /// </summary>
+        [Fact]
+        public void AVerbClickedInConjugationModeOpensItsConjugationInTheLinkWindow()
+        {
+            const string Menu = "$find('ctl00_c_t_ctl00_tmmToolbar_popupMenuPedagogicalTools')";
+            using (Chromium browser = new Chromium())
+            {
+                OpenDialogue(browser, "CELL0001");
+                browser.Evaluate("$get('ctl00_c_t_ctl00_tmmToolbar_tmmPedagogicalTools').click()");
+                browser.WaitFor(Menu + ".get_visible()");
+                browser.Evaluate("Array.prototype.filter.call(" + Menu + ".get_element().querySelectorAll('a'), function(a) { return a.textContent == 'Conjugation'; })[0].click()");
+                browser.WaitFor("$find('behaviorWordHelp').getMode() == 'conjugation'");
+                browser.Evaluate("document.querySelector('[conj=True]').click()");
+                browser.WaitFor("(window.linkWindow = window.open('', 'LinkModeIframe')) && linkWindow.document.querySelector('.conjugatePopUpTitle')");
+                Assert.Equal("dance", browser.Evaluate("linkWindow.document.querySelector('.conjugatePopUpTitle').textContent.trim()"));
+                browser.Evaluate("linkWindow.close(); $find('ctl00_c_t_ctl00_tmmToolbar').translateWord('', '')");
+                browser.WaitFor("$find('behaviorWordHelp').getMode() == 'translation'");
+                browser.Evaluate("document.querySelector('[conj=True]').click()");
+                browser.WaitFor("document.body.lastChild.textContent.indexOf('dance') == 0");
+                Assert.Equal("dance - v. - No translation bis", browser.Evaluate("document.body.lastChild.textContent"));
+                browser.Evaluate("document.querySelector('[conj=True]').dispatchEvent(new MouseEvent('contextmenu', { bubbles: true, cancelable: true }))");
+                Assert.Equal("Help listen|Help pronounce|Conjugaison", browser.Evaluate("Array.prototype.map.call(document.querySelectorAll('.helpOnWords a'), function(a) { return a.textContent; }).join('|')"));
+            }
+        }
+
+        /// <summary>
         /// A drag as the mouse makes it: pressed on an element, released over another (scrolled into view).
         /// </summary>
         private const string Drag = "function drag(from, to) {"

@@ -44,11 +44,11 @@ namespace TellMeMore.Tests.Site
             _socket.ConnectAsync(new Uri(page), CancellationToken.None).Wait();
         }
 
-        /// <summary>Runs a script in the page and gives its value (null when it has none).</summary>
+        /// <summary>Runs a script in the page, as after a user gesture (a click may open a window), and gives its value (null when it has none).</summary>
         public object Evaluate(string expression)
         {
             int id = ++_id;
-            string message = _json.Serialize(new { id, method = "Runtime.evaluate", @params = new { expression, returnByValue = true } });
+            string message = _json.Serialize(new { id, method = "Runtime.evaluate", @params = new { expression, returnByValue = true, userGesture = true } });
             _socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(message)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
             while (true)
             {
