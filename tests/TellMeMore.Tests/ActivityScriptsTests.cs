@@ -515,23 +515,31 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// The word help (WordHelpBehavior) on the verb of the sample dialogue's question ("dance", conj, pron and audio): put in
         /// conjugation mode by the toolbar's menu item, a click on the verb opens the link window on its conjugation (the link of
-        /// the conj part of its xid); in translation mode the word clicked shows its neutral form, category and translation; a
-        /// right click shows the menu of the help it has (listen, pronounce, conjugate).
+        /// the conj part of its xid), in pronunciation mode on the word's pronunciation (the pron part); in translation mode the
+        /// word clicked shows its neutral form, category and translation; a right click shows the menu of the help it has.
         /// </summary>
         [Fact]
         public void AVerbClickedInConjugationModeOpensItsConjugationInTheLinkWindow()
         {
             const string Menu = "$find('ctl00_c_t_ctl00_tmmToolbar_popupMenuPedagogicalTools')";
+            const string LinkWindow = "(window.linkWindow = window.open('', 'LinkModeIframe')) && ";
             using (Chromium browser = new Chromium())
             {
                 OpenDialogue(browser, "CELL0001");
-                browser.Evaluate("$get('ctl00_c_t_ctl00_tmmToolbar_tmmPedagogicalTools').click()");
-                browser.WaitFor(Menu + ".get_visible()");
-                browser.Evaluate("Array.prototype.filter.call(" + Menu + ".get_element().querySelectorAll('a'), function(a) { return a.textContent == 'Conjugation'; })[0].click()");
-                browser.WaitFor("$find('behaviorWordHelp').getMode() == 'conjugation'");
-                browser.Evaluate("document.querySelector('[conj=True]').click()");
-                browser.WaitFor("(window.linkWindow = window.open('', 'LinkModeIframe')) && linkWindow.document.querySelector('.conjugatePopUpTitle')");
+                Action<string> clickInMode = item =>
+                {
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_tmmToolbar_tmmPedagogicalTools').click()");
+                    browser.WaitFor(Menu + ".get_visible()");
+                    browser.Evaluate("Array.prototype.filter.call(" + Menu + ".get_element().querySelectorAll('a'), function(a) { return a.textContent == '" + item + "'; })[0].click()");
+                    browser.WaitFor("$find('behaviorWordHelp').getMode()");
+                    browser.Evaluate("document.querySelector('[conj=True]').click()");
+                };
+                clickInMode("Conjugation");
+                browser.WaitFor(LinkWindow + "linkWindow.document.querySelector('.conjugatePopUpTitle')");
                 Assert.Equal("dance", browser.Evaluate("linkWindow.document.querySelector('.conjugatePopUpTitle').textContent.trim()"));
+                clickInMode("Help pronounce");
+                browser.WaitFor(LinkWindow + "/HOW_Pronunciation_Word/.test(linkWindow.location.search) && linkWindow.Sys && linkWindow.Sys.Application.getComponents()"
+                    + ".some(function(c) { return c.constructor.getName() == 'Selvivik.Web.WebControls.WordPronunciationSubActivity'; })");
                 browser.Evaluate("linkWindow.close(); $find('ctl00_c_t_ctl00_tmmToolbar').translateWord('', '')");
                 browser.WaitFor("$find('behaviorWordHelp').getMode() == 'translation'");
                 browser.Evaluate("document.querySelector('[conj=True]').click()");
