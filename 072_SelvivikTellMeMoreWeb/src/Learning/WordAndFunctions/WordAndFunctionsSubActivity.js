@@ -1,6 +1,6 @@
 // Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.WordAndFunctions.WordAndFunctionsSubActivity.js: client control of
 // WordAndFunctionsSubActivityControl, registered as Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl; not in the first commit,
-// written from the control and WordAndFunctionsSubActivityProcessor. The words (the read area's spans: wordBlockIdPrefix + "-" + the sentence's id) are
+// written from the control and WordAndFunctionsSubActivityProcessor. The words (the read area's spans or divs: wordBlockIdPrefix + "-" + the sentence's id) are
 // sorted into the functions' boxes (categoryBoxIds): a word clicked is taken, a box clicked then receives it (a word in a
 // box clicked goes back to the words). The confirm button sends the boxes (correctUserAnswer: the sub-activity's
 // index, each box's id followed by its words' ids joined by ',', the boxes by ';'); the processor's {isCorrect,
@@ -121,5 +121,14 @@ Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.WordAndFunctions
     'solutionButtonId', 'confirmButtonId', 'readAreaId', 'statisticBarId', 'wordBlockIdPrefix', 'totalWordAmount',
     'categoryBoxIds', 'toolbarID']);
 Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.registerClass('Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl', Selvivik.Web.WebControls.SubActivityControlBase);
+
+// The themes variant (WordAndThemesSubActivityControl, registered as Selvivik.Web.WebControls.WordAndThemesSubActivityControl)
+// works the same way: its words are the read area's divs, its boxes the themes', and WordAndThemesSubActivityProcessor
+// answers in the same forms. This file is embedded under its resource name (…WordAndThemes.WordAndThemesSubActivity.js) too.
+Selvivik.Web.WebControls.WordAndThemesSubActivityControl = function(element) {
+    Selvivik.Web.WebControls.WordAndThemesSubActivityControl.initializeBase(this, [element]);
+};
+Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.WordAndThemesSubActivityControl, ['headerToolBarID', 'extraNumberContent']);
+Selvivik.Web.WebControls.WordAndThemesSubActivityControl.registerClass('Selvivik.Web.WebControls.WordAndThemesSubActivityControl', Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl);
 
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
