@@ -24,10 +24,15 @@ Selvivik.Web.WebControls.PronunciationSentenceSubActivity.prototype = {
     onRecognition: function(index, score, badWordIndex, curves) {
         this._history = Math.min(this._history + 1, this._maxHistoryCount || 99);
         var history = this._history;
-        this.callback(this._recoChangedEventName, [score, badWordIndex, history, this._targetScore], function(result) {
+        this.callback(this._recoChangedEventName, this._recoArguments(index, score, badWordIndex, history), function(result) {
             var curvesBox = this.$(this._soundCurveCtlId);
             if (curvesBox && typeof(sc_draw_generic) == 'function') sc_draw_generic('SoundCurvesUser', '', curves, score >= this._targetScore ? this._goodCurveColor : this._naturalCurveColor);
         });
+    },
+
+    // The arguments of recoChangedEventName, in the order the processor reads them.
+    _recoArguments: function(index, score, badWordIndex, history) {
+        return [score, badWordIndex, history, this._targetScore];
     },
 
     onRecordingError: function() {
@@ -38,5 +43,34 @@ Selvivik.Web.WebControls.PronunciationSentenceSubActivity.prototype = {
 
 Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.PronunciationSentenceSubActivity, ['activityInformationAreaId', 'recoId', 'soundCurveCtlId', 'sentenceBoxCtlId', 'naturalCurveColor', 'goodCurveColor', 'targetScore', 'recoChangedEventName', 'maxHistoryCount', 'speechRecoMessageBoxId']);
 Selvivik.Web.WebControls.PronunciationSentenceSubActivity.registerClass('Selvivik.Web.WebControls.PronunciationSentenceSubActivity', Selvivik.Web.WebControls.SubActivityControlBase);
+
+// The word's and the phoneme's pronunciation (WordPronunciationSubActivityControl, registered as Selvivik.Web.WebControls
+// .WordPronunciationSubActivity; PronunciationPhonemeSubActivityControl, registered as Selvivik.Web.WebControls
+// .PronunciationPhonemeSubActivity) work the same way; only the arguments their processors read differ: the word's the
+// score, the recognized index, the recording's history index, the bad word's index and the target score; the phoneme's
+// the score, the tries, the recording's history index, the word's index, the chosen box and the target score. This file
+// is embedded under their resource names (…WordPronunciation.WordPronunciationSubActivity.js,
+// …PronunciationPhoneme.PronunciationPhonemeSubActivity.js) too.
+Selvivik.Web.WebControls.WordPronunciationSubActivity = function(element) {
+    Selvivik.Web.WebControls.WordPronunciationSubActivity.initializeBase(this, [element]);
+};
+Selvivik.Web.WebControls.WordPronunciationSubActivity.prototype = {
+    _recoArguments: function(index, score, badWordIndex, history) {
+        return [score, index, history, badWordIndex, this._targetScore];
+    }
+};
+Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.WordPronunciationSubActivity, ['soundPlayerInsertScript', 'instructionLabelId', 'sentenceBoxID', 'headerToolbarID', 'graphData', 'audio', 'instructionConstantContent', 'recoThreshold']);
+Selvivik.Web.WebControls.WordPronunciationSubActivity.registerClass('Selvivik.Web.WebControls.WordPronunciationSubActivity', Selvivik.Web.WebControls.PronunciationSentenceSubActivity);
+
+Selvivik.Web.WebControls.PronunciationPhonemeSubActivity = function(element) {
+    Selvivik.Web.WebControls.PronunciationPhonemeSubActivity.initializeBase(this, [element]);
+};
+Selvivik.Web.WebControls.PronunciationPhonemeSubActivity.prototype = {
+    _recoArguments: function(index, score, badWordIndex, history) {
+        return [score, history, history, String(index), index, this._targetScore];
+    }
+};
+Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.PronunciationPhonemeSubActivity, ['tmmToolbarID', 'tmmInstructionStepOneId', 'tmmInstructionStepTwoId', 'tmmContinueToStepTwoId', 'tmmContinueToStepTwoleftId', 'tmmContinueToStepTworightId', 'lblInstructionsId', 'instructionStepOneContent', 'instructionStepTwoContent', 'videoControlBarId', 'ipaChar', 'ipaCharColor', 'tmmPhoneticWordChooseBoxId', 'tmmPhoneticWordBoxId', 'phoneticWordChooseBoxChangeGetHistory', 'tmmPhoneticWordChooseBoxList', 'mediumReference', 'activityInformation', 'videoComponent', 'videoControlWidth', 'videoControlHeight']);
+Selvivik.Web.WebControls.PronunciationPhonemeSubActivity.registerClass('Selvivik.Web.WebControls.PronunciationPhonemeSubActivity', Selvivik.Web.WebControls.PronunciationSentenceSubActivity);
 
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
