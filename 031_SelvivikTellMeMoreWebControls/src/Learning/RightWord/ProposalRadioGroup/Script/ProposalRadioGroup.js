@@ -61,4 +61,26 @@ Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.prototype 
 Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup, ['containerId', 'allItemIds']);
 Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.registerClass('Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup', Selvivik.Web.WebControls.ControlBase);
 
+// The one-choice group of the questions (ProposalQuestionRadioGroup, registered as Selvivik.TellMeMore.WebControls.Learning
+// .RightWord.ProposalQuestionRadioGroup) works the same way and gives the index of the chosen proposal as the several-choice
+// group (ProposalCheckGroup) gives its indexes. This file is embedded under its resource name
+// (…RightWord.ProposalQuestionRadioGroup.Script.ProposalQuestionRadioGroup.js) too.
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup = function(element) {
+    Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.initializeBase(this, [element]);
+};
+
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.prototype = {
+    // The indexes of the chosen proposals.
+    getSelectedIndexes: function() {
+        var items = this.getItems(), indexes = [];
+        for (var i = 0; i < items.length; i++) {
+            if (items[i].get_isSelected()) indexes.push(items[i].get_index());
+        }
+        return indexes;
+    }
+};
+
+Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup, ['containterID']);
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.registerClass('Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup', Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup);
+
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
