@@ -228,7 +228,7 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// In the browser: the topic workshop's topic, clicked, lists its activities; its word-and-themes activity, started
-        /// from its cell, sends a word put in a theme's box to its processor and shows the correction in its read area.
+        /// from its cell, sends a word put in a theme's box to its processor and marks the word with its correction.
         /// </summary>
         [Fact]
         public void TopicActivityStartedInTheBrowserIsCorrected()
@@ -242,8 +242,8 @@ namespace TellMeMore.Tests.Site
                 browser.Evaluate("document.querySelector('a[href*=\"WorkShopType=ThematicWorkshop\"][href*=\"&ActivityType=41&\"]').click()");
                 browser.WaitFor("/FreeMode\\.aspx/.test(location.pathname) && $find('ctl00_c_t_ctl00_subActivity0')");
                 browser.Evaluate("var a = $find('ctl00_c_t_ctl00_subActivity0'); a._words[0].click(); a._boxes()[0].click(); $get(a._confirmButtonId).click()");
-                // the processor's correction: each word's id, then 1 (right) or 0 (wrong)
-                browser.WaitFor("/\\|\\d+,[01]/.test($get($find('ctl00_c_t_ctl00_subActivity0')._readAreaId).innerHTML)");
+                // the processor's correction (each word's id, then 1 right or 0 wrong) marks the word
+                browser.WaitFor("/good|bad/.test($find('ctl00_c_t_ctl00_subActivity0')._words[0].className)");
             }
         }
 
