@@ -39,4 +39,11 @@ Selvivik.TellMeMore.WebControls.Learning.ListeningCategoriesControl.prototype = 
 Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.ListeningCategoriesControl, ['categoryItemIdArray', 'categoriesTopicsPanelId', 'categoryItemId']);
 Selvivik.TellMeMore.WebControls.Learning.ListeningCategoriesControl.registerClass('Selvivik.TellMeMore.WebControls.Learning.ListeningCategoriesControl', Selvivik.Web.WebControls.ControlBase);
 
+// The speaking workshop's categories (SpeakingCategoriesControl) work the same way. This file is embedded under its
+// resource name (…FreeMode.Categories.Script.SpeakingCategoriesControl.js) too.
+Selvivik.TellMeMore.WebControls.Learning.SpeakingCategoriesControl = function(element) {
+    Selvivik.TellMeMore.WebControls.Learning.SpeakingCategoriesControl.initializeBase(this, [element]);
+};
+Selvivik.TellMeMore.WebControls.Learning.SpeakingCategoriesControl.registerClass('Selvivik.TellMeMore.WebControls.Learning.SpeakingCategoriesControl', Selvivik.TellMeMore.WebControls.Learning.ListeningCategoriesControl);
+
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
