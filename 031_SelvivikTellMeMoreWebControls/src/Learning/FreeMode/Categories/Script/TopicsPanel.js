@@ -11,7 +11,7 @@ Selvivik.TellMeMore.WebControls.Learning.TopicsPanel = function(element) {
 Selvivik.TellMeMore.WebControls.Learning.TopicsPanel.prototype = {
     initialize: function() {
         Selvivik.TellMeMore.WebControls.Learning.TopicsPanel.callBaseMethod(this, 'initialize');
-        var ids = this._topicItemIdArray ? this._topicItemIdArray.split(',') : [];
+        var ids = this._itemIdArray() ? this._itemIdArray().split(',') : [];
         for (var i = 0; i < ids.length; i++) {
             var item = document.getElementById(ids[i]);
             if (item) {
@@ -21,7 +21,7 @@ Selvivik.TellMeMore.WebControls.Learning.TopicsPanel.prototype = {
     },
 
     _onItemClick: function(e, id) {
-        var ids = this._topicItemIdArray.split(',');
+        var ids = this._itemIdArray().split(',');
         for (var i = 0; i < ids.length; i++) {
             var item = document.getElementById(ids[i]);
             if (item) {
@@ -32,6 +32,11 @@ Selvivik.TellMeMore.WebControls.Learning.TopicsPanel.prototype = {
                 }
             }
         }
+    },
+
+    // The ids of the items it marks (a sub-topic list's are its sub-topic items').
+    _itemIdArray: function() {
+        return this._topicItemIdArray;
     },
 
     show: function(visible) {
