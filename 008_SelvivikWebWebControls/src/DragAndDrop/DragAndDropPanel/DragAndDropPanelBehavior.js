@@ -1,7 +1,7 @@
 // Selvivik.Web.WebControls.DragAndDrop.DragAndDropPanel.DragAndDropPanelBehavior.js: client control of DragAndDropPanel,
 // registered as Selvivik.Web.WebControls.DragAndDropPanelBehavior; not in the first commit, written from the control.
 // A container of the extender (extenderId) that lets its items be dragged (allowDrag) and takes drops (allowDrop)
-// while it is enabled; getItems() gives its item elements in their order.
+// while it is enabled; getItems() gives its item elements in their order, getItemBehaviors() their behaviours.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
 Selvivik.Web.WebControls.DragAndDropPanelBehavior = function(element) {
@@ -19,6 +19,17 @@ Selvivik.Web.WebControls.DragAndDropPanelBehavior.prototype = {
     getItems: function() {
         var extender = this.getExtender();
         return extender ? extender.getItems(this.get_element()) : [];
+    },
+
+    // The behaviours of its items (the word order's, word association's, fill-in-the-blanks' and patchwork's items), in
+    // their order.
+    getItemBehaviors: function() {
+        var items = this.getItems(), behaviors = [];
+        for (var i = 0; i < items.length; i++) {
+            var behavior = $find(items[i].id);
+            if (behavior) behaviors.push(behavior);
+        }
+        return behaviors;
     }
 };
 

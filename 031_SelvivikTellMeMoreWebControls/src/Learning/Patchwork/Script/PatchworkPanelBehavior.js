@@ -8,17 +8,6 @@ Selvivik.TellMeMore.WebControls.Learning.PatchworkPanelBehavior = function(eleme
     Selvivik.TellMeMore.WebControls.Learning.PatchworkPanelBehavior.initializeBase(this, [element]);
 };
 
-Selvivik.TellMeMore.WebControls.Learning.PatchworkPanelBehavior.prototype = {
-    getItemBehaviors: function() {
-        var items = this.getItems(), behaviors = [];
-        for (var i = 0; i < items.length; i++) {
-            var behavior = $find(items[i].id);
-            if (behavior) behaviors.push(behavior);
-        }
-        return behaviors;
-    }
-};
-
 Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.PatchworkPanelBehavior, ['dragInDropContainerId',
     'dragOutDropContainerId', 'subactivityId', 'wordItemNormalCss', 'wordItemDragCss', 'wordItemCatchCss', 'wordItemDropCss',
     'wordItemHoverCss', 'wordItemDisableCss']);

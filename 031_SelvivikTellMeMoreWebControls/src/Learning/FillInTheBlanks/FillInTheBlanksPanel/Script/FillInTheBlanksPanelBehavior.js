@@ -20,16 +20,6 @@ Selvivik.TellMeMore.WebControls.Learning.FillInTheBlanksPanelBehavior.prototype 
 
     isBlank: function() {
         return this._groupName == 'fillInTheBlanksDest';
-    },
-
-    // The word behaviours the panel holds.
-    getItemBehaviors: function() {
-        var items = this.getItems(), behaviors = [];
-        for (var i = 0; i < items.length; i++) {
-            var behavior = $find(items[i].id);
-            if (behavior) behaviors.push(behavior);
-        }
-        return behaviors;
     }
 };
 

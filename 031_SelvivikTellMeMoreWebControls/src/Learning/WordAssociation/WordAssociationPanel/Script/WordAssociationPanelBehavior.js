@@ -19,16 +19,6 @@ Selvivik.TellMeMore.WebControls.Learning.WordAssociationPanelBehavior.prototype 
 
     isSource: function() {
         return this._groupName == 'source';
-    },
-
-    // The word behaviours the panel holds.
-    getItemBehaviors: function() {
-        var items = this.getItems(), behaviors = [];
-        for (var i = 0; i < items.length; i++) {
-            var behavior = $find(items[i].id);
-            if (behavior) behaviors.push(behavior);
-        }
-        return behaviors;
     }
 };
 

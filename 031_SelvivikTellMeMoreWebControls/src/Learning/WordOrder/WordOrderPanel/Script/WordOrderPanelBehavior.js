@@ -8,17 +8,6 @@ Selvivik.TellMeMore.WebControls.Learning.WordOrderPanelBehavior = function(eleme
     Selvivik.TellMeMore.WebControls.Learning.WordOrderPanelBehavior.initializeBase(this, [element]);
 };
 
-Selvivik.TellMeMore.WebControls.Learning.WordOrderPanelBehavior.prototype = {
-    getItemBehaviors: function() {
-        var items = this.getItems(), behaviors = [];
-        for (var i = 0; i < items.length; i++) {
-            var behavior = $find(items[i].id);
-            if (behavior) behaviors.push(behavior);
-        }
-        return behaviors;
-    }
-};
-
 Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.WordOrderPanelBehavior, ['separatorImageUrl',
     'renewedItemState', 'stateCssList', 'sourcePanelId']);
 Selvivik.TellMeMore.WebControls.Learning.WordOrderPanelBehavior.registerClass('Selvivik.TellMeMore.WebControls.Learning.WordOrderPanelBehavior', Selvivik.Web.WebControls.DragAndDropPanelBehavior);
