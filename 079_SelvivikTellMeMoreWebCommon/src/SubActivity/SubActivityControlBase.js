@@ -114,6 +114,32 @@ Selvivik.Web.WebControls.SubActivityControlBase.prototype = {
         });
     },
 
+    // Helpers of the sub-activities whose items are dragged (the drag-and-drop extender extenderId): validate starts
+    // inactive and solution active, their clicks run correct and showSolution, and once the page has created its
+    // components each drop goes to onDropped (onAttached runs then).
+    initDragAndDrop: function(extenderId, onDropped, onAttached) {
+        this.setButtonActive(this._correctionButtonId, false);
+        this.setButtonActive(this._solutionButtonId, true);
+        this.onButtonClick(this._correctionButtonId, this.correct);
+        this.onButtonClick(this._solutionButtonId, this.showSolution);
+        Sys.Application.add_load(Function.createDelegate(this, function() {
+            var extender = $find(extenderId);
+            if (!extender || this._attached) return;
+            this._attached = true;
+            extender.add_dropped(Function.createDelegate(this, onDropped));
+            if (onAttached) onAttached.call(this);
+        }));
+    },
+
+    // The end of a dragged sub-activity: nothing more is dragged, validate and solution go off.
+    finishDragAndDrop: function(extenderId) {
+        this._finished = true;
+        var extender = $find(extenderId);
+        if (extender) extender.set_enabled(false);
+        this.setButtonActive(this._correctionButtonId, false);
+        this.setButtonActive(this._solutionButtonId, false);
+    },
+
     // Marks an element good or bad after a correction, or clears the mark (mark null).
     markElement: function(element, mark) {
         if (!element) return;

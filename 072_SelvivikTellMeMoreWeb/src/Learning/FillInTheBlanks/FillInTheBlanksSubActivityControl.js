@@ -15,18 +15,11 @@ Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl = function(element) {
 Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl.prototype = {
     initialize: function() {
         Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl.callBaseMethod(this, 'initialize');
-        this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, true);
-        this.onButtonClick(this._correctionButtonId, this.correct);
-        this.onButtonClick(this._solutionButtonId, this.showSolution);
-        Sys.Application.add_load(Function.createDelegate(this, this._attach));
+        this.initDragAndDrop(this._extenderId, this._onDropped, this._attach);
     },
 
+    // Once attached to the extender, the words start in their initial state.
     _attach: function() {
-        var extender = $find(this._extenderId);
-        if (!extender || this._attached) return;
-        this._attached = true;
-        extender.add_dropped(Function.createDelegate(this, this._onDropped));
         var places = this._panels(false);
         for (var i = 0; i < places.length; i++) {
             var items = places[i].getItemBehaviors();
@@ -111,16 +104,12 @@ Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl.prototype = {
     },
 
     _finish: function(state) {
-        this._finished = true;
         var blanks = this._panels(true);
         for (var i = 0; i < blanks.length; i++) {
             var items = blanks[i].getItemBehaviors();
             if (items.length && state) items[0].setTextState(state);
         }
-        var extender = $find(this._extenderId);
-        if (extender) extender.set_enabled(false);
-        this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, false);
+        this.finishDragAndDrop(this._extenderId);
     },
 
     correct: function() {

@@ -19,18 +19,7 @@ Selvivik.Web.WebControls.WordAssociationSubActivityControl.prototype = {
         Selvivik.Web.WebControls.WordAssociationSubActivityControl.callBaseMethod(this, 'initialize');
         var solution = this.$(this._solutionButtonId);
         if (solution) solution.style.display = '';
-        this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, true);
-        this.onButtonClick(this._correctionButtonId, this.correct);
-        this.onButtonClick(this._solutionButtonId, this.showSolution);
-        Sys.Application.add_load(Function.createDelegate(this, this._attach));
-    },
-
-    _attach: function() {
-        var extender = $find(this._extenderId);
-        if (!extender || this._attached) return;
-        this._attached = true;
-        extender.add_dropped(Function.createDelegate(this, this._onDropped));
+        this.initDragAndDrop(this._extenderId, this._onDropped);
     },
 
     // The panels of this sub-activity's rows: the places beside the source words or the words' own places, by row.
@@ -99,16 +88,12 @@ Selvivik.Web.WebControls.WordAssociationSubActivityControl.prototype = {
     },
 
     _finish: function(state) {
-        this._finished = true;
         var sources = this._panels(true);
         for (var i = 0; i < sources.length; i++) {
             var items = sources[i].getItemBehaviors();
             if (items.length) items[0].setState(state);
         }
-        var extender = $find(this._extenderId);
-        if (extender) extender.set_enabled(false);
-        this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, false);
+        this.finishDragAndDrop(this._extenderId);
     },
 
     correct: function() {

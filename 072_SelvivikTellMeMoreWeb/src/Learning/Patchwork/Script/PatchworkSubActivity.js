@@ -19,18 +19,7 @@ Selvivik.Web.WebControls.PatchworkSubActivity.prototype = {
         var correction = this.$(this._correctionButtonId), solution = this.$(this._solutionButtonId);
         if (correction) correction.style.display = '';
         if (solution) solution.style.visibility = 'visible';
-        this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, true);
-        this.onButtonClick(this._correctionButtonId, this.correct);
-        this.onButtonClick(this._solutionButtonId, this.showSolution);
-        Sys.Application.add_load(Function.createDelegate(this, this._attach));
-    },
-
-    _attach: function() {
-        var extender = $find(this._dragAndDropExtenderId);
-        if (!extender || this._attached) return;
-        this._attached = true;
-        extender.add_dropped(Function.createDelegate(this, this._onDropped));
+        this.initDragAndDrop(this._dragAndDropExtenderId, this._onDropped);
     },
 
     _items: function(panelId) {
@@ -132,14 +121,6 @@ Selvivik.Web.WebControls.PatchworkSubActivity.prototype = {
         return allGood;
     },
 
-    _finish: function() {
-        this._finished = true;
-        var extender = $find(this._dragAndDropExtenderId);
-        if (extender) extender.set_enabled(false);
-        this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, false);
-    },
-
     _parse: function(result) {
         return typeof(result) == 'string' ? Sys.Serialization.JavaScriptSerializer.deserialize(result) : result;
     },
@@ -147,7 +128,7 @@ Selvivik.Web.WebControls.PatchworkSubActivity.prototype = {
     correct: function() {
         this.setButtonActive(this._correctionButtonId, false);
         this.correctUserAnswer([this.getSubActivityDataIndex(), this._getOrder()], function(result) {
-            if (this._showStates(this._parse(result) || [])) this._finish();
+            if (this._showStates(this._parse(result) || [])) this.finishDragAndDrop(this._dragAndDropExtenderId);
         });
     },
 
@@ -164,7 +145,7 @@ Selvivik.Web.WebControls.PatchworkSubActivity.prototype = {
                 places[i].setText(parsed[1][i]);
                 places[i].setState(1);
             }
-            this._finish();
+            this.finishDragAndDrop(this._dragAndDropExtenderId);
         });
     }
 };

@@ -15,23 +15,12 @@ Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity = function(element) {
 Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity.prototype = {
     initialize: function() {
         Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity.callBaseMethod(this, 'initialize');
-        this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, true);
-        this.onButtonClick(this._correctionButtonId, this.correct);
-        this.onButtonClick(this._solutionButtonId, this.showSolution);
-        Sys.Application.add_load(Function.createDelegate(this, this._attach));
-    },
-
-    _attach: function() {
-        var extender = $find(this._dragAndDropExtenderId);
-        if (!extender || this._attached) return;
-        this._attached = true;
-        extender.add_dropped(Function.createDelegate(this, function() {
+        this.initDragAndDrop(this._dragAndDropExtenderId, function() {
             var answer = $find(this._dropPanelId);
             var items = answer ? answer.getItemBehaviors() : [];
             for (var i = 0; i < items.length; i++) items[i].setState(1);
             this.setButtonActive(this._correctionButtonId, items.length > 0 && !this._finished);
-        }));
+        });
     },
 
     _wordIndex: function(behavior) {
@@ -58,14 +47,6 @@ Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity.prototype = {
         return allGood && !(($find(this._dragPanelId) || { getItems: function() { return []; } }).getItems().length);
     },
 
-    _finish: function() {
-        this._finished = true;
-        var extender = $find(this._dragAndDropExtenderId);
-        if (extender) extender.set_enabled(false);
-        this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, false);
-    },
-
     _parse: function(result) {
         return typeof(result) == 'string' ? Sys.Serialization.JavaScriptSerializer.deserialize(result) : result;
     },
@@ -73,7 +54,7 @@ Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity.prototype = {
     correct: function() {
         this.setButtonActive(this._correctionButtonId, false);
         this.correctUserAnswer([this.getSubActivityDataIndex(), this._getOrder().join(',')], function(result) {
-            if (this._showStates(this._parse(result) || [])) this._finish();
+            if (this._showStates(this._parse(result) || [])) this.finishDragAndDrop(this._dragAndDropExtenderId);
         });
     },
 
@@ -89,7 +70,7 @@ Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity.prototype = {
                     if (node.style && node.style.display == 'none') node.style.display = '';
                 }
             }
-            this._finish();
+            this.finishDragAndDrop(this._dragAndDropExtenderId);
         });
     }
 };
