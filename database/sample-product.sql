@@ -713,6 +713,7 @@ INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_co
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000000100600000000', 'Maps', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('HOW_Conjugated_Verb', 'HOW_Conjugated_Verb', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('HOW_Pronunciation_Word', 'HOW_Pronunciation_Word', 1);
+INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('01000001000100000001_1_S0%0', 'HOW_Pronunciation_Word', 1);
 INSERT INTO t_ref_activities (ref_activityID, activity_typeID, activity_items_count) VALUES ('0100000100280000000128', 'GrammarLink', 1);
 -- guided cells that read the library: the key vocabulary's glossary words (neutral forms) and the key grammar's points (DaLearningContent.GetActivityOfSequence); the cultural cards and maps cells hold the discipline's library, the only id their readers read cards and maps by (ContentReaderFactory.GetCulturalCardsActivityId, GetMapsActivityId)
 INSERT INTO j_activities_of_sequence (ref_activityID, activity_of_sequenceID, row_order) VALUES ('01000001003100000001', '1', 0);
