@@ -264,5 +264,21 @@ namespace TellMeMore.Tests.Site
                     + " && $get($find('ctl00_c_t_ctl00_subActivity0')._grammarListInfoId).innerHTML.length > 0");
             }
         }
+
+        /// <summary>
+        /// In the browser: the vocabulary workshop's did-you-know button, clicked, lists the activities of its family.
+        /// </summary>
+        [Fact]
+        public void VocabularyDidYouKnowClickedInTheBrowserListsItsActivities()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopVocabulary.aspx");
+                browser.Evaluate("window.clicked = true; Sys.Application.getComponents().filter(function(c) { return c._didYouKnowItemId; })[0].get_element().click()");
+                browser.WaitFor("!window.clicked");
+                Assert.Equal(true, browser.Evaluate("!!document.querySelector('a[href*=\"WorkShopType=VocabularyWorkshop&FamilyId=\"][href*=\"&ActivityType=\"]')"));
+            }
+        }
     }
 }

@@ -50,6 +50,16 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                                                  "ORDER BY WI.workshop_itemID";
 
         /// <summary>
+        /// Items of one workshop type that hold reference activities within the range (a did-you-know item: the
+        /// vocabulary workshop's family, the cultural workshop's category, whose activities the page lists).
+        /// </summary>
+        private const string SELECT_DID_YOU_KNOW_ITEMS = "SELECT DISTINCT WI.workshop_itemID, " +
+            "(SELECT D.title_localized_stringID FROM t_workshop_details D WHERE D.workshop_itemID = WI.workshop_itemID) AS title_localized_stringID " +
+            "FROM t_workshops_items WI, j_workshop_item_links WIL, t_ref_activities A WHERE WI.workshop_item_typeID = @workshop_item_typeID " +
+            "AND WI.disciplineID = @disciplineID AND WIL.workshop_itemID = WI.workshop_itemID AND WIL.objectID = A.ref_activityID AND " + LEVEL_IN_RANGE +
+            "ORDER BY WI.workshop_itemID";
+
+        /// <summary>
         /// Items of one workshop type linked under the parent item within the range.
         /// </summary>
         private const string SELECT_CHILDREN_ITEMS = "SELECT DISTINCT WI.workshop_itemID, " +
@@ -157,7 +167,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
 
         Collection<CategoryData> IDaFreeModeBase.GetBaseDidYouKnowTypesItems(WorkshopType workshopType, LevelRange range, SelvivikId disciplineId, Collection<string> requiredLanguages)
         {
-            return MapCategories(Read("GetBaseDidYouKnowTypesItems", SELECT_BASE_ITEMS, workshopType, range, disciplineId, null), requiredLanguages);
+            return MapCategories(Read("GetBaseDidYouKnowTypesItems", SELECT_DID_YOU_KNOW_ITEMS, workshopType, range, disciplineId, null), requiredLanguages);
         }
 
         Collection<CategoryData> IDaFreeModeBase.GetChildrenCategoryItems(WorkshopType workshopType, LevelRange range, SelvivikId disciplineId, SelvivikId parentCategoryId, Collection<string> requiredLanguages)
