@@ -255,5 +255,52 @@ namespace TellMeMore.Tests.Site
                 }
             }
         }
+
+        /// <summary>
+        /// In the browser: the sequence page's export button, its audio item clicked, opens the export dialogue (in the
+        /// same window here); the export begun there shows its progress, then its tracks' downloads, which answer with the file.
+        /// </summary>
+        [Fact]
+        public void AudioExportStartedFromTheExportButtonOffersItsDownloadInTheBrowser()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001");
+                browser.Evaluate("window.open = function(url) { location.href = url; }; var b = Sys.Application.getComponents().filter(function(c) { return c.exportAudio; })[0];"
+                    + " $get(b.get_id()).click(); $find(b._menuBehaviorId).get_element().getElementsByTagName('a')[0].click()");
+                browser.WaitFor("/Loader\\.aspx$/.test(location.pathname) && document.querySelector('a[href$=\"exportAudio()\"]')");
+                browser.Evaluate("document.querySelector('a[href$=\"exportAudio()\"]').click()");
+                browser.WaitFor("document.querySelector('.exportProgress progress') && document.querySelector('.exportProgress a.download')");
+                Assert.Equal("RIFF", browser.Evaluate("var x = new XMLHttpRequest(); x.open('GET', document.querySelector('.exportProgress a.download').href, false);"
+                    + " x.overrideMimeType('text/plain; charset=x-user-defined'); x.send(); x.responseText.substr(0, 4)"));
+            }
+        }
+
+        /// <summary>
+        /// In the browser: the home page takes the positioning test's mark as the desktop window hands it to its
+        /// SetScoreFromTmmBrowser ("correct/total") and stores it as the pupil's level test.
+        /// </summary>
+        [Fact]
+        public void PositioningTestMarkHandedToTheHomePageIsStored()
+        {
+            Func<object> levelTests = () =>
+            {
+                using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
+                using (MySqlCommand command = new MySqlCommand("SELECT COUNT(*) FROM t_pupils_tests WHERE pupil_test_typeID = 'Level' AND score = 3 AND max_score = 4", connection))
+                {
+                    connection.Open();
+                    return command.ExecuteScalar();
+                }
+            };
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                long before = (long)levelTests();
+                browser.Evaluate("window.handed = true; SetScoreFromTmmBrowser('3/4')");
+                browser.WaitFor("!window.handed");
+                Assert.Equal(before + 1, (long)levelTests());
+            }
+        }
     }
 }
