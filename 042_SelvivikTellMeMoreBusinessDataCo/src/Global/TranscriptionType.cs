@@ -69,6 +69,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         StringForGrouping,
         Syllabic,
         Syllabification,
+        Target,
         Tight,
         TightRomanized,
         ToneLanguages,
@@ -97,9 +98,9 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
         // The recognition transcription, which the content readers write as Reco and the expression dialogue's vocabulary
         // reads as Pronunciation.
         Pronunciation = Reco,
-        // The crosswords translation's answer, its text in the course (target) language, and, for a pupil in immersion, its
-        // text in the interface (dubbed) language, which is then the course language.
-        Target = Default, Dubbed = Default,
+        // The crosswords translation's clue text, for a pupil in immersion, in the interface (dubbed) language, which is then
+        // the course language. (Target, which the dialogue comprehension and the crosswords take away, is not the text.)
+        Dubbed = Default,
         // The word order's question text (the slot GetSentenceHtml reads) and its first and last words' forms.
         Original = Default, Modified = Begin, MonoReset = End
     }
