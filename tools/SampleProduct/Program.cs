@@ -344,6 +344,9 @@ namespace SampleProduct
                         ((AIMapPlacement)body).ItemPositions[i].PosY = 30 + 40 * i;
                     }
                 }
+                // The families of a words-and-themes activity are its boxes, told apart by their semantic family's id.
+                if (body is AILexicalField)
+                    for (int i = 0; i < ((AILexicalField)body).Families.Count; i++) ((AILexicalField)body).Families[i].SemanticFamily.Id = i + 1;
                 // The replies of a free dialogue's objective patterns lie deeper than Fill goes: each gets its sentence.
                 if (body is AIFreeDialog)
                 {
