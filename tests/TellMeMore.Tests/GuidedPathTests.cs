@@ -237,5 +237,19 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("(function(m) { return /MediumHandler\\.ashx/.test(m.src) && m.readyState > 0 && !m.error; })($find('behaviorAudioPlayer').getMedia(false))");
             }
         }
+
+        /// <summary>
+        /// The words and themes (WordAndThemesSubActivityProcessor): each family's words dropped in their own box are right,
+        /// in another's wrong; both answers are tracked.
+        /// </summary>
+        [Fact]
+        public void WordsSortedIntoTheirThemesAreCorrectedAndTracked()
+        {
+            Dictionary<string, object> subActivity = SiteClient.SubActivities(OpenCell(Sequence2, "CELL0041")).Single();
+            Func<int, int, string> box = (id, family) => id + ",01000001004100000001_41_F" + family + "|0,01000001004100000001_41_F" + family + "|1";
+            Assert.Contains("\"isCorrect\":false", SubActivityCallback(_client, subActivity, "correctUserAnswer", "0", box(1, 1) + ";" + box(2, 0)));
+            Assert.Contains("\"isCorrect\":true", SubActivityCallback(_client, subActivity, "correctUserAnswer", "0", box(1, 0) + ";" + box(2, 1)));
+            Assert.Equal(2, Count("SELECT COUNT(*) FROM t_tracking_subactivities_production WHERE tracking_working_sessionID = @s", "s", (string)subActivity["trackingId"]));
+        }
     }
 }
