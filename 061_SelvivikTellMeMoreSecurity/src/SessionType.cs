@@ -46,7 +46,8 @@ namespace Selvivik.TellMeMore.Security
 		// Keys read and written by the web pages and controls.
 		DataLanguageId,
 		CURRENT_DISCIPLINE_ID,
-		Library,
+		// the library's discipline, which the conjugations read, is the discipline chosen
+		Library = CURRENT_DISCIPLINE_ID,
 		ProductId,
 		ProductVersionId,
 		ReservedActorType,

@@ -251,5 +251,18 @@ namespace TellMeMore.Tests.Site
             Assert.Contains("\"isCorrect\":true", SubActivityCallback(_client, subActivity, "correctUserAnswer", "0", box(1, 0) + ";" + box(2, 1)));
             Assert.Equal(2, Count("SELECT COUNT(*) FROM t_tracking_subactivities_production WHERE tracking_working_sessionID = @s", "s", (string)subActivity["trackingId"]));
         }
+
+        /// <summary>
+        /// The conjugated verbs (ConjugatedVerbsSubActivityProcessor) read the library's discipline, the pupil's: a verb
+        /// searched shows its conjugations.
+        /// </summary>
+        [Fact]
+        public void ConjugatedVerbSearchedShowsItsConjugations()
+        {
+            Dictionary<string, object> subActivity = SiteClient.SubActivities(OpenCell(Sequence2, "CELL0030")).Single();
+            string found = SubActivityCallback(_client, subActivity, "SearchButtonClickEvent", "dance");
+            Assert.StartsWith("s{", found);
+            Assert.Contains("\"verbs\":\"dance\"", found);
+        }
     }
 }
