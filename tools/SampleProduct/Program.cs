@@ -506,6 +506,8 @@ namespace SampleProduct
                 ContentActivityType.VideoSupport + ":AudioVideo:flv", ContentActivityType.RolePlayingVideoSupport + ":Image:jpg",
                 ContentActivityType.RolePlayingVideoSupport + ":Video:flv", ContentActivityType.MapPlacement + ":Background:png", ContentActivityType.CulturalCards + ":NormalImage:jpg",
                 ContentActivityType.Glossary + ":Audio:mp3",
+                // The grammar explanation's picture (png) and the medium word association's word picture, whose placeholder is a Sound (jpg).
+                ContentActivityType.GrammarExplanation + ":Image:png", ContentActivityType.MediumWordAssociation + ":Sound:jpg",
             };
             foreach (string medium in media)
             {
