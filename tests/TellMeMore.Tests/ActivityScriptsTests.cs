@@ -355,6 +355,31 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's right word without recognition, opened from the training page: its sentence and proposals are shown;
+        /// a wrong proposal chosen and validated fills the blank marked bad and scored 0%, the right one marked good and
+        /// scored 100% (RightWordWithoutRecoSubActivityProcessor).
+        /// </summary>
+        [Fact]
+        public void RightWordChosenInTheBrowserIsCorrectedAndTracked()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0018");
+                browser.WaitFor("$find('" + Sub + "') && $get('" + Sub + "_pnlProposal').querySelectorAll('input').length == 3");
+                Func<string, string> choose = test =>
+                {
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''; Array.prototype.filter.call($get('" + Sub + "_pnlProposal')"
+                        + ".querySelectorAll('label'), function(l) { return l.textContent " + test + "; })[0].control.click(); $get('" + Sub + "_btnCorrection').click()");
+                    browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
+                    return browser.Evaluate("$get('" + Sub + "_tmmQuestion').querySelector('.answerBorder span').className + ' ' + " + Score) as string;
+                };
+                Assert.Equal("blankBad bad 0%", choose("!= 'Sample'"));
+                Assert.Equal("blankGood good 100%", choose("== 'Sample'"));
+            }
+        }
+
+        /// <summary>
         /// The sample's right word with recognition, opened from the training page: a recording, which no engine makes,
         /// ends in the recognition panel's message and the microphone error; the solution then fills the blank with the
         /// right proposal and the activity is tracked as done (0%), as RightWordWithRecoSubActivityProcessor gives it.

@@ -170,7 +170,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             for (int i = 0; i < count; i++)
             {
                 RightWordWithoutRecoSubActivityControl subActivityControl = e.SubActivityControls[i] as RightWordWithoutRecoSubActivityControl;
-                subActivityControl.LoadData(e.SubActivityDataCollection[i]);                
+                // The controls were loaded before their data (ActivityControl.OnLoad): they are loaded again with it.
+                subActivityControl.LoadControlsAgain(e.SubActivityDataCollection[i]);
             }
         }
         #endregion
