@@ -622,6 +622,9 @@ namespace SampleProduct
             foreach (string lang in Languages) point.AddGrammarTitle(lang, "(" + lang + ") Sample grammar point");
             point.AddGrammarPart(partId);
             points.AddGrammarPoint(pointId, point);
+            // the grammar explanation lists a sub-point's point under the sub-point id's first 16 characters and "0000"
+            // (GrammarExplanation.GetGrammarPointsFiltered): the point stands under that id too
+            points.AddGrammarPoint(pointId.Substring(0, 16) + "0000", point);
             GrammarSubPointList subPoints = new GrammarSubPointList();
             GrammarSubPoint subPoint = new GrammarSubPoint();
             foreach (string lang in Languages) subPoint.AddGrammarSubPointTitle(lang, "(" + lang + ") Sample grammar rule");

@@ -25,16 +25,16 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         #region Private Consts
 
         /// <summary>
-        /// The client script is found through a fixed client id, so menu clicks only reach this
-        /// control when it renders under exactly that id; "{0}" is replaced by the default text and
-        /// "-1" asks the script for every conjugation.
+        /// The client script is found through the control's client id ("{1}"); "{0}" is replaced by
+        /// the default text and "-1" asks the script for every conjugation.
         /// </summary>
-        private const string DefaultItemJSFunction = "$find(\"t_ctl00_ctl01_tmmConjugatedVerbControl\").ShowDetailConjugations(\"-1\");$find(\"t_ctl00_ctl01_tmmConjugatedVerbControl\").ShowSelectedItemText(\"{0}\");";
+        private const string DefaultItemJSFunction = "$find(\"{1}\").ShowDetailConjugations(\"-1\");$find(\"{1}\").ShowSelectedItemText(\"{0}\");";
         /// <summary>
-        /// "{0}" becomes a mood id or a "mood_tense" key and "{1}" the text shown in the drop-down;
+        /// "{0}" becomes a mood id or a "mood_tense" key, "{1}" the text shown in the drop-down and "{2}"
+        /// the control's client id;
         /// a quote in either value would end the JavaScript string early.
         /// </summary>
-        private const string TenseItemJSFunction = "$find(\"t_ctl00_ctl01_tmmConjugatedVerbControl\").ShowDetailConjugations(\"{0}\");$find(\"t_ctl00_ctl01_tmmConjugatedVerbControl\").ShowSelectedItemText(\"{1}\");";
+        private const string TenseItemJSFunction = "$find(\"{2}\").ShowDetailConjugations(\"{0}\");$find(\"{2}\").ShowSelectedItemText(\"{1}\");";
 
         #endregion
 
@@ -182,7 +182,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             // written in RenderContents, not added as a control.
             _moodAndTenseList = new PopupMenu() { ID = ObjectIdPrefix.MoodAndTenseList, CssClass = CssClassName.PopMenu, RelativeBerthAimClientId = DropDownMenuId };
             // The first entry resets the view to every mood and tense.
-            PopupMenuItem defaultItem = new PopupMenuItem() { Text = DefaultMoodAndTenseText, CssClass = CssClassName.MenuItem, ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, DefaultItemJSFunction, DefaultMoodAndTenseText) };
+            PopupMenuItem defaultItem = new PopupMenuItem() { Text = DefaultMoodAndTenseText, CssClass = CssClassName.MenuItem, ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, DefaultItemJSFunction, DefaultMoodAndTenseText, ClientID) };
             _moodAndTenseList.Items.Add(defaultItem);
             // _moods is set once at construction and never reassigned, so this check always
             // passes.
@@ -208,7 +208,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                                         CultureInfo.CurrentUICulture,
                                         TenseItemJSFunction,
                                         tense.MoodId.ToString(CultureInfo.CurrentUICulture),
-                                        DefaultTenseText)
+                                        DefaultTenseText, ClientID)
                             };
                             moodItem.Items.Add(tenseDefaultItem);
                         }
@@ -218,7 +218,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                         // this one the UI culture, and they match only while the numbers format
                         // the same in both.
                         string tenseId = tense.MoodId.ToString(CultureInfo.CurrentUICulture) + "_" + tense.TenseId.ToString(CultureInfo.CurrentUICulture);
-                        tenseItem.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, TenseItemJSFunction, tenseId, tense.Title.Translation);
+                        tenseItem.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, TenseItemJSFunction, tenseId, tense.Title.Translation, ClientID);
                         tenseItem.Text = tense.Title.Translation;
                         tenseItem.CssClass = CssClassName.MenuItem;
                         moodItem.Items.Add(tenseItem);

@@ -12,24 +12,25 @@ namespace Selvivik.TellMeMore.WebControls.Learning
 {
     [ToolboxData("<{0}:VerbListAndCongjugations runat=server></{0}:VerbListAndCongjugations>")]
     [ClientScriptResource("Selvivik.TellMeMore.WebControls.Learning.VerbListAndCongjugations", "Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.VerbListAndCongjugations.Script.VerbListAndCongjugations.js")]
+    // its moods and tenses menu shows the tenses through the one verb's script (ConjugatedVerbTenses)
+    [RequiredScript(typeof(ConjugatedVerbControl))]
     public class VerbListAndConjugation : AjaxScriptControlBase
     {
         #region Javascript functions
 
         /// <summary>
-        /// Both menu scripts call into the client component found by a fixed client id, so they
-        /// only reach it while the page keeps that naming container path; "{0}" becomes the text
-        /// shown as the current selection.
+        /// Both menu scripts call into the client component found by its client id ("{1}", "{2}" in
+        /// the tense item); "{0}" becomes the text shown as the current selection.
         /// </summary>
         private const string DefaultItemJSFunction =
-            "$find(\"ctl00_c_t_ctl00_ctl01_tmmConjugatedVerbsControls_m\").ShowDetailConjugations(\"-1\");$find(\"ctl00_c_t_ctl00_ctl01_tmmConjugatedVerbsControls_m\").ShowSelectedItemText(\"{0}\");";
+            "$find(\"{1}\").ShowDetailConjugations(\"-1\");$find(\"{1}\").ShowSelectedItemText(\"{0}\");";
 
         /// <summary>
         /// "{0}" is either a bare mood id, which picks a whole mood, or "mood_tense", which picks
-        /// one tense; "{1}" is the text shown as the current selection.
+        /// one tense; "{1}" is the text shown as the current selection, "{2}" the client id.
         /// </summary>
         private const string TenseItemJSFunction =
-            "$find(\"ctl00_c_t_ctl00_ctl01_tmmConjugatedVerbsControls_m\").ShowDetailConjugations(\"{0}\");$find(\"ctl00_c_t_ctl00_ctl01_tmmConjugatedVerbsControls_m\").ShowSelectedItemText(\"{1}\");";
+            "$find(\"{2}\").ShowDetailConjugations(\"{0}\");$find(\"{2}\").ShowSelectedItemText(\"{1}\");";
 
         #endregion
 
@@ -237,7 +238,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         {
             _moodAndTenseList = new PopupMenu {ID = "l", CssClass = CssClassName.PopMenu, RelativeBerthAimClientId = DropDownMenuId};
             PopupMenuItem popupMenuItemDefault = new PopupMenuItem { Text = DefaultMoodAndTenseText, CssClass = CssClassName.MenuItem};
-            popupMenuItemDefault.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, DefaultItemJSFunction, DefaultMoodAndTenseText);
+            popupMenuItemDefault.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, DefaultItemJSFunction, DefaultMoodAndTenseText, ClientID);
             _moodAndTenseList.Items.Add(popupMenuItemDefault);
 
             if (_moods != null)
@@ -259,7 +260,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                             childPopupMenuItemDefault = new PopupMenuItem { Text = DefaultTenseText, CssClass = CssClassName.MenuItem};
                             // The whole-mood item passes only the mood id, taken from the mood's
                             // first tense.
-                            childPopupMenuItemDefault.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, TenseItemJSFunction, tense.MoodId.ToString(CultureInfo.CurrentUICulture), DefaultTenseText);
+                            childPopupMenuItemDefault.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, TenseItemJSFunction, tense.MoodId.ToString(CultureInfo.CurrentUICulture), DefaultTenseText, ClientID);
                             parentPopupMenuItem.Items.Add(childPopupMenuItemDefault);
                         }
 
@@ -268,7 +269,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                         // id with the invariant culture for the dt elements, and the client
                         // matches on it.
                         string tenseID = tense.MoodId.ToString(CultureInfo.CurrentUICulture) + "_" + tense.TenseId.ToString(CultureInfo.CurrentUICulture);
-                        childPopupMenuItem.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, TenseItemJSFunction, tenseID, tense.Title.Translation); 
+                        childPopupMenuItem.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, TenseItemJSFunction, tenseID, tense.Title.Translation, ClientID); 
                         childPopupMenuItem.Text = tense.Title.Translation;
                         childPopupMenuItem.CssClass = CssClassName.MenuItem;
                         parentPopupMenuItem.Items.Add(childPopupMenuItem);

@@ -132,8 +132,9 @@ namespace Selvivik.TellMeMore.Web.Learning
         private SelvivikId GetDisciplineId(SelvivikId userId)
         {
             // The userId argument is not used; the discipline comes only from the session's
-            // Library entry.
-            SelvivikId library = new SelvivikId(UserSession.GetSession(SessionType.Library));
+            // current discipline, as the conjugated verbs activity control reads it (no page writes a
+            // Library entry).
+            SelvivikId library = new SelvivikId(UserSession.GetSession(SessionType.CurrentDisciplineSession));
             return library;
         }
 

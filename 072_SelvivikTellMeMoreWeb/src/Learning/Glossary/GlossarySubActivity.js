@@ -42,7 +42,7 @@ Selvivik.Web.WebControls.GlossarySubActivity.prototype = {
         if (this._keyVocabularySearchEventName && !this._familyMenuId) {
             this.callback(this._keyVocabularySearchEventName, [], this._showWords);
         } else {
-            this.allSearch();
+            this._advancedSearch();
         }
     },
 
@@ -84,6 +84,8 @@ Selvivik.Web.WebControls.GlossarySubActivity.prototype = {
             var count = this.$(this._initialWordsCountLabelId);
             if (count && this._totalWordsCountTemplate) count.innerHTML = this._totalWordsCountTemplate.replace('{0}', result.totalWords);
             var letters = this.$(this._lettersPanelId), items = letters ? letters.getElementsByTagName('li') : [];
+            // the letters, hidden until a filter is chosen (the control keeps their place), are shown
+            if (letters) letters.style.visibility = 'visible';
             var availability = result.letterAvailability || [];
             for (var i = 0, n = 0; i < items.length; i++) {
                 if (items[i].className == 'hover') continue;
@@ -104,7 +106,8 @@ Selvivik.Web.WebControls.GlossarySubActivity.prototype = {
     },
 
     allSearch: function() {
-        if (!this._currentFamilyId) return;
+        // the root family (all families) has an empty id; only the key vocabulary has no family at all
+        if (this._currentFamilyId == null) return;
         this.callback(this._allSearchEventName, this._filter(), this._showWords);
     },
 

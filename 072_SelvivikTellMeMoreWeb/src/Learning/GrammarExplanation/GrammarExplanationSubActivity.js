@@ -6,7 +6,9 @@
 // level, section, category) and shown in the interface and course languages (GrammarPointList,
 // GrammarPointListT; GrammarPointNumber in pointNumberId) with the first point's explanation (GrammarPointPart,
 // GrammarPointPartT). A point clicked in the list (an element with its id) is asked (grammarPointPartsEevntName: the
-// point's id, its index), which the processor tracks as consulted, and its explanation is shown.
+// point's id, its index), which the processor tracks as consulted, and its explanation is shown. The category and
+// level buttons' links (the control's markup) call _onCategroyClick and _onLevelClick, which open their menus; the
+// grammar points are asked in every section (GrammarSection.All), the page having no section filter.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
 Selvivik.Web.WebControls.GrammarExplanationSubActivity = function(element) {
@@ -23,17 +25,15 @@ Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
             var list = this.$(lists[i]);
             if (list) $addHandler(list, 'click', function(e) { self._onListClick(e); });
         }
-        var menus = [[this._selectCategroyId, this._categoryMenuClientId], [this._selectLevelId, this._levelMenuClientId]];
-        for (var j = 0; j < menus.length; j++) {
-            var button = this.$(menus[j][0]);
-            if (button && menus[j][1]) {
-                $addHandler(button, 'click', Function.createCallback(function(e, menuId) {
-                    e.preventDefault();
-                    Selvivik.Web.WebControls.PopupMenuManager.instance().showMenu(menuId);
-                }, menus[j][1]));
-            }
-        }
         this.loadList();
+    },
+
+    _onCategroyClick: function() {
+        if (this._categoryMenuClientId) Selvivik.Web.WebControls.PopupMenuManager.instance().showMenu(this._categoryMenuClientId);
+    },
+
+    _onLevelClick: function() {
+        if (this._levelMenuClientId) Selvivik.Web.WebControls.PopupMenuManager.instance().showMenu(this._levelMenuClientId);
     },
 
     // accessMode is the navigation mode (NavigationMode: Free = 1); the key grammar explanations (their tab area
@@ -48,7 +48,7 @@ Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
     },
 
     loadList: function() {
-        this.callback(this._listEventName(), [this._level, 0, this._category], function(result) {
+        this.callback(this._listEventName(), [this._level, 12, this._category], function(result) {
             if (!result) return;
             this._set(this._grammarListInfoId, result.GrammarPointList);
             this._set(this._grammarListInfoIdT, result.GrammarPointListT);
@@ -61,6 +61,12 @@ Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
     _set: function(id, html) {
         var element = this.$(id);
         if (element && html != null) element.innerHTML = html;
+    },
+
+    // the choice is written in the button's link, which stays
+    _setChoice: function(id, text) {
+        var element = this.$(id);
+        if (element) (element.getElementsByTagName('a')[0] || element).innerHTML = '<span>' + text + '</span>';
     },
 
     _onListClick: function(e) {
@@ -84,10 +90,10 @@ Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
     MenuItemClick: function(text, value, type) {
         if (type == this._menuLevelTypeValue) {
             this._level = value || 0;
-            this._set(this._selectLevelId, '<span>' + text + '</span>');
+            this._setChoice(this._selectLevelId, text);
         } else {
             this._category = value || '';
-            this._set(this._selectCategroyId, '<span>' + text + '</span>');
+            this._setChoice(this._selectCategroyId, text);
         }
         this.loadList();
     }

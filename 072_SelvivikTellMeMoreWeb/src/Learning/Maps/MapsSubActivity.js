@@ -22,7 +22,8 @@ Selvivik.Web.WebControls.MapsSubActivity.prototype = {
                 Selvivik.Web.WebControls.PopupMenuManager.instance().showMenu(self._mapsMenuId);
             });
         }
-        if (this._currentMapId) this.selectMap(this._currentMapId);
+        // the single map has no id (its processor gives the map its activity control keeps)
+        if (this._currentMapId != null) this.selectMap(this._currentMapId);
     },
 
     _imageUrl: function(reference) {
@@ -49,7 +50,9 @@ Selvivik.Web.WebControls.MapsSubActivity.prototype = {
         panel.appendChild(canvas);
         var label = this.$(this._mapTitleLabelId);
         if (label && map.title) label.innerHTML = map.title;
-        if (list) list.innerHTML = '';
+        // the layer list also holds the maps button and the title: only the former layers' entries go
+        var entries = list ? list.getElementsByTagName('dd') : [];
+        while (entries.length) list.removeChild(entries[0]);
         var layers = map.layers || [];
         for (var i = 0; i < layers.length; i++) {
             var layer = document.createElement('div');
@@ -72,7 +75,7 @@ Selvivik.Web.WebControls.MapsSubActivity.prototype = {
             }
             panel.appendChild(layer);
             if (list) {
-                var entry = document.createElement('label'), box = document.createElement('input');
+                var entry = document.createElement('dd'), box = document.createElement('input');
                 box.type = 'checkbox';
                 box.checked = true;
                 $addHandler(box, 'click', Function.createCallback(function(e, l) { l.style.display = e.target.checked ? 'block' : 'none'; }, layer));

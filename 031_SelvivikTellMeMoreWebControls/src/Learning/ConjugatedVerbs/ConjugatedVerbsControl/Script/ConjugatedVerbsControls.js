@@ -13,7 +13,8 @@ Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbsControl.prototype = {
     _subActivity: function() {
         var components = Sys.Application.getComponents();
         for (var i = 0; i < components.length; i++) {
-            if (components[i]._conjugatedVerbsControlId == this.get_id()) return components[i];
+            // the verb list names this control too: the sub-activity is the one with the level event
+            if (components[i]._conjugatedVerbsControlId == this.get_id() && components[i]._levelChangedEventName) return components[i];
         }
         return null;
     },
