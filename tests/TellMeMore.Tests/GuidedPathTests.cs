@@ -130,17 +130,17 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// Activities in the browser, used as a pupil uses them (S: the sub-activity's client control); their scripts send
-        /// their host id, under which the processor keeps its state. The grammar explanation and the key grammar list
+        /// their host id, under which the processor keeps its state. The grammar explanation (its point consulted) and the key grammar list
         /// their points; the key vocabulary lists its words and is tracked as consulted; the maps show the map chosen
-        /// (its layers and pictograms), the map opens (its consultation accepted); the cultural card's tab chosen is tracked; the
+        /// (its layers and pictograms), the map opens with its layers (its consultation accepted); the cultural card's tab chosen is tracked; the
         /// writing confirmed is tracked.
         /// </summary>
         [Theory]
-        [InlineData("CELL0029", "", "/Selection result number: \\d/.test(document.body.innerHTML)")]
+        [InlineData("CELL0029", "", "/Selection result number: 1/.test(document.body.innerHTML) && PI == '100%'")]
         [InlineData("CELL0032", "", "/Sample grammar point/.test(document.body.innerHTML)")]
         [InlineData("CELL0031", "", "/apple/.test(document.body.innerHTML) && PI == '100%'")]
         [InlineData("CELL0046", "", "/Pictograms/.test(document.body.innerHTML)")]
-        [InlineData("CELL0049", "", "S.get_id()")]
+        [InlineData("CELL0049", "", "/Pictograms/.test(document.body.innerHTML) && PI == '100%'")]
         [InlineData("CELL0045", "S.selectTab(1)", "PI == '100%'")]
         [InlineData("CELL0037", "S.getInput().value = 'one two three'; S.confirm()", "S.getInput().readOnly && PI == '100%'")]
         public void ActivityWorksInTheBrowser(string cell, string use, string shown)

@@ -53,6 +53,24 @@ Selvivik.Web.WebControls.CulturalCardsSubActivity.prototype = {
         this._tab = index;
     },
 
+    // the toolbar's text translation item (the activity control names it): the card's texts change language
+    // (cultrualCardsTranslateInformation: each text and, under the name ending in T, its counterpart), the hidden
+    // field keeping the language shown for the postbacks (true: the interface language)
+    _doTranslation: function() {
+        var hidden = this.$(this._isInterfaceLanguageHiddenID), texts = this._cultrualCardsTranslateInformation;
+        if (typeof(texts) == 'string') texts = Sys.Serialization.JavaScriptSerializer.deserialize(texts || '{}');
+        // the activity control shows the interface language first
+        this._courseShown = !this._courseShown;
+        var suffix = this._courseShown ? 'T' : '';
+        if (hidden) hidden.value = this._courseShown ? 'false' : 'true';
+        var fields = { ImageTitle: this._imageTitleId, ThemeTitle: this._themeTitleId, CulturalCardTitle: this._culturalCardTitleId,
+            SummaryInformation: this._scriptSummaryTextId, DetailInformation: this._scriptCompleteTextId };
+        for (var name in fields) {
+            var element = this.$(fields[name]);
+            if (element && texts && texts[name + suffix] != null) element.innerHTML = texts[name + suffix];
+        }
+    },
+
     selectTab: function(index) {
         this._showTab(index);
         this.callback(this._tabSelectedEventName, [index]);

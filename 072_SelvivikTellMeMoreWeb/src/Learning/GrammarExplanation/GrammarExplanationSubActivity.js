@@ -32,6 +32,16 @@ Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
         if (this._categoryMenuClientId) Selvivik.Web.WebControls.PopupMenuManager.instance().showMenu(this._categoryMenuClientId);
     },
 
+    // the toolbar's text translation item (the activity control names it): the course language's points
+    // (courseGrammarClientId, hidden at first) and the interface language's take each other's place
+    _doTranslation: function() {
+        var inter = this.$(this._interGrammarClientId), course = this.$(this._courseGrammarClientId);
+        if (!inter || !course) return;
+        var showCourse = course.style.display == 'none';
+        course.style.display = showCourse ? '' : 'none';
+        inter.style.display = showCourse ? 'none' : '';
+    },
+
     _onLevelClick: function() {
         if (this._levelMenuClientId) Selvivik.Web.WebControls.PopupMenuManager.instance().showMenu(this._levelMenuClientId);
     },

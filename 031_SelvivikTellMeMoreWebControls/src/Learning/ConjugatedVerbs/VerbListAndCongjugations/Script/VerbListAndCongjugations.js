@@ -52,7 +52,14 @@ Selvivik.TellMeMore.WebControls.Learning.VerbListAndCongjugations.prototype = {
     },
 
     showConjugations: function(html) {
-        var conjugations = $get(this._conjugationsId);
+        var conjugations = $get(this._conjugationsId), area = this.get_element().querySelector('.conjugate');
+        if (!conjugations && area && html != null) {
+            // no verb was shown at first: the conjugations' list is made where the control renders it
+            conjugations = document.createElement('dl');
+            conjugations.id = this._conjugationsId;
+            conjugations.className = 'conjugations';
+            area.appendChild(conjugations);
+        }
         if (conjugations && html != null) conjugations.innerHTML = html;
     },
 
