@@ -494,13 +494,14 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The pictures of the sample's patchwork, map placement and free dialogue, opened from the training page, are
+        /// The pictures of the sample's patchwork, map placement, free dialogue and writing, opened from the training page, are
         /// served by MediumHandler.ashx as images (MediumUtility's addresses of the readers' medium ids) and shown.
         /// </summary>
         [Theory]
         [InlineData("SEQ0001", "CELL0025", 2)]
         [InlineData("SEQ0002", "CELL0044", 1)]
         [InlineData("SEQ0001", "CELL0023", 3)]
+        [InlineData("SEQ0002", "CELL0037", 1)]
         public void PicturesOfTheActivityAreServedAndShown(string sequence, string cell, int pictures)
         {
             const string Images = "document.querySelectorAll('#ctl00_c_t_ctl00_subActivity0 img[src*=\"MediumHandler.ashx\"]')";

@@ -503,6 +503,8 @@ namespace SampleProduct
                 ContentActivityType.VideoSupport + ":AudioVideo:flv", ContentActivityType.RolePlayingVideoSupport + ":Image:jpg",
                 ContentActivityType.RolePlayingVideoSupport + ":Video:flv", ContentActivityType.MapPlacement + ":Background:png", ContentActivityType.CulturalCards + ":NormalImage:jpg",
                 ContentActivityType.Glossary + ":Audio:mp3",
+                // the writing's picture (WritingSubActivityControl's image holder)
+                ContentActivityType.Writing + ":Image:jpg",
             };
             foreach (string medium in media)
             {

@@ -142,6 +142,11 @@ namespace Selvivik.TellMeMore.Web.Learning
             Verbs = verbs;
             Moods = moods;
             Translations = translations;
+            // The activity base loads the controls (LoadControls, still without data) before it hands
+            // the data over: the first verb, the moods and the verbs go to the conjugated verbs control here.
+            tmmConjugatedVerbsControls.ConjugatedVerb = conjugatedVerb;
+            foreach (var item in moods ?? new Collection<ConjugationMood>()) tmmConjugatedVerbsControls.Moods.Add(item);
+            foreach (var item in verbs ?? new Collection<Verb>()) tmmConjugatedVerbsControls.Verbs.Add(item);
         }
 
         #endregion public methods

@@ -143,8 +143,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             SubActivityWriting data = e.SubActivityDataCollection[0];
             SetHelpInfoOnScreen(data);
 
-            // The text or medium must be handed over here, before LoadControls builds the prompt
-            // from it.
+            // The text or medium is handed over here; LoadData builds the prompt from it.
             writingControl.LoadData(e.SubActivityDataCollection[0]);
         }
     }

@@ -354,6 +354,9 @@ namespace Selvivik.TellMeMore.Web.Learning
             SubActivityWriting writingSubAct = subActivity as SubActivityWriting;
             Multimedium = writingSubAct.Medium;
             TextMedium = writingSubAct.TextMedium;
+            // The activity base loads the controls (LoadControls, still without data) before it hands
+            // the data over, so the prompt is built here.
+            LoadControlsInternal();
         }
 
         /// <summary>

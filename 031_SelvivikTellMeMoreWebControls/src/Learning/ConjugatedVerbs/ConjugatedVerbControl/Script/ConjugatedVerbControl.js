@@ -20,7 +20,8 @@ Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbTenses = {
         var ids = control._tenseIdArray ? control._tenseIdArray.split(',') : [];
         for (var i = 0; i < ids.length; i++) {
             var block = $get(ids[i]);
-            if (block) block.style.display = tenseId == '-1' || ids[i] == tenseId || ids[i].indexOf('_' + tenseId) == ids[i].length - tenseId.length - 1 ? '' : 'none';
+            // a bare mood id shows the mood's tenses, a "mood_tense" key that tense
+            if (block) block.style.display = tenseId == '-1' || ids[i] == tenseId || (tenseId.indexOf('_') < 0 && ids[i].indexOf(tenseId + '_') == 0) ? '' : 'none';
         }
     },
 

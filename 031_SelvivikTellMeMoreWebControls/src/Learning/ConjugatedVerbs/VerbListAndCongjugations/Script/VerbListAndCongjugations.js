@@ -1,6 +1,6 @@
 // Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbs.VerbListAndCongjugations.Script.VerbListAndCongjugations.js:
 // client control of VerbListAndCongjugations; not in the first commit, written from the control. A verb of the list
-// (verbItemIdArray; its id in the item's "verbId" attribute, else the item's own id) clicked asks its conjugations
+// (verbItemIdArray; its id in the item's "VerbValue" attribute, as the control renders it) clicked asks its conjugations
 // through the conjugated verbs control (conjugatedVerbsControlId); the list is rebuilt from the verbs a level or a
 // search gives (showVerbs) and the conjugations shown in conjugationsId (showConjugations); the moods and tenses menu
 // shows one tense or all (ShowDetailConjugations, ShowSelectedItemText, as ConjugatedVerbControl).
@@ -24,7 +24,7 @@ Selvivik.TellMeMore.WebControls.Learning.VerbListAndCongjugations.prototype = {
             e.preventDefault();
             this._select(item);
             var control = $find(this._conjugatedVerbsControlId);
-            if (control) control.verbChanged(item.getAttribute('verbId') || item.id);
+            if (control) control.verbChanged(item.getAttribute('VerbValue'));
         }));
     },
 
@@ -39,9 +39,8 @@ Selvivik.TellMeMore.WebControls.Learning.VerbListAndCongjugations.prototype = {
         list.innerHTML = '';
         var texts = verbs ? verbs.split(',') : [], ids = verbIds ? verbIds.split(',') : [];
         for (var i = 0; i < texts.length; i++) {
-            var item = document.createElement('a');
-            item.href = 'javascript:void(0)';
-            item.setAttribute('verbId', ids[i]);
+            var item = document.createElement('li');
+            item.setAttribute('VerbValue', ids[i]);
             item.className = i == 0 ? this._verbItemSelectedCss : this._verbItemAlternativeCss;
             item.appendChild(document.createTextNode(texts[i]));
             list.appendChild(item);
