@@ -97,7 +97,7 @@ namespace TellMeMore.Tests.ActivityJobs
         [InlineData(ActivityType.CrosswordsTranslation, "ActivityCrosswordsTranslation 2")]
         [InlineData(ActivityType.Riddle, "ActivityRiddle 1")]
         [InlineData(ActivityType.Patchwork, "ActivityPatchwork 1")]
-        [InlineData(ActivityType.GrammarExplanation, "ActivityGrammarExplanation 1")]
+        [InlineData(ActivityType.GrammarExplanation, "ActivityGrammarExplanation 2")]
         [InlineData(ActivityType.ConjugatedVerbs, "ActivityConjugatedVerbs 0")]
         public void TheBpOfAnActivityReadsItFromTheContent(ActivityType kind, string expected)
         {

@@ -175,7 +175,7 @@ namespace TellMeMore.Tests.ContentAccess
         [InlineData(ActivityType.Question, true, "ActivityQuestion 1 1 Sample Question text")]
         [InlineData(ActivityType.VideoSupport, false, "ActivityVideoSupport 2 1 Sample VideoSupport text")]
         [InlineData(ActivityType.GrammarLink, true, "ActivityGrammarLink 1 1 (en-GB) Sample grammar point")]
-        [InlineData(ActivityType.GrammarExplanation, false, "ActivityGrammarExplanation 1 1")]
+        [InlineData(ActivityType.GrammarExplanation, false, "ActivityGrammarExplanation 2 2")]
         [InlineData(ActivityType.ConjugatedVerbs, false, "ActivityConjugatedVerbs 0 0")]
         [InlineData(ActivityType.ConjugatedVerb, false, "ActivityConjugatedVerbs 0 0")]
         [InlineData(ActivityType.Glossary, false, "ActivityGlossary 4 4")]
