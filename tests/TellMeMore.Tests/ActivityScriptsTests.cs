@@ -519,8 +519,8 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The pictures of the sample's patchwork, map placement, free dialogue, medium word association and grammar
-        /// explanation, opened from the training page, are
+        /// The pictures of the sample's patchwork, map placement, free dialogue, medium word association, grammar
+        /// explanation and writing, opened from the training page, are
         /// served by MediumHandler.ashx as images (MediumUtility's addresses of the readers' medium ids) and shown.
         /// </summary>
         [Theory]
@@ -529,6 +529,7 @@ namespace TellMeMore.Tests.Site
         [InlineData("SEQ0001", "CELL0023", 3)]
         [InlineData("SEQ0001", "CELL0016", 1)]
         [InlineData("SEQ0002", "CELL0032", 2)]
+        [InlineData("SEQ0002", "CELL0037", 1)]
         public void PicturesOfTheActivityAreServedAndShown(string sequence, string cell, int pictures)
         {
             const string Images = "document.querySelectorAll('#ctl00_c_t_ctl00_subActivity0 img[src*=\"MediumHandler.ashx\"]')";
@@ -575,6 +576,33 @@ namespace TellMeMore.Tests.Site
                 Assert.Equal("dance - v. - No translation bis", browser.Evaluate("document.body.lastChild.textContent"));
                 browser.Evaluate("document.querySelector('[conj=True]').dispatchEvent(new MouseEvent('contextmenu', { bubbles: true, cancelable: true }))");
                 Assert.Equal("Help listen|Help pronounce|Conjugaison", browser.Evaluate("Array.prototype.map.call(document.querySelectorAll('.helpOnWords a'), function(a) { return a.textContent; }).join('|')"));
+            }
+        }
+
+        /// <summary>
+        /// The library's consultations, used as a pupil uses them (S: the sub-activity's client control): the glossary lists
+        /// the words of all families and shows its letters; a verb searched is listed with its conjugation (the conjugated
+        /// verbs control hands it to its sub-activity), a tense chosen in the moods and tenses menu alone is shown; the atlas draws the map's layers and keeps its maps button; the
+        /// grammar explanation lists its point in every section, and the text translation item shows the course language's.
+        /// </summary>
+        [Theory]
+        [InlineData("glossary", "", "document.querySelectorAll('.word .neutralForm').length == 2 && $get(S._lettersPanelId).style.visibility == 'visible'")]
+        [InlineData("conjugation", "var t = $get($find(S._conjugatedVerbsControlId)._searchTextAndLevelListId + 's'); t.value = 'da'; $find(S._conjugatedVerbsControlId + '_s').search()",
+            "/dance/.test($get(S._conjugatedVerbsControlId + '_mh').innerText) && /I\u00a0dance/.test($get(S._conjugatedVerbsControlId + '_m').textContent)")]
+        [InlineData("conjugation", "$get(S._conjugatedVerbsControlId + '_md').click(); var m = $get(S._conjugatedVerbsControlId + '_m_l').querySelectorAll('a'); m[m.length - 1].click()",
+            "$get('5_1').style.display == '' && $get('0_0').style.display == 'none'")]
+        [InlineData("atlas", "", "$get(S._mapPanelId).querySelectorAll('.mapLayer').length == 3 && !!$get(S._mapsButtonId)")]
+        [InlineData("grammar", "S._doTranslation()", "/Selection result number: 1/.test($get(S._pointNumberId).innerHTML) && $get(S._courseGrammarClientId).style.display == ''")]
+        public void LibraryConsultationsWorkInTheBrowser(string library, string use, string shown)
+        {
+            Func<string, string> names = script => script.Replace("S.", "$find('ctl00_c_t_ctl00_subActivity0').");
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/Library/Library.aspx?library=" + library);
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0')");
+                browser.Evaluate(names(use));
+                browser.WaitFor(names(shown));
             }
         }
 
