@@ -92,6 +92,15 @@ Selvivik.TellMeMore.Ajax.SpeechRecognition.SpeechRecognitionBehavior.prototype =
         this._setState('ready');
     },
 
+    // Plays a recorded attempt again (by its history id; without one, "c": the current sound): the window that carries
+    // the engine listens to the clicks of the panel's RecoPlayHistory element and plays the sound its class names.
+    playHistorySound: function(index) {
+        var element = $get('RecoPlayHistory');
+        if (!element) return;
+        element.className = index == null ? 'c' : String(index);
+        element.click();
+    },
+
     showMessage: function() {
         var message = $get('RecoMessage'), description = $get('RecoMessageDescription');
         if (description) description.innerHTML = this._ManualMode ? this._NothingRecognizedMessageManual : this._NothingRecognizedMessageAutomatic;

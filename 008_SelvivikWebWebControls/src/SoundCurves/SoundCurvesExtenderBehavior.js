@@ -79,6 +79,12 @@ Selvivik.Web.WebControls.SoundCurvesExtenderBehavior.prototype = {
 
     drawUser: function(basic, wave, color) {
         sc_draw_generic(this._userObjectId, basic, wave, color || this._color);
+    },
+
+    // The graph's play button (SoundCurvesGraph.PlayHistorySound): the speech recognition plays the sound again.
+    playHistorySound: function() {
+        var speech = $find('SpeechRecognitionBehavior1');
+        if (speech) speech.playHistorySound();
     }
 };
 
