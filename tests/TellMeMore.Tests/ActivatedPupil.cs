@@ -29,11 +29,12 @@ namespace TellMeMore.Tests.Site
 
         private static readonly object Lock = new object();
 
-        public static void Ensure()
+        /// <summary>The state an activation leaves; a level number above 1: that level's as well, as an activation of levels 1 to it leaves.</summary>
+        public static void Ensure(byte levelNumber = LevelNumber)
         {
             lock (Lock)
             {
-                Write();
+                Write(levelNumber);
             }
         }
 
@@ -56,7 +57,23 @@ namespace TellMeMore.Tests.Site
             }
         }
 
-        private static void Write()
+        /// <summary>Takes away a level's rows that Ensure(levelNumber) wrote (its level row, its learning paths' rows).</summary>
+        public static void Remove(byte levelNumber)
+        {
+            lock (Lock)
+            {
+                using (MySqlConnection connection = new MySqlConnection(ConnectionString))
+                {
+                    connection.Open();
+                    const string projects = " WHERE learning_project_pupilID IN (SELECT l.learning_project_pupilID FROM j_learning_projects_pupils l, j_users_actors a, t_users u WHERE u.user_name = @name AND a.userID = u.userID AND a.actorID = 'Pupil' AND a.user_actorID = l.user_actorID)";
+                    const string level = "(SELECT a.learning_levelID FROM j_learning_levels_lists a, p_levels_lists c WHERE a.level_listID = c.level_listID AND c.default_list = 1 AND a.row_order = @number)";
+                    Execute(connection, "DELETE FROM j_learning_projects_pupils_levels" + projects + " AND learning_levelID IN " + level, "name", SiteClient.Pupil, "number", levelNumber);
+                    Execute(connection, "DELETE FROM j_learning_paths_learning_projects" + projects + " AND sequence_collectionID IN (SELECT sequence_collectionID FROM j_sequence_collections_levels WHERE learning_levelID IN " + level + ")", "name", SiteClient.Pupil, "number", levelNumber);
+                }
+            }
+        }
+
+        private static void Write(byte levelNumber)
         {
             using (MySqlConnection connection = new MySqlConnection(ConnectionString))
             {
@@ -83,7 +100,7 @@ namespace TellMeMore.Tests.Site
                 string levelId = null;
                 foreach (object[] row in Rows(connection, "SELECT a.learning_levelID, a.row_order, a.localized_stringID, b.description_localized_stringID FROM j_learning_levels_lists a, p_learning_levels b, p_levels_lists c WHERE a.learning_levelID = b.learning_levelID AND a.level_listID = c.level_listID AND c.default_list = 1 ORDER BY a.row_order"))
                 {
-                    if (levelId == null && Convert.ToInt32(row[1]) == LevelNumber)
+                    if (levelId == null && Convert.ToInt32(row[1]) == levelNumber)
                     {
                         levelId = row[0].ToString();
                     }
@@ -110,7 +127,7 @@ namespace TellMeMore.Tests.Site
                         object learningProjectId = Scalar(connection, "SELECT l.learning_project_pupilID FROM j_learning_projects_pupils l, j_users_actors a WHERE a.userID = @user AND a.actorID = 'Pupil' AND a.user_actorID = l.user_actorID AND l.disciplineID = @disc AND l.active = 1",
                                                           "user", userId, "disc", discipline);
                         Execute(connection, "INSERT INTO j_learning_projects_pupils_levels (learning_project_pupilID, learning_levelID, current_level, last_sequenceID, last_cellID, row_order, last_activity_index) VALUES (@learning_project_pupilID, @learning_levelID, @current_level, NULL, NULL, @row_order, 0)",
-                                "learning_project_pupilID", learningProjectId, "learning_levelID", levelId, "current_level", 0, "row_order", 0);
+                                "learning_project_pupilID", learningProjectId, "learning_levelID", levelId, "current_level", 0, "row_order", levelNumber - 1);
                     }
 
                     // The level the pupil chose in the level list before activating it (LevelDeclarationNeedActivationByList

@@ -264,5 +264,27 @@ namespace TellMeMore.Tests.Site
             Assert.StartsWith("s{", found);
             Assert.Contains("\"verbs\":\"dance\"", found);
         }
+
+        /// <summary>
+        /// Past the last cell of the pupil's level, when an activation gave him the next level too: the next button opens
+        /// the first cell of that level's learning path, and that level becomes his current one.
+        /// </summary>
+        [Fact]
+        public void NextActivityAtTheEndOfTheLevelReachesTheNextLevel()
+        {
+            ActivatedPupil.Ensure(2);
+            try
+            {
+                string page = OpenCell(Sequence2, "CELL0050");
+                page = Post(Sequence2, page, Regex.Match(page, @"__doPostBack\('([^']+\$activityInformation\$ctl01\$ctl00)',''\)").Groups[1].Value, "");
+                Assert.Equal("01000001005000000001", (string)SiteClient.SubActivities(page).Single()["activityId"]);
+                Assert.Equal("2SEQ0003CELL2050", ActivatedPupil.Scalar("SELECT CONCAT(LPL.learning_levelID, LPL.last_sequenceID, LPL.last_cellID) FROM j_learning_projects_pupils_levels LPL JOIN j_learning_projects_pupils LPP ON LPP.learning_project_pupilID = LPL.learning_project_pupilID JOIN j_users_actors UA ON UA.user_actorID = LPP.user_actorID JOIN t_users U ON U.userID = UA.userID WHERE U.user_name = @n AND LPL.current_level = 1", "n", SiteClient.Pupil));
+            }
+            finally
+            {
+                ActivatedPupil.Remove(2);
+                ActivatedPupil.Ensure();
+            }
+        }
     }
 }

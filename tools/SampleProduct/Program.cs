@@ -883,6 +883,23 @@ namespace SampleProduct
                 sequence[7] = counter++;
             }
             path[7] = counter++;
+            Sql.AppendLine("-- level 2's learning path: one sequence, one cell holding the words grid of SEQ0002's last cell (the guided path's next level)");
+            Insert("t_sequence_collections", "sequence_collectionID, author, description_localized_stringID, disciplineID, european_levelID, creation_date",
+                "LP0002", "Sample", Text("Sample learning path 2"), DisciplineId, "A2", "2024-01-01 00:00:00");
+            Insert("j_sequence_collections_levels", "sequence_collectionID, learning_levelID", "LP0002", Levels[1]);
+            Insert("t_sequences", "sequenceID, author, creation_date, european_levelID, overview_context_localized_stringID, context_localized_stringID, context_related_functions_localized_stringID, languageID, audio_export, pda_export, mediumID",
+                "SEQ0003", "Sample", "2024-01-01 00:00:00", "A2", Text("Sequence 3 overview"), Text("Sequence 3 context"), Text("Sequence 3 functions"), "en-GB", 1, 1, null);
+            Insert("t_cells", "cellID, activity_typeID, duration, is_support", "CELL2050", ActivityType.MixedWordsText.ToString(), 300, 0);
+            Insert("j_cell_activities", "cellID, ref_activityID, activity_name_localized_stringID, activity_index, activity_items_count", "CELL2050", ActivityId(ActivityType.MixedWordsText), null, 0, 1);
+            Insert("j_cell_subactivities", "cellID, activityID, ref_subactivityID", "CELL2050", ActivityId(ActivityType.MixedWordsText), "0");
+            foreach (string behaviour in CellBehaviours(ActivityType.MixedWordsText))
+            {
+                Insert("j_cell_activity_behaviours", "activity_behaviourID, cellID, behaviour_value", behaviour, "CELL2050", 1);
+            }
+            items.Add(new object[] { "CI_LP0002", root[0], 1, "LP0002", Text("Sample learning path 2"), 0, counter++, counter + 4 });
+            items.Add(new object[] { "CI_SEQ0003", "CI_LP0002", 2, "SEQ0003", Text("Sample sequence 3"), 3, counter++, counter + 2 });
+            items.Add(new object[] { "CI_CELL2050", "CI_SEQ0003", 4, "CELL2050", Text("Sample " + ActivityType.MixedWordsText), 0, counter++, counter++ });
+            counter += 2;
             root[7] = counter++;
             foreach (object[] i in items)
             {

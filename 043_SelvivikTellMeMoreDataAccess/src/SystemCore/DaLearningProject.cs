@@ -215,7 +215,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
             " UA.userID = @userID AND LPPL.learning_levelID = @learning_levelID) DEMO" +
             " WHERE LPPL.learning_project_pupilID = LPP.learning_project_pupilID AND LPP.disciplineID = @disciplineID AND " +
             " LPP.user_actorID = UA.user_actorID AND UA.userID =  @userID AND " +
-            " LPPL.learning_levelID = @learning_levelID AND LPPL.row_order >= DEMO.myOrder ORDER BY row_order";
+            " LPPL.row_order >= DEMO.myOrder ORDER BY row_order";
 
         private static String SelectUserIdFromLearningProject()
         {
