@@ -72,7 +72,7 @@ namespace TellMeMore.Tests.SampleProduct
         public void LearningPathOfTheSampleIsReadFromTheDatabase()
         {
             _database.Domain.SetData("sql", File.ReadAllText(Path.Combine(_dir, "sample-product.sql")));
-            Assert.Equal("SEQ0001,SEQ0002 LP0001", _database.Run<string>(ReadLearningPath));
+            Assert.Equal("SEQ0001,SEQ0002 LP0001,LP0002", _database.Run<string>(ReadLearningPath));
         }
     }
 }
