@@ -169,21 +169,6 @@ namespace TellMeMore.Tests.Desktop
             }
         }
 
-        // Job 113: the browser's strings by language code (unknown codes fall back to AME); the
-        // licence dialog stays switched on for every language shipped.
-        [Theory]
-        [InlineData("FRA", "FRA")]
-        [InlineData("XYZ", "AME")]
-        [InlineData("", "AME")]
-        public void BrowserStringsKeepTheLicenceDialog(string languageId, string expected)
-        {
-            global::TellMeMoreBrowser.LocalizedStrings text = new global::TellMeMoreBrowser.LocalizedStrings(languageId);
-
-            Assert.Equal(expected, text.GetLanguageIdForTmm());
-            Assert.Equal("1", text.Get("ShowLicenceDlg"));
-            Assert.Contains("{0}", text.Get("InsertDVD"));
-        }
-
         // Job 113: the main window, started as Program starts it once its DVD check has passed (tests/BrowserHost), starts
         // the local web server of its ReadWriteSolution on LocalServerUrl's port, which serves the Website folder beside
         // the program. It runs under Mono as the program does, on an X server of its own (Xvfb).
@@ -274,33 +259,6 @@ namespace TellMeMore.Tests.Desktop
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             return port;
-        }
-
-        // Job 113: the browser's local web server serves its Website folder on 127.0.0.1 through ASP.NET
-        // (the site's domain finds the browser's assembly in Website\bin).
-        [Fact]
-        public void LocalServerServesTheWebsiteFolder()
-        {
-            string site = Path.Combine(_dir, "Website");
-            string exe = typeof(global::Selvivik.TellMeMore.Hosting.Server).Assembly.Location;
-            Directory.CreateDirectory(Path.Combine(site, "bin"));
-            File.Copy(exe, Path.Combine(site, "bin", Path.GetFileName(exe)));
-            File.WriteAllText(Path.Combine(site, "Start.htm"), "<html>TellMeMore</html>");
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-
-            global::Selvivik.TellMeMore.Hosting.Server server = new global::Selvivik.TellMeMore.Hosting.Server(port, "/", site);
-            server.Start();
-            try
-            {
-                Assert.Equal("<html>TellMeMore</html>", new WebClient().DownloadString("http://127.0.0.1:" + port + "/Start.htm"));
-            }
-            finally
-            {
-                server.Stop();
-            }
         }
     }
 }

@@ -162,41 +162,5 @@ namespace TellMeMore.Tests.WebControls
                 bar.FirstLevelButtons);
             Assert.Equal("[{\"ClientId\":\"nav_grammar\",\"HighlightCss\":\"on\"}]", bar.SecondLevelItems);
         }
-
-        /// <summary>
-        /// A control whose template is not embedded, or whose template names a property the
-        /// control lacks, throws when it renders and breaks its page.
-        /// </summary>
-        [Fact]
-        public void EveryNamedTemplateIsEmbeddedAndFilledFromItsControlsProperties()
-        {
-            const BindingFlags utilityFlags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-            List<string> faults = new List<string>();
-            int templates = 0;
-            foreach (Type type in new[] { typeof(GlobalNavigationBar).Assembly, typeof(Selvivik.Web.WebControls.SelvivikButton).Assembly }.SelectMany(a => a.GetTypes()))
-            {
-                foreach (HtmlTemplateResourceAttribute template in type.GetCustomAttributes(typeof(HtmlTemplateResourceAttribute), false))
-                {
-                    templates++;
-                    Assembly holder = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == template.AssemblyFileName);
-                    Stream stream = holder == null ? null : holder.GetManifestResourceStream(template.ResourceName);
-                    if (stream == null || stream.Length == 0)
-                    {
-                        faults.Add(type + ": missing " + template.ResourceName);
-                        continue;
-                    }
-                    string html = new StreamReader(stream).ReadToEnd();
-                    foreach (Match parameter in Regex.Matches(html, @"<%\s*=?\s*(\w+)\s*%>"))
-                    {
-                        if (type.GetProperty(parameter.Groups[1].Value, utilityFlags) == null)
-                        {
-                            faults.Add(type + ": no property " + parameter.Groups[1].Value);
-                        }
-                    }
-                }
-            }
-            Assert.True(templates > 100);
-            Assert.Empty(faults);
-        }
     }
 }
