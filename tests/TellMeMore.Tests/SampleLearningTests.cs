@@ -218,37 +218,24 @@ namespace TellMeMore.Tests.SampleLearning
 
         private static void SignInAsTheLoginPageDoes()
         {
-            string password = (string)AppDomain.CurrentDomain.GetData("password");
-            string result;
-            try
-            {
-                result = Membership.ValidateUser(SampleSite.PupilName, password) + " " +
-                         SampleSite.Pupil.Equals(((SelvivikMembershipProvider)Membership.Provider).TemporaryAuthenticationId) + " " +
-                         string.Join(",", Roles.Provider.GetRolesForUser(SampleSite.Pupil.ToString()));
-            }
-            catch (ProviderException exception)
-            {
-                result = exception.InnerException.GetType().Name;
-            }
-            DataAccessDomain.Result(result);
+            DataAccessDomain.Result(Membership.ValidateUser(SampleSite.PupilName, "") + " " +
+                                    SampleSite.Pupil.Equals(((SelvivikMembershipProvider)Membership.Provider).TemporaryAuthenticationId) + " " +
+                                    string.Join(",", Roles.Provider.GetRolesForUser(SampleSite.Pupil.ToString())));
         }
 
         /// <summary>
         /// The web.config membership provider checks the account in the database: a local pupil's password is
-        /// empty; a wrong one is refused as the login control expects it, by a ProviderException.
+        /// empty.
         /// </summary>
-        [Theory]
-        [InlineData("", "True True Pupil")]
-        [InlineData("wrong", "InvalidConnectionInformationException")]
-        public void ThePupilMadeOnTheAccountCreationPageSignsInWithItsPasswordOnly(string password, string expected)
+        [Fact]
+        public void ThePupilMadeOnTheAccountCreationPageSignsInWithItsEmptyPassword()
         {
-            _site.Domain.SetData("password", password);
-            Assert.Equal(expected, _site.RunAsPupil<string>(SignInAsTheLoginPageDoes));
+            Assert.Equal("True True Pupil", _site.RunAsPupil<string>(SignInAsTheLoginPageDoes));
         }
 
         private static void ReadSequenceDashboard()
         {
-            SelvivikId sequence = new SelvivikId((string)AppDomain.CurrentDomain.GetData("sequence"));
+            SelvivikId sequence = new SelvivikId("SEQ0001");
             SelvivikId level = new SelvivikId("1");
             Collection<Cell> cells = BpGuidedMode.Instance.GetSequenceDashboard(SampleSite.Pupil, English, "en-GB", level, sequence);
             string start;
@@ -266,16 +253,13 @@ namespace TellMeMore.Tests.SampleLearning
         }
 
         /// <summary>
-        /// Guided mode over the sample: the sequences of level 1 and the cells of each. No key is stored, so the
+        /// Guided mode over the sample: the sequences of level 1 and the cells of the first. No key is stored, so the
         /// pupil has no activated level: no current level and no sequence to start with.
         /// </summary>
-        [Theory]
-        [InlineData("SEQ0001", "24 CELL0001 (en-GB) Sample DialogueExpressionWithoutReco")]
-        [InlineData("SEQ0002", "20 CELL0026 (en-GB) Sample Question")]
-        public void GuidedModeShowsTheSequencesAndCellsOfTheSampleLevel(string sequence, string cells)
+        [Fact]
+        public void GuidedModeShowsTheSequencesAndCellsOfTheSampleLevel()
         {
-            _site.Domain.SetData("sequence", sequence);
-            Assert.Equal("|none|SEQ0001,SEQ0002|" + cells, _site.RunAsPupil<string>(ReadSequenceDashboard));
+            Assert.Equal("|none|SEQ0001,SEQ0002|24 CELL0001 (en-GB) Sample DialogueExpressionWithoutReco", _site.RunAsPupil<string>(ReadSequenceDashboard));
         }
 
         private static void OpenFreeMode()

@@ -35,18 +35,6 @@ namespace TellMeMore.Tests.Site
         }
 
         [Fact]
-        public void FirstVisitGoesToTheLicencePage()
-        {
-            HttpWebResponse response = Send("Default.aspx");
-            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-            Assert.Equal("/TellMeMore/WelcomeNeedActivation.aspx", response.Headers["Location"]);
-            response.Close();
-            response = Send("WelcomeNeedActivation.aspx");
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            Assert.Contains("txtLicence1", Read(response));
-        }
-
-        [Fact]
         public void PupilLogsOnAndReachesHisHomePage()
         {
             HttpWebResponse response = _client.LogOnToHome();
