@@ -29,6 +29,12 @@ namespace TellMeMore.Tests.Site
 
         private static readonly object Lock = new object();
 
+        static ActivatedPupil()
+        {
+            // The run takes the state away when it ends (xunit unloads the tests' application domain), whichever class ran last.
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => Remove();
+        }
+
         /// <summary>The state an activation leaves; a level number above 1: that level's as well, as an activation of levels 1 to it leaves.</summary>
         public static void Ensure(byte levelNumber = LevelNumber)
         {
