@@ -121,8 +121,6 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		AccompanySupports = 58,
 		[EnumMember]
-		ApplicationGlossary = 59,
-		[EnumMember]
 		ApplicationPointer = 60,
 		[EnumMember]
 		AtGuidedWriting = 61,
@@ -130,8 +128,6 @@ namespace Selvivik.TellMeMore.Types
 		AtLetterWriting = 62,
 		[EnumMember]
 		AtTemplateWriting = 63,
-		[EnumMember]
-		AtlasLibrary = 64,
 		[EnumMember]
 		BrowsingActivity = 65,
 		[EnumMember]
@@ -151,8 +147,6 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		ChooseMissingWordsGlossary = 73,
 		[EnumMember]
-		CivilizationLibrary = 74,
-		[EnumMember]
 		ClickOnGood = 75,
 		[EnumMember]
 		ClozeQuiz = 76,
@@ -164,8 +158,6 @@ namespace Selvivik.TellMeMore.Types
 		ConjugateVerb = 79,
 		[EnumMember]
 		Conjugation = 80,
-		[EnumMember]
-		ConjugationLibrary = 81,
 		[EnumMember]
 		ConjugationOfOneVerb = ConjugatedVerb,
 		[EnumMember]
@@ -181,27 +173,13 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		Conversation = 88,
 		[EnumMember]
-		CrossWordsTheme1 = 89,
-		[EnumMember]
-		CrossWordsTheme2 = 90,
-		[EnumMember]
 		Crossword = 91,
-		[EnumMember]
-		CrosswordAudioDiffusion = 92,
 		[EnumMember]
 		CrosswordFlat = 93,
 		[EnumMember]
 		CrosswordFlatText = 94,
 		[EnumMember]
 		CrosswordGame = 95,
-		[EnumMember]
-		CrosswordTranslation = 96,
-		[EnumMember]
-		CrosswordsWithTranslation = 97,
-		[EnumMember]
-		CulturalCardSentence = 98,
-		[EnumMember]
-		CulturalCardVocabulary = 99,
 		[EnumMember]
 		CulturalCardsExploring = 100,
 		[EnumMember]
@@ -230,8 +208,6 @@ namespace Selvivik.TellMeMore.Types
 		DialogueWritingTest = 112,
 		[EnumMember]
 		Dialogues = 113,
-		[EnumMember]
-		Document = 114,
 		[EnumMember]
 		Documentary = 115,
 		[EnumMember]
@@ -339,17 +315,11 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		Grammar = GrammarExplanation,
 		[EnumMember]
-		GrammarExplanationLibrary = 168,
-		[EnumMember]
 		GrammarExplanations = 169,
-		[EnumMember]
-		GrammarFiche = 170,
 		[EnumMember]
 		GrammarIntroduction = 171,
 		[EnumMember]
 		GrammarKeyExplanations = 172,
-		[EnumMember]
-		GrammarLinks = 173,
 		[EnumMember]
 		GrammarMonster = 174,
 		[EnumMember]
@@ -405,8 +375,6 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		InstructionsDiscoveryReading = 200,
 		[EnumMember]
-		KeyGrammarExplanation = 201,
-		[EnumMember]
 		Lesson = 202,
 		[EnumMember]
 		LessonByLevel = 203,
@@ -421,13 +389,9 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		LetterChoice = 208,
 		[EnumMember]
-		LexAmmoAnkiDictionary = 209,
-		[EnumMember]
 		Lexicon = 210,
 		[EnumMember]
 		Library = 211,
-		[EnumMember]
-		LibraryGlossary = 212,
 		[EnumMember]
 		LinkGraphemesToSounds = 213,
 		[EnumMember]
@@ -469,10 +433,6 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		MapConsultationEnd = 232,
 		[EnumMember]
-		MapsGuidedTour = 233,
-		[EnumMember]
-		MapsLibrary = 234,
-		[EnumMember]
 		Matching = 235,
 		[EnumMember]
 		MatchingMultipleSentences = 236,
@@ -481,19 +441,7 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		MediaWordAssociationReco = 238,
 		[EnumMember]
-		MediaWordAssociationWithReco = 239,
-		[EnumMember]
-		MediaWordAssociationWithoutReco = 240,
-		[EnumMember]
-		MediumWordAssociationWithRecognition = 241,
-		[EnumMember]
-		MediumWordAssociationWithoutRecognition = 242,
-		[EnumMember]
 		MemoryGame = 243,
-		[EnumMember]
-		MixedWordSentence = 244,
-		[EnumMember]
-		MixedWordVocabulary = 245,
 		[EnumMember]
 		MixedWords = 246,
 		[EnumMember]
@@ -506,8 +454,6 @@ namespace Selvivik.TellMeMore.Types
 		MultipleChoiceQuestion = 250,
 		[EnumMember]
 		MultipleLanguageWordList = 251,
-		[EnumMember]
-		MysteryWord = 252,
 		[EnumMember]
 		None = 253,
 		[EnumMember]
@@ -591,10 +537,6 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		RightWordAudio = 293,
 		[EnumMember]
-		RightWordsWithReco = 294,
-		[EnumMember]
-		RightWordsWithoutReco = 295,
-		[EnumMember]
 		SECONDARY_MASTER = 296,
 		[EnumMember]
 		SentenceAndSoundWord = 297,
@@ -604,8 +546,6 @@ namespace Selvivik.TellMeMore.Types
 		SorterWriting = 299,
 		[EnumMember]
 		SoundWordPair = 300,
-		[EnumMember]
-		Source = 301,
 		[EnumMember]
 		SpeakerTurnPhrase = 302,
 		[EnumMember]
@@ -671,8 +611,6 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		TrueFalse = 333,
 		[EnumMember]
-		Tutorials = 334,
-		[EnumMember]
 		UNDETERMINED_LAST = 335,
 		[EnumMember]
 		Undefined28 = 336,
@@ -689,8 +627,6 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		VideoQuestion = 342,
 		[EnumMember]
-		VideoSupportRolePlaying = 343,
-		[EnumMember]
 		ViewOnlyGlossary = 344,
 		[EnumMember]
 		VocabularyContext = 345,
@@ -704,8 +640,6 @@ namespace Selvivik.TellMeMore.Types
 		WordOrder = 349,
 		[EnumMember]
 		WordOrderReco = 350,
-		[EnumMember]
-		WordPronunciation = 351,
 		[EnumMember]
 		WordWork = PronunciationWord,
 		[EnumMember]

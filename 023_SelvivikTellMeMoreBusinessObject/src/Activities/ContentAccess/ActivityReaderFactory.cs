@@ -18,6 +18,49 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
         {
             switch (typeOfActivity)
             {
+                case ActivityType.TrueFalse:
+                case ActivityType.MultipleChoice:
+                case ActivityType.LetterChoice:
+                case ActivityType.Phonetics:
+                case ActivityType.ConjugateSentence:
+                case ActivityType.ConjugateVerb:
+                case ActivityType.ConjugateExercise:
+                case ActivityType.LinkWords:
+                case ActivityType.LinkSounds:
+                case ActivityType.LinkSoundsToGraphemes:
+                case ActivityType.LinkSoundsToWords:
+                case ActivityType.LinkGraphemesToSounds:
+                case ActivityType.Locate:
+                case ActivityType.LocateMultipleChoice:
+                case ActivityType.LocateWord:
+                case ActivityType.LocateWords:
+                case ActivityType.LocateFacet:
+                case ActivityType.LocateFacetOutOfMultipleChoiceAnswerSentence:
+                case ActivityType.RestoreWord:
+                case ActivityType.VocabularyContext:
+                case ActivityType.FormsAmbiguity:
+                case ActivityType.FullTranscriptionRead:
+                case ActivityType.FullTranscriptionListen:
+                case ActivityType.FullTranscriptionListenAndRead:
+                case ActivityType.WordsAmbiguity:
+                case ActivityType.TranscriptionExercise:
+                case ActivityType.ClozeQuiz:
+                case ActivityType.Glossary:
+                case ActivityType.ViewOnlyGlossary:
+                case ActivityType.Library:
+                case ActivityType.GrammarExplanations:
+                case ActivityType.G2PDrill:
+                case ActivityType.TableOfContent:
+                case ActivityType.WordOrder:
+                case ActivityType.SentenceOrder:
+                case ActivityType.FillInTheBlanks:
+                case ActivityType.Dictation:
+                case ActivityType.Crossword:
+                case ActivityType.WordHunt:
+                case ActivityType.Hangman:
+                case ActivityType.PictureWord:
+                case ActivityType.DialogueCompletion:
+                case ActivityType.PronunciationExercise:
                 case ActivityType.WordOrderWithoutReco:
                 case ActivityType.WordOrderWithReco:
                 case ActivityType.DialogueComprehensionWithoutReco:
@@ -35,8 +78,6 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
                 case ActivityType.RightWordWithReco:
                 case ActivityType.RightWordWithoutReco:
                 case ActivityType.MysteryPhrase:
-                case ActivityType.Dictation:
-                case ActivityType.FillInTheBlanks:
                 case ActivityType.FreeDialogue:
                 case ActivityType.Patchwork:
                 case ActivityType.MediumWordAssociationWithReco:
@@ -51,7 +92,6 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
                 case ActivityType.GrammarLink:
                 case ActivityType.GrammarExplanation:
                 case ActivityType.PronunciationWord:
-                case ActivityType.Glossary:
                 case ActivityType.WordAndThemes:
                 case ActivityType.WordAndFunctions:
                 case ActivityType.MapPlacement:
