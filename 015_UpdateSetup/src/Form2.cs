@@ -217,19 +217,12 @@ namespace UpdateSetup
         private static string GetProductId(string installPath)
         {
             string productId = string.Empty;
-            try
+            XmlDocument doc = new XmlDocument();
+            doc.Load(installPath + "TmmBin\\TellMeMoreBrowser.exe.config");
+            XmlNode myNode = doc.SelectSingleNode("//appSettings/add[@key='ProductId']");
+            if (myNode != null)
             {
-                XmlDocument doc = new XmlDocument();
-                doc.XmlResolver = null;
-                doc.Load(installPath + "TmmBin\\TellMeMoreBrowser.exe.config");
-                XmlNode myNode = doc.SelectSingleNode("//appSettings/add[@key='ProductId']");
-                if (myNode != null)
-                {
-                    productId = myNode.Attributes["value"].Value;
-                }
-            }
-            catch (Exception)
-            {
+                productId = myNode.Attributes["value"].Value;
             }
             return productId;
         }

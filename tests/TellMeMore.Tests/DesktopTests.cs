@@ -45,6 +45,7 @@ namespace TellMeMore.Tests.Desktop
 
             string install = Path.Combine(_dir, "product") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(install + "TmmBin");
+            File.WriteAllText(install + "TmmBin\\TellMeMoreBrowser.exe.config", "<configuration><appSettings><add key=\"ProductId\" value=\"TmmTest\" /></appSettings></configuration>");
             File.WriteAllText(install + "autorun.inf", "[autorun]\r\n");
             string subKey = @"Software\TellMeMoreTests\Uninstall";
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(subKey))
