@@ -9,7 +9,7 @@ namespace Selvivik.TellMeMore.Cache.Exceptions
     /// Object containing the exception's details, used in case of remote access (WCF fault)
     /// </summary>
     [Serializable]
-    [DataContract(Namespace = "http://www.selvivik.com/10/0/Cache")]
+    [DataContract(Namespace = "http://www.languagetraining.example/10/0/Cache")]
     public class CacheServiceExceptionDetail
     {
         #region Fields
