@@ -316,7 +316,7 @@ namespace Selvivik.TellMeMore.ContentAccess
 
             // Compound verbs require the rest to be appended
             // i.e. 'scuba dive'
-            // This applies to both ENGLISH and CANAD1
+            // This applies to both Ang and Ame
             if (lang == ConjuLanguage.Ang || lang == ConjuLanguage.Ame)
             {
                 // firstWord is the first word without "to ", so the checks below work whether or
@@ -376,7 +376,7 @@ namespace Selvivik.TellMeMore.ContentAccess
 
             }
 
-            // This applies to both CANAD1 and ENGLISH
+            // This applies to both Ame and Ang
             if (lang == ConjuLanguage.Ame || lang == ConjuLanguage.Ang)
             {
 

@@ -568,13 +568,13 @@ namespace Selvivik.TellMeMore.Web.Learning
             }
 
             // The delegate is rebuilt on every load so it always points at the extender of the
-            // activity control for the current mode.
+            // current activity control.
             linkMethod = base.ActivityControl is CulturalCardsActivityControl ?
                new SetLinksMethod((ActivityControl as CulturalCardsActivityControl).ActivityExtender.SetLinks) :
                new SetLinksMethod((ActivityControl as CulturalCardActivityControl).ActivityExtender.SetLinks);
 
 
-            // in activity history mode, page state doesn't work, so reload data
+            // with several cards (CulturalCardsActivityControl), page state doesn't work, so reload data
             if (base.ActivityControl is CulturalCardsActivityControl)
             {
                 CulturalCardsActivityControl control = ActivityControl as CulturalCardsActivityControl;
@@ -591,8 +591,8 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             if (base.ActivityControl is CulturalCardsActivityControl)
             {
-                // The theme filter only appears in history mode, the only mode whose activity
-                // control holds Themes.
+                // The theme filter only appears with several cards, the only activity control
+                // that holds Themes.
                 FilterArea.Visible = true;
                 BindingThemesItems();
                 BindingThemesItemsT();
@@ -646,7 +646,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         #region Public Methods
         public void LoadData(SubActivityCulturalCards subActivity)
         {
-            // In history mode the consultation is recorded by GetSubActivityData through
+            // With several cards the consultation is recorded by GetSubActivityData through
             // BpCulturalCards, so it is skipped here to avoid recording it twice.
             if (!(base.ActivityControl is CulturalCardsActivityControl))
             {
