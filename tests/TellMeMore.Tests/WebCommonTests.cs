@@ -5,6 +5,7 @@ using System.IO;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
+using TellMeMore.Tests.DataAccessCore;
 using Xunit;
 
 namespace TellMeMore.Tests.WebCommon
@@ -59,25 +60,18 @@ namespace TellMeMore.Tests.WebCommon
         /// </summary>
         private static string UrlWithSiteSettings(MediumType type, string reference)
         {
-            string config = Path.Combine(Path.GetTempPath(), "webcommon-" + Guid.NewGuid().ToString("N") + ".config");
-            File.WriteAllText(config,
-                "<?xml version=\"1.0\"?><configuration><appSettings>" +
+            AppDomain domain = Domains.Create("webcommon",
                 "<add key=\"ServerAddress\" value=\"127.0.0.1\"/><add key=\"ServerVirtualPath\" value=\"tmm\"/>" +
-                "<add key=\"SoundFormat\" value=\"mp3\"/><add key=\"VideoFormat\" value=\"FLVVP6WAV\"/>" +
-                "</appSettings></configuration>");
-            AppDomain domain = AppDomain.CreateDomain("webcommon", null,
-                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+                "<add key=\"SoundFormat\" value=\"mp3\"/><add key=\"VideoFormat\" value=\"FLVVP6WAV\"/>", null);
             try
             {
                 domain.SetData("type", type);
                 domain.SetData("reference", reference);
-                domain.DoCallBack(BuildUrl);
-                return (string)domain.GetData("url");
+                return Domains.Run<string>(domain, BuildUrl);
             }
             finally
             {
                 AppDomain.Unload(domain);
-                File.Delete(config);
             }
         }
 
@@ -87,7 +81,7 @@ namespace TellMeMore.Tests.WebCommon
             Medium medium = new Medium();
             medium.MediumType = (MediumType)domain.GetData("type");
             medium.Reference = (string)domain.GetData("reference");
-            domain.SetData("url", MediumUtility.GetMediumUrlAddress(medium, "03"));
+            Domains.Result(MediumUtility.GetMediumUrlAddress(medium, "03"));
         }
 
         [Theory]
