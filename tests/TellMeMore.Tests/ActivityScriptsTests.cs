@@ -241,7 +241,8 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// The sample's mixed words (audio, text): letters selected in the grid that spell no word are marked bad and
         /// scored 0%, a word selected backwards is found and scored 50% (MixedWordsAudioDiffusionSubActivityProcessor,
-        /// MixedWordsTextSubActivityProcessor); the solution shows the other word in the grid. The audio mode's list hides the words.
+        /// MixedWordsTextSubActivityProcessor); the solution shows the other word in the grid (audio), or the other word
+        /// found completes the activity (text: the information area's corrected state). The audio mode's list hides the words.
         /// </summary>
         [Theory]
         [InlineData("CELL0047")]
@@ -264,6 +265,12 @@ namespace TellMeMore.Tests.Site
                 };
                 Assert.Equal("bad 0%", select("1_0", "1_3", "1_2"));
                 Assert.Equal("found 50%", select("0_2", "0_0", "0_1"));
+                if (cell == "CELL0050")
+                {
+                    Assert.Equal("found 100%", select("2_1", "2_3", "2_2"));
+                    Assert.Equal("correctInformation", browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_si').className"));
+                    return;
+                }
                 browser.Evaluate("$get('ctl00_c_t_ctl00_subActivity0_btnSolution').click()");
                 browser.WaitFor("$get('" + Grid + "2_2').className == 'solution'");
             }

@@ -179,10 +179,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             }
             else
             {
-                // A complete answer still returns a generic Mistake type rather than a no-mistake
-                // result.
+                // Every word found: no mistake.
                 Mistake mistake = new Mistake();
-                mistake.TypeOfMistake = MistakeType.Mistake;
+                mistake.TypeOfMistake = MistakeType.NoMistake;
                 return mistake;
             }
         }
