@@ -128,18 +128,22 @@ namespace TellMeMore.Tests.Site
             }
         }
 
+        /// <summary>A click where an element stands, as the mouse makes it: on the element found at its centre.</summary>
+        private const string ClickAt = "function clickAt(e) { e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect(); document.elementFromPoint(r.left + r.width / 2, r.top + r.height / 2).click(); } ";
+
         /// <summary>
         /// Activities in the browser, used as a pupil uses them (S: the sub-activity's client control); their scripts send
         /// their host id, under which the processor keeps its state. The grammar explanation (its point consulted) and the key grammar list
         /// their points; the key vocabulary lists its words and is tracked as consulted; the maps show the map chosen
-        /// (its layers and pictograms), the map opens with its layers (its consultation accepted); the cultural card's tab chosen is tracked; the
+        /// (its layers and pictograms; a layer's box clicked where it stands hides the layer, the zoom bar's zoom in scales the map by its next zoom), the map opens with its layers (its consultation accepted); the cultural card's tab chosen is tracked; the
         /// writing confirmed is tracked.
         /// </summary>
         [Theory]
         [InlineData("CELL0029", "", "/Selection result number: 1/.test(document.body.innerHTML) && PI == '100%'")]
         [InlineData("CELL0032", "", "/Sample grammar point/.test(document.body.innerHTML)")]
         [InlineData("CELL0031", "", "/apple/.test(document.body.innerHTML) && PI == '100%'")]
-        [InlineData("CELL0046", "", "/Pictograms/.test(document.body.innerHTML)")]
+        [InlineData("CELL0046", "S.callback(S._loadMapEventName, [S._currentMapId], function(map) { S._showMap(map); " + ClickAt + "clickAt($get(S._layerListId).querySelector('input')); $get(S._levelZoomBarId + '|ZoomIn').click(); })",
+            "/Pictograms/.test(document.body.innerHTML) && $get(S._mapPanelId).querySelector('.mapLayer').style.display == 'none' && $get(S._mapPanelId).style.transform == 'scale(2)'")]
         [InlineData("CELL0049", "", "/Pictograms/.test(document.body.innerHTML) && PI == '100%'")]
         [InlineData("CELL0045", "S.selectTab(1)", "PI == '100%'")]
         [InlineData("CELL0037", "S.getInput().value = 'one two three'; S.confirm()", "S.getInput().readOnly && PI == '100%'")]

@@ -4,7 +4,8 @@
 // (mapsMenuId), whose items call selectMap(id, title); the map (currentMapId at first) is loaded from the processor
 // (loadMapEventName, the map's id), whose answer {canvas, layers, title, zooms} is drawn in the map panel: the canvas
 // picture (its reference through the medium handler, mediumHandlerUrl) under the layers, each listed in the layer list
-// with a box that shows or hides it; the level zoom bar's levels (zooms) scale the map.
+// with a box that shows or hides it; the level zoom bar's levels (zooms) scale the map: a level chosen on the bar
+// (levelZoomBarId) scales it by that zoom.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
 Selvivik.Web.WebControls.MapsSubActivity = function(element) {
@@ -85,6 +86,12 @@ Selvivik.Web.WebControls.MapsSubActivity.prototype = {
             }
         }
         this._zooms = map.zooms || [];
+        // the level zoom bar's levels are the map's zooms
+        var zoomBar = $find(this._levelZoomBarId);
+        if (zoomBar) {
+            zoomBar.set_maxLevel(Math.max(this._zooms.length - 1, 0));
+            if (!this._zoomHandler) zoomBar.add_levelChanged(this._zoomHandler = Function.createDelegate(this, function(bar) { this.setZoom(this._zooms[bar.get_level()]); }));
+        }
         this.setZoom(this._zoom);
     },
 
