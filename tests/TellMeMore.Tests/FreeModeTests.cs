@@ -185,8 +185,9 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// In the browser: the link window that the dictation's activity behaviour names for its grammar link (its URL keys and
-        /// the link's id) creates the linked grammar-links sub-activity and its explanations without a script error.
+        /// In the browser: the dictation's grammar point, clicked in its grammar links button's menu, opens the link window
+        /// (MenuItemClick: the activity behaviour's URL keys and the link's id), which creates the linked grammar-links
+        /// sub-activity and its explanations without a script error.
         /// </summary>
         [Fact]
         public void ALinkWindowOpensInTheBrowser()
@@ -197,10 +198,9 @@ namespace TellMeMore.Tests.Site
             {
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/" + link);
-                browser.WaitFor("$find('ctl00_c_t_ctl00_ctl00_c_t_ctl00')");
-                browser.Evaluate("var e = $find('ctl00_c_t_ctl00_ctl00_c_t_ctl00'); location.href = e._linkWindowUrl + '?' + e._openerUrlKey + '=' + encodeURIComponent(e._pageHistoryId)"
-                    + " + '&' + e._linkOwnerIdUrlKey + '=' + e._activityId + '&' + e._linkIdUrlKey + '=' + JSON.parse(e._links)[0][0].ActivityId.Value");
-                browser.WaitFor("/LinkWindow\\.aspx$/.test(location.pathname) && $find('t_ctl00_subActivity0')");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_primaryGrammarLinks_ctl00')");
+                browser.Evaluate("$get('ctl00_c_t_ctl00_primaryGrammarLinks_ctl02').click(); $find('ctl00_c_t_ctl00_primaryGrammarLinks_primaryGrammarLinkspop').get_element().querySelector('a').click()");
+                browser.WaitFor("(window.linkWindow = window.open('', 'LinkModeIframe')) && /LinkWindow\\.aspx$/.test(linkWindow.location.pathname) && linkWindow.Sys && linkWindow.$find('t_ctl00_subActivity0')");
             }
         }
 

@@ -1,8 +1,8 @@
 // Selvivik.TellMeMore.WebControls.Learning.GrammarLinks.GrammarLinksButtonExtender.Script.GrammarLinksButtonBehavior.js:
 // client behaviour of GrammarLinksButtonExtender; not in the first commit, written from the extender. A click on the
 // grammar links button (associatedButtonId, or the target) opens the menu of the activity's grammar links
-// (popupMenuClientId; its items open the linked explanation) under the button, which takes the classes of its states
-// (allPopButtonCss, joined by ',': normal, then open) while the menu is open.
+// (popupMenuClientId; its items call MenuItemClick, which opens the linked explanation) under the button, which takes
+// the classes of its states (allPopButtonCss, joined by ',': normal, then open) while the menu is open.
 Type.registerNamespace('Selvivik.TellMeMore.WebControls.Learning');
 
 Selvivik.TellMeMore.WebControls.Learning.GrammarLinksButtonBehavior = function(element) {
@@ -40,6 +40,13 @@ Selvivik.TellMeMore.WebControls.Learning.GrammarLinksButtonBehavior.prototype = 
             });
             menu.add_menuHidden(this._hiddenHandler);
         }
+    },
+
+    // A grammar point of the menu (PrimaryGrammarLinks: its link's activity id as value) opens in the link window, as a
+    // link of the activity.
+    MenuItemClick: function(text, value, type) {
+        var activity = $find(this._activityExtenderId);
+        activity.openLink(activity._activityId, value);
     }
 };
 
