@@ -589,13 +589,15 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// The library's consultations, used as a pupil uses them (S: the sub-activity's client control): the glossary lists
         /// the words of all families and shows its letters; a verb searched is listed with its conjugation (the conjugated
-        /// verbs control hands it to its sub-activity), a tense chosen in the moods and tenses menu alone is shown; the atlas draws the map's layers and keeps its maps button; the
+        /// verbs control hands it to its sub-activity), one not found shows none (no verb listed nor conjugated), a tense chosen in the moods and tenses menu alone is shown; the atlas draws the map's layers and keeps its maps button; the
         /// grammar explanation lists its point in every section, and the text translation item shows the course language's.
         /// </summary>
         [Theory]
         [InlineData("glossary", "", "document.querySelectorAll('.word .neutralForm').length == 2 && $get(S._lettersPanelId).style.visibility == 'visible'")]
         [InlineData("conjugation", "var t = $get($find(S._conjugatedVerbsControlId)._searchTextAndLevelListId + 's'); t.value = 'da'; $find(S._conjugatedVerbsControlId + '_s').search()",
             "/dance/.test($get(S._conjugatedVerbsControlId + '_mh').innerText) && /I\u00a0dance/.test($get(S._conjugatedVerbsControlId + '_m').textContent)")]
+        [InlineData("conjugation", "var t = $get($find(S._conjugatedVerbsControlId)._searchTextAndLevelListId + 's'); t.value = 'zz'; $find(S._conjugatedVerbsControlId + '_s').search()",
+            "/: 0$/.test($get(S._conjugatedVerbsControlId + '_mf').innerHTML) && !$get(S._conjugatedVerbsControlId + '_mh').children.length && !$get(S._conjugatedVerbsControlId + '_ma').children.length")]
         [InlineData("conjugation", "$get(S._conjugatedVerbsControlId + '_md').click(); var m = $get(S._conjugatedVerbsControlId + '_m_l').querySelectorAll('a'); m[m.length - 1].click()",
             "$get('5_1').style.display == '' && $get('0_0').style.display == 'none'")]
         [InlineData("atlas", "", "$get(S._mapPanelId).querySelectorAll('.mapLayer').length == 3 && !!$get(S._mapsButtonId)")]

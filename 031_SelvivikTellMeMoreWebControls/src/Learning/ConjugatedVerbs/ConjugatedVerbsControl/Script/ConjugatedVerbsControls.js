@@ -22,7 +22,8 @@ Selvivik.TellMeMore.WebControls.Learning.ConjugatedVerbsControl.prototype = {
     _show: function(result) {
         var list = $find(this._verbListAndCongjugationsId);
         if (!list || !result) return;
-        if (result.verbs != null) list.showVerbs(result.verbs, result.verbIds);
+        // a level or a search answers its verbs (null: none found), a verb only its conjugations
+        if (result.verbs !== undefined) list.showVerbs(result.verbs, result.verbIds);
         list.showConjugations(result.conjugations);
     },
 

@@ -59,7 +59,8 @@ Selvivik.TellMeMore.WebControls.Learning.VerbListAndCongjugations.prototype = {
             conjugations.className = 'conjugations';
             area.appendChild(conjugations);
         }
-        if (conjugations && html != null) conjugations.innerHTML = html;
+        // no verb (null): no conjugations, as the control renders none without its verb
+        if (conjugations) conjugations.innerHTML = html || '';
     },
 
     ShowDetailConjugations: function(tenseId) {
