@@ -552,23 +552,25 @@ namespace TellMeMore.Tests.Site
         /// The word help (WordHelpBehavior) on the verb of the sample dialogue's question ("dance", conj, pron and audio): put in
         /// conjugation mode by the toolbar's menu item, a click on the verb opens the link window on its conjugation (the link of
         /// the conj part of its xid), in pronunciation mode on the word's pronunciation (the pron part); in translation mode the
-        /// word clicked shows its neutral form, category and translation; a right click shows the menu of the help it has.
+        /// word clicked shows its neutral form, category and translation; a right click shows the menu of the help it has. In
+        /// grammar mode, the grammar link of the mystery phrase's definition opens the link window on its grammar point.
         /// </summary>
         [Fact]
         public void AVerbClickedInConjugationModeOpensItsConjugationInTheLinkWindow()
         {
-            const string Menu = "$find('ctl00_c_t_ctl00_tmmToolbar_popupMenuPedagogicalTools')";
             const string LinkWindow = "(window.linkWindow = window.open('', 'LinkModeIframe')) && ";
             using (Chromium browser = new Chromium())
             {
                 OpenDialogue(browser, "CELL0001");
+                string toolbar = "ctl00_c_t_ctl00_tmmToolbar", word = "[conj=True]";
                 Action<string> clickInMode = item =>
                 {
-                    browser.Evaluate("$get('ctl00_c_t_ctl00_tmmToolbar_tmmPedagogicalTools').click()");
-                    browser.WaitFor(Menu + ".get_visible()");
-                    browser.Evaluate("Array.prototype.filter.call(" + Menu + ".get_element().querySelectorAll('a'), function(a) { return a.textContent == '" + item + "'; })[0].click()");
+                    string menu = "$find('" + toolbar + "_popupMenuPedagogicalTools')";
+                    browser.Evaluate("$get('" + toolbar + "_tmmPedagogicalTools').click()");
+                    browser.WaitFor(menu + ".get_visible()");
+                    browser.Evaluate("Array.prototype.filter.call(" + menu + ".get_element().querySelectorAll('a'), function(a) { return a.textContent == '" + item + "'; })[0].click()");
                     browser.WaitFor("$find('behaviorWordHelp').getMode()");
-                    browser.Evaluate("document.querySelector('[conj=True]').click()");
+                    browser.Evaluate("document.querySelector('" + word + "').click()");
                 };
                 clickInMode("Conjugation");
                 browser.WaitFor(LinkWindow + "linkWindow.document.querySelector('.conjugatePopUpTitle')");
@@ -583,6 +585,13 @@ namespace TellMeMore.Tests.Site
                 Assert.Equal("dance - v. - No translation bis", browser.Evaluate("document.body.lastChild.textContent"));
                 browser.Evaluate("document.querySelector('[conj=True]').dispatchEvent(new MouseEvent('contextmenu', { bubbles: true, cancelable: true }))");
                 Assert.Equal("Help listen|Help pronounce|Conjugaison", browser.Evaluate("Array.prototype.map.call(document.querySelectorAll('.helpOnWords a'), function(a) { return a.textContent; }).join('|')"));
+                // The mystery phrase's definition holds a grammar link: in grammar mode a click on it opens its grammar point.
+                OpenCell(browser, "SEQ0001", "CELL0022");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && document.querySelector('[isgmr]')");
+                toolbar = "ctl00_c_t_ctl00_tmmHeaderToolBar";
+                word = "[isgmr]";
+                clickInMode("Grammar explanations");
+                browser.WaitFor(LinkWindow + "/LinkWindow\\.aspx$/.test(linkWindow.location.pathname) && /Sample grammar point/.test(linkWindow.document.body.innerHTML)");
             }
         }
 

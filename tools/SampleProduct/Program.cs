@@ -335,6 +335,10 @@ namespace SampleProduct
                     ((AIDialogue)body).Questions[0].ComputerQuestion.AddSlice(verb, SliceType.GlossaryLink);
                     ((AIDialogue)body).Questions[0].ComputerQuestion.AddSlice(verb, SliceType.Glossary);
                 }
+                // The mystery phrase's definition begins with a grammar link (the grammar point of the grammar-link activity,
+                // sub-point 1), which the word help's grammar mode opens (the dialogue's question, rebuilt from its text, keeps none).
+                if (body is AIMysteryPhrase)
+                    ((AIMysteryPhrase)body).Definition.AddSlice(new Link { ActivityId = ActivityId(ActivityType.GrammarLink), ActivityType = ContentActivityType.GrammarInformative, SubActivityItemId = 1, IndexStart = 0, IndexEnd = 5 }, SliceType.Link);
                 // The places of a map placement stand apart on the map (percent of its width and height).
                 if (body is AIMapPlacement)
                 {
