@@ -241,7 +241,8 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// The sample's mixed words (audio, text): letters selected in the grid that spell no word are marked bad and
         /// scored 0%, a word selected backwards is found and scored 50% (MixedWordsAudioDiffusionSubActivityProcessor,
-        /// MixedWordsTextSubActivityProcessor); the solution shows the other word in the grid. The audio mode's list hides the words.
+        /// MixedWordsTextSubActivityProcessor); the solution shows the other word in the grid (audio), or the other word
+        /// found completes the activity (text: the information area's corrected state). The audio mode's list hides the words.
         /// </summary>
         [Theory]
         [InlineData("CELL0047")]
@@ -264,6 +265,12 @@ namespace TellMeMore.Tests.Site
                 };
                 Assert.Equal("bad 0%", select("1_0", "1_3", "1_2"));
                 Assert.Equal("found 50%", select("0_2", "0_0", "0_1"));
+                if (cell == "CELL0050")
+                {
+                    Assert.Equal("found 100%", select("2_1", "2_3", "2_2"));
+                    Assert.Equal("correctInformation", browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_si').className"));
+                    return;
+                }
                 browser.Evaluate("$get('ctl00_c_t_ctl00_subActivity0_btnSolution').click()");
                 browser.WaitFor("$get('" + Grid + "2_2').className == 'solution'");
             }
@@ -545,23 +552,25 @@ namespace TellMeMore.Tests.Site
         /// The word help (WordHelpBehavior) on the verb of the sample dialogue's question ("dance", conj, pron and audio): put in
         /// conjugation mode by the toolbar's menu item, a click on the verb opens the link window on its conjugation (the link of
         /// the conj part of its xid), in pronunciation mode on the word's pronunciation (the pron part); in translation mode the
-        /// word clicked shows its neutral form, category and translation; a right click shows the menu of the help it has.
+        /// word clicked shows its neutral form, category and translation; a right click shows the menu of the help it has. In
+        /// grammar mode, the grammar link of the mystery phrase's definition opens the link window on its grammar point.
         /// </summary>
         [Fact]
         public void AVerbClickedInConjugationModeOpensItsConjugationInTheLinkWindow()
         {
-            const string Menu = "$find('ctl00_c_t_ctl00_tmmToolbar_popupMenuPedagogicalTools')";
             const string LinkWindow = "(window.linkWindow = window.open('', 'LinkModeIframe')) && ";
             using (Chromium browser = new Chromium())
             {
                 OpenDialogue(browser, "CELL0001");
+                string toolbar = "ctl00_c_t_ctl00_tmmToolbar", word = "[conj=True]";
                 Action<string> clickInMode = item =>
                 {
-                    browser.Evaluate("$get('ctl00_c_t_ctl00_tmmToolbar_tmmPedagogicalTools').click()");
-                    browser.WaitFor(Menu + ".get_visible()");
-                    browser.Evaluate("Array.prototype.filter.call(" + Menu + ".get_element().querySelectorAll('a'), function(a) { return a.textContent == '" + item + "'; })[0].click()");
+                    string menu = "$find('" + toolbar + "_popupMenuPedagogicalTools')";
+                    browser.Evaluate("$get('" + toolbar + "_tmmPedagogicalTools').click()");
+                    browser.WaitFor(menu + ".get_visible()");
+                    browser.Evaluate("Array.prototype.filter.call(" + menu + ".get_element().querySelectorAll('a'), function(a) { return a.textContent == '" + item + "'; })[0].click()");
                     browser.WaitFor("$find('behaviorWordHelp').getMode()");
-                    browser.Evaluate("document.querySelector('[conj=True]').click()");
+                    browser.Evaluate("document.querySelector('" + word + "').click()");
                 };
                 clickInMode("Conjugation");
                 browser.WaitFor(LinkWindow + "linkWindow.document.querySelector('.conjugatePopUpTitle')");
@@ -576,19 +585,28 @@ namespace TellMeMore.Tests.Site
                 Assert.Equal("dance - v. - No translation bis", browser.Evaluate("document.body.lastChild.textContent"));
                 browser.Evaluate("document.querySelector('[conj=True]').dispatchEvent(new MouseEvent('contextmenu', { bubbles: true, cancelable: true }))");
                 Assert.Equal("Help listen|Help pronounce|Conjugaison", browser.Evaluate("Array.prototype.map.call(document.querySelectorAll('.helpOnWords a'), function(a) { return a.textContent; }).join('|')"));
+                // The mystery phrase's definition holds a grammar link: in grammar mode a click on it opens its grammar point.
+                OpenCell(browser, "SEQ0001", "CELL0022");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && document.querySelector('[isgmr]')");
+                toolbar = "ctl00_c_t_ctl00_tmmHeaderToolBar";
+                word = "[isgmr]";
+                clickInMode("Grammar explanations");
+                browser.WaitFor(LinkWindow + "/LinkWindow\\.aspx$/.test(linkWindow.location.pathname) && /Sample grammar point/.test(linkWindow.document.body.innerHTML)");
             }
         }
 
         /// <summary>
         /// The library's consultations, used as a pupil uses them (S: the sub-activity's client control): the glossary lists
         /// the words of all families and shows its letters; a verb searched is listed with its conjugation (the conjugated
-        /// verbs control hands it to its sub-activity), a tense chosen in the moods and tenses menu alone is shown; the atlas draws the map's layers and keeps its maps button; the
+        /// verbs control hands it to its sub-activity), one not found shows none (no verb listed nor conjugated), a tense chosen in the moods and tenses menu alone is shown; the atlas draws the map's layers and keeps its maps button; the
         /// grammar explanation lists its point in every section, and the text translation item shows the course language's.
         /// </summary>
         [Theory]
         [InlineData("glossary", "", "document.querySelectorAll('.word .neutralForm').length == 2 && $get(S._lettersPanelId).style.visibility == 'visible'")]
         [InlineData("conjugation", "var t = $get($find(S._conjugatedVerbsControlId)._searchTextAndLevelListId + 's'); t.value = 'da'; $find(S._conjugatedVerbsControlId + '_s').search()",
             "/dance/.test($get(S._conjugatedVerbsControlId + '_mh').innerText) && /I\u00a0dance/.test($get(S._conjugatedVerbsControlId + '_m').textContent)")]
+        [InlineData("conjugation", "var t = $get($find(S._conjugatedVerbsControlId)._searchTextAndLevelListId + 's'); t.value = 'zz'; $find(S._conjugatedVerbsControlId + '_s').search()",
+            "/: 0$/.test($get(S._conjugatedVerbsControlId + '_mf').innerHTML) && !$get(S._conjugatedVerbsControlId + '_mh').children.length && !$get(S._conjugatedVerbsControlId + '_ma').children.length")]
         [InlineData("conjugation", "$get(S._conjugatedVerbsControlId + '_md').click(); var m = $get(S._conjugatedVerbsControlId + '_m_l').querySelectorAll('a'); m[m.length - 1].click()",
             "$get('5_1').style.display == '' && $get('0_0').style.display == 'none'")]
         [InlineData("atlas", "", "$get(S._mapPanelId).querySelectorAll('.mapLayer').length == 3 && !!$get(S._mapsButtonId)")]
