@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
@@ -10,7 +11,7 @@ namespace TellMeMore.Tests.Site
     /// Synthesis pages, progression and certification tests, the test-server stand-in and the exports, behind the
     /// licence gate (ActivatedPupil), through the hosted site. The pupil's tracking is written with the statements
     /// DaActivity and DaWorkingSession use when activities are worked: a guided activity (3 items done, 2 correct,
-    /// 65 minutes), a free-mode writing activity (2 done, 1 correct, 20 minutes) and an accessed grammar explanation.
+    /// 65 minutes), a free-mode writing activity (2 done, 1 correct, 20 minutes) and an accessed theme.
     /// </summary>
     public class SynthesisTests : IDisposable
     {
@@ -54,6 +55,11 @@ namespace TellMeMore.Tests.Site
             Assert.Contains("Sample workshop writing 67 33 67% 50 50 50%", free);
             Assert.Contains("Time hours: 0 20", free);
 
+            // a grammar explanation read in the library (its list opens its first point) is listed as consulted
+            var grammar = SiteClient.SubActivities(SiteClient.Read(_client.Send("TellMeMore/Library/Library.aspx?library=grammar")))
+                .Single(s => s.ContainsKey("grammarPointListsEevntName"));
+            _client.Callback(SiteClient.EnvironmentOf(grammar), (string)grammar["processorType"], (string)grammar["processorAssembly"],
+                             (string)grammar["grammarPointListsEevntName"], "0", "12", "");
             string notions = Text("TellMeMore/Learning/Synthesis/ExplanationsAndThemes.aspx");
             Assert.Contains("(en-GB) Sample grammar point", notions);
             Assert.Contains("Sample DialogueExpressionWithoutReco", notions);
@@ -192,15 +198,13 @@ namespace TellMeMore.Tests.Site
                             "track", "SYNTHESIS-TEST-GUIDED", "path", "LP0001", "seq", "SEQ0001", "cell", "CELL0001");
                     Activity(connection, project, "Free", "SYNTHESIS-TEST-FREE", "01000001003700000001", 1, 2, TimeSpan.FromMinutes(20), now);
                     Execute(connection, "insert into t_tracking_notions VALUES (@tracking_notionID, @learning_projectID, @notion_typeID, @last_access, @notionID)",
-                            "tracking_notionID", "SYNTHESIS-TEST-NOTION", "learning_projectID", project, "notion_typeID", "Explanation", "last_access", now, "notionID", "01000000100200000001");
-                    Execute(connection, "insert into t_tracking_notions VALUES (@tracking_notionID, @learning_projectID, @notion_typeID, @last_access, @notionID)",
                             "tracking_notionID", "SYNTHESIS-TEST-THEME", "learning_projectID", project, "notion_typeID", "Thematic", "last_access", now, "notionID", "01000001000100000001");
                 }
             }
 
             /// <summary>
-            /// The figures are this work's alone: the pupil's guided and free-mode tracking (other tests' and this one's)
-            /// is taken away, so that neither these rows nor other tests' work add to the other's.
+            /// The figures are this work's alone: the pupil's guided and free-mode tracking and accessed notions (other tests' and this one's)
+            /// are taken away, so that neither these rows nor other tests' work add to the other's.
             /// </summary>
             public static object Clear()
             {
@@ -211,7 +215,8 @@ namespace TellMeMore.Tests.Site
                                             "name", SiteClient.Pupil);
                     Execute(connection, "DELETE T, C, J, S, W FROM t_tracking T LEFT JOIN j_tracking_cells C ON C.trackingID = T.trackingID LEFT JOIN j_tracking_activities_items J ON J.trackingID = T.trackingID LEFT JOIN t_tracking_subactivities_items S ON S.tracking_activity_itemID = J.tracking_activity_itemID LEFT JOIN t_tracking_working_sessions W ON W.tracking_activity_itemID = J.tracking_activity_itemID WHERE T.learning_projectID = @proj AND T.navigation_modeID IN ('Free', 'Guided')",
                             "proj", project);
-                    Execute(connection, "DELETE FROM t_tracking_notions WHERE tracking_notionID IN ('SYNTHESIS-TEST-NOTION', 'SYNTHESIS-TEST-THEME')");
+                    Execute(connection, "DELETE N, M FROM t_tracking_notions N LEFT JOIN j_tracking_notion_navigation_modes M ON M.tracking_notionID = N.tracking_notionID WHERE N.learning_projectID = @proj",
+                            "proj", project);
                     return project;
                 }
             }

@@ -10,6 +10,8 @@ using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using Selvivik.TellMeMore.BusinessObjects.Activities;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
+using Selvivik.TellMeMore.BusinessData.Content.GrammarExplanation;
+using Selvivik.TellMeMore.DataAccess.Tracking;
 
 namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 {
@@ -234,6 +236,12 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
                 // the tracking key as given.
                 boTrackingActivity.AddUserProduction(subActivityId, userAnswer,
                                                             boMode.BusinessActivityBehaviors(boTrackingActivity.TellMeMoreOptions));
+
+                // A grammar point read is an accessed explanation, which the synthesis of accessed notions lists
+                if (typeof(TSubActivity) == typeof(SubActivityGrammarExplanation))
+                {
+                    DaActivityFactory.CreateFactory().AddAccessedNotion(trackingActivityId, NotionType.Explanation, boTrackingActivity.NavigationContext.Mode, subActivityId);
+                }
 
                 // Updating the tracking of the current session
                 boTrackingActivity.UpdateCurrentSession(ConcurrentSessionSharingTimeType.Both);
