@@ -271,7 +271,7 @@ namespace TellMeMore.Tests.SampleLearning
         /// </summary>
         [Theory]
         [InlineData("SEQ0001", "24 CELL0001 (en-GB) Sample DialogueExpressionWithoutReco")]
-        [InlineData("SEQ0002", "20 CELL0026 (en-GB) Sample Question")]
+        [InlineData("SEQ0002", "21 CELL0026 (en-GB) Sample Question")]
         public void GuidedModeShowsTheSequencesAndCellsOfTheSampleLevel(string sequence, string cells)
         {
             _site.Domain.SetData("sequence", sequence);

@@ -142,19 +142,29 @@ namespace TellMeMore.Tests.Site
             return state;
         }
 
+        /// <summary>Downloads the track of an item of an ended export: a WAV file, its length.</summary>
+        private long TrackLength(string state, string item)
+        {
+            Match track = Regex.Match(state, Regex.Escape(item) + @"\|Done\|\d+\|\d+\|\?type=export&processId=([^&]+)&filename=([^;""]+)");
+            Assert.True(track.Success, state);
+            using (HttpWebResponse file = _client.Send("MediumHandler.ashx?type=export&processId=" + track.Groups[1].Value + "&filename=" + Uri.EscapeDataString(track.Groups[2].Value)))
+            using (System.IO.MemoryStream bytes = new System.IO.MemoryStream())
+            {
+                file.GetResponseStream().CopyTo(bytes);
+                Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(bytes.ToArray(), 0, 4));
+                return bytes.Length;
+            }
+        }
+
         [Fact]
         public void AudioExportsRunAndAreFollowedCancelledAndDownloaded()
         {
             string guided = SiteClient.Read(_client.Send("TellMeMore/Learning/Loader.aspx?cp=AudioAndPDAExports/GuidedModeAudioAndPDA&t=2"));
             Assert.Contains("value=\"SEQ0001\"", guided);
-            string done = Export(guided, "ExportAudioForSequences", "SEQ0001");
-            Match track = Regex.Match(done, @"SEQ0001\|Done\|9\|9\|\?type=export&processId=([^&]+)&filename=([^;""]+)");
-            Assert.True(track.Success, done);
-            using (HttpWebResponse file = _client.Send("MediumHandler.ashx?type=export&processId=" + track.Groups[1].Value + "&filename=" + Uri.EscapeDataString(track.Groups[2].Value)))
-            using (System.IO.BinaryReader reader = new System.IO.BinaryReader(file.GetResponseStream()))
-            {
-                Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(reader.ReadBytes(4)));
-            }
+            // each sequence's track holds sound (SEQ0002 holds SEQ0001's dictation), more than a WAV header's 44 bytes
+            string done = Export(guided, "ExportAudioForSequences", "SEQ0001,SEQ0002");
+            Assert.Contains("SEQ0001|Done|9|9|", done);
+            Assert.True(TrackLength(done, "SEQ0001") > 44 && TrackLength(done, "SEQ0002") > 44, done);
             // A cancel reaches the export between two tracks; an export that ends first (a few small tracks) is started again.
             string cancelled = "";
             for (int attempt = 0; attempt < 3 && !cancelled.Contains(";Canceled;"); attempt++)
@@ -163,10 +173,13 @@ namespace TellMeMore.Tests.Site
             }
             Assert.Contains(";Canceled;", cancelled);
 
-            // Free-mode audio: the pupil's topics, exported to the end.
-            string free = SiteClient.Read(_client.Send("TellMeMore/Learning/Loader.aspx?cp=AudioAndPDAExports/FreeModeAudio"));
+            // Free-mode audio: the topic workshop's export button (its topic, the free mode's export) opens the pupil's topics
+            // (the address its script builds), exported to the end; the topic's dictation gives its track sound.
+            Match button = Regex.Match(SiteClient.Read(_client.Send("TellMeMore/FreeMode/WorkshopTopic.aspx")), "\\{[^{}]*\"exportItemId\":\"(WK_THEMATIC_1)\"[^{}]*\\}");
+            Assert.Contains("\"modeType\":1", button.Value);
+            string free = SiteClient.Read(_client.Send("TellMeMore/Learning/Loader.aspx?cl=1&cp=AudioAndPDAExports%2FFreeModeAudio&t=2&sid=" + button.Groups[1].Value));
             Assert.Contains("value=\"WK_THEMATIC_1\"", free);
-            Assert.Contains("WK_THEMATIC_1|Done|", Export(free, "ExportAudioForTopics", "WK_THEMATIC_1"));
+            Assert.True(TrackLength(Export(free, "ExportAudioForTopics", "WK_THEMATIC_1"), "WK_THEMATIC_1") > 44);
         }
 
         [Fact]

@@ -860,12 +860,16 @@ namespace SampleProduct
                     sequenceId, "Sample", "2024-01-01 00:00:00", "A1", Text("Sequence " + seq + " overview"), Text("Sequence " + seq + " context"), Text("Sequence " + seq + " functions"), "en-GB", 1, 1, null);
                 object[] sequence = { "CI_" + sequenceId, path[0], 2, sequenceId, Text("Sample sequence " + seq), 3, counter++, 0 };
                 items.Add(sequence);
-                foreach (object[] row in Activities.Where(r => (int)r[2] == seq))
+                List<object[]> rows = Activities.Where(r => (int)r[2] == seq).ToList();
+                // SEQ0002's own types have no sound the audio export takes (BoExportAudio): it holds SEQ0001's dictation
+                // too, in a cell of its own (CELL2020) before its last cell
+                if (seq == 2) rows.Insert(rows.Count - 1, new object[] { ActivityType.Dictation, typeof(AIDictation), 0, WorkshopType.Writing });
+                foreach (object[] row in rows)
                 {
                     ActivityType type = (ActivityType)row[0];
-                    string cellId = "CELL" + ((int)type).ToString("0000");
+                    string cellId = (int)row[2] == 0 ? "CELL2020" : "CELL" + ((int)type).ToString("0000");
                     string activityId = ActivityId(type);
-                    Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", activityId, type.ToString(), 1);
+                    if ((int)row[2] != 0) Insert("t_ref_activities", "ref_activityID, activity_typeID, activity_items_count", activityId, type.ToString(), 1);
                     // A grammar link, the free mode's glossary and one verb's conjugation need parameters that only a link (or
                     // free mode) hands them (BoActivityGrammarLink, BoActivityFreeModeGlossary, the verb of the link's owner;
                     // BoNavigationGuided gives a cell none): no cell of the path.
@@ -979,6 +983,8 @@ namespace SampleProduct
                                 Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, id, itemId);
                             }
                         }
+                        // the thematic types have no sound the topic's audio export takes (BoExportAudio): the topic holds the dictation too
+                        if (workshop == WorkshopType.Thematic) Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, ActivityId(ActivityType.Dictation), itemId);
                     }
                 }
             }

@@ -182,6 +182,8 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         {
             ActivityGroups1.Title = FamilyItem.Text;
             ActivityGroups1.DisplayTitle = "block";
+            // the export button exports the topic shown (the free mode's audio export of the Loader page)
+            exportButton.ExportItemId = FamilyItemId;
 
             SelvivikId topicId = new SelvivikId(FamilyItemId);
             Collection<ActivityTypeGroupItem> activityTypeGroups = BpThematicWorkshop.Instance.GetActivityTypeGroups(UserId, DisciplineId, topicId, TranslationLanguage);

@@ -7,5 +7,6 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         protected global::System.Web.UI.WebControls.Label lblTitle;
         protected global::Selvivik.TellMeMore.WebControls.Learning.CategoriesTopicsPanel CategoriesTopicsPanel1;
         protected global::Selvivik.TellMeMore.WebControls.Learning.ActivityGroups ActivityGroups1;
+        protected global::Selvivik.TellMeMore.WebControls.Learning.ExportButton exportButton;
     }
 }

@@ -4,3 +4,4 @@
 <asp:Label ID="lblTitle" runat="server" />
 <tmml:CategoriesTopicsPanel ID="CategoriesTopicsPanel1" runat="server" OnItemClick="CategoriesTopicsPanel1_ItemClick" />
 <tmml:ActivityGroups ID="ActivityGroups1" runat="server" />
+<tmml:ExportButton ID="exportButton" runat="server" ModeType="FreeModeTheme" />
