@@ -230,6 +230,16 @@ CREATE TABLE j_workshop_item_links (
   workshop_itemID VARCHAR(64)
 );
 
+-- the glossary words of a free-mode topic (DaFreeModeBase: a word at one learning level, its lexical family and the
+-- letter it is filed under in the glossary)
+CREATE TABLE j_workshop_item_words (
+  learning_levelID VARCHAR(64),
+  workshop_itemID VARCHAR(64),
+  wordID VARCHAR(64),
+  lexical_familyID VARCHAR(64),
+  letter VARCHAR(8)
+);
+
 CREATE TABLE p_activity_behaviours (
   activity_behaviour_type VARCHAR(64),
   activity_behaviourID VARCHAR(64) NOT NULL,

@@ -185,6 +185,27 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// In the browser: the topic workshop's glossary (the free mode glossary of the topic's words, by level and topic)
+        /// lists the topic's words; the letters with no word of the topic are disabled, and a letter clicked lists its word.
+        /// </summary>
+        [Fact]
+        public void TopicGlossaryIsFilteredByLetterInTheBrowser()
+        {
+            string link = Links(Page("TellMeMore/FreeMode/WorkshopTopic.aspx"), "FreeMode.aspx?WorkShopType=ThematicWorkshop&")
+                .First(l => l.Contains("&ActivityType=" + (int)ActivityType.FreeModeGlossary + "&"));
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/" + link);
+                browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 2");
+                string letters = "$get($find('ctl00_c_t_ctl00_subActivity0')._lettersPanelId).getElementsByTagName('li')";
+                Assert.Equal("C,D", browser.Evaluate("Array.prototype.filter.call(" + letters + ", function(l) { return l.className == 'disabled'; }).map(function(l) { return l.innerHTML; }).join()"));
+                browser.Evaluate("Array.prototype.filter.call(" + letters + ", function(l) { return l.innerHTML == 'B'; })[0].click()");
+                browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 1 && document.querySelector('.word .neutralForm').textContent == 'book'");
+            }
+        }
+
+        /// <summary>
         /// In the browser: the link window that the dictation's activity behaviour names for its grammar link (its URL keys and
         /// the link's id) creates the linked grammar-links sub-activity and its explanations without a script error.
         /// </summary>

@@ -983,8 +983,16 @@ namespace SampleProduct
                                 Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, id, itemId);
                             }
                         }
+                        if (workshop != WorkshopType.Thematic) continue;
                         // the thematic types have no sound the topic's audio export takes (BoExportAudio): the topic holds the dictation too
-                        if (workshop == WorkshopType.Thematic) Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, ActivityId(ActivityType.Dictation), itemId);
+                        Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, ActivityId(ActivityType.Dictation), itemId);
+                        // the topic's glossary (the free mode glossary of the topic's words, BpThematicWorkshop): two glossary words
+                        // as its instances, and the words of the topic by lexical family and letter (DaFreeModeBase)
+                        foreach (string[] word in new[] { new[] { "1", "A" }, new[] { "2", "B" } })
+                        {
+                            Insert("j_workshop_item_links", "learning_levelID, objectID, workshop_itemID", levelId, word[0], itemId);
+                            Insert("j_workshop_item_words", "learning_levelID, workshop_itemID, wordID, lexical_familyID, letter", levelId, itemId, word[0], "270512", word[1]);
+                        }
                     }
                 }
             }

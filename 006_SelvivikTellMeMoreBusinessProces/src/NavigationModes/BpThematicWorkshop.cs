@@ -173,10 +173,10 @@ namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
             }
  
             NavigationContextFree context;
-            // Glossary missing-word activities carry level and topic as parameters and use a
+            // The topic's glossary (the free mode glossary) carries level and topic as parameters and uses a
             // single free-mode activity id; every other type goes through the shared CreateContext
             // with the instance list.
-            if (activityType == ActivityType.ChooseMissingWordsGlossary)
+            if (activityType == ActivityType.FreeModeGlossary)
             {
                 context = CreateNavigationContextGlossary(disciplineId, levelId, WorkshopType.ThematicWorkshop, topicId, activityType, activityIds);
             }

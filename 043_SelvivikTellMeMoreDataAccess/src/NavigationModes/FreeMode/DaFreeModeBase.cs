@@ -21,8 +21,9 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
     /// j_workshop_item_links (what a workshop item holds at one learning level: a child workshop
     /// item or a reference activity of t_ref_activities) and, for the level ranges, the default
     /// level list of j_learning_levels_lists (row orders MinimumLevel..MaximumLevel).
-    /// An item's title is its row of t_workshop_details (p_localized_strings). The reads that need data
-    /// no table holds (glossary words and families, free-mode import) raise a DataAccessException.
+    /// An item's title is its row of t_workshop_details (p_localized_strings); the glossary words of a
+    /// topic, j_workshop_item_words (a word at one learning level, with its lexical family and the letter it is
+    /// filed under). The free-mode import, whose data no table holds, raises a DataAccessException.
     /// </summary>
     internal sealed class DaFreeModeBase : DaTool, IDaFreeModeBase
     {
@@ -91,6 +92,16 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                                                             "FROM j_workshop_item_links WIL, t_ref_activities A " +
                                                             "WHERE WIL.workshop_itemID = @workshop_itemID AND WIL.learning_levelID = @learning_levelID " +
                                                             "AND WIL.objectID = A.ref_activityID ORDER BY A.ref_activityID";
+
+        /// <summary>
+        /// The glossary words of a topic within the range; a family and a letter narrow them when given
+        /// (TOPIC_WORDS_OF_FAMILY, TOPIC_WORDS_OF_LETTER).
+        /// </summary>
+        private const string TOPIC_WORDS = "FROM j_workshop_item_words WIL WHERE WIL.workshop_itemID = @workshop_itemID AND " + LEVEL_IN_RANGE;
+
+        private const string TOPIC_WORDS_OF_FAMILY = "AND WIL.lexical_familyID = @lexical_familyID ";
+
+        private const string TOPIC_WORDS_OF_LETTER = "AND WIL.letter = @letter ";
 
         #endregion
 
@@ -280,36 +291,95 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
 
         Collection<SelvivikId> IDaFreeModeBase.GetWords(SelvivikId topicId, SelvivikId familyId, string letter, LevelRange range)
         {
-            throw GlossaryNotAvailable();
+            return ReadIds(ReadTopicWords("GetWords", "SELECT DISTINCT WIL.wordID ", "ORDER BY WIL.wordID", topicId, familyId, letter, range), "wordID");
         }
 
+        /// <summary>
+        /// The letters under which the topic has words (each available).
+        /// </summary>
         Collection<LetterAvailability> IDaFreeModeBase.GetAlphabetAvailabilitiesForFilter(SelvivikId topicId, SelvivikId familyId, LevelRange range)
         {
-            throw GlossaryNotAvailable();
+            Collection<LetterAvailability> availabilities = new Collection<LetterAvailability>();
+            foreach (DataRow dr in ReadTopicWords("GetAlphabetAvailabilitiesForFilter", "SELECT DISTINCT WIL.letter ", "ORDER BY WIL.letter", topicId, familyId, null, range))
+            {
+                LetterAvailability availability = new LetterAvailability();
+                availability.Letter = dr["letter"].ToString();
+                availability.Available = true;
+                availabilities.Add(availability);
+            }
+            return availabilities;
         }
 
         Collection<SelvivikId> IDaFreeModeBase.GetFamilies(SelvivikId topicId, LevelRange range)
         {
-            throw GlossaryNotAvailable();
+            return ReadIds(ReadTopicWords("GetFamilies", "SELECT DISTINCT WIL.lexical_familyID ", "ORDER BY WIL.lexical_familyID", topicId, null, null, range), "lexical_familyID");
         }
 
         int IDaFreeModeBase.GetWordsCount(SelvivikId topicId, SelvivikId familyId, LevelRange range)
         {
-            throw GlossaryNotAvailable();
+            return Convert.ToInt32(ReadTopicWords("GetWordsCount", "SELECT COUNT(DISTINCT WIL.wordID) AS words_count ", "", topicId, familyId, null, range)[0]["words_count"]);
         }
 
         Collection<SelvivikId> IDaFreeModeBase.GetWords(SelvivikId topicId, SelvivikId familyId, LevelRange range)
         {
-            throw GlossaryNotAvailable();
+            return ReadIds(ReadTopicWords("GetWords", "SELECT DISTINCT WIL.wordID ", "ORDER BY WIL.wordID", topicId, familyId, null, range), "wordID");
         }
 
         #endregion
 
         #region Private methods
 
-        private static DataAccessException GlossaryNotAvailable()
+        /// <summary>
+        /// Runs a query over the glossary words of a topic within the range; the family (when not empty) and the
+        /// letter (when not null) narrow them.
+        /// </summary>
+        private DataRowCollection ReadTopicWords(string methodName, string select, string orderBy, SelvivikId topicId, SelvivikId familyId, string letter, LevelRange range)
         {
-            return new DataAccessException("The free mode glossary is not available: no table holds the glossary words and families.");
+            LogDAFactory.Current.Debug("Entering IDaFreeModeBase." + methodName);
+            DbConnection connection = null;
+            try
+            {
+                connection = SelectAndOpenConnection();
+                string query = select + TOPIC_WORDS + (SelvivikId.IsNullOrEmpty(familyId) ? "" : TOPIC_WORDS_OF_FAMILY) + (letter == null ? "" : TOPIC_WORDS_OF_LETTER) + orderBy;
+                using (DbCommand command = DefineQuery(connection, query))
+                {
+                    command.Parameters.Add(BuildSqlParameter("workshop_itemID", DbType.String, topicId.ToString()));
+                    AddRangeParameters(command, range);
+                    if (!SelvivikId.IsNullOrEmpty(familyId))
+                    {
+                        command.Parameters.Add(BuildSqlParameter("lexical_familyID", DbType.String, familyId.ToString()));
+                    }
+                    if (letter != null)
+                    {
+                        command.Parameters.Add(BuildSqlParameter("letter", DbType.String, letter));
+                    }
+                    DataView dv = ExecuteDataView(command);
+                    return IsDataViewEmpty(dv) ? new DataTable().Rows : dv.Table.Rows;
+                }
+            }
+            catch (DataAccessException)
+            {
+                throw;
+            }
+            catch (Exception ex)
+            {
+                throw new DataAccessException("Error in IDaFreeModeBase." + methodName, ex);
+            }
+            finally
+            {
+                CloseDBConnection(connection);
+                LogDAFactory.Current.Debug("End of IDaFreeModeBase." + methodName);
+            }
+        }
+
+        private static Collection<SelvivikId> ReadIds(DataRowCollection rows, string column)
+        {
+            Collection<SelvivikId> ids = new Collection<SelvivikId>();
+            foreach (DataRow dr in rows)
+            {
+                ids.Add(new SelvivikId(dr[column].ToString()));
+            }
+            return ids;
         }
 
         private static void AddRangeParameters(DbCommand command, LevelRange range)

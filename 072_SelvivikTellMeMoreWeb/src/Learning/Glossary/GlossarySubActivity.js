@@ -56,8 +56,9 @@ Selvivik.Web.WebControls.GlossarySubActivity.prototype = {
         }
     },
 
+    // free mode has no level menu (the control names it in the glossary mode only; its currentLevelId is then 0)
     _isFreeMode: function() {
-        return this._currentLevelId === null || this._currentLevelId === '' || typeof(this._currentLevelId) == 'undefined';
+        return !this._levelMenuId;
     },
 
     _filter: function() {
@@ -87,9 +88,11 @@ Selvivik.Web.WebControls.GlossarySubActivity.prototype = {
             // the letters, hidden until a filter is chosen (the control keeps their place), are shown
             if (letters) letters.style.visibility = 'visible';
             var availability = result.letterAvailability || [];
-            for (var i = 0, n = 0; i < items.length; i++) {
-                if (items[i].className == 'hover') continue;
-                items[i].className = availability[n++] === false ? 'disabled' : '';
+            for (var i = 0; i < items.length; i++) {
+                // a letter's item id ends with its index in the alphabet, that of its availability ({ Letter, Available });
+                // the hover item and the all letters' item have none
+                var letter = availability[items[i].id.split('|')[1]];
+                if (letter) items[i].className = letter.Available === false ? 'disabled' : '';
             }
             if (result.canDisplayAllWords) this.allSearch();
         });
