@@ -61,6 +61,26 @@ namespace TellMeMore.Tests.Site
             Assert.Contains("btnResume", home);
         }
 
+        /// <summary>
+        /// The sample product must be activated (MustActivate): level 2, not activated, chosen from the level list is
+        /// refused by the list's activation check (the licence stand-in activates none), and the pupil's levels stay.
+        /// </summary>
+        [Fact]
+        public void LevelNotActivatedChosenFromTheListIsRefused()
+        {
+            const string Levels = "TellMeMore/Learning/Default.aspx?type=04";
+            const string Rows = "SELECT GROUP_CONCAT(LPL.learning_levelID, LPL.current_level) FROM j_learning_projects_pupils_levels LPL JOIN j_learning_projects_pupils LPP ON LPP.learning_project_pupilID = LPL.learning_project_pupilID JOIN j_users_actors UA ON UA.user_actorID = LPP.user_actorID JOIN t_users U ON U.userID = UA.userID WHERE U.user_name = @n";
+            object before = ActivatedPupil.Scalar(Rows, "n", SiteClient.Pupil);
+            _client.LogOnToHome().Close();
+            string page = SiteClient.Read(_client.Send(Levels));
+            Func<string, string> field = name => Uri.EscapeDataString(Regex.Match(page, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
+            page = SiteClient.Read(_client.Send(Levels, "__EVENTTARGET=ctl00%24c%24d%24ctl00%24btnActiviteLevel&__EVENTARGUMENT=&__VIEWSTATE=" + field("__VIEWSTATE")
+                                                        + "&__hdnPageId=" + field("__hdnPageId") + "&ctl00%24c%24d%24ctl00%24levelList%24ctl00=1"));
+            Assert.Contains("inactiv level selected title", page);
+            Assert.DoesNotContain("errorPopUp", page);
+            Assert.Equal(before, ActivatedPupil.Scalar(Rows, "n", SiteClient.Pupil));
+        }
+
         [Fact]
         public void TrainingPageOpensASequenceAndStartsACell()
         {

@@ -1045,7 +1045,7 @@ namespace SampleProduct
                     Insert("j_products_parameters_localized", "productID, product_parameter_typeID, disciplineID, parameter_value", ProductId, parameter.ToString(), DisciplineId, parameter == ProductParameter.ShowEuroNews ? 0 : 1);
                     continue;
                 }
-                int value = parameter == ProductParameter.MustActivate ? 0 : parameter == ProductParameter.MaximumProficiencyTestAttempt ? 2 : 1;
+                int value = parameter == ProductParameter.MaximumProficiencyTestAttempt ? 2 : 1;
                 Insert("j_products_parameters", "productID, product_parameter_typeID, parameter_value", ProductId, parameter.ToString(), value);
             }
 
