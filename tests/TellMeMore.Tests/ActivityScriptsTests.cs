@@ -380,8 +380,8 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's right word with recognition, opened from the training page: a recording, which no engine makes,
-        /// ends in the recognition panel's message and the microphone error; the solution then fills the blank with the
+        /// The sample's right word with recognition, opened from the training page: a recording started with the mouse on
+        /// the record button, which no engine makes, ends in the recognition panel's message and the microphone error; the solution then fills the blank with the
         /// right proposal and the activity is tracked as done (0%), as RightWordWithRecoSubActivityProcessor gives it.
         /// </summary>
         [Fact]
@@ -392,7 +392,7 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0001", "CELL0019");
                 browser.WaitFor("$find('" + Sub + "') && $find('SpeechRecognitionBehavior1')");
-                browser.Evaluate("$get('RecoButtonRecord').click()");
+                browser.Click("$get('RecoButtonRecord')");
                 browser.WaitFor("$get('RecoMessage').style.display == 'block' && $get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
                 browser.Evaluate("$get('" + Sub + "_btnSolution').click()");
                 browser.WaitFor("$get('" + Sub + "_tmmQuestion').querySelector('.answerBorder').textContent == 'Sample'");
@@ -440,6 +440,27 @@ namespace TellMeMore.Tests.Site
                 Assert.Equal("true,false", browser.Evaluate("$find('" + Sub + "')._words.map(function(w) { return /good/.test(w.className); }).join()"));
                 place(1);
                 browser.WaitFor("/good/.test($find('" + Sub + "')._words[1].className) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+            }
+        }
+
+        /// <summary>
+        /// The sample's words and themes with the mouse (the browser's own input, which finds what lies under it): a word
+        /// clicked is taken and dropped in its theme's box clicked (the first theme's first word, in the first box), and
+        /// confirmed it is marked right (WordAndThemesSubActivityProcessor).
+        /// </summary>
+        [Fact]
+        public void WordDroppedWithTheMouseInItsThemeIsCorrected()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0", Word = "$get('content-01000001004100000001_41_F0|0')";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0041");
+                browser.WaitFor("$find('" + Sub + "')");
+                browser.Click(Word);
+                browser.Click("$get('categoryBox1')");
+                Assert.Equal("categoryBox1", browser.Evaluate(Word + ".parentNode.id"));
+                browser.Click("$get('" + Sub + "_confirmButton')");
+                browser.WaitFor("/good/.test(" + Word + ".className)");
             }
         }
 

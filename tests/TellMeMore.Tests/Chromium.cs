@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.WebSockets;
@@ -47,17 +48,36 @@ namespace TellMeMore.Tests.Site
         /// <summary>Runs a script in the page, as after a user gesture (a click may open a window), and gives its value (null when it has none).</summary>
         public object Evaluate(string expression)
         {
+            dynamic reply = Command("Runtime.evaluate", new { expression, returnByValue = true, userGesture = true });
+            // A page that is being replaced answers with an error or without a value.
+            dynamic result = reply.ContainsKey("result") ? reply["result"]["result"] : null;
+            return result != null && result.ContainsKey("value") ? result["value"] : null;
+        }
+
+        /// <summary>
+        /// A click of the mouse as the user makes it (the browser's input, not a script's event): pressed and released in
+        /// the middle of an element (a script's value, scrolled into view); the page finds what lies under that point.
+        /// </summary>
+        public void Click(string element)
+        {
+            string[] at = ((string)Evaluate("(function(e) { e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect(); return (r.left + r.width / 2) + ' ' + (r.top + r.height / 2); })(" + element + ")")).Split(' ');
+            foreach (string type in new[] { "mousePressed", "mouseReleased" })
+            {
+                Command("Input.dispatchMouseEvent", new { type, x = double.Parse(at[0], CultureInfo.InvariantCulture), y = double.Parse(at[1], CultureInfo.InvariantCulture), button = "left", clickCount = 1 });
+            }
+        }
+
+        private dynamic Command(string method, object parameters)
+        {
             int id = ++_id;
-            string message = _json.Serialize(new { id, method = "Runtime.evaluate", @params = new { expression, returnByValue = true, userGesture = true } });
+            string message = _json.Serialize(new { id, method, @params = parameters });
             _socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(message)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
             while (true)
             {
                 dynamic reply = _json.DeserializeObject(Receive());
                 if (reply.ContainsKey("id") && reply["id"] == id)
                 {
-                    // A page that is being replaced answers with an error or without a value.
-                    dynamic result = reply.ContainsKey("result") ? reply["result"]["result"] : null;
-                    return result != null && result.ContainsKey("value") ? result["value"] : null;
+                    return reply;
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
@@ -57,6 +58,28 @@ namespace TellMeMore.Tests.Site
             string notions = Text("TellMeMore/Learning/Synthesis/ExplanationsAndThemes.aspx");
             Assert.Contains("(en-GB) Sample grammar point", notions);
             Assert.Contains("Sample DialogueExpressionWithoutReco", notions);
+        }
+
+        /// <summary>
+        /// What a page asks for of the theme answers 200: the 30 style sheets it links (ASP.Default) and, on the guided-mode
+        /// synthesis, the icon of a sequence without a thumbnail (GuidedMode_03.png).
+        /// </summary>
+        [Fact]
+        public void ThemeStyleSheetsAndIconThePageAsksForAreServed()
+        {
+            const string Guided = "TellMeMore/Learning/Synthesis/GuidedMode.aspx";
+            string page = SiteClient.Read(_client.Send(Guided));
+            MatchCollection links = Regex.Matches(page, "<link href=\"([^\"]+)\" type=\"text/css\"");
+            Assert.Equal(30, links.Count);
+            Match icon = Regex.Match(page, "src=\"([^\"]+/GuidedMode_03\\.png)\"");
+            Assert.True(icon.Success);
+            foreach (string path in new[] { icon }.Concat(links.Cast<Match>()).Select(m => m.Groups[1].Value))
+            {
+                using (HttpWebResponse response = _client.Send(new Uri(new Uri(SiteClient.Site, Guided), path).AbsoluteUri))
+                {
+                    Assert.True(response.StatusCode == HttpStatusCode.OK, path);
+                }
+            }
         }
 
         /// <summary>
