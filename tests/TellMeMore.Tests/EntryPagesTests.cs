@@ -75,6 +75,8 @@ namespace TellMeMore.Tests.Site
             // A browser keeps the first value attribute: it is what OnLanguageSelect puts in hfSelectedLanguage.
             Assert.Matches("<input [^>]*type=\"radio\" [^>]*?value=\"00001\"", page);
             Assert.DoesNotMatch("<input [^>]*type=\"radio\" [^>]*?value=\"ctl", page);
+            // The course language's name (LAN_STR_ANGLAIS) in the English interface.
+            Assert.Contains(">English</label>", page);
         }
 
         [Fact]

@@ -1136,7 +1136,8 @@ namespace SampleProduct
 
         private static string Placeholder(string name)
         {
-            string words = Regex.Replace(name, "^(LAN_)?STR_", "").Replace('_', ' ').ToLowerInvariant();
+            // The course language's name is French ("Anglais"): its English text.
+            string words = name == "LAN_STR_ANGLAIS" ? "English" : Regex.Replace(name, "^(LAN_)?STR_", "").Replace('_', ' ').ToLowerInvariant();
             words = words.Length == 0 ? name : char.ToUpperInvariant(words[0]) + words.Substring(1);
             int items;
             return FormatItems.TryGetValue(name, out items) ? words + ":" + string.Concat(Enumerable.Range(0, items).Select(i => " {" + i + "}")) : words;
