@@ -59,6 +59,20 @@ namespace TellMeMore.Tests.Site
             }
         }
 
+        /// <summary>
+        /// The help menu's global help and help document name the documentation their pages read (the key of
+        /// RedirectDocumentation and of ProductAndServiceSitePage): the global help, which the sample lacks, says so.
+        /// </summary>
+        [Fact]
+        public void HelpMenuDocumentationLinksNameTheirDocuments()
+        {
+            string home = SiteClient.Read(_client.LogOnToHome());
+            Assert.Contains("/TellMeMore/ProductAndServiceSitePage.aspx?key=FunctionalitiesManual&rb=pd", home);
+            Match help = Regex.Match(home, "/TellMeMore/(RedirectDocumentation\\.aspx\\?key=\\w+)");
+            Assert.True(help.Success);
+            Assert.Contains("No documentation available", SiteClient.Read(_client.Send(help.Groups[1].Value)));
+        }
+
         [Fact]
         public void LegalDocumentIsShownInlineByTheProductAndServicePage()
         {

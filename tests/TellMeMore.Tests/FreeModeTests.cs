@@ -56,7 +56,10 @@ namespace TellMeMore.Tests.Site
                 Assert.Contains(page, Links(workshops, "Workshop"));
                 // each workshop page lists its topics or categories and their activities, as links that start them
                 string workshop = page.StartsWith("WorkshopTopic") ? "Thematic" : page.Contains("bonus") ? "Bonus" : page.Substring(8, page.Length - 13);
-                Assert.NotEmpty(Links(Page("TellMeMore/FreeMode/" + page), "FreeMode.aspx?WorkShopType=" + workshop + "Workshop&"));
+                string workshopPage = Page("TellMeMore/FreeMode/" + page);
+                Assert.NotEmpty(Links(workshopPage, "FreeMode.aspx?WorkShopType=" + workshop + "Workshop&"));
+                // its breadcrumb leads through the free mode (its site map node)
+                Assert.Matches("class=\"pathArea\">.*Sitemap free mode", workshopPage);
             }
         }
 
