@@ -44,19 +44,26 @@ namespace TellMeMore.Tests.Site
         }
 
         [Theory]
-        // The help menu's FAQ (t_products.online_faqs_url) and editor site (internet_site_url); the EuroNews lesson
-        // and the registration from the entry service's addresses (the product's activation_url).
-        [InlineData("OnlineFaq", "activation", "http://127.0.0.1/faq")]
-        [InlineData("EditorSite", "activation", "http://127.0.0.1/")]
+        // The help menu's FAQ (t_products.online_faqs_url), editor site (internet_site_url), updates (update_url) and
+        // store; live support, the EuroNews lesson and the registration from the entry service's addresses (the
+        // product's activation_url): each ends on the test-server stand-in's page for it, on this machine.
+        [InlineData("OnlineFaq", "activation", "/activation/OnlineFaq.aspx")]
+        [InlineData("EditorSite", "activation", "/activation/EditorSite.aspx")]
+        [InlineData("OnlineStore", "activation", "/activation/OnlineStore.aspx?")]
+        [InlineData("Updates", "specifical", "/activation/Updates.aspx")]
+        [InlineData("LiveSupport", "service", "/activation/LiveSupport.aspx?")]
         [InlineData("EuroNews", "service", "/activation/WeeklyLesson.aspx?")]
         [InlineData("OnlineRegistration", "service", "/activation/OnlineRecord.aspx?")]
         public void RedirectHelpGoesToTheAddressOfEachKeyThePagesSend(string key, string behaviour, string address)
         {
+            string location;
             using (HttpWebResponse response = _client.Send("RedirectHelp.aspx?key=" + key + "&ifl=en-GB&rb=" + behaviour + "&disc=00001"))
             {
                 Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-                Assert.Contains(address, response.Headers["Location"]);
+                location = response.Headers["Location"];
+                Assert.Contains(new Uri(SiteClient.Site, address).ToString(), location);
             }
+            Assert.Contains("A stand-in for the maker's", SiteClient.Read(_client.Send(location)));
         }
 
         /// <summary>

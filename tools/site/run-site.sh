@@ -20,9 +20,11 @@ bash tools/site/start-site.sh stop "$port"
 sh database/create-db.sh || exit 1
 mono tools/SampleProduct/bin/Debug/net48/SampleProduct.exe sample database/sample-product.sql --strings . || exit 1
 mysql "${TMM_DB:-tellmemore}" < database/sample-product.sql || exit 1
-# The product's service address (activation_url: test pages, licence service) points at this machine and port, where
-# start-site.sh serves the test-server stand-in; the licence and activation functions stay refused.
-mysql "${TMM_DB:-tellmemore}" -e "SET @url = 'http://127.0.0.1:$port/activation/'; UPDATE t_products SET activation_url = @url;" || exit 1
+# The product's service addresses (activation_url: test pages, licence service, live support, registration, FAQ, store;
+# the FAQ, editor site and updates addresses) point at this machine and port, where start-site.sh serves the test-server
+# stand-in; the licence and activation functions stay refused.
+mysql "${TMM_DB:-tellmemore}" -e "SET @url = 'http://127.0.0.1:$port/activation/'; UPDATE t_products SET activation_url = @url,
+    online_faqs_url = CONCAT(@url, 'OnlineFaq.aspx'), internet_site_url = CONCAT(@url, 'EditorSite.aspx'), update_url = CONCAT(@url, 'Updates.aspx');" || exit 1
 SITE_PORT="$port" bash tools/site/make-site.sh || exit 1
 # The users are made inside an ASP.NET application over site/ (its web.config and bin/), where the program must be.
 cp tools/SampleUsers/bin/Debug/net48/SampleUsers.exe site/bin/ &&

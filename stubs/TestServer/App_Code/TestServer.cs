@@ -5,7 +5,9 @@
 // their ...Mark.aspx pages return, as plain text, the mark of the answers last posted to that test for that
 // discipline, in the form the page that launched the test reads from SetScoreFromTmmBrowser (the desktop window's
 // formTest_Closing fetches it): "correct/total" for the positioning and certification tests, a mark out of 10 for
-// the progression test. Nothing is returned before answers are posted.
+// the progression test. Nothing is returned before answers are posted. The maker's other pages that the product links
+// (the entry service's live support, registration, FAQ, store and weekly lesson; the product's FAQ, editor site and
+// updates addresses, which run-site.sh points here) each answer with a plain page that says what it stands for.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -103,6 +105,23 @@ namespace TestServer
             }
             string[] choices = words.Values.OrderBy(v => v, StringComparer.Ordinal).ToArray();
             return words.Take(5).Select(w => new[] { w.Key, w.Value }.Concat(choices).ToArray()).ToList();
+        }
+    }
+
+    public class ServicePage : Page
+    {
+        private static readonly Dictionary<string, string> Services = new Dictionary<string, string>
+        {
+            { "LiveSupport", "live support" }, { "OnlineRecord", "online registration" }, { "OnlineFaq", "online FAQ" },
+            { "OnlineStore", "online store" }, { "WeeklyLesson", "weekly lesson (EuroNews)" }, { "EditorSite", "web site" },
+            { "Updates", "product updates" },
+        };
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            string name = Path.GetFileNameWithoutExtension(Request.FilePath);
+            writer.Write("<html><head><title>" + name + "</title></head><body><h1>" + name + "</h1><p id=\"service\">A stand-in for the maker's "
+                         + Services[name] + ": this test server is not the maker's and offers no service.</p></body></html>");
         }
     }
 }
