@@ -66,6 +66,28 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// What a page asks for of the theme answers 200: the 30 style sheets it links (ASP.Default) and, on the guided-mode
+        /// synthesis, the icon of a sequence without a thumbnail (GuidedMode_03.png).
+        /// </summary>
+        [Fact]
+        public void ThemeStyleSheetsAndIconThePageAsksForAreServed()
+        {
+            const string Guided = "TellMeMore/Learning/Synthesis/GuidedMode.aspx";
+            string page = SiteClient.Read(_client.Send(Guided));
+            MatchCollection links = Regex.Matches(page, "<link href=\"([^\"]+)\" type=\"text/css\"");
+            Assert.Equal(30, links.Count);
+            Match icon = Regex.Match(page, "src=\"([^\"]+/GuidedMode_03\\.png)\"");
+            Assert.True(icon.Success);
+            foreach (string path in new[] { icon }.Concat(links.Cast<Match>()).Select(m => m.Groups[1].Value))
+            {
+                using (HttpWebResponse response = _client.Send(new Uri(new Uri(SiteClient.Site, Guided), path).AbsoluteUri))
+                {
+                    Assert.True(response.StatusCode == HttpStatusCode.OK, path);
+                }
+            }
+        }
+
+        /// <summary>
         /// The desktop window's way with a test: the page's launch button writes the test and mark addresses (the
         /// test server's, from the product's activation_url), the test is taken there, the mark fetched and handed to
         /// the page's SetScoreFromTmmBrowser, which posts it back to the tests control.

@@ -1063,7 +1063,7 @@ namespace SampleProduct
                     Insert("j_products_parameters_localized", "productID, product_parameter_typeID, disciplineID, parameter_value", ProductId, parameter.ToString(), DisciplineId, parameter == ProductParameter.ShowEuroNews ? 0 : 1);
                     continue;
                 }
-                int value = parameter == ProductParameter.MustActivate ? 0 : parameter == ProductParameter.MaximumProficiencyTestAttempt ? 2 : 1;
+                int value = parameter == ProductParameter.MaximumProficiencyTestAttempt ? 2 : 1;
                 Insert("j_products_parameters", "productID, product_parameter_typeID, parameter_value", ProductId, parameter.ToString(), value);
             }
 
@@ -1154,7 +1154,8 @@ namespace SampleProduct
 
         private static string Placeholder(string name)
         {
-            string words = Regex.Replace(name, "^(LAN_)?STR_", "").Replace('_', ' ').ToLowerInvariant();
+            // The course language's name is French ("Anglais"): its English text.
+            string words = name == "LAN_STR_ANGLAIS" ? "English" : Regex.Replace(name, "^(LAN_)?STR_", "").Replace('_', ' ').ToLowerInvariant();
             words = words.Length == 0 ? name : char.ToUpperInvariant(words[0]) + words.Substring(1);
             int items;
             return FormatItems.TryGetValue(name, out items) ? words + ":" + string.Concat(Enumerable.Range(0, items).Select(i => " {" + i + "}")) : words;
