@@ -186,6 +186,23 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's medium word association without recognition: its picture and words are shown (the word list is set
+        /// once the data are loaded); a word chosen activates the solution, which marks the right word and is tracked (0%).
+        /// </summary>
+        [Fact]
+        public void MediumWordAssociationShowsItsWordsAndSolution()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0", Words = "document.querySelectorAll('#" + Sub + " .wordListArea input')";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0017");
+                browser.WaitFor("$find('" + Sub + "') && " + Words + ".length == 2 && !!document.querySelector('#" + Sub + " .imageArea img')");
+                browser.Evaluate(Words + "[0].click(); $get('" + Sub + "_mbtnSolution').click()");
+                browser.WaitFor("document.querySelectorAll('#" + Sub + " .wordListArea .userAnswerItemGood').length == 1 && " + Score + " == '0%'");
+            }
+        }
+
+        /// <summary>
         /// The sample's patchwork: a sentence dragged under the wrong picture and validated comes back marked bad and
         /// scored 0%; both sentences under their pictures are marked good and scored 100% (PatchworkSubActivityProcessor).
         /// </summary>

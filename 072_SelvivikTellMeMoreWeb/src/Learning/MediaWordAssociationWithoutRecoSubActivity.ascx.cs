@@ -177,6 +177,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             }
             Words = sentences;
             Reference = subActivityData.Medium.Reference;
+            // On the first load LoadControls ran before the data was there: the word list is set now.
+            LoadControls();
         }
         #endregion
 

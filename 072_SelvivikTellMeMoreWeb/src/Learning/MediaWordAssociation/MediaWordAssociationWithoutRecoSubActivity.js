@@ -2,9 +2,10 @@
 // .MediaWordAssociationWithoutRecoSubActivity.js: client control of MediaWordAssociationWithoutRecoSubActivity,
 // registered as Selvivik.Web.WebControls.MediaWordAssociationWithoutRecoSubActivity; not in the first commit, written
 // from the control and MediaWordAssociationWithoutRecoSubActivityProcessor. Choosing a word of the list
-// (mediaWordAssociationWordListId) activates validate. Validate sends correctUserAnswer with the word's index; the
-// processor answers {index}: -1 when the word is right (correctAnswerCss, the sub-activity ends), else the wrong index
-// (errorTextCss). Solution sends getSolution with the chosen index (-1 when none) and gets the right word's index.
+// (mediaWordAssociationWordListId) activates validate and solution. Validate sends correctUserAnswer with the word's index;
+// the processor answers {index}: -1 when the word is right (correctAnswerCss, the sub-activity ends), else the wrong index
+// (errorTextCss). Solution sends getSolution with the chosen index (the processor corrects it first, so a word is chosen before) and
+// gets the right word's index.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
 Selvivik.Web.WebControls.MediaWordAssociationWithoutRecoSubActivity = function(element) {
@@ -15,7 +16,7 @@ Selvivik.Web.WebControls.MediaWordAssociationWithoutRecoSubActivity.prototype = 
     initialize: function() {
         Selvivik.Web.WebControls.MediaWordAssociationWithoutRecoSubActivity.callBaseMethod(this, 'initialize');
         this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, true);
+        this.setButtonActive(this._solutionButtonId, false);
         this.onButtonClick(this._correctionButtonId, this.correct);
         this.onButtonClick(this._solutionButtonId, this.showSolution);
     },
@@ -29,6 +30,7 @@ Selvivik.Web.WebControls.MediaWordAssociationWithoutRecoSubActivity.prototype = 
         var list = this._list();
         if (list) list.mark(null, this._initialTextCss);
         this.setButtonActive(this._correctionButtonId, true);
+        this.setButtonActive(this._solutionButtonId, true);
     },
 
     _finish: function() {
