@@ -101,7 +101,8 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The video question in the browser: its proposals are shown (built once their data are loaded); every
+        /// The video question in the browser: its proposals are shown (built once their data are loaded) with check boxes,
+        /// two ticked stay ticked and one ticked again is unticked; every
         /// proposal chosen is marked wrong where it is wrong, then the right ones alone are marked right and scored 100%.
         /// </summary>
         [Fact]
@@ -114,6 +115,8 @@ namespace TellMeMore.Tests.Site
                 browser.Navigate(new Uri(SiteClient.Site, Sequence2).ToString());
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7cCELL0026')");
                 browser.WaitFor(Sub + " && " + Sub + "._group() && " + Sub + "._group().getItems().length == 4");
+                browser.Evaluate("var boxes = document.querySelectorAll('#ctl00_c_t_ctl00_subActivity0 input[type=checkbox]'); boxes[0].click(); boxes[1].click(); boxes[1].click(); boxes[2].click()");
+                Assert.Equal("true,false,true 2", browser.Evaluate("Array.prototype.map.call([0, 1, 2], function(i) { return boxes[i].checked; }).join() + ' ' + " + Sub + "._group().getSelectedIndexes().length"));
                 Func<string, string> answer = chosen =>
                 {
                     browser.Evaluate("var group = " + Sub + "._group(); for (var i = 0; i < 4; i++) { group.getItemByIndex(i).mark(null); group.getItemByIndex(i).select(" + chosen + "); }"

@@ -1,5 +1,5 @@
 // Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalWithCheck.Script.ProposalItemWithCheckBehavior.js: client control of
-// ProposalItemWithCheck (a proposal of a several-choice question, with its check box (a radio input in its template) and label), registered as
+// ProposalItemWithCheck (a proposal of a several-choice question, with its check box and label), registered as
 // Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalItemWithCheckBehavior; not in the first commit, written from the
 // control. Clicking the input chooses the proposal through its group; the input shows whether it is selected.
 Type.registerNamespace('Selvivik.TellMeMore.WebControls.Learning.RightWord');
