@@ -136,7 +136,7 @@ namespace TellMeMore.Tests.Site
         /// their host id, under which the processor keeps its state. The grammar explanation (its point consulted) and the key grammar list
         /// their points; the key vocabulary lists its words and is tracked as consulted; the maps show the map chosen
         /// (its layers and pictograms), the map opens with its layers (its consultation accepted); the cultural card's tab chosen is tracked; the
-        /// writing confirmed is tracked.
+        /// writing sent by its solution button is tracked and finished.
         /// </summary>
         [Theory]
         [InlineData("CELL0029", "", "/Selection result number: 1/.test(document.body.innerHTML) && PI == '100%'")]
@@ -145,7 +145,7 @@ namespace TellMeMore.Tests.Site
         [InlineData("CELL0046", "", "/Pictograms/.test(document.body.innerHTML)")]
         [InlineData("CELL0049", "", "/Pictograms/.test(document.body.innerHTML) && PI == '100%'")]
         [InlineData("CELL0045", "S.selectTab(1)", "PI == '100%'")]
-        [InlineData("CELL0037", "S.getInput().value = 'one two three'; S.confirm()", "S.getInput().readOnly && PI == '100%'")]
+        [InlineData("CELL0037", "S.getInput().value = 'one two three'; $get(S._solutionButtonId).click()", "S.getInput().readOnly && PI == '100%'")]
         public void ActivityWorksInTheBrowser(string cell, string use, string shown)
         {
             Func<string, string> names = script => script.Replace("S.", "$find('ctl00_c_t_ctl00_subActivity0').")

@@ -2,9 +2,9 @@
 // WritingSubActivityControl, registered as Selvivik.Web.WebControls.WritingSubActivityControl; not in the first commit,
 // written from the control and WritingSubActivityProcessor. The pupil writes in the input (inputId): each change is
 // counted by the processor (wordCountEventName, the text; its WritingMessage gives WordCount, shown in wordCountId);
-// the confirm button of the toolbar sends the text as the answer (correctUserAnswer, the text: a written production
-// is tracked, the input is finished: inputFinishedTitle, disableCss); the solution button shows the processor's model
-// text (getSolution, the text) in the solution area.
+// the solution button, the page's one button, sends the text as the answer (getSolution, the text: the processor
+// corrects it first, so a written production is tracked) and the input is finished (inputFinishedTitle, disableCss);
+// the processor's model text is shown in the solution area.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
 Selvivik.Web.WebControls.WritingSubActivityControl = function(element) {
@@ -44,21 +44,16 @@ Selvivik.Web.WebControls.WritingSubActivityControl.prototype = {
         }), 500);
     },
 
-    // The toolbar's confirm button: the text written is the answer.
-    confirm: function() {
-        var input = this.getInput();
-        if (!input) return;
-        this.correctUserAnswer([input.value], function() {
-            input.readOnly = true;
-            input.style.backgroundColor = this._disableCss;
-            var title = this.$(this._inputTitleId);
-            if (title && this._inputFinishedTitle) title.innerHTML = this._inputFinishedTitle;
-        });
-    },
-
+    // The text written is the answer.
     showSolution: function() {
         var input = this.getInput();
         this.getSolution([input ? input.value : ''], function(result) {
+            if (input) {
+                input.readOnly = true;
+                input.style.backgroundColor = this._disableCss;
+            }
+            var title = this.$(this._inputTitleId);
+            if (title && this._inputFinishedTitle) title.innerHTML = this._inputFinishedTitle;
             var area = this.$(this._solutionAreaId);
             if (area && result) {
                 area.innerHTML = typeof(result) == 'string' ? result : (result.Text || '');
