@@ -140,6 +140,30 @@ Selvivik.Web.WebControls.SubActivityControlBase.prototype = {
         this.setButtonActive(this._solutionButtonId, false);
     },
 
+    // The order that the sub-activities whose words are dragged into places (_panels(true), in order) send: the word
+    // index of each place's word ('' for an empty place), joined by '|'.
+    getDropOrder: function() {
+        var places = this._panels(true), order = [];
+        for (var i = 0; i < places.length; i++) {
+            var items = places[i].getItemBehaviors();
+            order.push(items.length ? items[0].get_destinationIndex() : '');
+        }
+        return order.join('|');
+    },
+
+    // A correction of those sub-activities: goodPosition and badPosition name the words (their indexes; -1 an empty
+    // place, _item(index) the word) placed right or wrong, marked good or bad by the words' method setState.
+    markPositions: function(result, setState) {
+        var lists = { good: result.goodPosition, bad: result.badPosition };
+        for (var state in lists) {
+            var words = Selvivik.Web.WebControls.DragAndDropBehavior.split(lists[state]);
+            for (var i = 0; i < words.length; i++) {
+                var item = words[i] !== '' && parseInt(words[i], 10) >= 0 ? this._item(parseInt(words[i], 10)) : null;
+                if (item) item[setState](state);
+            }
+        }
+    },
+
     // Marks an element good or bad after a correction, or clears the mark (mark null).
     markElement: function(element, mark) {
         if (!element) return;

@@ -66,27 +66,6 @@ Selvivik.Web.WebControls.WordAssociationSubActivityControl.prototype = {
         this.setButtonActive(this._correctionButtonId, filled && !this._finished);
     },
 
-    _getOrder: function() {
-        var sources = this._panels(true), order = [];
-        for (var i = 0; i < sources.length; i++) {
-            var items = sources[i].getItemBehaviors();
-            order.push(items.length ? items[0].get_destinationIndex() : '');
-        }
-        return order.join('|');
-    },
-
-    // goodPosition and badPosition name the words (their indexes; -1 an empty row) beside a right or a wrong word.
-    _marks: function(result) {
-        var lists = { good: result.goodPosition, bad: result.badPosition };
-        for (var state in lists) {
-            var words = Selvivik.Web.WebControls.DragAndDropBehavior.split(lists[state]);
-            for (var i = 0; i < words.length; i++) {
-                var item = words[i] !== '' && parseInt(words[i], 10) >= 0 ? this._item(parseInt(words[i], 10)) : null;
-                if (item) item.setState(state);
-            }
-        }
-    },
-
     _finish: function(state) {
         var sources = this._panels(true);
         for (var i = 0; i < sources.length; i++) {
@@ -98,17 +77,17 @@ Selvivik.Web.WebControls.WordAssociationSubActivityControl.prototype = {
 
     correct: function() {
         this.setButtonActive(this._correctionButtonId, false);
-        this.correctUserAnswer([this.getSubActivityDataIndex(), this._getOrder()], function(result) {
+        this.correctUserAnswer([this.getSubActivityDataIndex(), this.getDropOrder()], function(result) {
             if (result == 's') {
                 this._finish('good');
             } else if (result) {
-                this._marks(result);
+                this.markPositions(result, 'setState');
             }
         });
     },
 
     showSolution: function() {
-        this.getSolution([this.getSubActivityDataIndex(), this._getOrder()], function(result) {
+        this.getSolution([this.getSubActivityDataIndex(), this.getDropOrder()], function(result) {
             if (result && result != 's') {
                 var sources = this._panels(true);
                 var words = Selvivik.Web.WebControls.DragAndDropBehavior.split(result.correctPosition);
