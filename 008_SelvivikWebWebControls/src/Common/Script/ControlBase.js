@@ -26,6 +26,29 @@ Selvivik.Web.WebControls.ControlBase.prototype = {
         if (element) {
             element.style.display = visible ? 'block' : 'none';
         }
+    },
+
+    // Helpers of the controls that hold items (getItems(): the right word's and the questions' proposal groups): the
+    // item of an index, all enabled or not, and the listeners of the item chosen (onSelectedItem).
+    getItemByIndex: function(index) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) {
+            if (String(items[i].get_index()) == String(index)) return items[i];
+        }
+        return null;
+    },
+
+    setEnable: function(enable) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) items[i].setEnable(enable);
+    },
+
+    add_onSelectedItem: function(handler) {
+        this.get_events().addHandler('onSelectedItem', handler);
+    },
+
+    remove_onSelectedItem: function(handler) {
+        this.get_events().removeHandler('onSelectedItem', handler);
     }
 };
 

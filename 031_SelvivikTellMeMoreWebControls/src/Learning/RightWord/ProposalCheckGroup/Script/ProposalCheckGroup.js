@@ -40,27 +40,6 @@ Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup.prototype 
             if (items[i].get_isSelected()) indexes.push(items[i].get_index());
         }
         return indexes;
-    },
-
-    getItemByIndex: function(index) {
-        var items = this.getItems();
-        for (var i = 0; i < items.length; i++) {
-            if (String(items[i].get_index()) == String(index)) return items[i];
-        }
-        return null;
-    },
-
-    setEnable: function(enable) {
-        var items = this.getItems();
-        for (var i = 0; i < items.length; i++) items[i].setEnable(enable);
-    },
-
-    add_onSelectedItem: function(handler) {
-        this.get_events().addHandler('onSelectedItem', handler);
-    },
-
-    remove_onSelectedItem: function(handler) {
-        this.get_events().removeHandler('onSelectedItem', handler);
     }
 };
 
