@@ -136,7 +136,7 @@ namespace TellMeMore.Tests.Site
         /// their host id, under which the processor keeps its state. The grammar explanation (its point consulted) and the key grammar list
         /// their points; the key vocabulary lists its words and is tracked as consulted; the maps show the map chosen
         /// (its layers and pictograms), the map opens with its layers (its consultation accepted); the cultural card's tab chosen is tracked; the
-        /// writing sent by its solution button is tracked and finished.
+        /// writing confirmed is tracked.
         /// </summary>
         [Theory]
         [InlineData("CELL0029", "", "/Selection result number: 1/.test(document.body.innerHTML) && PI == '100%'")]
