@@ -27,13 +27,12 @@ namespace Selvivik.TellMeMore.Security
         /// </summary>
         private const string ROLESKEY = "UserRoles";
         /// <summary>
-        /// These fields hold the user and role state, but one provider instance is shared by the
-        /// whole application, so they are overwritten by whichever request ran last. Reading from
-        /// the session is the per-user path.
+        /// These fields hold the user state, but one provider instance is shared by the whole
+        /// application, so they are overwritten by whichever request ran last. The role list of a
+        /// call stays in that call; reading from the session is the per-user path.
         /// </summary>
         private IPrincipal _usr;
         private string _applicationName;
-        private List<string> _roles;
         private string _currentRole;
         private bool _httpContextAvailable;
 
@@ -165,7 +164,7 @@ namespace Selvivik.TellMeMore.Security
         {
             // True when the session holds at least one role, or when an empty role list could be
             // rebuilt for an authenticated user. It is always false without an HTTP session. Note
-            // that reading this property can call GenerateRoles and change _roles.
+            // that reading this property can call GenerateRoles and write the roles into the session.
             get
             {
                 bool roleIsBuilt = false;
@@ -173,12 +172,13 @@ namespace Selvivik.TellMeMore.Security
                 {
                     if (HttpSessionAvailable())
                     {
-                        if (ReadUserRolesFromSession())
+                        List<string> roles;
+                        if (ReadUserRolesFromSession(out roles))
                         {
                             // When the session has no roles entry, ReadUserRolesFromSession
                             // returns true with an empty list, so this branch is the one that
                             // builds the roles on first use.
-                            if (_roles.Count == 0)
+                            if (roles.Count == 0)
                             {
                                 if (UserAuthenticated)
                                 {
@@ -364,22 +364,23 @@ namespace Selvivik.TellMeMore.Security
         public override string[] GetRolesForUser(string username)
         {
             string[] roleInfo = null;
+            List<string> roles = null;
             try
             {
                 // If the roles had not been generated
                 if (!RoleBuilt)
                 {
-                    GenerateRoles(username);
+                    roles = GenerateRoles(username);
                 }
                 else // if it has been generated ensure the _roles order is OK
                 {
                     // if it has been generated ensure the _roles order is OK
                     if (HttpSessionAvailable())
                     {
-                        ReadUserRolesFromSession();
+                        ReadUserRolesFromSession(out roles);
                     }
                 }
-                roleInfo = SplitRolesString(_roles);
+                roleInfo = SplitRolesString(roles);
             }
             catch (ProviderException exception1)
             {
@@ -476,20 +477,20 @@ namespace Selvivik.TellMeMore.Security
         /// Read the user's roles from a session variable
         /// </summary>
         /// <returns><c>false</c> if the session data could not be read as roles; otherwise, <c>true</c>.</returns>
-        private bool ReadUserRolesFromSession()
+        private bool ReadUserRolesFromSession(out List<string> roles)
         {
-            // Always resets _roles. Returns true when the session key is missing, so "no entry"
+            // Always resets roles. Returns true when the session key is missing, so "no entry"
             // and "empty list" look the same to callers. The cast fails for any stored type other
             // than List<string>.
             bool roleExists = true;
-            _roles = new List<string>();
+            roles = new List<string>();
             if (HttpSessionAvailable())
             {
                 if (HttpContext.Current.Session[ROLESKEY] != null)
                 {
                     try
                     {
-                        _roles = (List<string>)HttpContext.Current.Session[ROLESKEY];
+                        roles = (List<string>)HttpContext.Current.Session[ROLESKEY];
                     }
                     catch (Exception exception)
                     {
@@ -527,13 +528,13 @@ namespace Selvivik.TellMeMore.Security
         /// </summary>
         /// <param name="username">The username.</param>
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-        internal void GenerateRoles(string username)
+        internal List<string> GenerateRoles(string username)
         {
             // One role per actor type, named by the ActorType enum value. The first entry in the
             // dictionary becomes the active role, so the order of the dictionary decides the
-            // default role. These access-denied and invalid-account exceptions leave _roles empty
+            // default role. These access-denied and invalid-account exceptions leave the roles empty
             // and are only logged; any other exception reaches the caller.
-            _roles = new List<string>();
+            List<string> roles = new List<string>();
             try
             {
                 // Builds a SelvivikId from the username, so the caller must pass the account id,
@@ -546,7 +547,7 @@ namespace Selvivik.TellMeMore.Security
                     
                     foreach (KeyValuePair<ActorType, Selvivik.Types.SelvivikId> role in roleActors)
                     {
-                        _roles.Add(role.Key.ToString());
+                        roles.Add(role.Key.ToString());
 
                         if (counter == 0)
                         {
@@ -571,7 +572,7 @@ namespace Selvivik.TellMeMore.Security
                         _httpContextAvailable = true;
                         if (HttpSessionAvailable())
                         {
-                            CopyRoleInSession(_roles);                            
+                            CopyRoleInSession(roles);                            
                         }
                         else
                         {                                                        
@@ -598,6 +599,7 @@ namespace Selvivik.TellMeMore.Security
             {
                 LogSecurityFactory.Current.Error(ex);
             }
+            return roles;
         }        
 
         /// <summary>
@@ -643,13 +645,8 @@ namespace Selvivik.TellMeMore.Security
                 // result is an empty list.
                 if (RoleBuilt)
                 {
-                    // if the roleBuilt attribute has been asked before than the _roles attribute is already set
                     // I just may to get it from the session variable
-                    if (_roles == null || _roles.Count == 0)
-                    {
-                        ReadUserRolesFromSession();
-                    }
-                    roles = _roles;
+                    ReadUserRolesFromSession(out roles);
                 }
                
             }

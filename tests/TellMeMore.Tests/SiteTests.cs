@@ -63,6 +63,28 @@ namespace TellMeMore.Tests.Site
                 "__EVENTTARGET=ctl00%24c%24d%24ctl00%24btnLaunchTest&__VIEWSTATE=" + field("__VIEWSTATE") + "&__hdnPageId=" + field("__hdnPageId"))));
         }
 
+        /// <summary>
+        /// Two pupils log on at once, then ask for their home page at the same time: the role provider, one for the
+        /// whole site, keeps the roles of each request apart (they were once joined: HTTP 500 in RolePrincipal.GetRoles).
+        /// </summary>
+        [Fact]
+        public void TwoPupilsLoggedOnAtOnceGetTheirPages()
+        {
+            SiteClient[] pupils = { new SiteClient(), new SiteClient() };
+            HttpStatusCode[] codes = new HttpStatusCode[6];
+            foreach (int from in new[] { 0, pupils.Length })
+            {
+                System.Threading.Tasks.Parallel.For(from, from == 0 ? pupils.Length : codes.Length, i =>
+                {
+                    using (HttpWebResponse response = from == 0 ? pupils[i].LogOnToHome() : pupils[i % 2].Send("TellMeMore/Learning/Default.aspx?type=02"))
+                    {
+                        codes[i] = response.StatusCode;
+                    }
+                });
+            }
+            Assert.All(codes, code => Assert.Equal(HttpStatusCode.OK, code));
+        }
+
         [Fact]
         public void WrongPasswordShowsTheErrorPage()
         {
