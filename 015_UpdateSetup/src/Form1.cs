@@ -168,11 +168,10 @@ namespace UpdateSetup
                             // order of the list items, for the one selected in button1_Click.
                             this._initialVersion = new Version(iMajor, iMinor);
                             // An entry qualifies only when its uninstaller is Uninstall.exe, its
-                            // publisher contains "Selvivik", its Type is not "0" and the minor
-                            // version is lower. For example, target 10.2 accepts 10.1 but rejects
-                            // 9.5, because 2 is not greater than 5.
+                            // publisher contains "Selvivik", its Type is not "0" and its version
+                            // is lower than the target's. For example, target 10.2 accepts 10.1 and 9.5.
                             if (uninstProg.Contains("Uninstall.exe") && publisher.Contains("Selvivik") && 
-                                sType != "0" && this._targetVersion.Major >= iMajor && this._targetVersion.Minor > iMinor)
+                                sType != "0" && (this._targetVersion.Major > iMajor || this._targetVersion.Major == iMajor && this._targetVersion.Minor > iMinor))
                             {
                                 uninstProg = uninstProg.Replace("\"", "");
                                 this._installPaths.Add((string)instSub.GetValue("InstallLocation"));
@@ -243,7 +242,7 @@ namespace UpdateSetup
 
                                 this._initialVersion = new Version(iMajor, iMinor);
                                 if (uninstProg.Contains("Uninstall.exe") && publisher.Contains("Selvivik") &&
-                                    sType != "0" && this._targetVersion.Major >= iMajor && this._targetVersion.Minor > iMinor)
+                                    sType != "0" && (this._targetVersion.Major > iMajor || this._targetVersion.Major == iMajor && this._targetVersion.Minor > iMinor))
                                 {
                                     uninstProg = uninstProg.Replace("\"", "");
                                     this._installPaths.Add((string)instSub.GetValue("InstallLocation"));

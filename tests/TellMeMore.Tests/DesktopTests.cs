@@ -71,10 +71,11 @@ namespace TellMeMore.Tests.Desktop
             Assert.Equal(new[] { "[autorun]", "", "[mode]", "UR=cppRights" }, File.ReadAllLines(install + "autorun.inf"));
         }
 
-        // Job 118: with two products listed, the update of the one selected (the first listed, which is not the last
-        // entry read) starts from that product's own version: the learner database (DatabaseTool, from the "All Users"
-        // copy) is deployed only for a product at 10.0. UpdateSetup runs as a program under Mono, clicked through by
-        // tests/UpdateSetupHost, with its registry (HKLM) and user folders in the test folder.
+        // Job 118: with three products listed (a 9.5 too, lower than the update's 10.2), the update of the one selected
+        // (the first listed, which is not the last entry read) starts from that product's own version: the learner
+        // database (DatabaseTool, from the "All Users" copy) is deployed only for a product at 10.0. UpdateSetup runs as a
+        // program under Mono, clicked through by tests/UpdateSetupHost, with its registry (HKLM) and user folders in the
+        // test folder.
         [Fact]
         public void UpdateStartsFromTheVersionOfTheSelectedProduct()
         {
@@ -104,7 +105,7 @@ namespace TellMeMore.Tests.Desktop
             Process xvfb = StartXvfb(out display);
             try
             {
-                ProcessStartInfo start = new ProcessStartInfo("mono", "UpdateSetupHost.exe " + install + " TmmTestA=10.0 TmmTestB=10.1") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true };
+                ProcessStartInfo start = new ProcessStartInfo("mono", "UpdateSetupHost.exe " + install + " TmmTestA=10.0 TmmTestB=10.1 TmmTestC=9.5") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true };
                 start.EnvironmentVariables["DISPLAY"] = display;
                 start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(_dir, "registry");
                 start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(profiles, "config");
@@ -112,6 +113,7 @@ namespace TellMeMore.Tests.Desktop
                 using (Process setup = Process.Start(start))
                 {
                     string selected = setup.StandardOutput.ReadLine();
+                    Assert.Contains("TmmTestC version 9.5", setup.StandardOutput.ReadLine());
                     if (!setup.WaitForExit(60000))
                     {
                         setup.Kill();

@@ -1,8 +1,9 @@
 // Test helper, run beside UpdateSetup.exe: writes the uninstall entries given as arguments into HKLM (Mono's registry,
 // kept where MONO_REGISTRY_PATH says), then runs UpdateSetup (its Program.Main, "Admin") and clicks through it as a
-// user does: it prints the product selected as the list opens, updates it, and closes the update window once done.
+// user does: it prints the product selected as the list opens and the products listed, updates it, and closes the update window once done.
 //   UpdateSetupHost.exe <installLocation> <key>=<major>.<minor> [<key>=<major>.<minor> ...]
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -39,6 +40,7 @@ namespace UpdateSetupHost
                     {
                         updating = true;
                         Console.WriteLine(((ListBox)form.Controls["listBox1"]).SelectedItem);
+                        Console.WriteLine(string.Join(" | ", ((ListBox)form.Controls["listBox1"]).Items.Cast<object>()));
                         form.BeginInvoke((MethodInvoker)button.PerformClick);
                         return;
                     }
