@@ -504,6 +504,7 @@ namespace Selvivik.LanguageRules
 									{
 										// Remove the space before the punctuation mark
 										result = result.Remove(indexOfPunctuation - 1, 1);
+										indexOfPunctuation--;
 									}
 								}
 									

@@ -25,6 +25,7 @@ namespace TellMeMore.Tests.LanguageRules
         [InlineData("en-US", "Hello , world ! (really )", "Hello, world! (really)")]
         [InlineData("en-AU", "Wait … what ?", "Wait... what?")]
         [InlineData("fr-FR", "Il est parti ...", "Il est parti...")]
+        [InlineData("fr-FR", "Attends ...je reviens!", "Attends... je reviens !")]
         [InlineData("de-DE", "Ja/Nein", "Ja / Nein")]
         [InlineData("es-ES", "Hola ,¿ qué tal?", "Hola, ¿qué tal?")]
         [InlineData("xx-XX", "a ,b", "a ,b")]
