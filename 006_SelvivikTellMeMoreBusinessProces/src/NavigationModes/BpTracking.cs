@@ -177,10 +177,9 @@ namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
                 byte i = (byte)Languages.GetDisciplineIdFromCulture(certificate.Disciplines[0].Languages[0]);
                 string value = certificate.LicenseNumbers[0].Substring(certificate.LicenseNumbers[0].Length - 5);
                 TimeSpan timeSpan = new TimeSpan(bestLongWorkingTime);
-                // TimeSpan.Hours is the hours component, not the total, so it ranges 0 to 23; a
-                // best time of 30 hours 15 minutes gives 6, which also keeps the byte cast below
-                // in range.
-                certificate.WorkedHours = timeSpan.Hours;
+                // The total hours, at most 255 so that the byte cast below stays in range: a best
+                // time of 30 hours 15 minutes gives 30.
+                certificate.WorkedHours = (int)Math.Min(timeSpan.TotalHours, byte.MaxValue);
                 certificate.SecurityCode = ServiceMethods.GetEncodeTracking(i, (byte)certificate.WorkedHours, value);
             }
 
