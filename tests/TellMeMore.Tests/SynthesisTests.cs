@@ -10,7 +10,8 @@ namespace TellMeMore.Tests.Site
     /// Synthesis pages, progression and certification tests, the test-server stand-in and the exports, behind the
     /// licence gate (ActivatedPupil), through the hosted site. The pupil's tracking is written with the statements
     /// DaActivity and DaWorkingSession use when activities are worked: a guided activity (3 items done, 2 correct,
-    /// 65 minutes), a free-mode writing activity (2 done, 1 correct, 20 minutes) and an accessed grammar explanation.
+    /// 65 minutes), a free-mode writing activity (2 done, 1 correct, 20 minutes), an accessed grammar explanation and,
+    /// with DaConnectionSession's statements, a connection of 25 hours.
     /// </summary>
     public class SynthesisTests : IDisposable
     {
@@ -45,6 +46,9 @@ namespace TellMeMore.Tests.Site
             Assert.Contains("Skills oral expression", global);
             Assert.Contains("Skills written expression", global);
             Assert.Contains("(en-GB) Level 1", global);
+            // The weekly histograms (synthesis, home page with level): the week of the 25-hour connection, in hours.
+            Assert.Matches(@"FifthWeek \w{3} \d{4}( 0)* 25\b", global);
+            Assert.Matches(@"FifthWeek \w{3} \d{4}( 0)* 25\b", Text("TellMeMore/Learning/Default.aspx"));
 
             string guided = Text("TellMeMore/Learning/Synthesis/GuidedMode.aspx");
             Assert.Contains("Time hours: 1 05", guided);
@@ -52,7 +56,7 @@ namespace TellMeMore.Tests.Site
             // Free mode: the writing workshop's row, half of its items correct, its 20 minutes (the one level worked) counted once.
             string free = Text("TellMeMore/Learning/Synthesis/FreeMode.aspx");
             Assert.Contains("Sample workshop writing 67 33 67% 50 50 50%", free);
-            Assert.Contains("Time hours: 0 20", free);
+            Assert.Contains("Time minuts: 20", free);
 
             string notions = Text("TellMeMore/Learning/Synthesis/ExplanationsAndThemes.aspx");
             Assert.Contains("(en-GB) Sample grammar point", notions);
@@ -195,6 +199,10 @@ namespace TellMeMore.Tests.Site
                             "tracking_notionID", "SYNTHESIS-TEST-NOTION", "learning_projectID", project, "notion_typeID", "Explanation", "last_access", now, "notionID", "01000000100200000001");
                     Execute(connection, "insert into t_tracking_notions VALUES (@tracking_notionID, @learning_projectID, @notion_typeID, @last_access, @notionID)",
                             "tracking_notionID", "SYNTHESIS-TEST-THEME", "learning_projectID", project, "notion_typeID", "Thematic", "last_access", now, "notionID", "01000001000100000001");
+                    // A connection of 25 hours, as DaConnectionSession.INSERT and INSERT_LEARNING_PROJECT_CONNECTION write it.
+                    Execute(connection, "INSERT INTO t_connection_sessions(connection_sessionID, userID, weekID, heartbeat_start, heartbeat_end, duration, current_start, current_duration) SELECT @session, userID, NULL, @start, @end, @dur, @start, @dur FROM t_users WHERE user_name = @name",
+                            "session", "SYNTHESIS-TEST-CONNECTION", "start", now.AddHours(-25), "end", now, "dur", TimeSpan.FromHours(25).Ticks, "name", SiteClient.Pupil);
+                    Execute(connection, "INSERT INTO j_connection_session_pupils(connection_sessionID, learning_projectID) VALUES (@session, @proj)", "session", "SYNTHESIS-TEST-CONNECTION", "proj", project);
                 }
             }
 
@@ -212,6 +220,7 @@ namespace TellMeMore.Tests.Site
                     Execute(connection, "DELETE T, C, J, S, W FROM t_tracking T LEFT JOIN j_tracking_cells C ON C.trackingID = T.trackingID LEFT JOIN j_tracking_activities_items J ON J.trackingID = T.trackingID LEFT JOIN t_tracking_subactivities_items S ON S.tracking_activity_itemID = J.tracking_activity_itemID LEFT JOIN t_tracking_working_sessions W ON W.tracking_activity_itemID = J.tracking_activity_itemID WHERE T.learning_projectID = @proj AND T.navigation_modeID IN ('Free', 'Guided')",
                             "proj", project);
                     Execute(connection, "DELETE FROM t_tracking_notions WHERE tracking_notionID IN ('SYNTHESIS-TEST-NOTION', 'SYNTHESIS-TEST-THEME')");
+                    Execute(connection, "DELETE S, P FROM t_connection_sessions S, j_connection_session_pupils P WHERE P.connection_sessionID = S.connection_sessionID AND P.learning_projectID = @proj", "proj", project);
                     return project;
                 }
             }

@@ -196,9 +196,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Types
             // minutes.
             Int32 roundedMinuts = timeSpan.Minutes + (timeSpan.Seconds >= 30 ? 1 : 0);
 
-            // TotalHours is fractional, so only an exactly zero span takes the minutes-only
-            // string.
-            if (timeSpan.TotalHours == 0)
+            // A span under one hour takes the minutes-only string.
+            if (timeSpan.TotalHours < 1)
             {
                 remainingTimeSpanView.Text = String.Format(CultureInfo.InvariantCulture, GetString("STR_TIME_MINUTS", interfaceLanguages), roundedMinuts);
             }

@@ -472,7 +472,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             {
                 TimeSpan timeSpan = workOnWeekInformation.Duration.Value;
 
-                double totalMinutes = (float)timeSpan.Hours * 60 + (float)timeSpan.Minutes;
+                double totalMinutes = (float)(int)timeSpan.TotalHours * 60 + (float)timeSpan.Minutes;
 
                 if (workOnWeekInformation.Month != month)
                 {

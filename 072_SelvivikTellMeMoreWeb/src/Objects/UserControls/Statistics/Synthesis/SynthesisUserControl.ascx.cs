@@ -291,9 +291,8 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
             foreach (WorkOnWeekInformation weekWork in allWeeksWork)
             {
                 TimeSpan timeSpan = weekWork.Duration.Value;
-                // Only the Hours and Minutes parts are used, so 1h30 gives 90. Whole days are
-                // dropped, so a 25-hour span gives 60, not 1500.
-                double value = (float)(timeSpan.Hours * 60) + (float)timeSpan.Minutes;
+                // The whole minutes of the span: 1h30 gives 90, a 25-hour span 1500.
+                double value = (float)((int)timeSpan.TotalHours * 60) + (float)timeSpan.Minutes;
 
                 // The week list is grouped by consecutive Month values. A month that comes back
                 // later starts a new row rather than rejoining the old one.
