@@ -10,6 +10,6 @@ namespace Selvivik.TellMeMore.Types
 		Tutor = 5,
 		HRManager = 6,
 		Pupil = 7,
-		HostAdmin = 8,
+		HostAdmin = HostAdministrator,
 	}
 }

@@ -302,5 +302,30 @@ namespace TellMeMore.Tests.SampleLearning
         {
             Assert.Equal("refused|WK_THEMATIC_1", _site.RunAsPupil<string>(OpenFreeMode));
         }
+
+        private static void AdministerANewHost()
+        {
+            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("admin"), new[] { "SolutionAdministrator" });
+            SelvivikId host = BpSolution.Instance.CreateHost(MarketType.CorporateLanguageSchools, "New host", "New host");
+            SelvivikId admin = BpHostAdministrators.Instance.CreateHostAdministrator("host-admin", "secret", "Host", "Admin", new SelvivikId("TimezoneUtc"), "en-GB", string.Empty, string.Empty, string.Empty, "None");
+            BpHostAdministrators.Instance.AttachHostAdministratorToHost(admin, host);
+            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(admin.ToString()), Roles.Provider.GetRolesForUser(admin.ToString()));
+            BpHosts.Instance.CreateClient(host, true, "New client", "New client", string.Empty, "Default", SelvivikId.Empty);
+            BpHosts.Instance.CreatePedagogicGroup(host, English, "New group", "New group", string.Empty);
+            DataAccessDomain.Result(string.Join(",", BpClients.Instance.GetClientList(host).Select(c => c.Name)) + "|" +
+                                    string.Join(",", BpPedagogicGroups.Instance.GetPedagogicGroupList(host).Select(g => g.Name)));
+        }
+
+        /// <summary>
+        /// The solution administrator makes a host and its administrator, who, signed in with the roles of his account,
+        /// creates a client and a pedagogic group there (his permissions are those of his HostAdministrator actor).
+        /// </summary>
+        [Fact]
+        public void TheHostAdministratorCreatesAClientAndAPedagogicGroup()
+        {
+            _site.Domain.SetData("result", null);
+            _site.Domain.DoCallBack(AdministerANewHost);
+            Assert.Equal("New client|New group", _site.Domain.GetData("result"));
+        }
     }
 }
