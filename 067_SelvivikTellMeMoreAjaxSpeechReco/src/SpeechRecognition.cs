@@ -1033,8 +1033,11 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             }
             else if (RecoMode == RecoModes.Dll)
             {
-                // Writes a hidden input with the fixed id "RecoLanguageId". The id is set on a
-                // control that is never added to a naming container, so it is rendered as given.
+                // Writes the hidden inputs the desktop window reads on a click of the record button,
+                // with fixed ids: "RecoLanguageId" (the language), "RecoWords" (the vocabulary) and
+                // "RecoHistoryId" (the number of the next recording, counted up by the client behaviour
+                // as each recording starts). The id is set on a control that is never added to a
+                // naming container, so it is rendered as given.
                 HtmlGenericControl hf = new HtmlGenericControl();
                 hf.TagName="input";
                 hf.Attributes.Add("type","hidden");
@@ -1043,6 +1046,8 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
                 // client always reads plain digits.
                 hf.Attributes.Add("value", LanguageID.ToString(CultureInfo.InvariantCulture));
                 hf.RenderControl(writer);
+                writer.Write("<input type=\"hidden\" id=\"RecoWords\" value=\"{0}\" /><input type=\"hidden\" id=\"RecoHistoryId\" value=\"1\" />",
+                             HttpUtility.HtmlAttributeEncode(Vocabulary));
             }
 
             // Renders the child controls, including the extender. It comes last so the panel

@@ -58,7 +58,10 @@ Selvivik.TellMeMore.Ajax.SpeechRecognition.SpeechRecognitionBehavior.prototype =
         if (this._state == 'recording') this._setState('evaluating');
     },
 
+    // The window has read the recording's number (RecoHistoryId) on the record click: the next one is counted up.
     startRecording: function() {
+        var history = $get('RecoHistoryId');
+        if (history) history.value = Number(history.value) + 1;
         if (this._startTimer) {
             window.clearTimeout(this._startTimer);
             this._startTimer = null;

@@ -5,7 +5,7 @@ namespace Selvivik.TellMeMore.Components.SpeechRecognition
     public static class SpeechModuleFactory
     {
         /// <summary>
-        /// One module per recognition language (the page's RecoLanguage value).
+        /// One module per recognition language (the page's RecoLanguageId value).
         /// </summary>
         public static SpeechModule CreateSpeechModule(uint languageId)
         {

@@ -1107,7 +1107,7 @@ namespace Selvivik.TellMeMore.Browser
                 }
 
                 HtmlElement recoLanguageValue;
-                recoLanguageValue = currentDoc.GetElementById("RecoLanguage");
+                recoLanguageValue = currentDoc.GetElementById("RecoLanguageId");
                 if (recoLanguageValue != null)
                 {
                     // get the language
