@@ -11,7 +11,8 @@ namespace TellMeMore.Tests.Site
     /// Synthesis pages, progression and certification tests, the test-server stand-in and the exports, behind the
     /// licence gate (ActivatedPupil), through the hosted site. The pupil's tracking is written with the statements
     /// DaActivity and DaWorkingSession use when activities are worked: a guided activity (3 items done, 2 correct,
-    /// 65 minutes), a free-mode writing activity (2 done, 1 correct, 20 minutes) and an accessed theme.
+    /// 65 minutes), a free-mode writing activity (2 done, 1 correct, 20 minutes), an accessed theme and, with
+    /// DaConnectionSession's statements, a connection of 25 hours.
     /// </summary>
     public class SynthesisTests : IDisposable
     {
@@ -46,6 +47,9 @@ namespace TellMeMore.Tests.Site
             Assert.Contains("Skills oral expression", global);
             Assert.Contains("Skills written expression", global);
             Assert.Contains("(en-GB) Level 1", global);
+            // The weekly histograms (synthesis, home page with level): the week of the 25-hour connection, in hours.
+            Assert.Matches(@"FifthWeek \w{3} \d{4}( 0)* 25\b", global);
+            Assert.Matches(@"FifthWeek \w{3} \d{4}( 0)* 25\b", Text("TellMeMore/Learning/Default.aspx"));
 
             string guided = Text("TellMeMore/Learning/Synthesis/GuidedMode.aspx");
             Assert.Contains("Time hours: 1 05", guided);
@@ -53,7 +57,7 @@ namespace TellMeMore.Tests.Site
             // Free mode: the writing workshop's row, half of its items correct, its 20 minutes (the one level worked) counted once.
             string free = Text("TellMeMore/Learning/Synthesis/FreeMode.aspx");
             Assert.Contains("Sample workshop writing 67 33 67% 50 50 50%", free);
-            Assert.Contains("Time hours: 0 20", free);
+            Assert.Contains("Time minuts: 20", free);
 
             // a grammar explanation read in the library (its list opens its first point) is listed as consulted
             var grammar = SiteClient.SubActivities(SiteClient.Read(_client.Send("TellMeMore/Library/Library.aspx?library=grammar")))
@@ -234,6 +238,10 @@ namespace TellMeMore.Tests.Site
                     Activity(connection, project, "Free", "SYNTHESIS-TEST-FREE", "01000001003700000001", 1, 2, TimeSpan.FromMinutes(20), now);
                     Execute(connection, "insert into t_tracking_notions VALUES (@tracking_notionID, @learning_projectID, @notion_typeID, @last_access, @notionID)",
                             "tracking_notionID", "SYNTHESIS-TEST-THEME", "learning_projectID", project, "notion_typeID", "Thematic", "last_access", now, "notionID", "01000001000100000001");
+                    // A connection of 25 hours, as DaConnectionSession.INSERT and INSERT_LEARNING_PROJECT_CONNECTION write it.
+                    Execute(connection, "INSERT INTO t_connection_sessions(connection_sessionID, userID, weekID, heartbeat_start, heartbeat_end, duration, current_start, current_duration) SELECT @session, userID, NULL, @start, @end, @dur, @start, @dur FROM t_users WHERE user_name = @name",
+                            "session", "SYNTHESIS-TEST-CONNECTION", "start", now.AddHours(-25), "end", now, "dur", TimeSpan.FromHours(25).Ticks, "name", SiteClient.Pupil);
+                    Execute(connection, "INSERT INTO j_connection_session_pupils(connection_sessionID, learning_projectID) VALUES (@session, @proj)", "session", "SYNTHESIS-TEST-CONNECTION", "proj", project);
                 }
             }
 
@@ -252,6 +260,7 @@ namespace TellMeMore.Tests.Site
                             "proj", project);
                     Execute(connection, "DELETE N, M FROM t_tracking_notions N LEFT JOIN j_tracking_notion_navigation_modes M ON M.tracking_notionID = N.tracking_notionID WHERE N.learning_projectID = @proj",
                             "proj", project);
+                    Execute(connection, "DELETE S, P FROM t_connection_sessions S, j_connection_session_pupils P WHERE P.connection_sessionID = S.connection_sessionID AND P.learning_projectID = @proj", "proj", project);
                     return project;
                 }
             }
