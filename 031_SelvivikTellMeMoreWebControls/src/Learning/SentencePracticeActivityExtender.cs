@@ -10,6 +10,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
     /// target. Its client type name sits in the Selvivik.Web.WebControls namespace.
     /// </summary>
     [ToolboxData("<{0}:SentencePracticeActivityExtender runat=server></{0}:SentencePracticeActivityExtender>")]
+    [RequiredScript(typeof(GrammarPracticeActivityExtender))]
     [ClientScriptResource("Selvivik.Web.WebControls.SentencePracticeActivityExtender", "Selvivik.TellMeMore.WebControls.Learning.SentencePractice.ActivityExtender.SentencePracticeActivityExtender.js")]
     [System.Web.UI.TargetControlType(typeof(Selvivik.TellMeMore.Web.Common.UserControl))]
     public class SentencePracticeActivityExtender : ActivityExtender
