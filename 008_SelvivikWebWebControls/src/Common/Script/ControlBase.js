@@ -10,15 +10,19 @@ Selvivik.Web.WebControls.ControlBase = function(element) {
 };
 
 Selvivik.Web.WebControls.ControlBase.prototype = {
-    getEnvironment: function() {
-        return '';
+    getEnvironment: Selvivik.Web.WebControls.BehaviorBase.prototype.getEnvironment,
+    callback: Selvivik.Web.WebControls.BehaviorBase.prototype.callback,
+
+    // A click on the element of that id (when there is one) calls handler on the control instead of following the link.
+    _click: function(id, handler) {
+        var element = id ? $get(id) : null;
+        if (element) $addHandler(element, 'click', Function.createDelegate(this, function(e) { e.preventDefault(); handler.call(this); }));
     },
 
-    callback: function(eventName, eventArguments, onSuccess, onError) {
-        Selvivik.Web.WebControls.sendCallback(this._processorAssembly, this._processorType, this.getEnvironment(),
-            eventName, eventArguments,
-            onSuccess ? Function.createDelegate(this, onSuccess) : null,
-            onError ? Function.createDelegate(this, onError) : null);
+    // Raises the control's client event of that name.
+    _raise: function(name) {
+        var handler = this.get_events().getHandler(name);
+        if (handler) handler(this, Sys.EventArgs.Empty);
     },
 
     // Shows or hides an element of the control.

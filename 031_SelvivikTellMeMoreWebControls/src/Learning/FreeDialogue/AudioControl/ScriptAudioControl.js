@@ -23,16 +23,6 @@ Selvivik.TellMeMore.WebControls.Learning.ScriptAudioControl.prototype = {
         this._click(this._nextButtonId, function() { this._raise('next'); });
     },
 
-    _click: function(id, handler) {
-        var element = id ? $get(id) : null;
-        if (element) $addHandler(element, 'click', Function.createDelegate(this, function(e) { e.preventDefault(); handler.call(this); }));
-    },
-
-    _raise: function(name) {
-        var handler = this.get_events().getHandler(name);
-        if (handler) handler(this, Sys.EventArgs.Empty);
-    },
-
     setPlaying: function(playing) {
         this._playing = playing;
         var button = $get(this._startButtonId);

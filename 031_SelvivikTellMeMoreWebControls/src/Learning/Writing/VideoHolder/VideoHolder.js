@@ -21,16 +21,11 @@ Selvivik.TellMeMore.WebControls.Learning.VideoHolder.prototype = {
         if (this._mediumReference) video.src = this._mediumReference;
         this.get_element().insertBefore(video, this.get_element().firstChild);
         $addHandler(video, 'ended', Function.createDelegate(this, this._update));
-        this._bind(this._playPauseButtonId, this.playOrPause);
-        this._bind(this._stopButtonId, this.stop);
-        this._bind(this._previousButtonId, function() { if (this._enablePrevious) this._video.currentTime = Math.max(0, this._video.currentTime - 5); });
-        this._bind(this._nextButtonId, function() { if (this._enableNext) this._video.currentTime += 5; });
+        this._click(this._playPauseButtonId, this.playOrPause);
+        this._click(this._stopButtonId, this.stop);
+        this._click(this._previousButtonId, function() { if (this._enablePrevious) this._video.currentTime = Math.max(0, this._video.currentTime - 5); });
+        this._click(this._nextButtonId, function() { if (this._enableNext) this._video.currentTime += 5; });
         this._update();
-    },
-
-    _bind: function(id, handler) {
-        var button = $get(id);
-        if (button) $addHandler(button, 'click', Function.createDelegate(this, function(e) { e.preventDefault(); handler.call(this); }));
     },
 
     playOrPause: function() {
