@@ -97,6 +97,34 @@ namespace AjaxControlToolkit
         }
 
         /// <summary>
+        /// Describes the control (see Describe) and, when its client state is enabled, names its
+        /// client-state field to the client (ClientStateFieldID).
+        /// </summary>
+        public static ScriptDescriptor[] Describe(Control control, ScriptComponentDescriptor descriptor, bool enableClientState)
+        {
+            Describe(control, descriptor);
+            if (enableClientState)
+            {
+                descriptor.AddProperty("ClientStateFieldID", control.ClientID + "_ClientState");
+            }
+            return new ScriptDescriptor[] { descriptor };
+        }
+
+        /// <summary>
+        /// Renders the control's client-state field, holding what the client posted last time.
+        /// </summary>
+        public static void RenderClientState(Control control, HtmlTextWriter writer)
+        {
+            string name = control.UniqueID + "$ClientState";
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, control.ClientID + "_ClientState");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, name);
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, control.Page != null && control.Page.IsPostBack ? control.Page.Request.Form[name] : string.Empty);
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+        }
+
+        /// <summary>
         /// Strings, booleans, chars, numbers and enums (as their number) go to the client as they
         /// are; any other value (such as Selvivik.Types.SelvivikId) as its invariant text.
         /// </summary>

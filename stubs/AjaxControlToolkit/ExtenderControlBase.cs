@@ -71,16 +71,6 @@ namespace AjaxControlToolkit
             return control;
         }
 
-        private string ClientStateFieldID
-        {
-            get { return ClientID + "_ClientState"; }
-        }
-
-        private string ClientStateFieldName
-        {
-            get { return UniqueID + "$ClientState"; }
-        }
-
         /// <summary>
         /// A property kept in view state; nullValue when it was never set.
         /// </summary>
@@ -109,12 +99,7 @@ namespace AjaxControlToolkit
 
             ScriptBehaviorDescriptor descriptor = new ScriptBehaviorDescriptor(componentType, targetControl.ClientID);
             descriptor.ID = BehaviorID;
-            ComponentDescriber.Describe(this, descriptor);
-            if (EnableClientState)
-            {
-                descriptor.AddProperty("ClientStateFieldID", ClientStateFieldID);
-            }
-            return new ScriptDescriptor[] { descriptor };
+            return ComponentDescriber.Describe(this, descriptor, EnableClientState);
         }
 
         protected override IEnumerable<ScriptReference> GetScriptReferences()
@@ -130,12 +115,7 @@ namespace AjaxControlToolkit
             base.Render(writer);
             if (EnableClientState)
             {
-                writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
-                writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientStateFieldID);
-                writer.AddAttribute(HtmlTextWriterAttribute.Name, ClientStateFieldName);
-                writer.AddAttribute(HtmlTextWriterAttribute.Value, Page != null && Page.IsPostBack ? Page.Request.Form[ClientStateFieldName] : string.Empty);
-                writer.RenderBeginTag(HtmlTextWriterTag.Input);
-                writer.RenderEndTag();
+                ComponentDescriber.RenderClientState(this, writer);
             }
         }
     }

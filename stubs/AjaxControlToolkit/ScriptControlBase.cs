@@ -57,8 +57,7 @@ namespace AjaxControlToolkit
             }
 
             ScriptControlDescriptor descriptor = new ScriptControlDescriptor(componentType, ClientID);
-            ComponentDescriber.Describe(this, descriptor);
-            return new ScriptDescriptor[] { descriptor };
+            return ComponentDescriber.Describe(this, descriptor, false);
         }
 
         protected override IEnumerable<ScriptReference> GetScriptReferences()

@@ -33,16 +33,6 @@ namespace AjaxControlToolkit
             get { return ComponentDescriber.GetScriptManager(this); }
         }
 
-        private string ClientStateFieldID
-        {
-            get { return ClientID + "_ClientState"; }
-        }
-
-        private string ClientStateFieldName
-        {
-            get { return UniqueID + "$ClientState"; }
-        }
-
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
@@ -76,12 +66,7 @@ namespace AjaxControlToolkit
 
             if (_enableClientState)
             {
-                writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
-                writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientStateFieldID);
-                writer.AddAttribute(HtmlTextWriterAttribute.Name, ClientStateFieldName);
-                writer.AddAttribute(HtmlTextWriterAttribute.Value, Page != null && Page.IsPostBack ? Page.Request.Form[ClientStateFieldName] : string.Empty);
-                writer.RenderBeginTag(HtmlTextWriterTag.Input);
-                writer.RenderEndTag();
+                ComponentDescriber.RenderClientState(this, writer);
             }
 
             writer.RenderEndTag();
@@ -109,12 +94,7 @@ namespace AjaxControlToolkit
             }
 
             ScriptControlDescriptor descriptor = new ScriptControlDescriptor(componentType, ClientID);
-            ComponentDescriber.Describe(this, descriptor);
-            if (_enableClientState)
-            {
-                descriptor.AddProperty("ClientStateFieldID", ClientStateFieldID);
-            }
-            return new ScriptDescriptor[] { descriptor };
+            return ComponentDescriber.Describe(this, descriptor, _enableClientState);
         }
 
         protected virtual IEnumerable<ScriptReference> GetScriptReferences()
