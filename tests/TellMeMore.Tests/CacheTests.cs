@@ -9,6 +9,7 @@ using Selvivik.TellMeMore.Cache.Exceptions;
 using Selvivik.TellMeMore.UserStateStorage;
 using Selvivik.TellMeMore.UserStateStorage.Content;
 using Selvivik.Types;
+using TellMeMore.Tests.DataAccessCore;
 using Xunit;
 using CacheManager = Selvivik.TellMeMore.Cache.Manager;
 
@@ -31,35 +32,20 @@ namespace TellMeMore.Tests.Cache
         {
             const string settingsType = "Selvivik.TellMeMore.Cache.CacheSettingsSection, Selvivik.TellMeMore.Cache";
             const string providersType = "Selvivik.TellMeMore.Cache.Provider.Configuration.ProviderSection, Selvivik.TellMeMore.Cache";
-            string config = Path.Combine(Path.GetTempPath(), "cache-" + Guid.NewGuid().ToString("N") + ".config");
-            File.WriteAllText(config,
-                "<?xml version=\"1.0\"?><configuration><configSections>" +
+            return Domains.RunOnce<bool>(Domains.Create("cache", string.Empty, null,
                 "<section name=\"activitiesCache\" type=\"" + settingsType + "\"/>" +
                 "<section name=\"localizedStringsCache\" type=\"" + settingsType + "\"/>" +
                 "<section name=\"userStateStorage\" type=\"" + settingsType + "\"/>" +
                 "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/>" +
-                "<section name=\"UserStateStorageProviderBase\" type=\"" + providersType + "\"/>" +
-                "</configSections>" +
+                "<section name=\"UserStateStorageProviderBase\" type=\"" + providersType + "\"/>",
                 Settings("activitiesCache", "Local", "NoExpiration") +
                 Settings("localizedStringsCache", localizedStringsLocation, "TimeExpiration") +
                 Settings("userStateStorage", "Local", "TimeExpiration") +
                 "<CacheProviderBase><providers defaultProvider=\"local\">" +
                 "<add name=\"local\" type=\"Selvivik.TellMeMore.Cache.Access.Local, Selvivik.TellMeMore.Cache\"/></providers></CacheProviderBase>" +
                 "<UserStateStorageProviderBase><providers defaultProvider=\"local\">" +
-                "<add name=\"local\" type=\"Selvivik.TellMeMore.UserStateStorage.Access.Local, Selvivik.TellMeMore.UserStateStorage\"/></providers></UserStateStorageProviderBase>" +
-                "</configuration>");
-            AppDomain domain = AppDomain.CreateDomain("cache", null,
-                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            try
-            {
-                domain.DoCallBack(job);
-                return (bool)domain.GetData("result");
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                File.Delete(config);
-            }
+                "<add name=\"local\" type=\"Selvivik.TellMeMore.UserStateStorage.Access.Local, Selvivik.TellMeMore.UserStateStorage\"/></providers></UserStateStorageProviderBase>"),
+                job);
         }
 
         public static void Result(bool value)

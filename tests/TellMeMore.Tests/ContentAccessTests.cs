@@ -14,6 +14,7 @@ using Selvivik.TellMeMore.BusinessData.Content.Glossary;
 using Selvivik.TellMeMore.ContentAccess;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;
 using Selvivik.Types;
+using TellMeMore.Tests.DataAccessCore;
 using Xunit;
 using Activity = Selvivik.TellMeMore.BusinessData.Content.Global.Activity;
 using ActivityType = Selvivik.TellMeMore.Types.ActivityType;
@@ -34,32 +35,16 @@ namespace TellMeMore.Tests.ContentAccess
             const string settingsType = "Selvivik.TellMeMore.Cache.CacheSettingsSection, Selvivik.TellMeMore.Cache";
             const string providersType = "Selvivik.TellMeMore.Cache.Provider.Configuration.ProviderSection, Selvivik.TellMeMore.Cache";
             string[] caches = { "activitiesCache", "commonContentCache", "glossaryCache", "grammarCache" };
-            string config = Path.Combine(Path.GetTempPath(), "content-" + Guid.NewGuid().ToString("N") + ".config");
-            File.WriteAllText(config,
-                "<?xml version=\"1.0\"?><configuration><configSections>" +
+            AppDomain domain = Domains.Create("content", "<add key=\"ApplicationExecution\" value=\"ReadOnlySolution\"/><add key=\"ResourceEnable\" value=\"false\"/>" +
+                settings + "<add key=\"ContentPath\" value=\"" + contentDir + "/\"/>", null,
                 string.Concat(Array.ConvertAll(caches, c => "<section name=\"" + c + "\" type=\"" + settingsType + "\"/>")) +
-                "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/>" +
-                "</configSections>" +
-                "<appSettings><add key=\"ApplicationExecution\" value=\"ReadOnlySolution\"/><add key=\"ResourceEnable\" value=\"false\"/>" + settings +
-                "<add key=\"ContentPath\" value=\"" + contentDir + "/\"/></appSettings>" +
+                "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/>",
                 string.Concat(Array.ConvertAll(caches, c => "<" + c + " cacheName=\"" + c + "\" cacheLocation=\"Local\" lifecycleMode=\"NoExpiration\"/>")) +
                 "<CacheProviderBase><providers defaultProvider=\"local\">" +
-                "<add name=\"local\" type=\"Selvivik.TellMeMore.Cache.Access.Local, Selvivik.TellMeMore.Cache\"/></providers></CacheProviderBase>" +
-                "</configuration>");
-            AppDomain domain = AppDomain.CreateDomain("content", null,
-                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            try
-            {
-                domain.SetData("dir", contentDir);
-                domain.SetData("arg", arg);
-                domain.DoCallBack(job);
-                return (T)domain.GetData("result");
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                File.Delete(config);
-            }
+                "<add name=\"local\" type=\"Selvivik.TellMeMore.Cache.Access.Local, Selvivik.TellMeMore.Cache\"/></providers></CacheProviderBase>");
+            domain.SetData("dir", contentDir);
+            domain.SetData("arg", arg);
+            return Domains.RunOnce<T>(domain, job);
         }
 
         public static void Result(object value)

@@ -161,14 +161,14 @@ namespace TellMeMore.Tests.DataAccessCore
         public const string MySqlVariable = "TMM_TEST_MYSQL";
         public const string MySqlDefault = "server=127.0.0.1;port=3306;database=tmm_test;uid=tmm;pwd=tmm;";
 
-        public static AppDomain Create(string name, string appSettings, string connectionString)
+        public static AppDomain Create(string name, string appSettings, string connectionString, string sections = "", string sectionSettings = "")
         {
             string config = Path.Combine(Path.GetTempPath(), name + "-" + Guid.NewGuid().ToString("N") + ".config");
             File.WriteAllText(config,
-                "<?xml version=\"1.0\"?><configuration><appSettings>" + appSettings + "</appSettings>" +
+                "<?xml version=\"1.0\"?><configuration><configSections>" + sections + "</configSections><appSettings>" + appSettings + "</appSettings>" +
                 (connectionString == null ? string.Empty :
                     "<connectionStrings><add name=\"SelvivikDatabase\" connectionString=\"" + connectionString + "\"/></connectionStrings>") +
-                "</configuration>");
+                sectionSettings + "</configuration>");
             AppDomainSetup setup = new AppDomainSetup
             {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
@@ -182,6 +182,21 @@ namespace TellMeMore.Tests.DataAccessCore
             domain.SetData("result", null);
             domain.DoCallBack(job);
             return (T)domain.GetData("result");
+        }
+
+        /// <summary>Runs the job in the domain, then unloads it and deletes its configuration file.</summary>
+        public static T RunOnce<T>(AppDomain domain, CrossAppDomainDelegate job)
+        {
+            string config = domain.SetupInformation.ConfigurationFile;
+            try
+            {
+                return Run<T>(domain, job);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
         }
 
         public static void Result(object value)
