@@ -26,7 +26,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         /// Placeholders in order: topic id, group type as an int, activity type as an int, the
         /// literal "pid", then the page id.
         /// </summary>
-        private const string ActivityLink = "FreeMode.aspx?WorkShopType=WritingWorkshop&TopicId={0}&ActivityTypeGroupName={1}&ActivityType={2}&{3}={4}";
+        protected virtual string ActivityLink { get { return "FreeMode.aspx?WorkShopType=WritingWorkshop&TopicId={0}&ActivityTypeGroupName={1}&ActivityType={2}&{3}={4}"; } }
         private const string ActivityLink2 = "javascript:window.location.href='{0}';";
         #endregion
 
@@ -73,7 +73,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         /// <summary>
         /// Initialize properties and control
         /// </summary>
-        private void InitProperties()
+        protected virtual void InitProperties()
         {
             PublicActivityPageData pageData = PublicActivityPageData.Parse(((BasePage)Page).PublicData);
             pageData.CurrentWorkshopPage = Request.Url.ToString();
@@ -103,7 +103,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         /// <summary>
         /// Get sub topics and initialize topic panel
         /// </summary>
-        private void GetTopics()
+        protected virtual void GetTopics()
         {
             //Init common style
             CategoriesTopicsPanel1.CssClass = CssClassName.Categories;
@@ -111,7 +111,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             
             // Each entry becomes one clickable sub-topic in the topics panel, in the order
             // returned.
-            Collection<TopicItem> subTopics = BpWritingWorkshop.Instance.GetTopics(UserId, DisciplineId, TranslationLanguage);
+            Collection<TopicItem> subTopics = GetWorkshopTopics();
             TopicsPanel topicsPanel = new TopicsPanel();
             topicsPanel.CssClass = CssClassName.TopicsPanel;
             topicsPanel.WorkshopType = WorkshopMode.Writing;
@@ -170,13 +170,13 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         /// <summary>
         /// Get activity and initialize activity group
         /// </summary>
-        private void GetActivityGroups()
+        protected virtual void GetActivityGroups()
         {
             ActivityGroups1.Title = FamilyItem.Text;
             ActivityGroups1.DisplayTitle = "block";
 
             SelvivikId topicId = new SelvivikId(FamilyItemId);
-            Collection<ActivityTypeGroupItem> activityTypeGroups = BpWritingWorkshop.Instance.GetActivityTypeGroups(UserId, DisciplineId, topicId, TranslationLanguage);
+            Collection<ActivityTypeGroupItem> activityTypeGroups = GetWorkshopActivityTypeGroups(topicId);
 
             ActivityGroup activityGroup;
             Collection<ActivityTypeItem> activityTypeItems;
@@ -238,6 +238,22 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                 }
                 ActivityGroups1.AddActivityGroup(activityGroup);
             }
+        }
+
+        /// <summary>
+        /// Get the workshop's topics
+        /// </summary>
+        protected virtual Collection<TopicItem> GetWorkshopTopics()
+        {
+            return BpWritingWorkshop.Instance.GetTopics(UserId, DisciplineId, TranslationLanguage);
+        }
+
+        /// <summary>
+        /// Get the activity type groups of a topic of the workshop
+        /// </summary>
+        protected virtual Collection<ActivityTypeGroupItem> GetWorkshopActivityTypeGroups(SelvivikId topicId)
+        {
+            return BpWritingWorkshop.Instance.GetActivityTypeGroups(UserId, DisciplineId, topicId, TranslationLanguage);
         }
 
         /// <summary>
