@@ -155,19 +155,20 @@ namespace TellMeMore.Tests.Site
         /// Activities in the browser, used as a pupil uses them (S: the sub-activity's client control); their scripts send
         /// their host id, under which the processor keeps its state. The grammar explanation (its point consulted) and the key grammar list
         /// their points; the key vocabulary lists its words and is tracked as consulted; the maps show the map chosen
-        /// (its layers and pictograms; a layer's box clicked where it stands hides the layer, the zoom bar's zoom in scales the map by its next zoom), the map opens with its layers (its consultation accepted); the cultural card's tab chosen is tracked; the
+        /// (its layers and pictograms; a layer's box clicked where it stands hides the layer, the zoom bar's zoom in, clicked with the mouse (mouseClick: an element, once there), scales the map by its next zoom), the map opens with its layers (its consultation accepted); the cultural card's tab chosen is tracked; the
         /// writing confirmed is tracked.
         /// </summary>
         [Theory]
-        [InlineData("CELL0029", "", "/Selection result number: 1/.test(document.body.innerHTML) && PI == '100%'")]
-        [InlineData("CELL0032", "", "/Sample grammar point/.test(document.body.innerHTML)")]
-        [InlineData("CELL0031", "", "/apple/.test(document.body.innerHTML) && PI == '100%'")]
-        [InlineData("CELL0046", "S.callback(S._loadMapEventName, [S._currentMapId], function(map) { S._showMap(map); " + ClickAt + "clickAt($get(S._layerListId).querySelector('input')); $get(S._levelZoomBarId + '|ZoomIn').click(); })",
-            "/Pictograms/.test(document.body.innerHTML) && $get(S._mapPanelId).querySelector('.mapLayer').style.display == 'none' && $get(S._mapPanelId).style.transform == 'scale(2)'")]
-        [InlineData("CELL0049", "", "/Pictograms/.test(document.body.innerHTML) && PI == '100%'")]
-        [InlineData("CELL0045", "S.selectTab(1)", "PI == '100%'")]
-        [InlineData("CELL0037", "S.getInput().value = 'one two three'; S.confirm()", "S.getInput().readOnly && PI == '100%'")]
-        public void ActivityWorksInTheBrowser(string cell, string use, string shown)
+        [InlineData("CELL0029", "", null, "/Selection result number: 1/.test(document.body.innerHTML) && PI == '100%'")]
+        [InlineData("CELL0032", "", null, "/Sample grammar point/.test(document.body.innerHTML)")]
+        [InlineData("CELL0031", "", null, "/apple/.test(document.body.innerHTML) && PI == '100%'")]
+        [InlineData("CELL0046", "S.callback(S._loadMapEventName, [S._currentMapId], function(map) { S._showMap(map); " + ClickAt + "clickAt($get(S._layerListId).querySelector('input')); })",
+            "$get(S._mapPanelId).querySelector('.mapLayer').style.display == 'none' && $get(S._levelZoomBarId + '|ZoomIn')",
+            "/Pictograms/.test(document.body.innerHTML) && $get(S._mapPanelId).style.transform == 'scale(2)'")]
+        [InlineData("CELL0049", "", null, "/Pictograms/.test(document.body.innerHTML) && PI == '100%'")]
+        [InlineData("CELL0045", "S.selectTab(1)", null, "PI == '100%'")]
+        [InlineData("CELL0037", "S.getInput().value = 'one two three'; S.confirm()", null, "S.getInput().readOnly && PI == '100%'")]
+        public void ActivityWorksInTheBrowser(string cell, string use, string mouseClick, string shown)
         {
             Func<string, string> names = script => script.Replace("S.", "$find('ctl00_c_t_ctl00_subActivity0').")
                 .Replace("PI", "$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML");
@@ -178,6 +179,11 @@ namespace TellMeMore.Tests.Site
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7c" + cell + "')");
                 browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0')");
                 browser.Evaluate(names(use));
+                if (mouseClick != null)
+                {
+                    browser.WaitFor(names(mouseClick));
+                    browser.Click(names(mouseClick));
+                }
                 browser.WaitFor(names(shown));
                 Assert.EndsWith("/TrainingPage.aspx", (string)browser.Evaluate("location.pathname"));
             }
