@@ -209,7 +209,8 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// In the browser: the dictation's grammar point, clicked in its grammar links button's menu, opens the link window
+        /// In the browser: the dictation's grammar point, clicked with the mouse in the menu of its grammar links button (clicked
+        /// with the mouse: the button shows the first grammar point's title), opens the link window
         /// (MenuItemClick: the activity behaviour's URL keys and the link's id), which creates the linked grammar-links
         /// sub-activity and its explanations without a script error.
         /// </summary>
@@ -223,7 +224,8 @@ namespace TellMeMore.Tests.Site
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/" + link);
                 browser.WaitFor("$find('ctl00_c_t_ctl00_primaryGrammarLinks_ctl00')");
-                browser.Evaluate("$get('ctl00_c_t_ctl00_primaryGrammarLinks_ctl02').click(); $find('ctl00_c_t_ctl00_primaryGrammarLinks_primaryGrammarLinkspop').get_element().querySelector('a').click()");
+                browser.Click("$get('ctl00_c_t_ctl00_primaryGrammarLinks_ctl02')");
+                browser.Click("$find('ctl00_c_t_ctl00_primaryGrammarLinks_primaryGrammarLinkspop').get_element().querySelector('a')");
                 browser.WaitFor("(window.linkWindow = window.open('', 'LinkModeIframe')) && /LinkWindow\\.aspx$/.test(linkWindow.location.pathname) && linkWindow.Sys && linkWindow.$find('t_ctl00_subActivity0')");
             }
         }

@@ -85,6 +85,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // Assigned even when no primary link exists, so the panel then receives an empty
             // collection.
             primaryGrammarLinks.PrimaryLinkItems = primaryLinks;
+            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         private void InitControlPropertiesInternal()
@@ -106,10 +107,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             ActivityExtender.ActivityTitleClientId = lblTitle.ClientID;
             primaryGrammarLinks.SetInstruction(
                 LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // PrimaryLinkTitle is only set by BindPrimaryLinks after activity data loads; if that
-            // has not happened yet, this passes null.
-            primaryGrammarLinks.SetPrimaryLinkTitle(
-                PrimaryLinkTitle);
             primaryGrammarLinks.ActivityExtenderId = ActivityExtender.BehaviorID;
             tmmHeaderToolBar.PedagogicalToolsMenuItems.Conjugation.Visible = true;
             tmmHeaderToolBar.PedagogicalToolsMenuItems.Grammar.Visible = true;

@@ -98,9 +98,6 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // Specify the main grammar  
             this.primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // PrimaryLinkTitle is set in BindPrimaryLinks from OnActivityDataLoaded; if that has
-            // not run yet, this passes null.
-            this.primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
             this.primaryGrammarLinks.ActivityExtenderId = ActivityExtender.BehaviorID;
 
             // Add Activity Information in bottom panel
@@ -196,6 +193,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // Non-main links are dropped; an empty collection is bound when no main link exists.
             this.primaryGrammarLinks.PrimaryLinkItems = linkCollection;
+            this.primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         /// <summary>

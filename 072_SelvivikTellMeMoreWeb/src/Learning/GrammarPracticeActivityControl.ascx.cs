@@ -197,6 +197,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // Replaces the whole list on the control each time, even when no link is primary, in
             // which case the list is empty.
             this.primaryGrammarLinks.PrimaryLinkItems = primaryGrammarLinks;
+            this.primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         /// <summary>
@@ -266,9 +267,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             ActivityExtender.ActivityTitleClientId = lblTitle.ClientID;
 
             primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // At this point PrimaryLinkTitle has not yet been filled by BindPrimaryLinks if data
-            // loads later. The title passed is then whatever value the property already holds.
-            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
             primaryGrammarLinks.ActivityExtenderId = ActivityExtender.BehaviorID;
 
             RegistorSoundPlayer();

@@ -93,6 +93,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             }
 
             this.primaryGrammarLinks.PrimaryLinkItems = primaryLinkCollection;
+            this.primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         #endregion [ fonctionnal methods ]
@@ -122,9 +123,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.ActivityExtender = new ActivityExtender();
             this.ActivityExtender.ActivityTitleClientId = this.lblTitle.ClientID;
             this.primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // This runs at control initialisation, before OnActivityDataLoaded calls
-            // BindPrimaryLinks, so on first load PrimaryLinkTitle may still be null here.
-            this.primaryGrammarLinks.SetPrimaryLinkTitle(this.PrimaryLinkTitle);
             this.primaryGrammarLinks.ActivityExtenderId = this.ActivityExtender.BehaviorID;
 
 

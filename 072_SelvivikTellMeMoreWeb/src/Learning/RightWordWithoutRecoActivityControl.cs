@@ -60,13 +60,13 @@ namespace Selvivik.TellMeMore.Web.Learning
             }
 
             primaryGrammarLinks.PrimaryLinkItems = primaryLinks;
+            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         #endregion
 
         /// <summary>
-        /// Runs during base.InitControlProperties setup. Activity data has not been loaded yet, so
-        /// PrimaryLinkTitle may still be null here.
+        /// Runs during base.InitControlProperties setup, before the activity data is loaded.
         /// </summary>
         private void InitControlPropertiesInternal()
         {
@@ -93,7 +93,6 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // primary Grammar Links
             primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
             primaryGrammarLinks.ActivityExtenderId = this.ActivityExtender.BehaviorID;
 
             // right panel tools items

@@ -157,6 +157,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // Replaces the bound list every call, so an activity with no primary links shows an
             // empty list.
             this.primaryGrammarLinks.PrimaryLinkItems = primaryLinks;
+            this.primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         public void RegistorSoundPlayer()
@@ -217,9 +218,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.ActivityExtender.ActivityTitleClientId = this.lblTitle.ClientID;
 
             this.primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // PrimaryLinkTitle is only set in BindPrimaryLinks, during data loading, so whether a
-            // title is passed here depends on that running first.
-            this.primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
             this.primaryGrammarLinks.ActivityExtenderId = this.ActivityExtender.BehaviorID;
             RegistorSoundPlayer();
         }

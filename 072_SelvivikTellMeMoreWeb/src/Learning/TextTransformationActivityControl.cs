@@ -251,9 +251,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.ActivityExtender.ID = this.UniqueID;
             // ajouter un lien principal dans les exos qui sont implemente de TT
             primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // PrimaryLinkTitle is read before BindPrimaryLinks runs in this method, so on a fresh
-            // request it holds only a title set earlier on this same instance.
-            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
             primaryGrammarLinks.ActivityExtenderId = this.ActivityExtender.BehaviorID;
 
             // Client ID of the element used by the toolbar as its bottom reference; it must match
@@ -327,6 +324,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 }
             }
             primaryGrammarLinks.PrimaryLinkItems = linkItems;
+            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
     }
 }

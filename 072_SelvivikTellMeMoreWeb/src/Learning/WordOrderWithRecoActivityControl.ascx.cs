@@ -73,6 +73,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 }
             }
             primaryGrammarLinks.PrimaryLinkItems = primaryLinks;
+            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         private void SetHelpInfoOnScreen(ActivityWordOrderWithReco activity)
@@ -135,9 +136,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             // own ID.
             this.ActivityExtender.ID = this.UniqueID;
             primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // PrimaryLinkTitle is set only in BindPrimaryLinks; if this runs first, the title
-            // passed here is still null.
-            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
             primaryGrammarLinks.ActivityExtenderId = ActivityExtender.BehaviorID;
             activityInformation.ActivityControl = this;
             this.ActivityExtender.ActivityTitleClientId = lblTitle.ClientID;

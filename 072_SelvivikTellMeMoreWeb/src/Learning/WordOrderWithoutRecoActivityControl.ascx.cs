@@ -127,6 +127,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // Assigned even when empty, so a previous list is always replaced.
             this.primaryGrammarLinks.PrimaryLinkItems = primaryLinks;
+            this.primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         /// <summary>
@@ -199,9 +200,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             // BehaviorID to reach it on the client.
             this.ActivityExtender.ID = this.UniqueID;
             this.primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // PrimaryLinkTitle is only set in BindPrimaryLinks when activity data loads, so if
-            // this runs before that, the title passed here is still null.
-            this.primaryGrammarLinks.SetPrimaryLinkTitle(this.PrimaryLinkTitle);
             this.primaryGrammarLinks.ActivityExtenderId = ActivityExtender.BehaviorID;
             this.activityInformation.ActivityControl = (IActivityControl)this;
             this.ActivityExtender.ActivityTitleClientId = this.lblTitle.ClientID;

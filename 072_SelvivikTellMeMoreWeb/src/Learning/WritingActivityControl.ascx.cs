@@ -52,6 +52,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // Every primary link goes to the grammar links control, in the order they arrive in
             // the activity's link collection.
             primaryGrammarLinks.PrimaryLinkItems = primaryLinks;
+            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         /// <summary>
@@ -76,9 +77,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             ActivityExtender = new ActivityExtender();
             ActivityExtender.ActivityTitleClientId = lblTitle.ClientID;
             primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // PrimaryLinkTitle is only filled by BindPrimaryLinks, so it stays null here unless
-            // primary links were bound before this call.
-            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
             primaryGrammarLinks.ActivityExtenderId = ActivityExtender.BehaviorID;
             activityInformation.ActivityControl = this;
         }

@@ -71,6 +71,7 @@ namespace Selvivik.TellMeMore.Web.Learning.FreeDialogue
             // Set every time, so when no primary links exist the control receives an empty
             // collection rather than null.
             primaryGrammarLinks.PrimaryLinkItems = collectionPrimaryGrammarLinks;
+            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
         }
 
         private void InitControlPropertiesInternal()
@@ -98,9 +99,6 @@ namespace Selvivik.TellMeMore.Web.Learning.FreeDialogue
 
             //Init primary grammar links
             primaryGrammarLinks.SetInstruction(LocalizationUtility.GetResourceString("STR_MAIN_GRAMMAR_POINT_OF_THE_EXERCICE"));
-            // PrimaryLinkTitle is set in BindPrimaryLinks; if activity data has not been loaded
-            // yet at this point, null is passed.
-            primaryGrammarLinks.SetPrimaryLinkTitle(PrimaryLinkTitle);
             primaryGrammarLinks.ActivityExtenderId = ActivityExtender.BehaviorID;
 
             activityInformation.ActivityControl = this;
