@@ -68,7 +68,8 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// The help menu's global help and help document name the documentation their pages read (the key of
-        /// RedirectDocumentation and of ProductAndServiceSitePage): the global help, which the sample lacks, says so.
+        /// RedirectDocumentation and of ProductAndServiceSitePage): the global help says it has none (DaProduct, which lists
+        /// the product's documents by their file names' prefixes, has no name for DoubleInitiated* or FunctionalitiesManual).
         /// </summary>
         [Fact]
         public void HelpMenuDocumentationLinksNameTheirDocuments()
