@@ -187,7 +187,8 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// The sample's medium word association without recognition: its picture and words are shown (the word list is set
-        /// once the data are loaded); a word chosen activates the solution, which marks the right word and is tracked (0%).
+        /// once the data are loaded); a word chosen activates the solution, which marks the right word and is tracked (the
+        /// words are shuffled: the score is the choice's).
         /// </summary>
         [Fact]
         public void MediumWordAssociationShowsItsWordsAndSolution()
@@ -198,7 +199,7 @@ namespace TellMeMore.Tests.Site
                 OpenCell(browser, "SEQ0001", "CELL0017");
                 browser.WaitFor("$find('" + Sub + "') && " + Words + ".length == 2 && !!document.querySelector('#" + Sub + " .imageArea img')");
                 browser.Evaluate(Words + "[0].click(); $get('" + Sub + "_mbtnSolution').click()");
-                browser.WaitFor("document.querySelectorAll('#" + Sub + " .wordListArea .userAnswerItemGood').length == 1 && " + Score + " == '0%'");
+                browser.WaitFor("document.querySelectorAll('#" + Sub + " .wordListArea .userAnswerItemGood').length == 1 && /^(0|100)%$/.test(" + Score + ")");
             }
         }
 
