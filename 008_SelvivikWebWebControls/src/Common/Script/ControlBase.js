@@ -32,8 +32,23 @@ Selvivik.Web.WebControls.ControlBase.prototype = {
         }
     },
 
-    // Helpers of the controls that hold items (getItems(): the right word's and the questions' proposal groups): the
-    // item of an index, all enabled or not, and the listeners of the item chosen (onSelectedItem).
+    // Helpers of the controls that hold items (the right word's and the questions' proposal groups): their server
+    // control describes its ClientID as id (kept by the element), the items (allItemIds, a JSON array of their ids),
+    // the item of an index, all enabled or not, and the listeners of the item chosen (onSelectedItem).
+    set_id: function(value) {
+    },
+
+    getItems: function() {
+        var ids = this._allItemIds;
+        if (typeof(ids) == 'string') ids = ids ? Sys.Serialization.JavaScriptSerializer.deserialize(ids) : [];
+        var items = [];
+        for (var i = 0; ids && i < ids.length; i++) {
+            var item = $find(ids[i]);
+            if (item) items.push(item);
+        }
+        return items;
+    },
+
     getItemByIndex: function(index) {
         var items = this.getItems();
         for (var i = 0; i < items.length; i++) {

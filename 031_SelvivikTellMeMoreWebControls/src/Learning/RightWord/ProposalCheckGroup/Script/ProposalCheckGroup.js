@@ -10,20 +10,6 @@ Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup = function
 };
 
 Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup.prototype = {
-    set_id: function(value) {
-    },
-
-    getItems: function() {
-        var ids = this._allItemIds;
-        if (typeof(ids) == 'string') ids = ids ? Sys.Serialization.JavaScriptSerializer.deserialize(ids) : [];
-        var items = [];
-        for (var i = 0; ids && i < ids.length; i++) {
-            var item = $find(ids[i]);
-            if (item) items.push(item);
-        }
-        return items;
-    },
-
     selectItem: function(item) {
         var items = this.getItems();
         for (var i = 0; i < items.length; i++) {
