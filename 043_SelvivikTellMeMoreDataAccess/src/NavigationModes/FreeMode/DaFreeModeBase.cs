@@ -41,10 +41,15 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                                                               "WHERE WI.disciplineID = @disciplineID AND WIL.workshop_itemID = WI.workshop_itemID AND " + LEVEL_IN_RANGE;
 
         /// <summary>
+        /// Workshop items with their titles (the SELECT_... queries below add their tables and conditions).
+        /// </summary>
+        private const string SELECT_TITLED_ITEMS = "SELECT DISTINCT WI.workshop_itemID, (SELECT D.title_localized_stringID FROM t_workshop_details D " +
+                                                   "WHERE D.workshop_itemID = WI.workshop_itemID) AS title_localized_stringID FROM t_workshops_items WI";
+
+        /// <summary>
         /// Items of one workshop type that are no child of another item, with content in the range.
         /// </summary>
-        private const string SELECT_BASE_ITEMS = "SELECT DISTINCT WI.workshop_itemID, " +
-            "(SELECT D.title_localized_stringID FROM t_workshop_details D WHERE D.workshop_itemID = WI.workshop_itemID) AS title_localized_stringID FROM t_workshops_items WI, j_workshop_item_links WIL " +
+        private const string SELECT_BASE_ITEMS = SELECT_TITLED_ITEMS + ", j_workshop_item_links WIL " +
                                                  "WHERE WI.workshop_item_typeID = @workshop_item_typeID AND WI.disciplineID = @disciplineID " +
                                                  "AND WIL.workshop_itemID = WI.workshop_itemID AND " + LEVEL_IN_RANGE +
                                                  "AND NOT EXISTS (SELECT 1 FROM j_workshop_item_links PARENT WHERE PARENT.objectID = WI.workshop_itemID) " +
@@ -54,23 +59,19 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
         /// Items of one workshop type that hold reference activities within the range (a did-you-know item: the
         /// vocabulary workshop's family, the cultural workshop's category, whose activities the page lists).
         /// </summary>
-        private const string SELECT_DID_YOU_KNOW_ITEMS = "SELECT DISTINCT WI.workshop_itemID, " +
-            "(SELECT D.title_localized_stringID FROM t_workshop_details D WHERE D.workshop_itemID = WI.workshop_itemID) AS title_localized_stringID " +
-            "FROM t_workshops_items WI, j_workshop_item_links WIL, t_ref_activities A WHERE WI.workshop_item_typeID = @workshop_item_typeID " +
+        private const string SELECT_DID_YOU_KNOW_ITEMS = SELECT_TITLED_ITEMS + ", j_workshop_item_links WIL, t_ref_activities A WHERE WI.workshop_item_typeID = @workshop_item_typeID " +
             "AND WI.disciplineID = @disciplineID AND WIL.workshop_itemID = WI.workshop_itemID AND WIL.objectID = A.ref_activityID AND " + LEVEL_IN_RANGE +
             "ORDER BY WI.workshop_itemID";
 
         /// <summary>
         /// Items of one workshop type linked under the parent item within the range.
         /// </summary>
-        private const string SELECT_CHILDREN_ITEMS = "SELECT DISTINCT WI.workshop_itemID, " +
-            "(SELECT D.title_localized_stringID FROM t_workshop_details D WHERE D.workshop_itemID = WI.workshop_itemID) AS title_localized_stringID FROM t_workshops_items WI, j_workshop_item_links WIL " +
+        private const string SELECT_CHILDREN_ITEMS = SELECT_TITLED_ITEMS + ", j_workshop_item_links WIL " +
                                                      "WHERE WI.workshop_item_typeID = @workshop_item_typeID AND WI.disciplineID = @disciplineID " +
                                                      "AND WIL.workshop_itemID = @parentID AND WIL.objectID = WI.workshop_itemID AND " + LEVEL_IN_RANGE +
                                                      "ORDER BY WI.workshop_itemID";
 
-        private const string SELECT_ITEM = "SELECT WI.workshop_itemID, " +
-            "(SELECT D.title_localized_stringID FROM t_workshop_details D WHERE D.workshop_itemID = WI.workshop_itemID) AS title_localized_stringID FROM t_workshops_items WI WHERE WI.workshop_itemID = @workshop_itemID AND WI.workshop_item_typeID = @workshop_item_typeID";
+        private const string SELECT_ITEM = SELECT_TITLED_ITEMS + " WHERE WI.workshop_itemID = @workshop_itemID AND WI.workshop_item_typeID = @workshop_item_typeID";
 
         /// <summary>
         /// Reference activities linked under the item within the range, with their type and item count.
@@ -252,39 +253,12 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
 
         Collection<ActivityInformation> IDaFreeModeBase.GetActivitiesByTopicForExportation(SelvivikId topicId, SelvivikId levelId)
         {
-            LogDAFactory.Current.Debug("Entering IDaFreeModeBase.GetActivitiesByTopicForExportation");
             Collection<ActivityInformation> activities = new Collection<ActivityInformation>();
-            DbConnection connection = null;
-            try
+            foreach (DataRow dr in Query("GetActivitiesByTopicForExportation", SELECT_ACTIVITIES_FOR_EXPORT, null, BuildSqlParameter("workshop_itemID", DbType.String, topicId.ToString()),
+                                         BuildSqlParameter("learning_levelID", DbType.String, levelId.ToString())))
             {
-                connection = SelectAndOpenConnection();
-                using (DbCommand command = DefineQuery(connection, SELECT_ACTIVITIES_FOR_EXPORT))
-                {
-                    command.Parameters.Add(BuildSqlParameter("workshop_itemID", DbType.String, topicId.ToString()));
-                    command.Parameters.Add(BuildSqlParameter("learning_levelID", DbType.String, levelId.ToString()));
-                    DataView dv = ExecuteDataView(command);
-                    if (!IsDataViewEmpty(dv))
-                    {
-                        foreach (DataRow dr in dv.Table.Rows)
-                        {
-                            activities.Add(new ActivityInformation(new SelvivikId(dr["ref_activityID"].ToString()),
-                                                                   StringToEnum<ActivityType>(dr["activity_typeID"].ToString(), true)));
-                        }
-                    }
-                }
-            }
-            catch (DataAccessException)
-            {
-                throw;
-            }
-            catch (Exception ex)
-            {
-                throw new DataAccessException("Error in IDaFreeModeBase.GetActivitiesByTopicForExportation", ex);
-            }
-            finally
-            {
-                CloseDBConnection(connection);
-                LogDAFactory.Current.Debug("End of IDaFreeModeBase.GetActivitiesByTopicForExportation");
+                activities.Add(new ActivityInformation(new SelvivikId(dr["ref_activityID"].ToString()),
+                                                       StringToEnum<ActivityType>(dr["activity_typeID"].ToString(), true)));
             }
             return activities;
         }
@@ -335,41 +309,11 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
         /// </summary>
         private DataRowCollection ReadTopicWords(string methodName, string select, string orderBy, SelvivikId topicId, SelvivikId familyId, string letter, LevelRange range)
         {
-            LogDAFactory.Current.Debug("Entering IDaFreeModeBase." + methodName);
-            DbConnection connection = null;
-            try
-            {
-                connection = SelectAndOpenConnection();
-                string query = select + TOPIC_WORDS + (SelvivikId.IsNullOrEmpty(familyId) ? "" : TOPIC_WORDS_OF_FAMILY) + (letter == null ? "" : TOPIC_WORDS_OF_LETTER) + orderBy;
-                using (DbCommand command = DefineQuery(connection, query))
-                {
-                    command.Parameters.Add(BuildSqlParameter("workshop_itemID", DbType.String, topicId.ToString()));
-                    AddRangeParameters(command, range);
-                    if (!SelvivikId.IsNullOrEmpty(familyId))
-                    {
-                        command.Parameters.Add(BuildSqlParameter("lexical_familyID", DbType.String, familyId.ToString()));
-                    }
-                    if (letter != null)
-                    {
-                        command.Parameters.Add(BuildSqlParameter("letter", DbType.String, letter));
-                    }
-                    DataView dv = ExecuteDataView(command);
-                    return IsDataViewEmpty(dv) ? new DataTable().Rows : dv.Table.Rows;
-                }
-            }
-            catch (DataAccessException)
-            {
-                throw;
-            }
-            catch (Exception ex)
-            {
-                throw new DataAccessException("Error in IDaFreeModeBase." + methodName, ex);
-            }
-            finally
-            {
-                CloseDBConnection(connection);
-                LogDAFactory.Current.Debug("End of IDaFreeModeBase." + methodName);
-            }
+            bool ofFamily = !SelvivikId.IsNullOrEmpty(familyId);
+            return Query(methodName, select + TOPIC_WORDS + (ofFamily ? TOPIC_WORDS_OF_FAMILY : "") + (letter == null ? "" : TOPIC_WORDS_OF_LETTER) + orderBy, range,
+                         BuildSqlParameter("workshop_itemID", DbType.String, topicId.ToString()),
+                         ofFamily ? BuildSqlParameter("lexical_familyID", DbType.String, familyId.ToString()) : null,
+                         letter == null ? null : BuildSqlParameter("letter", DbType.String, letter));
         }
 
         private static Collection<SelvivikId> ReadIds(DataRowCollection rows, string column)
@@ -382,59 +326,31 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
             return ids;
         }
 
-        private static void AddRangeParameters(DbCommand command, LevelRange range)
-        {
-            command.Parameters.Add(BuildSqlParameter("level_listID", DbType.String, range.LevelListId.ToString()));
-            command.Parameters.Add(BuildSqlParameter("minimum_level", DbType.Int32, range.MinimumLevel));
-            command.Parameters.Add(BuildSqlParameter("maximum_level", DbType.Int32, range.MaximumLevel));
-        }
-
         private Collection<WorkshopType> ReadWorkshopTypes(string query, LevelRange range, SelvivikId disciplineId)
         {
-            LogDAFactory.Current.Debug("Entering IDaFreeModeBase.GetAvailableWorkshopItemsTypes");
             Collection<WorkshopType> types = new Collection<WorkshopType>();
-            DbConnection connection = null;
-            try
+            foreach (DataRow dr in Query("GetAvailableWorkshopItemsTypes", query, range, BuildSqlParameter("disciplineID", DbType.String, disciplineId.ToString())))
             {
-                connection = SelectAndOpenConnection();
-                using (DbCommand command = DefineQuery(connection, query))
-                {
-                    command.Parameters.Add(BuildSqlParameter("disciplineID", DbType.String, disciplineId.ToString()));
-                    if (range != null)
-                    {
-                        AddRangeParameters(command, range);
-                    }
-                    DataView dv = ExecuteDataView(command);
-                    if (!IsDataViewEmpty(dv))
-                    {
-                        foreach (DataRow dr in dv.Table.Rows)
-                        {
-                            types.Add(StringToEnum<WorkshopType>(dr["workshop_item_typeID"].ToString(), true));
-                        }
-                    }
-                }
-            }
-            catch (DataAccessException)
-            {
-                throw;
-            }
-            catch (Exception ex)
-            {
-                throw new DataAccessException("Error in IDaFreeModeBase.GetAvailableWorkshopItemsTypes", ex);
-            }
-            finally
-            {
-                CloseDBConnection(connection);
-                LogDAFactory.Current.Debug("End of IDaFreeModeBase.GetAvailableWorkshopItemsTypes");
+                types.Add(StringToEnum<WorkshopType>(dr["workshop_item_typeID"].ToString(), true));
             }
             return types;
         }
 
         /// <summary>
-        /// Runs one of the workshop item queries; range, discipline and item are passed only when
-        /// not null.
+        /// Runs one of the workshop item queries; discipline and item are passed only when not null.
         /// </summary>
         private DataRowCollection Read(string methodName, string query, WorkshopType workshopType, LevelRange range, SelvivikId disciplineId, SelvivikId itemId)
+        {
+            return Query(methodName, query, range, BuildSqlParameter("workshop_item_typeID", DbType.String, workshopType.ToString()),
+                         disciplineId == null ? null : BuildSqlParameter("disciplineID", DbType.String, disciplineId.ToString()),
+                         itemId == null ? null : BuildSqlParameter(query == SELECT_CHILDREN_ITEMS ? "parentID" : "workshop_itemID", DbType.String, itemId.ToString()));
+        }
+
+        /// <summary>
+        /// Runs a free-mode query (logged under the method's name) with its parameters that are not null, and the
+        /// range's (LEVEL_IN_RANGE) when a range is given.
+        /// </summary>
+        private DataRowCollection Query(string methodName, string query, LevelRange range, params DbParameter[] parameters)
         {
             LogDAFactory.Current.Debug("Entering IDaFreeModeBase." + methodName);
             DbConnection connection = null;
@@ -443,18 +359,12 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                 connection = SelectAndOpenConnection();
                 using (DbCommand command = DefineQuery(connection, query))
                 {
-                    command.Parameters.Add(BuildSqlParameter("workshop_item_typeID", DbType.String, workshopType.ToString()));
-                    if (disciplineId != null)
-                    {
-                        command.Parameters.Add(BuildSqlParameter("disciplineID", DbType.String, disciplineId.ToString()));
-                    }
+                    command.Parameters.AddRange(Array.FindAll(parameters, parameter => parameter != null));
                     if (range != null)
                     {
-                        AddRangeParameters(command, range);
-                    }
-                    if (itemId != null)
-                    {
-                        command.Parameters.Add(BuildSqlParameter(query == SELECT_CHILDREN_ITEMS ? "parentID" : "workshop_itemID", DbType.String, itemId.ToString()));
+                        command.Parameters.Add(BuildSqlParameter("level_listID", DbType.String, range.LevelListId.ToString()));
+                        command.Parameters.Add(BuildSqlParameter("minimum_level", DbType.Int32, range.MinimumLevel));
+                        command.Parameters.Add(BuildSqlParameter("maximum_level", DbType.Int32, range.MaximumLevel));
                     }
                     DataView dv = ExecuteDataView(command);
                     return IsDataViewEmpty(dv) ? new DataTable().Rows : dv.Table.Rows;
@@ -477,46 +387,16 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
 
         private Collection<ActivityInstanceItem> ReadActivities(string methodName, WorkshopType workshopType, LevelRange range, SelvivikId disciplineId, SelvivikId categoryId, ActivityType activityType)
         {
-            LogDAFactory.Current.Debug("Entering IDaFreeModeBase." + methodName);
             Collection<ActivityInstanceItem> activities = new Collection<ActivityInstanceItem>();
-            DbConnection connection = null;
-            try
+            foreach (DataRow dr in Read(methodName, SELECT_ACTIVITIES, workshopType, range, disciplineId, categoryId))
             {
-                connection = SelectAndOpenConnection();
-                using (DbCommand command = DefineQuery(connection, SELECT_ACTIVITIES))
+                if (StringToEnum<ActivityType>(dr["activity_typeID"].ToString(), true) == activityType)
                 {
-                    command.Parameters.Add(BuildSqlParameter("workshop_itemID", DbType.String, categoryId.ToString()));
-                    command.Parameters.Add(BuildSqlParameter("workshop_item_typeID", DbType.String, workshopType.ToString()));
-                    command.Parameters.Add(BuildSqlParameter("disciplineID", DbType.String, disciplineId.ToString()));
-                    AddRangeParameters(command, range);
-                    DataView dv = ExecuteDataView(command);
-                    if (!IsDataViewEmpty(dv))
-                    {
-                        foreach (DataRow dr in dv.Table.Rows)
-                        {
-                            if (StringToEnum<ActivityType>(dr["activity_typeID"].ToString(), true) == activityType)
-                            {
-                                ActivityInstanceItem item = new ActivityInstanceItem();
-                                item.ActivityInstanceId = new SelvivikId(dr["ref_activityID"].ToString());
-                                item.OrderNumber = activities.Count;
-                                activities.Add(item);
-                            }
-                        }
-                    }
+                    ActivityInstanceItem item = new ActivityInstanceItem();
+                    item.ActivityInstanceId = new SelvivikId(dr["ref_activityID"].ToString());
+                    item.OrderNumber = activities.Count;
+                    activities.Add(item);
                 }
-            }
-            catch (DataAccessException)
-            {
-                throw;
-            }
-            catch (Exception ex)
-            {
-                throw new DataAccessException("Error in IDaFreeModeBase." + methodName, ex);
-            }
-            finally
-            {
-                CloseDBConnection(connection);
-                LogDAFactory.Current.Debug("End of IDaFreeModeBase." + methodName);
             }
             return activities;
         }
