@@ -3,6 +3,7 @@ using System.IO;
 using Selvivik.TellMeMore.BusinessExceptions;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
 using TellMeMore.Tests.DataAccess;
+using TellMeMore.Tests.DataAccessCore;
 using Xunit;
 
 namespace TellMeMore.Tests.BusinessProcesses
@@ -19,28 +20,22 @@ namespace TellMeMore.Tests.BusinessProcesses
         };
 
         public readonly AppDomain Domain;
-        private readonly string _config = Path.Combine(Path.GetTempPath(), "tmm-bp-" + Guid.NewGuid().ToString("N") + ".config");
 
         public ProductDomain()
         {
             const string settingsType = "Selvivik.TellMeMore.Cache.CacheSettingsSection, Selvivik.TellMeMore.Cache";
             const string providersType = "Selvivik.TellMeMore.Cache.Provider.Configuration.ProviderSection, Selvivik.TellMeMore.Cache";
-            string cs = Environment.GetEnvironmentVariable("TMM_TEST_MYSQL");
-            File.WriteAllText(_config,
-                "<?xml version=\"1.0\"?><configuration><configSections>" +
+            string cs = Environment.GetEnvironmentVariable(Domains.MySqlVariable);
+            Domain = Domains.Create("businessprocesses",
+                "<add key=\"DatabaseType\" value=\"MySql\"/><add key=\"ApplicationExecution\" value=\"DevMode\"/>",
+                string.IsNullOrEmpty(cs) ? Domains.MySqlDefault : cs,
                 "<section name=\"defaultProductCache\" type=\"" + settingsType + "\"/>" +
                 "<section name=\"resourceCache\" type=\"" + settingsType + "\"/>" +
-                "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/></configSections>" +
-                "<appSettings><add key=\"DatabaseType\" value=\"MySql\"/><add key=\"ApplicationExecution\" value=\"DevMode\"/></appSettings>" +
-                "<connectionStrings><add name=\"SelvivikDatabase\" connectionString=\"" +
-                (string.IsNullOrEmpty(cs) ? "server=127.0.0.1;port=3306;database=tmm_test;uid=tmm;pwd=tmm;" : cs) + "\"/></connectionStrings>" +
+                "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/>",
                 "<resourceCache cacheName=\"resourceCache\" cacheLocation=\"Local\" lifecycleMode=\"NoExpiration\" expirationTime=\"30\" checkCleanUpInterval=\"20\"/>" +
                 "<defaultProductCache cacheName=\"defaultProductCache\" cacheLocation=\"Local\" lifecycleMode=\"NoExpiration\" expirationTime=\"30\" checkCleanUpInterval=\"20\"/>" +
                 "<CacheProviderBase><providers defaultProvider=\"local\">" +
-                "<add name=\"local\" type=\"Selvivik.TellMeMore.Cache.Access.Local, Selvivik.TellMeMore.Cache\"/></providers></CacheProviderBase>" +
-                "</configuration>");
-            Domain = AppDomain.CreateDomain("businessprocesses", null,
-                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = _config });
+                "<add name=\"local\" type=\"Selvivik.TellMeMore.Cache.Access.Local, Selvivik.TellMeMore.Cache\"/></providers></CacheProviderBase>");
             Domain.SetData("schema", File.ReadAllText(DataAccessDomain.FindSchema()));
             Domain.DoCallBack(CreateTables);
         }
@@ -56,15 +51,14 @@ namespace TellMeMore.Tests.BusinessProcesses
 
         public T Run<T>(CrossAppDomainDelegate job)
         {
-            Domain.SetData("result", null);
-            Domain.DoCallBack(job);
-            return (T)Domain.GetData("result");
+            return Domains.Run<T>(Domain, job);
         }
 
         public void Dispose()
         {
+            string config = Domain.SetupInformation.ConfigurationFile;
             AppDomain.Unload(Domain);
-            File.Delete(_config);
+            File.Delete(config);
         }
     }
 

@@ -8,6 +8,7 @@ using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Core.DataType;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 using Selvivik.Types;
+using TellMeMore.Tests.DataAccess;
 using Xunit;
 
 namespace TellMeMore.Tests.DataAccessCore
@@ -25,7 +26,7 @@ namespace TellMeMore.Tests.DataAccessCore
     /// A data-access class written the way the Da* classes of 043 are: DaTool's connection,
     /// query, parameter and execution helpers, '@' parameters, IDaDataReader for reading back.
     /// </summary>
-    public class DaNote : DaTool, IDaDataReader<Note>
+    public class DaNote : DaSql, IDaDataReader<Note>
     {
         private const string SELECTALL = @"SELECT note_id, note_text, note_rank FROM t_test_notes ORDER BY note_rank";
         private const string SELECTBYID = @"SELECT note_id, note_text, note_rank FROM t_test_notes WHERE note_id = @note_id";
@@ -38,23 +39,6 @@ namespace TellMeMore.Tests.DataAccessCore
 
         /// <summary>The last connection this object worked on.</summary>
         public DbConnection LastConnection;
-
-        public void Execute(string sql)
-        {
-            DbConnection db = null;
-            try
-            {
-                db = SelectAndOpenConnection();
-                using (DbCommand cmd = DefineQuery(db, sql))
-                {
-                    ExecuteNonQuery(cmd);
-                }
-            }
-            finally
-            {
-                CloseDBConnection(db);
-            }
-        }
 
         public void Add(Note note)
         {

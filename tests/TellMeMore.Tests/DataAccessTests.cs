@@ -13,13 +13,18 @@ using Selvivik.TellMeMore.Internationalization;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
+using TellMeMore.Tests.DataAccessCore;
 using Xunit;
 
 namespace TellMeMore.Tests.DataAccess
 {
     /// <summary>Runs SQL on the test database through DaTool, to load tables and rows.</summary>
-    internal class DaSql : DaTool
+    public class DaSql : DaTool
     {
+        public DaSql() { }
+        public DaSql(bool requiredTransaction) : base(requiredTransaction) { }
+        public DaSql(DbTransaction currentTransaction) : base(currentTransaction) { }
+
         public void Execute(string sql)
         {
             DbConnection db = null;
@@ -59,24 +64,18 @@ namespace TellMeMore.Tests.DataAccess
         {
             const string settingsType = "Selvivik.TellMeMore.Cache.CacheSettingsSection, Selvivik.TellMeMore.Cache";
             const string providersType = "Selvivik.TellMeMore.Cache.Provider.Configuration.ProviderSection, Selvivik.TellMeMore.Cache";
-            string cs = Environment.GetEnvironmentVariable("TMM_TEST_MYSQL");
-            string config = _root + ".config";
-            _files.Add(config);
-            File.WriteAllText(config,
-                "<?xml version=\"1.0\"?><configuration><configSections>" +
-                "<section name=\"resourceCache\" type=\"" + settingsType + "\"/>" +
-                "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/></configSections>" +
-                "<appSettings><add key=\"DatabaseType\" value=\"MySql\"/><add key=\"ApplicationExecution\" value=\"DevMode\"/>" +
+            string cs = Environment.GetEnvironmentVariable(Domains.MySqlVariable);
+            Domain = Domains.Create("dataaccess",
+                "<add key=\"DatabaseType\" value=\"MySql\"/><add key=\"ApplicationExecution\" value=\"DevMode\"/>" +
                 "<add key=\"ServerPhysicalPath\" value=\"" + _root + "\\\"/><add key=\"ResourcesPath\" value=\"Resources\\\"/>" +
-                "<add key=\"ResourceEnable\" value=\"true\"/></appSettings>" +
-                "<connectionStrings><add name=\"SelvivikDatabase\" connectionString=\"" +
-                (string.IsNullOrEmpty(cs) ? "server=127.0.0.1;port=3306;database=tmm_test;uid=tmm;pwd=tmm;" : cs) + "\"/></connectionStrings>" +
+                "<add key=\"ResourceEnable\" value=\"true\"/>",
+                string.IsNullOrEmpty(cs) ? Domains.MySqlDefault : cs,
+                "<section name=\"resourceCache\" type=\"" + settingsType + "\"/>" +
+                "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/>",
                 "<resourceCache cacheName=\"resourceCache\" cacheLocation=\"Local\" lifecycleMode=\"NoExpiration\" expirationTime=\"30\" checkCleanUpInterval=\"20\"/>" +
                 "<CacheProviderBase><providers defaultProvider=\"local\">" +
-                "<add name=\"local\" type=\"Selvivik.TellMeMore.Cache.Access.Local, Selvivik.TellMeMore.Cache\"/></providers></CacheProviderBase>" +
-                "</configuration>");
-            Domain = AppDomain.CreateDomain("dataaccess", null,
-                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+                "<add name=\"local\" type=\"Selvivik.TellMeMore.Cache.Access.Local, Selvivik.TellMeMore.Cache\"/></providers></CacheProviderBase>");
+            _files.Add(Domain.SetupInformation.ConfigurationFile);
             Domain.SetData("schema", File.ReadAllText(FindSchema()));
             Domain.DoCallBack(CreateTables);
         }
@@ -135,14 +134,12 @@ namespace TellMeMore.Tests.DataAccess
 
         public T Run<T>(CrossAppDomainDelegate job)
         {
-            Domain.SetData("result", null);
-            Domain.DoCallBack(job);
-            return (T)Domain.GetData("result");
+            return Domains.Run<T>(Domain, job);
         }
 
         public static void Result(object value)
         {
-            AppDomain.CurrentDomain.SetData("result", value);
+            Domains.Result(value);
         }
 
         public void Dispose()

@@ -19,6 +19,7 @@ using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 using Selvivik.TellMeMore.Security;
 using Selvivik.Types;
 using TellMeMore.Tests.DataAccess;
+using TellMeMore.Tests.DataAccessCore;
 using Xunit;
 using Generator = SampleProduct.Program;
 
@@ -54,13 +55,13 @@ namespace TellMeMore.Tests.SampleLearning
         protected SampleSite(bool site)
         {
             Generator.Generate(Path.Combine(_dir, "sample"), Path.Combine(_dir, "sample-product.sql"), null, false);
-            string cs = Environment.GetEnvironmentVariable("TMM_TEST_MYSQL");
+            string cs = Environment.GetEnvironmentVariable(Domains.MySqlVariable);
             _root = site ? LayOutSite(Path.Combine(_dir, "site")) : _dir;
             string config = Path.Combine(_root, site ? "web.config" : "Web.config");
             File.WriteAllText(config, File.ReadAllText(Find("site-config", "web.config"))
                 .Replace("@REPO@", _dir)
                 .Replace("server=127.0.0.1;database=tellmemore;uid=tellmemore;pwd=tellmemore;",
-                         string.IsNullOrEmpty(cs) ? "server=127.0.0.1;port=3306;database=tmm_test;uid=tmm;pwd=tmm;" : cs)
+                         string.IsNullOrEmpty(cs) ? Domains.MySqlDefault : cs)
                 // This application is hosted at "/", not under the site's virtual folder.
                 .Replace("<add key=\"ServerVirtualPath\" value=\"TellMeMore\"/>", "<add key=\"ServerVirtualPath\" value=\"\"/>")
                 // The site finds the native stand-ins through LD_LIBRARY_PATH (tools/site/start-site.sh); here the

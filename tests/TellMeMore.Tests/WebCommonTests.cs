@@ -63,16 +63,9 @@ namespace TellMeMore.Tests.WebCommon
             AppDomain domain = Domains.Create("webcommon",
                 "<add key=\"ServerAddress\" value=\"127.0.0.1\"/><add key=\"ServerVirtualPath\" value=\"tmm\"/>" +
                 "<add key=\"SoundFormat\" value=\"mp3\"/><add key=\"VideoFormat\" value=\"FLVVP6WAV\"/>", null);
-            try
-            {
-                domain.SetData("type", type);
-                domain.SetData("reference", reference);
-                return Domains.Run<string>(domain, BuildUrl);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            domain.SetData("type", type);
+            domain.SetData("reference", reference);
+            return Domains.RunOnce<string>(domain, BuildUrl);
         }
 
         private static void BuildUrl()
