@@ -32,12 +32,13 @@ Selvivik.Web.WebControls.ControlBase.prototype = {
         }
     },
 
-    // Helpers of the controls that hold items (the right word's and the questions' proposal groups): their server
-    // control describes its ClientID as id (kept by the element), the items (allItemIds, a JSON array of their ids),
-    // the item of an index, all enabled or not, and the listeners of the item chosen (onSelectedItem).
+    // The control's id is its element's (the server also sends it as a property).
     set_id: function(value) {
     },
 
+    // Helpers of the controls that hold items (the right word's and the questions' proposal groups): the items
+    // (allItemIds, a JSON array of their ids), the item of an index, all enabled or not, and the listeners of the item
+    // chosen (onSelectedItem).
     getItems: function() {
         var ids = this._allItemIds;
         if (typeof(ids) == 'string') ids = ids ? Sys.Serialization.JavaScriptSerializer.deserialize(ids) : [];

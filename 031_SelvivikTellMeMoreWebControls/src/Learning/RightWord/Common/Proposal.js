@@ -10,10 +10,6 @@ Selvivik.TellMeMore.WebControls.Learning.RightWord.Proposal = function(element) 
 };
 
 Selvivik.TellMeMore.WebControls.Learning.RightWord.Proposal.prototype = {
-    // The control's id is its element's (the server also sends it as a property).
-    set_id: function(value) {
-    },
-
     getGroup: function() {
         return this._groupId ? $find(this._groupId) : null;
     },

@@ -10,9 +10,6 @@ Selvivik.TellMeMore.WebControls.Learning.RightWord.Question = function(element) 
 };
 
 Selvivik.TellMeMore.WebControls.Learning.RightWord.Question.prototype = {
-    set_id: function(value) {
-    },
-
     // The blank: the inner span of the second part of the template.
     _getBlank: function() {
         var parts = this.get_element().childNodes;
