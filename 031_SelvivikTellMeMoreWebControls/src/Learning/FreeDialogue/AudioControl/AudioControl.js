@@ -15,9 +15,6 @@ Selvivik.TellMeMore.WebControls.Learning.AudioControl = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.AudioControl.prototype = {
-    set_id: function(value) {
-    },
-
     initialize: function() {
         Selvivik.TellMeMore.WebControls.Learning.AudioControl.callBaseMethod(this, 'initialize');
         this._click(this._startButtonId, function() { if (this._playing) this.pause(); else this.play(); });

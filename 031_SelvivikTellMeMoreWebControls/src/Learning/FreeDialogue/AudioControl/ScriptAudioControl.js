@@ -12,9 +12,6 @@ Selvivik.TellMeMore.WebControls.Learning.ScriptAudioControl = function(element) 
 };
 
 Selvivik.TellMeMore.WebControls.Learning.ScriptAudioControl.prototype = {
-    set_id: function(value) {
-    },
-
     initialize: function() {
         Selvivik.TellMeMore.WebControls.Learning.ScriptAudioControl.callBaseMethod(this, 'initialize');
         this._click(this._startButtonId, function() { this._raise(this._playing ? 'pause' : 'play'); });

@@ -10,9 +10,6 @@ Selvivik.TellMeMore.WebControls.Learning.ContextControl = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.ContextControl.prototype = {
-    set_id: function(value) {
-    },
-
     initialize: function() {
         Selvivik.TellMeMore.WebControls.Learning.ContextControl.callBaseMethod(this, 'initialize');
         var close = $get(this._closeButtonId);

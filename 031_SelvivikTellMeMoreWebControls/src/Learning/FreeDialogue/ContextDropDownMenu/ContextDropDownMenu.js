@@ -11,9 +11,6 @@ Selvivik.TellMeMore.WebControls.Learning.ContextDropDownMenu = function(element)
 };
 
 Selvivik.TellMeMore.WebControls.Learning.ContextDropDownMenu.prototype = {
-    set_id: function(value) {
-    },
-
     initialize: function() {
         Selvivik.TellMeMore.WebControls.Learning.ContextDropDownMenu.callBaseMethod(this, 'initialize');
         var button = $get(this._audioImageId);

@@ -10,9 +10,6 @@ Selvivik.TellMeMore.WebControls.Learning.InterlocutorControl = function(element)
 };
 
 Selvivik.TellMeMore.WebControls.Learning.InterlocutorControl.prototype = {
-    set_id: function(value) {
-    },
-
     setInterlocutor: function(image, roleName, userName) {
         var picture = $get(this._interlocutorImageId), role = $get(this._roleNameId), name = $get(this._userNameId);
         if (picture && image) picture.src = image;

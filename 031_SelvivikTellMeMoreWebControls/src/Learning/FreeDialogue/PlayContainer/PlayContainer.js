@@ -9,9 +9,6 @@ Selvivik.TellMeMore.WebControls.Learning.PlayContainer = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.PlayContainer.prototype = {
-    set_id: function(value) {
-    },
-
     getAudioControl: function() {
         return $find(this._audioControlId);
     },

@@ -15,9 +15,6 @@ Selvivik.TellMeMore.WebControls.Learning.ScriptControl = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.ScriptControl.prototype = {
-    set_id: function(value) {
-    },
-
     _itemId: function(index) {
         return this.get_element().id + '_' + index;
     },

@@ -9,9 +9,6 @@ Selvivik.TellMeMore.WebControls.Learning.ScriptProgressBar = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.ScriptProgressBar.prototype = {
-    set_id: function(value) {
-    },
-
     setProgress: function(position, count) {
         var element = this.get_element();
         var bar = element.firstChild || element.appendChild(document.createElement('div'));

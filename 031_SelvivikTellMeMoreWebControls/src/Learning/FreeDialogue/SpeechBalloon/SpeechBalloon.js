@@ -9,9 +9,6 @@ Selvivik.TellMeMore.WebControls.Learning.SpeechBalloon = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.SpeechBalloon.prototype = {
-    set_id: function(value) {
-    },
-
     setText: function(html) {
         this._text = html;
         var text = $get(this._textId);

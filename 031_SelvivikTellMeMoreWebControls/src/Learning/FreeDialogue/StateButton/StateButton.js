@@ -11,9 +11,6 @@ Selvivik.TellMeMore.WebControls.Learning.StateButton = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.StateButton.prototype = {
-    set_id: function(value) {
-    },
-
     initialize: function() {
         Selvivik.TellMeMore.WebControls.Learning.StateButton.callBaseMethod(this, 'initialize');
         var element = this.get_element();

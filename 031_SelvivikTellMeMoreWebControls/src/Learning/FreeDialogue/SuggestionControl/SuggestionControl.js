@@ -14,9 +14,6 @@ Selvivik.TellMeMore.WebControls.Learning.SuggestionControl = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.SuggestionControl.prototype = {
-    set_id: function(value) {
-    },
-
     initialize: function() {
         Selvivik.TellMeMore.WebControls.Learning.SuggestionControl.callBaseMethod(this, 'initialize');
         var fold = $get(this._foldId);

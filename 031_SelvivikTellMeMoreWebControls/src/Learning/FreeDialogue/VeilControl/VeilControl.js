@@ -9,9 +9,6 @@ Selvivik.TellMeMore.WebControls.Learning.VeilControl = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.VeilControl.prototype = {
-    set_id: function(value) {
-    },
-
     initialize: function() {
         Selvivik.TellMeMore.WebControls.Learning.VeilControl.callBaseMethod(this, 'initialize');
         var play = $get(this._playButtionId);

@@ -9,9 +9,6 @@ Selvivik.TellMeMore.WebControls.Learning.VoiceoverControl = function(element) {
 };
 
 Selvivik.TellMeMore.WebControls.Learning.VoiceoverControl.prototype = {
-    set_id: function(value) {
-    },
-
     setText: function(html) {
         var text = $get(this._voiceTextId);
         if (text) text.innerHTML = html || '';
