@@ -355,9 +355,9 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's mystery phrase, opened from the training page: a letter not in the phrase, clicked on its keyboard,
-        /// costs a try (the countdown's first cell); the phrase's letters then reveal it, and the win is tracked (100%), as
-        /// MysteryPhraseSubActivityProcessor corrects the letters tried.
+        /// The sample's mystery phrase, opened from the training page: its solution button is hidden until a letter is
+        /// tried; a letter not in the phrase, clicked on its keyboard, costs a try (the countdown's first cell); the phrase's
+        /// letters then reveal it, and the win is tracked (100%), as MysteryPhraseSubActivityProcessor corrects the letters tried.
         /// </summary>
         [Fact]
         public void MysteryPhraseGuessedInTheBrowserIsCorrectedAndTracked()
@@ -367,6 +367,8 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0001", "CELL0022");
                 browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_keyboard1')");
+                // The solution button is hidden until a letter is tried (the control's visibility style).
+                Assert.Equal("hidden", browser.Evaluate("getComputedStyle($get('" + Sub + "_solutionButton')).visibility"));
                 Action<string> click = letters => browser.Evaluate("Array.prototype.forEach.call(document.querySelectorAll('#" + Sub
                     + "_inputArea i'), function(key) { if ('" + letters + "'.indexOf(key.textContent) >= 0) key.click(); })");
                 click("Q");
