@@ -203,8 +203,9 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's patchwork: a sentence dragged under the wrong picture and validated comes back marked bad and
-        /// scored 0%; both sentences under their pictures are marked good and scored 100% (PatchworkSubActivityProcessor).
+        /// The sample's patchwork: a sentence dropped with the mouse on the wrong picture (the place under it) and validated
+        /// comes back marked bad and scored 0%; both sentences on their pictures are marked good and scored 100%
+        /// (PatchworkSubActivityProcessor).
         /// </summary>
         [Fact]
         public void PatchworkDraggedInTheBrowserIsCorrectedAndTracked()
@@ -222,9 +223,12 @@ namespace TellMeMore.Tests.Site
                     browser.WaitFor("/goodText|badText/.test($get('" + Places + "0').className)");
                     return browser.Evaluate("$get('" + Places + "0').className + ' ' + $get('" + Places + "1').className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
                 };
-                browser.Evaluate(Drag + "drag(" + sentence("text2") + ", '" + Places + "0');");
+                // The sentences dropped with the mouse on the pictures (places 0 and 1 under them).
+                Action<string, int> drop = (text, picture) => browser.Drag("$get(" + sentence(text) + ")", "$get('" + Sub + "_tmmImagePanels_10" + picture + "')");
+                drop("text2", 0);
                 Assert.Equal("item badText item hiddenText 0%", marks());
-                browser.Evaluate(Drag + "drag(" + sentence("text1") + ", '" + Places + "0'); drag(" + sentence("text2") + ", '" + Places + "1');");
+                drop("text1", 0);
+                drop("text2", 1);
                 Assert.Equal("item goodText item goodText 100%", marks());
             }
         }

@@ -67,6 +67,21 @@ namespace TellMeMore.Tests.Site
             }
         }
 
+        /// <summary>
+        /// A drag of the mouse as the user makes it (the browser's input): pressed in the middle of one element, moved and
+        /// released in the middle of another (scripts' values; the page is scrolled to show both).
+        /// </summary>
+        public void Drag(string from, string to)
+        {
+            string[] at = ((string)Evaluate("(function(a, b) { window.scrollBy(0, (a.getBoundingClientRect().top + b.getBoundingClientRect().bottom - innerHeight) / 2);"
+                + " var r = a.getBoundingClientRect(), s = b.getBoundingClientRect(); return [r.left + r.width / 2, r.top + r.height / 2, s.left + s.width / 2, s.top + s.height / 2].join(' '); })("
+                + from + ", " + to + ")")).Split(' ');
+            double[] p = Array.ConvertAll(at, v => double.Parse(v, CultureInfo.InvariantCulture));
+            Command("Input.dispatchMouseEvent", new { type = "mousePressed", x = p[0], y = p[1], button = "left", clickCount = 1 });
+            Command("Input.dispatchMouseEvent", new { type = "mouseMoved", x = p[2], y = p[3], button = "left" });
+            Command("Input.dispatchMouseEvent", new { type = "mouseReleased", x = p[2], y = p[3], button = "left", clickCount = 1 });
+        }
+
         private dynamic Command(string method, object parameters)
         {
             int id = ++_id;
