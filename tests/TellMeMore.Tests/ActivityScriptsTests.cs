@@ -159,8 +159,8 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's word association: the right words dragged beside the wrong left words and validated come back
-        /// marked bad and scored 0%, beside their own words marked good and scored 100%
+        /// The sample's word association: the right words dragged beside the wrong left words and validated (validate clicked
+        /// with the mouse) come back marked bad and scored 0%, beside their own words marked good and scored 100%
         /// (WordAssociationSubActivityControlProcessor).
         /// </summary>
         [Fact]
@@ -176,7 +176,8 @@ namespace TellMeMore.Tests.Site
                 Func<string, string, string> answer = (first, second) =>
                 {
                     browser.Evaluate(Drag + "drag(" + word(first) + ", '" + Sub + "_r0_tmmWordAssociationPanelSource');"
-                        + "drag(" + word(second) + ", '" + Sub + "_r1_tmmWordAssociationPanelSource'); $get('" + Sub + "_btnCorrection').click();");
+                        + "drag(" + word(second) + ", '" + Sub + "_r1_tmmWordAssociationPanelSource');");
+                    browser.Click("$get('" + Sub + "_btnCorrection')");
                     browser.WaitFor("/good|bad/.test($get(" + word(first) + ").className)");
                     return browser.Evaluate("$get(" + word(first) + ").className + ' ' + $get(" + word(second) + ").className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
                 };
@@ -452,7 +453,7 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// The sample's words and functions, opened from the training page: a word clicked and dropped in its box and
-        /// confirmed leaves the other unplaced (not correct); both placed are marked right and the activity is tracked
+        /// confirmed (with the mouse) leaves the other unplaced (not correct); both placed are marked right and the activity is tracked
         /// (100%), as WordAndFunctionsSubActivityProcessor corrects the boxes sent.
         /// </summary>
         [Fact]
@@ -463,8 +464,11 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0002", "CELL0042");
                 browser.WaitFor("$find('" + Sub + "')");
-                Action<int> place = word => browser.Evaluate("$find('" + Sub + "')._words[" + word + "].click(); $get('categoryBox1').click(); $get('"
-                    + Sub + "_confirmButton').click()");
+                Action<int> place = word =>
+                {
+                    browser.Evaluate("$find('" + Sub + "')._words[" + word + "].click(); $get('categoryBox1').click()");
+                    browser.Click("$get('" + Sub + "_confirmButton')");
+                };
                 place(0);
                 browser.WaitFor("/good/.test($find('" + Sub + "')._words[0].className)");
                 Assert.Equal("true,false", browser.Evaluate("$find('" + Sub + "')._words.map(function(w) { return /good/.test(w.className); }).join()"));
