@@ -159,8 +159,8 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's word association: the right words dragged beside the wrong left words and validated come back
-        /// marked bad and scored 0%, beside their own words marked good and scored 100%
+        /// The sample's word association: the right words dragged beside the wrong left words and validated (validate clicked
+        /// with the mouse) come back marked bad and scored 0%, beside their own words marked good and scored 100%
         /// (WordAssociationSubActivityControlProcessor).
         /// </summary>
         [Fact]
@@ -176,7 +176,8 @@ namespace TellMeMore.Tests.Site
                 Func<string, string, string> answer = (first, second) =>
                 {
                     browser.Evaluate(Drag + "drag(" + word(first) + ", '" + Sub + "_r0_tmmWordAssociationPanelSource');"
-                        + "drag(" + word(second) + ", '" + Sub + "_r1_tmmWordAssociationPanelSource'); $get('" + Sub + "_btnCorrection').click();");
+                        + "drag(" + word(second) + ", '" + Sub + "_r1_tmmWordAssociationPanelSource');");
+                    browser.Click("$get('" + Sub + "_btnCorrection')");
                     browser.WaitFor("/good|bad/.test($get(" + word(first) + ").className)");
                     return browser.Evaluate("$get(" + word(first) + ").className + ' ' + $get(" + word(second) + ").className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
                 };
@@ -204,8 +205,9 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's patchwork: a sentence dragged under the wrong picture and validated comes back marked bad and
-        /// scored 0%; both sentences under their pictures are marked good and scored 100% (PatchworkSubActivityProcessor).
+        /// The sample's patchwork: a sentence dropped with the mouse on the wrong picture (the place under it) and validated
+        /// comes back marked bad and scored 0%; both sentences on their pictures are marked good and scored 100%
+        /// (PatchworkSubActivityProcessor).
         /// </summary>
         [Fact]
         public void PatchworkDraggedInTheBrowserIsCorrectedAndTracked()
@@ -223,9 +225,12 @@ namespace TellMeMore.Tests.Site
                     browser.WaitFor("/goodText|badText/.test($get('" + Places + "0').className)");
                     return browser.Evaluate("$get('" + Places + "0').className + ' ' + $get('" + Places + "1').className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
                 };
-                browser.Evaluate(Drag + "drag(" + sentence("text2") + ", '" + Places + "0');");
+                // The sentences dropped with the mouse on the pictures (places 0 and 1 under them).
+                Action<string, int> drop = (text, picture) => browser.Drag("$get(" + sentence(text) + ")", "$get('" + Sub + "_tmmImagePanels_10" + picture + "')");
+                drop("text2", 0);
                 Assert.Equal("item badText item hiddenText 0%", marks());
-                browser.Evaluate(Drag + "drag(" + sentence("text1") + ", '" + Places + "0'); drag(" + sentence("text2") + ", '" + Places + "1');");
+                drop("text1", 0);
+                drop("text2", 1);
                 Assert.Equal("item goodText item goodText 100%", marks());
             }
         }
@@ -356,9 +361,9 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's mystery phrase, opened from the training page: a letter not in the phrase, clicked on its keyboard,
-        /// costs a try (the countdown's first cell); the phrase's letters then reveal it, and the win is tracked (100%), as
-        /// MysteryPhraseSubActivityProcessor corrects the letters tried.
+        /// The sample's mystery phrase, opened from the training page: its solution button is hidden until a letter is
+        /// tried; a letter not in the phrase, clicked on its keyboard, costs a try (the countdown's first cell); the phrase's
+        /// letters then reveal it, and the win is tracked (100%), as MysteryPhraseSubActivityProcessor corrects the letters tried.
         /// </summary>
         [Fact]
         public void MysteryPhraseGuessedInTheBrowserIsCorrectedAndTracked()
@@ -368,6 +373,8 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0001", "CELL0022");
                 browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_keyboard1')");
+                // The solution button is hidden until a letter is tried (the control's visibility style).
+                Assert.Equal("hidden", browser.Evaluate("getComputedStyle($get('" + Sub + "_solutionButton')).visibility"));
                 Action<string> click = letters => browser.Evaluate("Array.prototype.forEach.call(document.querySelectorAll('#" + Sub
                     + "_inputArea i'), function(key) { if ('" + letters + "'.indexOf(key.textContent) >= 0) key.click(); })");
                 click("Q");
@@ -447,7 +454,7 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// The sample's words and functions, opened from the training page: a word clicked and dropped in its box and
-        /// confirmed leaves the other unplaced (not correct); both placed are marked right and the activity is tracked
+        /// confirmed (with the mouse) leaves the other unplaced (not correct); both placed are marked right and the activity is tracked
         /// (100%), as WordAndFunctionsSubActivityProcessor corrects the boxes sent.
         /// </summary>
         [Fact]
@@ -458,8 +465,11 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0002", "CELL0042");
                 browser.WaitFor("$find('" + Sub + "')");
-                Action<int> place = word => browser.Evaluate("$find('" + Sub + "')._words[" + word + "].click(); $get('categoryBox1').click(); $get('"
-                    + Sub + "_confirmButton').click()");
+                Action<int> place = word =>
+                {
+                    browser.Evaluate("$find('" + Sub + "')._words[" + word + "].click(); $get('categoryBox1').click()");
+                    browser.Click("$get('" + Sub + "_confirmButton')");
+                };
                 place(0);
                 browser.WaitFor("/good/.test($find('" + Sub + "')._words[0].className)");
                 Assert.Equal("true,false", browser.Evaluate("$find('" + Sub + "')._words.map(function(w) { return /good/.test(w.className); }).join()"));
