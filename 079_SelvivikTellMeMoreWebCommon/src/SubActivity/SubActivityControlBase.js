@@ -164,6 +164,28 @@ Selvivik.Web.WebControls.SubActivityControlBase.prototype = {
         }
     },
 
+    // Validate of those sub-activities: "s" (all right) ends them with their words marked good, else markPositions.
+    correctDrop: function(setState) {
+        this.setButtonActive(this._correctionButtonId, false);
+        this.correctUserAnswer([this.getSubActivityDataIndex(), this.getDropOrder()], function(result) {
+            if (result == 's') {
+                this.finishDrop('good', setState);
+            } else if (result) {
+                this.markPositions(result, setState);
+            }
+        });
+    },
+
+    // The end of those sub-activities: the word in each place marked state by setState, then finishDragAndDrop.
+    finishDrop: function(state, setState) {
+        var places = this._panels(true);
+        for (var i = 0; i < places.length; i++) {
+            var items = places[i].getItemBehaviors();
+            if (items.length) items[0][setState](state);
+        }
+        this.finishDragAndDrop(this._extenderId);
+    },
+
     // Marks an element good or bad after a correction, or clears the mark (mark null).
     markElement: function(element, mark) {
         if (!element) return;

@@ -82,24 +82,8 @@ Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl.prototype = {
         this.setButtonActive(this._correctionButtonId, filled && !this._finished);
     },
 
-    _finish: function(state) {
-        var blanks = this._panels(true);
-        for (var i = 0; i < blanks.length; i++) {
-            var items = blanks[i].getItemBehaviors();
-            if (items.length && state) items[0].setTextState(state);
-        }
-        this.finishDragAndDrop(this._extenderId);
-    },
-
     correct: function() {
-        this.setButtonActive(this._correctionButtonId, false);
-        this.correctUserAnswer([this.getSubActivityDataIndex(), this.getDropOrder()], function(result) {
-            if (result == 's') {
-                this._finish('good');
-            } else if (result) {
-                this.markPositions(result, 'setTextState');
-            }
-        });
+        this.correctDrop('setTextState');
     },
 
     showSolution: function() {
@@ -118,7 +102,7 @@ Selvivik.Web.WebControls.FillInTheBlanksSubActivityControl.prototype = {
                     if (item) blanks[i].get_element().appendChild(item.get_element());
                 }
             }
-            this._finish('finished');
+            this.finishDrop('finished', 'setTextState');
         });
     }
 };

@@ -68,24 +68,8 @@ Selvivik.Web.WebControls.WordAssociationSubActivityControl.prototype = {
         this.setButtonActive(this._correctionButtonId, filled && !this._finished);
     },
 
-    _finish: function(state) {
-        var sources = this._panels(true);
-        for (var i = 0; i < sources.length; i++) {
-            var items = sources[i].getItemBehaviors();
-            if (items.length) items[0].setState(state);
-        }
-        this.finishDragAndDrop(this._extenderId);
-    },
-
     correct: function() {
-        this.setButtonActive(this._correctionButtonId, false);
-        this.correctUserAnswer([this.getSubActivityDataIndex(), this.getDropOrder()], function(result) {
-            if (result == 's') {
-                this._finish('good');
-            } else if (result) {
-                this.markPositions(result, 'setState');
-            }
-        });
+        this.correctDrop('setState');
     },
 
     showSolution: function() {
@@ -98,9 +82,9 @@ Selvivik.Web.WebControls.WordAssociationSubActivityControl.prototype = {
                     for (var j = 0; j < held.length; j++) if (held[j] != item) this._home(held[j]);
                     if (item) sources[i].get_element().appendChild(item.get_element());
                 }
-                this._finish('solution');
+                this.finishDrop('solution', 'setState');
             } else {
-                this._finish('good');
+                this.finishDrop('good', 'setState');
             }
         });
     }
