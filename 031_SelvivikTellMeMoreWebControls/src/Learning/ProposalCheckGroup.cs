@@ -27,6 +27,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         "Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup",
         "Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup.Script.ProposalCheckGroup.js"
     )]
+    [RequiredScript(typeof(ProposalRadioGroup))]
     [HtmlTemplateResource(
         "Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup.Html.ProposalCheckGroup.htm",
         "Selvivik.TellMeMore.WebControls"

@@ -34,41 +34,6 @@ Selvivik.Web.WebControls.ControlBase.prototype = {
 
     // The control's id is its element's (the server also sends it as a property).
     set_id: function(value) {
-    },
-
-    // Helpers of the controls that hold items (the right word's and the questions' proposal groups): the items
-    // (allItemIds, a JSON array of their ids), the item of an index, all enabled or not, and the listeners of the item
-    // chosen (onSelectedItem).
-    getItems: function() {
-        var ids = this._allItemIds;
-        if (typeof(ids) == 'string') ids = ids ? Sys.Serialization.JavaScriptSerializer.deserialize(ids) : [];
-        var items = [];
-        for (var i = 0; ids && i < ids.length; i++) {
-            var item = $find(ids[i]);
-            if (item) items.push(item);
-        }
-        return items;
-    },
-
-    getItemByIndex: function(index) {
-        var items = this.getItems();
-        for (var i = 0; i < items.length; i++) {
-            if (String(items[i].get_index()) == String(index)) return items[i];
-        }
-        return null;
-    },
-
-    setEnable: function(enable) {
-        var items = this.getItems();
-        for (var i = 0; i < items.length; i++) items[i].setEnable(enable);
-    },
-
-    add_onSelectedItem: function(handler) {
-        this.get_events().addHandler('onSelectedItem', handler);
-    },
-
-    remove_onSelectedItem: function(handler) {
-        this.get_events().removeHandler('onSelectedItem', handler);
     }
 };
 

@@ -1,6 +1,6 @@
 // Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup.Script.ProposalCheckGroup.js: client control of
 // ProposalCheckGroup, registered as Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup; not in the
-// first commit, written from the control. It holds the proposals (allItemIds, a JSON array of their ids), of which
+// first commit, written from the control. A ProposalRadioGroup (whose script the control requires) of which
 // the user chooses several (each click selects or unselects one), and raises onSelectedItem (args: the
 // proposal) at each choice.
 Type.registerNamespace('Selvivik.TellMeMore.WebControls.Learning.RightWord');
@@ -17,19 +17,10 @@ Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup.prototype 
         }
         var handler = this.get_events().getHandler('onSelectedItem');
         if (handler) handler(this, item);
-    },
-
-    // The indexes of the chosen proposals.
-    getSelectedIndexes: function() {
-        var items = this.getItems(), indexes = [];
-        for (var i = 0; i < items.length; i++) {
-            if (items[i].get_isSelected()) indexes.push(items[i].get_index());
-        }
-        return indexes;
     }
 };
 
 Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup, ['containterID', 'allItemIds']);
-Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup.registerClass('Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup', Selvivik.Web.WebControls.ControlBase);
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup.registerClass('Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalCheckGroup', Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup);
 
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();

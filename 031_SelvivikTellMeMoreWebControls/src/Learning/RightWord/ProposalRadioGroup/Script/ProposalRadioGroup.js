@@ -20,21 +20,8 @@ Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.prototype 
 
     getSelectedItem: function() {
         return this._selected;
-    }
-};
+    },
 
-Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup, ['containerId', 'allItemIds']);
-Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.registerClass('Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup', Selvivik.Web.WebControls.ControlBase);
-
-// The one-choice group of the questions (ProposalQuestionRadioGroup, registered as Selvivik.TellMeMore.WebControls.Learning
-// .RightWord.ProposalQuestionRadioGroup) works the same way and gives the index of the chosen proposal as the several-choice
-// group (ProposalCheckGroup) gives its indexes. This file is embedded under its resource name
-// (…RightWord.ProposalQuestionRadioGroup.Script.ProposalQuestionRadioGroup.js) too.
-Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup = function(element) {
-    Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.initializeBase(this, [element]);
-};
-
-Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.prototype = {
     // The indexes of the chosen proposals.
     getSelectedIndexes: function() {
         var items = this.getItems(), indexes = [];
@@ -42,7 +29,52 @@ Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.pr
             if (items[i].get_isSelected()) indexes.push(items[i].get_index());
         }
         return indexes;
+    },
+
+    // The items (allItemIds, a JSON array of their ids), the item of an index, all enabled or not, and the listeners
+    // of the item chosen (onSelectedItem), of this group and the several-choice and questions' groups derived from it.
+    getItems: function() {
+        var ids = this._allItemIds;
+        if (typeof(ids) == 'string') ids = ids ? Sys.Serialization.JavaScriptSerializer.deserialize(ids) : [];
+        var items = [];
+        for (var i = 0; ids && i < ids.length; i++) {
+            var item = $find(ids[i]);
+            if (item) items.push(item);
+        }
+        return items;
+    },
+
+    getItemByIndex: function(index) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) {
+            if (String(items[i].get_index()) == String(index)) return items[i];
+        }
+        return null;
+    },
+
+    setEnable: function(enable) {
+        var items = this.getItems();
+        for (var i = 0; i < items.length; i++) items[i].setEnable(enable);
+    },
+
+    add_onSelectedItem: function(handler) {
+        this.get_events().addHandler('onSelectedItem', handler);
+    },
+
+    remove_onSelectedItem: function(handler) {
+        this.get_events().removeHandler('onSelectedItem', handler);
     }
+};
+
+Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup, ['containerId', 'allItemIds']);
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup.registerClass('Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalRadioGroup', Selvivik.Web.WebControls.ControlBase);
+
+// The one-choice group of the questions (ProposalQuestionRadioGroup, registered as Selvivik.TellMeMore.WebControls.Learning
+// .RightWord.ProposalQuestionRadioGroup) is this group: it gives the index of the chosen proposal (getSelectedIndexes) as the
+// several-choice group (ProposalCheckGroup) gives its indexes. This file is embedded under its resource name
+// (…RightWord.ProposalQuestionRadioGroup.Script.ProposalQuestionRadioGroup.js) too.
+Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup = function(element) {
+    Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup.initializeBase(this, [element]);
 };
 
 Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.Learning.RightWord.ProposalQuestionRadioGroup, ['containterID']);
