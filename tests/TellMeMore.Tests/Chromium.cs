@@ -35,7 +35,8 @@ namespace TellMeMore.Tests.Site
             _process.BeginErrorReadLine();
             _process.BeginOutputReadLine();
             string portFile = Path.Combine(_profile, "DevToolsActivePort");
-            for (int i = 0; i < 300 && !File.Exists(portFile); i++)
+            // the file is made before its two lines (the port, the browser's path) are written
+            for (int i = 0; i < 300 && !(File.Exists(portFile) && File.ReadAllLines(portFile).Length > 1); i++)
             {
                 Thread.Sleep(100);
             }
