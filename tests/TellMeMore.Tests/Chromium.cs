@@ -57,11 +57,17 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// A click of the mouse as the user makes it (the browser's input, not a script's event): pressed and released in
-        /// the middle of an element (a script's value, scrolled into view); the page finds what lies under that point.
+        /// the middle of an element (a script's value, scrolled into view); the page finds what lies under that point. An
+        /// element that is hidden, 0 px or covered there is not under the mouse: the click fails.
         /// </summary>
         public void Click(string element)
         {
-            string[] at = ((string)Evaluate("(function(e) { e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect(); return (r.left + r.width / 2) + ' ' + (r.top + r.height / 2); })(" + element + ")")).Split(' ');
+            string[] at = ((string)Evaluate("(function(e) { e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect(), x = r.left + r.width / 2, y = r.top + r.height / 2, t = document.elementFromPoint(x, y);"
+                + " return (t && (t == e || e.contains(t)) ? '' : 'none ') + x + ' ' + y; })(" + element + ")")).Split(' ');
+            if (at[0] == "none")
+            {
+                throw new InvalidOperationException("not under the mouse (hidden, 0 px or covered): " + element);
+            }
             foreach (string type in new[] { "mousePressed", "mouseReleased" })
             {
                 Command("Input.dispatchMouseEvent", new { type, x = double.Parse(at[0], CultureInfo.InvariantCulture), y = double.Parse(at[1], CultureInfo.InvariantCulture), button = "left", clickCount = 1 });
@@ -81,6 +87,18 @@ namespace TellMeMore.Tests.Site
             Command("Input.dispatchMouseEvent", new { type = "mousePressed", x = p[0], y = p[1], button = "left", clickCount = 1 });
             Command("Input.dispatchMouseEvent", new { type = "mouseMoved", x = p[2], y = p[3], button = "left" });
             Command("Input.dispatchMouseEvent", new { type = "mouseReleased", x = p[2], y = p[3], button = "left", clickCount = 1 });
+        }
+
+        /// <summary>Keys pressed and released as the user types them (the browser's input), into the element that has the focus.</summary>
+        public void Type(string text)
+        {
+            foreach (char c in text)
+            {
+                string key = c.ToString();
+                int windowsVirtualKeyCode = char.IsLetterOrDigit(c) && c < 128 ? char.ToUpperInvariant(c) : c == ' ' ? 32 : 0;
+                Command("Input.dispatchKeyEvent", new { type = "keyDown", key, text = key, windowsVirtualKeyCode });
+                Command("Input.dispatchKeyEvent", new { type = "keyUp", key, windowsVirtualKeyCode });
+            }
         }
 
         private dynamic Command(string method, object parameters)
