@@ -229,7 +229,9 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// The speaking cells with recognition in the browser, pronunciation (sentence, phoneme, word) and dubbing: each opens
         /// from the training page with its sub-activity and the speech recognition (the curves' data split in three, the
-        /// word read from the glossary); a recording, which no engine makes, ends in the microphone error.
+        /// word read from the glossary); a recording, which no engine makes, ends in the microphone error, and the panel's
+        /// message closes (the phoneme's record button is in its second step, which its continue button shows; its panel
+        /// shows no message).
         /// </summary>
         [Theory]
         [InlineData(Sequence1, "CELL0007")]
@@ -245,8 +247,18 @@ namespace TellMeMore.Tests.Site
                 browser.Navigate(new Uri(SiteClient.Site, sequence).ToString());
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|" + Regex.Match(sequence, "SEQ\\d+").Value + "%7c" + cell + "')");
                 browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "').get_id && $find('SpeechRecognitionBehavior1')");
-                browser.Evaluate("$get('RecoButtonRecord').click()");
+                bool phoneme = cell == "CELL0012";
+                if (phoneme)
+                {
+                    browser.Click("$get('" + Sub + "_tmmContinueToStepTwo')");
+                }
+                browser.Click("$get('RecoButtonRecord')");
                 browser.WaitFor("$get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
+                if (!phoneme)
+                {
+                    browser.Click("$get('RecoMessageClose')");
+                    browser.WaitFor("$get('RecoMessage').style.display == 'none'");
+                }
             }
         }
     

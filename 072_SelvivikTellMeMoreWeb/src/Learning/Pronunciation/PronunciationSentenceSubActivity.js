@@ -50,7 +50,9 @@ Selvivik.Web.WebControls.PronunciationSentenceSubActivity.registerClass('Selvivi
 // score, the recognized index, the recording's history index, the bad word's index and the target score; the phoneme's
 // the score, the tries, the recording's history index, the word's index, the chosen box and the target score. This file
 // is embedded under their resource names (…WordPronunciation.WordPronunciationSubActivity.js,
-// …PronunciationPhoneme.PronunciationPhonemeSubActivity.js) too.
+// …PronunciationPhoneme.PronunciationPhonemeSubActivity.js) too. The phoneme's recording is in its second step: the step
+// tabs and the continue buttons show their step (divStepOne1, divStepTwo2), its screen helper (divscreenHelper1/2) and
+// catchphrase, the tabs swapping the classes the control gives them (selected, unselected).
 Selvivik.Web.WebControls.WordPronunciationSubActivity = function(element) {
     Selvivik.Web.WebControls.WordPronunciationSubActivity.initializeBase(this, [element]);
 };
@@ -66,6 +68,24 @@ Selvivik.Web.WebControls.PronunciationPhonemeSubActivity = function(element) {
     Selvivik.Web.WebControls.PronunciationPhonemeSubActivity.initializeBase(this, [element]);
 };
 Selvivik.Web.WebControls.PronunciationPhonemeSubActivity.prototype = {
+    initialize: function() {
+        Selvivik.Web.WebControls.PronunciationPhonemeSubActivity.callBaseMethod(this, 'initialize');
+        var one = this.$(this._tmmInstructionStepOneId), two = this.$(this._tmmInstructionStepTwoId);
+        this._tabClasses = [one ? one.className : '', two ? two.className : ''];
+        this.onButtonClick(this._tmmInstructionStepOneId, function() { this.showStep(1); });
+        var ids = [this._tmmInstructionStepTwoId, this._tmmContinueToStepTwoleftId, this._tmmContinueToStepTwoId, this._tmmContinueToStepTworightId];
+        for (var i = 0; i < ids.length; i++) this.onButtonClick(ids[i], function() { this.showStep(2); });
+    },
+
+    showStep: function(step) {
+        var one = this.$(this._tmmInstructionStepOneId), two = this.$(this._tmmInstructionStepTwoId), label = this.$(this._lblInstructionsId);
+        if (one) one.className = this._tabClasses[step - 1];
+        if (two) two.className = this._tabClasses[2 - step];
+        if (label) label.innerHTML = step == 1 ? this._instructionStepOneContent : this._instructionStepTwoContent;
+        $get('divStepOne1').style.display = $get('divscreenHelper1').style.display = step == 1 ? 'block' : 'none';
+        $get('divStepTwo2').style.display = $get('divscreenHelper2').style.display = step == 2 ? 'block' : 'none';
+    },
+
     _recoArguments: function(index, score, badWordIndex, history) {
         return [score, history, history, String(index), index, this._targetScore];
     }
