@@ -160,8 +160,9 @@ namespace TellMeMore.Tests.Site
             {
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopWriting.aspx");
-                string topic = (string)browser.Evaluate("var t = Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0];"
-                    + "window.clicked = true; t.get_element().getElementsByTagName('a')[0].click(); t._topicItemId");
+                const string Topic = "Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0]";
+                string topic = (string)browser.Evaluate("window.clicked = true; " + Topic + "._topicItemId");
+                browser.Click(Topic + ".get_element().getElementsByTagName('a')[0]");
                 browser.WaitFor("!window.clicked");
                 Assert.Equal(topic, browser.Evaluate(
                     "$get(Sys.Application.getComponents().filter(function(c) { return c._hCurrentTopicItemId; })[0]._hCurrentTopicItemId).value"));
@@ -203,7 +204,7 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 2");
                 string letters = "$get($find('ctl00_c_t_ctl00_subActivity0')._lettersPanelId).getElementsByTagName('li')";
                 Assert.Equal("C,D", browser.Evaluate("Array.prototype.filter.call(" + letters + ", function(l) { return l.className == 'disabled'; }).map(function(l) { return l.innerHTML; }).join()"));
-                browser.Evaluate("Array.prototype.filter.call(" + letters + ", function(l) { return l.innerHTML == 'B'; })[0].click()");
+                browser.Click("Array.prototype.filter.call(" + letters + ", function(l) { return l.innerHTML == 'B'; })[0]");
                 browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 1 && document.querySelector('.word .neutralForm').textContent == 'book'");
             }
         }
@@ -263,11 +264,15 @@ namespace TellMeMore.Tests.Site
             {
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopTopic.aspx");
-                browser.Evaluate("window.clicked = true; Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0].get_element().getElementsByTagName('a')[0].click()");
+                browser.Evaluate("window.clicked = true");
+                browser.Click("Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0].get_element().getElementsByTagName('a')[0]");
                 browser.WaitFor("!window.clicked");
-                browser.Evaluate("document.querySelector('a[href*=\"WorkShopType=ThematicWorkshop\"][href*=\"&ActivityType=41&\"]').click()");
+                browser.Click("document.querySelector('a[href*=\"WorkShopType=ThematicWorkshop\"][href*=\"&ActivityType=41&\"]')");
                 browser.WaitFor("/FreeMode\\.aspx/.test(location.pathname) && $find('ctl00_c_t_ctl00_subActivity0')");
-                browser.Evaluate("var a = $find('ctl00_c_t_ctl00_subActivity0'); a._words[0].click(); a._boxes()[0].click(); $get(a._confirmButtonId).click()");
+                const string A = "$find('ctl00_c_t_ctl00_subActivity0')";
+                browser.Click(A + "._words[0]");
+                browser.Click(A + "._boxes()[0]");
+                browser.Click("$get(" + A + "._confirmButtonId)");
                 // the processor's correction (each word's id, then 1 right or 0 wrong) marks the word
                 browser.WaitFor("/good|bad/.test($find('ctl00_c_t_ctl00_subActivity0')._words[0].className)");
             }
@@ -301,7 +306,8 @@ namespace TellMeMore.Tests.Site
             {
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopVocabulary.aspx");
-                browser.Evaluate("window.clicked = true; Sys.Application.getComponents().filter(function(c) { return c._didYouKnowItemId; })[0].get_element().click()");
+                browser.Evaluate("window.clicked = true");
+                browser.Click("Sys.Application.getComponents().filter(function(c) { return c._didYouKnowItemId; })[0].get_element()");
                 browser.WaitFor("!window.clicked");
                 Assert.Equal(true, browser.Evaluate("!!document.querySelector('a[href*=\"WorkShopType=VocabularyWorkshop&FamilyId=\"][href*=\"&ActivityType=\"]')"));
             }

@@ -135,43 +135,44 @@ namespace TellMeMore.Tests.Site
                 browser.Navigate(new Uri(SiteClient.Site, Sequence2).ToString());
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7cCELL0026')");
                 browser.WaitFor(Sub + " && " + Sub + "._group() && " + Sub + "._group().getItems().length == 4");
-                browser.Evaluate("var boxes = document.querySelectorAll('#ctl00_c_t_ctl00_subActivity0 input[type=checkbox]'); boxes[0].click(); boxes[1].click(); boxes[1].click(); boxes[2].click()");
-                Assert.Equal("true,false,true 2", browser.Evaluate("Array.prototype.map.call([0, 1, 2], function(i) { return boxes[i].checked; }).join() + ' ' + " + Sub + "._group().getSelectedIndexes().length"));
-                Func<string, string> answer = chosen =>
+                const string Boxes = "document.querySelectorAll('#ctl00_c_t_ctl00_subActivity0 input[type=checkbox]')";
+                Action<IEnumerable<int>> tick = indexes => { foreach (int i in indexes) browser.Click(Boxes + "[" + i + "]"); };
+                tick(new[] { 0, 1, 1, 2 });
+                Assert.Equal("true,false,true 2", browser.Evaluate("Array.prototype.map.call([0, 1, 2], function(i) { return " + Boxes + "[i].checked; }).join() + ' ' + " + Sub + "._group().getSelectedIndexes().length"));
+                Func<string> answer = () =>
                 {
-                    browser.Evaluate("var group = " + Sub + "._group(); for (var i = 0; i < 4; i++) { group.getItemByIndex(i).mark(null); group.getItemByIndex(i).select(" + chosen + "); }"
-                                     + Sub + ".correct();");
+                    browser.Click("$get(" + Sub + "._correctionButtonId)");
                     browser.WaitFor("(function() { for (var i = 0; i < 4; i++) if (/good|bad/.test(" + Sub + "._group().getItemByIndex(i).get_element().className)) return true; })()");
                     return (string)browser.Evaluate("var group = " + Sub + "._group(), marks = []; for (var i = 0; i < 4; i++) marks.push(/good/.test(group.getItemByIndex(i).get_element().className) ? i : -1); marks.join(',')");
                 };
-                string right = answer("true");
+                tick(new[] { 1, 3 });
+                string right = answer();
                 Assert.Matches("-1", right);
-                answer("[" + right + "].indexOf(i) >= 0");
+                tick(Enumerable.Range(0, 4).Where(i => right.Split(',')[i] == "-1"));
+                answer();
                 browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
             }
         }
 
-        /// <summary>A click where an element stands, as the mouse makes it: on the element found at its centre.</summary>
-        private const string ClickAt = "function clickAt(e) { e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect(); document.elementFromPoint(r.left + r.width / 2, r.top + r.height / 2).click(); } ";
-
         /// <summary>
-        /// Activities in the browser, used as a pupil uses them (S: the sub-activity's client control); their scripts send
+        /// Activities in the browser, used as a pupil uses them with the mouse and keys (S: the sub-activity's client control;
+        /// click: an element clicked once there, typed: keys typed then, mouseClick: another element clicked once there); their scripts send
         /// their host id, under which the processor keeps its state. The grammar explanation (its point consulted) and the key grammar list
         /// their points; the key vocabulary lists its words and is tracked as consulted; the maps show the map chosen
-        /// (its layers and pictograms; a layer's box clicked where it stands hides the layer, the zoom bar's zoom in, clicked with the mouse (mouseClick: an element, once there), scales the map by its next zoom), the map opens with its layers (its consultation accepted); the cultural card's tab chosen is tracked; the
-        /// writing confirmed is tracked.
+        /// (its layers and pictograms; a layer's box clicked hides the layer, the zoom bar's zoom in clicked scales the map by its next zoom), the map opens with its layers (its consultation accepted); the cultural card's tab chosen is tracked; the
+        /// writing typed and confirmed is tracked.
         /// </summary>
         [Theory]
-        [InlineData("CELL0029", "", null, "/Selection result number: 1/.test(document.body.innerHTML) && PI == '100%'")]
-        [InlineData("CELL0032", "", null, "/Sample grammar point/.test(document.body.innerHTML)")]
-        [InlineData("CELL0031", "", null, "/apple/.test(document.body.innerHTML) && PI == '100%'")]
-        [InlineData("CELL0046", "S.callback(S._loadMapEventName, [S._currentMapId], function(map) { S._showMap(map); " + ClickAt + "clickAt($get(S._layerListId).querySelector('input')); })",
+        [InlineData("CELL0029", null, null, null, "/Selection result number: 1/.test(document.body.innerHTML) && PI == '100%'")]
+        [InlineData("CELL0032", null, null, null, "/Sample grammar point/.test(document.body.innerHTML)")]
+        [InlineData("CELL0031", null, null, null, "/apple/.test(document.body.innerHTML) && PI == '100%'")]
+        [InlineData("CELL0046", "$get(S._layerListId).querySelector('input')", null,
             "$get(S._mapPanelId).querySelector('.mapLayer').style.display == 'none' && $get(S._levelZoomBarId + '|ZoomIn')",
             "/Pictograms/.test(document.body.innerHTML) && $get(S._mapPanelId).style.transform == 'scale(2)'")]
-        [InlineData("CELL0049", "", null, "/Pictograms/.test(document.body.innerHTML) && PI == '100%'")]
-        [InlineData("CELL0045", "S.selectTab(1)", null, "PI == '100%'")]
-        [InlineData("CELL0037", "S.getInput().value = 'one two three'; $get(S._solutionButtonId).click()", null, "S.getInput().readOnly && PI == '100%'")]
-        public void ActivityWorksInTheBrowser(string cell, string use, string mouseClick, string shown)
+        [InlineData("CELL0049", null, null, null, "/Pictograms/.test(document.body.innerHTML) && PI == '100%'")]
+        [InlineData("CELL0045", "S.$(S._completeCardsId)", null, null, "PI == '100%'")]
+        [InlineData("CELL0037", "S.getInput()", "one two three", "$get(S._solutionButtonId)", "S.getInput().readOnly && PI == '100%'")]
+        public void ActivityWorksInTheBrowser(string cell, string click, string typed, string mouseClick, string shown)
         {
             Func<string, string> names = script => script.Replace("S.", "$find('ctl00_c_t_ctl00_subActivity0').")
                 .Replace("PI", "$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML");
@@ -181,12 +182,17 @@ namespace TellMeMore.Tests.Site
                 browser.Navigate(new Uri(SiteClient.Site, Sequence2).ToString());
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0002%7c" + cell + "')");
                 browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0')");
-                browser.Evaluate(names(use));
-                if (mouseClick != null)
+                Action<string> clickOnceThere = element =>
                 {
-                    browser.WaitFor(names(mouseClick));
-                    browser.Click(names(mouseClick));
-                }
+                    if (element != null)
+                    {
+                        browser.WaitFor(names(element));
+                        browser.Click(names(element));
+                    }
+                };
+                clickOnceThere(click);
+                browser.Type(typed ?? "");
+                clickOnceThere(mouseClick);
                 browser.WaitFor(names(shown));
                 Assert.EndsWith("/TrainingPage.aspx", (string)browser.Evaluate("location.pathname"));
             }
@@ -245,7 +251,7 @@ namespace TellMeMore.Tests.Site
                 browser.Navigate(new Uri(SiteClient.Site, sequence).ToString());
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|" + Regex.Match(sequence, "SEQ\\d+").Value + "%7c" + cell + "')");
                 browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "').get_id && $find('SpeechRecognitionBehavior1')");
-                browser.Evaluate("$get('RecoButtonRecord').click()");
+                browser.Click("$get('RecoButtonRecord')");
                 browser.WaitFor("$get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
             }
         }
@@ -266,7 +272,7 @@ namespace TellMeMore.Tests.Site
                 browser.Navigate(new Uri(SiteClient.Site, Sequence1).ToString());
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7c" + cell + "')");
                 browser.WaitFor("$find('behaviorAudioPlayer') && document.querySelector('.sentenceBox a.sound')");
-                browser.Evaluate("document.querySelector('.sentenceBox a.sound').click()");
+                browser.Click("document.querySelector('.sentenceBox a.sound')");
                 browser.WaitFor("(function(m) { return /MediumHandler\\.ashx/.test(m.src) && m.readyState > 0 && !m.error; })($find('behaviorAudioPlayer').getMedia(false))");
             }
         }

@@ -131,10 +131,11 @@ namespace TellMeMore.Tests.Site
                 const string Options = "ctl00_c_userOptions_";
                 browser.Navigate(Site + "TellMeMore/SystemManagement/UserOptions.aspx");
                 string before = (string)browser.Evaluate("$get('" + Options + "lblSpeechRecoDifficultyLevel').innerHTML");
-                browser.Evaluate("$get('" + Options + "pnlSpeechRecoHeader').click();"
-                    + "var other = $get('" + Options + "tmmSpeechRecoLevelContainer').querySelector('input:not(:checked)').parentNode;"
-                    + "other.click(); window.chosen = other.getElementsByTagName('label')[0].innerHTML;"
-                    + "$get('" + Options + "tmmSaveSpeechReco').click();");
+                browser.Click("$get('" + Options + "pnlSpeechRecoHeader')");
+                browser.Evaluate("window.other = $get('" + Options + "tmmSpeechRecoLevelContainer').querySelector('input:not(:checked)').parentNode;"
+                    + "window.chosen = other.getElementsByTagName('label')[0].innerHTML");
+                browser.Click("other");
+                browser.Click("$get('" + Options + "tmmSaveSpeechReco')");
                 string chosen = (string)browser.Evaluate("window.chosen");
                 Assert.NotEqual(before, chosen);
                 browser.WaitFor("$get('" + Options + "lblSpeechRecoDifficultyLevel').innerHTML == window.chosen");

@@ -316,10 +316,12 @@ namespace TellMeMore.Tests.Site
             {
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001");
-                browser.Evaluate("window.open = function(url) { location.href = url; }; var b = Sys.Application.getComponents().filter(function(c) { return c.exportAudio; })[0];"
-                    + " $get(b.get_id()).click(); $find(b._menuBehaviorId).get_element().getElementsByTagName('a')[0].click()");
+                const string Button = "Sys.Application.getComponents().filter(function(c) { return c.exportAudio; })[0]";
+                browser.Evaluate("window.open = function(url) { location.href = url; }");
+                browser.Click("$get(" + Button + ".get_id())");
+                browser.Click("$find(" + Button + "._menuBehaviorId).get_element().getElementsByTagName('a')[0]");
                 browser.WaitFor("/Loader\\.aspx$/.test(location.pathname) && document.querySelector('a[href$=\"exportAudio()\"]')");
-                browser.Evaluate("document.querySelector('a[href$=\"exportAudio()\"]').click()");
+                browser.Click("document.querySelector('a[href$=\"exportAudio()\"]')");
                 browser.WaitFor("document.querySelector('.exportProgress progress') && document.querySelector('.exportProgress a.download')");
                 Assert.Equal("RIFF", browser.Evaluate("var x = new XMLHttpRequest(); x.open('GET', document.querySelector('.exportProgress a.download').href, false);"
                     + " x.overrideMimeType('text/plain; charset=x-user-defined'); x.send(); x.responseText.substr(0, 4)"));
