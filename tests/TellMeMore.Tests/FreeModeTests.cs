@@ -233,7 +233,8 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// In the browser: the conjugation link of the verb of the guided dialogue's question (the sample's "dance", its conjugation
-        /// id the link owner) opens the link window on the conjugation of that verb (BpLinkMode.GoToConjugationOfOneVerb).
+        /// id the link owner), the verb clicked with the mouse in the conjugation mode of the toolbar's pedagogical tools, opens
+        /// the link window on the conjugation of that verb (BpLinkMode.GoToConjugationOfOneVerb).
         /// </summary>
         [Fact]
         public void AVerbsConjugationLinkOpensItsConjugation()
@@ -243,13 +244,14 @@ namespace TellMeMore.Tests.Site
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001");
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7cCELL0001')");
-                browser.WaitFor("Sys.Application.getComponents().filter(function(c) { return c._linkWindowUrl; }).length");
-                browser.Evaluate("var e = Sys.Application.getComponents().filter(function(c) { return c._linkWindowUrl; })[0], verb = document.querySelector('[conj=True]');"
-                    + " location.href = e._linkWindowUrl + '?' + e._openerUrlKey + '=' + encodeURIComponent(e._pageHistoryId) + '&' + e._linkOwnerIdUrlKey + '=' + verb.getAttribute('xid').split('*')[0]"
-                    + " + '&' + e._linkIdUrlKey + '=' + e.getLinks(verb.getAttribute('xid').split('*')[0])[0].ActivityId.Value");
-                browser.WaitFor("/LinkWindow\\.aspx$/.test(location.pathname) && document.querySelector('.conjugatePopUpTitle')");
-                Assert.Equal("dance", browser.Evaluate("document.querySelector('.conjugatePopUpTitle').textContent.trim()"));
-                Assert.Equal("I\u00a0dance", browser.Evaluate("document.querySelector('.conjugate dd.conjugation').textContent"));
+                browser.WaitFor("$find('ctl00_c_t_ctl00_tmmToolbar') && document.querySelector('[conj=True]')");
+                browser.Click("$get($find('ctl00_c_t_ctl00_tmmToolbar')._pedagogicalToolsId)");
+                browser.WaitFor("document.querySelector('[_type=conj]').offsetWidth");
+                browser.Click("document.querySelector('[_type=conj]')");
+                browser.Click("document.querySelector('[conj=True]')");
+                browser.WaitFor("(window.linkWindow = window.open('', 'LinkModeIframe')) && /LinkWindow\\.aspx$/.test(linkWindow.location.pathname) && linkWindow.document.querySelector('.conjugatePopUpTitle')");
+                Assert.Equal("dance", browser.Evaluate("linkWindow.document.querySelector('.conjugatePopUpTitle').textContent.trim()"));
+                Assert.Equal("I\u00a0dance", browser.Evaluate("linkWindow.document.querySelector('.conjugate dd.conjugation').textContent"));
             }
         }
 
