@@ -160,8 +160,9 @@ namespace TellMeMore.Tests.Site
             {
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopWriting.aspx");
-                string topic = (string)browser.Evaluate("var t = Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0];"
-                    + "window.clicked = true; t.get_element().getElementsByTagName('a')[0].click(); t._topicItemId");
+                const string Topic = "Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0]";
+                string topic = (string)browser.Evaluate("window.clicked = true; " + Topic + "._topicItemId");
+                browser.Click(Topic + ".get_element().getElementsByTagName('a')[0]");
                 browser.WaitFor("!window.clicked");
                 Assert.Equal(topic, browser.Evaluate(
                     "$get(Sys.Application.getComponents().filter(function(c) { return c._hCurrentTopicItemId; })[0]._hCurrentTopicItemId).value"));
@@ -203,7 +204,7 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 2");
                 string letters = "$get($find('ctl00_c_t_ctl00_subActivity0')._lettersPanelId).getElementsByTagName('li')";
                 Assert.Equal("C,D", browser.Evaluate("Array.prototype.filter.call(" + letters + ", function(l) { return l.className == 'disabled'; }).map(function(l) { return l.innerHTML; }).join()"));
-                browser.Evaluate("Array.prototype.filter.call(" + letters + ", function(l) { return l.innerHTML == 'B'; })[0].click()");
+                browser.Click("Array.prototype.filter.call(" + letters + ", function(l) { return l.innerHTML == 'B'; })[0]");
                 browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 1 && document.querySelector('.word .neutralForm').textContent == 'book'");
             }
         }
@@ -232,7 +233,8 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// In the browser: the conjugation link of the verb of the guided dialogue's question (the sample's "dance", its conjugation
-        /// id the link owner) opens the link window on the conjugation of that verb (BpLinkMode.GoToConjugationOfOneVerb).
+        /// id the link owner), the verb clicked with the mouse in the conjugation mode of the toolbar's pedagogical tools, opens
+        /// the link window on the conjugation of that verb (BpLinkMode.GoToConjugationOfOneVerb).
         /// </summary>
         [Fact]
         public void AVerbsConjugationLinkOpensItsConjugation()
@@ -242,13 +244,14 @@ namespace TellMeMore.Tests.Site
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001");
                 browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7cCELL0001')");
-                browser.WaitFor("Sys.Application.getComponents().filter(function(c) { return c._linkWindowUrl; }).length");
-                browser.Evaluate("var e = Sys.Application.getComponents().filter(function(c) { return c._linkWindowUrl; })[0], verb = document.querySelector('[conj=True]');"
-                    + " location.href = e._linkWindowUrl + '?' + e._openerUrlKey + '=' + encodeURIComponent(e._pageHistoryId) + '&' + e._linkOwnerIdUrlKey + '=' + verb.getAttribute('xid').split('*')[0]"
-                    + " + '&' + e._linkIdUrlKey + '=' + e.getLinks(verb.getAttribute('xid').split('*')[0])[0].ActivityId.Value");
-                browser.WaitFor("/LinkWindow\\.aspx$/.test(location.pathname) && document.querySelector('.conjugatePopUpTitle')");
-                Assert.Equal("dance", browser.Evaluate("document.querySelector('.conjugatePopUpTitle').textContent.trim()"));
-                Assert.Equal("I\u00a0dance", browser.Evaluate("document.querySelector('.conjugate dd.conjugation').textContent"));
+                browser.WaitFor("$find('ctl00_c_t_ctl00_tmmToolbar') && document.querySelector('[conj=True]')");
+                browser.Click("$get($find('ctl00_c_t_ctl00_tmmToolbar')._pedagogicalToolsId)");
+                browser.WaitFor("document.querySelector('[_type=conj]').offsetWidth");
+                browser.Click("document.querySelector('[_type=conj]')");
+                browser.Click("document.querySelector('[conj=True]')");
+                browser.WaitFor("(window.linkWindow = window.open('', 'LinkModeIframe')) && /LinkWindow\\.aspx$/.test(linkWindow.location.pathname) && linkWindow.document.querySelector('.conjugatePopUpTitle')");
+                Assert.Equal("dance", browser.Evaluate("linkWindow.document.querySelector('.conjugatePopUpTitle').textContent.trim()"));
+                Assert.Equal("I\u00a0dance", browser.Evaluate("linkWindow.document.querySelector('.conjugate dd.conjugation').textContent"));
             }
         }
 
@@ -263,11 +266,15 @@ namespace TellMeMore.Tests.Site
             {
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopTopic.aspx");
-                browser.Evaluate("window.clicked = true; Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0].get_element().getElementsByTagName('a')[0].click()");
+                browser.Evaluate("window.clicked = true");
+                browser.Click("Sys.Application.getComponents().filter(function(c) { return c._topicItemId; })[0].get_element().getElementsByTagName('a')[0]");
                 browser.WaitFor("!window.clicked");
-                browser.Evaluate("document.querySelector('a[href*=\"WorkShopType=ThematicWorkshop\"][href*=\"&ActivityType=41&\"]').click()");
+                browser.Click("document.querySelector('a[href*=\"WorkShopType=ThematicWorkshop\"][href*=\"&ActivityType=41&\"]')");
                 browser.WaitFor("/FreeMode\\.aspx/.test(location.pathname) && $find('ctl00_c_t_ctl00_subActivity0')");
-                browser.Evaluate("var a = $find('ctl00_c_t_ctl00_subActivity0'); a._words[0].click(); a._boxes()[0].click(); $get(a._confirmButtonId).click()");
+                const string A = "$find('ctl00_c_t_ctl00_subActivity0')";
+                browser.Click(A + "._words[0]");
+                browser.Click(A + "._boxes()[0]");
+                browser.Click("$get(" + A + "._confirmButtonId)");
                 // the processor's correction (each word's id, then 1 right or 0 wrong) marks the word
                 browser.WaitFor("/good|bad/.test($find('ctl00_c_t_ctl00_subActivity0')._words[0].className)");
             }
@@ -301,7 +308,8 @@ namespace TellMeMore.Tests.Site
             {
                 browser.LogOnToHome();
                 browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopVocabulary.aspx");
-                browser.Evaluate("window.clicked = true; Sys.Application.getComponents().filter(function(c) { return c._didYouKnowItemId; })[0].get_element().click()");
+                browser.Evaluate("window.clicked = true");
+                browser.Click("Sys.Application.getComponents().filter(function(c) { return c._didYouKnowItemId; })[0].get_element()");
                 browser.WaitFor("!window.clicked");
                 Assert.Equal(true, browser.Evaluate("!!document.querySelector('a[href*=\"WorkShopType=VocabularyWorkshop&FamilyId=\"][href*=\"&ActivityType=\"]')"));
             }
