@@ -163,7 +163,7 @@ namespace TellMeMore.Tests.ContentAccess
         [InlineData(ActivityType.GrammarExplanation, false, "ActivityGrammarExplanation 2 2")]
         [InlineData(ActivityType.ConjugatedVerbs, false, "ActivityConjugatedVerbs 0 0")]
         [InlineData(ActivityType.ConjugatedVerb, false, "ActivityConjugatedVerbs 0 0")]
-        [InlineData(ActivityType.Glossary, false, "ActivityGlossary 4 4")]
+        [InlineData(ActivityType.Glossary, false, "ActivityGlossary 9 9")]
         [InlineData(ActivityType.TextTransformation, false, "ActivityTextTransformation 1 1")]
         [InlineData(ActivityType.RolePlayingDubbing, false, "ActivityRolePlayingDubbing 2 1 Sample RolePlayingVideoSupport text")]
         [InlineData(ActivityType.Writing, false, "ActivityWriting 1 1")]

@@ -287,7 +287,7 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// The conjugated verbs (ConjugatedVerbsSubActivityProcessor) read the library's discipline, the pupil's: a verb
-        /// searched shows its conjugations.
+        /// searched shows its conjugations, and each level of the level list its verbs (level 2 two).
         /// </summary>
         [Fact]
         public void ConjugatedVerbSearchedShowsItsConjugations()
@@ -296,6 +296,8 @@ namespace TellMeMore.Tests.Site
             string found = SubActivityCallback(_client, subActivity, "SearchButtonClickEvent", "dance");
             Assert.StartsWith("s{", found);
             Assert.Contains("\"verbs\":\"dance\"", found);
+            foreach (string level in new[] { "1", "2", "3", "4", "5" })
+                Assert.Matches("^s\\{.*\"verbs\":\"" + (level == "2" ? "bake,borrow" : "\\w+") + "\"", SubActivityCallback(_client, subActivity, "LevelChangedEvent", level));
         }
 
         /// <summary>

@@ -110,6 +110,11 @@ namespace SampleProduct
         public static readonly string MapsFolder = Disc + LibraryCourse + "1006";
         public static readonly string CulturalFolder = Disc + LibraryCourse + "1010";
 
+        // The glossary's words (neutral form and sound ids 1 to 9) and their levels: three nouns, then the verbs, one in each
+        // level that the conjugation's level list offers (1 to 5) and two in level 2.
+        public static readonly string[] GlossaryWords = { "apple", "book", "cat", "dance", "bake", "borrow", "call", "cook", "dream" };
+        public static readonly int[] GlossaryLevels = { 1, 2, 3, 1, 2, 2, 3, 4, 5 };
+
         private static readonly byte[] Jpeg = Convert.FromBase64String(
             "/9j/4AAQSkZJRgABAQAAAQABAAD/2wBDABALDA4MChAODQ4SERATGCgaGBYWGDEjJR0oOjM9PDkzODdASFxOQERXRTc4UG1RV19iZ2hnPk1xeXBkeFxlZ2P/" +
             "wAALCAABAAEBAREA/8QAFAABAAAAAAAAAAAAAAAAAAAAB//EABQQAQAAAAAAAAAAAAAAAAAAAAD/2gAIAQEAAD8AQH//2Q==");
@@ -498,7 +503,7 @@ namespace SampleProduct
 
         /// <summary>
         /// The media that the readers name under another content activity type than the activity's own code
-        /// (Core.GetMediumIdForPresentation: content activity type, content medium type, medium ids 1 to 4 as the glossary's
+        /// (Core.GetMediumIdForPresentation: content activity type, content medium type, medium ids 1 to 9, those of the glossary's
         /// sounds), with the extension the pages ask for (MediumUtility: jpg pictures, flv videos of both subtypes, png maps
         /// and pictures).
         /// </summary>
@@ -524,7 +529,7 @@ namespace SampleProduct
                 Directory.CreateDirectory(dir);
                 byte[] data = parts[2] == "jpg" ? Jpeg : parts[2] == "png" ? Png : parts[2] == "flv" ? Flv() : SilentMp3();
                 foreach (string subtype in parts[2] == "flv" ? new[] { "01", "02" } : new[] { "00" })
-                    for (int id = 1; id <= 4; id++)
+                    for (int id = 1; id <= GlossaryWords.Length; id++)
                         File.WriteAllBytes(Path.Combine(dir, id8 + type + mediumType + subtype + id.ToString("00000000") + "." + parts[2]), data);
             }
         }
@@ -692,7 +697,7 @@ namespace SampleProduct
             NeutralFormList list = new NeutralFormList();
             SortedNFByLetter byLetter = new SortedNFByLetter();
             SortedNFByLevel byLevel = new SortedNFByLevel();
-            string[] words = { "apple", "book", "cat", "dance" };
+            string[] words = GlossaryWords;
             using (MemoryStream acc = new MemoryStream())
             {
                 for (int i = 0; i < words.Length; i++)
@@ -700,10 +705,10 @@ namespace SampleProduct
                     NeutralForm nf = new NeutralForm();
                     nf.Id = i + 1;
                     nf.Writing = words[i];
-                    nf.IdLevel = i % 3 + 1;
+                    nf.IdLevel = GlossaryLevels[i];
                     nf.IdSound = i + 1;
                     // the conjugation library lists the verbs of a level: grammar categories 50000-59999
-                    nf.IdGrammarCategories.Add(words[i] == "dance" ? 50000 : 1);
+                    nf.IdGrammarCategories.Add(i >= 3 ? 50000 : 1);
                     nf.IdSemanticFamilies.Add(270512);
                     Sound sound = new Sound();
                     sound.Id = nf.IdSound;
