@@ -87,6 +87,8 @@ namespace TellMeMore.Tests.Site
             string page = OpenCell(Sequence1, "CELL0017");
             Assert.DoesNotContain("errorPopUp", page);
             Assert.Equal("01000001001700000001", (string)SiteClient.SubActivities(page).Single()["activityId"]);
+            // the medium word association's two words have texts of their own
+            Assert.All(new[] { "text1", "text2" }, text => Assert.Contains("Sample MediumWordAssociationWithoutReco " + text, page));
         }
 
         [Fact]

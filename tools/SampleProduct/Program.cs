@@ -298,6 +298,9 @@ namespace SampleProduct
                     ((AIRightWord)body).Sentence.AddSlice(new Zone { IndexStart = 0, IndexEnd = 5 }, SliceType.SENTENCE_WORD_ZONE);
                     ((AIRightWord)body).Sentence.AddSlice(new Transcription { Text = "sample", IndexStart = 0, IndexEnd = 5 }, SliceType.GLOBAL_TRANSCRIPTION);
                 }
+                // The words of a medium word association have distinct texts.
+                if (body is AIMediumWordAssociation)
+                    for (int i = 0; i < ((AIMediumWordAssociation)body).Words.Count; i++) ((AIMediumWordAssociation)body).Words[i].Text = "Sample " + type + " text" + (i + 1);
                 if (type == ActivityType.MediumWordAssociationWithReco)
                     foreach (var word in ((AIMediumWordAssociation)body).Words)
                         foreach (SliceType slice in new[] { SliceType.Reconnaissance, SliceType.Transcription })
