@@ -601,7 +601,8 @@ namespace TellMeMore.Tests.Site
         /// The word help (WordHelpBehavior) on the verb of the sample dialogue's question ("dance", conj, pron and audio): put in
         /// conjugation mode by the toolbar's menu item, a click on the verb opens the link window on its conjugation (the link of
         /// the conj part of its xid), in pronunciation mode on the word's pronunciation (the pron part); in translation mode the
-        /// word clicked shows its neutral form, category and translation; a right click shows the menu of the help it has. In
+        /// word clicked shows its neutral form, category and translation; a right click shows the menu of the help it has, whose
+        /// listen item plays the word's sound. In
         /// grammar mode, the grammar link of the mystery phrase's definition opens the link window on its grammar point.
         /// </summary>
         [Fact]
@@ -634,6 +635,8 @@ namespace TellMeMore.Tests.Site
                 Assert.Equal("dance - v. - No translation bis", browser.Evaluate("document.body.lastChild.textContent"));
                 browser.Evaluate("document.querySelector('[conj=True]').dispatchEvent(new MouseEvent('contextmenu', { bubbles: true, cancelable: true }))");
                 Assert.Equal("Help listen|Help pronounce|Conjugaison", browser.Evaluate("Array.prototype.map.call(document.querySelectorAll('.helpOnWords a'), function(a) { return a.textContent; }).join('|')"));
+                browser.Click("document.querySelector('.helpOnWords a')");
+                browser.WaitFor("(function(m) { return m && /MediumHandler\\.ashx/.test(m.src) && m.readyState > 0 && !m.error; })($get('soundPlayer'))");
                 // The mystery phrase's definition holds a grammar link: in grammar mode a click on it opens its grammar point.
                 OpenCell(browser, "SEQ0001", "CELL0022");
                 browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && document.querySelector('[isgmr]')");

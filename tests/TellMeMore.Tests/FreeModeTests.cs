@@ -212,7 +212,7 @@ namespace TellMeMore.Tests.Site
         /// In the browser: the dictation's grammar point, clicked with the mouse in the menu of its grammar links button (clicked
         /// with the mouse: the button shows the first grammar point's title), opens the link window
         /// (MenuItemClick: the activity behaviour's URL keys and the link's id), which creates the linked grammar-links
-        /// sub-activity and its explanations without a script error.
+        /// sub-activity and its explanations without a script error, with the grammar point's picture.
         /// </summary>
         [Fact]
         public void ALinkWindowOpensInTheBrowser()
@@ -227,6 +227,7 @@ namespace TellMeMore.Tests.Site
                 browser.Click("$get('ctl00_c_t_ctl00_primaryGrammarLinks_ctl02')");
                 browser.Click("$find('ctl00_c_t_ctl00_primaryGrammarLinks_primaryGrammarLinkspop').get_element().querySelector('a')");
                 browser.WaitFor("(window.linkWindow = window.open('', 'LinkModeIframe')) && /LinkWindow\\.aspx$/.test(linkWindow.location.pathname) && linkWindow.Sys && linkWindow.$find('t_ctl00_subActivity0')");
+                browser.WaitFor("Array.prototype.some.call(linkWindow.document.querySelectorAll('img[src*=\"MediumHandler.ashx\"]'), function(i) { return i.naturalWidth > 0; })");
             }
         }
 

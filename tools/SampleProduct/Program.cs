@@ -518,8 +518,10 @@ namespace SampleProduct
                 ContentActivityType.VideoSupport + ":AudioVideo:flv", ContentActivityType.RolePlayingVideoSupport + ":Image:jpg",
                 ContentActivityType.RolePlayingVideoSupport + ":Video:flv", ContentActivityType.MapPlacement + ":Background:png", ContentActivityType.CulturalCards + ":NormalImage:jpg",
                 ContentActivityType.Glossary + ":Audio:mp3",
-                // The grammar explanation's picture (png) and the medium word association's word picture, whose placeholder is a Sound (jpg).
-                ContentActivityType.GrammarExplanation + ":Image:png", ContentActivityType.MediumWordAssociation + ":Sound:jpg",
+                // The grammar explanation's and grammar link's picture (png) and the medium word association's word picture, whose placeholder is a Sound (jpg).
+                ContentActivityType.GrammarExplanation + ":Image:png", ContentActivityType.GrammarLink + ":Image:png", ContentActivityType.MediumWordAssociation + ":Sound:jpg",
+                // the word help's sound of a glossary word (its listen item)
+                ContentActivityType.WordBuilderContent + ":Sound:mp3",
                 // the writing's picture (WritingSubActivityControl's image holder)
                 ContentActivityType.Writing + ":Image:jpg",
             };
