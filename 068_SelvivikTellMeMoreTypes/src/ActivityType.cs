@@ -145,8 +145,6 @@ namespace Selvivik.TellMeMore.Types
 		[EnumMember]
 		ChatBox = 72,
 		[EnumMember]
-		ChooseMissingWordsGlossary = 73,
-		[EnumMember]
 		ClickOnGood = 75,
 		[EnumMember]
 		ClozeQuiz = 76,
