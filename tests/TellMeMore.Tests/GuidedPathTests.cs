@@ -87,6 +87,8 @@ namespace TellMeMore.Tests.Site
             string page = OpenCell(Sequence1, "CELL0017");
             Assert.DoesNotContain("errorPopUp", page);
             Assert.Equal("01000001001700000001", (string)SiteClient.SubActivities(page).Single()["activityId"]);
+            // the medium word association's two words have texts of their own
+            Assert.All(new[] { "text1", "text2" }, text => Assert.Contains("Sample MediumWordAssociationWithoutReco " + text, page));
         }
 
         [Fact]
@@ -305,7 +307,7 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// The conjugated verbs (ConjugatedVerbsSubActivityProcessor) read the library's discipline, the pupil's: a verb
-        /// searched shows its conjugations.
+        /// searched shows its conjugations, and each level of the level list its verbs (level 2 two).
         /// </summary>
         [Fact]
         public void ConjugatedVerbSearchedShowsItsConjugations()
@@ -314,6 +316,8 @@ namespace TellMeMore.Tests.Site
             string found = SubActivityCallback(_client, subActivity, "SearchButtonClickEvent", "dance");
             Assert.StartsWith("s{", found);
             Assert.Contains("\"verbs\":\"dance\"", found);
+            foreach (string level in new[] { "1", "2", "3", "4", "5" })
+                Assert.Matches("^s\\{.*\"verbs\":\"" + (level == "2" ? "bake,borrow" : "\\w+") + "\"", SubActivityCallback(_client, subActivity, "LevelChangedEvent", level));
         }
 
         /// <summary>
