@@ -13,15 +13,17 @@ namespace TellMeMore.Tests.Site
 {
     /// <summary>
     /// Debian's headless chromium (/usr/bin/chromium, or TMM_CHROMIUM) with a new empty profile, driven through its
-    /// DevTools protocol: one page, in which scripts run as the page's own (Evaluate) and conditions are awaited.
+    /// DevTools protocol: one page at a time (the first, or a window opened from it), in which scripts run as the page's own
+    /// (Evaluate) and conditions are awaited.
     /// </summary>
     public sealed class Chromium : IDisposable
     {
         private readonly string _profile = Path.Combine(Path.GetTempPath(), "tmm-chromium-" + Guid.NewGuid().ToString("N"));
         private readonly Process _process;
-        private readonly ClientWebSocket _socket = new ClientWebSocket();
+        private ClientWebSocket _socket = new ClientWebSocket();
         private readonly JavaScriptSerializer _json = new JavaScriptSerializer();
         private int _id;
+        private readonly string _port;
 
         public Chromium()
         {
@@ -40,8 +42,8 @@ namespace TellMeMore.Tests.Site
             {
                 Thread.Sleep(100);
             }
-            string port = File.ReadAllLines(portFile)[0];
-            string targets = new WebClient().DownloadString("http://127.0.0.1:" + port + "/json/list");
+            _port = File.ReadAllLines(portFile)[0];
+            string targets = new WebClient().DownloadString("http://127.0.0.1:" + _port + "/json/list");
             string page = Regex.Match(targets, "\"webSocketDebuggerUrl\":\\s*\"(ws://[^\"]*/page/[^\"]*)\"").Groups[1].Value;
             _socket.ConnectAsync(new Uri(page), CancellationToken.None).Wait();
         }
@@ -128,6 +130,26 @@ namespace TellMeMore.Tests.Site
                 Thread.Sleep(100);
             }
             throw new TimeoutException(condition);
+        }
+
+        /// <summary>Drives from now on the page (the first, or a window opened from it) whose address matches a pattern (awaited up to 30 s).</summary>
+        public void SwitchToWindow(string urlPattern)
+        {
+            for (int i = 0; i < 300; i++)
+            {
+                foreach (dynamic target in (object[])_json.DeserializeObject(new WebClient().DownloadString("http://127.0.0.1:" + _port + "/json/list")))
+                {
+                    if (target["type"] == "page" && Regex.IsMatch((string)target["url"], urlPattern))
+                    {
+                        _socket.Dispose();
+                        _socket = new ClientWebSocket();
+                        _socket.ConnectAsync(new Uri((string)target["webSocketDebuggerUrl"]), CancellationToken.None).Wait();
+                        return;
+                    }
+                }
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException(urlPattern);
         }
 
         public void Navigate(string url)

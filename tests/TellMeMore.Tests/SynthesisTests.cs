@@ -222,6 +222,35 @@ namespace TellMeMore.Tests.Site
             }
         }
 
+        /// <summary>
+        /// In the browser: the export dialogue in the window that the sequence page's export button opens; its export,
+        /// stopped with the mouse, is canceled: the cancel's callback is answered, then the window closes (closed first, it
+        /// aborted the callback). The sample's export ends some 50 ms after it starts, before a click's cancel can reach it:
+        /// the process ends Done or Canceled as the two meet.
+        /// </summary>
+        [Fact]
+        public void AudioExportStoppedInItsWindowIsCanceledBeforeItCloses()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001");
+                const string Button = "Sys.Application.getComponents().filter(function(c) { return c.exportAudio; })[0]";
+                browser.Click("$get(" + Button + ".get_id())");
+                browser.Click("$find(" + Button + "._menuBehaviorId).get_element().getElementsByTagName('a')[0]");
+                browser.SwitchToWindow("/Loader\\.aspx");
+                browser.WaitFor("document.querySelector('a[href$=\"exportAudio()\"]')");
+                browser.Click("document.querySelector('a[href$=\"exportAudio()\"]')");
+                browser.WaitFor("document.querySelector('.exportProgress a.stopExport')");
+                // the status of the cancel's answer is kept in the window that opened the dialogue
+                browser.Evaluate("Sys.Net.WebRequestManager.add_completedRequest(function(e) { if (/CancelExportProcess/.test(e.get_webRequest().get_body())) opener.cancelAnswer = e.get_statusCode(); })");
+                browser.Click("document.querySelector('.exportProgress a.stopExport')");
+                browser.SwitchToWindow("/TrainingPage\\.aspx");
+                browser.WaitFor(Button + ".exportWindow.closed");
+                Assert.Equal(200, browser.Evaluate("window.cancelAnswer"));
+            }
+        }
+
         /// <summary>Tracking rows as DaActivity.INSERT_TRACKING… and DaWorkingSession.INSERT write them.</summary>
         private static class Tracking
         {

@@ -151,10 +151,10 @@ Selvivik.Web.WebControls.ExportDialogue.prototype = {
             window.clearTimeout(this._timer);
             this._timer = null;
         }
+        // the dialogue closes once the cancel is answered: a window closed before aborts the callback
         if (this._processId) {
-            this._getExtender().callback('CancelExportProcess', ['get', this._processId], null);
+            this._getExtender().callback('CancelExportProcess', ['get', this._processId], Function.createDelegate(this, this.closeDialogue));
         }
-        this.closeDialogue();
     },
 
     closeDialogue: function() {
