@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
+using Selvivik.TellMeMore.Types;
 using Xunit;
 
 namespace TellMeMore.Tests.Site
@@ -67,6 +68,19 @@ namespace TellMeMore.Tests.Site
             string notions = Text("TellMeMore/Learning/Synthesis/ExplanationsAndThemes.aspx");
             Assert.Contains("(en-GB) Sample grammar point", notions);
             Assert.Contains("Sample DialogueExpressionWithoutReco", notions);
+        }
+
+        [Fact]
+        public void AGrammarPointOpenedThroughAGrammarLinkIsListedAsConsulted()
+        {
+            // the writing workshop's dictation links to the sample's grammar point, which the link window opens (as in
+            // FreeModeTests.ALinkOfAnActivityOpensItsWindow)
+            string dictation = WebUtility.HtmlDecode(Regex.Match(SiteClient.Read(_client.Send("TellMeMore/FreeMode/WorkshopWriting.aspx")),
+                "href=\"(FreeMode\\.aspx\\?WorkShopType=WritingWorkshop&[^\"]*ActivityType=20&[^\"]*)\"").Groups[1].Value);
+            var opener = SiteClient.SubActivities(SiteClient.Read(_client.Send("TellMeMore/FreeMode/" + dictation)))[0];
+            _client.Send("TellMeMore/Learning/LinkWindow.aspx?openerid=" + Uri.EscapeDataString((string)opener["pageHistoryId"]) + "&linkownerid=" + opener["activityId"]
+                         + "&linkid=" + global::SampleProduct.Program.ActivityId(ActivityType.GrammarLink) + (int)ActivityType.GrammarLink).Close();
+            Assert.Contains("(en-GB) Sample grammar point", Text("TellMeMore/Learning/Synthesis/ExplanationsAndThemes.aspx"));
         }
 
         /// <summary>

@@ -89,6 +89,10 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 				        // themes reads through DialogueAccess.
 				        DaActivityFactory.CreateFactory().AddAccessedNotion(trackingActivityId, NotionType.Thematic, boTrackingActivity.NavigationContext.Mode, DialogueAccess.GetMainActivityId(boTrackingActivity.ActivityId));
 				        break;
+				    case ActivityType.GrammarLink:
+				        // The grammar point the link window shows: the first 20 characters of the link's activity id.
+				        AddAccessedExplanation(trackingActivityId, boTrackingActivity, new SelvivikId(boTrackingActivity.ActivityId.ToString().Substring(0, 20)));
+				        break;
 				}
 
                 var activity = (Activity)activityPresentation.Activity;
@@ -170,6 +174,14 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 		#endregion
 
 		#region Protected static methods -------------------------
+		/// <summary>
+		/// A grammar point read is an accessed explanation, which the synthesis of accessed notions lists.
+		/// </summary>
+		protected static void AddAccessedExplanation(SelvivikId trackingActivityId, BoTrackingActivity boTrackingActivity, SelvivikId grammarPointId)
+		{
+			DaActivityFactory.CreateFactory().AddAccessedNotion(trackingActivityId, NotionType.Explanation, boTrackingActivity.NavigationContext.Mode, grammarPointId);
+		}
+
 		/// <summary>
 		/// Compares the activity type the navigation context was started with against the type this
 		/// class builds.

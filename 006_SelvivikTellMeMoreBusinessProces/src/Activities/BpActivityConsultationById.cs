@@ -11,7 +11,6 @@ using Selvivik.Types;
 using Selvivik.TellMeMore.BusinessObjects.Activities;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
 using Selvivik.TellMeMore.BusinessData.Content.GrammarExplanation;
-using Selvivik.TellMeMore.DataAccess.Tracking;
 
 namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 {
@@ -240,7 +239,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
                 // A grammar point read is an accessed explanation, which the synthesis of accessed notions lists
                 if (typeof(TSubActivity) == typeof(SubActivityGrammarExplanation))
                 {
-                    DaActivityFactory.CreateFactory().AddAccessedNotion(trackingActivityId, NotionType.Explanation, boTrackingActivity.NavigationContext.Mode, subActivityId);
+                    AddAccessedExplanation(trackingActivityId, boTrackingActivity, subActivityId);
                 }
 
                 // Updating the tracking of the current session
