@@ -53,13 +53,12 @@ namespace TellMeMore.Tests.Site
             foreach (string page in new[] { "WorkshopTopic.aspx", "WorkshopGrammar.aspx", "WorkshopVocabulary.aspx", "WorkshopSpeaking.aspx",
                                             "WorkshopListening.aspx", "WorkshopWriting.aspx", "WorkshopCultural.aspx", "Workshop.aspx?bonus=1" })
             {
-                Assert.Contains(page, Links(workshops, "Workshop"));
                 // each workshop page lists its topics or categories and their activities, as links that start them
                 string workshop = page.StartsWith("WorkshopTopic") ? "Thematic" : page.Contains("bonus") ? "Bonus" : page.Substring(8, page.Length - 13);
-                string workshopPage = Page("TellMeMore/FreeMode/" + page);
+                string workshopPage = Page("TellMeMore/FreeMode/" + Links(workshops, page).Single());
                 Assert.NotEmpty(Links(workshopPage, "FreeMode.aspx?WorkShopType=" + workshop + "Workshop&"));
-                // its breadcrumb leads through the free mode (its site map node)
-                Assert.Matches("class=\"pathArea\">.*Sitemap free mode", workshopPage);
+                // its breadcrumb leads through the free mode (its site map node); the topic workshop's ends in the title its link gives
+                Assert.Matches("class=\"pathArea\">.*Sitemap free mode" + (workshop == "Thematic" ? ".*<span class=\"\">Sample workshop thematic</span></div>" : ""), workshopPage);
             }
         }
 

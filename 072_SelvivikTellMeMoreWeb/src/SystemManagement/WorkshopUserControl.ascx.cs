@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
+using System.Web;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
 using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
 using Selvivik.TellMeMore.Localization;
@@ -101,19 +102,20 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             item.CssClass = workshop.PresentationStyle;
             item.Title = workshop.Title;
             item.Description = workshop.Description;
-            item.WorkshopLink = GetWorkshopPage(workshop.TypeOfWorkshop);
+            item.WorkshopLink = GetWorkshopPage(workshop.TypeOfWorkshop, workshop.Title);
             return item;
         }
 
         /// <summary>
-        /// The page of a workshop type (the pages of the FreeMode folder).
+        /// The page of a workshop type (the pages of the FreeMode folder); the topic workshop's is given its title
+        /// for its breadcrumb.
         /// </summary>
-        private static string GetWorkshopPage(WorkshopType workshopType)
+        private static string GetWorkshopPage(WorkshopType workshopType, string title)
         {
             switch (workshopType)
             {
                 case WorkshopType.Thematic:
-                    return "WorkshopTopic.aspx";
+                    return "WorkshopTopic.aspx?" + Selvivik.TellMeMore.WebControls.Common.Breadcrumb.TopicWorkshopTitleUrlKey + "=" + HttpUtility.UrlEncode(title);
                 case WorkshopType.Bonus:
                     return "Workshop.aspx?" + BonusUrlKey + "=1";
                 default:
