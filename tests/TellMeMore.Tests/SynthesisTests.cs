@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
+using Selvivik.TellMeMore.Types;
 using Xunit;
 
 namespace TellMeMore.Tests.Site
@@ -67,6 +68,19 @@ namespace TellMeMore.Tests.Site
             string notions = Text("TellMeMore/Learning/Synthesis/ExplanationsAndThemes.aspx");
             Assert.Contains("(en-GB) Sample grammar point", notions);
             Assert.Contains("Sample DialogueExpressionWithoutReco", notions);
+        }
+
+        [Fact]
+        public void AGrammarPointOpenedThroughAGrammarLinkIsListedAsConsulted()
+        {
+            // the writing workshop's dictation links to the sample's grammar point, which the link window opens (as in
+            // FreeModeTests.ALinkOfAnActivityOpensItsWindow)
+            string dictation = WebUtility.HtmlDecode(Regex.Match(SiteClient.Read(_client.Send("TellMeMore/FreeMode/WorkshopWriting.aspx")),
+                "href=\"(FreeMode\\.aspx\\?WorkShopType=WritingWorkshop&[^\"]*ActivityType=20&[^\"]*)\"").Groups[1].Value);
+            var opener = SiteClient.SubActivities(SiteClient.Read(_client.Send("TellMeMore/FreeMode/" + dictation)))[0];
+            _client.Send("TellMeMore/Learning/LinkWindow.aspx?openerid=" + Uri.EscapeDataString((string)opener["pageHistoryId"]) + "&linkownerid=" + opener["activityId"]
+                         + "&linkid=" + global::SampleProduct.Program.ActivityId(ActivityType.GrammarLink) + (int)ActivityType.GrammarLink).Close();
+            Assert.Contains("(en-GB) Sample grammar point", Text("TellMeMore/Learning/Synthesis/ExplanationsAndThemes.aspx"));
         }
 
         /// <summary>
@@ -219,6 +233,35 @@ namespace TellMeMore.Tests.Site
             using (System.IO.BinaryReader reader = new System.IO.BinaryReader(file.GetResponseStream()))
             {
                 Assert.Equal("MSCF", System.Text.Encoding.ASCII.GetString(reader.ReadBytes(4)));
+            }
+        }
+
+        /// <summary>
+        /// In the browser: the export dialogue in the window that the sequence page's export button opens; its export,
+        /// stopped with the mouse, is canceled: the cancel's callback is answered, then the window closes (closed first, it
+        /// aborted the callback). The sample's export ends some 50 ms after it starts, before a click's cancel can reach it:
+        /// the process ends Done or Canceled as the two meet.
+        /// </summary>
+        [Fact]
+        public void AudioExportStoppedInItsWindowIsCanceledBeforeItCloses()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/Learning/TrainingPage.aspx?type=01&sid=SEQ0001&lpId=LP0001");
+                const string Button = "Sys.Application.getComponents().filter(function(c) { return c.exportAudio; })[0]";
+                browser.Click("$get(" + Button + ".get_id())");
+                browser.Click("$find(" + Button + "._menuBehaviorId).get_element().getElementsByTagName('a')[0]");
+                browser.SwitchToWindow("/Loader\\.aspx");
+                browser.WaitFor("document.querySelector('a[href$=\"exportAudio()\"]')");
+                browser.Click("document.querySelector('a[href$=\"exportAudio()\"]')");
+                browser.WaitFor("document.querySelector('.exportProgress a.stopExport')");
+                // the status of the cancel's answer is kept in the window that opened the dialogue
+                browser.Evaluate("Sys.Net.WebRequestManager.add_completedRequest(function(e) { if (/CancelExportProcess/.test(e.get_webRequest().get_body())) opener.cancelAnswer = e.get_statusCode(); })");
+                browser.Click("document.querySelector('.exportProgress a.stopExport')");
+                browser.SwitchToWindow("/TrainingPage\\.aspx");
+                browser.WaitFor(Button + ".exportWindow.closed");
+                Assert.Equal(200, browser.Evaluate("window.cancelAnswer"));
             }
         }
 
