@@ -575,6 +575,28 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's question on a video: its solution, clicked with the mouse before a proposal is ticked, does nothing (the
+        /// processor corrects the choice before it gives the solution: no choice, out of range, ended on the error page); a
+        /// proposal ticked with the mouse activates it, and clicked it shows the right proposals, on the same page.
+        /// </summary>
+        [Fact]
+        public void QuestionSolutionAnswersOnceAProposalIsTicked()
+        {
+            const string Sub = "$find('ctl00_c_t_ctl00_subActivity0')", Solution = "$get(" + Sub + "._solutionButtonId)";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0026");
+                browser.WaitFor(Sub + " && " + Sub + "._group()");
+                browser.Evaluate("window.addEventListener('beforeunload', function() { window.left = true; })");
+                browser.Click(Solution);
+                browser.Click("document.querySelector('#ctl00_c_t_ctl00_subActivity0 input[type=checkbox]')");
+                browser.Click(Solution);
+                browser.WaitFor("document.querySelectorAll('#ctl00_c_t_ctl00_subActivity0 .solutionItem').length == 2");
+                Assert.Null(browser.Evaluate("window.left"));
+            }
+        }
+
+        /// <summary>
         /// The pictures of the sample's patchwork, map placement, free dialogue, medium word association, grammar
         /// explanation and writing, opened from the training page, are
         /// served by MediumHandler.ashx as images (MediumUtility's addresses of the readers' medium ids) and shown.

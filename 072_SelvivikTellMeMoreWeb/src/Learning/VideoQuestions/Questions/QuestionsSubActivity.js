@@ -2,7 +2,8 @@
 // control of QuestionsSubActivity (a question on a video), registered as Selvivik.Web.WebControls.QuestionsSubActivity;
 // not in the first commit, written from the control and QuestionsSubActivityProcessor. The proposals are those of the
 // several-choice group (proposalCheckGroupId, groupType "Multiple") or of the one-choice group (proposalRadioGroupId).
-// A choice activates validate; validate sends correctUserAnswer with the chosen indexes joined by ',' and the
+// A choice activates validate and solution (the processor corrects the choice before it gives the solution: with none
+// ticked, its index -1 is out of range); validate sends correctUserAnswer with the chosen indexes joined by ',' and the
 // sub-activity's index; the processor answers {cmd: "c", good, yes: [right chosen indexes], not: [wrong ones]}, marked
 // on the proposals; a right answer ends the sub-activity. Solution sends getSolution the same way and gets
 // {cmd: "s", index: "i|j|"}, the right proposals, which are shown.
@@ -16,7 +17,7 @@ Selvivik.Web.WebControls.QuestionsSubActivity.prototype = {
     initialize: function() {
         Selvivik.Web.WebControls.QuestionsSubActivity.callBaseMethod(this, 'initialize');
         this.setButtonActive(this._correctionButtonId, false);
-        this.setButtonActive(this._solutionButtonId, true);
+        this.setButtonActive(this._solutionButtonId, false);
         this.onButtonClick(this._correctionButtonId, this.correct);
         this.onButtonClick(this._solutionButtonId, this.showSolution);
         Sys.Application.add_load(Function.createDelegate(this, this._attach));
@@ -36,6 +37,7 @@ Selvivik.Web.WebControls.QuestionsSubActivity.prototype = {
             var items = group.getItems();
             for (var i = 0; i < items.length; i++) items[i].mark(null);
             this.setButtonActive(this._correctionButtonId, group.getSelectedIndexes().length > 0);
+            this.setButtonActive(this._solutionButtonId, group.getSelectedIndexes().length > 0);
         }));
     },
 
