@@ -275,6 +275,13 @@ namespace Selvivik.TellMeMore.Web.Common
         }
 
         /// <summary>
+        /// Whether a later load (a postback, or the page loaded again under its page id: a reload, the same link followed
+        /// again) hands the sub activities their data again, kept in the state: for the activities whose sub activity
+        /// controls are filled from SubActivityDataLoaded only (the others fill theirs from GetSubActivityData).
+        /// </summary>
+        public bool LoadsSubActivitiesOnEachLoad { get; set; }
+
+        /// <summary>
         /// The sub activity controls of the current page.
         /// </summary>
         public Collection<Control> SubActivityControls
@@ -622,7 +629,7 @@ namespace Selvivik.TellMeMore.Web.Common
             CreateSubActivityControls();
             LoadControls();
 
-            if (isFirstTimeLoaded)
+            if (isFirstTimeLoaded || this.LoadsSubActivitiesOnEachLoad)
             {
                 LoadSubActivities();
             }

@@ -141,6 +141,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // sub-activity controls on the page.
             this.MaxSubActivityControlNumberPerPage = this.SubActivityCount;
             this.MaxSubActivityDataNumberPerPage = this.SubActivityCount;
+            this.LoadsSubActivitiesOnEachLoad = true;
             this.SubActivityContainer = this.pnlSubActivity;
             this.ActivityExtender = new ActivityExtender();
             // Taking the control's UniqueID keeps the extender id unique when more than one

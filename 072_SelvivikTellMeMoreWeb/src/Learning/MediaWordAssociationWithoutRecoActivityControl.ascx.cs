@@ -73,6 +73,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // paired by index.
             MaxSubActivityControlNumberPerPage = SubActivityCount;
             MaxSubActivityDataNumberPerPage = SubActivityCount;
+            LoadsSubActivitiesOnEachLoad = true;
             SubActivityContainer = pnlSubActivity;
 
             ScriptUtility.RegisterSoundPlayerScriptResource(this);

@@ -64,6 +64,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             CurrentSubActivityIndex = 0;
             MaxSubActivityDataNumberPerPage = SubActivityCount;
             MaxSubActivityControlNumberPerPage = SubActivityCount;
+            LoadsSubActivitiesOnEachLoad = true;
             SubActivityContainer = pnlSubActivity;
 
             tmmToolbar.PedagogicalToolsMenuItems.Conjugation.Visible = true;

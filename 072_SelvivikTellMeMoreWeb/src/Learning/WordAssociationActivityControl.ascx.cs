@@ -80,6 +80,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 			// and shown on one page.
 			this.MaxSubActivityDataNumberPerPage = this.SubActivityCount;
 			this.MaxSubActivityControlNumberPerPage = this.SubActivityCount;
+			this.LoadsSubActivitiesOnEachLoad = true;
 
 			this.SubActivityContainer = this.pnlSubActivity;
 			this.ActivityExtender = new ActivityExtender();
