@@ -87,7 +87,9 @@ Selvivik.Web.WebControls.SubActivityControlBase.prototype = {
     },
 
     // Helpers of the derived sub-activities: an element of the page, a button (SelvivikButton <a>) made active or not,
-    // and a click on it that runs only while it is active.
+    // and a click on it that runs only while it is active. A button that its markup hides (display or visibility) is
+    // shown when its click is wired unless it was made inactive before (at the sub-activity's start), else when it is
+    // made active (once the pupil has given what it sends); made inactive again, it stays shown.
     $: function(id) {
         return id ? document.getElementById(id) : null;
     },
@@ -98,6 +100,7 @@ Selvivik.Web.WebControls.SubActivityControlBase.prototype = {
         button.setAttribute('data-active', active ? '1' : '0');
         if (active) {
             Sys.UI.DomElement.removeCssClass(button, 'disabled');
+            button.style.display = button.style.visibility = '';
         } else {
             Sys.UI.DomElement.addCssClass(button, 'disabled');
         }
@@ -108,6 +111,7 @@ Selvivik.Web.WebControls.SubActivityControlBase.prototype = {
         if (!button) return;
         var self = this;
         button.href = 'javascript:void(0)';
+        if (button.getAttribute('data-active') != '0') button.style.display = button.style.visibility = '';
         $addHandler(button, 'click', function(e) {
             e.preventDefault();
             if (button.getAttribute('data-active') != '0') handler.call(self, e);

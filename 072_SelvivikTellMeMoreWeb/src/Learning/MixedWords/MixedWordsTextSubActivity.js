@@ -15,8 +15,6 @@ Selvivik.Web.WebControls.MixedWordsTextSubActivity = function(element) {
 Selvivik.Web.WebControls.MixedWordsTextSubActivity.prototype = {
     initialize: function() {
         Selvivik.Web.WebControls.MixedWordsTextSubActivity.callBaseMethod(this, 'initialize');
-        var solution = this.$(this._solutionButtonId);
-        if (solution) solution.style.display = '';
         this.setButtonActive(this._solutionButtonId, true);
         this.onButtonClick(this._solutionButtonId, this.showSolution);
         Sys.Application.add_load(Function.createDelegate(this, this._attach));

@@ -57,8 +57,6 @@ Selvivik.Web.WebControls.MysteryPhraseSubActivityControl.prototype = {
         this._tried += letter;
         var keyboards = this._keyboards();
         for (var i = 0; i < keyboards.length; i++) keyboards[i].addUsedKey(letter);
-        var solutionButton = this.$(this._solutionButtonId);
-        if (solutionButton) solutionButton.style.visibility = 'visible';
         this.setButtonActive(this._solutionButtonId, true);
         var tried = this._tried;
         this.correctUserAnswer([this.getSubActivityDataIndex(), tried], function(result) {

@@ -32,8 +32,6 @@ Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.prototype = {
         }
         this.onButtonClick(this._confirmButtonId, this.confirm);
         this.onButtonClick(this._solutionButtonId, this.showSolution);
-        var buttons = [this.$(this._confirmButtonId), this.$(this._solutionButtonId)];
-        for (var b = 0; b < buttons.length; b++) if (buttons[b]) buttons[b].style.visibility = 'visible';
         this._count();
     },
 

@@ -17,8 +17,6 @@ Selvivik.Web.WebControls.WordAssociationSubActivityControl = function(element) {
 Selvivik.Web.WebControls.WordAssociationSubActivityControl.prototype = {
     initialize: function() {
         Selvivik.Web.WebControls.WordAssociationSubActivityControl.callBaseMethod(this, 'initialize');
-        var solution = this.$(this._solutionButtonId);
-        if (solution) solution.style.display = '';
         var correction = this.$(this._correctionButtonId);
         if (correction) correction.style.visibility = 'visible';
         this.initDragAndDrop(this._extenderId, this._onDropped);

@@ -16,9 +16,8 @@ Selvivik.Web.WebControls.PatchworkSubActivity = function(element) {
 Selvivik.Web.WebControls.PatchworkSubActivity.prototype = {
     initialize: function() {
         Selvivik.Web.WebControls.PatchworkSubActivity.callBaseMethod(this, 'initialize');
-        var correction = this.$(this._correctionButtonId), solution = this.$(this._solutionButtonId);
+        var correction = this.$(this._correctionButtonId);
         if (correction) correction.style.display = '';
-        if (solution) solution.style.visibility = 'visible';
         this.initDragAndDrop(this._dragAndDropExtenderId, this._onDropped);
     },
 

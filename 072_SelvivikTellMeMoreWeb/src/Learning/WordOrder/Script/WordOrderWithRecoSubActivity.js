@@ -43,8 +43,6 @@ Selvivik.Web.WebControls.WordOrderWithRecoSubActivity.prototype = {
     },
 
     _tried: function() {
-        var button = this.$(this._solutionButtonId);
-        if (button) button.style.visibility = '';
         if (!this._finished) this.setButtonActive(this._solutionButtonId, true);
     },
 
