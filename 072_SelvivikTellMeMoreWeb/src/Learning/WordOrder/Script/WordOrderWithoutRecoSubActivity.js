@@ -67,7 +67,7 @@ Selvivik.Web.WebControls.WordOrderWithoutRecoSubActivity.prototype = {
             for (var i = 0; i < slots.length && i < parsed[1].length; i++) slots[i].setText(parsed[1][i]);
             if (solution) {
                 for (var node = solution.get_element(); node && node != document.body; node = node.parentNode) {
-                    if (node.style && node.style.display == 'none') node.style.display = '';
+                    if (node.style && node.style.visibility == 'hidden') node.style.visibility = '';
                 }
             }
             this.finishDragAndDrop(this._dragAndDropExtenderId);
