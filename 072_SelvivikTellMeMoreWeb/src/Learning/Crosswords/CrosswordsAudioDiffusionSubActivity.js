@@ -15,6 +15,12 @@ Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity.prototype = {
     initialize: function() {
         Selvivik.Web.WebControls.CrosswordsAudioDiffusionSubActivity.callBaseMethod(this, 'initialize');
         this.onButtonClick(this._correctionButtonId, this.correct);
+        // The solution's element (solutionButtonId) holds its button, the selected word's solution, and its arrow, the
+        // menu of the solutions (popupMenu); their markup's links name another id than the sub-activity's.
+        this.onButtonClick(this._solutionButtonId, function(e) {
+            if (/popArrow/.test(e.target.className + ' ' + e.target.parentNode.className)) $popupMenuManagerInstance().showMenu(this.get_id() + '_popupMenu');
+            else this.getCurrentSolution();
+        });
     },
 
     _crosswords: function() {
