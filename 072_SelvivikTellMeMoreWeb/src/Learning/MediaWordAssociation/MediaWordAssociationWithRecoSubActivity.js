@@ -5,7 +5,8 @@
 // that goes with the picture, with the speech recognition of the list (recoId, which names this sub-activity as its
 // activity): a recognition sends correctUserAnswer with "index,score,threshold,activity id"; the processor answers
 // {index}: -1 when the word is right (correctAnswerCss, the sub-activity ends), else the wrong word (errorTextCss). A
-// recording that no engine makes ends in the recognition panel's recording-error message. After a try the solution
+// recording that no engine makes ends in the recognition panel's recording-error message. After a recognition (not
+// after a recording error: the processor, having corrected no word, corrects the -1 sent and fails) the solution
 // button sends getSolution and gets the right word's index.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
@@ -48,10 +49,6 @@ Selvivik.Web.WebControls.MediaWordAssociationWithRecoSubActivity.prototype = {
             this._mark(good ? index : result.index, good ? this._correctAnswerCss : this._errorTextCss);
             if (good) this._finish();
         });
-    },
-
-    onRecordingError: function() {
-        if (!this._finished) this.setButtonActive(this._solutionButtonId, true);
     },
 
     showSolution: function() {
