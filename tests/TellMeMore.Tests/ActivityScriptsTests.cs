@@ -29,9 +29,12 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("$find('" + Sub + "') && $find('ctl00_c_t_ctl00_ctl00_c_t_ctl00')");
                 Func<string, string> answer = text =>
                 {
-                    browser.Evaluate("var input = $get('" + Sub + "_i'); input.value = '" + text + "';"
-                        + "input.dispatchEvent(new Event('input')); $get('" + Sub + "_btnCorrection').click();");
-                    browser.WaitFor("/badItem|correctItem/.test($get('" + Sub + "_i').className)");
+                    // the box clicked three times selects what it holds, which the text typed replaces
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''");
+                    browser.Click("$get('" + Sub + "_i')", 3);
+                    browser.Type(text);
+                    browser.Click("$get('" + Sub + "_btnCorrection')");
+                    browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
                     return browser.Evaluate("$get('" + Sub + "_i').className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
                 };
                 Assert.Equal("badItem 0%", answer("Sample Dictation test"));
@@ -67,11 +70,11 @@ namespace TellMeMore.Tests.Site
             using (Chromium browser = new Chromium())
             {
                 OpenDialogue(browser, "CELL0003");
-                const string Validate = "answer.click(); $get('" + Dialogue + "_tmmCorrect').click()";
-                Assert.Equal("userAnswerItemBad 0%", Answer(browser, AnswerSaying("Wrong answer"), Validate));
-                Assert.Equal("userAnswerItemGood 100%", Answer(browser, AnswerSaying("Right answer"), Validate));
+                const string Validate = "$get('" + Dialogue + "_tmmCorrect')";
+                Assert.Equal("userAnswerItemBad 0%", Answer(browser, AnswerSaying("Wrong answer"), "answer", Validate));
+                Assert.Equal("userAnswerItemGood 100%", Answer(browser, AnswerSaying("Right answer"), "answer", Validate));
                 Assert.Equal(true, browser.Evaluate("!!$get(answer.id.replace('ea_', 'ec_'))"));
-                browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_ctl01_ctl00').click()");
+                browser.Click("$get('ctl00_c_t_ctl00_activityInformation_ctl01_ctl00')");
                 browser.WaitFor("$find('" + Dialogue + "') && Object.getType($find('" + Dialogue + "')).getName() == 'Selvivik.Web.WebControls.DialogueComprehensionWithRecoSubActivity'");
             }
         }
@@ -87,27 +90,29 @@ namespace TellMeMore.Tests.Site
             using (Chromium browser = new Chromium())
             {
                 OpenDialogue(browser, "CELL0004");
-                Assert.Equal("userAnswerItemBad 0%", Answer(browser, AnswerSaying("Wrong answer"), "answer.click()"));
-                Assert.Equal("userAnswerItemGood 100%", Answer(browser, AnswerSaying("Right answer"), "answer.click()"));
+                Assert.Equal("userAnswerItemBad 0%", Answer(browser, AnswerSaying("Wrong answer"), "answer"));
+                Assert.Equal("userAnswerItemGood 100%", Answer(browser, AnswerSaying("Right answer"), "answer"));
                 Assert.Equal(true, browser.Evaluate("!!$get(answer.id.replace('ea_', 'ec_'))"));
             }
         }
 
         /// <summary>
-        /// The dialogue expression with recognition: a recording (no recognition engine in the browser) ends in the
-        /// recognition message and the microphone error; the solution shows the first answer with the computer's reply and
-        /// is tracked as failed (DialogueExpressionWithRecoSubActivityProcessor.GetSolution).
+        /// The dialogue expression and comprehension with recognition: a recording (no recognition engine in the browser)
+        /// ends in the recognition message and the microphone error; the solution (shown from the start) shows the right
+        /// answer with the computer's reply and is tracked as failed (DialogueExpressionWithRecoSubActivityProcessor.GetSolution).
         /// </summary>
-        [Fact]
-        public void DialogueExpressionWithRecoRecordingFailsAndItsSolutionIsShownAndTracked()
+        [Theory]
+        [InlineData("CELL0002")]
+        [InlineData("CELL0004")]
+        public void DialogueWithRecoRecordingFailsAndItsSolutionIsShownAndTracked(string cell)
         {
             using (Chromium browser = new Chromium())
             {
-                OpenDialogue(browser, "CELL0002");
-                browser.Evaluate("$get('RecoButtonRecord').click()");
+                OpenDialogue(browser, cell);
+                browser.Click("$get('RecoButtonRecord')");
                 browser.WaitFor("$get('RecoMessage').style.display == 'block' && $get('" + Dialogue + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
-                Assert.Equal("correctAnswerItem 0%", Answer(browser, "$get('ea_0')", "$get('" + Dialogue + "_tmmSolution').click()"));
-                Assert.Equal(true, browser.Evaluate("!!$get('ec_0')"));
+                Assert.Equal("correctAnswerItem 0%", Answer(browser, AnswerSaying("Right answer"), "$get('" + Dialogue + "_tmmSolution')"));
+                Assert.Equal(true, browser.Evaluate("!!$get(answer.id.replace('ea_', 'ec_'))"));
             }
         }
 
@@ -124,7 +129,7 @@ namespace TellMeMore.Tests.Site
                 {
                     OpenDialogue(browser, "CELL0001");
                     string index = answer.Substring(0, 1);
-                    browser.Evaluate("$get('ea_" + index + "').click()");
+                    browser.Click("$get('ea_" + index + "')");
                     browser.WaitFor("$get('ec_" + index + "') && " + Score + " != ''");
                     Assert.Equal(answer, index + " " + browser.Evaluate(Score));
                 }
@@ -147,13 +152,17 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// Answers a dialogue as the pupil does (clicks on the answer item and buttons), waits for the item's mark and gives
-        /// the mark and the tracked score.
+        /// Answers a dialogue as the pupil does (clicks with the mouse on the answer item, "answer", and buttons), waits for
+        /// the item's mark and gives the mark and the tracked score.
         /// </summary>
-        private static string Answer(Chromium browser, string item, string clicks)
+        private static string Answer(Chromium browser, string item, params string[] clicks)
         {
             const string Mark = "/(userAnswerItem|correctAnswerItem)[A-Za-z]*/.exec(answer.className)";
-            browser.Evaluate("window.answer = " + item + "; " + clicks);
+            browser.Evaluate("window.answer = " + item);
+            foreach (string click in clicks)
+            {
+                browser.Click(click);
+            }
             browser.WaitFor(Mark);
             return (string)browser.Evaluate(Mark + "[0] + ' ' + " + Score);
         }
@@ -175,8 +184,8 @@ namespace TellMeMore.Tests.Site
                     + " .questionLast > div'), function(d) { return /" + text + "$/.test(d.textContent.trim()); })[0].id";
                 Func<string, string, string> answer = (first, second) =>
                 {
-                    browser.Evaluate(Drag + "drag(" + word(first) + ", '" + Sub + "_r0_tmmWordAssociationPanelSource');"
-                        + "drag(" + word(second) + ", '" + Sub + "_r1_tmmWordAssociationPanelSource');");
+                    browser.Drag("$get(" + word(first) + ")", "$get('" + Sub + "_r0_tmmWordAssociationPanelSource')");
+                    browser.Drag("$get(" + word(second) + ")", "$get('" + Sub + "_r1_tmmWordAssociationPanelSource')");
                     browser.Click("$get('" + Sub + "_btnCorrection')");
                     browser.WaitFor("/good|bad/.test($get(" + word(first) + ").className)");
                     return browser.Evaluate("$get(" + word(first) + ").className + ' ' + $get(" + word(second) + ").className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
@@ -199,8 +208,61 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0001", "CELL0017");
                 browser.WaitFor("$find('" + Sub + "') && " + Words + ".length == 2 && !!document.querySelector('#" + Sub + " .imageArea img')");
-                browser.Evaluate(Words + "[0].click(); $get('" + Sub + "_mbtnSolution').click()");
+                browser.Click(Words + "[0]");
+                browser.Click("$get('" + Sub + "_mbtnSolution')");
                 browser.WaitFor("document.querySelectorAll('#" + Sub + " .wordListArea .userAnswerItemGood').length == 1 && /^(0|100)%$/.test(" + Score + ")");
+            }
+        }
+
+        /// <summary>
+        /// The sample's sentence practice and grammar practice: a sentence typed in the first box and validated (validate,
+        /// shown once something is typed, clicked with the mouse) comes back marked bad and scored 0%; the solution shows the
+        /// sentence and the next sentence's box (SentencePracticeSubActivityProcessor, GrammarPracticeSubActivityProcessor).
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0009", "SentencePractice")]
+        [InlineData("CELL0011", "GrammarPractice")]
+        public void SentenceTypedInTheBrowserIsCorrectedAndSolved(string cell, string type)
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", cell);
+                browser.WaitFor("$find('" + Sub + "')");
+                browser.Click("$get('" + Sub + "_t')");
+                browser.Type("Sample " + type + " test");
+                browser.Click("$get('" + Sub + "_btnCorrection')");
+                browser.WaitFor("$get('" + Sub + "_t').className == 'userAnswerItemBad' && " + Score + " == '0%'");
+                browser.Click("$get('" + Sub + "_btnSolution')");
+                browser.WaitFor("$get('" + Sub + "_s').textContent == 'Sample " + type + " text' && $get('ctl00_c_t_ctl00_subActivity1_t').style.display == ''");
+            }
+        }
+
+        /// <summary>
+        /// The word order and the medium word association with recognition: a recording started with the mouse, which no
+        /// engine makes, ends in the recognition panel's message; the word order's solution is then shown and gives the
+        /// sentence in the solution zone, tracked as done (0%) (WordOrderWithRecoSubActivityProcessor); the medium word
+        /// association's stays hidden, as its processor gives a solution only after a word said.
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0006", "btnSolution", true)]
+        [InlineData("CELL0016", "mbtnSolution", false)]
+        public void RecordingTriedShowsTheSolutionWhereItCanBeGiven(string cell, string solution, bool shown)
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", cell);
+                browser.WaitFor("$find('" + Sub + "') && $find('SpeechRecognitionBehavior1')");
+                browser.Click("$get('RecoButtonRecord')");
+                browser.WaitFor("$get('RecoMessage').style.display == 'block'");
+                if (!shown)
+                {
+                    Assert.Equal("none", browser.Evaluate("getComputedStyle($get('" + Sub + "_" + solution + "')).display"));
+                    return;
+                }
+                browser.Click("$get('" + Sub + "_" + solution + "')");
+                browser.WaitFor("/WordOrderWithReco/.test($get('" + Sub + "_pnlCorrectAnswer').innerText) && " + Score + " == '0%'");
             }
         }
 
@@ -221,7 +283,7 @@ namespace TellMeMore.Tests.Site
                     + "function(d) { return /" + text + "$/.test(d.textContent.trim()); })[0].id";
                 Func<string> marks = () =>
                 {
-                    browser.Evaluate("$get('" + Sub + "_tmmCorrection').click()");
+                    browser.Click("$get('" + Sub + "_tmmCorrection')");
                     browser.WaitFor("/goodText|badText/.test($get('" + Places + "0').className)");
                     return browser.Evaluate("$get('" + Places + "0').className + ' ' + $get('" + Places + "1').className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
                 };
@@ -236,9 +298,10 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// The sample's word order, opened from the training page: the two words dragged into the answer in the mixed order
-        /// and validated come back marked bad and scored 0%, swapped into their order marked good and scored 100%
-        /// (WordOrderWithoutRecoSubActivityProcessor reads the business object's no mistake and wrong order).
+        /// The sample's word order, opened from the training page: the two words dragged with the mouse into the answer in the
+        /// mixed order and validated (validate, shown once a word is dropped, clicked with the mouse) come back marked bad and
+        /// scored 0%, swapped into their order marked good and scored 100% (WordOrderWithoutRecoSubActivityProcessor reads
+        /// the business object's no mistake and wrong order).
         /// </summary>
         [Fact]
         public void WordOrderDraggedInTheBrowserIsCorrectedAndTracked()
@@ -250,14 +313,33 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_tmmDragAndDropExtender')");
                 Func<string> marks = () =>
                 {
-                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''; $get('" + Sub + "_btnCorrection').click()");
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''");
+                    browser.Click("$get('" + Sub + "_btnCorrection')");
                     browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
                     return browser.Evaluate("$get('" + Words + "0').className + ' ' + $get('" + Words + "1').className + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
                 };
-                browser.Evaluate(Drag + "drag('" + Words + "0', '" + Sub + "_tmmUserAnswerZone'); drag('" + Words + "1', '" + Sub + "_tmmUserAnswerZone');");
+                browser.Drag("$get('" + Words + "0')", "$get('" + Sub + "_tmmUserAnswerZone')");
+                browser.Drag("$get('" + Words + "1')", "$get('" + Sub + "_tmmUserAnswerZone')");
                 Assert.Equal("bad bad 0%", marks());
-                browser.Evaluate(Drag + "drag('" + Words + "1', '" + Words + "0');");
+                browser.Drag("$get('" + Words + "1')", "$get('" + Words + "0')");
                 Assert.Equal("good good 100%", marks());
+            }
+        }
+
+        /// <summary>
+        /// The sample's word order solved: the solution, clicked with the mouse, shows the sentence in the solution zone
+        /// (which its markup hides) and the activity is tracked as done (0%).
+        /// </summary>
+        [Fact]
+        public void WordOrderSolutionShowsTheSentence()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", "CELL0005");
+                browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_tmmDragAndDropExtender')");
+                browser.Click("$get('" + Sub + "_btnSolution')");
+                browser.WaitFor("/Sample/.test($get('" + Sub + "_pnlCorrectAnswer').innerText) && " + Score + " == '0%'");
             }
         }
 
@@ -282,7 +364,8 @@ namespace TellMeMore.Tests.Site
                 Func<string, string, string, string> select = (from, to, letter) =>
                 {
                     string percent = "$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML";
-                    browser.Evaluate("window.before = " + percent + "; " + Drag + "drag('" + Grid + from + "', '" + Grid + to + "');");
+                    browser.Evaluate("window.before = " + percent);
+                    browser.Drag("$get('" + Grid + from + "')", "$get('" + Grid + to + "')");
                     browser.WaitFor(percent + " != window.before && $get('" + Grid + letter + "').className != ''");
                     return browser.Evaluate("$get('" + Grid + letter + "').className + ' ' + " + percent) as string;
                 };
@@ -294,7 +377,7 @@ namespace TellMeMore.Tests.Site
                     Assert.Equal("correctInformation", browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_si').className"));
                     return;
                 }
-                browser.Evaluate("$get('ctl00_c_t_ctl00_subActivity0_btnSolution').click()");
+                browser.Click("$get('ctl00_c_t_ctl00_subActivity0_btnSolution')");
                 browser.WaitFor("$get('" + Grid + "2_2').className == 'solution'");
             }
         }
@@ -313,14 +396,12 @@ namespace TellMeMore.Tests.Site
                 OpenCell(browser, "SEQ0002", "CELL0044");
                 browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_extDrapAndDrop')");
                 // The mouse pressed on a name and released over a place (DragAndDropBehavior).
-                Action<int, int> drag = (name, place) => browser.Evaluate("var c = $find('" + Sub + "'), target = $get(c.get_targetPanels().split('|')[" + place + "]);"
-                    + "var item = $find('" + Sub + "_extDrapAndDrop').get_allItemId().split('|').map(function(id) { return $find(id); }).filter(function(i) { return i.get_initialIndex() == " + name + "; })[0].get_element();"
-                    + "target.scrollIntoView(); var r = target.getBoundingClientRect();"
-                    + "item.dispatchEvent(new MouseEvent('mousedown', { bubbles: true, button: 0 }));"
-                    + "document.dispatchEvent(new MouseEvent('mouseup', { bubbles: true, clientX: r.left + r.width / 2, clientY: r.top + r.height / 2 }));");
+                Action<int, int> drag = (name, place) => browser.Drag("$find('" + Sub + "_extDrapAndDrop').get_allItemId().split('|').map(function(id) { return $find(id); })"
+                    + ".filter(function(i) { return i.get_initialIndex() == " + name + "; })[0].get_element()", "$get($find('" + Sub + "').get_targetPanels().split('|')[" + place + "])");
                 Func<string> validate = () =>
                 {
-                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''; eval($get('" + Sub + "_btnCorrection').href.substr(11))");
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''");
+                    browser.Click("$get('" + Sub + "_btnCorrection')");
                     browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
                     return browser.Evaluate("Array.prototype.map.call(document.querySelectorAll('#" + Sub + "_pnlMap .good, #" + Sub + "_pnlMap .bad'),"
                         + " function(e) { return e.className; }).join() + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
@@ -351,19 +432,22 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0001", "CELL0023");
                 browser.WaitFor("$get('" + Sub + "_speechBalloonControl_t').innerHTML == 'Sample FreeDialogue text' && $get('" + Sub + "_contextControl_t').innerHTML != ''");
-                browser.Evaluate("$get('" + Sub + "_contextDropDownMenu_ctl00').click(); $get('" + Sub + "_suggestionControl_f').click(); $get('" + Sub + "_suggestionControl_0').click();");
+                browser.Click("$get('" + Sub + "_contextDropDownMenu_ctl00')");
+                browser.Click("$get('" + Sub + "_suggestionControl_f')");
+                browser.Click("$get('" + Sub + "_suggestionControl_0')");
                 Assert.Equal("none block selected", browser.Evaluate("$get('" + Sub + "_contextControl').style.display + ' ' + $get('" + Sub + "_suggestionControl_i').style.display"
                     + " + ' ' + $get('" + Sub + "_suggestionControl_0_s').className"));
                 Assert.Contains("MediumHandler.ashx", (string)browser.Evaluate("$get('soundPlayerFreeDialog').getAttribute('src')"));
-                browser.Evaluate("$get('RecoButtonRecord').click()");
+                browser.Click("$get('RecoButtonRecord')");
                 browser.WaitFor("$get('RecoMessage').style.display == 'block' && $get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
             }
         }
 
         /// <summary>
         /// The sample's mystery phrase, opened from the training page: its solution button is hidden until a letter is
-        /// tried; a letter not in the phrase, clicked on its keyboard, costs a try (the countdown's first cell); the phrase's
-        /// letters then reveal it, and the win is tracked (100%), as MysteryPhraseSubActivityProcessor corrects the letters tried.
+        /// tried; a letter not in the phrase, clicked with the mouse on its keyboard, costs a try (the countdown's first cell)
+        /// and shows the solution button; the phrase's letters then reveal it, and the win is tracked (100%), as
+        /// MysteryPhraseSubActivityProcessor corrects the letters tried.
         /// </summary>
         [Fact]
         public void MysteryPhraseGuessedInTheBrowserIsCorrectedAndTracked()
@@ -375,10 +459,15 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("$find('" + Sub + "') && $find('" + Sub + "_keyboard1')");
                 // The solution button is hidden until a letter is tried (the control's visibility style).
                 Assert.Equal("hidden", browser.Evaluate("getComputedStyle($get('" + Sub + "_solutionButton')).visibility"));
-                Action<string> click = letters => browser.Evaluate("Array.prototype.forEach.call(document.querySelectorAll('#" + Sub
-                    + "_inputArea i'), function(key) { if ('" + letters + "'.indexOf(key.textContent) >= 0) key.click(); })");
+                Action<string> click = letters =>
+                {
+                    foreach (char letter in letters)
+                    {
+                        browser.Click("Array.prototype.filter.call(document.querySelectorAll('#" + Sub + "_inputArea i'), function(key) { return key.textContent == '" + letter + "'; })[0]");
+                    }
+                };
                 click("Q");
-                browser.WaitFor("$get('" + Sub + "_countdownImageArea').className == 'countDownArea1'");
+                browser.WaitFor("$get('" + Sub + "_countdownImageArea').className == 'countDownArea1' && getComputedStyle($get('" + Sub + "_solutionButton')).visibility == 'visible'");
                 click("SAMPLEYTRHX");
                 browser.WaitFor("/good/.test($get('" + Sub + "_textZone').className)");
                 Assert.Equal("Sample MysteryPhrase text", browser.Evaluate("$find('" + Sub + "').get_phraseLabelIds().split(',').map(function(id) { return $get(id).textContent; }).join('').replace(/\\u00a0/g, ' ')"));
@@ -401,8 +490,9 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("$find('" + Sub + "') && $get('" + Sub + "_pnlProposal').querySelectorAll('input').length == 3");
                 Func<string, string> choose = test =>
                 {
-                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''; Array.prototype.filter.call($get('" + Sub + "_pnlProposal')"
-                        + ".querySelectorAll('label'), function(l) { return l.textContent " + test + "; })[0].control.click(); $get('" + Sub + "_btnCorrection').click()");
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''");
+                    browser.Click("Array.prototype.filter.call($get('" + Sub + "_pnlProposal').querySelectorAll('label'), function(l) { return l.textContent " + test + "; })[0]");
+                    browser.Click("$get('" + Sub + "_btnCorrection')");
                     browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
                     return browser.Evaluate("$get('" + Sub + "_tmmQuestion').querySelector('.answerBorder span').className + ' ' + " + Score) as string;
                 };
@@ -426,7 +516,7 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("$find('" + Sub + "') && $find('SpeechRecognitionBehavior1')");
                 browser.Click("$get('RecoButtonRecord')");
                 browser.WaitFor("$get('RecoMessage').style.display == 'block' && $get('" + Sub + "_tmmSpeechRecoMessageBox_MicroError').style.display == 'block'");
-                browser.Evaluate("$get('" + Sub + "_btnSolution').click()");
+                browser.Click("$get('" + Sub + "_btnSolution')");
                 browser.WaitFor("$get('" + Sub + "_tmmQuestion').querySelector('.answerBorder').textContent == 'Sample'");
                 browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '0%'");
             }
@@ -445,9 +535,11 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0002", "CELL0034");
                 browser.WaitFor("$find('" + Sub + "')");
-                browser.Evaluate("var input = $find('" + Sub + "').getInput(); input.value = 'Wrong text'; input.dispatchEvent(new Event('input')); $get('" + Sub + "_confirmButton').click()");
+                browser.Click("$find('" + Sub + "').getInput()");
+                browser.Type("Wrong text");
+                browser.Click("$get('" + Sub + "_confirmButton')");
                 browser.WaitFor("/bad/.test($get('" + Sub + "_validationArea').className)");
-                browser.Evaluate("$get('" + Sub + "_solutionButton').click()");
+                browser.Click("$get('" + Sub + "_solutionButton')");
                 browser.WaitFor("/Sample TextTransformation text/.test($get('" + Sub + "_solutionArea').innerHTML) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '0%'");
             }
         }
@@ -467,7 +559,8 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor("$find('" + Sub + "')");
                 Action<int> place = word =>
                 {
-                    browser.Evaluate("$find('" + Sub + "')._words[" + word + "].click(); $get('categoryBox1').click()");
+                    browser.Click("$find('" + Sub + "')._words[" + word + "]");
+                    browser.Click("$get('categoryBox1')");
                     browser.Click("$get('" + Sub + "_confirmButton')");
                 };
                 place(0);
@@ -516,26 +609,36 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0001", cell, language);
                 browser.WaitFor("$find('" + Sub + "') && $find('" + Grid + "') && $find('" + Grid + "')._words.length == 2");
-                Func<string, string, string> answer = (clicks, words) =>
+                // A word's letters typed from one of its cells, clicked with the mouse (three times: its letter is typed over);
+                // the grid goes on along the word.
+                Func<int, int, string> letterAt = (word, letter) => "$get($find('" + Grid + "')._words[" + word + "][" + letter + "])";
+                Action<int, int, string> type = (word, letter, text) =>
                 {
-                    browser.Evaluate("var grid = $find('" + Grid + "'); $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = '';"
-                        + "[" + words + "].forEach(function(text, w) { if (text) grid._words[w].forEach(function(id, i) { var e = $get(id); e.focus(); e.value = text[i];"
-                        + " e.dispatchEvent(new KeyboardEvent('keyup', { bubbles: true })); }); }); " + clicks);
+                    browser.Click(letterAt(word, letter), 3);
+                    browser.Type(text);
+                };
+                Func<Action, string> answer = act =>
+                {
+                    browser.Evaluate("window.grid = $find('" + Grid + "'); $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''");
+                    act();
                     browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
                     return browser.Evaluate("grid._words.map(function(w) { return w.map(function(id) { return $get(id).value + $get(id).className.replace('userAnswerItem', ''); }).join(); })"
                         + ".join(' ') + ' ' + parseInt($get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML, 10)") as string;
                 };
-                const string Confirm = "$get('" + Sub + "_btnConfirm').click();";
-                Assert.Equal("dGood,uBad,nGood,cGood,eGood cGood,oBad,tGood 0", answer(Confirm, "'dunce', 'cot'"));
-                Assert.Equal("dGood,aGood,nGood,cGood,eGood cGood,oBad,tGood 50", answer(Confirm, "'dance'"));
-                Assert.Equal("dGood,aGood,nGood,cNeutral,eGood cNeutral,aNeutral,tNeutral 50", answer("grid.selectWord(1); $find('" + Sub + "').getCurrentSolution();", ""));
-                Assert.Equal("dNeutral,aNeutral,nNeutral,cNeutral,eNeutral cNeutral,aNeutral,tNeutral 100", answer("$find('" + Sub + "').getAllSolution();", ""));
+                Action confirm = () => browser.Click("$get('" + Sub + "_btnConfirm')");
+                Assert.Equal("dGood,uBad,nGood,cGood,eGood cGood,oBad,tGood 0", answer(() => { type(0, 0, "dunce"); type(1, 1, "ot"); confirm(); }));
+                Assert.Equal("dGood,aGood,nGood,cGood,eGood cGood,oBad,tGood 50", answer(() => { type(0, 1, "a"); confirm(); }));
+                // The solution's button gives the word selected (a cell of the second word clicked), its arrow's menu the grid's.
+                Assert.Equal("dGood,aGood,nGood,cNeutral,eGood cNeutral,aNeutral,tNeutral 50", answer(() => { browser.Click(letterAt(1, 1)); browser.Click("$get('" + Sub + "_mbtnSolution')"); }));
+                Assert.Equal("dNeutral,aNeutral,nNeutral,cNeutral,eNeutral cNeutral,aNeutral,tNeutral 100",
+                    answer(() => { browser.Click("$get('" + Sub + "_btnSolution').querySelector('.popArrow')"); browser.Click("$get('" + Sub + "_popupMenu').querySelectorAll('a')[1]"); }));
             }
         }
 
         /// <summary>
-        /// The sample's riddle: the word typed in its letter boxes with a wrong letter comes back with that letter marked
-        /// and scored 0%, the right word scored 100%; the solution shows the word (RiddleSubActivityProcessor).
+        /// The sample's riddle: the word typed in its letter boxes (each clicked with the mouse) with a wrong letter comes back
+        /// with that letter marked and scored 0%, with that letter typed over the right word scored 100%; the solution shows
+        /// the word (RiddleSubActivityProcessor).
         /// </summary>
         [Fact]
         public void RiddleTypedInTheBrowserIsMarkedTrackedAndSolved()
@@ -545,22 +648,28 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0001", "CELL0024");
                 browser.WaitFor("$find('" + Sub + "') && $get('" + Sub + "_char0')");
-                Func<string, string, string> answer = (word, button) =>
+                // The letters typed from the box of the first one (each box clicked three times: its letter is typed over).
+                Func<int, string, string, string> answer = (from, letters, button) =>
                 {
-                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''; document.querySelectorAll('#" + Sub + "_inputArea input').forEach(function(box, i) {"
-                        + " box.focus(); box.value = '" + word + "'[i]; }); $get('" + Sub + "_" + button + "').click();");
+                    browser.Evaluate("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML = ''");
+                    for (int i = 0; i < letters.Length; i++)
+                    {
+                        browser.Click("document.querySelectorAll('#" + Sub + "_inputArea input')[" + (from + i) + "]", 3);
+                        browser.Type(letters.Substring(i, 1));
+                    }
+                    browser.Click("$get('" + Sub + "_" + button + "')");
                     browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML != ''");
                     return browser.Evaluate("$get('" + Sub + "_hintArea').innerHTML.replace(/<div class=.hint.>.*?<\\/div>/g, '') + ' ' + $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML") as string;
                 };
-                Assert.Equal("Sample Riddle t<span class=\"mistake\">i</span>xt 0%", answer("sampleriddletixt", "confirmButton"));
-                Assert.Equal("Sample Riddle text 100%", answer("sampleriddletext", "confirmButton"));
-                Assert.Equal("<div class=\"solution\">Sample Riddle text</div> 100%", answer("sampleriddletext", "solutionButton"));
+                Assert.Equal("Sample Riddle t<span class=\"mistake\">i</span>xt 0%", answer(0, "sampleriddletixt", "confirmButton"));
+                Assert.Equal("Sample Riddle text 100%", answer(13, "e", "confirmButton"));
+                Assert.Equal("<div class=\"solution\">Sample Riddle text</div> 100%", answer(0, "", "solutionButton"));
             }
         }
 
         /// <summary>
-        /// The sample's role-playing video support: a paragraph of its script consulted (its speaker clicked) is tracked as
-        /// consulted (RolePlayingVideoSupportSubActivityProcessor).
+        /// The sample's role-playing video support: a paragraph of its script, shown by its button, consulted (its speaker
+        /// clicked with the mouse) is tracked as consulted (RolePlayingVideoSupportSubActivityProcessor).
         /// </summary>
         [Fact]
         public void RolePlayingVideoSupportParagraphConsultedInTheBrowserIsTracked()
@@ -569,7 +678,8 @@ namespace TellMeMore.Tests.Site
             {
                 OpenCell(browser, "SEQ0002", "CELL0038");
                 browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0_ctl01') && $get($find('ctl00_c_t_ctl00_subActivity0_ctl01')._theid)");
-                browser.Evaluate("$get($find('ctl00_c_t_ctl00_subActivity0_ctl01')._theid).click()");
+                browser.Click("$get('display')");
+                browser.Click("$get($find('ctl00_c_t_ctl00_subActivity0_ctl01')._theid)");
                 browser.WaitFor("$get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
             }
         }
@@ -600,9 +710,10 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// The word help (WordHelpBehavior) on the verb of the sample dialogue's question ("dance", conj, pron and audio): put in
         /// conjugation mode by the toolbar's menu item, a click on the verb opens the link window on its conjugation (the link of
-        /// the conj part of its xid), in pronunciation mode on the word's pronunciation (the pron part); in translation mode the
-        /// word clicked shows its neutral form, category and translation; a right click shows the menu of the help it has. In
-        /// grammar mode, the grammar link of the mystery phrase's definition opens the link window on its grammar point.
+        /// the conj part of its xid), in pronunciation mode on the word's pronunciation (the pron part); in translation mode (the
+        /// toolbar's translation menu's mode: the sample's toolbars show no translation button) the word clicked shows its
+        /// neutral form, category and translation; a right click shows the menu of the help it has. In grammar mode, the
+        /// grammar link of the mystery phrase's definition opens the link window on its grammar point. All with the mouse.
         /// </summary>
         [Fact]
         public void AVerbClickedInConjugationModeOpensItsConjugationInTheLinkWindow()
@@ -615,11 +726,11 @@ namespace TellMeMore.Tests.Site
                 Action<string> clickInMode = item =>
                 {
                     string menu = "$find('" + toolbar + "_popupMenuPedagogicalTools')";
-                    browser.Evaluate("$get('" + toolbar + "_tmmPedagogicalTools').click()");
+                    browser.Click("$get('" + toolbar + "_tmmPedagogicalTools')");
                     browser.WaitFor(menu + ".get_visible()");
-                    browser.Evaluate("Array.prototype.filter.call(" + menu + ".get_element().querySelectorAll('a'), function(a) { return a.textContent == '" + item + "'; })[0].click()");
+                    browser.Click("Array.prototype.filter.call(" + menu + ".get_element().querySelectorAll('a'), function(a) { return a.textContent == '" + item + "'; })[0]");
                     browser.WaitFor("$find('behaviorWordHelp').getMode()");
-                    browser.Evaluate("document.querySelector('" + word + "').click()");
+                    browser.Click("document.querySelector('" + word + "')");
                 };
                 clickInMode("Conjugation");
                 browser.WaitFor(LinkWindow + "linkWindow.document.querySelector('.conjugatePopUpTitle')");
@@ -629,10 +740,10 @@ namespace TellMeMore.Tests.Site
                     + ".some(function(c) { return c.constructor.getName() == 'Selvivik.Web.WebControls.WordPronunciationSubActivity'; })");
                 browser.Evaluate("linkWindow.close(); $find('ctl00_c_t_ctl00_tmmToolbar').translateWord('', '')");
                 browser.WaitFor("$find('behaviorWordHelp').getMode() == 'translation'");
-                browser.Evaluate("document.querySelector('[conj=True]').click()");
+                browser.Click("document.querySelector('[conj=True]')");
                 browser.WaitFor("document.body.lastChild.textContent.indexOf('dance') == 0");
                 Assert.Equal("dance - v. - No translation bis", browser.Evaluate("document.body.lastChild.textContent"));
-                browser.Evaluate("document.querySelector('[conj=True]').dispatchEvent(new MouseEvent('contextmenu', { bubbles: true, cancelable: true }))");
+                browser.Click("document.querySelector('[conj=True]')", 1, "right");
                 Assert.Equal("Help listen|Help pronounce|Conjugaison", browser.Evaluate("Array.prototype.map.call(document.querySelectorAll('.helpOnWords a'), function(a) { return a.textContent; }).join('|')"));
                 // The mystery phrase's definition holds a grammar link: in grammar mode a click on it opens its grammar point.
                 OpenCell(browser, "SEQ0001", "CELL0022");
@@ -672,14 +783,6 @@ namespace TellMeMore.Tests.Site
                 browser.WaitFor(names(shown));
             }
         }
-
-        /// <summary>
-        /// A drag as the mouse makes it: pressed on an element, released over another (scrolled into view).
-        /// </summary>
-        private const string Drag = "function drag(from, to) {"
-            + " function at(id, type, target) { var e = $get(id); e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect();"
-            + " (target || e).dispatchEvent(new MouseEvent(type, { bubbles: true, cancelable: true, button: 0, clientX: r.left + r.width / 2, clientY: r.top + r.height / 2 })); }"
-            + " at(from, 'mousedown'); at(to, 'mousemove', document); at(to, 'mouseup', $get(to)); } ";
 
         /// <summary>
         /// The pupil logs on and opens a cell of a sequence from the training page (the sequence's openCell postback).

@@ -56,21 +56,27 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
-        /// A click of the mouse as the user makes it (the browser's input, not a script's event): pressed and released in
-        /// the middle of an element (a script's value, scrolled into view); the page finds what lies under that point. An
-        /// element that is hidden, 0 px or covered there is not under the mouse: the click fails.
+        /// A click of the mouse as the user makes it (the browser's input, not a script's event): moved to the middle of an
+        /// element (a script's value, scrolled into view; what it leaves, e.g. a button's tooltip, goes), pressed and
+        /// released there; the page finds what lies under that point. An element that is hidden, 0 px or covered there is
+        /// not under the mouse: the click fails. Clicked three times, a box's text is selected (as the user does to type
+        /// over it); with the right button, the page gets its context menu event.
         /// </summary>
-        public void Click(string element)
+        public void Click(string element, int times = 1, string button = "left")
         {
-            string[] at = ((string)Evaluate("(function(e) { e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect(), x = r.left + r.width / 2, y = r.top + r.height / 2, t = document.elementFromPoint(x, y);"
-                + " return (t && (t == e || e.contains(t)) ? '' : 'none ') + x + ' ' + y; })(" + element + ")")).Split(' ');
-            if (at[0] == "none")
+            string[] at = ((string)Evaluate("(function(e) { e.scrollIntoView({ block: 'center' }); var r = e.getBoundingClientRect(); return (r.left + r.width / 2) + ' ' + (r.top + r.height / 2); })(" + element + ")")).Split(' ');
+            double x = double.Parse(at[0], CultureInfo.InvariantCulture), y = double.Parse(at[1], CultureInfo.InvariantCulture);
+            Command("Input.dispatchMouseEvent", new { type = "mouseMoved", x, y });
+            if (Evaluate("(function(e) { var t = document.elementFromPoint(" + at[0] + ", " + at[1] + "); return !!t && (t == e || e.contains(t)); })(" + element + ")") as bool? != true)
             {
                 throw new InvalidOperationException("not under the mouse (hidden, 0 px or covered): " + element);
             }
-            foreach (string type in new[] { "mousePressed", "mouseReleased" })
+            for (int clickCount = 1; clickCount <= times; clickCount++)
             {
-                Command("Input.dispatchMouseEvent", new { type, x = double.Parse(at[0], CultureInfo.InvariantCulture), y = double.Parse(at[1], CultureInfo.InvariantCulture), button = "left", clickCount = 1 });
+                foreach (string type in new[] { "mousePressed", "mouseReleased" })
+                {
+                    Command("Input.dispatchMouseEvent", new { type, x, y, button, clickCount });
+                }
             }
         }
 
