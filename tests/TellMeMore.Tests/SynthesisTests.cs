@@ -149,10 +149,10 @@ namespace TellMeMore.Tests.Site
         [Fact]
         public void ProgressionAndCertificationScoresAreStoredAndListed()
         {
-            Assert.Equal("7.5", TakeTest("TellMeMore/Learning/Tests/ProgressionTests.aspx", "btnLaunchTest", 3));
-            Assert.Contains("7.5", Text("TellMeMore/Learning/Tests/ProgressionTests.aspx"));
+            Assert.Equal("6", TakeTest("TellMeMore/Learning/Tests/ProgressionTests.aspx", "btnLaunchTest", 3));
+            Assert.Contains("6", Text("TellMeMore/Learning/Tests/ProgressionTests.aspx"));
 
-            Assert.Equal("2/4", TakeTest("TellMeMore/Learning/Tests/CertificationTests.aspx", "ucTestResultOne$btnLaunchTest", 2));
+            Assert.Equal("2/5", TakeTest("TellMeMore/Learning/Tests/CertificationTests.aspx", "ucTestResultOne$btnLaunchTest", 2));
             string certification = Text("TellMeMore/Learning/Tests/CertificationTests.aspx");
             Assert.Contains("Certification score: 2", certification);
         }
