@@ -71,12 +71,20 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         }
 
         /// <summary>
-        /// Gets or sets the PrimaryLink dictionary items.
+        /// Gets or sets the PrimaryLink dictionary items, kept in the state: the activity controls bind them on the
+        /// activity's first load only.
         /// </summary>
         public Collection<Link> PrimaryLinkItems
         {
-            get;
-            set;
+            get
+            {
+                return GetStateValue<Collection<Link>>("PrimaryLinkItems", null);
+            }
+
+            set
+            {
+                SetStateValue("PrimaryLinkItems", value);
+            }
         }
 
         /// <summary>
@@ -105,12 +113,19 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         }
 
         /// <summary>
-        /// Gets or sets foundation language title.
+        /// Gets or sets foundation language title, kept in the state with the items.
         /// </summary>
         public string PrimaryLinkTitle
         {
-            get;
-            set;
+            get
+            {
+                return GetStateValue<string>("PrimaryLinkTitle", null);
+            }
+
+            set
+            {
+                SetStateValue("PrimaryLinkTitle", value);
+            }
         }
 
         /// <summary>
