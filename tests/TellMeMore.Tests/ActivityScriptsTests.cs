@@ -599,8 +599,9 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// Reloaded in the browser (the page's last request sent again: a later load of the activity, which the page's state
         /// holds), the word association, the medium word association with and without recognition and the question on a
-        /// video show their words, pictures and proposals again, filled from the activity's state; the dictation (its grammar
-        /// links button, whose links are bound on the first load) shows its sentence again, not the error page.
+        /// video, and the word pronunciation (its sentence box, the audio player extender's target) show their words, pictures,
+        /// proposals and sentence again, filled from the activity's state; the dictation (its grammar links button, whose
+        /// links are bound on the first load) shows its sentence again, not the error page.
         /// </summary>
         [Theory]
         [InlineData("SEQ0001", "CELL0010", ".userAnswer > div, .questionLast > div", 2)]
@@ -608,6 +609,7 @@ namespace TellMeMore.Tests.Site
         [InlineData("SEQ0001", "CELL0017", ".imageArea img, .wordListArea input", 3)]
         [InlineData("SEQ0002", "CELL0026", "input[type=checkbox]", 4)]
         [InlineData("SEQ0001", "CELL0020", "input[type=text]", 1)]
+        [InlineData("SEQ0001", "CELL0013", "#sentenceBox", 1)]
         public void ActivityReloadedShowsItsContentAgain(string sequence, string cell, string content, int count)
         {
             string shown = "$get('ctl00_c_t_ctl00_subActivity0').querySelectorAll('" + content + "').length == " + count;

@@ -214,6 +214,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // Controls per page equals data items per page, which keeps the one-to-one pairing
             // used in OnSubActivityDataLoaded.
             MaxSubActivityControlNumberPerPage = MaxSubActivityDataNumberPerPage;
+            LoadsSubActivitiesOnEachLoad = true;
 
             // Init the GUI resource
             this.ActivityTitle = LocalizationUtility.GetResourceString("STR_WORD_PRONUNCIATION");
