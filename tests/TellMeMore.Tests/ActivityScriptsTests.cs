@@ -710,7 +710,9 @@ namespace TellMeMore.Tests.Site
         /// Reloaded in the browser (the page's last request sent again: a later load of the activity, which the page's state
         /// holds), the word association, the medium word association with and without recognition and the question on a
         /// video show their words, pictures and proposals again, filled from the activity's state; the dictation (its grammar
-        /// links button, whose links are bound on the first load) shows its sentence again, not the error page.
+        /// links button, whose links are bound on the first load) shows its sentence again, not the error page; so do the
+        /// dialogue (filled from SubActivityDataLoaded only) and the crosswords (whose grid size, read on the first load, the
+        /// state keeps).
         /// </summary>
         [Theory]
         [InlineData("SEQ0001", "CELL0010", ".userAnswer > div, .questionLast > div", 2)]
@@ -718,6 +720,8 @@ namespace TellMeMore.Tests.Site
         [InlineData("SEQ0001", "CELL0017", ".imageArea img, .wordListArea input", 3)]
         [InlineData("SEQ0002", "CELL0026", "input[type=checkbox]", 4)]
         [InlineData("SEQ0001", "CELL0020", "input[type=text]", 1)]
+        [InlineData("SEQ0001", "CELL0001", ".wordWithHelp", 1)]
+        [InlineData("SEQ0001", "CELL0015", "input", 14)]
         public void ActivityReloadedShowsItsContentAgain(string sequence, string cell, string content, int count)
         {
             string shown = "$get('ctl00_c_t_ctl00_subActivity0').querySelectorAll('" + content + "').length == " + count;

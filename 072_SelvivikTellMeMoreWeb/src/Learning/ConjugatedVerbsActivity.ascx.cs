@@ -167,17 +167,29 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <summary>
         /// Moods (set of).
         /// </summary>
-        public Collection<ConjugationMood> Moods { get; set; }
+        public Collection<ConjugationMood> Moods
+        {
+            get { return GetStateValue<Collection<ConjugationMood>>("Moods", null); }
+            set { SetStateValue("Moods", value); }
+        }
 
         /// <summary>
         /// Conjugated Verb (conjugation).
         /// </summary>
-        public ConjugatedVerb ConjugatedVerb { get; set; }
+        public ConjugatedVerb ConjugatedVerb
+        {
+            get { return GetStateValue<ConjugatedVerb>("ConjugatedVerb", null); }
+            set { SetStateValue("ConjugatedVerb", value); }
+        }
 
         /// <summary>
         /// Verb list (infinitive).
         /// </summary>
-        public Collection<Verb> Verbs { get; set; }
+        public Collection<Verb> Verbs
+        {
+            get { return GetStateValue<Collection<Verb>>("Verbs", null); }
+            set { SetStateValue("Verbs", value); }
+        }
 
         /// <summary>
         /// Translations.
@@ -229,6 +241,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             // initialize base attoritbute
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             this.lblTitle.Text = LocalizationUtility.GetResourceString("STR_CONJUGATION");
             ActivityTitle = LocalizationUtility.GetResourceString("STR_CONJUGATION");

@@ -80,11 +80,6 @@ namespace Selvivik.TellMeMore.Web.Learning
 
 
         #region Variables
-
-        /// <summary>
-        /// holds the dimension of grid
-        /// </summary>
-        private int _crosswordsGridDimension;
         #endregion
 
 
@@ -111,8 +106,8 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <value>The crosswords grid dimension.</value>
         public int CrosswordsGridDimension
         {
-            get { return _crosswordsGridDimension; }
-            set { _crosswordsGridDimension = value; }
+            get { return GetStateValue<int>("CrosswordsGridDimension", 0); }
+            set { SetStateValue("CrosswordsGridDimension", value); }
         }
 
         /// <summary>
@@ -167,6 +162,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             lblTitle.Text = LocalizationUtility.GetResourceString("STR_CROSSWORD_AUDIO");
             // These setters write into the labels, so ActivityTitle overwrites the text set just

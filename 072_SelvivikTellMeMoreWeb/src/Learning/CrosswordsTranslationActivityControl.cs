@@ -62,10 +62,6 @@ namespace Selvivik.TellMeMore.Web.Learning
 
 		#region Private members
 
-		/// <summary>
-		/// Grid side length, taken from the activity data in OnActivityDataLoaded.
-		/// </summary>
-		private int _crosswordsGridDimension;
 		
 		#endregion
 		
@@ -94,12 +90,12 @@ namespace Selvivik.TellMeMore.Web.Learning
 		{
 			get
 			{
-				return _crosswordsGridDimension;
+				return GetStateValue<int>("CrosswordsGridDimension", 0);
 			}
 
 			set
 			{
-				_crosswordsGridDimension = value;
+				SetStateValue("CrosswordsGridDimension", value);
 			}
 		}
 
@@ -188,6 +184,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 		protected override void InitControlProperties()
 		{
 			base.InitControlProperties();
+			this.LoadsSubActivitiesOnEachLoad = true;
 
 			this.lblTitle.Text = LocalizationUtility.GetResourceString("STR_CROSSWORD_TRANSLATE");
 			ActivityTitle = LocalizationUtility.GetResourceString("STR_CROSSWORD_TRANSLATE");

@@ -79,6 +79,7 @@ public class CulturalCardActivityControl : ActivityControl<BpCulturalCard, Activ
     {
            
         base.InitControlProperties();
+        this.LoadsSubActivitiesOnEachLoad = true;
         lblActivityTitle.Text = LocalizationUtility.GetResourceString("STR_CULTURAL_CARD");
         this.ActivityTitle = lblActivityTitle.Text;
 

@@ -182,6 +182,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
             /*get activity name using Code */
             this.ActivityTitle = Selvivik.TellMeMore.Localization.LocalizationUtility.GetResourceString("STR_DIALOGUE_COMPREHENSION_Reco");
 

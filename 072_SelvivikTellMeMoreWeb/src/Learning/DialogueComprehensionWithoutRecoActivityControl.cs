@@ -168,6 +168,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
             ActivityTitle = LocalizationUtility.GetResourceString("STR_DIALOGUE_COMPREHENSION");
 
             // Enables the pedagogical tools in the toolbar 

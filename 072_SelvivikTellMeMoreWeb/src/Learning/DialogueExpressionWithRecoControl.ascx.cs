@@ -164,6 +164,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             // Title
             this.ActivityTitle = LocalizationUtility.GetResourceString(@"STR_DIALOG_EXPRESSION");

@@ -182,6 +182,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 		protected override void InitControlProperties()
 		{
             base.InitControlProperties();			
+            this.LoadsSubActivitiesOnEachLoad = true;
 			
 			 ActivityTitle = LocalizationUtility.GetResourceString("STR_DIALOG_EXPLORE");
 			 

@@ -63,7 +63,11 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// Filled from the activity's content references and handed to the processor state for
         /// key-vocabulary searches.
         /// </summary>
-        public Collection<SelvivikId> WordsId { get; set; }
+        public Collection<SelvivikId> WordsId
+        {
+            get { return GetStateValue<Collection<SelvivikId>>("WordsId", null); }
+            set { SetStateValue("WordsId", value); }
+        }
 
         /// <summary>
         /// get the toolbar
@@ -102,6 +106,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 			
 			//integrate the glossary specific values.
             lblActivityTitle.Text = LocalizationUtility.GetResourceString("STR_VOCABULARY_TO_KNOW");

@@ -45,6 +45,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             var activityTitle = LocalizationUtility.GetResourceString("STR_MAP_CONSULTATION");
             lblActivityTitle.Text = activityTitle;

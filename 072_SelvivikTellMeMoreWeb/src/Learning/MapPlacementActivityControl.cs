@@ -54,6 +54,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             // Base initialization runs before the settings below override it.
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
             
             this.SubActivityVirtualPath = SUB_ACTIVITY_VIRTUAL_PATH;
 

@@ -69,8 +69,8 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         public ActivityRolePlayingDubbing ActivityRolePlayingDubbing
         {
-            get;
-            set;
+            get { return GetStateValue<ActivityRolePlayingDubbing>("ActivityRolePlayingDubbing", null); }
+            set { SetStateValue("ActivityRolePlayingDubbing", value); }
         }
 
         /// <summary>
@@ -133,6 +133,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             this.InitialControlCustom();
 

@@ -25,7 +25,11 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <summary>
         /// Gets the ActivityRolePlayingVideoSupport
         /// </summary>
-        public ActivityRolePlayingVideoSupport ActivityRolePlayingVideoSupport { get; set; }
+        public ActivityRolePlayingVideoSupport ActivityRolePlayingVideoSupport
+        {
+            get { return GetStateValue<ActivityRolePlayingVideoSupport>("ActivityRolePlayingVideoSupport", null); }
+            set { SetStateValue("ActivityRolePlayingVideoSupport", value); }
+        }
 
 
         /// <summary>
@@ -70,6 +74,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             // Base initialisation runs first so the custom settings below overwrite its defaults.
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
             this.InitialControlCustom();
 
             // The extender is created here because LoadControls later sets its title client id and

@@ -26,10 +26,6 @@ namespace Selvivik.TellMeMore.Web.Learning
         private const string TOOLTIP_ON_BUTTON_CSS = "tooltipOnButton";
         #endregion
 
-        #region private member
-        private ActivityVideoSupport _activityVideoSupport;
-        private string _videoTitle;
-        #endregion
 
         #region controls
         protected TooltipControl tootipOnButton;
@@ -45,13 +41,13 @@ namespace Selvivik.TellMeMore.Web.Learning
 
         public ActivityVideoSupport ActivityVideoSupportData
         {
-            get {return _activityVideoSupport; }
-            set{_activityVideoSupport=value;}
+            get { return GetStateValue<ActivityVideoSupport>("ActivityVideoSupportData", null); }
+            set { SetStateValue("ActivityVideoSupportData", value); }
         }
         public string VideoTitleData
         {
-            get {return _videoTitle;}
-            set { _videoTitle = value; }
+            get { return GetStateValue<string>("VideoTitleData", null); }
+            set { SetStateValue("VideoTitleData", value); }
         
         }
         #endregion 
@@ -125,6 +121,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             this.InitialControlCustom();
             ActivityExtender = new ActivityExtender();

@@ -184,6 +184,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 		{
 			// call base inits
 			base.InitControlProperties();
+			this.LoadsSubActivitiesOnEachLoad = true;
 
             this.ActivityTitle = LocalizationUtility.GetResourceString("STR_WORDS_AND_FUNCTIONS");
             this.ActivityDescription = LocalizationUtility.GetResourceString("STR_WORDS_AND_FUNCTIONS_CATCHPHRASE");

@@ -207,6 +207,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             // Set Activity Title
             this.ActivityTitle = LocalizationUtility.GetResourceString("STR_WORDS_AND_TOPICS");
