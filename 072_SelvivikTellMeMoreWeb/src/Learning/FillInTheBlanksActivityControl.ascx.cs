@@ -69,6 +69,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties() 
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             // Sets the label text through the ActivityTitle override below.
             ActivityTitle = LocalizationUtility.GetResourceString("STR_FILL_IN_THE_BLANKS");

@@ -240,6 +240,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             // init default properties.
             ActivityTitle = LocalizationUtility.GetResourceString("STR_GRAMMAR_PRACTICE");

@@ -189,6 +189,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             // Call Base Class Initiliaze Control
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             // Set activity title
             this.ActivityTitle = LocalizationUtility.GetResourceString("STR_EXO_TYPE12");

@@ -172,6 +172,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             this.tmmToolbar.PedagogicalToolsMenuItems.Conjugation.Visible = true;
             this.tmmToolbar.PedagogicalToolsMenuItems.Grammar.Visible = true;
