@@ -712,7 +712,8 @@ namespace TellMeMore.Tests.Site
         /// video, and the word pronunciation (its sentence box, the audio player extender's target) show their words, pictures,
         /// proposals and sentence again, filled from the activity's state; the dictation (its grammar links button, whose
         /// links are bound on the first load) shows its sentence again, not the error page; so do the dialogue (filled from
-        /// SubActivityDataLoaded only) and the crosswords (whose grid size, read on the first load, the state keeps).
+        /// SubActivityDataLoaded only), the crosswords (whose grid size, read on the first load, the state keeps) and the free
+        /// dialogue (its "your role" title, filled from the activity's data that the state keeps).
         /// </summary>
         [Theory]
         [InlineData("SEQ0001", "CELL0010", ".userAnswer > div, .questionLast > div", 2)]
@@ -723,6 +724,7 @@ namespace TellMeMore.Tests.Site
         [InlineData("SEQ0001", "CELL0013", "#sentenceBox", 1)]
         [InlineData("SEQ0001", "CELL0001", ".wordWithHelp", 1)]
         [InlineData("SEQ0001", "CELL0015", "input", 14)]
+        [InlineData("SEQ0001", "CELL0023", ".titleRole span:not(:empty)", 1)]
         public void ActivityReloadedShowsItsContentAgain(string sequence, string cell, string content, int count)
         {
             string shown = "$get('ctl00_c_t_ctl00_subActivity0').querySelectorAll('" + content + "').length == " + count;

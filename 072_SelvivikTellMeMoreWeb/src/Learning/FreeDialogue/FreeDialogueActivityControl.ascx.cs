@@ -41,7 +41,11 @@ namespace Selvivik.TellMeMore.Web.Learning.FreeDialogue
         /// <summary>
         /// Gets or sets data of activity
         /// </summary>
-        public ActivityFreeDialogue ActivityData { get; set; }
+        public ActivityFreeDialogue ActivityData
+        {
+            get { return GetStateValue<ActivityFreeDialogue>("ActivityFreeDialogueData", null); }
+            set { SetStateValue("ActivityFreeDialogueData", value); }
+        }
 
         /// <summary>
         /// Recorde the title of primary grammar link.
@@ -169,6 +173,7 @@ namespace Selvivik.TellMeMore.Web.Learning.FreeDialogue
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
             InitControlPropertiesInternal();
         }
 
