@@ -20,7 +20,7 @@ namespace TellMeMore.Tests.Site
     {
         private readonly string _profile = Path.Combine(Path.GetTempPath(), "tmm-chromium-" + Guid.NewGuid().ToString("N"));
         private readonly Process _process;
-        private ClientWebSocket _socket = new ClientWebSocket();
+        private ClientWebSocket _socket;
         private readonly JavaScriptSerializer _json = new JavaScriptSerializer();
         private int _id;
         private readonly string _port;
@@ -43,9 +43,7 @@ namespace TellMeMore.Tests.Site
                 Thread.Sleep(100);
             }
             _port = File.ReadAllLines(portFile)[0];
-            string targets = new WebClient().DownloadString("http://127.0.0.1:" + _port + "/json/list");
-            string page = Regex.Match(targets, "\"webSocketDebuggerUrl\":\\s*\"(ws://[^\"]*/page/[^\"]*)\"").Groups[1].Value;
-            _socket.ConnectAsync(new Uri(page), CancellationToken.None).Wait();
+            SwitchToWindow("");
         }
 
         /// <summary>Runs a script in the page, as after a user gesture (a click may open a window), and gives its value (null when it has none).</summary>
@@ -147,7 +145,7 @@ namespace TellMeMore.Tests.Site
                 {
                     if (target["type"] == "page" && Regex.IsMatch((string)target["url"], urlPattern))
                     {
-                        _socket.Dispose();
+                        if (_socket != null) _socket.Dispose();
                         _socket = new ClientWebSocket();
                         _socket.ConnectAsync(new Uri((string)target["webSocketDebuggerUrl"]), CancellationToken.None).Wait();
                         return;

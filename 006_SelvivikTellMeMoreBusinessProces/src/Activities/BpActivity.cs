@@ -90,8 +90,8 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 				        DaActivityFactory.CreateFactory().AddAccessedNotion(trackingActivityId, NotionType.Thematic, boTrackingActivity.NavigationContext.Mode, DialogueAccess.GetMainActivityId(boTrackingActivity.ActivityId));
 				        break;
 				    case ActivityType.GrammarLink:
-				        // The grammar point the link window shows: the first 20 characters of the link's activity id.
-				        AddAccessedExplanation(trackingActivityId, boTrackingActivity, new SelvivikId(boTrackingActivity.ActivityId.ToString().Substring(0, 20)));
+				        // The grammar point the link window shows: the main activity of the link's activity id.
+				        AddAccessedExplanation(trackingActivityId, boTrackingActivity, DialogueAccess.GetMainActivityId(boTrackingActivity.ActivityId));
 				        break;
 				}
 
