@@ -1182,6 +1182,9 @@ namespace SampleProduct
             }
             LanNumber("STR_SAMPLE_GROUP_ACTIVITIES");
             foreach (string discipline in new[] { "LAN_STR_ANGLAIS", "STR_ENGLISH", "STR_FRENCH" }) LanNumber(discipline);
+            // The instruction lines that the content's instruction type (1, as Fill gives every number) selects: the
+            // practices' and the writing's padded to two digits, the text transformation's to three.
+            foreach (string instruction in new[] { "STR_EXOS_12_13_CONSIGNE_01", "STR_EXOS_T14_CONSIGNE_01", "STR_EXO_15_CONSIGNE_001" }) LanNumber(instruction);
             if (sourceRoot != null)
             {
                 // Every STR_ name the sources (code and markup) ask for, and every name handed literally to
