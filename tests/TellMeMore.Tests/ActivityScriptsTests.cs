@@ -841,6 +841,26 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The glossary's letter list clicked: a letter that has words lists its own, the "all" item all of them again (it
+        /// was sent as a letter and ended on the error page).
+        /// </summary>
+        [Fact]
+        public void GlossaryAllItemListsAllTheWords()
+        {
+            const string Items = "$get($find('ctl00_c_t_ctl00_subActivity0')._lettersPanelId).getElementsByTagName('li')";
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/Library/Library.aspx?library=glossary");
+                browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 2");
+                browser.Click("Array.prototype.filter.call(" + Items + ", function(l) { return /\\|\\d+$/.test(l.id) && !l.className; })[0]");
+                browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 1");
+                browser.Click("Array.prototype.filter.call(" + Items + ", function(l) { return /\\|$/.test(l.id); })[0]");
+                browser.WaitFor("document.querySelectorAll('.word .neutralForm').length == 2 && /Library\\.aspx/.test(location.pathname)");
+            }
+        }
+
+        /// <summary>
         /// The pupil logs on and opens a cell of a sequence from the training page (the sequence's openCell postback).
         /// </summary>
         private static void OpenCell(Chromium browser, string sequence, string cell, string language = null)

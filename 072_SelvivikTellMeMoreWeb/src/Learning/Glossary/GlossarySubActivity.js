@@ -33,7 +33,8 @@ Selvivik.Web.WebControls.GlossarySubActivity.prototype = {
                 var target = e.target;
                 if (target && target.tagName == 'LI' && target.className != 'hover') {
                     self._hoverLetter = target.innerHTML;
-                    self.clickLetter();
+                    // the all letters' item (its id's index after the bar is empty) lists all the words
+                    if (target.id.split('|')[1] === '') self.allSearch(); else self.clickLetter();
                 }
             });
         }
