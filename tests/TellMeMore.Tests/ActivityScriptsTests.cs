@@ -545,6 +545,44 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's text transformation: a key of its on-page keyboard clicked types its character into the text box,
+        /// which validate then sends.
+        /// </summary>
+        [Fact]
+        public void TextTransformationKeyClickedTypesItsCharacter()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0034");
+                browser.WaitFor("$find('" + Sub + "') && $find($find('" + Sub + "')._keyboardId)");
+                browser.Click("$get($find('" + Sub + "')._keyboardId).querySelector('i')");
+                Assert.Equal(browser.Evaluate("$get($find('" + Sub + "')._keyboardId).querySelector('i').textContent"), browser.Evaluate("$find('" + Sub + "').getInput().value"));
+                browser.Click("$get('" + Sub + "_confirmButton')");
+                browser.WaitFor("/bad/.test($get('" + Sub + "_validationArea').className)");
+            }
+        }
+
+        /// <summary>
+        /// The sample's grammar explanation: its Vocabulary tab clicked becomes the current tab and shows the words filter
+        /// in place of the grammar filter, on the page (no postback).
+        /// </summary>
+        [Fact]
+        public void GrammarExplanationTabClickedSwitchesOnThePage()
+        {
+            string S = "$find('ctl00_c_t_ctl00_subActivity0').";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL0029");
+                browser.WaitFor("window.$find && $find('ctl00_c_t_ctl00_subActivity0')");
+                browser.Evaluate("window.samePage = true");
+                browser.Click("$get(" + S + "_wordsGroupId)");
+                Assert.Equal("true current normal none", browser.Evaluate("window.samePage + ' ' + $get(" + S + "_wordsGroupId).className + ' ' + $get(" + S + "_grammarGroupId).className + ' '"
+                    + " + $get(" + S + "_grammarGroupFilter).style.display + $get(" + S + "_wordsGroupFilter).style.display"));
+            }
+        }
+
+        /// <summary>
         /// The sample's words and functions, opened from the training page: a word clicked and dropped in its box and
         /// confirmed (with the mouse) leaves the other unplaced (not correct); both placed are marked right and the activity is tracked
         /// (100%), as WordAndFunctionsSubActivityProcessor corrects the boxes sent.

@@ -374,6 +374,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             keyboard.AutoHide = false;
             keyboard.ShareKeyboard = false;
             keyboard.CssClass = _keyboardCssName;
+            // The keys type into the text box that the script adds to the input area, with the area's id and "_t".
+            keyboard.InputControlId = this.InputAreaId + "_t";
             keyboard.TemplateHtml = "<div class=\"keyboardWrap\">{0}</div>" +
                                      "<div class=\"keyboardBot\"><p>{1}</p></div>";
 

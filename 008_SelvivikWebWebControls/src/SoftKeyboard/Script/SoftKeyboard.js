@@ -68,6 +68,8 @@ Selvivik.Web.WebControls.SoftKeyboard.prototype = {
             input.value = input.value.substr(0, start) + text + input.value.substr(end);
             input.selectionStart = input.selectionEnd = start + text.length;
             input.focus();
+            // told to the input as typing is, so that what waits for the pupil's text (validate made active) sees it
+            input.dispatchEvent(new Event('input'));
         }
         handler = this.get_events().getHandler('onInputted');
         if (handler) handler(this, args);

@@ -25,7 +25,26 @@ Selvivik.Web.WebControls.GrammarExplanationSubActivity.prototype = {
             var list = this.$(lists[i]);
             if (list) $addHandler(list, 'click', function(e) { self._onListClick(e); });
         }
+        var tabs = [this._grammarGroupId, this._wordsGroupId, this._phoneticGroupId];
+        for (var t = 0; t < tabs.length; t++) {
+            var tab = this.$(tabs[t]);
+            if (tab) $addHandler(tab, 'click', Function.createCallback(function(e, index) { e.preventDefault(); self._showTab(index); }, t));
+        }
         this.loadList();
+    },
+
+    // the tabs switch here, not by a postback: the one clicked takes currentOption, the others unCurrentOption; the
+    // grammar tab shows the grammar filter, the vocabulary tab the words filter, the phonetic tab (no filter of its own)
+    // hides the filter area
+    _showTab: function(index) {
+        var tabs = [this._grammarGroupId, this._wordsGroupId, this._phoneticGroupId], filters = [this._grammarGroupFilter, this._wordsGroupFilter];
+        for (var i = 0; i < tabs.length; i++) {
+            var tab = this.$(tabs[i]), filter = this.$(filters[i]);
+            if (tab) tab.className = i == index ? this._currentOption : this._unCurrentOption;
+            if (filter) filter.style.display = i == index ? '' : 'none';
+        }
+        var area = this.$(this._filterAreaId);
+        if (area) area.style.display = index == 2 ? 'none' : '';
     },
 
     _onCategroyClick: function() {
