@@ -457,7 +457,8 @@ namespace Selvivik.TellMeMore.Web.Common
         }
 
         /// <summary>
-        /// Leaves the activity and shows the sequence page (or the learning path page when no sequence page was shown).
+        /// Leaves the activity and shows the sequence page (or the learning path page when no sequence page was shown);
+        /// in free mode, the workshop page the activity was opened from.
         /// </summary>
         public void ExitFromActivity(bool gotoSequence)
         {
@@ -468,6 +469,11 @@ namespace Selvivik.TellMeMore.Web.Common
             }
 
             PublicActivityPageData pageData = GetActivityPageData();
+            if (this.StartActivityParameter.Context.Mode == NavigationMode.Free)
+            {
+                Response.Redirect(pageData.CurrentWorkshopPage);
+            }
+
             DynamicControlLoaderParameter parameter = gotoSequence ? pageData.LoadSequencesParameter : null;
             if (parameter == null)
             {

@@ -314,5 +314,23 @@ namespace TellMeMore.Tests.Site
                 Assert.Equal(true, browser.Evaluate("!!document.querySelector('a[href*=\"WorkShopType=VocabularyWorkshop&FamilyId=\"][href*=\"&ActivityType=\"]')"));
             }
         }
+
+        /// <summary>
+        /// In the browser: an activity started from a workshop's page, its "Back to workshop" button clicked, goes back to that
+        /// workshop page (the page data's CurrentWorkshopPage), which lists its activities again, not the learning path.
+        /// </summary>
+        [Fact]
+        public void BackToWorkshopReturnsToTheWorkshop()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/WorkshopWriting.aspx");
+                browser.Click("document.querySelector('a[href*=\"WorkShopType=WritingWorkshop\"][href*=\"&ActivityType=20&\"]')");
+                browser.WaitFor("/FreeMode\\.aspx/.test(location.pathname) && $find('ctl00_c_t_ctl00_subActivity0')");
+                browser.Click("document.querySelector('.lessonButton')");
+                browser.WaitFor("/WorkshopWriting\\.aspx$/.test(location.pathname) && document.querySelector('a[href*=\"WorkShopType=WritingWorkshop\"][href*=\"&ActivityType=20&\"]')");
+            }
+        }
     }
 }
