@@ -713,7 +713,8 @@ namespace TellMeMore.Tests.Site
         /// proposals and sentence again, filled from the activity's state; the dictation (its grammar links button, whose
         /// links are bound on the first load) shows its sentence again, not the error page; so do the dialogue (filled from
         /// SubActivityDataLoaded only), the crosswords (whose grid size, read on the first load, the state keeps) and the free
-        /// dialogue (its "your role" title, filled from the activity's data that the state keeps).
+        /// dialogue (its "your role" title, filled from the activity's data that the state keeps); so do the word order with
+        /// recognition, its words once each (opened by a postback), and the bonus workshop's patchwork, opened by its link.
         /// </summary>
         [Theory]
         [InlineData("SEQ0001", "CELL0010", ".userAnswer > div, .questionLast > div", 2)]
@@ -725,12 +726,23 @@ namespace TellMeMore.Tests.Site
         [InlineData("SEQ0001", "CELL0001", ".wordWithHelp", 1)]
         [InlineData("SEQ0001", "CELL0015", "input", 14)]
         [InlineData("SEQ0001", "CELL0023", ".titleRole span:not(:empty)", 1)]
+        [InlineData("SEQ0001", "CELL0006", "[id$=tmmQuestionZone] > div", 4)]
+        [InlineData("Workshop.aspx?bonus=1", "WK_BONUS_5", "[id$=tmmTextPanel] > div", 2)]
         public void ActivityReloadedShowsItsContentAgain(string sequence, string cell, string content, int count)
         {
             string shown = "$get('ctl00_c_t_ctl00_subActivity0').querySelectorAll('" + content + "').length == " + count;
             using (Chromium browser = new Chromium())
             {
-                OpenCell(browser, sequence, cell);
+                if (sequence.StartsWith("Workshop", StringComparison.Ordinal))
+                {
+                    browser.LogOnToHome();
+                    browser.Navigate(SiteClient.Site + "TellMeMore/FreeMode/" + sequence);
+                    browser.Click("document.querySelector('a[href*=\"TopicId=" + cell + "&\"]')");
+                }
+                else
+                {
+                    OpenCell(browser, sequence, cell);
+                }
                 browser.WaitFor(shown);
                 browser.Evaluate("window.reloaded = true; location.reload()");
                 browser.WaitFor("!window.reloaded && " + shown);

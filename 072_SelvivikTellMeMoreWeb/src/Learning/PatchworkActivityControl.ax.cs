@@ -81,15 +81,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             ((PatchworkSubActivityControl)this.SubActivityControls[0]).LoadData(subActivity);
         }
 
-        /// <summary>
-        /// Reloads the data of the current sub-activity so the sub-activity control is filled again
-        /// on postbacks.
-        /// </summary>
-        private void LoadSubActivityData()
-        {
-            this.LoadSubActivityData(this.GetSubActivityData()[this.CurrentSubActivityIndex]);
-        }
-
 
         #region Activity control methods
 
@@ -127,6 +118,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             this.tmmToolbar.PedagogicalToolsMenuItems.Conjugation.Visible = true;
             this.tmmToolbar.PedagogicalToolsMenuItems.Grammar.Visible = true;
@@ -203,22 +195,6 @@ namespace Selvivik.TellMeMore.Web.Learning
         }
 
         #endregion
-
-        /// <summary>
-        /// Raises the Page OnLoad event.
-        /// </summary>
-        /// <param name="e"> An EventArgs that contains the event data.</param>
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-
-            // On postback the current sub-activity is reloaded from GetSubActivityData at
-            // CurrentSubActivityIndex, which must be in range.
-            if (IsPostBack)
-            {
-                this.LoadSubActivityData();
-            }
-        }
 
     }
 }

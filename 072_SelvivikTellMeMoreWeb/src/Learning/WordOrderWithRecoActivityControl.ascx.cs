@@ -95,12 +95,6 @@ namespace Selvivik.TellMeMore.Web.Learning
             (SubActivityControls[0] as WordOrderWithRecoSubActivityControl).LoadData(subActivity);
         }
 
-        //Loads the data of subactivity.
-        private void LoadSubActivityData()
-        {
-            LoadSubActivityData(GetSubActivityData()[CurrentSubActivityIndex]);
-        }
-
         #endregion
 
         #region Activity Control life cycle
@@ -108,6 +102,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             tmmToolbar.PedagogicalToolsMenuItems.Conjugation.Visible = true;
             tmmToolbar.PedagogicalToolsMenuItems.Grammar.Visible = true;
@@ -174,16 +169,5 @@ namespace Selvivik.TellMeMore.Web.Learning
             }
         }
         #endregion
-        /// <summary>
-        /// On postback the dynamically added items have to be built again, or their postback state
-        /// is lost.
-        /// </summary>
-        protected override void OnLoad(EventArgs e)
-        {
-            base.OnLoad(e);
-
-            if (IsPostBack)
-                LoadSubActivityData();
-        }
     }
 }
