@@ -546,7 +546,7 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// The sample's words and functions, opened from the training page: a word clicked and dropped in its box and
-        /// confirmed (with the mouse) leaves the other unplaced (not correct); both placed are marked right and the activity is tracked
+        /// confirmed (with the mouse) leaves the other unplaced (not correct, one word of two right: 50%); both placed are marked right and the activity is tracked
         /// (100%), as WordAndFunctionsSubActivityProcessor corrects the boxes sent.
         /// </summary>
         [Fact]
@@ -564,10 +564,31 @@ namespace TellMeMore.Tests.Site
                     browser.Click("$get('" + Sub + "_confirmButton')");
                 };
                 place(0);
-                browser.WaitFor("/good/.test($find('" + Sub + "')._words[0].className)");
+                browser.WaitFor("/good/.test($find('" + Sub + "')._words[0].className) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '50%'");
                 Assert.Equal("true,false", browser.Evaluate("$find('" + Sub + "')._words.map(function(w) { return /good/.test(w.className); }).join()"));
                 place(1);
                 browser.WaitFor("/good/.test($find('" + Sub + "')._words[1].className) && $get('ctl00_c_t_ctl00_activityInformation_pi').innerHTML == '100%'");
+            }
+        }
+
+        /// <summary>
+        /// The words and themes, the words and functions: a word dragged with the mouse onto a box (DragAndDropBehavior) is put
+        /// in it, and one word less is left to place.
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0041")]
+        [InlineData("CELL0042")]
+        public void WordDraggedOntoABoxIsPutInIt(string cell)
+        {
+            const string Sub = "$find('ctl00_c_t_ctl00_subActivity0')";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", cell);
+                browser.WaitFor(Sub);
+                string left = (string)browser.Evaluate("$get(" + Sub + "._statisticBarId).innerHTML");
+                browser.Drag(Sub + "._words[0]", Sub + "._boxes()[0]");
+                Assert.Equal(browser.Evaluate(Sub + "._boxes()[0].id"), browser.Evaluate(Sub + "._words[0].parentNode.id"));
+                Assert.NotEqual(left, browser.Evaluate("$get(" + Sub + "._statisticBarId).innerHTML"));
             }
         }
 

@@ -35,6 +35,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         "Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl",
         "Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.WordAndFunctions.WordAndFunctionsSubActivity.js"
         )]
+    [RequiredScript(typeof(DragAndDropExtender))]
     public class WordAndFunctionsSubActivityControl : SubActivityControlBase<SubActivityWordAndFunctions>
     {
         /// <summary>

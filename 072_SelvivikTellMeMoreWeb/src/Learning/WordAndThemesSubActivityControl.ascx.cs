@@ -21,6 +21,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 	[CallbackProcessor("Selvivik.TellMeMore.Web.Learning.WordAndThemesSubActivityProcessor", "Selvivik.TellMeMore.WebApplication")]
 	[ClientScriptResource("Selvivik.Web.WebControls.WordAndThemesSubActivityControl",
 		"Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.WordAndThemes.WordAndThemesSubActivity.js")]
+	[RequiredScript(typeof(DragAndDropExtender))]
 	public class WordAndThemesSubActivityControl : SubActivityControlBase<SubActivityWordAndThemes>
 	{
 		private const string TOOLTIP_ON_BUTTON_CLASS = "tooltipOnButton";

@@ -1,9 +1,9 @@
 // Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.WordAndFunctions.WordAndFunctionsSubActivity.js: client control of
 // WordAndFunctionsSubActivityControl, registered as Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl; not in the first commit,
 // written from the control and WordAndFunctionsSubActivityProcessor. The words (the read area's spans or divs: wordBlockIdPrefix + "-" + the sentence's id) are
-// sorted into the functions' boxes (categoryBoxIds): a word clicked is taken, a box clicked then receives it (a word in a
-// box clicked goes back to the words). The confirm button sends the boxes (correctUserAnswer: the sub-activity's
-// index, each box's id followed by its words' ids joined by ',', the boxes by ';'); the processor's {isCorrect,
+// sorted into the functions' boxes (categoryBoxIds): a word clicked is taken, a box clicked then receives it, or a word
+// is dragged onto a box (a word in a box clicked goes back to the words). The confirm button sends the boxes
+// (correctUserAnswer: the sub-activity's index, each box's id followed by its words' ids joined by ',', the boxes by ';'); the processor's {isCorrect,
 // content} marks each word placed right or wrong; the solution button puts the words in their boxes (getSolution, same
 // arguments: {content}, the boxes as they are sent). The number of words left is shown in the statistic bar (remainNumberContent, {0}).
 Type.registerNamespace('Selvivik.Web.WebControls');
@@ -23,8 +23,22 @@ Selvivik.Web.WebControls.WordAndFunctionsSubActivityControl.prototype = {
             if (divs[i].id && divs[i].id.indexOf(prefix) == 0) this._words.push(divs[i]);
         }
         this._home = this._words.length ? this._words[0].parentNode : null;
+        // A word of the list is also dragged with the mouse onto a box (DragAndDropBehavior, the boxes its containers),
+        // which receives it at its end as by clicks (no word stays taken); a click that ends the drag (no press of its
+        // own) is not taken as one.
+        var drag = $create(Selvivik.Web.WebControls.DragAndDropBehavior, { allContainerId: (this._categoryBoxIds || '').replace(/,/g, '|') },
+            { dropped: function() {
+                self._dropped = true;
+                if (self._taken) Sys.UI.DomElement.removeCssClass(self._taken, 'selected');
+                self._taken = null;
+                self._count();
+            } }, null, body);
         for (var j = 0; j < this._words.length; j++) {
-            $addHandler(this._words[j], 'click', Function.createCallback(function(e, word) { e.stopPropagation(); self._onWord(word); }, this._words[j]));
+            $addHandler(this._words[j], 'click', Function.createCallback(function(e, word) { e.stopPropagation(); if (!self._dropped) self._onWord(word); }, this._words[j]));
+            $addHandler(this._words[j], 'mousedown', Function.createCallback(function(e, word) {
+                self._dropped = false;
+                if (!self._finished && e.button == 0 && word.parentNode == self._home) drag.startDrag(word, e);
+            }, this._words[j]));
         }
         var boxes = this._boxes();
         for (var k = 0; k < boxes.length; k++) {
