@@ -231,6 +231,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             {
                 mistake.TypeOfMistake = MistakeType.ItemLeftUnplaced;
             }
+            // A word left unplaced is done wrong, as the solution counts every word done: the tracking keeps the
+            // largest number done of the tries, so counting the placed words only scored one right word of two
+            // 1 of 1 (100 %) on a first try and 1 of 2 (50 %) after a try that placed both.
+            ItemsDone = itemsToPlaceCount;
             return mistake;
         }
 

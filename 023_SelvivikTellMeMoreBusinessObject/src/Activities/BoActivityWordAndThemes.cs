@@ -252,6 +252,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             {
                 mistake.TypeOfMistake = MistakeType.ItemLeftUnplaced;
             }
+            // Every word counts as done, a word left unplaced done wrong (see the function-sorting activity).
+            ItemsDone = countSolutionItem;
             return mistake;
         }
 
