@@ -738,6 +738,54 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The dictation reloaded (the page's openCell postback sent again: a later load of the activity): its second
+        /// sentence's sound button, clicked, plays the sentence, and its Validate sends the sentence's index (1).
+        /// </summary>
+        [Fact]
+        public void DictationReloadedPlaysAndValidatesItsSecondSentence()
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity1";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0002", "CELL2020");
+                browser.WaitFor("$find('" + Sub + "')");
+                browser.Evaluate("window.reloaded = true; location.reload()");
+                browser.WaitFor("!window.reloaded && $find('" + Sub + "')");
+                browser.Evaluate("sp_play = function(url) { window.played = url; }; var send = XMLHttpRequest.prototype.send;"
+                    + " XMLHttpRequest.prototype.send = function(body) { if (/Dictation/.test(body)) window.sent = body; return send.apply(this, arguments); }");
+                browser.Click("$get('" + Sub + "_btnAudio')");
+                browser.Click("$get('" + Sub + "_i')");
+                browser.Type("x");
+                browser.Click("$get('" + Sub + "_btnCorrection')");
+                browser.WaitFor("window.sent");
+                Assert.Matches("MediumHandler\\.ashx", (string)browser.Evaluate("window.played"));
+                Assert.Equal("x|1", browser.Evaluate("decodeURIComponent(decodeURIComponent(/__CALLBACKPARAM=([^&]*)/.exec(window.sent)[1]))"));
+            }
+        }
+
+        /// <summary>
+        /// The crosswords reloaded (a later load: the solution menu keeps its items in its state): the solution's arrow,
+        /// clicked, opens the menu with its two items, not four.
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0014")]
+        [InlineData("CELL0015")]
+        public void CrosswordsReloadedListTheirSolutionMenuOnce(string cell)
+        {
+            const string Sub = "ctl00_c_t_ctl00_subActivity0";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", cell);
+                browser.WaitFor("$find('" + Sub + "')");
+                browser.Evaluate("window.reloaded = true; location.reload()");
+                browser.WaitFor("!window.reloaded && $find('" + Sub + "')");
+                browser.Click("$get('" + Sub + "_btnSolution').querySelector('.popArrow')");
+                browser.WaitFor("$get('" + Sub + "_popupMenu').offsetHeight > 0");
+                Assert.Equal(2, Convert.ToInt32(browser.Evaluate("$get('" + Sub + "_popupMenu').querySelectorAll('a').length")));
+            }
+        }
+
+        /// <summary>
         /// The pictures of the sample's patchwork, map placement, free dialogue, medium word association, grammar
         /// explanation and writing, opened from the training page, are
         /// served by MediumHandler.ashx as images (MediumUtility's addresses of the readers' medium ids) and shown.

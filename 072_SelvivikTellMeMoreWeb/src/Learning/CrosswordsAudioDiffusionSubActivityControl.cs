@@ -167,6 +167,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             // that control has its final id.
             popupMenu.RelativeBerthAimClientId = btnSolution.ClientID;
             popupMenu.CssClass = PopMenuClass;
+            // the menu keeps its items in its state: cleared first, a later load (a reload, a postback) does not list them twice
+            popupMenu.Items.Clear();
 
             PopupMenuItem solutionOfSelection = new PopupMenuItem();
             solutionOfSelection.Text = LocalizationUtility.GetResourceString("STR_SOLUTION_OF_THE_SELECTION_Crossword");

@@ -177,6 +177,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             // Anchors the popup menu to the solution element so it opens next to it.
             popupMenu.RelativeBerthAimClientId = btnSolution.ClientID;
             popupMenu.CssClass = PopMenuClass;
+            // the menu keeps its items in its state: cleared first, a later load (a reload, a postback) does not list them twice
+            popupMenu.Items.Clear();
 
             SelvivikWebControls.PopupMenuItem currentSolution = new SelvivikWebControls.PopupMenuItem();
             currentSolution.Text =
