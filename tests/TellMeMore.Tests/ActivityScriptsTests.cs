@@ -713,7 +713,9 @@ namespace TellMeMore.Tests.Site
         /// proposals and sentence again, filled from the activity's state; the dictation (its grammar links button, whose
         /// links are bound on the first load) shows its sentence again, not the error page; so do the dialogue (filled from
         /// SubActivityDataLoaded only), the crosswords (whose grid size, read on the first load, the state keeps) and the free
-        /// dialogue (its "your role" title, filled from the activity's data that the state keeps).
+        /// dialogue (its "your role" title, filled from the activity's data that the state keeps); so do the right word without
+        /// and with recognition (their choices, in the sub-activities' panel: their controls render no element of their own) and
+        /// the writing (its picture).
         /// </summary>
         [Theory]
         [InlineData("SEQ0001", "CELL0010", ".userAnswer > div, .questionLast > div", 2)]
@@ -725,9 +727,12 @@ namespace TellMeMore.Tests.Site
         [InlineData("SEQ0001", "CELL0001", ".wordWithHelp", 1)]
         [InlineData("SEQ0001", "CELL0015", "input", 14)]
         [InlineData("SEQ0001", "CELL0023", ".titleRole span:not(:empty)", 1)]
+        [InlineData("SEQ0001", "CELL0018", "input[type=radio]", 3)]
+        [InlineData("SEQ0001", "CELL0019", "[id$=pnlProposal] span", 3)]
+        [InlineData("SEQ0002", "CELL0037", "img[src*=\"MediumHandler.ashx\"]", 1)]
         public void ActivityReloadedShowsItsContentAgain(string sequence, string cell, string content, int count)
         {
-            string shown = "$get('ctl00_c_t_ctl00_subActivity0').querySelectorAll('" + content + "').length == " + count;
+            string shown = "($get('ctl00_c_t_ctl00_subActivity0') || $get('ctl00_c_t_ctl00_pnlSubActivity')).querySelectorAll('" + content + "').length == " + count;
             using (Chromium browser = new Chromium())
             {
                 OpenCell(browser, sequence, cell);

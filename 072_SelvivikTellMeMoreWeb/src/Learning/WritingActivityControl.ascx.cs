@@ -115,6 +115,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // The base properties are set first so the writing-specific values below overwrite any
             // defaults.
             base.InitControlProperties();
+            this.LoadsSubActivitiesOnEachLoad = true;
             InitControlPropertiesInternal();
         }
 
