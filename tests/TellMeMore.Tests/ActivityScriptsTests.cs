@@ -812,6 +812,35 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sound links without text (empty links the theme gives a size): the key vocabulary's and the glossary's word sound,
+        /// the audio mixed words' hidden word, the audio crosswords' clue, the free dialogue's player (its messages played) and a
+        /// suggestion's sound (the list unfolded), clicked with the mouse, play their sound in the page's player.
+        /// </summary>
+        [Theory]
+        [InlineData("SEQ0002", "CELL0031", "document.querySelector('.word a.sound')")]
+        [InlineData("SEQ0002", "CELL0033", "document.querySelector('.word a.sound')")]
+        [InlineData("SEQ0002", "CELL0047", "document.querySelector('.soundList li > a')")]
+        [InlineData("SEQ0001", "CELL0014", "$get('S_crosswordControl_hs0')")]
+        [InlineData("SEQ0001", "CELL0023", "$get('S_speechBalloonControl_t').innerHTML != '' && document.querySelector('#S_audioControl_p.play')")]
+        [InlineData("SEQ0001", "CELL0023", "$get('S_speechBalloonControl_t').innerHTML != '' && $get('S_suggestionControl_f')", "$get('S_suggestionControl_0_s')")]
+        public void SoundLinksClickedInTheBrowserPlayTheirSound(string sequence, string cell, params string[] links)
+        {
+            const string Players = "['soundPlayer', 'soundPlayerFreeDialog'].map(function(id) { return $get(id); }).filter(function(p) { return p; })";
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, sequence, cell);
+                foreach (string link in links)
+                {
+                    string element = link.Replace("S_", "ctl00_c_t_ctl00_subActivity0_");
+                    browser.WaitFor(element);
+                    browser.Evaluate(Players + ".forEach(function(p) { p.removeAttribute('src'); })");
+                    browser.Click(element);
+                }
+                browser.WaitFor(Players + ".some(function(p) { return /MediumHandler\\.ashx/.test(p.getAttribute('src')); })");
+            }
+        }
+
+        /// <summary>
         /// The library's consultations, used as a pupil uses them (S: the sub-activity's client control): the glossary lists
         /// the words of all families and shows its letters; a verb searched is listed with its conjugation (the conjugated
         /// verbs control hands it to its sub-activity), one not found shows none (no verb listed nor conjugated), a tense chosen in the moods and tenses menu alone is shown; the atlas draws the map's layers and keeps its maps button; the
