@@ -239,6 +239,24 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The instruction lines of the sample's sentence practice and text transformation (the keys their content's
+        /// instruction type selects) and the language bar's names (p_languages' keys) show the sample's texts, not raw keys.
+        /// </summary>
+        [Theory]
+        [InlineData("SEQ0001", "CELL0009", "ctl00_c_t_ctl00_lblInstructions")]
+        [InlineData("SEQ0002", "CELL0034", "ctl00_c_t_ctl00_instructionLabel")]
+        [InlineData("SEQ0002", "CELL0034", "ctl00_ctl05_ctl00")]
+        public void InstructionAndLanguageNamesShowNoRawKey(string sequence, string cell, string element)
+        {
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, sequence, cell);
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && $get('" + element + "').innerText.trim() != ''");
+                Assert.DoesNotContain("STR_", (string)browser.Evaluate("$get('" + element + "').innerText"));
+            }
+        }
+
+        /// <summary>
         /// The word order and the medium word association with recognition: a recording started with the mouse, which no
         /// engine makes, ends in the recognition panel's message; the word order's solution is then shown and gives the
         /// sentence in the solution zone, tracked as done (0%) (WordOrderWithRecoSubActivityProcessor); the medium word

@@ -1181,7 +1181,8 @@ namespace SampleProduct
                 LanNumber(workshop + "_DESCRIPTION");
             }
             LanNumber("STR_SAMPLE_GROUP_ACTIVITIES");
-            foreach (string discipline in new[] { "LAN_STR_ANGLAIS", "STR_ENGLISH", "STR_FRENCH" }) LanNumber(discipline);
+            // The discipline's name and the enabled interface languages' names (p_languages.resourceID), which the language bar shows.
+            foreach (string discipline in new[] { "LAN_STR_ANGLAIS", "STR_ENGLISH", "STR_FRENCH", "STR_GERMAN", "STR_AMERICAN", "STR_ITALIAN", "STR_SPANISH" }) LanNumber(discipline);
             // The instruction lines that the content's instruction type (1, as Fill gives every number) selects: the
             // practices' and the writing's padded to two digits, the text transformation's to three.
             foreach (string instruction in new[] { "STR_EXOS_12_13_CONSIGNE_01", "STR_EXOS_T14_CONSIGNE_01", "STR_EXO_15_CONSIGNE_001" }) LanNumber(instruction);
