@@ -72,12 +72,12 @@ namespace Selvivik.TellMeMore.Web.Learning
 
         #region Properties
         /// <summary>
-        /// Get and Set the Course Language Id.
+        /// Get and Set the Course Language Id (kept in the state: it is set on the first load only, and a reload's menus ask for it).
         /// </summary>
         public string CourseLanguageId
         {
-                get;
-                set;
+                get { return GetStateValue<string>("CourseLanguageId", null); }
+                set { SetStateValue<string>("CourseLanguageId", value); }
         }
         
         /// <summary>
