@@ -51,6 +51,7 @@ namespace Selvivik.TellMeMore.Web.Common
             public const string IsDialoge = "IsDialoge";
             public const string DisplayRecoMessages = "DisplayRecoMessages";
             public const string SubActivityData = "SubActivityData";
+            public const string LabelTexts = "LabelTexts";
         }
         #endregion
 
@@ -603,6 +604,13 @@ namespace Selvivik.TellMeMore.Web.Common
             // so it is synchronized before the base initialization.
             SynchronizeObjectState();
             base.OnInit(e);
+
+            // A later load shows again what the last one left in the activity's labels (its instruction line, filled from
+            // ActivityDataLoaded on the first load only, or from its sub activities): a reload brings no view state back.
+            if (!this.IsFirstTimeLoaded)
+            {
+                KeepLabelTexts(this, GetStateValue<Dictionary<string, string>>(StateName.LabelTexts, new Dictionary<string, string>()), false);
+            }
         }
 
         protected override void TrackViewState()
@@ -666,6 +674,10 @@ namespace Selvivik.TellMeMore.Web.Common
                 }
                 pageData.SubActivityCount = this.SubActivityCount;
             }
+
+            Dictionary<string, string> labelTexts = new Dictionary<string, string>();
+            KeepLabelTexts(this, labelTexts, true);
+            SetStateValue<Dictionary<string, string>>(StateName.LabelTexts, labelTexts);
         }
 
         /// <summary>
@@ -698,6 +710,34 @@ namespace Selvivik.TellMeMore.Web.Common
                 new PresentationActivityBehaviour(presentation.PresentationActivityBehavior, new BusinessActivityBehaviorDictionary()));
             this.SubActivityCount = _activity.NumberOfSubActivities;
             SetStateValue<SortedDictionary<int, TSubActivity>>(StateName.SubActivityData, null);
+        }
+
+        /// <summary>
+        /// Keeps the texts of the labels of the activity (not those of its sub activities) in the given dictionary, or
+        /// gives them back from it.
+        /// </summary>
+        private static void KeepLabelTexts(Control parent, Dictionary<string, string> texts, bool keep)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                System.Web.UI.WebControls.Label label = control as System.Web.UI.WebControls.Label;
+                Selvivik.Web.WebControls.SelvivikLabel selvivikLabel = control as Selvivik.Web.WebControls.SelvivikLabel;
+                if ((label == null && selvivikLabel == null) || control.ID == null)
+                {
+                    if (!(control is INamingContainer))
+                    {
+                        KeepLabelTexts(control, texts, keep);
+                    }
+                }
+                else if (keep)
+                {
+                    texts[control.ID] = (label != null) ? label.Text : selvivikLabel.Text;
+                }
+                else if (texts.ContainsKey(control.ID))
+                {
+                    if (label != null) label.Text = texts[control.ID]; else selvivikLabel.Text = texts[control.ID];
+                }
+            }
         }
 
         private void LoadSubActivities()

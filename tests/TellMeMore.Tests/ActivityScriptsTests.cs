@@ -775,7 +775,8 @@ namespace TellMeMore.Tests.Site
         /// dialogue (its "your role" title, filled from the activity's data that the state keeps); so do the word order with
         /// recognition, its words once each (opened by a postback), the bonus workshop's patchwork, opened by its link, the
         /// right word without and with recognition (their choices, in the sub-activities' panel: their controls render no
-        /// element of their own) and the writing (its picture).
+        /// element of their own) and the writing (its picture). Each shows its instruction line again, as the first load
+        /// filled it (the activity keeps its labels' texts: empty, or the default catchphrase, before).
         /// </summary>
         [Theory]
         [InlineData("SEQ0001", "CELL0010", ".userAnswer > div, .questionLast > div", 2)]
@@ -794,6 +795,7 @@ namespace TellMeMore.Tests.Site
         [InlineData("SEQ0002", "CELL0037", "img[src*=\"MediumHandler.ashx\"]", 1)]
         public void ActivityReloadedShowsItsContentAgain(string sequence, string cell, string content, int count)
         {
+            const string Instruction = "document.querySelector('[id$=_lblInstructions], [id$=_lblInstruction], [id$=_instructionLabel], [id$=_tmmInstruction]').textContent";
             string shown = "($get('ctl00_c_t_ctl00_subActivity0') || $get('ctl00_c_t_ctl00_pnlSubActivity')).querySelectorAll('" + content + "').length == " + count;
             using (Chromium browser = new Chromium())
             {
@@ -808,8 +810,11 @@ namespace TellMeMore.Tests.Site
                     OpenCell(browser, sequence, cell);
                 }
                 browser.WaitFor(shown);
+                string instruction = (string)browser.Evaluate(Instruction);
                 browser.Evaluate("window.reloaded = true; location.reload()");
                 browser.WaitFor("!window.reloaded && " + shown);
+                Assert.NotEmpty(instruction);
+                Assert.Equal(instruction, browser.Evaluate(Instruction));
             }
         }
 
