@@ -218,6 +218,25 @@ namespace TellMeMore.Tests.Site
             Assert.Equal(lastSequence + lastCell, ActivatedPupil.Scalar("SELECT CONCAT(LPL.last_sequenceID, LPL.last_cellID) FROM j_learning_projects_pupils_levels LPL JOIN j_learning_projects_pupils LPP ON LPP.learning_project_pupilID = LPL.learning_project_pupilID JOIN j_users_actors UA ON UA.user_actorID = LPP.user_actorID JOIN t_users U ON U.userID = UA.userID WHERE U.user_name = @n AND LPL.current_level = 1", "n", SiteClient.Pupil));
         }
 
+        /// <summary>
+        /// The arrow beside the next button (an empty link, sized by the theme), clicked with the mouse, opens the navigation
+        /// menu, whose "Next different activity" item reaches the next cell.
+        /// </summary>
+        [Fact]
+        public void NextButtonArrowOpensTheNavigationMenu()
+        {
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                browser.Navigate(new Uri(SiteClient.Site, Sequence1).ToString());
+                browser.Evaluate("__doPostBack('ctl00$c$t$ctl00', 'openCell|SEQ0001%7cCELL0017')");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0')");
+                browser.Click("$get('ctl00_c_t_ctl00_activityInformation_ctl01_ctl01')");
+                browser.Click("Array.prototype.filter.call($get('ctl00_c_t_ctl00_activityInformation_ctl01_navigationMenu').querySelectorAll('a'), function(a) { return a.textContent == 'Next different activity'; })[0]");
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && $find('ctl00_c_t_ctl00_subActivity0')._activityId == '01000001001800000001'");
+            }
+        }
+
         /// <summary>The home page's Resume after an activity: the sequence page of the last sequence, its suggested cell the last one.</summary>
         [Fact]
         public void ResumeOpensTheLastSequenceAtTheLastCell()
