@@ -149,6 +149,31 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// In the browser: the navigation bar's Library button (shown once the pupil has started in expert mode, on the
+        /// discovery mode's start box), clicked with the mouse, opens the library page with no library named, which starts
+        /// nothing: its container is empty (it showed the learning path, Level 1's lessons).
+        /// </summary>
+        [Fact]
+        public void LibraryButtonOpensTheEmptyLibraryPage()
+        {
+            const string Start = "document.querySelector('.globalNavigationStart')";
+            const string Library = "$get('ctl00_GlobalNavigationBar').querySelector('a[href$=\"/Library/Library.aspx\"]')";
+            using (Chromium browser = new Chromium())
+            {
+                browser.LogOnToHome();
+                if ((bool)browser.Evaluate("!!" + Start + " && " + Start + ".style.display != 'none'"))
+                {
+                    browser.Click(Start + ".querySelector('label')");
+                    browser.Click(Start + ".querySelector('a')");
+                    browser.WaitFor(Library);
+                }
+                browser.Click(Library);
+                browser.WaitFor("/Library\\.aspx$/.test(location.pathname)");
+                Assert.Equal("", browser.Evaluate("$get('ctl00_c_t').innerHTML"));
+            }
+        }
+
+        /// <summary>
         /// In the browser (headless chromium): the writing workshop's topic, clicked, posts its selection back through
         /// the categories and topics panel, and the page lists the topic's activities.
         /// </summary>

@@ -27,10 +27,11 @@ namespace Selvivik.TellMeMore.Web.TellMeMore.Library
 			((DefaultMasterPage)this.Page.Master).HideLanguageSwitchBar();
 
 			// With no "library" key, or an empty one, the page shows the bar-less shell and starts
-			// no activity.
+			// no activity (its container loads nothing, not the learning path TrainingPageControl loads by default).
 			string libraryType = this.Request.QueryString[Library.LibraryTypeUrlKey];
 			if (string.IsNullOrEmpty(libraryType))
 			{
+				ActivityContainer.ControlLoadedBeforeOnLoad = true;
 				return;
 			}
 
