@@ -69,7 +69,8 @@ namespace TellMeMore.Tests.Site
             Command("Input.dispatchMouseEvent", new { type = "mouseMoved", x, y });
             if (Evaluate("(function(e) { var t = document.elementFromPoint(" + at[0] + ", " + at[1] + "); return !!t && (t == e || e.contains(t)); })(" + element + ")") as bool? != true)
             {
-                throw new InvalidOperationException("not under the mouse (hidden, 0 px or covered): " + element);
+                throw new InvalidOperationException("not under the mouse (hidden, 0 px or covered): " + element + "; under it: "
+                    + Evaluate("(function(t) { return t ? t.outerHTML.substring(0, 300) : 'nothing'; })(document.elementFromPoint(" + at[0] + ", " + at[1] + "))"));
             }
             for (int clickCount = 1; clickCount <= times; clickCount++)
             {
