@@ -74,10 +74,10 @@ namespace TellMeMore.Tests.Site
             }
             for (int clickCount = 1; clickCount <= times; clickCount++)
             {
-                foreach (string type in new[] { "mousePressed", "mouseReleased" })
-                {
-                    Command("Input.dispatchMouseEvent", new { type, x, y, button, clickCount });
-                }
+                // pressed and released one after the other, as a hand does: the release is not held back until the page has
+                // handled the press (a text box's blur that moves the page a moment later would take the click away)
+                Command("Input.dispatchMouseEvent", new { type = "mousePressed", x, y, button, clickCount }, false);
+                Command("Input.dispatchMouseEvent", new { type = "mouseReleased", x, y, button, clickCount });
             }
         }
 
@@ -108,12 +108,12 @@ namespace TellMeMore.Tests.Site
             }
         }
 
-        private dynamic Command(string method, object parameters)
+        private dynamic Command(string method, object parameters, bool waitForReply = true)
         {
             int id = ++_id;
             string message = _json.Serialize(new { id, method, @params = parameters });
             _socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(message)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
-            while (true)
+            while (waitForReply)
             {
                 dynamic reply = _json.DeserializeObject(Receive());
                 if (reply.ContainsKey("id") && reply["id"] == id)
@@ -121,6 +121,7 @@ namespace TellMeMore.Tests.Site
                     return reply;
                 }
             }
+            return null;
         }
 
         /// <summary>Waits (up to 30 s) until a script's value is true in the page once it has loaded and created its components.</summary>
