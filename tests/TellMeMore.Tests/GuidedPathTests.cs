@@ -312,7 +312,7 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// The words and themes (WordAndThemesSubActivityProcessor): each family's words dropped in their own box are right,
-        /// in another's wrong; both answers are tracked.
+        /// in another's wrong, an extra word (of no theme) placed too is done wrong; the answers are tracked.
         /// </summary>
         [Fact]
         public void WordsSortedIntoTheirThemesAreCorrectedAndTracked()
@@ -321,7 +321,10 @@ namespace TellMeMore.Tests.Site
             Func<int, int, string> box = (id, family) => id + ",01000001004100000001_41_F" + family + "|0,01000001004100000001_41_F" + family + "|1";
             Assert.Contains("\"isCorrect\":false", SubActivityCallback(_client, subActivity, "correctUserAnswer", "0", box(1, 1) + ";" + box(2, 0)));
             Assert.Contains("\"isCorrect\":true", SubActivityCallback(_client, subActivity, "correctUserAnswer", "0", box(1, 0) + ";" + box(2, 1)));
-            Assert.Equal(2, Count("SELECT COUNT(*) FROM t_tracking_subactivities_production WHERE tracking_working_sessionID = @s", "s", (string)subActivity["trackingId"]));
+            // The four right words and an extra word (of no theme, sample's outsider O0|0) in box 1: 5 done, 4 correct.
+            Assert.Contains("\"isCorrect\":false", SubActivityCallback(_client, subActivity, "correctUserAnswer", "0", box(1, 0) + ",01000001004100000001_41_O0|0;" + box(2, 1)));
+            Assert.Equal(3, Count("SELECT COUNT(*) FROM t_tracking_subactivities_production WHERE tracking_working_sessionID = @s", "s", (string)subActivity["trackingId"]));
+            Assert.Equal("5/4", ActivatedPupil.Scalar("SELECT CONCAT(i.items_done, '/', i.items_correct) FROM t_tracking_subactivities_items i JOIN t_tracking_subactivities_working_sessions w ON w.tracking_subactivity_itemID = i.tracking_subactivity_itemID WHERE w.tracking_working_sessionID = @s", "s", (string)subActivity["trackingId"]));
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
@@ -231,10 +232,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             {
                 mistake.TypeOfMistake = MistakeType.ItemLeftUnplaced;
             }
-            // A word left unplaced is done wrong, as the solution counts every word done: the tracking keeps the
-            // largest number done of the tries, so counting the placed words only scored one right word of two
-            // 1 of 1 (100 %) on a first try and 1 of 2 (50 %) after a try that placed both.
-            ItemsDone = itemsToPlaceCount;
+            // Every word placed counts as done, and so does a word with a category left unplaced, done wrong, as the
+            // solution counts every word done: the tracking keeps the largest number done of the tries, so counting the
+            // placed words only scored one right word of two 1 of 1 (100 %) on a first try and 1 of 2 (50 %) after a
+            // try that placed both.
+            ItemsDone += solutionSentences.Count(sentence => sentence.CategoryId != null
+                && !userAnswerBoxes.Any(answerBox => answerBox.SentenceIds.Contains(sentence.Id)));
             return mistake;
         }
 

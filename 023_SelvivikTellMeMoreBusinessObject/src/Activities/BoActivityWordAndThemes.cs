@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution;
 using Selvivik.TellMeMore.BusinessData.Activities.PresentationsData;
 using Selvivik.TellMeMore.BusinessData.Activities.UserAnswers;
@@ -252,8 +253,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             {
                 mistake.TypeOfMistake = MistakeType.ItemLeftUnplaced;
             }
-            // Every word counts as done, a word left unplaced done wrong (see the function-sorting activity).
-            ItemsDone = countSolutionItem;
+            // Every word placed counts as done (one of no box too, done wrong), and so does a box word left unplaced,
+            // done wrong (see the function-sorting activity).
+            ItemsDone += solutionBoxes.SelectMany(solutionBox => solutionBox.CategorySentences)
+                .Count(sentence => !userAnswerBoxes.Any(answerBox => answerBox.SentenceIds.Contains(sentence.Id)));
             return mistake;
         }
 
