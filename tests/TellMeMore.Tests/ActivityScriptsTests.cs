@@ -989,12 +989,13 @@ namespace TellMeMore.Tests.Site
 
         /// <summary>
         /// The library's consultations, used as a pupil uses them (S: the sub-activity's client control): the glossary lists
-        /// the words of all families and shows its letters; a verb searched is listed with its conjugation (the conjugated
+        /// the words of all families, shows its letters and names the big families in its family menu (not their numbers); a verb searched is listed with its conjugation (the conjugated
         /// verbs control hands it to its sub-activity), one not found shows none (no verb listed nor conjugated), a tense chosen in the moods and tenses menu alone is shown; the atlas draws the map's layers and keeps its maps button; the
         /// grammar explanation lists its point in every section, and the text translation item shows the course language's.
         /// </summary>
         [Theory]
-        [InlineData("glossary", "", "document.querySelectorAll('.word .neutralForm').length == 2 && $get(S._lettersPanelId).style.visibility == 'visible'")]
+        [InlineData("glossary", "", "document.querySelectorAll('.word .neutralForm').length == 2 && $get(S._lettersPanelId).style.visibility == 'visible'"
+            + " && Array.prototype.every.call($get(S._familyMenuId).querySelectorAll(':scope > ul > li > a'), function(a) { return isNaN(a.textContent); })")]
         [InlineData("conjugation", "var t = $get($find(S._conjugatedVerbsControlId)._searchTextAndLevelListId + 's'); t.value = 'da'; $find(S._conjugatedVerbsControlId + '_s').search()",
             "/dance/.test($get(S._conjugatedVerbsControlId + '_mh').innerText) && /I\u00a0dance/.test($get(S._conjugatedVerbsControlId + '_m').textContent)")]
         [InlineData("conjugation", "var t = $get($find(S._conjugatedVerbsControlId)._searchTextAndLevelListId + 's'); t.value = 'zz'; $find(S._conjugatedVerbsControlId + '_s').search()",

@@ -1198,10 +1198,12 @@ namespace SampleProduct
                     foreach (Match m in names.Matches(File.ReadAllText(file))) LanNumber(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[3].Value);
                 }
             }
+            // The big semantic families' names, at the fixed numbers the glossary reads (CommonAccess.BigSemanticFamiliesLanIds); no STR_ prefix, which the scan would take up from this file.
+            for (int i = 0; i < 4; i++) Strings.Add(new[] { "BIG_SEMANTIC_FAMILY_" + (i + 1), (7550 + i).ToString() });
             string resources = Path.Combine(_root, "Resources");
             XmlSerializer serializer = new XmlSerializer(typeof(ResourceElementCollection));
             ResourceElementCollection ids = new ResourceElementCollection();
-            for (int i = 0; i < Strings.Count; i++) ids.Elements.Add(new ResourceElement { Name = Strings[i][0], Value = (i + 1).ToString() });
+            for (int i = 0; i < Strings.Count; i++) ids.Elements.Add(new ResourceElement { Name = Strings[i][0], Value = Strings[i].Length > 1 ? Strings[i][1] : (i + 1).ToString() });
             Directory.CreateDirectory(resources);
             using (StreamWriter writer = new StreamWriter(Path.Combine(resources, "global.xml"))) serializer.Serialize(writer, ids);
             foreach (string lang in Languages)
