@@ -258,7 +258,8 @@ namespace TellMeMore.Tests.Site
         /// from the training page with its sub-activity and the speech recognition (the curves' data split in three, the
         /// word read from the glossary); a recording, which no engine makes, ends in the microphone error, and the panel's
         /// message closes (the phoneme's record button is in its second step, which its continue button shows; its panel
-        /// shows no message).
+        /// shows no message); a recording that the window's engine recognizes is scored (the word's was sent under its bad
+        /// word's index, -1, as the sub-activity's and ended on the error page).
         /// </summary>
         [Theory]
         [InlineData(Sequence1, "CELL0007")]
@@ -286,6 +287,11 @@ namespace TellMeMore.Tests.Site
                     browser.Click("$get('RecoMessageClose')");
                     browser.WaitFor("$get('RecoMessage').style.display == 'none'");
                 }
+                // A recording that the desktop window's engine recognizes is handed to the page as the window hands it
+                // (TellMeMoreBrowser.HtmlRecordingSuccess: no bad word, -1, the page giving no word sets) and is scored (the
+                // phoneme's activity information is in its sub-activity).
+                browser.Evaluate("dll_RecordingSuccess('SpeechRecognitionBehavior1', 0, 7, -1, '')");
+                browser.WaitFor("(function(pi) { return pi && pi.innerHTML == '100%'; })(document.querySelector('[id$=activityInformation_pi]'))");
             }
         }
     

@@ -47,7 +47,7 @@ Selvivik.Web.WebControls.PronunciationSentenceSubActivity.registerClass('Selvivi
 // The word's and the phoneme's pronunciation (WordPronunciationSubActivityControl, registered as Selvivik.Web.WebControls
 // .WordPronunciationSubActivity; PronunciationPhonemeSubActivityControl, registered as Selvivik.Web.WebControls
 // .PronunciationPhonemeSubActivity) work the same way; only the arguments their processors read differ: the word's the
-// score, the recognized index, the recording's history index, the bad word's index and the target score; the phoneme's
+// score, the recognized index, the recording's history index, the sub-activity's index and the target score; the phoneme's
 // the score, the tries, the recording's history index, the word's index, the chosen box and the target score. This file
 // is embedded under their resource names (…WordPronunciation.WordPronunciationSubActivity.js,
 // …PronunciationPhoneme.PronunciationPhonemeSubActivity.js) too. The phoneme's recording is in its second step: the step
@@ -58,7 +58,7 @@ Selvivik.Web.WebControls.WordPronunciationSubActivity = function(element) {
 };
 Selvivik.Web.WebControls.WordPronunciationSubActivity.prototype = {
     _recoArguments: function(index, score, badWordIndex, history) {
-        return [score, index, history, badWordIndex, this._targetScore];
+        return [score, index, history, this.getSubActivityDataIndex(), this._targetScore];
     }
 };
 Selvivik.Web.WebControls.addProperties(Selvivik.Web.WebControls.WordPronunciationSubActivity, ['soundPlayerInsertScript', 'instructionLabelId', 'sentenceBoxID', 'headerToolbarID', 'graphData', 'audio', 'instructionConstantContent', 'recoThreshold']);
