@@ -233,9 +233,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
                 mistake.TypeOfMistake = MistakeType.ItemLeftUnplaced;
             }
             // Every word placed counts as done, and so does a word with a category left unplaced, done wrong, as the
-            // solution counts every word done: the tracking keeps the largest number done of the tries, so counting the
-            // placed words only scored one right word of two 1 of 1 (100 %) on a first try and 1 of 2 (50 %) after a
-            // try that placed both.
+            // solution counts every word done (the tracking keeps the largest number done of the tries).
             ItemsDone += solutionSentences.Count(sentence => sentence.CategoryId != null
                 && !userAnswerBoxes.Any(answerBox => answerBox.SentenceIds.Contains(sentence.Id)));
             return mistake;
