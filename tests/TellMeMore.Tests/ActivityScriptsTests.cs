@@ -362,6 +362,23 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The word order without and with recognition closes every div its sub-activity opens: the activity's sound
+        /// container, which follows the activity, is not drawn inside it.
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0005")]
+        [InlineData("CELL0006")]
+        public void WordOrderClosesItsLayout(string cell)
+        {
+            using (Chromium browser = new Chromium())
+            {
+                OpenCell(browser, "SEQ0001", cell);
+                browser.WaitFor("$find('ctl00_c_t_ctl00_subActivity0') && $get('SoundContainer')");
+                Assert.Equal(false, browser.Evaluate("$get('ctl00_c_t_ctl00').contains($get('SoundContainer'))"));
+            }
+        }
+
+        /// <summary>
         /// The sample's mixed words (audio, text): letters selected in the grid that spell no word are marked bad and
         /// scored 0%, a word selected backwards is found and scored 50% (MixedWordsAudioDiffusionSubActivityProcessor,
         /// MixedWordsTextSubActivityProcessor); the solution shows the other word in the grid (audio), or the other word

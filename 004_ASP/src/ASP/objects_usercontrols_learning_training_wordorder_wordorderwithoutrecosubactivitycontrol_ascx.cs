@@ -523,7 +523,7 @@ namespace ASP {
             
             #line default
             #line hidden
-            __w.Write("          \r\n      </div>\r\n</div>\r\n\r\n");
+            __w.Write("          \r\n      </div>\r\n    </div>\r\n</div>\r\n\r\n");
             
             #line 161 "C:\TellMeMoreV5WorkingDirectory\BuildExpress\MigrationResult-2009JUN07-1007.LOCAL\src\Objects\UserControls\Learning\Training\WordOrder\WordOrderWithoutRecoSubActivityControl.ascx"
              // The extender, Controls[4], is rendered after all layout divs are closed, so its

@@ -274,7 +274,7 @@ namespace ASP {
             // The correction buttons follow the answer zones inside answerArea.
             parameterContainer.Controls[4].RenderControl(__w);
 
-            __w.Write("\r\n      </div>\r\n</div>\r\n\r\n");
+            __w.Write("\r\n      </div>\r\n    </div>\r\n</div>\r\n\r\n");
 
             // The extender is written last, after the panel it targets has been rendered.
             parameterContainer.Controls[5].RenderControl(__w);
