@@ -154,9 +154,8 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 					SubActivityPresentation<TSubActivity> subActivityPresentation = null;
 					subActivityPresentation = boActivity.GetSubActivityPresentation(subActivityIndex);
 					// The first presentation is stored so later calls take the rebuild branch.
-					// This call passes the relative index, while the read above used the absolute
-					// one.
-					boTrackingActivity.UpdatePresentationData(subActivityIndex, subActivityPresentation.PresentationData);
+					// This call passes the absolute index, the same one the read above used.
+					boTrackingActivity.UpdatePresentationData(absoluteIndex, subActivityPresentation.PresentationData);
 					subActivity = subActivityPresentation.SubActivity;
 				}
 			}
