@@ -206,12 +206,14 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 						translationLanguage);
 
 				ValidateConsistentCallsOnActivityType(boMode, boActivity);
-				// Unlike the methods that record an answer, the same index is passed to the
-				// tracking data and to the activity here, with no conversion to an absolute index.
-				PresentationData presentationData = boTrackingActivity.GetPresentationData(subActivityIndex);
+				// As in the methods that record an answer, the relative index goes to the activity
+				// and the absolute index to the tracking data.
+				int absoluteSubActivityIndex =
+					boActivity.GetAbsoluteSubActivityIndex(subActivityIndex);
+				PresentationData presentationData = boTrackingActivity.GetPresentationData(absoluteSubActivityIndex);
 				// Only the answer from the current session is corrected again. Answers from
 				// earlier sessions are not used here.
-				UserAnswer lastUserAnswer = boTrackingActivity.GetLastUserAnswerForCurrentSession(subActivityIndex);
+				UserAnswer lastUserAnswer = boTrackingActivity.GetLastUserAnswerForCurrentSession(absoluteSubActivityIndex);
 				mistake = boActivity.GetMistake(subActivityIndex, presentationData, lastUserAnswer);
 
 				boTrackingActivity.UpdateCurrentSession(ConcurrentSessionSharingTimeType.FullTime);
@@ -255,10 +257,12 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
 						translationLanguage);
 
 				ValidateConsistentCallsOnActivityType(boMode, boActivity);
-				// The index is used as given for both the tracking data and the activity, as in
-				// GetLastCorrection.
-				PresentationData presentationData = boTrackingActivity.GetPresentationData(subActivityIndex);
-				UserAnswer lastUserAnswer = boTrackingActivity.GetLastUserAnswerForCurrentSession(subActivityIndex);
+				// The relative index goes to the activity and the absolute index to the tracking
+				// data, as in GetLastCorrection.
+				int absoluteSubActivityIndex =
+					boActivity.GetAbsoluteSubActivityIndex(subActivityIndex);
+				PresentationData presentationData = boTrackingActivity.GetPresentationData(absoluteSubActivityIndex);
+				UserAnswer lastUserAnswer = boTrackingActivity.GetLastUserAnswerForCurrentSession(absoluteSubActivityIndex);
 				correctAnswer = boActivity.GetSolution(subActivityIndex, presentationData, lastUserAnswer);
 
 				boTrackingActivity.UpdateCurrentSession(ConcurrentSessionSharingTimeType.FullTime);
