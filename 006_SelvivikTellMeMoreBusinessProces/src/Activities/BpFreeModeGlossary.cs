@@ -49,6 +49,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
                 activityReader);
         }
 
+        [PrincipalPermission(SecurityAction.Demand, Role = "Pupil")]
         public Collection<SelvivikId> GetListOfWords(SelvivikId trackingActivityId)
         {
             // The cast throws InvalidCastException if the object stored for this tracking id was
