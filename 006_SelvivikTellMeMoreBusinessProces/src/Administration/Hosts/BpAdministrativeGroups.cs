@@ -108,9 +108,17 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                     throw new PupilAlreadyAttachedToAdministrativeGroupException(pupilId, administrativeGroupId);
                 }
 
-                // The attach runs after the detach and inside the same try, with no rollback. If
-                // it fails, the pupil has already left the default group and belongs to no group.
-                new BoAdministrativeGroupPupils(administrativeGroupId).AttachItem(new BoPupil(pupilId).Data);
+                // The attach runs after the detach. If it fails, the pupil is put back into the
+                // default group before the error is passed on.
+                try
+                {
+                    new BoAdministrativeGroupPupils(administrativeGroupId).AttachItem(new BoPupil(pupilId).Data);
+                }
+                catch
+                {
+                    new BoAdministrativeGroupPupils(targetClient.DefaultAdministrativeGroupId).AttachItem(new BoPupil(pupilId).Data);
+                    throw;
+                }
             }
             catch (BusinessException) {
                 throw;
@@ -147,9 +155,17 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 new BoAdministrativeGroupPupils(administrativeGroupId).DetachItem(pupilId);
                 
                 // The pupil goes back into the client's default group, so every pupil who leaves a
-                // non-default group stays in exactly one group. As with the attach, a failure here
-                // leaves the pupil in no group.
-                new BoAdministrativeGroupPupils(targetClient.DefaultAdministrativeGroupId).AttachItem(new BoPupil(pupilId).Data);
+                // non-default group stays in exactly one group. If it fails, the pupil is put back
+                // into the named group before the error is passed on.
+                try
+                {
+                    new BoAdministrativeGroupPupils(targetClient.DefaultAdministrativeGroupId).AttachItem(new BoPupil(pupilId).Data);
+                }
+                catch
+                {
+                    new BoAdministrativeGroupPupils(administrativeGroupId).AttachItem(new BoPupil(pupilId).Data);
+                    throw;
+                }
             }
             catch (BusinessException) {
                 throw;
