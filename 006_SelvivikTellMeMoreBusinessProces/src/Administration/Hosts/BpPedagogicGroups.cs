@@ -71,6 +71,18 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         [PrincipalPermission(SecurityAction.Demand, Role = "HostAdministrator")]
         public void AttachPupilToPedagogicGroup(SelvivikId pedagogicGroupId, SelvivikId userAccountId)
         {
+            // Check permissions
+            try
+            {
+                BoUserAccountPermissions boUserAccountPermissions = new BoUserAccountPermissions(new SelvivikId(System.Threading.Thread.CurrentPrincipal.Identity.Name));
+                BoHostAdministratorPermissions hostAdministratorPermissions = (BoHostAdministratorPermissions)boUserAccountPermissions.GetActorPermission(ActorType.HostAdministrator);
+                hostAdministratorPermissions.CheckManagePedagogicGroup(pedagogicGroupId);
+            }
+            catch
+            {
+                throw new EntityAccessDeniedException(pedagogicGroupId, "PedagogicGroup");
+            }
+
             // Get actorId associated with the user account. The user actor must be a pupil
             SelvivikId actorId = BoUserAccountActor.GetActorId(userAccountId, ActorType.Pupil);
 
@@ -95,6 +107,18 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         [PrincipalPermission(SecurityAction.Demand, Role = "HostAdministrator")]
         public void DetachPupilFromPedagogicGroup(SelvivikId pedagogicGroupId, SelvivikId userAccountId)
         {
+            // Check permissions
+            try
+            {
+                BoUserAccountPermissions boUserAccountPermissions = new BoUserAccountPermissions(new SelvivikId(System.Threading.Thread.CurrentPrincipal.Identity.Name));
+                BoHostAdministratorPermissions hostAdministratorPermissions = (BoHostAdministratorPermissions)boUserAccountPermissions.GetActorPermission(ActorType.HostAdministrator);
+                hostAdministratorPermissions.CheckManagePedagogicGroup(pedagogicGroupId);
+            }
+            catch
+            {
+                throw new EntityAccessDeniedException(pedagogicGroupId, "PedagogicGroup");
+            }
+
             // Get actorId associated with the user account. The user actor must be a pupil
             SelvivikId actorId = BoUserAccountActor.GetActorId(userAccountId, ActorType.Pupil);
 
