@@ -367,6 +367,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
             loTutorId = TellMeMore.BusinessObjects.Administration.UsersAndRoles.
                 BoUserAccountActor.GetActorId(
                     userAccountIdAsTutor, Selvivik.TellMeMore.Types.ActorType.Tutor);
+            CheckCanManageTutor(loTutorId, userAccountIdAsTutor);
             loHostId = BusinessObjects.Administration.Hosts.
                 BoTutorHost.GetMainHostId(loTutorId);
             loDisciplines = new TellMeMore.BusinessObjects.Administration.Hosts.BoHost(loHostId).
@@ -440,6 +441,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
             loTutorId = TellMeMore.BusinessObjects.Administration.UsersAndRoles.
                 BoUserAccountActor.GetActorId(
                     userAccountAsTutorId, Selvivik.TellMeMore.Types.ActorType.Tutor);
+            CheckCanManageTutor(loTutorId, userAccountAsTutorId);
 
             loBoTutorTeachingProject = new Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.
                 BoTutorTeachingProject(loTutorId);
@@ -493,6 +495,16 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutorHost
                     = new Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.
                         BoTutorHost(loTutorId);
+
+                try
+                {
+                    loHostAdministratorPersmissions.CheckManageHost(hostId);
+                }
+                catch
+                {
+                    throw new TellMeMore.BusinessExceptions.EntityAccessDeniedException(
+                        hostId, "Host");
+                }
 
                 loBoTutorHost.AttachItem(loBoHost.Data);
             }
@@ -1083,6 +1095,9 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor));
 
+                CheckCanManageTutor(
+                    loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor), userAccountId);
+
                 loBoTutor.UpdateAdditionalTasksParameters(
                     additionalTasksParametersEnablePupilOptionsAccess,
                     additionalTasksParametersMessageTypesCreation);
@@ -1120,6 +1135,9 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor));
 
+                CheckCanManageTutor(
+                    loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor), userAccountId);
+
                 loBoTutor.UpdateModulesAccessOptions(
                     modulesAccessOptionsEnableCommunicationModuleAccess);
             }
@@ -1153,6 +1171,9 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
 
                 loBoTutor = new Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor));
+
+                CheckCanManageTutor(
+                    loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor), userAccountId);
 
                 loBoTutor.UpdateLearningPathManagementOptions(
                     learningPathManagementOptionsEnableSendLearningPathToPupil);
@@ -1189,6 +1210,9 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor));
 
+                CheckCanManageTutor(
+                    loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor), userAccountId);
+
                 loBoTutor.UpdateSpecificContentManagementOptions(
                     specificContentManagementOptionsEnableSpecificContentCreation);
             }
@@ -1223,6 +1247,9 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
 
                 loBoTutor = new Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor));
+
+                CheckCanManageTutor(
+                    loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor), userAccountId);
 
                 loBoTutor.UpdateContentAndPrintingParameters(
                     contentAndPrintingParametersEnableContentDesignAndPrinting);
@@ -1398,6 +1425,9 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor));
 
+                CheckCanManageTutor(
+                    loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor), userAccountId);
+
                 loBoTutor.UpdatePupilTrackingParameters(pupilTrackingParametersEnableCompetenceWorking, pupilTrackingParametersEnableDistanceTutoring, pupilTrackingParametersEnableProductionActivities, pupilTrackingParametersEnableSequenceAndTestWorking);
             }
             catch (TellMeMore.BusinessExceptions.BusinessException)
@@ -1407,6 +1437,23 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
             catch (Exception exception)
             {
                 throw new TellMeMore.BusinessExceptions.BusinessException(null, exception);
+            }
+        }
+
+        void CheckCanManageTutor(Selvivik.Types.SelvivikId tutorId, Selvivik.Types.SelvivikId userAccountId)
+        {
+            try
+            {
+                ((BusinessObjects.Administration.UsersAndRoles.Permissions.BoHostAdministratorPermissions)
+                    new BusinessObjects.Administration.UsersAndRoles.Permissions.BoUserAccountPermissions(
+                        new Selvivik.Types.SelvivikId(System.Threading.Thread.CurrentPrincipal.Identity.Name)).
+                        GetActorPermission(Selvivik.TellMeMore.Types.ActorType.HostAdministrator)).
+                    CheckManageTutor(tutorId);
+            }
+            catch
+            {
+                throw new TellMeMore.BusinessExceptions.EntityAccessDeniedException(
+                    userAccountId, "UserAccount");
             }
         }
 
