@@ -84,7 +84,8 @@ namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
 			// The topic is looked up among those available at the learner's current level, so a
 			// topic that exists but does not suit that level is reported as not found.
 			SelvivikId currentLevel = BoNavigation.GetCurrentLevel (userId, disciplineId);
-			BoBonusWorkshop boBonusWorkshop = new BoBonusWorkshop ();
+			string courseLanguage = BoDiscipline.GetLanguageForDiscipline (disciplineId);
+			BoBonusWorkshop boBonusWorkshop = new BoBonusWorkshop (disciplineId, courseLanguage);
 			Collection<TopicItem> topics = boBonusWorkshop.GetTopics (disciplineId, currentLevel);
 
 			TopicItem topic = null;
