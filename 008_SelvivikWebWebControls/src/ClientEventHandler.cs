@@ -131,9 +131,9 @@ namespace Selvivik.Web.WebControls
                     {
                         parameters.Append(boolValue ? TrueString : FalseString);
                     }
-                    else if (double.TryParse(parameter, out doubleValue))
+                    else if (double.TryParse(parameter, NumberStyles.Float, CultureInfo.CurrentCulture, out doubleValue))
                     {
-                        parameters.Append(parameter);
+                        parameters.Append(doubleValue.ToString("R", CultureInfo.InvariantCulture));
                     }
                     else
                     {
