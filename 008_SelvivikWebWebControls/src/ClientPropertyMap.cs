@@ -176,8 +176,8 @@ namespace Selvivik.Web.WebControls
 
                         // Every string field is URL-encoded before being placed inside single
                         // quotes, so quotes and separators in ids or values cannot break the
-                        // object literal. ServerValue is never null here because MapClientProperty
-                        // always assigns it, at least as an empty string.
+                        // object literal. A null ServerValue, possible when a mapped property's
+                        // current value is null, is sent as an empty string.
                         stringBuilder.Append(string.Format(CultureInfo.CurrentCulture,
                             MapSettingsFormat,
                             HttpUtility.UrlEncode(setting.ClientId),
@@ -185,7 +185,7 @@ namespace Selvivik.Web.WebControls
                             ((int)setting.ClientPropertyType),
                             setting.ReadOnly.ToString(CultureInfo.CurrentCulture).ToLower(CultureInfo.CurrentCulture),
                             HttpUtility.UrlEncode(setting.ServerProperty),
-                            HttpUtility.UrlEncode(setting.ServerValue.ToString()),
+                            HttpUtility.UrlEncode(setting.ServerValue == null ? string.Empty : setting.ServerValue.ToString()),
                             HttpUtility.UrlEncode(setting.UniqueId)));
 
                         stringBuilder.Append("},");
