@@ -257,7 +257,7 @@ namespace Selvivik.Web.WebControls
         /// <returns>Boolean value of updating result.</returns>
         protected bool TryUpdateControls()
         {
-            if (this.ValidateProperties())
+            if (this._buttonNextPage != null && this.ValidateProperties())
             {
                 this.UpdatePageLabels();
 
