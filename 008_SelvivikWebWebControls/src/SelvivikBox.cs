@@ -146,7 +146,7 @@ namespace Selvivik.Web.WebControls
             writer.AddStyleAttribute(HtmlTextWriterStyle.Width, width.ToString());
             
             writer.RenderBeginTag(HtmlTextWriterTag.Div); 
-            writer.Write(title);
+            writer.WriteEncodedText(title);
             writer.RenderEndTag();
 
             // This div holds the middle row of the background image
