@@ -115,9 +115,9 @@ namespace Selvivik.Web.WebControls
             get { return !Enabled; }
             set
             {
-                // Each true assignment appends another " disabled" token, and setting false never
-                // removes one already added.
-                _extendedAttributes += value ? " disabled" : "";
+                // Any existing " disabled" token is removed first, so at most one is present and
+                // only while the button is disabled.
+                _extendedAttributes = _extendedAttributes.Replace(" disabled", "") + (value ? " disabled" : "");
                 Enabled = !value;
             }
         }
