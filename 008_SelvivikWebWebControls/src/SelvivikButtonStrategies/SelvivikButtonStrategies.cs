@@ -34,6 +34,7 @@ namespace Selvivik.Web.WebControls.SelvivikButtonStrategies
                 // The collection is cleared rather than replaced, so any caller holding a
                 // reference to it sees it emptied.
                 button.ServerTriggerEventArgs.Clear();
+                button.Attributes.Remove("onclick");
             }
         }
 
