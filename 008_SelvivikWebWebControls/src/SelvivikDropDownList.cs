@@ -57,11 +57,14 @@ namespace Selvivik.Web.WebControls
                 {
                     SelectedValue = id.Value;
                 }
-                if (value is DateTime)
+                else if (value is DateTime)
                 {
-                    SelectedValue = value.ToString();
+                    SelectedValue = ((DateTime)value).ToString(CultureInfo.CurrentUICulture);
                 }
-                SelectedValue = value.ToString();
+                else
+                {
+                    SelectedValue = value != null ? value.ToString() : null;
+                }
             }
         }
 
