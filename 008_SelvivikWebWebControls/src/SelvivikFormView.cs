@@ -37,7 +37,17 @@ namespace Selvivik.Web.WebControls
 
             if (data != null)
             {
-                SourceData = data;
+                ArrayList items = new ArrayList();
+                foreach (object item in data)
+                {
+                    if (item != null && !item.GetType().IsSerializable)
+                    {
+                        items = null;
+                        break;
+                    }
+                    items.Add(item);
+                }
+                SourceData = items;
             }
         }
 
