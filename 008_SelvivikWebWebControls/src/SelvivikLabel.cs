@@ -6,7 +6,7 @@ namespace Selvivik.Web.WebControls
 {
     /// <summary>
     /// Keeps Text and ToolTip in control state helpers and renders them through an inner Label that
-    /// is never added to Controls.
+    /// is added to Controls as a child control.
     /// </summary>
     public class SelvivikLabel : AjaxScriptControlBase
     {
@@ -38,8 +38,15 @@ namespace Selvivik.Web.WebControls
             set { _associatedControlId = value; }
         }
 
+        protected override void CreateChildControls()
+        {
+            base.CreateChildControls();
+            Controls.Add(_label);
+        }
+
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
+            EnsureChildControls();
             _label.Text = Text;
             _label.ToolTip = ToolTip;
             _label.AssociatedControlID = _associatedControlId;
