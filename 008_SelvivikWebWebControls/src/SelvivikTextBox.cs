@@ -159,11 +159,11 @@ namespace Selvivik.Web.WebControls
             {
                 // The comparison is against the full type name, for example "System.DateTime"; any
                 // other name returns the raw text.
-                if (typeof(SelvivikId).ToString().Equals(this._valueDataType))
+                if (typeof(SelvivikId).ToString().Equals(this.ValueDataType))
                 {
                     return new SelvivikId(Text);
                 }
-                else if (typeof(DateTime).ToString().Equals(this._valueDataType))
+                else if (typeof(DateTime).ToString().Equals(this.ValueDataType))
                 {
                     // Text is parsed with the UI culture and throws when it is null or not a date
                     // in that culture.
@@ -183,14 +183,14 @@ namespace Selvivik.Web.WebControls
                 }
                 else if (value is DateTime)
                 {
-                    // DateTime.ToString uses the current culture, which must match the UI culture
-                    // used when reading back.
-                    this.Text = value.ToString();
+                    // The date is formatted with the UI culture, the same culture used when
+                    // reading back.
+                    this.Text = ((DateTime)value).ToString(CultureInfo.CurrentUICulture);
                 }
                 else
                 {
-                    // A null value throws NullReferenceException here.
-                    this.Text = value.ToString();
+                    // A null value clears the text.
+                    this.Text = value == null ? null : value.ToString();
                 }
             }
         }
