@@ -19,7 +19,7 @@ namespace Selvivik.Web.WebControls {
     [Designer("Selvivik.Web.WebControls.SoftKeyboardDesigner, Selvivik.Web.WebControls.Learning")]
     public class SoftKeyboard: AjaxScriptControlBase, ISoftKeyboard {
         /// <summary>
-        /// The key serves both as a client-script-block flag and as a Page.Cache key that holds the
+        /// The key serves both as a client-script-block flag and as a Page.Items key that holds the
         /// first keyboard's client id.
         /// </summary>
         private const string KeyboardLoadedFlag = "__KeyboardLoadedFlag";
@@ -245,14 +245,14 @@ namespace Selvivik.Web.WebControls {
                 // An empty registered block acts only as a once-per-page flag, so only the first
                 // shared keyboard writes its markup.
                 if(!this.Page.ClientScript.IsClientScriptBlockRegistered(this.GetType(), KeyboardLoadedFlag)) {
-                    // Page.Cache is the application cache, shared across requests and users. A
-                    // later request could therefore read an id left by another page.
-                    this.Page.Cache[KeyboardLoadedFlag] = this.KeyboardBaseId = this.ClientID;
+                    // Page.Items lives for the current request only, so each page reads the id of
+                    // its own first keyboard.
+                    this.Page.Items[KeyboardLoadedFlag] = this.KeyboardBaseId = this.ClientID;
 
                     writer.Write(variant1);
                     this.Page.ClientScript.RegisterClientScriptBlock(this.GetType(), KeyboardLoadedFlag, string.Empty);
                 } else {
-                    this.KeyboardBaseId = this.Page.Cache[KeyboardLoadedFlag] as string;
+                    this.KeyboardBaseId = this.Page.Items[KeyboardLoadedFlag] as string;
                 }
             } else {
                 // Unshared keyboards send their markup to the client through kbHtml; the markup is
