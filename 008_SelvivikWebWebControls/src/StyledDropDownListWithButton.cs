@@ -206,6 +206,11 @@ namespace Selvivik.Web.WebControls
             if (items != null && items.Count > 0)
             {
                 // get selected item
+                if (this.SelectedIndex < 0 || this.SelectedIndex >= items.Count)
+                {
+                    this.SelectedIndex = 0;
+                }
+
                 StyledDropDownListItem selectedItem = items[this.SelectedIndex];
                 this.SelectedValue = selectedItem.Value;
                 this.SelectedText = selectedItem.Text;
