@@ -68,6 +68,7 @@ namespace Selvivik.Web.WebControls
             StopButton.SetInactiveCssClass(CssStopButton);
             StopButton.SetActive(false);
             // add child control to panel's control collection
+            this.Controls.Add(VideoPlayer);
             this.Controls.Add(Extender);
             this.Controls.Add(PlayButton);
             this.Controls.Add(StopButton);
