@@ -497,7 +497,8 @@ namespace Selvivik.TellMeMore.DataAccess.Export
 
         /// <summary>
         /// Returns false instead of throwing when no row matches. That covers an unknown process or
-        /// item, and a step greater than max_step.
+        /// item, a step greater than max_step, and an item already Done or Canceled, which keeps its
+        /// state.
         /// </summary>
         bool IDaProcess.StepInProcessItem(SelvivikId processId, SelvivikId processItemId, int currentStep)
         {
@@ -807,7 +808,7 @@ namespace Selvivik.TellMeMore.DataAccess.Export
         private const string SELECT_PROCESS_ITEM = "SELECT * FROM j_export_process_items WHERE export_processID = @export_processID AND export_process_itemID = @export_process_itemID";
         private const string SELECT_PROCESS_STATUS = "SELECT export_process_stateID FROM t_export_processes WHERE export_processID = @export_processID";
         private const string UPDATE_PROCESS_STATUS = "UPDATE t_export_processes SET export_process_stateID = @export_process_stateID WHERE export_processID = @export_processID";
-        private const string STEP_IN_PROCESS_ITEM = "UPDATE j_export_process_items SET current_step = @current_step, export_process_item_stateID = 'OnProgress' WHERE export_processID = @export_processID AND export_process_itemID = @export_process_itemID AND max_step >= @current_step";
+        private const string STEP_IN_PROCESS_ITEM = "UPDATE j_export_process_items SET current_step = @current_step, export_process_item_stateID = 'OnProgress' WHERE export_processID = @export_processID AND export_process_itemID = @export_process_itemID AND max_step >= @current_step AND (export_process_item_stateID = 'Initializing' OR export_process_item_stateID = 'OnProgress')";
         /// <summary>
         /// Applies only while max_step is still 0, so a step count can be set once and is not
         /// overwritten. It also puts the item back to 'Initializing'.

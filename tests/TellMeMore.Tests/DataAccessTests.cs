@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.BusinessData.Tracking;
 using Selvivik.TellMeMore.DataAccess.Core;
+using Selvivik.TellMeMore.DataAccess.Export;
 using Selvivik.TellMeMore.DataAccess.Product;
 using Selvivik.TellMeMore.DataAccess.Tracking;
 using Selvivik.TellMeMore.Internationalization;
@@ -54,6 +55,7 @@ namespace TellMeMore.Tests.DataAccess
         {
             "p_languages_alternatives", "t_products", "j_products_activation",
             "j_users_actors", "j_learning_projects_pupils", "t_tracking_notions",
+            "t_export_processes", "j_export_process_items",
         };
 
         public readonly AppDomain Domain;
@@ -206,6 +208,28 @@ namespace TellMeMore.Tests.DataAccess
         {
             _fixture.Domain.SetData("page", page);
             Assert.Equal(expected, _fixture.Run<string>(ReadNotionPage));
+        }
+
+        private static void StepAfterCancel()
+        {
+            DaSql sql = new DaSql();
+            sql.Execute("DELETE FROM j_export_process_items");
+            sql.Execute("DELETE FROM t_export_processes");
+            sql.Execute("INSERT INTO t_export_processes (export_processID, export_process_stateID) VALUES ('X1', 'OnProgress')");
+            sql.Execute("INSERT INTO j_export_process_items (export_processID, export_process_itemID, export_process_item_stateID, current_step, max_step) " +
+                        "VALUES ('X1', 'SEQ1', 'OnProgress', 1, 3)");
+            IDaProcess da = DaProcessFactory.CreateFactory();
+            SelvivikId process = new SelvivikId("X1"), item = new SelvivikId("SEQ1");
+            da.RequestProcessCancellation(process);
+            // the export's worker reports its next step after the cancel
+            bool stepped = da.StepInProcessItem(process, item, 2);
+            DataAccessDomain.Result(stepped + "," + da.GetProcessItem(process, item).ProcessItemState);
+        }
+
+        [Fact]
+        public void AStepReportedAfterACancelLeavesTheItemCanceled()
+        {
+            Assert.Equal("False,Canceled", _fixture.Run<string>(StepAfterCancel));
         }
 
         private static void LookUpStrings()
