@@ -155,7 +155,7 @@ namespace Selvivik.Utility
             //获取属性
             PartialSerializationStorage storage = new PartialSerializationStorage();
             storage.TypeName = type.ToString();
-            storage.AssemblyName = serializableAttribute.AssemblyName;
+            storage.AssemblyName = string.IsNullOrEmpty(serializableAttribute.AssemblyName) ? type.Assembly.FullName : serializableAttribute.AssemblyName;
             System.Reflection.PropertyInfo[] props = type.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static);
             foreach (System.Reflection.PropertyInfo prop in props)
             {
@@ -177,7 +177,7 @@ namespace Selvivik.Utility
             if (storage == null)
                 return null;
             //创建对象
-            Object obj = AppDomain.CurrentDomain.CreateInstance(storage.AssemblyName, storage.TypeName);
+            Object obj = AppDomain.CurrentDomain.CreateInstance(storage.AssemblyName, storage.TypeName).Unwrap();
             if (storage.Values.Count == 0)
                 return obj;
             ////设置属性
