@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace Selvivik.TellMeMore.BusinessData.Navigation.Synthesis
 {
@@ -6,10 +7,14 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.Synthesis
     /// Immutable item counts. The two-argument constructor records no total, and reading Total then
     /// throws.
     /// </summary>
+    [DataContract]
     public class ActivityItemsStatistics
     {
+        [DataMember]
         private int _total;
+        [DataMember]
         private int _done;
+        [DataMember]
         private int _correct;
 
         public int Total

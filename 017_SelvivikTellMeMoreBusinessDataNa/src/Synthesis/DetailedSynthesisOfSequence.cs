@@ -16,16 +16,20 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.Synthesis
         /// <summary>
         /// Statistics for a single sequence, with its localized title and thumbnail.
         /// </summary>
+        [DataMember]
         private ActivityItemsStatistics _items;
         /// <summary>
         /// Read-only reference created in the constructor; callers change its content rather than
         /// replacing it.
         /// </summary>
+        [DataMember]
         private LocalizedTextDictionary _title;
         /// <summary>
         /// Null until assigned.
         /// </summary>
+        [DataMember]
         private Medium _thumbnail;
+        [DataMember]
         private long _elapsedTime;
 
         #endregion Fields
