@@ -5,7 +5,7 @@ using Selvivik.TellMeMore.Types;
 namespace Selvivik.TellMeMore.BusinessData.Navigation.Synthesis
 {
 	/// <summary>
-	/// No member carries DataMember, so with DataContractSerializer none of these properties is
+	/// Every property carries DataMember, so with DataContractSerializer all of these properties are
 	/// serialized. There is no constructor: every field starts null.
 	/// </summary>
 	[DataContract]
@@ -17,30 +17,35 @@ namespace Selvivik.TellMeMore.BusinessData.Navigation.Synthesis
 		private PercentView _percentCorrect;
 		private TimeSpanView _elapsedTime;
 
+		[DataMember]
 		public string Title
 		{
 			get { return _title; }
 			set { _title = value; }
 		}
 
+		[DataMember]
 		public Medium Thumbnail
 		{
 			get { return _thumbnail; }
 			set { _thumbnail = value; }
 		}
 
+		[DataMember]
 		public PercentView PercentDone
 		{
 			get { return _percentDone; }
 			set { _percentDone = value; }
 		}
 
+		[DataMember]
 		public PercentView PercentCorrect
 		{
 			get { return _percentCorrect; }
 			set { _percentCorrect = value; }
 		}
 
+		[DataMember]
 		public TimeSpanView ElapsedTime
 		{
 			get { return _elapsedTime; }
