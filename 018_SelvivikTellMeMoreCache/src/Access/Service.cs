@@ -1333,20 +1333,25 @@ namespace Selvivik.TellMeMore.Cache.Access
 		/// skips the lock once the proxy exists. The second test, inside the lock, stops two
 		/// threads that both saw null from each building a proxy. The field is static, so every
 		/// Service instance and every cache interface below goes through this one proxy.
+		/// A faulted proxy is aborted and created again.
 		/// </summary>
 		private static ServiceProxy ProxyInstance
 		{
 			get
 			{
-				if(null==_proxy)
+				if(null==_proxy || _proxy.State==System.ServiceModel.CommunicationState.Faulted)
 				{
 					lock(_syncRoot)
 					{
 						// Second check under the lock. Another thread may have created the proxy
 						// between the first null test and taking the lock; without this check that
 						// proxy would be replaced by a new one.
-						if(null==_proxy)
+						if(null==_proxy || _proxy.State==System.ServiceModel.CommunicationState.Faulted)
+						{
+							if(null!=_proxy)
+								_proxy.Abort();
 							_proxy=new ServiceProxy();
+						}
 					}
 				}
 				return _proxy;
@@ -1378,13 +1383,14 @@ namespace Selvivik.TellMeMore.Cache.Access
 			if (!this._disposed)
 			{
 				// With disposing false the proxy is left alone, so managed objects are not
-				// touched. A null proxy means none was ever created, so there is nothing to close.
+				// touched. A null proxy means none currently exists, so there is nothing to close.
 				if(disposing && null!=_proxy) 
 				{
 					// Close is called before Dispose so the proxy can shut down its connection in
 					// order before its resources are released.
 					_proxy.Close();
 					_proxy.Dispose();
+					_proxy = null;
 				}
 			}
 			// Set on every call, so a second Dispose on the same instance skips the block above
