@@ -905,11 +905,19 @@ namespace Selvivik.TellMeMore.Cache.Access
 			GC.SuppressFinalize(this);
 		}
 		/// <summary>
-		/// The body is empty. Derived classes override it to release their own state when disposing
-		/// is true.
+		/// Closes the channel, or aborts it if it is faulted. Derived classes override it to release
+		/// their own state when disposing is true.
 		/// </summary>
 		protected virtual void Dispose(bool disposing)
-		{}
+		{
+			if (disposing)
+			{
+				if (State == CommunicationState.Faulted)
+					Abort();
+				else
+					Close();
+			}
+		}
 
 		/// <summary>
 		/// Returns a boolean value that informs if a given resource exists
