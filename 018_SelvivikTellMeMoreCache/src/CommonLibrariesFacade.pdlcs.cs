@@ -18,6 +18,12 @@ namespace Selvivik.TellMeMore.Cache
         {
             int size = 0;
 
+            string text = value as string;
+            if (text != null)
+            {
+                return sizeof(int) + (text.Length * sizeof(char));
+            }
+
             for (Type type = value.GetType(); type != null; type = type.BaseType)
             {
                 System.Reflection.FieldInfo[] fields = type.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.GetField);
@@ -32,7 +38,7 @@ namespace Selvivik.TellMeMore.Cache
                             foreach (object element in array)
                             {
                                 size += ReferenceSize; // reference in array
-                                if ((element != null) && !references.Contains(element))
+                                if ((element != null) && !ContainsReference(references, element))
                                 {
                                     references.Add(element);
                                     size += GetSizeOfInternal(element, references);
@@ -122,7 +128,7 @@ namespace Selvivik.TellMeMore.Cache
                         // Not prymitive
                         size += ReferenceSize;
                         object o = field.GetValue(value);
-                        if (o != null && !references.Contains(o))
+                        if (o != null && !ContainsReference(references, o))
                         {
                             references.Add(o);
                             size += GetSizeOfInternal(o, references);
@@ -131,6 +137,18 @@ namespace Selvivik.TellMeMore.Cache
                 }
             }
             return size;
+        }
+
+        private static bool ContainsReference(System.Collections.ObjectModel.Collection<object> references, object item)
+        {
+            foreach (object reference in references)
+            {
+                if (object.ReferenceEquals(reference, item))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }
