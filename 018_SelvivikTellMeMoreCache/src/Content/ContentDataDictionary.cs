@@ -110,21 +110,27 @@ namespace Selvivik.TellMeMore.Cache.Content
                     CacheRequestedCreation(type);
 
                     CacheObject newObj;
+                    OrderedContentDictionary typeCache;
+
+                    lock (_cache)
+                    {
+                        typeCache = _cache[type];
+                    }
 
                     // Locks on the per-type dictionary, not on _cache, so different types can be
                     // written at the same time.
-                    lock (_cache[type])
+                    lock (typeCache)
                     {
                         // Removing before adding moves a replaced id to the end of the order,
                         // which marks it as the most recent.
-                        if (_cache[type].Contains(id))
-                            _cache[type].Remove(id);
+                        if (typeCache.Contains(id))
+                            typeCache.Remove(id);
 
                         // A new CacheObject is built each time, so a replaced entry also gets a
                         // fresh LastAccess.
                         newObj = new CacheObject(value);
 
-                        _cache[type].Add(id, newObj);
+                        typeCache.Add(id, newObj);
 
                         success = true;
                     }
@@ -164,12 +170,18 @@ namespace Selvivik.TellMeMore.Cache.Content
                     CacheRequestedCreation(type);
 
                     CacheObject cacheObj;
+                    OrderedContentDictionary typeCache;
 
-                    lock (_cache[type])
+                    lock (_cache)
                     {
-                        if (_cache[type].Contains(id))
+                        typeCache = _cache[type];
+                    }
+
+                    lock (typeCache)
+                    {
+                        if (typeCache.Contains(id))
                         {
-                            cacheObj = (CacheObject)_cache[type][id];
+                            cacheObj = (CacheObject)typeCache[id];
 
                             value = ((CacheObject)cacheObj).Value;
                             // Updating LastAccess keeps the entry out of CleanByExpiration for
@@ -178,8 +190,8 @@ namespace Selvivik.TellMeMore.Cache.Content
 
                             // Moving the entry to the end keeps the oldest access at index 0,
                             // which CleanByMaxItems removes first.
-                            _cache[type].Remove(id);
-                            _cache[type].Add(id, cacheObj);
+                            typeCache.Remove(id);
+                            typeCache.Add(id, cacheObj);
                         }
                     }
                 }
