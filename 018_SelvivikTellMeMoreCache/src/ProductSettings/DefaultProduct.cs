@@ -23,6 +23,11 @@ namespace Selvivik.TellMeMore.Cache.ProductSettings
         /// </summary>
         private ProductSettingsData _cache;
 
+        /// <summary>
+        /// Object used to synchronise access to the cached product
+        /// </summary>
+        private readonly object _syncRoot = new object();
+
         #endregion
 
         #region Constructors
@@ -32,8 +37,8 @@ namespace Selvivik.TellMeMore.Cache.ProductSettings
         /// </summary>
         private DefaultProduct()
         {
-            // Starting with an empty settings object keeps _cache non-null, so the lock in the
-            // getter and reset has an object to take before the first AddDefaultProduct.
+            // Starting with an empty settings object keeps _cache non-null before the first
+            // AddDefaultProduct.
             _cache = new ProductSettingsData();
         }
 
@@ -96,10 +101,9 @@ namespace Selvivik.TellMeMore.Cache.ProductSettings
                     _cache = new ProductSettingsData();
                 }
 
-                // The lock is taken on the old object and then _cache is swapped, so a later
-                // caller locks the new object; two callers can hold locks on different instances
-                // at the same time.
-                lock (_cache)
+                // The lock is taken on a dedicated object that is never swapped, so all callers
+                // share the same lock.
+                lock (_syncRoot)
                 {
                     // The reference passed in is stored as it is, so changes the caller later
                     // makes to that object show up in the cache; a null product leaves the cache
@@ -140,8 +144,12 @@ namespace Selvivik.TellMeMore.Cache.ProductSettings
             {
                 if (!ProductCacheEmpty)
                 {
-                    lock (_cache)
+                    lock (_syncRoot)
                     {
+                        if (ProductCacheEmpty)
+                        {
+                            return null;
+                        }
                         localProduct.CourseName = _cache.CourseName;
                         localProduct.FreeModeIsAvailable = _cache.FreeModeIsAvailable;
                         localProduct.GuidedModeIsAvailable = _cache.GuidedModeIsAvailable;
@@ -238,7 +246,7 @@ namespace Selvivik.TellMeMore.Cache.ProductSettings
             {
                 if (!ProductCacheEmpty)
                 {
-                    lock (_cache)
+                    lock (_syncRoot)
                     {
                         // The reset puts in a blank object rather than null, so the getter and
                         // counters keep working and report the cache as empty.
