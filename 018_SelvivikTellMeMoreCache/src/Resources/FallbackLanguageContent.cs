@@ -138,9 +138,13 @@ namespace Selvivik.TellMeMore.Cache.Resources
             {
                 if (_cache != null)
                 {
-                    // The live dictionary is returned with no copy and no lock, so callers share
-                    // it with the cache and see later clears.
-                    return _cache;
+                    // A copy taken under the lock is returned, so callers do not share the live
+                    // dictionary with the cache and do not see later clears.
+                    FallbackLanguageDictionary cache = _cache;
+                    lock (cache)
+                    {
+                        return new Dictionary<string, Collection<string>>(cache);
+                    }
                 }
 
                 else
@@ -201,8 +205,8 @@ namespace Selvivik.TellMeMore.Cache.Resources
                 {
                     lock (_cache)
                     {
-                        // Clearing in place keeps the same instance, so a reference a caller got
-                        // from GetElements becomes empty too.
+                        // Clearing in place keeps the same instance; a copy a caller got from
+                        // GetElements keeps its entries.
                         _cache.Clear();
                     }
                 }
