@@ -77,7 +77,17 @@ namespace Selvivik.TellMeMore.Cache.Sequences
       /// <param name="index">Index where to start the copy.</param>
       public void CopyTo(OrderedDictionary[] array, int index)
         {
-          ((ICollection)this).CopyTo(array, index);
+          // The cells are held in plain dictionaries, so each sequence's cells are copied into an
+          // ordered dictionary of their own.
+          foreach (CellDictionary cells in this.Values)
+            {
+              OrderedDictionary copy = new OrderedDictionary();
+              foreach (DictionaryEntry cell in (IDictionary)cells)
+                {
+                  copy.Add(cell.Key, cell.Value);
+                }
+              array[index++] = copy;
+            }
         }
     }
 }
