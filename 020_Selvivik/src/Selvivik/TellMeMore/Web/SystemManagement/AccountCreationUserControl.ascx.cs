@@ -51,8 +51,8 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         {
             m_Username = GetSpecificFieldValue("txtUserName");
 
-            // Names are trimmed before the account is created, but the login below uses the
-            // untrimmed values.
+            // Names are trimmed before the account is created, and the login below uses the
+            // same trimmed values.
             int ret = LanguageUiManagement.CreateNewClient(Profile.UserProfile.LearningSystemLanguageCode, UserName.Trim(), m_Username.Trim());
 
             // A return of 0 means the account was created, 2 means the name is already taken, and
@@ -63,7 +63,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                     // Log in first, then copy the template and commit the configuration. The cache
                     // entry for the profile name is dropped so the next read picks up the new
                     // account.
-                    ClientUserInfoManager.Current.LogIn(Request.UserHostAddress, UserName, m_Username);
+                    ClientUserInfoManager.Current.LogIn(Request.UserHostAddress, UserName.Trim(), m_Username.Trim());
                     LanguageUiManagement.CopyTemplateToClient();
                     LearningSystemConfigurationUpdateManager.commitAll();
                     CachingManager.RemoveCachedItem(Profile.UserName);
