@@ -84,6 +84,14 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis {
             base.LoadComplete(e);
         }
 
+        /// <summary>
+        /// The download handler is attached on every request, before postback events are raised.
+        /// </summary>
+        protected override void OnLoad(EventArgs e) {
+            base.OnLoad(e);
+            this.PrepareCertificationDocumentDownloading();
+        }
+
         #endregion
 
         #region Private
@@ -266,7 +274,6 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis {
             lblMyProgression_Cert_Note_Time.Text = GetResourceString("History_SynthesisUserControl_MyProgression_Cert_Note_Time");
 
             linkMyProgression_Cert_Doc.Text = GetResourceString("History_SynthesisUserControl_MyProgression_Cert_Doc");
-            this.PrepareCertificationDocumentDownloading();
         }
 
         private void ConfigurePieChart(WorkControlPieChartDataBinder pieChartDataBinder) {
