@@ -57,11 +57,19 @@ namespace Selvivik.TellMeMore.UserStateStorage.Exceptions
 
             try
             {
-                // For anything that is not a SelvivikException, uwe is null and reading its
-                // Message throws. The catch then supplies the message.
+                // For anything that is not a SelvivikException, uwe is null and the message is
+                // taken from the original exception instead.
                 SelvivikException uwe = exception as SelvivikException;
-                LogUserStateStorageFactory.Current.Error( uwe, true );
-                _exceptionMessage = uwe.Message;
+                if ( uwe != null )
+                {
+                    LogUserStateStorageFactory.Current.Error( uwe, true );
+                    _exceptionMessage = uwe.Message;
+                }
+                else
+                {
+                    Exception other = exception as Exception;
+                    _exceptionMessage = other != null ? other.Message : exception.ToString();
+                }
             }
             catch ( Exception uwe )
             {
