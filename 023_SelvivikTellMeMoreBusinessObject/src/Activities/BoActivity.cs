@@ -41,6 +41,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// Logic behaviors.
         /// </summary>
         private BusinessActivityBehaviorDictionary _businessActivityBehavior;
+        /// <summary>
+        /// Chronometer duration multiplier as first read from the behaviors.
+        /// </summary>
+        private int? _chronometerMultiplier;
 
         /// <summary>
         /// Type of activity.
@@ -142,6 +146,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
                 _presentationActivityBehavior.Clear();
             }
 
+            _chronometerMultiplier = null;
             foreach (PresentationActivityBehaviorType t in presentationActivityBehavior.Keys)
             {
                 _presentationActivityBehavior.Add(t, presentationActivityBehavior[t]);
@@ -628,11 +633,14 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
                 return;
             }
 
-            // The stored value acts as a multiplier. For example, 2 times a computed length of 30
+            // The first stored value acts as a multiplier. For example, 2 times a computed length of 30
             // gives 60. The base ComputeChronometerDuration returns 0, which turns the chronometer
-            // off unless a subclass overrides it. Calling this twice on one instance multiplies
-            // the value twice.
-            int finalChronometerValue = PresentationActivityBehavior[PresentationActivityBehaviorType.ChronometerDuration] * ComputeChronometerDuration();
+            // off unless a subclass overrides it. Later calls reuse the original multiplier.
+            if (_chronometerMultiplier == null)
+            {
+                _chronometerMultiplier = PresentationActivityBehavior[PresentationActivityBehaviorType.ChronometerDuration];
+            }
+            int finalChronometerValue = _chronometerMultiplier.Value * ComputeChronometerDuration();
             PresentationActivityBehavior[PresentationActivityBehaviorType.ChronometerDuration] = finalChronometerValue;
         }
 
