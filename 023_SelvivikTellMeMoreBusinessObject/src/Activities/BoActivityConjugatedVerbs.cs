@@ -136,9 +136,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
                 "STR_CONJUGATION_INSTRUCTION",
                 null,
                 null);
-            // Levels are filled only when a verb id is set, and never with the all-levels entry.
+            // Levels are filled only in list mode (no verb id), and never with the all-levels entry.
             // Otherwise Levels is nulled.
-            if (_verbId != null)
+            if (_verbId == null)
             {
                 FillActivityLevels(Activity.Levels, LibraryLevelsUsed.DoNotShowAllLevels);
             }
