@@ -136,6 +136,7 @@ namespace TellMeMore.Tests.BusinessObjects
         [InlineData("Haus", "hAUS", new int[0])]
         [InlineData("Haus", "Hxus", new[] { 1 })]
         [InlineData("Haus", "Ha", new[] { 2, 3 })]
+        [InlineData("Haus", "Hauses", new[] { 4, 5 })]
         public void CrosswordsMarkEachWrongLetter(string word, string written, int[] mistakePositions)
         {
             var reader = new Reader(

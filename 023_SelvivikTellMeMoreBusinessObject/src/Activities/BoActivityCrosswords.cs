@@ -89,6 +89,13 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 
             for (int i = 0; i < usrWord.Length; i++)
             {
+                // Characters beyond the end of the database word are mistakes.
+                if (i >= dbWord.Length)
+                {
+                    mistake.MistakesPositions.Add(i);
+                    mistake.MistakesLengths.Add(1);
+                    continue;
+                }
                 char dbUpper = System.Char.ToUpper(dbWord[i], cci);
                 char dbLower = System.Char.ToLower(dbWord[i], cci);
                 // Comparison ignores case per character: each mismatch is recorded as a length-1
