@@ -165,6 +165,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
                 // indexer.
                 FreeDialoguePattern pattern = subActivityItem.Patterns[answerFreeDialogueItem.PatternIndex];
 
+                if (pattern.ComputerAnswers.Count == 0)
+                {
+                    continue;
+                }
+
                 ComputerAnswer answer = pattern.ComputerAnswers[0];
                 // One reached pattern whose kept answer is marked Correct is enough; the loop
                 // stops at the first such pattern.
@@ -475,7 +480,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
                 // simply the first authored answer.
                 FreeDialoguePattern freeDialoguePattern = subActivityItem.Patterns[answerFreeDialogueItem.PatternIndex];
 
-                if (freeDialoguePattern.ComputerAnswers[0].Answer.Count > 0)
+                if (freeDialoguePattern.ComputerAnswers.Count > 0 &&
+                    freeDialoguePattern.ComputerAnswers[0].Answer.Count > 0)
                 {
                     ComputerScriptItem computerScriptItem = new ComputerScriptItem();
                     computerScriptItem.Reply = freeDialoguePattern.ComputerAnswers[0].Answer;
