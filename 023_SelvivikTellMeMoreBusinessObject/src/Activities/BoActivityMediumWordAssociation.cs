@@ -141,6 +141,14 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // choice.
             ItemsDone = 1;
 
+            // A lone NoAnswer, accepted where HandlesNoAnswer is set, is a skipped word.
+            if (UserDidNotAnswer(userAnswer))
+            {
+                Mistake noAnswer = new Mistake();
+                noAnswer.TypeOfMistake = MistakeType.NoAnswer;
+                return noAnswer;
+            }
+
             Mistake mistake;
             MixCollectionIndexes choicePresentationData = (MixCollectionIndexes)presentationData;
             // Items maps displayed position to original word index; original index 0 is the

@@ -113,9 +113,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             // The static constructor fills the activity type, flags and expected lists before any
             // instance is used; the methods below rely on these declarations.
             TypeOfActivity = ActivityType.MediumWordAssociationWithReco;
-            // No-answer handling is not enabled here, even though NoAnswer is accepted as an
-            // answer type below and the number of allowed no-answers is a business behavior.
-            HandlesNoAnswer = false;
+            // No-answer handling is enabled here: a lone NoAnswer is scored as a skipped word, and
+            // the number of allowed no-answers is a business behavior.
+            HandlesNoAnswer = true;
 
             // Add business behaviors.
             AddExpectedBusinessBehavior(BusinessActivityBehaviorType.NumberOfNoAnswer);
