@@ -214,6 +214,34 @@ namespace TellMeMore.Tests.BusinessObjects
             }
         }
 
+        // Strict mode: an answer that differs from the only solution where the tolerance forgives
+        // (case, punctuation) is shown that solution.
+        [Fact]
+        public void DictationInStrictModeShowsTheSolutionOfAnAnswerWithATypo()
+        {
+            var reader = new Reader(
+                () => new ActivityDictation { CourseLanguage = "en", NumberOfSubActivities = 1 },
+                () =>
+                {
+                    var subActivity = new SubActivityDictation();
+                    subActivity.SolutionSentences.Add(Word("I am here."));
+                    return subActivity;
+                });
+            var business = new BusinessActivityBehaviorDictionary();
+            business.Add(BusinessActivityBehaviorType.TextCorrectionTolerance, 0);
+            var activity = new BoActivityDictation(new SelvivikId("3"), null,
+                Behaviors(PresentationActivityBehaviorType.ContentsMixed, PresentationActivityBehaviorType.ItemSelectable,
+                          PresentationActivityBehaviorType.ReorderAllowed, PresentationActivityBehaviorType.SynthesisForbidden,
+                          PresentationActivityBehaviorType.BetaAreaVisible, PresentationActivityBehaviorType.MouseOverVisible,
+                          PresentationActivityBehaviorType.HoleVisible, PresentationActivityBehaviorType.TranslationVisible),
+                business, new Collection<string> { "en" }, reader);
+
+            var solution = activity.GetSolution(0, new MixCollectionIndexes(), Answer(new AnswerWrittenProduction { WrittenProduction = "i am here" }));
+
+            var shown = (Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution.AnswerSentences)solution.Answers[0];
+            Assert.Equal("I am here.", shown.Sentences[0].Transcriptions[TranscriptionType.Default]);
+        }
+
         /// <summary>
         /// The behaviours a business object expects (its static lists), as the sample's cells and free mode hand them:
         /// each 1, but the reco threshold Normal, which the pupil may not change.

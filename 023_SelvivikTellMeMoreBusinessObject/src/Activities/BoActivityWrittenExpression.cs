@@ -232,6 +232,13 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 				// strict one.
 				int matchLength = CultureRules.GetTolerantFirstDifferencePosition(writtenProduction, solution, ActivityLanguage);
 
+				// A negative tolerant position means no difference at all, which beats any match length
+				if (matchLength < 0)
+				{
+					bestIndexInCaseOfTies = indexInSolutions;
+					break;
+				}
+
 				if (matchLength > furthestMatchLength)
 				{
 					bestIndexInCaseOfTies = indexInSolutions;
