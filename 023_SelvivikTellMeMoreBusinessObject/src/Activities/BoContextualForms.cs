@@ -28,7 +28,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             GlossarizedContextualForm form = reader.GetGlossarizedContextualForm(formId);
             // Glossary comments on the neutral form are updated in place before the form is
             // returned, so callers see them already processed.
-            BoActivityGlossary.UpdateGlossaryComments(form.NeutralForm.Comments);
+            if (form != null)
+            {
+                BoActivityGlossary.UpdateGlossaryComments(form.NeutralForm.Comments);
+            }
             return form;
         }
 
