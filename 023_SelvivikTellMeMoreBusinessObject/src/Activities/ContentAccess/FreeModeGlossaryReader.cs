@@ -258,7 +258,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
             destination.Name = source.Name;
 
             destination.Families = new Collection<LexicalFamily>();
-            for (int i = 0; i < source.Families.Count; i++)
+            for (int i = 0; source.Families != null && i < source.Families.Count; i++)
             {
                 LexicalFamily currentFamilyToCopy = source.Families[i];
                 if (NeedToKeepFamily(currentFamilyToCopy, familiesToKeep))
