@@ -52,6 +52,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.UsersAndRoles
                         {
                             GetActorIdFromDal(actorType);
                         }
+                        catch (DataAccessException daException)
+                        {
+                            _actorIds = null;
+                            throw new DataSourceAccessException("Problem while reading actor ids.", daException);
+                        }
                         catch (Exception)
                         {
                             // This user is not of this kind of actor.
