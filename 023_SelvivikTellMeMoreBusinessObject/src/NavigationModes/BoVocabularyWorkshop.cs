@@ -173,15 +173,15 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 			exercises.Add(ActivityType.MultipleLanguageWordList);
 			exercises.Add(ActivityType.PossibleTranslations);
 			exercises.Add(ActivityType.WordsInContext);
-            // This list is stored under the Activities key, not under Exercises.
-            localOrderedActivityTypes.Add(ActivityTypeGroupType.Activities, exercises);
+            // This list is stored under the Exercises key.
+            localOrderedActivityTypes.Add(ActivityTypeGroupType.Exercises, exercises);
 
             // LinkedExercises
             OrderedActivityTypes linkedExercises = new OrderedActivityTypes();
             // ApplicationPointer is the only entry in this list.
             linkedExercises.Add(ActivityType.ApplicationPointer);
-            // This single-entry list is stored under the Exercises key.
-            localOrderedActivityTypes.Add(ActivityTypeGroupType.Exercises, linkedExercises);
+            // This single-entry list is stored under the LinkedExercises key.
+            localOrderedActivityTypes.Add(ActivityTypeGroupType.LinkedExercises, linkedExercises);
             
             return localOrderedActivityTypes;
 		}		
