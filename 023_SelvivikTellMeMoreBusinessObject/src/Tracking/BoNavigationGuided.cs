@@ -435,8 +435,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                 return;
             }
 
-            // The search begins after the first activity, so this call can skip it, and it counts
-            // another end of sequence if nothing is incomplete.
+            // The activity id is cleared so the search begins at the first activity of the first
+            // cell, and it counts another end of sequence if nothing is incomplete.
+            ContextGuided.ActivityId = SelvivikId.Empty;
             this.GoToNextIncompleteActivity();
         }
 
