@@ -67,11 +67,10 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking.Sessions
                     newCurrentSession.LastStartDate = currentUtcTime.AddTicks(-(lastSessionDuration - littleBitOfTime));
                     break;
                 case ConcurrentSessionSharingTimeType.BothLastingTime:
-                    // The old session takes the whole gap and the new session starts counting at
-                    // now.
+                    // Both the old session and the new session take the whole gap.
                     oldCurrentSession.RealDuration += lastSessionDuration;
                     oldCurrentSession.EndDate += new TimeSpan(lastSessionDuration);
-                    newCurrentSession.LastStartDate = currentUtcTime;
+                    newCurrentSession.LastStartDate = currentUtcTime.AddTicks(-lastSessionDuration);
                     break;
                 case ConcurrentSessionSharingTimeType.SeparateWithNoSharing:
                     // The new session takes the whole gap and the old session is left unchanged.
