@@ -334,6 +334,23 @@ namespace TellMeMore.Tests.Site
         }
 
         /// <summary>
+        /// The sample's sentence practice and grammar practice close every div of a sentence's box: the second sentence's
+        /// sub-activity does not open inside the first one's.
+        /// </summary>
+        [Theory]
+        [InlineData("CELL0009")]
+        [InlineData("CELL0011")]
+        public void PracticeSentenceBoxesAreNotNested(string cell)
+        {
+            string page = OpenCell(Sequence1, cell);
+            int first = page.IndexOf("<div id=\"ctl00_c_t_ctl00_subActivity0\"", StringComparison.Ordinal);
+            int second = page.IndexOf("<div id=\"ctl00_c_t_ctl00_subActivity1\"", StringComparison.Ordinal);
+            Assert.True(first >= 0 && second > first, "the page shows two sentences");
+            string box = page.Substring(first, second - first);
+            Assert.Equal(Regex.Matches(box, "<div[ >]").Count, Regex.Matches(box, "</div>").Count);
+        }
+
+        /// <summary>
         /// The conjugated verbs (ConjugatedVerbsSubActivityProcessor) read the library's discipline, the pupil's: a verb
         /// searched shows its conjugations, and each level of the level list its verbs (level 2 two).
         /// </summary>

@@ -145,7 +145,7 @@ namespace ASP {
             parameterContainer.Controls[2].RenderControl(__w);
             __w.Write("\r\n            ");
             parameterContainer.Controls[3].RenderControl(__w);
-            __w.Write("\r\n        </div>\r\n</div>\r\n");
+            __w.Write("\r\n        </div>\r\n    </div>\r\n</div>\r\n");
         }
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]

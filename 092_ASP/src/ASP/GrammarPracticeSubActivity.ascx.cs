@@ -176,7 +176,7 @@ namespace ASP
             
             #line default
             #line hidden
-            @__w.Write("\r\n        </div>\r\n</div>\r\n");
+            @__w.Write("\r\n        </div>\r\n    </div>\r\n</div>\r\n");
         }
         
         #pragma warning disable 1591
