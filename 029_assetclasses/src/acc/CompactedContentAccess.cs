@@ -391,7 +391,12 @@ namespace Selvivik.EditorialContent.Exploitation
                     GZipStream compressionStream = new GZipStream(memoryStreamCompress, CompressionMode.Decompress, true);
                     // The output buffer is sized from the UncompressedLength recorded by Create.
                     buffer = new byte[mappingTableValue.UncompressedLength];
-                    compressionStream.Read(buffer, 0, buffer.Length);
+                    int totalRead = 0;
+                    int readCount;
+                    while (totalRead < buffer.Length && (readCount = compressionStream.Read(buffer, totalRead, buffer.Length - totalRead)) > 0)
+                    {
+                        totalRead += readCount;
+                    }
                     memoryStreamCompress.Close();
                     compressionStream.Close();
                 }
