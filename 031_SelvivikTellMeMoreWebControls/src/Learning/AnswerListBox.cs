@@ -34,7 +34,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
         <div class='l_b'>
             <div class='r_t'>
                 <div class='l_t'>
-                    <b><input type='radio' id='{10}_r' name='{11}' value='{9}' {12} class='{13}' disabled='{16}'/></b>
+                    <b><input type='radio' id='{10}_r' name='{11}' value='{9}' {12} class='{13}' {16}/></b>
                     <b istext='true'><label class='{14}' for='{10}_r'>{2}</label></b>
                     {3}
                 </div>
@@ -500,12 +500,12 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
               }
               
               // The audio button is rebuilt per item from the same shared settings; only the
-              // tooltip comes from the item. When ShowAudioButton is false, "class='hide'" is
-              // emitted as a second class attribute on the anchor.
+              // tooltip comes from the item. When ShowAudioButton is false, "hide" is added to
+              // the anchor's class attribute.
               args[0] = string.Format( CultureInfo.CurrentUICulture, AudioButtonForamt,
                 this.ItemAudioText,
-                audioButtonCssClass,
-                this.ShowAudioButton ? string.Empty : "class='hide'",
+                this.ShowAudioButton ? audioButtonCssClass : audioButtonCssClass + " hide",
+                string.Empty,
                 item.AudioButtonToolTip,
                 "tooltip" );
               args[1] = string.Format( CultureInfo.CurrentUICulture, AudioMenuButtonForamt,
@@ -536,9 +536,9 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
               // locutionscount counts the raw pieces after splitting, including empty ones that
               // produced no markup.
               args[15] = textArray.Length;
-              // bool.ToString gives "True" or "False". Any value placed in a disabled attribute
-              // disables the radio in HTML, whichever of the two is written.
-              args[16] = this.ItemEnabled.ToString( CultureInfo.CurrentUICulture );
+              // Any value placed in a disabled attribute disables the radio in HTML, so the
+              // attribute is written only when ItemEnabled is false.
+              args[16] = this.ItemEnabled ? string.Empty : "disabled='disabled'";
 
               args[17] = AnswerItemItemCssClass;
               args[18] = AnswerItemAudioCssClass;
@@ -565,7 +565,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning {
                 }
                 args[6] = computerAnswerCssClass;
                 args[7] = item.ComputerAnswerAudio;
-                args[8] = needTanslation ? item.ComputerAnswerTranslation : null;
+                args[8] = needTanslation && item.ComputerAnswerTranslation != null ? item.ComputerAnswerTranslation.Replace("'", "&#39;") : null;
                 args[10] = this.ClientID + "_cp_" + index;
                 args[14] = this.ShowText ? computerAnswerTextCssClass : computerAnswerTextCssClass + " hide";
                 
