@@ -59,8 +59,8 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             _currentTopicItem.ID = "currentTopicItem22";
 
             HCurrentCategoryItemContainer = _currentCategoryItem;
-            HCurrentTopicItemContainer = _currentSubtopicItem;
-            HCurrentSubtopicItemContainer = _currentTopicItem;
+            HCurrentTopicItemContainer = _currentTopicItem;
+            HCurrentSubtopicItemContainer = _currentSubtopicItem;
 
             // The hidden fields are added before the panels so they exist in the tree from
             // construction on and load their posted values.
