@@ -199,7 +199,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                 int verticalWordNumber = 1;
 
                 // First pass: two words starting on the same cell (same Column and Line) get their
-                // numbers together. The earlier word takes the next across number and the later
+                // numbers together. The across word takes the next across number and the down
                 // word takes the next down number. Example: A at (0,0), B at (0,0) and C at (2,1)
                 // across. A gets across 1 and B gets down 1; C finds no partner here.
                 for (int i = 0; i < Words.Count; i++)
@@ -208,8 +208,9 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                     {
                         if (Words[i].WordNumber == 0 && Words[i].Column == Words[j].Column && Words[i].Line == Words[j].Line)
                         {
-                            Words[i].WordNumber = horizintalWordNumber++;
-                            Words[j].WordNumber = verticalWordNumber++;
+                            bool downFirst = Words[i].OrientationOfText != TextOrientation.Horizontal && Words[j].OrientationOfText == TextOrientation.Horizontal;
+                            Words[downFirst ? j : i].WordNumber = horizintalWordNumber++;
+                            Words[downFirst ? i : j].WordNumber = verticalWordNumber++;
                             break;
                         }
                     }
