@@ -37,7 +37,14 @@ namespace Selvivik.TellMeMore.WebControls.Learning.GrammarLinks
         /// <param name="entity">An image entity.</param>
         public void Remove(ImageEntity entity)
         {
-            this.Items.Remove(entity);
+            for (int i = 0; i < this.Items.Count; i++)
+            {
+                if (object.ReferenceEquals(this.Items[i], entity))
+                {
+                    this.Items.RemoveAt(i);
+                    break;
+                }
+            }
         }
 
         /// <summary>
