@@ -929,7 +929,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                     }
                     else
                     {
-                        sb.Append("<div class='explanationDetails' id='" + infIdItem + "' style={display:none}>");
+                        sb.Append("<div class='explanationDetails' id='" + infIdItem + "' style='display:none'>");
                     }
 
                     sb.Append(GetWholePointInformation(p, transId));
