@@ -133,6 +133,15 @@ namespace TellMeMore.Tests.WebControls
         }
 
         [Fact]
+        public void MenuItemPassesATitleWithAnApostropheToItsClick()
+        {
+            Link link = new Link { Title = "L'été", ActivityId = new Selvivik.Types.SelvivikId("010000010001") };
+
+            Assert.Equal("$find('m').MenuItemClick('L\\'été','010000010001','link');",
+                Menu.GetLinkMenuItem(link, "m", "link").ClientClickedJSFunction);
+        }
+
+        [Fact]
         public void NavigationBarRendersItsButtonsAndSendsThemToTheClient()
         {
             Prerender.UseApplication();

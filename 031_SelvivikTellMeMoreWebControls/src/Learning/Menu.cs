@@ -45,10 +45,9 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             PopupMenuItem item = new PopupMenuItem();
             item.Text = link.Title;
             item.Value = link.ActivityId.Value;
-            // The values are put into a JavaScript string in single quotes without escaping, so a
-            // title or id containing a quote breaks the generated call.
+            // The values are escaped before being put into a JavaScript string in single quotes.
             item.ClientClickedJSFunction = string.Format(CultureInfo.CurrentCulture,
-                MenuItemClick, clickOwnerId, item.Text, item.Value, menuType);
+                MenuItemClick, clickOwnerId, EscapeScriptString(item.Text), EscapeScriptString(item.Value), menuType);
 
             return item;
         }
@@ -67,7 +66,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             // 32767 or the conversion throws.
             item.Value = Convert.ToInt16(level.LibraryLevel, CultureInfo.CurrentUICulture).ToString(CultureInfo.CurrentUICulture);
             item.ClientClickedJSFunction = string.Format(CultureInfo.CurrentCulture,
-                MenuItemClick, clickOwnerId, item.Text, item.Value, menuType);
+                MenuItemClick, clickOwnerId, EscapeScriptString(item.Text), EscapeScriptString(item.Value), menuType);
 
             return item;
         }
@@ -108,7 +107,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             else
             {
                 item.ClientClickedJSFunction = string.Format(CultureInfo.CurrentCulture,
-                    MenuItemClick, clickOwnerId, item.Text, item.Value, menuType);
+                    MenuItemClick, clickOwnerId, EscapeScriptString(item.Text), EscapeScriptString(item.Value), menuType);
             }
             return item;
         }
@@ -148,7 +147,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                 else
                 {
                     item.ClientClickedJSFunction = string.Format(CultureInfo.CurrentCulture,
-                    MenuItemClick, clickOwnerId, item.Text, item.Value, menuType);
+                    MenuItemClick, clickOwnerId, EscapeScriptString(item.Text), EscapeScriptString(item.Value), menuType);
                 }
 
                 items.Add(item);
@@ -164,10 +163,23 @@ namespace Selvivik.TellMeMore.WebControls.Learning
                 // The click label here always uses the phonetic roman transcription, whatever
                 // lanType is, unlike the displayed text.
                 all.ClientClickedJSFunction = string.Format(CultureInfo.CurrentCulture,
-                    MenuItemClick, clickOwnerId, categroy.Title.Transcriptions[TranscriptionType.PhoneticRoman], all.Value, menuType);
+                    MenuItemClick, clickOwnerId, EscapeScriptString(categroy.Title.Transcriptions[TranscriptionType.PhoneticRoman]), EscapeScriptString(all.Value), menuType);
                 items.Add(all);
             }
             return items;
+        }
+        /// <summary>
+        /// Escapes a value for use inside a single-quoted JavaScript string.
+        /// </summary>
+        /// <param name="value">Value.</param>
+        /// <returns>The escaped value.</returns>
+        private static string EscapeScriptString(string value)
+        {
+            if (value == null)
+            {
+                return value;
+            }
+            return value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n");
         }
         /// <summary>
         /// Get theme menu item.
