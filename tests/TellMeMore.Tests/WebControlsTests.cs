@@ -86,6 +86,14 @@ namespace TellMeMore.Tests.WebControls
         }
     }
 
+    public class WordListUnderTest : MixedWordsList
+    {
+        public void Prepare()
+        {
+            OnPreRender(EventArgs.Empty);
+        }
+    }
+
     public class WebControlsTests : IDisposable
     {
         public void Dispose()
@@ -139,6 +147,16 @@ namespace TellMeMore.Tests.WebControls
 
             Assert.Equal("$find('m').MenuItemClick('L\\'été','010000010001','link');",
                 Menu.GetLinkMenuItem(link, "m", "link").ClientClickedJSFunction);
+        }
+
+        [Fact]
+        public void WordListWithoutWordsPrerendersNoColumn()
+        {
+            WordListUnderTest list = new WordListUnderTest { ID = "w", ClientIDMode = ClientIDMode.AutoID, Page = Prerender.PageWithScriptManager() };
+
+            list.Prepare();
+
+            Assert.Empty(list.WordsGroup);
         }
 
         [Fact]

@@ -182,7 +182,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
 
             int wordCount = Words.Count;
             var row = wordCount % 2 == 0 ? wordCount / 2 : wordCount / 2 + 1;
-            var group = wordCount % row == 0 ? wordCount / row : wordCount / row + 1;
+            var group = row == 0 ? 0 : (wordCount % row == 0 ? wordCount / row : wordCount / row + 1);
 
             for (int index = 0; index < group; index++)
             {
