@@ -114,8 +114,8 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         }
 
         /// <summary>
-        /// Cached in _items after the first read. The setter stores the value in state but does not
-        /// replace the cache. AddItem and ClearItem change the cached instance and then store it
+        /// Cached in _items after the first read. The setter stores the value in state and also
+        /// replaces the cache. AddItem and ClearItem change the cached instance and then store it
         /// back.
         /// </summary>
         public Collection<PronunciationHistoryItem> Items 
@@ -132,6 +132,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             }
             set
             {
+                _items = value;
                 SetStateValue("PronunciationHistoryItems", value);
             }
         }
