@@ -334,7 +334,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         /// </summary>
         private void SetNormalCss()
         {
-            this.Enabled = true;
+            this.Enable = true;
             _radioValueCss = CSSCLASS_NORMALITEM;
         }
         /// <summary>
@@ -350,7 +350,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
         /// </summary>
         private void SetFinishedCss()
         {
-            this.Enabled = false;
+            this.Enable = false;
             _radioValueCss = CSSCLASS_FINISHEDITEM;
         }
 
