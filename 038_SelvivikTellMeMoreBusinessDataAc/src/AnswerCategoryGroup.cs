@@ -24,6 +24,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         /// Gets or sets the category boxes, each holding the sentences the student placed in it.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
+        [DataMember]
         public Collection<AnswerCategoryGroupItem> Boxes
         {
             get { return _boxes; }
