@@ -30,6 +30,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         /// <summary>
         /// Gets or sets the category Id of this answer item.
         /// </summary>
+        [DataMember]
         public SelvivikId CategoryId
         {
             get { return _categoryId; }
@@ -41,6 +42,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.UserAnswers
         /// Gets or sets the collection of Sentence ids of this answer item.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
+        [DataMember]
         public Collection<SelvivikId> SentenceIds
         {
             get { return _sentenceIds; }
