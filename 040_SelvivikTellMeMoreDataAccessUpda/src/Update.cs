@@ -263,11 +263,11 @@ namespace Selvivik.TellMeMore.DataAccess.Updater
 
                         // Uses _scripts.Count as the index, so the compaction item follows the
                         // last script index.
-                        OnUpdateAction(new UpdateEventArgs(UpdateEventType.ItemExecutionStarted, _scripts.Count, ActionType.DatabaseCompaction));
+                        OnUpdateAction(new UpdateEventArgs(UpdateEventType.ItemExecutionStarted, _scripts != null ? _scripts.Count : 0, ActionType.DatabaseCompaction));
 
                         ChangeDbPassword();
 
-                        OnUpdateAction(new UpdateEventArgs(UpdateEventType.ItemExecuted, _scripts.Count, ActionType.DatabaseCompaction));
+                        OnUpdateAction(new UpdateEventArgs(UpdateEventType.ItemExecuted, _scripts != null ? _scripts.Count : 0, ActionType.DatabaseCompaction));
 
                     } 
                     #endregion
