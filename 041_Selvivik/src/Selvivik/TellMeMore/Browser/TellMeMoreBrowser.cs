@@ -1482,6 +1482,11 @@ namespace Selvivik.TellMeMore.Browser
 
         void HtmlRecordingError()
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(HtmlRecordingError));
+                return;
+            }
             try
             {
                 HtmlDocument currentDoc = GetCurrentDocument();
