@@ -33,10 +33,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
         /// <summary>
         /// Actor first name
         /// </summary>
+        [DataMember]
         public String FirstName
         {
-            // None of these properties has a DataMember attribute, so DataContractSerializer does
-            // not carry them on this DataContract class.
+            // Each of these properties has a DataMember attribute, so DataContractSerializer
+            // carries them on this DataContract class.
             get { return _firstName; }
             set { _firstName = value; }
         }
@@ -44,6 +45,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
         /// <summary>
         /// Actor role
         /// </summary>
+        [DataMember]
         public String Role
         {
             get { return _role; }
@@ -53,6 +55,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
         /// <summary>
         /// Picture
         /// </summary>
+        [DataMember]
         public Medium Picture
         {
             get { return _picture; }
@@ -62,6 +65,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
         /// <summary>
         /// ActorType if actor in activity, IndifferentActor if not
         /// </summary>
+        [DataMember]
         public ActorType TypeOfActor
         {
             // ActorType.Indifferent is the value used when the actor is not part of the activity.
