@@ -65,10 +65,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
         /// <summary>
         /// Type of Actor for the message(Woman/Indifferent)
         /// </summary>
+        [DataMember]
         public ActorType MessageForActorType
         {
-            // The actor type, background and foreground images have no DataMember attribute, so
-            // only Message and RobotActorIdentityIndex are serialized.
+            // The actor type, background and foreground images are serialized along with
+            // Message and RobotActorIdentityIndex.
             get { return _messageForActorType; }
             set { _messageForActorType = value; }
         }
@@ -76,6 +77,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
         /// <summary>
         /// Background image of a scene
         /// </summary>
+        [DataMember]
         public Medium BackgroundImage
         {
             get { return _backgroundImage; }
@@ -85,6 +87,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
         /// <summary>
         /// Array of image for ForeGround Layer
         /// </summary>
+        [DataMember]
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
         public Collection<Medium> ForegroundImages
         {
