@@ -7,6 +7,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.FreeDialogue
     /// <summary>
     /// One learner turn. SoundDataId refers to the learner's recorded sound.
     /// </summary>
+    [DataContract]
     public class UserScriptItem : ScriptHistoryItem
     {
 
