@@ -36,6 +36,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Global
 
         private Collection<GrammaticalCategory> _grammaticalCategories;
 
+        [DataMember]
         public SelvivikId ConjugationId
         {
             get { return _conjugationId; }
