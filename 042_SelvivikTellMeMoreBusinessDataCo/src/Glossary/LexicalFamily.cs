@@ -27,6 +27,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Glossary
         /// walk loop forever.
         /// </summary>
         private Collection<LexicalFamily> _families;
+        [DataMember]
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
         public Collection<LexicalFamily> Families
         {
