@@ -122,10 +122,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.GrammarExplanation
         /// <summary>
         /// Category's id
         /// </summary>
+        [DataMember]
         public SelvivikId Id
         {
-            // Id, subcategories and title have no DataMember attribute on this DataContract class,
-            // so DataContractSerializer does not carry them.
+            // Id, subcategories and title carry the DataMember attribute on this DataContract class,
+            // so DataContractSerializer carries them.
             get { return _id; }
             set { _id = value; }
         }
@@ -134,6 +135,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.GrammarExplanation
         /// Category's sub-GrammarPointCategories
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
+        [DataMember]
         public Collection<GrammarPointCategory> GrammarPointSubcategories
         {
             // The tree nests through this collection; nothing here limits its depth or prevents a
@@ -145,6 +147,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.GrammarExplanation
         /// <summary>
         /// Category's title, language depending
         /// </summary>
+        [DataMember]
         public Sentence Title
         {
             get { return _title; }
