@@ -25,10 +25,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.GrammarExplanation
         /// <summary>
         /// The grammar point
         /// </summary>
+        [DataMember]
         public GrammarPoint GrammarPoint
         {
-            // GrammarPoint and TranslationEnabled have no DataMember attribute, so
-            // DataContractSerializer leaves them out.
+            // GrammarPoint and TranslationEnabled carry the DataMember attribute, so
+            // DataContractSerializer includes them.
             get { return _grammarPoint; }
             set { _grammarPoint = value; }
         }
@@ -36,6 +37,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.GrammarExplanation
         /// <summary>
         ///  Private indicating whether translation is available for the subactivity
         /// </summary>
+        [DataMember]
         public Boolean TranslationEnabled
         {
             get { return _translationEnabled; }
