@@ -20,6 +20,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.GrammarLink
         /// </summary>
         private Collection<int> _subPointsToBeHighlighted;
 
+        [DataMember]
         public GrammarPoint GrammarPoint
         {
             get { return _grammarPoint; }
@@ -35,11 +36,12 @@ namespace Selvivik.TellMeMore.BusinessData.Content.GrammarLink
         }
 
         /// <summary>
-        /// Only the grammar point gets a default.
+        /// The grammar point and the subpoint collection get a default.
         /// </summary>
         public SubActivityGrammarLink()
         {
             _grammarPoint = new GrammarPoint();
+            _subPointsToBeHighlighted = new Collection<int>();
         }
     }
 }
