@@ -22,10 +22,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.ListOfContent
         /// References the activities shown in the list, in list order.
         /// </summary>
         private Collection<SelvivikId> _contentReferences;
+        [DataMember]
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
         public Collection<SelvivikId> ContentReferences
         {
-            get { return _contentReferences; }
+            get { return _contentReferences ?? (_contentReferences = new Collection<SelvivikId>()); }
             set { _contentReferences = value; }
         }
     }
