@@ -20,6 +20,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.MixedWords
         /// </summary>
         private Collection<string> _gridLetters;
 
+        [DataMember]
         public string Title
         {
             get { return _title; }
@@ -47,6 +48,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.MixedWords
         /// There is no following or preceding relation among them. Letters are not sorted in any specific order.
         /// </remarks> 
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
+        [DataMember]
         public Collection<string> GridLetters
         {
             get { return _gridLetters; }
