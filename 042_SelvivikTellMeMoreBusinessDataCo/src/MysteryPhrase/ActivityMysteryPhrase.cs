@@ -30,11 +30,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.MysteryPhrase
         /// <summary>
         /// Gets or sets instruction.
         /// </summary>
+        [DataMember]
         public Instruction Instruction
         {
-            // This property has no [DataMember], so it is not serialized and does not cross the
-            // service boundary. Receivers see a deserialized instance's field as null, not the
-            // empty Instruction.
+            // This property is a [DataMember], so it is serialized and crosses the
+            // service boundary. Receivers see the Instruction that was sent.
             get { return _instruction; }
             set { _instruction = value; }
         }
@@ -62,7 +62,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.MysteryPhrase
         public ActivityMysteryPhrase()
         {
             _instruction = new Instruction();
-            // Both members start non-null for instances built in code. Only the keyboard layout is
+            // Both members start non-null for instances built in code. Both are
             // part of the data contract.
             _standardKeyboardCharactersLayout = new Collection<string>();
         }
