@@ -23,10 +23,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Patchwork
         /// <summary>
         /// Gets or sets instruction.
         /// </summary>
+        [DataMember]
         public Instruction Instruction
         {
-            // This property has no [DataMember], so the instruction is not serialized. Only the
-            // members of the base Activity cross the boundary.
+            // This property is a [DataMember], so the instruction is serialized along with the
+            // members of the base Activity.
             get { return _instruction; }
             set { _instruction = value; }
         }
