@@ -29,6 +29,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// and paragraphs live here once.
         /// </summary>
         private Sentence _title;
+        [DataMember]
         public Sentence Title
         {
             get { return _title; }
@@ -36,6 +37,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         }
 
         private Medium _video;
+        [DataMember]
         public Medium Video
         {
             get { return _video; }
@@ -43,6 +45,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         }
 
         private Medium _image;
+        [DataMember]
         public Medium Image
         {
             get { return _image; }
@@ -51,6 +54,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
 
         private Collection<Character> _characters;
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
+        [DataMember]
         public Collection<Character> Characters
         {
             get { return _characters; }
@@ -63,6 +67,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// </summary>
         private Collection<ScriptParagraph> _scriptParagraphs;
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
+        [DataMember]
         public Collection<ScriptParagraph> ScriptParagraphs
         {
             get { return _scriptParagraphs; }
