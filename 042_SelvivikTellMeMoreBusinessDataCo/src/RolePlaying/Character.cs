@@ -17,6 +17,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// <summary>
         /// The avatar and the name start non-null through their field initializers.
         /// </summary>
+        [DataMember]
         public Medium Avatar
         {
             get { return _avatar; }
@@ -27,6 +28,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// Character name
         /// </summary>
         private string _name = string.Empty;
+        [DataMember]
         public string Name
         {
             get { return _name; }
@@ -36,6 +38,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// Playable is false if is not the main character, character number one
         /// </summary>
         private bool _playable = false;
+        [DataMember]
         public bool Playable
         {
             get { return _playable; }
