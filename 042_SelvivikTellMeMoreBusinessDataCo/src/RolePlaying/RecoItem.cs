@@ -21,6 +21,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// start index of a RecognizedItem in the ScriptParagraph
         /// </summary>
         private int _startIndex;
+        [DataMember]
         public int StartIndex
         {
             get { return _startIndex; }
@@ -30,6 +31,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// end index (+1) of a RecognizedItem in the ScriptParagraph
         /// </summary>
         private int _endIndex;
+        [DataMember]
         public int EndIndex
         {
             get { return _endIndex; }
@@ -43,6 +45,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// This is also a half-open range, over speech events rather than text. EndTime is one past
         /// the last event.
         /// </summary>
+        [DataMember]
         public int StartTime
         {
             get { return _startTime; }
@@ -52,6 +55,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// end index (+1) of a SpeechEvent in the category
         /// </summary>
         private int _endTime;
+        [DataMember]
         public int EndTime
         {
             get { return _endTime; }
@@ -61,6 +65,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// corresponding phonetic transcription
         /// </summary>
         private string _phoneticTranscription;
+        [DataMember]
         public string PhoneticTranscription
         {
             get { return _phoneticTranscription; }
