@@ -16,6 +16,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// character.
         /// </summary>
         private int _characterIndex;
+        [DataMember]
         public int CharacterIndex
         {
             get { return _characterIndex; }
@@ -23,6 +24,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         }
 
         private Sentence _paragraphText;
+        [DataMember]
         public Sentence ParagraphText
         {
             get { return _paragraphText; }
@@ -35,6 +37,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlaying
         /// </summary>
         private Collection<RecoItem> _recoItems;
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
+        [DataMember]
         public Collection<RecoItem> RecoItems
         {
             get { return _recoItems; }
