@@ -15,6 +15,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlayingDubbing
         /// Both start non-null.
         /// </summary>
         private Instruction _instructionDubVideo;
+        [DataMember]
         public Instruction InstructionDubVideo
         {
             get { return _instructionDubVideo; }
@@ -22,6 +23,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlayingDubbing
         }
 
         private Instruction _instructionWatchDubbedVideo;
+        [DataMember]
         public Instruction InstructionWatchDubbedVideo
         {
             get { return _instructionWatchDubbedVideo; }
@@ -32,6 +34,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlayingDubbing
         /// This is a reference to the video being dubbed, separate from the inherited Video medium.
         /// </summary>
         private Link _linkToReferenceVideo;
+        [DataMember]
         public Link LinkToReferenceVideo
         {
             get { return _linkToReferenceVideo; }
