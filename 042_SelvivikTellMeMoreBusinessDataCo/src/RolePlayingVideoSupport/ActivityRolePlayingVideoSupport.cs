@@ -15,6 +15,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.RolePlayingVideoSupport
         /// This is the only addition to ActivityRolePlaying. It starts non-null.
         /// </summary>
         private Instruction _instructionWatchFilm;
+        [DataMember]
         public Instruction InstructionWatchFilm
         {
             get { return _instructionWatchFilm; }
