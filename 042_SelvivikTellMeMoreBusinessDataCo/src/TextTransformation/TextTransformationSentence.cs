@@ -35,10 +35,11 @@ namespace Selvivik.TellMeMore.BusinessData.Content.TextTransformation
         /// <summary>
         /// Gets or sets SourceSentence.
         /// </summary>
+        [DataMember]
         public Sentence SourceSentence
         {
-            // No member of this class carries [DataMember], so although the class is a
-            // [DataContract], none of its values are serialized.
+            // Each member of this class carries [DataMember], so its values are serialized
+            // with the [DataContract].
             get { return _sourceSentence; }
             set { _sourceSentence = value; }
         }
@@ -47,6 +48,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.TextTransformation
         /// Gets or sets SolutionSentences.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
+        [DataMember]
         public Collection<Sentence> SolutionSentences
         {
             get { return _solutionSentences; }
@@ -58,6 +60,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.TextTransformation
         /// <summary>
         /// Gets or sets FollowedByEndOfLine.
         /// </summary>
+        [DataMember]
         public bool FollowedByEndOfLine
         {
             get { return _followedByEndOfLine; }
