@@ -27,18 +27,21 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Writing
 
 		#region Properties
 
+		[DataMember]
 		public Instruction Instruction
 		{
 			get { return _instruction; }
 			set { _instruction = value; }
 		}
 
+		[DataMember]
 		public Medium Medium
 		{
 			get { return _medium; }
 			set { _medium = value; }
 		}
 
+		[DataMember]
 		public string TextMedium
 		{
 			get { return _textMedium; }
@@ -49,6 +52,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Writing
 		/// The setter stays public so the whole list can be replaced; callers may set null.
 		/// </summary>
 		[SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
+		[DataMember]
 		public Collection<string> Solutions
 		{
 			get { return _solutions; }
