@@ -38,7 +38,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes
         #region Query Definitions
 
         private const string INSERT = "INSERT INTO j_cell_activity_behaviours(activity_behaviourID, cellID, behaviour_value) VALUES (@activity_behaviourID, @cellID, @behaviour_value)";
-        private const string DELETE = "DELETE FROM j_cell_activity_behaviours WHERE cellID = @cellId AND activity_behaviourID IN (SELECT_VIEW activity_behaviourID FROM p_activity_behaviour WHERE activity_behaviour_type = @activity_behaviour_type)";
+        private const string DELETE = "DELETE FROM j_cell_activity_behaviours WHERE cellID = @cellId AND activity_behaviourID IN (SELECT activity_behaviourID FROM p_activity_behaviours WHERE activity_behaviour_type = @activity_behaviour_type)";
         /// <summary>
         /// Rows are joined to the parameter table to get each row's type, so LoadAll can send it to
         /// the business or the presentation dictionary.
