@@ -99,7 +99,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode
         /// Strings still referenced by levels, level lists or workshop details are kept. All other
         /// localized strings are removed.
         /// </summary>
-        private const string DELETE_ALL18 = "delete from p_localized_strings WHERE localized_stringID NOT IN (SELECT localized_stringID FROM p_learning_levels UNION SELECT title_localized_stringID AS localized_stringID FROM t_workshop_details WHERE title_localized_stringID IS NOT NULL UNION SELECT description_localized_stringID AS localized_stringID FROM t_workshop_details WHERE title_localized_stringID IS NOT NULL UNION SELECT localized_stringID FROM p_levels_lists WHERE localized_stringID IS NOT NULL UNION SELECT description_localized_stringID AS localized_stringID FROM p_learning_levels WHERE description_localized_stringID IS NOT NULL UNION SELECT localized_stringID FROM p_learning_levels WHERE localized_stringID IS NOT NULL)";
+        private const string DELETE_ALL18 = "delete from p_localized_strings WHERE localized_stringID NOT IN (SELECT localized_stringID FROM j_learning_levels_lists WHERE localized_stringID IS NOT NULL UNION SELECT title_localized_stringID AS localized_stringID FROM t_workshop_details WHERE title_localized_stringID IS NOT NULL UNION SELECT description_localized_stringID AS localized_stringID FROM t_workshop_details WHERE description_localized_stringID IS NOT NULL UNION SELECT localized_stringID FROM p_levels_lists WHERE localized_stringID IS NOT NULL UNION SELECT description_localized_stringID AS localized_stringID FROM p_learning_levels WHERE description_localized_stringID IS NOT NULL UNION SELECT localized_stringID FROM p_learning_levels WHERE localized_stringID IS NOT NULL)";
         private const string DELETE_ALL19 = "delete from t_workshop_details";
         private const string DELETE_ALL20 = "delete from j_workshop_item_links";
         private const string DELETE_ALL21 = "delete from t_workshops_items";
@@ -1157,7 +1157,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode
                         leftCounter,
                         0,
                         sequence.Information.Title,
-                        3);
+                        (int)sequence.Information.Tags);
 
                 // Each inserted node takes one counter value. The values only keep the siblings in
                 // order until the tree is rebuilt.
