@@ -295,8 +295,8 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode
                 SelvivikId id2 = null;
                 if (sequence.Information.OverviewContext != null && sequence.Information.OverviewContext.Count > 0)
                     id1 = dal.AddLocalizedText(sequence.Information.OverviewContext);
-                if (sequence.Information.Title != null && sequence.Information.Title.Count > 0)
-                    id2 = dal.AddLocalizedText(sequence.Information.Title);
+                if (sequence.Objective != null && sequence.Objective.Context != null && sequence.Objective.Context.Count > 0)
+                    id2 = dal.AddLocalizedText(sequence.Objective.Context);
 
                 SelvivikId id3 = null;
                 if (sequence.Objective != null && sequence.Objective.ContextRelatedFunctions != null && sequence.Objective.ContextRelatedFunctions.Count > 0)
