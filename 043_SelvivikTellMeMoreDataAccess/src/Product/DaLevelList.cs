@@ -32,7 +32,7 @@ namespace Selvivik.TellMeMore.DataAccess.Product
         /// <summary>
         /// Query to add Learning Level Item
         /// </summary>
-        private const string INSERT_LEVEL = @"INSERT INTO p_learning_levels(learning_levelID, localized_stringID, description_localized_stringID) VALUES(@learning_levelID,  @description_localized_stringID)";
+        private const string INSERT_LEVEL = @"INSERT INTO p_learning_levels(learning_levelID, localized_stringID, description_localized_stringID) VALUES(@learning_levelID, @localized_stringID, @description_localized_stringID)";
 
         /// <summary>
         /// Query to update Learning Level Item
@@ -213,6 +213,9 @@ namespace Selvivik.TellMeMore.DataAccess.Product
                 // default.
                 for (var levelIndex = 0; levelIndex < levels.Count; levelIndex++)
                 {
+                    //Insertion of the titles.
+                    var id = daLocalizedString.AddLocalizedText(levels[levelIndex].Titles);
+
                     // A lookup by id decides between insert and update, so the same level can be
                     // shared by several lists without duplicating its row.
                     using (var command = DefineQuery(connection, SelectLevelQuery()))
@@ -228,6 +231,7 @@ namespace Selvivik.TellMeMore.DataAccess.Product
                         using (var com = DefineQuery(connection, thisQuery))
                         {
                             com.Parameters.Add(BuildSqlParameter("learning_levelID", DbType.String, levels[levelIndex].Id));
+                            com.Parameters.Add(BuildSqlParameter("localized_stringID", DbType.String, id.ToString()));
                             com.Parameters.Add(BuildSqlParameter("description_localized_stringID", DbType.String, levels[levelIndex].Description));
                             // Both the insert and the update must touch exactly one row, or the
                             // level is treated as not written.
@@ -237,9 +241,6 @@ namespace Selvivik.TellMeMore.DataAccess.Product
                             }
                         }
                     }
-
-                    //Insertion of the titles.
-                    var id = daLocalizedString.AddLocalizedText(levels[levelIndex].Titles);
 
                     //Generate Guid.
                     var learningLevelListGuid = Guid.NewGuid().ToString();
