@@ -76,7 +76,7 @@ namespace Selvivik.TellMeMore.DataAccess.Product
             "PP.product_parameter_typeID, " +
             "PP.parameter_value " +
             "FROM t_products P, j_products_parameters PP " +
-            "WHERE P.productID = PP.productID";
+            "WHERE P.productID = PP.productID ORDER BY P.productID";
 
         /// <summary>
         /// Inner join: a product with no parameter rows returns no rows at all.
@@ -306,16 +306,15 @@ namespace Selvivik.TellMeMore.DataAccess.Product
                     {
                         // Check if we should add a new instance of ProductSettingsData.
                         string currentProductID = dataRow["productID"].ToString();
-                        // The first row starts the first product and is the only place that reads
-                        // the URLs and content version; products started later get only their name
-                        // and course name.
+                        // The first row starts the first product; products started later are
+                        // created in the else branch below with the same product fields.
                         if (string.IsNullOrEmpty(lastProductId))
                         {
                             toMap = new ProductSettingsData();
                             toMap.ProductName = dataRow["product_code"].ToString();
 
                             // The Uri constructor throws when activation_url is empty or not an
-                            // absolute URI, so every mapped first product needs a valid activation
+                            // absolute URI, so every mapped product needs a valid activation
                             // URL.
                             toMap.ServerUrl = new Uri(dataRow["activation_url"].ToString());
                             toMap.ContentVersion = DaTool.GetIntValue(dataRow["content_version"].ToString());
@@ -337,15 +336,20 @@ namespace Selvivik.TellMeMore.DataAccess.Product
                         }
                         else
                         {
-                            // Rows must arrive grouped by productID; if one product's rows are
-                            // interleaved with another's, the product is split into several
-                            // objects and the earlier ones are cut short.
+                            // Rows arrive grouped by productID (SELECT_ALL orders them by it), so
+                            // a new id starts the next product.
                             if (lastProductId != currentProductID)
                             {
                                 result.Add(toMap);
                                 toMap = new ProductSettingsData();
                                 toMap.ProductName = dataRow["product_code"].ToString();
                                 toMap.CourseName = dataRow["course_name"].ToString();
+                                toMap.ServerUrl = new Uri(dataRow["activation_url"].ToString());
+                                toMap.ContentVersion = DaTool.GetIntValue(dataRow["content_version"].ToString());
+                                toMap.InternetSiteUrl = dataRow["internet_site_url"].ToString();
+                                toMap.ShowInternetSite = !string.IsNullOrEmpty(toMap.InternetSiteUrl);
+                                toMap.OnlineFaqsUrl = dataRow["online_faqs_url"].ToString();
+                                toMap.UpdateUrl = dataRow["update_url"].ToString();
                                 lastProductId = currentProductID;
                             }
                         }
