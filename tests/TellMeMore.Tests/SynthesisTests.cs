@@ -71,6 +71,18 @@ namespace TellMeMore.Tests.Site
         }
 
         [Fact]
+        public void FreeModeTimeIsTheSumOverTheWorkshopTypesWorked()
+        {
+            // beside the writing workshop's 20 minutes, 10 minutes in the listening workshop
+            using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
+            {
+                connection.Open();
+                Tracking.Activity(connection, Tracking.Ensure(), "Free", "SYNTHESIS-TEST-FREE-2", "01000001000300000001", 1, 1, TimeSpan.FromMinutes(10), DateTime.UtcNow);
+            }
+            Assert.Contains("Time minuts: 30", Text("TellMeMore/Learning/Synthesis/FreeMode.aspx"));
+        }
+
+        [Fact]
         public void AGrammarPointOpenedThroughAGrammarLinkIsListedAsConsulted()
         {
             // the writing workshop's dictation links to the sample's grammar point, which the link window opens (as in
@@ -268,7 +280,7 @@ namespace TellMeMore.Tests.Site
         /// <summary>Tracking rows as DaActivity.INSERT_TRACKING… and DaWorkingSession.INSERT write them.</summary>
         private static class Tracking
         {
-            public static void Ensure()
+            public static object Ensure()
             {
                 object project = Clear();
                 using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
@@ -286,6 +298,7 @@ namespace TellMeMore.Tests.Site
                             "session", "SYNTHESIS-TEST-CONNECTION", "start", now.AddHours(-25), "end", now, "dur", TimeSpan.FromHours(25).Ticks, "name", SiteClient.Pupil);
                     Execute(connection, "INSERT INTO j_connection_session_pupils(connection_sessionID, learning_projectID) VALUES (@session, @proj)", "session", "SYNTHESIS-TEST-CONNECTION", "proj", project);
                 }
+                return project;
             }
 
             /// <summary>
@@ -308,7 +321,7 @@ namespace TellMeMore.Tests.Site
                 }
             }
 
-            private static void Activity(MySqlConnection connection, object project, string mode, string track, string activity, int correct, int done, TimeSpan duration, DateTime now)
+            public static void Activity(MySqlConnection connection, object project, string mode, string track, string activity, int correct, int done, TimeSpan duration, DateTime now)
             {
                 Execute(connection, "INSERT INTO t_tracking(trackingID, learning_projectID, navigation_modeID, creation_date, link_from) VALUES (@track, @proj, @nav, @date, @link)",
                         "track", track, "proj", project, "nav", mode, "date", now, "link", null);

@@ -329,11 +329,14 @@ namespace Selvivik.TellMeMore.DataAccess.Synthesis
                 var index = 0;
                 foreach (DataRow dr in dv.Table.Rows)
                 {
-                    // Only the first row's duration is used, so the elapsed time is the largest
-                    // per-type duration, not a sum over all types.
+                    // The elapsed time is the sum of the per-type durations over all rows.
                     if(index == 0)
                     {
                         synthesis.ElapsedTime = GetLongValue(dr["total_duration"].ToString());
+                    }
+                    else
+                    {
+                        synthesis.ElapsedTime += GetLongValue(dr["total_duration"].ToString());
                     }
                     synthesis.WorkshopSynthesisTrackings.Add(new WorkshopSynthesisTracking());
                     
