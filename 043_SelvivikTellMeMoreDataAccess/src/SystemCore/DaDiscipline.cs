@@ -140,10 +140,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
                     // Executing the query
                     DataView myDataView = ExecuteDataView(myCommand);
 
-                    // An ID that matches nothing may still come back as an empty view, in which
-                    // case indexing [0] on the empty mapped collection throws and is rewrapped
-                    // below as a general DataAccessException rather than a not-found one.
-                    if (myDataView != null)
+                    // An ID that matches nothing may still come back as an empty view, which is
+                    // reported as not found.
+                    if (myDataView != null && myDataView.Table != null && myDataView.Table.Rows.Count > 0)
                     {
                         // Mapping
                         return DaDiscipline.ExecuteMapping(myDataView)[0];
