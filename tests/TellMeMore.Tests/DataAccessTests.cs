@@ -4,11 +4,13 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.BusinessData.Tracking;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Export;
 using Selvivik.TellMeMore.DataAccess.Product;
+using Selvivik.TellMeMore.DataAccess.SystemCore;
 using Selvivik.TellMeMore.DataAccess.Tracking;
 using Selvivik.TellMeMore.Internationalization;
 using Selvivik.TellMeMore.Localization;
@@ -230,6 +232,32 @@ namespace TellMeMore.Tests.DataAccess
         public void AStepReportedAfterACancelLeavesTheItemCanceled()
         {
             Assert.Equal("False,Canceled", _fixture.Run<string>(StepAfterCancel));
+        }
+
+        private static void ChangeAHostWithTwoServices()
+        {
+            DaSql sql = new DaSql();
+            DataAccessDomain.LoadTables(sql, new[] { "t_hosts", "t_hosts_solutions_services", "t_offers", "t_clients", "t_pedagogic_groups" });
+            sql.Execute("INSERT INTO t_hosts (hostID, active, market_typeID, default_languageID, reco_typeID, name) VALUES ('H1', 1, 'Education', 'en-GB', 'None', 'Host')");
+            sql.Execute("INSERT INTO t_hosts_solutions_services (host_solution_serviceID, hostID) VALUES ('S1', 'H1'), ('S2', 'H1')");
+            sql.Execute("INSERT INTO t_offers (offerID, host_solution_serviceID, default_offer) VALUES ('O1', 'S1', 0), ('00000000-0000-0000-0000-0000000000O2', 'S2', 1)");
+            sql.Execute("INSERT INTO t_clients (clientID, hostID) VALUES ('C1', 'H1')");
+            sql.Execute("INSERT INTO t_pedagogic_groups (pedagogic_groupID, hostID) VALUES ('G1', 'H1')");
+            IDaHost da = DaHostFactory.CreateFactory();
+            Host host = da.LoadById(new SelvivikId("H1"));
+            host.DefaultInterfaceLanguageId = new SelvivikId("fr-FR");
+            host.DefaultPedagogicGroupId = new SelvivikId("G1");
+            host.DefaultClientId = new SelvivikId("C1");
+            da.Change(host);
+            DataAccessDomain.Result(string.Join(";", da.SelectAll().Select(h => h.Id + "," + h.DefaultOfferId + "," + h.DefaultInterfaceLanguageId + "," +
+                                                                                 h.DefaultPedagogicGroupId + "," + h.DefaultClientId)) +
+                                    ";" + da.CountOffers(new SelvivikId("H1")));
+        }
+
+        [Fact]
+        public void AHostWithTwoServicesIsChangedWithItsDefaultsAndListedOnce()
+        {
+            Assert.Equal("H1,00000000-0000-0000-0000-0000000000O2,fr-FR,G1,C1;2", _fixture.Run<string>(ChangeAHostWithTwoServices));
         }
 
         private static void LookUpStrings()

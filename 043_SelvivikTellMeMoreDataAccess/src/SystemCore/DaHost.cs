@@ -647,7 +647,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
       try
       {
         cnx = SelectAndOpenConnection();
-        // UpdateDefaultPedagogicGroup also closes cnx, so CloseDBConnection is called twice on it.
+        // UpdateDefaultPedagogicGroup leaves cnx open; it is closed in the finally block below.
         this.UpdateDefaultPedagogicGroup(ref cnx, hostId, pedagogicGroupId);
       }
       catch (DataAccessConnectionException)
@@ -1202,8 +1202,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
       }
       finally
       {
-        // This closes the connection the caller passed by ref.
-        this.CloseDBConnection( cnx );
+        // The connection the caller passed by ref stays open; the caller closes it.
         
 				LogDAFactory.Current.Debug("Ending UpdateDefaultPedagogicGroup");
       }
@@ -1588,6 +1587,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         "active=@active, " +
 				"default_themeID=@default_themeID, " +
 				"market_typeID=@market_typeID, " +
+				"default_languageID=@default_languageID, " +
 				"logoID=@logoID, " +
 				"reco_typeID=@reco_typeID, " +
 				"description=@description, " +
@@ -1618,9 +1618,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
       "WHERE hostID = @hostID AND pedagogic_groupID = @pedagogic_groupID";
 
     /// <summary>
-    /// The chain of RIGHT OUTER JOINs keeps every host row even when it has no solution service or
-    /// no default offer. The default_offer = 1 test sits in the join condition rather than in
-    /// WHERE, so non-default offers yield a null default_offerID instead of dropping the host.
+    /// The derived table O holds only default offers with their hostID, and the LEFT OUTER JOIN on it
+    /// keeps every host row once, even when it has no solution service or no default offer, which
+    /// then yields a null default_offerID.
     /// Clients and groups are left-joined on their default flags in the same way.
     /// </summary>
     private const string SELECT_ALL =
@@ -1640,9 +1640,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         "C.clientID AS default_clientID, " +
         "P.pedagogic_groupID AS default_pedagogic_groupID " +
       "FROM " +
-        "t_offers AS O RIGHT OUTER JOIN " +
-        "t_hosts_solutions_services AS HSS ON O.host_solution_serviceID = HSS.host_solution_serviceID AND O.default_offer = 1 RIGHT OUTER JOIN " +
-        "t_hosts AS H ON HSS.hostID = H.hostID LEFT OUTER JOIN " +
+        "t_hosts AS H LEFT OUTER JOIN " +
+        "(SELECT HSS.hostID, OF1.offerID FROM t_offers AS OF1 INNER JOIN " +
+        "t_hosts_solutions_services AS HSS ON OF1.host_solution_serviceID = HSS.host_solution_serviceID WHERE OF1.default_offer = 1) AS O ON O.hostID = H.hostID LEFT OUTER JOIN " +
         "t_clients AS C ON H.hostID = C.hostID AND C.default_client = 1 LEFT OUTER JOIN " +
         "t_pedagogic_groups AS P ON H.hostID = P.hostID AND P.default_pedagogic_group = 1";
 
@@ -1667,9 +1667,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         "C.clientID AS default_clientID, " +
         "P.pedagogic_groupID AS default_pedagogic_groupID " +
       "FROM " +
-        "t_offers AS O RIGHT OUTER JOIN " +
-        "t_hosts_solutions_services AS HSS ON O.host_solution_serviceID = HSS.host_solution_serviceID AND O.default_offer = 1 RIGHT OUTER JOIN " +
-        "t_hosts AS H ON HSS.hostID = H.hostID LEFT OUTER JOIN " +
+        "t_hosts AS H LEFT OUTER JOIN " +
+        "(SELECT HSS.hostID, OF1.offerID FROM t_offers AS OF1 INNER JOIN " +
+        "t_hosts_solutions_services AS HSS ON OF1.host_solution_serviceID = HSS.host_solution_serviceID WHERE OF1.default_offer = 1) AS O ON O.hostID = H.hostID LEFT OUTER JOIN " +
         "t_clients AS C ON H.hostID = C.hostID AND C.default_client = 1 LEFT OUTER JOIN " +
         "t_pedagogic_groups AS P ON H.hostID = P.hostID AND P.default_pedagogic_group = 1 " +
       "WHERE " + 
@@ -1697,10 +1697,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         "C.clientID AS default_clientID, " +
         "P.pedagogic_groupID AS default_pedagogic_groupID " +
       "FROM " +
-        "t_offers AS O RIGHT OUTER JOIN " +
-        "t_hosts_solutions_services AS HSS ON O.host_solution_serviceID = HSS.host_solution_serviceID AND " +
-        " O.default_offer = 1 RIGHT OUTER JOIN " +
-        "t_hosts AS H ON HSS.hostID = H.hostID " +
+        "t_hosts AS H LEFT OUTER JOIN " +
+        "(SELECT HSS.hostID, OF1.offerID FROM t_offers AS OF1 INNER JOIN " +
+        "t_hosts_solutions_services AS HSS ON OF1.host_solution_serviceID = HSS.host_solution_serviceID WHERE OF1.default_offer = 1) AS O ON O.hostID = H.hostID " +
         " LEFT OUTER JOIN " +
         "t_clients AS C ON H.hostID = C.hostID AND C.default_client = 1 " +
         " LEFT OUTER JOIN " +
@@ -1752,10 +1751,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         "C.clientID AS default_clientID, " +
         "P.pedagogic_groupID AS default_pedagogic_groupID " +
       "FROM " +
-        "t_offers AS O " +
-        "RIGHT OUTER JOIN t_hosts_solutions_services AS HSS ON O.host_solution_serviceID = HSS.host_solution_serviceID AND " +
-	      "O.default_offer = 1 " +
-        "RIGHT OUTER JOIN t_hosts AS H ON HSS.hostID = H.hostID " +
+        "t_hosts AS H " +
+        "LEFT OUTER JOIN (SELECT HSS.hostID, OF1.offerID FROM t_offers AS OF1 INNER JOIN t_hosts_solutions_services AS HSS ON OF1.host_solution_serviceID = HSS.host_solution_serviceID " +
+	      "WHERE OF1.default_offer = 1) AS O ON O.hostID = H.hostID " +
 	      "LEFT OUTER JOIN t_clients AS C ON H.hostID = C.hostID AND " +
 		    "C.default_client = 1 " +
 	      "LEFT OUTER JOIN t_pedagogic_groups AS P ON H.hostID = P.hostID AND " +
@@ -1806,10 +1804,11 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
     /// </summary>
     private const string SELECT_NB_OFFERS =
 			"SELECT " + 
-        "count(hostID) As Nb " +
+        "count(offerID) As Nb " +
 			  "FROM " +
 			    "t_offers " +
-			  "WHERE hostID = @hostId";
+			  "WHERE host_solution_serviceID IN " +
+          "(SELECT host_solution_serviceID FROM t_hosts_solutions_services WHERE hostID = @hostId)";
 
     private const string SELECT_NB_CLIENTS =
 			"SELECT " + 
@@ -1862,10 +1861,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         "C.clientID AS default_clientID, " +
         "P.pedagogic_groupID AS default_pedagogic_groupID " +
       "FROM " +
-        "t_offers AS O " +
-        "RIGHT OUTER JOIN t_hosts_solutions_services AS HSS ON O.host_solution_serviceID = HSS.host_solution_serviceID AND " +
-	      "O.default_offer = 1 " +
-        "RIGHT OUTER JOIN t_hosts AS H ON HSS.hostID = H.hostID " +
+        "t_hosts AS H " +
+        "LEFT OUTER JOIN (SELECT HSS.hostID, OF1.offerID FROM t_offers AS OF1 INNER JOIN t_hosts_solutions_services AS HSS ON OF1.host_solution_serviceID = HSS.host_solution_serviceID " +
+	      "WHERE OF1.default_offer = 1) AS O ON O.hostID = H.hostID " +
 	      "LEFT OUTER JOIN t_clients AS C ON H.hostID = C.hostID AND " +
 		    "C.default_client = 1 " +
 	      "LEFT OUTER JOIN t_pedagogic_groups AS P ON H.hostID = P.hostID AND " +
@@ -1906,10 +1904,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         "O.offerID AS default_offerID, " +
         "C.clientID AS default_clientID, " +
         "P.pedagogic_groupID AS default_pedagogic_groupID " +
-        "FROM t_offers AS O " +
-        "RIGHT OUTER JOIN t_hosts_solutions_services AS HSS ON O.host_solution_serviceID = HSS.host_solution_serviceID " +
-        "AND O.default_offer = 1 " +
-        "RIGHT OUTER JOIN t_hosts AS H ON HSS.hostID = H.hostID " +
+        "FROM t_hosts AS H " +
+        "LEFT OUTER JOIN (SELECT HSS.hostID, OF1.offerID FROM t_offers AS OF1 INNER JOIN t_hosts_solutions_services AS HSS ON OF1.host_solution_serviceID = HSS.host_solution_serviceID " +
+        "WHERE OF1.default_offer = 1) AS O ON O.hostID = H.hostID " +
         "LEFT OUTER JOIN t_clients AS C ON H.hostID = C.hostID " +
         "AND C.default_client = 1 " +
         "LEFT OUTER JOIN t_pedagogic_groups AS P ON H.hostID = P.hostID " +
