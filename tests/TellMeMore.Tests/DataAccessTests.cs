@@ -58,6 +58,7 @@ namespace TellMeMore.Tests.DataAccess
             "p_languages_alternatives", "t_products", "j_products_activation",
             "j_users_actors", "j_learning_projects_pupils", "t_tracking_notions",
             "t_export_processes", "j_export_process_items",
+            "t_tracking", "j_tracking_cells", "j_tracking_activities_items",
         };
 
         public readonly AppDomain Domain;
@@ -258,6 +259,34 @@ namespace TellMeMore.Tests.DataAccess
         public void AHostWithTwoServicesIsChangedWithItsDefaultsAndListedOnce()
         {
             Assert.Equal("H1,00000000-0000-0000-0000-0000000000O2,fr-FR,G1,C1;2", _fixture.Run<string>(ChangeAHostWithTwoServices));
+        }
+
+        private static void FindTrackingItemsOfTheSubactivitySet()
+        {
+            DaSql sql = new DaSql();
+            sql.Execute("DELETE FROM j_tracking_activities_items");
+            sql.Execute("DELETE FROM j_tracking_cells");
+            sql.Execute("DELETE FROM t_tracking");
+            sql.Execute("INSERT INTO t_tracking (trackingID, learning_projectID, navigation_modeID) VALUES ('TF', 'LP1', 'Free'), ('TG', 'LP1', 'Guided')");
+            sql.Execute("INSERT INTO j_tracking_cells (trackingID, learning_pathID, sequenceID, cellID) VALUES ('TG', 'PATH', 'SEQ', 'CELL')");
+            // The free-mode activity has an item for another subactivity set first, then one without subactivities;
+            // the guided cell only has an item for another set.
+            sql.Execute("INSERT INTO j_tracking_activities_items (tracking_activity_itemID, trackingID, ref_activityID, subactivity_key) VALUES " +
+                        "('I1', 'TF', 'A1', 'other-set'), ('I2', 'TF', 'A1', NULL), ('I3', 'TG', 'A1', 'other-set')");
+            IDaActivity da = DaActivityFactory.CreateFactory();
+            SelvivikId project = new SelvivikId("LP1"), activity = new SelvivikId("A1");
+            SelvivikId free = da.GetTrackingActivityIdFreeMode(project, activity, null);
+            DataAccessDomain.Result(new[]
+            {
+                free == null ? "none" : free.ToString(),
+                da.TrackingActivityExistsGuidedMode(project, new SelvivikId("PATH"), new SelvivikId("SEQ"), new SelvivikId("CELL"), activity, null).ToString(),
+            });
+        }
+
+        [Fact]
+        public void TrackingItemsAreFoundOnlyForTheirOwnSubactivitySet()
+        {
+            Assert.Equal(new[] { "I2", "False" }, _fixture.Run<string[]>(FindTrackingItemsOfTheSubactivitySet));
         }
 
         private static void LookUpStrings()

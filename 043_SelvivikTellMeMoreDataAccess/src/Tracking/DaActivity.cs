@@ -392,8 +392,19 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     cmd.Parameters.Add(BuildSqlParameter("act", DbType.String, activityId.ToString()));
 
                     LogDAFactory.Current.Debug("Select db execution");
-                    DataRow dr = ExecuteDataRow(cmd);
-                    trackingActivityItemId = VerifyDataRowForTrackingActivityItemId(dr, subActivityIds);
+                    DataView dv = ExecuteDataView(cmd);
+
+                    if (dv != null && dv.Table != null && dv.Table.Rows != null)
+                    {
+                        foreach (DataRow dr in dv.Table.Rows)
+                        {
+                            trackingActivityItemId = VerifyDataRowForTrackingActivityItemId(dr, subActivityIds);
+                            if (trackingActivityItemId != null)
+                            {
+                                break;
+                            }
+                        }
+                    }
                 }
                 return trackingActivityItemId;
             }
@@ -833,9 +844,19 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     cmd.Parameters.Add(BuildSqlParameter("navigationModeId", DbType.String, navigationMode.ToString()));
 
                     LogDAFactory.Current.Debug("Select db execution");
-                    DataRow dr = ExecuteDataRow(cmd);
+                    DataView dv = ExecuteDataView(cmd);
 
-                    trackingActivityItemId = VerifyDataRowForTrackingActivityItemId(dr, subActivityIds);
+                    if (dv != null && dv.Table != null && dv.Table.Rows != null)
+                    {
+                        foreach (DataRow dr in dv.Table.Rows)
+                        {
+                            trackingActivityItemId = VerifyDataRowForTrackingActivityItemId(dr, subActivityIds);
+                            if (trackingActivityItemId != null)
+                            {
+                                break;
+                            }
+                        }
+                    }
                 }
                 return trackingActivityItemId;
             }
@@ -898,11 +919,17 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     cmd.Parameters.Add(BuildSqlParameter("subKey", DbType.String, GetHashedsubActivityIds(subActivityIds)));
 
                     LogDAFactory.Current.Debug("Select db execution");
-                    DataRow dr = ExecuteDataRow(cmd);
+                    DataView dv = ExecuteDataView(cmd);
 
-                    if (dr != null)
+                    if (dv != null && dv.Table != null && dv.Table.Rows != null)
                     {
-                        return true;
+                        foreach (DataRow dr in dv.Table.Rows)
+                        {
+                            if (VerifyDataRowForTrackingActivityItemId(dr, subActivityIds) != null)
+                            {
+                                return true;
+                            }
+                        }
                     }
 
                     return false;
