@@ -86,10 +86,9 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
         private const string SELECT = "SELECT * FROM t_tracking_working_sessions WHERE tracking_working_sessionID = @tracking_working_sessionID";
         /// <summary>
         /// Copies the row with fresh start and end times, zero duration and current start set to
-        /// the new start. It lists seven values against the eight columns named by INSERT, so the
-        /// table's column order must match this list.
+        /// the new start. It names the same eight columns as INSERT.
         /// </summary>
-        private const string DUPLICATE_WORKING_SESSION = "INSERT INTO t_tracking_working_sessions SELECT @tracking_working_sessionID, tracking_activity_itemID, @start, @end, 0, @start, 0 FROM t_tracking_working_sessions WHERE tracking_working_sessionID = @old_tracking_working_sessionID";
+        private const string DUPLICATE_WORKING_SESSION = "INSERT INTO t_tracking_working_sessions(tracking_working_sessionID, tracking_activity_itemID, heartbeat_start, heartbeat_end, duration, current_start, current_duration, real_duration) SELECT @tracking_working_sessionID, tracking_activity_itemID, @start, @end, 0, @start, 0, 0 FROM t_tracking_working_sessions WHERE tracking_working_sessionID = @old_tracking_working_sessionID";
         /// <summary>
         /// Copies every subactivity row of the old session under the new session ID, resetting the
         /// third column to 0 and keeping xml_container. Zero source rows is a normal outcome.
