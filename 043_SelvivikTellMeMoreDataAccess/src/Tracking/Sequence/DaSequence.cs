@@ -53,6 +53,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking.Sequence
             "     STAI.trackingID = ST.trackingID and " +
             "     ST.navigation_modeID = 'Guided' And " +
             "     ST.trackingID = STC.trackingID and " +
+            "     ST.learning_projectID = SLPP.learning_project_pupilID and " +
             "     STC.learning_pathID = SSC.sequence_collectionID and " +
             "     SSC.learning_levelID = @levelID and " +
             "     STC.learning_pathID = SLPLP.sequence_collectionID and " +
@@ -618,6 +619,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking.Sequence
             ") SUB where " +
             "  TSI.tracking_activity_itemID = TAI.tracking_activity_itemID " +
             "  and TAI.trackingID = T.trackingID " +
+            "  and T.navigation_modeID = 'Guided' " +
             "  and T.trackingID = TC.trackingID " +
             "  and SEQUENCES.itemID = TC.sequenceID " +
             "  and SEQUENCES.parent_course_itemID = LEARNINGPATHS.course_itemID " +
