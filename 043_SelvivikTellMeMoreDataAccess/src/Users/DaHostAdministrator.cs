@@ -548,9 +548,8 @@ namespace Selvivik.TellMeMore.DataAccess.Users
                     if (defaultHost)
                     {
                         // A separate instance is used so the default is set through the interface
-                        // method, which opens and closes its own connection and does not share any
-                        // transaction held by this instance.
-                        IDaHostAdministrator hostAdministratorAccess = new DaHostAdministrator();
+                        // method; it shares CurrentTransaction so it sees the link inserted above.
+                        IDaHostAdministrator hostAdministratorAccess = new DaHostAdministrator(CurrentTransaction);
                         hostAdministratorAccess.DefineDefaultHostForHostAdministrator(administratorId, hostId);
                         hostAdministratorAccess = null;
                     }
