@@ -593,8 +593,8 @@ namespace Selvivik.TellMeMore.DataAccess.Users
 				if(isClientIdNonEmpty)
 				{
 					dynamicFrom_Where.Append(", j_users_actors_objects AS JUAO, t_clients AS C");
-					// The host condition is only added inside the client branch. A host filter
-					// therefore narrows results only when a client id is also given.
+					// With a client id, the host condition is added here alongside it. A host
+					// filter without a client id is handled in the branch below.
 					if(isHostIdNonEmpty)
 					{
 						dynamicWhere_Condition.Append(
@@ -605,6 +605,11 @@ namespace Selvivik.TellMeMore.DataAccess.Users
 						dynamicWhere_Condition.Append("AND C.clientID = @clientID AND C.clientID = JUAO.objectID AND JUAO.user_actorID = JUA.user_actorID ");
 					}
 				}
+				else if(isHostIdNonEmpty)
+				{
+					dynamicFrom_Where.Append(", j_users_actors_objects AS JUAO, t_clients AS C");
+					dynamicWhere_Condition.Append("AND C.hostID = @hostID AND C.clientID = JUAO.objectID AND JUAO.user_actorID = JUA.user_actorID ");
+				}
 
 				if(isAdminGroupIdNonEmpty)
 				{
@@ -614,7 +619,7 @@ namespace Selvivik.TellMeMore.DataAccess.Users
 				}
 
 				// Both the teaching-group and classroom filters go through the same JLPP/JPTP
-				// join. The tables are appended once even when both ids are present.
+				// join. When both ids are present, the classroom is matched through a subquery.
 				if(isPedagoGroupIdNonEmpty || isClassroomIdNonEmpty)
 				{
 					dynamicFrom_Where.Append(", j_learning_projects_pupils AS JLPP, j_pupils_tutors_projects AS JPTP");
@@ -625,7 +630,12 @@ namespace Selvivik.TellMeMore.DataAccess.Users
 						dynamicWhere_Condition.Append("AND JPTP.group_objectID = @pedagogic_groupID ");
 					}
 
-					if(isClassroomIdNonEmpty)
+					if(isClassroomIdNonEmpty && isPedagoGroupIdNonEmpty)
+					{
+						dynamicWhere_Condition.Append(
+							"AND EXISTS (SELECT 1 FROM j_learning_projects_pupils AS JLPP2, j_pupils_tutors_projects AS JPTP2 WHERE JLPP2.user_actorID = JUA.user_actorID AND JLPP2.learning_project_pupilID = JPTP2.learning_project_pupilID AND JPTP2.group_objectID = @classroomID) ");
+					}
+					else if(isClassroomIdNonEmpty)
 					{
 						dynamicWhere_Condition.Append("AND JPTP.group_objectID = @classroomID ");
 					}
