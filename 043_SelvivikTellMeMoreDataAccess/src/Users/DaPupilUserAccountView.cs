@@ -298,8 +298,8 @@ namespace Selvivik.TellMeMore.DataAccess.Users
                 }
 
                 // The client filter goes through the client table, which lets the host condition
-                // be added on the same row. Here the host only narrows the results when a client
-                // is also set.
+                // be added on the same row. Without a client, the host is reached through any
+                // linked client.
                 if (clientIsSet)
                 {
                     sqlFrom.Append(", j_users_actors_objects AS JUAO, t_clients AS C");
@@ -308,13 +308,18 @@ namespace Selvivik.TellMeMore.DataAccess.Users
                         sqlWhere.Append("AND C.clientID = @clientID AND C.hostID = @hostID AND C.clientID = JUAO.objectID AND JUAO.user_actorID = JUA.user_actorID ");
                     else sqlWhere.Append("AND C.clientID = @clientID AND C.clientID = JUAO.objectID AND JUAO.user_actorID = JUA.user_actorID ");
                 }
+                else if (hostIsSet)
+                {
+                    sqlFrom.Append(", j_users_actors_objects AS JUAO, t_clients AS C");
+                    sqlWhere.Append("AND C.hostID = @hostID AND C.clientID = JUAO.objectID AND JUAO.user_actorID = JUA.user_actorID ");
+                }
                 if (adminGroupIsSet)
                 {
                     sqlFrom.Append(", j_clients_administrative_groups_users AS JCAGU");
                     sqlWhere.Append("AND JCAGU.user_actor_objectID = JUA.user_actorID AND JCAGU.client_administrative_groupID = @client_administrative_groupID ");
                 }
-                // Group and classroom both filter on JPTP.group_objectID, so the learning-project
-                // joins are added once when either one is set.
+                // Group and classroom both filter on group_objectID; when both are set the
+                // classroom uses its own learning-project joins.
                 if (pedagoGroupIsSet || classroomIsSet)
                 {
                     sqlFrom.Append(", j_learning_projects_pupils AS JLPP, j_pupils_tutors_projects AS JPTP");
@@ -326,7 +331,12 @@ namespace Selvivik.TellMeMore.DataAccess.Users
                     }
                     if (classroomIsSet)
                     {
-                        sqlWhere.Append("AND JPTP.group_objectID = @classroomID ");
+                        if (pedagoGroupIsSet)
+                        {
+                            sqlFrom.Append(", j_learning_projects_pupils AS JLPPC, j_pupils_tutors_projects AS JPTPC");
+                            sqlWhere.Append("AND JUA.user_actorID = JLPPC.user_actorID AND JLPPC.learning_project_pupilID = JPTPC.learning_project_pupilID AND JPTPC.group_objectID = @classroomID ");
+                        }
+                        else sqlWhere.Append("AND JPTP.group_objectID = @classroomID ");
                     }
                 }
 
