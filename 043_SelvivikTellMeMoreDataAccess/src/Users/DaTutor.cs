@@ -75,13 +75,13 @@ namespace Selvivik.TellMeMore.DataAccess.Users
         /// The query to count the number of pupils for a tutor
         /// </summary>
         private const string COUNT_PUPILS = 
-            "SELECT COUNT(JLPP.user_actorID) As Nb "
+            "SELECT COUNT(*) As Nb FROM (SELECT JLPP.user_actorID "
             + "FROM j_learning_projects_pupils AS JLPP "
             + "INNER JOIN j_pupils_tutors_projects AS JPTP "
             + "ON JPTP.learning_project_pupilID = JLPP.learning_project_pupilID "
             + "INNER JOIN j_teaching_projects_tutors AS JTPT "
             + "ON JTPT.teaching_project_tutorID = JPTP.teaching_project_tutorID AND JTPT.user_actorID = @tutorID "
-            + "GROUP BY JLPP.user_actorID";
+            + "GROUP BY JLPP.user_actorID) AS P";
 
         /// <summary>
         /// The select all tutors of a host query
