@@ -252,9 +252,9 @@ namespace Selvivik.TellMeMore.BusinessData.Product
         [XmlElement(ElementName = "activationServerUrl")]
         public string ActivationServerUrl
         {
-            // The getter throws a NullReferenceException while the server URL is unset, including
-            // when the object is serialized before it is set.
-            get { return _serverUrl.AbsoluteUri; }
+            // The getter returns null while the server URL is unset, including when the object
+            // is serialized before it is set.
+            get { return _serverUrl == null ? null : _serverUrl.AbsoluteUri; }
             // The Uri constructor throws on a null, relative or malformed string, so a bad
             // activationServerUrl element fails the whole deserialization.
             set { _serverUrl = new Uri(value); }
