@@ -11,6 +11,8 @@ namespace Selvivik.TellMeMore.UserStateStorage.Content
 	{
 		private UserData()
 		{ }
+		
+		private static readonly object cleanUpLock = new object();
 		#region
 		
 		public static bool KeyExists(string userId, string key)
@@ -223,11 +225,19 @@ namespace Selvivik.TellMeMore.UserStateStorage.Content
 			
 			if( minutes == 0 ) return;
 			
-			// The flag check and set are separate steps with no lock, so two threads can both pass
+			// The flag check and set are done together under a lock, so only one thread can pass
 			// this check.
-			if ( !UserDataDictionary.Instance.ProcessingCleanUp )
+			bool startCleanUp = false;
+			lock (cleanUpLock)
 			{
-				UserDataDictionary.Instance.ProcessingCleanUp = true ;
+				if ( !UserDataDictionary.Instance.ProcessingCleanUp )
+				{
+					UserDataDictionary.Instance.ProcessingCleanUp = true ;
+					startCleanUp = true;
+				}
+			}
+			if ( startCleanUp )
+			{
 				
 				Selvivik.Log.LogCacheFactory.Current.Debug("Starting clean up of UserStateStorage");
 				
