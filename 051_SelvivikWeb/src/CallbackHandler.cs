@@ -125,7 +125,7 @@ namespace Selvivik.Web
 
                     errorResponse.Error = true;
                     errorResponse.ExceptionMessage = tempEx.Message;
-                    errorResponse.Result = tempEx.StackTrace;
+                    errorResponse.Result = string.Empty;
                     errorResponse.RequestEventName = processEventName;
                     if (processor != null)
                     {

@@ -371,7 +371,7 @@ namespace TellMeMore.Tests.Pages
         /// CallbackHandler.ashx (mapped in web.config) takes the master page's heartbeat callback: it makes the
         /// processor named in the form, hands it the event and the environment (history point key | host id) and
         /// answers "s" and the processor's response in JSON. Without the environment the processor has no page data
-        /// to save its state in and the handler answers "e" and an error response; a processor it cannot find gets
+        /// to save its state in and the handler answers "e" and an error response (its message, no stack trace); a processor it cannot find gets
         /// an empty answer.
         /// </summary>
         [Fact]
@@ -385,7 +385,7 @@ namespace TellMeMore.Tests.Pages
             Assert.Equal("s{\"Result\":null,\"Tags\":{},\"Error\":false,\"ExceptionMessage\":null,\"RequestEventName\":\"heartbeat\"}",
                 callback(heartbeat, "page-key|ctl00_tmmHeartbeat"));
             string error = callback(heartbeat, string.Empty);
-            Assert.StartsWith("e{\"Result\":", error);
+            Assert.StartsWith("e{\"Result\":\"\",", error);
             Assert.Contains("\"Error\":true,\"ExceptionMessage\":\"Object reference not set", error);
             Assert.EndsWith("\"RequestEventName\":\"heartbeat\"}", error);
             Assert.Equal(string.Empty, callback("Selvivik.TellMeMore.Web.Common.NoSuchProcessor", "page-key|ctl00_tmmHeartbeat"));
