@@ -78,10 +78,6 @@ namespace Selvivik.Web
         {
             _dataDictionary.Clear();
             OnCleared(new DataCacheEventArgs(default(TKey), default(TValue)));
-            if (Cleared != null)
-            {
-                Cleared(this, new DataCacheEventArgs(null, null));
-            }
         }
 
         public IEnumerator GetEnumerator()
