@@ -88,19 +88,21 @@ namespace Selvivik.Web
             // Only keys that parse as HistoryPointKey and belong to this page are collected; keys
             // for other pages under the same primary key are ignored.
             _historyPointKeys = GetAllHistoryPointKeys(primaryKey, pageId);
+            HistoryPointKey latestKey = null;
             foreach (HistoryPointKey historyPointKey in _historyPointKeys)
             {
                 // Get the current history point.
                 // The one has the biggest index value is the current history point.
-                if (_currentHistoryPointIndex < historyPointKey.HistoryPointIndex)
+                if (latestKey == null || _currentHistoryPointIndex < historyPointKey.HistoryPointIndex)
                 {
                     // Starts at -1, so with no stored points the current index stays -1 and the
                     // first key is "pageId|-1|-1".
                     _currentHistoryPointIndex = historyPointKey.HistoryPointIndex;
+                    latestKey = historyPointKey;
                 }
             }
             // Initialize PresentKey
-            this.CurrentKey = new HistoryPointKey(pageId, _currentHistoryPointIndex, DefaultNavigationType);
+            this.CurrentKey = latestKey != null ? latestKey : new HistoryPointKey(pageId, _currentHistoryPointIndex, DefaultNavigationType);
             // A point that was never saved, or one holding a value of another type, yields null
             // here and is replaced by an empty collection.
             _currentHistoryStateData = UserStateStorageManager.GetObject(primaryKey, CurrentKey.ToString()) as HistoryPointStateCollection;
@@ -120,10 +122,12 @@ namespace Selvivik.Web
         /// <param name="historyPointIndex">The history point index.</param>
         public HistoryManager(string primaryKey, string pageId, int navigationType, int historyPointIndex)
         {
-            // This overload does not load _historyPointKeys and leaves _currentHistoryPointIndex
-            // at -1, whatever historyPointIndex is passed.
+            // This overload loads _historyPointKeys and starts _currentHistoryPointIndex at the
+            // given historyPointIndex.
             _primaryKey = primaryKey;
             _pageId = pageId;
+            _historyPointKeys = GetAllHistoryPointKeys(primaryKey, pageId);
+            _currentHistoryPointIndex = historyPointIndex;
             // The caller picks the index and navigation type directly; nothing checks that a
             // stored point exists for this key.
             CurrentKey = new HistoryPointKey(pageId, historyPointIndex, navigationType);
@@ -363,7 +367,20 @@ namespace Selvivik.Web
             // The collection is stored under the key for the current index and the same instance
             // is kept afterwards, so the next point starts with a copy-free reference to the same
             // data.
-            UserStateStorageManager.SetObject(_primaryKey, CurrentKey.ToString(), _currentHistoryStateData);
+            HistoryPointKey savedKey = new HistoryPointKey(CurrentKey.PageId, CurrentKey.HistoryPointIndex, navigationType);
+            UserStateStorageManager.SetObject(_primaryKey, savedKey.ToString(), _currentHistoryStateData);
+            bool isKnownKey = false;
+            foreach (HistoryPointKey historyPointKey in _historyPointKeys)
+            {
+                if (historyPointKey.ToString() == savedKey.ToString())
+                {
+                    isKnownKey = true;
+                }
+            }
+            if (!isKnownKey)
+            {
+                _historyPointKeys.Add(savedKey);
+            }
 
             // The saved point stays in storage, and the index moves on so the next save writes a
             // new point. For example, after saving index 3 the current key becomes "pageId|4|-1".
