@@ -177,9 +177,13 @@ namespace Selvivik.Web
         /// <returns>The hash code of the current object.</returns>
         public override int GetHashCode()
         {
-            // This is the reference hash, so two equal keys usually hash differently and
-            // hash-based lookups may not find a key that Equals would match.
-            return base.GetHashCode();
+            // Built from the same three values that Equals compares, so equal keys hash alike.
+            unchecked
+            {
+                int hash = _pageId == null ? 0 : _pageId.GetHashCode();
+                hash = (hash * 31) + _historyPointIndex;
+                return (hash * 31) + _navigationType;
+            }
         }
 
 
@@ -190,7 +194,7 @@ namespace Selvivik.Web
         public HistoryPointKey Copy()
         {
             // Returns a new instance with the same three values, so it is equal to the original
-            // but has a different reference hash.
+            // and has the same hash.
             return new HistoryPointKey(this._pageId, this.HistoryPointIndex, this.NavigationType);
         }
         #endregion
