@@ -343,7 +343,7 @@ namespace Selvivik.Web
             {
                 // Counts must agree, and the first closing tag must come after the first opening
                 // tag; otherwise the template is rejected.
-                if (headMatches.Count != footerMatches.Count || headMatches[0].Index < footerMatches[0].Index)
+                if (headMatches.Count != footerMatches.Count || headMatches[0].Index > footerMatches[0].Index)
                 {
                     throw new PresentationException(UnmatchContainerElementExceptionMessage);
                 }
@@ -354,11 +354,11 @@ namespace Selvivik.Web
                 {
                     Match footer = footerMatches[i];
                     hasFind = false;
-                    for (int j = 0; j < headMatches.Count; j++)
+                    for (int j = 0; j <= headMatches.Count; j++)
                     {
-                        // Finds the first opening tag after this footer; the openers before it are
-                        // the candidates, searched from the nearest backwards.
-                        if (headMatches[j].Index > footer.Index)
+                        // Finds the first opening tag after this footer, or the end of the list; the
+                        // openers before it are the candidates, searched from the nearest backwards.
+                        if (j == headMatches.Count || headMatches[j].Index > footer.Index)
                         {
                             for (int m = j - 1; m > -1; m--)
                             {
@@ -373,8 +373,7 @@ namespace Selvivik.Web
                             break;
                         }
                     }
-                    // A footer after every opening tag has no following opener, so the inner loop
-                    // never runs and this also throws; the last container in a template hits this.
+                    // A footer with no unused opening tag before it cannot be paired, so this throws.
                     if (!hasFind)
                     {
                         throw new PresentationException(UnmatchContainerElementExceptionMessage);
