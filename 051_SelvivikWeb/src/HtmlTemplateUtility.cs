@@ -81,7 +81,7 @@ namespace Selvivik.Web
                 // Parameter names are used in the pattern unescaped; they are either word
                 // characters or generated hex names, so no escaping is needed.
                 Regex regex = new Regex(string.Format(CultureInfo.CurrentUICulture, HtmlParameterRegexReplaceFormat, name));
-                html = regex.Replace(html, htmlParameters[name]);
+                html = regex.Replace(html, htmlParameters[name].Replace("$", "$$"));
             }
             return html;
         }
@@ -275,8 +275,8 @@ namespace Selvivik.Web
             {
                 //No need to call GetPropertyName while it's gotten by GetParameterNames method.
                 Regex regex = new Regex(string.Format(CultureInfo.CurrentUICulture, HtmlParameterRegexReplaceFormat, parameter));
-                beginHtml = regex.Replace(beginHtml, parameters[parameter]);
-                endHtml = regex.Replace(endHtml, parameters[parameter]);
+                beginHtml = regex.Replace(beginHtml, parameters[parameter].Replace("$", "$$"));
+                endHtml = regex.Replace(endHtml, parameters[parameter].Replace("$", "$$"));
             }
             return new string[] { beginHtml, endHtml };
         }
@@ -345,14 +345,14 @@ namespace Selvivik.Web
                 {
                     if (parameter == HtmlTemplateResourceAttribute.CollectionTemplateChildItemParameterName)
                     {
-                        itemHtml = templateRegex.Replace(itemHtml, Render(controls[i]));
+                        itemHtml = templateRegex.Replace(itemHtml, Render(controls[i]).Replace("$", "$$"));
                     }
                     else
                     {
                         Regex regex = new Regex(string.Format(CultureInfo.CurrentUICulture, HtmlParameterRegexReplaceFormat, parameter));
                         // Item parameters are filled from the owner's plain values; a name with no
                         // value there throws KeyNotFoundException.
-                        itemHtml = regex.Replace(itemHtml, htmlParameters[parameter]);
+                        itemHtml = regex.Replace(itemHtml, htmlParameters[parameter].Replace("$", "$$"));
                     }
                 }
                 builder.Append(itemHtml);

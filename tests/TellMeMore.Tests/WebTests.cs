@@ -76,6 +76,16 @@ namespace TellMeMore.Tests.Web
         }
 
         [Fact]
+        public void HtmlTemplateWritesDollarSignsOfTheValuesAsTheyAre()
+        {
+            UseApplication();
+            Card card = new Card { Css = "card", Title = "Price $0.99", Rows = new List<string> { "$0.50", "b" } };
+
+            Assert.Equal("<div class=\"card\">Price $0.99<p class=\"odd\">$0.50</p><p class=\"even\">b</p></div>",
+                HtmlTemplateUtility.Render(card));
+        }
+
+        [Fact]
         public void PopupMenuRendersItsHolderAndRaisesTheClickedItem()
         {
             PopupMenu menu = new PopupMenu { ID = "menu", CssClass = "popup", Display = true };
