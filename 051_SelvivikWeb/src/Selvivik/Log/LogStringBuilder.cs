@@ -16,14 +16,13 @@ namespace Selvivik.Log
         public static string BuildInvalidParameter(string parameterName, object parameterValue)
         {
             // The message is formatted with the current UI culture, so numbers and dates in the
-            // value follow the user's language settings. The value must not be null, because
-            // ToString is called on it directly.
+            // value follow the user's language settings. A null value is written as "null".
             return string.Format(
                                  CultureInfo.CurrentUICulture,
                                  "{0} {1}: [{2}].",
                                  "Invalid parameter",
                                  parameterName,
-                                 parameterValue.ToString());
+                                 parameterValue == null ? "null" : parameterValue.ToString());
         }
     }
 }
