@@ -37,8 +37,7 @@ namespace Selvivik.Types
         /// <param name="value">The value of the SelvivikId object.</param>
         public SelvivikId(string value)
         {
-            // A null value is stored as given, so Equals and GetHashCode on this instance throw
-            // NullReferenceException.
+            // A null value is stored as given; Equals and GetHashCode handle it without throwing.
             _value = value;
         }
 
@@ -97,8 +96,8 @@ namespace Selvivik.Types
             else
             {
                 // Unlike operator ==, this treats a null-valued id and an empty-valued id as
-                // different and throws if _value is null.
-                return (_value.Equals(selvivikIdTemp.ToString(), StringComparison.Ordinal));
+                // different.
+                return (string.Equals(_value, selvivikIdTemp.ToString(), StringComparison.Ordinal));
             }
         }
 
@@ -110,7 +109,7 @@ namespace Selvivik.Types
         public override int GetHashCode()
         {
             // Ids equal under Equals share a hash because both use the same ordinal string value.
-            return _value.GetHashCode();
+            return _value == null ? 0 : _value.GetHashCode();
         }
 
         /// <summary>

@@ -37,6 +37,16 @@ namespace TellMeMore.Tests.Types
         }
 
         [Fact]
+        public void IdWithANullValueComparesAndHashesWithoutThrowing()
+        {
+            SelvivikId nullValued = new SelvivikId(null);
+
+            Assert.False(nullValued.Equals(new SelvivikId("0200000001")));
+            Assert.True(nullValued.Equals(new SelvivikId(null)));
+            Assert.Equal(new SelvivikId(null).GetHashCode(), nullValued.GetHashCode());
+        }
+
+        [Fact]
         public void EmptyStreamDeserializesToTheGivenNullValue()
         {
             Assert.Same(SelvivikId.Empty, Serializer.Deserialize(new System.IO.MemoryStream(), SerializationFormatType.Binary, SelvivikId.Empty));
