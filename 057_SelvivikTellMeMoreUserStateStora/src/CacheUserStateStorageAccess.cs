@@ -307,14 +307,18 @@ namespace Selvivik.TellMeMore.UserStateStorage.Access
             get
             {
                 // double check locking patter
-                if (_proxy == null)
+                if (_proxy == null || _proxy.State == CommunicationState.Faulted)
                 {
                     // lock this instance from other thread to ensure the synchronisation
                     lock (_syncRoot)
                     {
-                        // instance empty create the instance and initiate proxy protocol
-                        if (_proxy == null)
+                        // instance empty or faulted: create the instance and initiate proxy protocol
+                        if (_proxy == null || _proxy.State == CommunicationState.Faulted)
                         {
+                            if (_proxy != null)
+                            {
+                                _proxy.Abort();
+                            }
                             // The parameterless ClientBase constructor reads the client endpoint
                             // configured for IServiceUserStateStorageAccess. A missing or
                             // ambiguous endpoint configuration therefore throws here, on first
@@ -354,12 +358,13 @@ namespace Selvivik.TellMeMore.UserStateStorage.Access
             // time.
             if (!_disposed)
             {
-                // The proxy is static, so disposing any one Service instance closes the proxy that
-                // all other Service instances share.
+                // The proxy is static, so disposing any one Service instance closes the shared
+                // proxy; the next call through any instance creates a new one.
                 if (disposing && _proxy != null)
                 {
                     _proxy.Close();
                     _proxy.Dispose();
+                    _proxy = null;
                 }
             }
             _disposed = true;
@@ -684,8 +689,14 @@ namespace Selvivik.TellMeMore.UserStateStorage.Access
             Justification = "IDisposable implemented")]
         protected void Dispose(bool disposing) 
         {
-            // This only records that disposal happened. It does not close or abort the channel, so
-            // a caller that needs the connection released must call Close itself.
+            // Closes the channel, or aborts it if it is faulted.
+            if (disposing)
+            {
+                if (State == CommunicationState.Faulted)
+                    Abort();
+                else
+                    Close();
+            }
             _disposed = disposing;
             _disposed = true;
         }
