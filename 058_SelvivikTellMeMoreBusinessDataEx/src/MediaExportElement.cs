@@ -327,9 +327,8 @@ namespace Selvivik.TellMeMore.BusinessData.Export
     {
       _disciplineId = disciplineId;
       _translationLanguages = translationLanguages;
-      // Reads collection.Items without a null check, so a source built empty or with no items
-      // throws here.
-      if (collection != null && collection.Items.Count > 0)
+      // A null source or one whose Items is null or empty adds nothing.
+      if (collection != null && collection.Items != null && collection.Items.Count > 0)
       {
         for (int i = 0; i < collection.Items.Count; i++)
         {
