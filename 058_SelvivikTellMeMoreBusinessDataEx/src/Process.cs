@@ -25,8 +25,8 @@ namespace Selvivik.TellMeMore.BusinessData.Export
     }
   }
   /// <summary>
-  /// A running export job and its per-resource progress. The totals are worked out once on first
-  /// read and then cached.
+  /// A running export job and its per-resource progress. The step totals are worked out on every
+  /// read; the file size total is worked out once on first read and then cached.
   /// </summary>
   [DataContract]
   public class Process : 
@@ -87,26 +87,18 @@ namespace Selvivik.TellMeMore.BusinessData.Export
     }
     private int _totalCurrentStep;
     /// <summary>
-    /// -1 means not yet worked out; the sum is cached on first read, so items changed later are not
-    /// counted again.
+    /// The sum of the items' current steps, worked out again on every read.
     /// </summary>
     public int TotalCurrentStep
     {
-      // Example: items at steps 2 and 3 give 5, and 5 is returned from then on.
+      // Example: items at steps 2 and 3 give 5.
       get { 
-        if (_totalCurrentStep == -1)
+        _totalCurrentStep = 0;
+        foreach (SelvivikId resourceId in this.Keys)
         {
-            _totalCurrentStep = 0;
-            foreach (SelvivikId resourceId in this.Keys)
-            {
-              _totalCurrentStep += this[resourceId].CurrentStep;
-            }
-            return _totalCurrentStep;
+          _totalCurrentStep += this[resourceId].CurrentStep;
         }
-        else
-        {
-          return _totalCurrentStep; 
-        }
+        return _totalCurrentStep;
       }
     }
 
@@ -114,25 +106,18 @@ namespace Selvivik.TellMeMore.BusinessData.Export
     public int TotalMaxStep
     {
       get { 
-        if (_totalMaxStep == -1)
+        _totalMaxStep = 0;
+        foreach (SelvivikId resourceId in this.Keys)
         {
-              _totalMaxStep = 0;
-              foreach (SelvivikId resourceId in this.Keys)
-              {
-                _totalMaxStep += this[resourceId].MaxStep;
-              }
-          return _totalMaxStep; 
+          _totalMaxStep += this[resourceId].MaxStep;
         }
-        else
-        {
-          return _totalMaxStep; 
-        }
+        return _totalMaxStep; 
       }
     }
 
     private int _totalFileSize;
     /// <summary>
-    /// Uses the same -1 cache as the step totals.
+    /// -1 means not yet worked out; the sum is cached on first read.
     /// </summary>
     public int TotalFileSize
     {
@@ -205,14 +190,14 @@ namespace Selvivik.TellMeMore.BusinessData.Export
     {
       get
       {
-        Boolean runningSituation = false;
+        Boolean runningSituation = true;
        
           switch (_stateOfProcess)
           {
             case ProcessState.Done:
 
             case ProcessState.Canceled:
-              runningSituation = true;
+              runningSituation = false;
               break;
           }
         return runningSituation; 
@@ -274,12 +259,22 @@ namespace Selvivik.TellMeMore.BusinessData.Export
     #region Helpers
 
     /// <summary>
-    /// A shallow copy that shares the dictionary's internal storage with the original, so changing
-    /// one's items can affect the other.
+    /// A shallow copy: the item objects are shared with the original, but each copy has its own
+    /// dictionary storage.
     /// </summary>
     public object Clone()
     {
-      Process processClone = (Process)this.MemberwiseClone();
+      Process processClone = new Process(_typeOfExport, _processId);
+      processClone._startDate = _startDate;
+      processClone._endDate = _endDate;
+      processClone._stateOfProcess = _stateOfProcess;
+      processClone._totalCurrentStep = _totalCurrentStep;
+      processClone._totalMaxStep = _totalMaxStep;
+      processClone._totalFileSize = _totalFileSize;
+      foreach (KeyValuePair<SelvivikId, ProcessItem> item in this)
+      {
+        processClone.Add(item.Key, item.Value);
+      }
       return processClone;
     }
 
