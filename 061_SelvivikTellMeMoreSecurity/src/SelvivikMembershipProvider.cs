@@ -251,7 +251,7 @@ namespace Selvivik.TellMeMore.Security
 
 
         /// <summary>
-        /// Always returns an empty string; the result of DecryptPassword is discarded. A
+        /// Returns the decrypted password, or an empty string when none is stored. A
         /// ProviderException is only logged, and any other failure is logged as fatal and rethrown.
         /// </summary>
         public string ClearPassword
@@ -265,7 +265,7 @@ namespace Selvivik.TellMeMore.Security
                     {
                         // Converts the session string to bytes with Encoding.Unicode (UTF-16), so
                         // each character becomes two bytes.
-                        DecryptPassword(Encoding.Unicode.GetBytes(UserContext.EncryptedPassword));
+                        clearPassword = Encoding.Unicode.GetString(DecryptPassword(Encoding.Unicode.GetBytes(UserContext.EncryptedPassword)));
                     }
                     else
                     {
