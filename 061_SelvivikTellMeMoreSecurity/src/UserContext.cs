@@ -154,8 +154,8 @@ namespace Selvivik.TellMeMore.Security
         /// <returns>The culture type</returns>
         private static CultureType DefineCultureType(string culture)
         {
-            // Null, empty or one-character values count as European. "jp" is the code matched
-            // here; the standard Japanese code "ja" falls through to European.
+            // Null, empty or one-character values count as European. Both "ja" and "jp" are
+            // matched as Japanese.
             if (string.IsNullOrEmpty(culture))
             {
                 return CultureType.European;
@@ -171,6 +171,7 @@ namespace Selvivik.TellMeMore.Security
                     return CultureType.Arabic;
                 case "zh":
                     return CultureType.Chinese;
+                case "ja":
                 case "jp":
                     return CultureType.Japanese;
                 default:
