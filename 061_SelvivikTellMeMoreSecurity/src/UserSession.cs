@@ -155,7 +155,7 @@ namespace Selvivik.TellMeMore.Security
                     case "zh":
                         cultureType = "Chinese";
                         break;
-                    case "jp":
+                    case "ja":
                         cultureType = "Japanese";
                         break;
                     case "ar":
