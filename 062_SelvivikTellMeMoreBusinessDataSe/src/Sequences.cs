@@ -150,6 +150,7 @@ namespace Selvivik.TellMeMore.BusinessData.Sequences
         /// <summary>
         /// Container of sequence cells.
         /// </summary>
+        [DataMember]
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
         public Collection<Cell> Cells 
         {
