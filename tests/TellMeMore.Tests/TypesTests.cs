@@ -1,4 +1,7 @@
+using System;
 using System.Globalization;
+using System.IO;
+using System.Runtime.Serialization;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using Selvivik.Utility;
@@ -44,6 +47,29 @@ namespace TellMeMore.Tests.Types
             Assert.False(nullValued.Equals(new SelvivikId("0200000001")));
             Assert.True(nullValued.Equals(new SelvivikId(null)));
             Assert.Equal(new SelvivikId(null).GetHashCode(), nullValued.GetHashCode());
+        }
+
+        // The service contract types keep their values through the data contract serializer.
+        [Fact]
+        public void ContractTypesSurviveADataContractRoundTrip()
+        {
+            Medium medium = RoundTrip(new Medium { Reference = "a.mp3", MediumType = MediumType.Video });
+            Assert.Equal("a.mp3", medium.Reference);
+            Assert.Equal(MediumType.Video, medium.MediumType);
+            Period period = RoundTrip(new Period(new SelvivikId("P1"), new DateTime(2024, 1, 1), new DateTime(2024, 1, 3)));
+            Assert.Equal(TimeSpan.FromDays(2), period.Duration);
+            Assert.Equal(ActivityTypeGroupType.Activities, RoundTrip(ActivityTypeGroupType.Activities));
+        }
+
+        private static T RoundTrip<T>(T value)
+        {
+            DataContractSerializer serializer = new DataContractSerializer(typeof(T));
+            using (MemoryStream stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, value);
+                stream.Position = 0;
+                return (T)serializer.ReadObject(stream);
+            }
         }
 
         [Fact]
