@@ -16,12 +16,14 @@ namespace Selvivik.TellMeMore.Types
 
 		#region Properties
 
+		[DataMember]
 		public string Reference
 		{
 			get { return _reference; }
 			set { _reference = value; }
 		}
 
+		[DataMember]
 		public MediumType MediumType
 		{
 			get { return _mediumType; }
