@@ -36,6 +36,7 @@ namespace Selvivik.TellMeMore.Types
 			// Computed from the two dates on each read; it is negative when EndDate is earlier
 			// than StartDate.
 			get { return EndDate - StartDate; }
+			private set { }
 		}
 
 		#endregion Properties
