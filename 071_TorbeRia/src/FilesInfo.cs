@@ -171,10 +171,10 @@ namespace TorbeRia
                         //On stocke les infos du fichier dans la classe
                         CabFileInfo cfi = new CabFileInfo();
                         cfi._FileName = files[index].Name;
-                        // These Replace calls remove every occurrence, so a file name repeated
-                        // inside the folder path is removed there too.
-                        cfi._RelativePath = strFilePath.Replace(strRootFolder, "");
-                        cfi._RelativePath = cfi._RelativePath.Replace(files[index].Name, "");
+                        // Only the leading root folder and the trailing file name are removed, so
+                        // the folder path in between is kept as is.
+                        cfi._RelativePath = strFilePath.StartsWith(strRootFolder, StringComparison.Ordinal) ? strFilePath.Substring(strRootFolder.Length) : strFilePath;
+                        cfi._RelativePath = cfi._RelativePath.Substring(0, cfi._RelativePath.Length - files[index].Name.Length);
                         // Offsets are cumulative across the whole recursion because i64TotalBytes
                         // is passed by ref.
                         cfi._FileBegin = i64TotalBytes;

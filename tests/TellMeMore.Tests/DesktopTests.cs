@@ -146,6 +146,21 @@ namespace TellMeMore.Tests.Desktop
             Assert.ThrowsAny<System.Runtime.Serialization.SerializationException>(() => FilesInfo.LoadFilesContent(file));
         }
 
+        // Job 118: a file whose name is part of its folder's name keeps that folder in the index, the relative path the
+        // update writes it under.
+        [Fact]
+        public void PackedFileKeepsAFolderNamedLikeIt()
+        {
+            string src = Path.Combine(_dir, "src") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(src + "docs");
+            File.WriteAllText(Path.Combine(src, "docs", "doc"), "in docs");
+            Pack(src, _dir);
+
+            CabFileInfo packed = FilesInfo.LoadFilesContent(Path.Combine(_dir, "TmmBin.afi"))._CabFileInfoArray[0];
+            Assert.Equal("doc", packed._FileName);
+            Assert.Equal("docs\\", packed._RelativePath);
+        }
+
         // Job 117: localization.xml, by the UI culture; an unknown culture falls back to en-US, a
         // known culture without the key gives "#key".
         [Theory]
