@@ -282,6 +282,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             Moods = GetActivityData(TrackId).Activity.Moods;   
             Verbs = GetVerbs();
             ConjugatedVerb = GetConjugatedVerb();
+            Translations = GetTranslations();
         }
 
         /// <summary>
