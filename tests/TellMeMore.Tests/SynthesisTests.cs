@@ -234,6 +234,15 @@ namespace TellMeMore.Tests.Site
             Assert.True(TrackLength(Export(free, "ExportAudioForTopics", "WK_THEMATIC_1"), "WK_THEMATIC_1") > 44);
         }
 
+        /// <summary>The guided export's dialogue shares the level's lessons (the sample's two) between its columns, one each.</summary>
+        [Fact]
+        public void GuidedExportSharesTheLevelsSequencesBetweenItsColumns()
+        {
+            string guided = SiteClient.Read(_client.Send("TellMeMore/Learning/Loader.aspx?cp=AudioAndPDAExports/GuidedModeAudioAndPDA&t=2"));
+            Assert.Contains("tmmGuidedModeDataListLeft", Regex.Match(guided, "<input[^>]*value=\"SEQ0001\"[^>]*>").Value);
+            Assert.Contains("tmmGuidedModeDataListRight", Regex.Match(guided, "<input[^>]*value=\"SEQ0002\"[^>]*>").Value);
+        }
+
         [Fact]
         public void PdaExportRunsAndItsCabinetIsDownloaded()
         {

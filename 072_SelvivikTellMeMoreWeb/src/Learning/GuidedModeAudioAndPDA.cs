@@ -69,7 +69,6 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         public override void DataBind()
         {
-            base.DataBind();
             var userId = new SelvivikId(UserContext.UserId);
             var userCulture = UserContext.InterfaceCulture;
             var exportSessionId = new SelvivikId(UserSession.GetSession(SessionType.Export));
@@ -81,8 +80,8 @@ namespace Selvivik.TellMeMore.Web.Learning
             Collection<Sequence> rightArmSequences = new Collection<Sequence>();
 
             // With 5 sequences halfLimit is 2, so indices 0..2 go left and 3..4 right; with 4,
-            // 0..2 go left and only 3 right.
-            int halfLimit = sequences.Count / 2;
+            // halfLimit is 1, so 0..1 go left and 2..3 right.
+            int halfLimit = (sequences.Count - 1) / 2;
             for(int i = 0; i < sequences.Count; i++)
             {
                 // The <= comparison means the left column always holds at least as many items as
@@ -105,10 +104,11 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             this.tmmGuidedModeDataListLeft.DataSource = leftArmSequences;
             this.tmmGuidedModeDataListRight.DataSource = rightArmSequences;
-            // The data lists need the export type to render the right per-row options; DataSource
-            // is set here but DataBind is left to the base call order.
+            // The data lists need the export type to render the right per-row options; both are
+            // set before the base DataBind below binds the lists.
             this.tmmGuidedModeDataListLeft.ExportType = this.ExportType;
             this.tmmGuidedModeDataListRight.ExportType = this.ExportType;
+            base.DataBind();
         }
 
         [AjaxControlToolkit.ClientPropertyName("pdaMaxFilesLimit")]
