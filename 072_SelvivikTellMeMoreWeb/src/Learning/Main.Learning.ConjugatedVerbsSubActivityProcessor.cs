@@ -342,8 +342,8 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             Collection<Verb> verbs = Verbs;
 
-            // Throws if the level has no verbs, since GetConjugatedVerb reads Verbs[0].
-            ConjugatedVerb = GetConjugatedVerb();
+            // A level with no verbs yields no conjugated verb, since GetConjugatedVerb reads Verbs[0].
+            ConjugatedVerb = (verbs != null && verbs.Count != 0) ? GetConjugatedVerb() : null;
 
             String conjugationsHtmlCode = GetConjugationsHtmlString();
 
