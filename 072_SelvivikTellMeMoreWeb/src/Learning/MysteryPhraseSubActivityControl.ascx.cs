@@ -470,6 +470,16 @@ namespace Selvivik.TellMeMore.Web.Learning
         private void InitializeKeyboard()
         {
             this.inputArea.CssClass = _inputAreaCssName;
+            for (int i = this.inputArea.Controls.Count - 1; i >= 0; i--)
+            {
+                if (this.inputArea.Controls[i] is MysteryPhraseKeyboard)
+                {
+                    this.inputArea.Controls.RemoveAt(i);
+                }
+            }
+
+            this._keyboardIds = null;
+            this.counter = 1;
 
             MysteryPhraseActivityControl instance = this.ActivityControl as MysteryPhraseActivityControl;
             // Standard keyboards come first and extra characters second; the shared counter
@@ -596,6 +606,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             // The zone is cleared so that a repeated LoadControls does not add labels twice.
             this.textZone.Controls.Clear();
+            this._phraseLabelIds = null;
 
             Label phraseLabel = null;
             if (string.IsNullOrEmpty(this._solution))
@@ -658,8 +669,13 @@ namespace Selvivik.TellMeMore.Web.Learning
                 }
             }
 
-            // A null KeyboardCharacters collection throws here, even though InitializeKeyboard
-            // tolerates null.
+            // A null KeyboardCharacters collection means there are no extra characters, as in
+            // InitializeKeyboard.
+            if (activityControl.KeyboardCharacters == null)
+            {
+                return true;
+            }
+
             foreach (char extraChar in activityControl.KeyboardCharacters)
             {
                 if (extraChar.ToString(CultureInfo.CurrentUICulture).ToLower(CultureInfo.CurrentCulture).Equals(letter.ToString(CultureInfo.CurrentUICulture).ToLower(CultureInfo.CurrentCulture)))
