@@ -96,16 +96,17 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             string userInput = eventArguments[1];
 
-            // The answer is always checked against subactivity data index 0, whatever index the
-            // client is on.
-            Mistake mistake = this.GetMistake(userInput, 0);
+            // The first event argument is the subactivity data index the client is on.
+            int subActivityDataIndex = Convert.ToInt32(eventArguments[0], System.Globalization.CultureInfo.CurrentUICulture);
+
+            Mistake mistake = this.GetMistake(userInput, subActivityDataIndex);
 
             bool isWin = mistake.TypeOfMistake == MistakeType.NoMistakeMade;
 
             CorrectAnswer correctAnswer =
                 this.GetSolution<BpMysteryPhrase, ActivityMysteryPhrase, SubActivityMysteryPhrase>(
                 this.GetUserAnswer(userInput),
-                0);
+                subActivityDataIndex);
 
             // The third event argument is passed to the sentence HTML builder as the sentence
             // format.
@@ -123,9 +124,9 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             this.Response.Result = json;
 
-            // Asking for the solution always records a failure for index 0, even when the user
+            // Asking for the solution always records a failure for the current index, even when the user
             // input was already correct.
-            this.SetSubActivityResult(0, false);
+            this.SetSubActivityResult(subActivityDataIndex, false);
         }
 
         /// <summary>
