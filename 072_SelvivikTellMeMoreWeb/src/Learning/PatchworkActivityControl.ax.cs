@@ -144,7 +144,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // One sub-activity per page, which LoadSubActivityData relies on when it reads index 0
             // and e.SubActivityDataCollection[0].
             this.MaxSubActivityDataNumberPerPage = 1;
-            this.MaxSubActivityControlNumberPerPage = this.SubActivityCount;
+            this.MaxSubActivityControlNumberPerPage = 1;
             this.SubActivityContainer = this.pnlSubActivity;
             this.ActivityExtender = new ActivityExtender();
             this.activityInformation.ActivityControl = this;
