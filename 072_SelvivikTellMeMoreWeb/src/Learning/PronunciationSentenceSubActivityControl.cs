@@ -230,9 +230,11 @@ namespace Selvivik.TellMeMore.Web.Learning
                 soundCurvesGraph.ModelParameterCurveBasic = Graph[0];
                 soundCurvesGraph.ModelParameterCurveWave = Graph[1];
             }
-            // Graph[2] is read even when the split gave fewer than three parts, so GraphData
-            // without two separators throws IndexOutOfRangeException here.
-            sentenceBox.ClientBeforePlay = new ClientEventHandler(FuncionScDefile, null, Graph[2], true);
+            // Graph[2] is read only when the split gave at least three parts.
+            if (Graph.Length > 2)
+            {
+                sentenceBox.ClientBeforePlay = new ClientEventHandler(FuncionScDefile, null, Graph[2], true);
+            }
 
             //frase
             sentenceBox.ClearItems();

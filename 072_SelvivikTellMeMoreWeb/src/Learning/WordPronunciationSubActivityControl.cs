@@ -529,7 +529,10 @@ namespace Selvivik.TellMeMore.Web.Learning
             }
 
             //sentence box
-            sentenceBox.ClientBeforePlay = new ClientEventHandler(FuncionScDefile, null, graphDatas[2], true);
+            if (graphDatas.Length > 2)
+            {
+                sentenceBox.ClientBeforePlay = new ClientEventHandler(FuncionScDefile, null, graphDatas[2], true);
+            }
 
             //current sentence
             sentenceBox.ClearItems();
