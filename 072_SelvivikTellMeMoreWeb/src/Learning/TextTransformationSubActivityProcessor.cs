@@ -83,13 +83,14 @@ namespace Selvivik.TellMeMore.Web.Learning
             string keywordIndexes = string.Empty;
             string punctuations = string.Empty;
             string ownMarks = eventArguments[1];
-            // The solution is always corrected against sub-activity data index 0, unlike
-            // CorrectUserAnswer, which reads the index from the request.
-            Mistake aMistake = GetMistake(ownMarks, 0);
+            // The solution is corrected against the sub-activity data index read from the request,
+            // as in CorrectUserAnswer.
+            int subActivityDataIndex = Convert.ToInt32(eventArguments[0], CultureInfo.CurrentUICulture);
+            Mistake aMistake = GetMistake(ownMarks, subActivityDataIndex);
             bool isCorrect = aMistake.TypeOfMistake == MistakeType.None;
             if (!isCorrect)
             {
-                CorrectAnswer solution = base.GetSolution<BpTextTransformation, ActivityTextTransformation, SubActivityTextTransformation>(GetUserAnswer(ownMarks), 0);
+                CorrectAnswer solution = base.GetSolution<BpTextTransformation, ActivityTextTransformation, SubActivityTextTransformation>(GetUserAnswer(ownMarks), subActivityDataIndex);
                 AnswerSentencesWithEndOfLine sentecesWithEndOfLines = solution.Answers[0] as AnswerSentencesWithEndOfLine;
                 if (sentecesWithEndOfLines != null)
                 {
@@ -266,8 +267,16 @@ namespace Selvivik.TellMeMore.Web.Learning
                 }
 
                 //replace the Punctuations with '\t'
+                string originalText = helpOnWordHtmlTemp;
                 sentence.Transcriptions[TranscriptionType.Text] = helpOnWordHtmlTemp.Replace(".", "\t").Replace("?", "\t").Replace("!", "\t");
-                helpOnWordHtmlTemp = LearningUtility.GetSentenceHtml(sentence, translationLanguage, new SetLinksMethod(this.Response.SetLinks));
+                try
+                {
+                    helpOnWordHtmlTemp = LearningUtility.GetSentenceHtml(sentence, translationLanguage, new SetLinksMethod(this.Response.SetLinks));
+                }
+                finally
+                {
+                    sentence.Transcriptions[TranscriptionType.Text] = originalText;
+                }
                 Highlighting highlighting = null;
                 string spanStart = "<span class=\"" + (isCorrect ? "good" : "normal") + "\">";
                 string spanEnd = "</span>";
