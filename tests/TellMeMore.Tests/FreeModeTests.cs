@@ -124,6 +124,23 @@ namespace TellMeMore.Tests.Site
         }
 
         [Fact]
+        public void ALinkedActivityGoesOnAfterAPostbackOfItsWindow()
+        {
+            // the link window's postback still carries the link's parameters: it goes on with the activity started (no new working session)
+            string link = Links(Page("TellMeMore/FreeMode/WorkshopWriting.aspx"), "FreeMode.aspx?WorkShopType=WritingWorkshop&")
+                .First(l => l.Contains("&ActivityType=20&"));
+            var opener = SiteClient.SubActivities(Page("TellMeMore/FreeMode/" + link))[0];
+            string path = "TellMeMore/Learning/LinkWindow.aspx?openerid=" + Uri.EscapeDataString((string)opener["pageHistoryId"]) + "&linkownerid="
+                          + opener["activityId"] + "&linkid=" + global::SampleProduct.Program.ActivityId(ActivityType.GrammarLink) + (int)ActivityType.GrammarLink;
+            string window = Page(path);
+            Func<string, string> field = name => Uri.EscapeDataString(Regex.Match(window, "id=\"" + name + "\" value=\"([^\"]*)\"").Groups[1].Value);
+            object sessions = ActivatedPupil.Scalar("SELECT COUNT(*) FROM t_tracking_working_sessions");
+            string postedBack = SiteClient.Read(_client.Send(path, "__EVENTTARGET=&__EVENTARGUMENT=&__VIEWSTATE=" + field("__VIEWSTATE") + "&__hdnPageId=" + field("__hdnPageId")));
+            Assert.Equal(sessions, ActivatedPupil.Scalar("SELECT COUNT(*) FROM t_tracking_working_sessions"));
+            Assert.Contains("Sample grammar point", postedBack);
+        }
+
+        [Fact]
         public void AnActivitysGrammarLinksAreItsPrimaryLinks()
         {
             // the content's grammar links of the activity (Core.AddGrammarLink) are its primary links: the dictation's

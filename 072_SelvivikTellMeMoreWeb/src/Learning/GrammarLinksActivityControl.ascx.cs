@@ -45,12 +45,12 @@ namespace Selvivik.TellMeMore.Web.Learning
             "~/Objects/UserControls/Learning/Training/GrammarLinks/GrammarLinksSubActivityControl.ascx";
 
         /// <summary>
-        /// Current activity data
+        /// Current activity data, kept in the state for a later load
         /// </summary>
         public ActivityGrammarLink ActivityData
         {
-            get;
-            set;
+            get { return GetStateValue<ActivityGrammarLink>("ActivityGrammarLinkData", null); }
+            set { SetStateValue<ActivityGrammarLink>("ActivityGrammarLinkData", value); }
         }
 
         /// <summary>
@@ -71,6 +71,8 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected override void InitControlProperties()
         {
             base.InitControlProperties();
+            // A postback of the link window loads the activity again: its sub activity gets its data again.
+            this.LoadsSubActivitiesOnEachLoad = true;
 
             // The title is left empty for this screen.
             this.ActivityTitle = string.Empty;

@@ -73,6 +73,12 @@ namespace Selvivik.TellMeMore.Web.Learning
         //Check url, if it carries the link parameters load the linked activity directly.
         protected bool LoadLinkActivity()
         {
+            // A postback keeps the activity already loaded: the link parameters stay in its URL.
+            if (this.IsActivity)
+            {
+                return false;
+            }
+
             string openerId = Request.QueryString["openerid"];
             string linkOwnerId = Request.QueryString["linkownerid"];
             string linkId = Request.QueryString["linkid"];
