@@ -382,9 +382,10 @@ namespace Selvivik.TellMeMore.Web.Learning
                 return;
             }
 
-            // Both columns are cleared so the += below never appends to markup from an earlier
-            // load.
+            // Both columns and the box ids are cleared so the += below never appends to what an
+            // earlier load left.
             this.categoryAreaLeft.InnerHtml = this.categoryAreaRight.InnerHtml = string.Empty;
+            this._categoryBoxIds = string.Empty;
 
             // proper height value, according to the remainder
             const int MinHeight = 100;

@@ -270,8 +270,9 @@ namespace Selvivik.TellMeMore.Web.Learning
 				return;
 			}
 
-			// Both columns are emptied first because the loop below appends to them with +=.
+			// Both columns and the box ids are emptied first because the loop below appends to them with +=.
 			this.categoryAreaLeft.InnerHtml = this.categoryAreaRight.InnerHtml = string.Empty;
+			this._categoryBoxIds = string.Empty;
 			
 			SelvivikId categoryId = SelvivikId.Empty;
 			string title = string.Empty;
