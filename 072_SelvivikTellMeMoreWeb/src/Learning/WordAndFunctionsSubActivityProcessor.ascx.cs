@@ -77,12 +77,13 @@ namespace Selvivik.TellMeMore.Web.Learning
         public override void GetSolution(SubActivityEnvironmentArgument environment, string[] eventArguments)
         {
             string userInput = eventArguments[1];
+            int subActivityDataIndex = Convert.ToInt32(eventArguments[0], CultureInfo.CurrentUICulture);
 
-            // The mistake is computed before the solution is requested, for index 0 only; its
+            // The mistake is computed before the solution is requested, for the given index; its
             // result is discarded here.
-            this.GetMistake(userInput, 0);
+            this.GetMistake(userInput, subActivityDataIndex);
 
-            CorrectAnswer answers = this.GetSolution<BpWordAndFunctions, ActivityWordAndFunctions, SubActivityWordAndFunctions>(this.GetUserAnswer(userInput), 0);
+            CorrectAnswer answers = this.GetSolution<BpWordAndFunctions, ActivityWordAndFunctions, SubActivityWordAndFunctions>(this.GetUserAnswer(userInput), subActivityDataIndex);
 
             JsonInstanceDictionary responseResult = new JsonInstanceDictionary();
             // Only the first answer of the solution is rendered, and it must be an
