@@ -69,15 +69,17 @@ namespace Selvivik.TellMeMore.Web.Learning
 		/// <param name="eventArguments">Event arguments.</param>
 		public override void GetSolution(SubActivityEnvironmentArgument environment, string[] eventArguments)
 		{
-			// The solution path always uses sub-activity index 0, whatever index the client sent.
+			// eventArguments[0] holds the sub-activity index and eventArguments[1] holds the
+			// serialized placements.
 			string userInput = eventArguments[1];
+			int subActivityDataIndex = Convert.ToInt32(eventArguments[0], CultureInfo.CurrentUICulture);
 			
 			////Step1 Correct if there any mistake
-			Mistake mistake = GetMistake(userInput, 0);
+			Mistake mistake = GetMistake(userInput, subActivityDataIndex);
 
 			////Step2 Get correct answer
 			CorrectAnswer correctAnswer =
-				base.GetSolution<BpWordAndThemes, ActivityWordAndThemes, SubActivityWordAndThemes>(GetUserAnswer(userInput), 0);
+				base.GetSolution<BpWordAndThemes, ActivityWordAndThemes, SubActivityWordAndThemes>(GetUserAnswer(userInput), subActivityDataIndex);
 
 			JsonInstanceDictionary jsonResult = new JsonInstanceDictionary();
 
