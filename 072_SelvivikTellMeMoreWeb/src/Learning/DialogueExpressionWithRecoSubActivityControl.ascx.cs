@@ -677,10 +677,9 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.tmmRecognition.DisplayMessages = this.ActivityControl.DisplayRecoMessages;
             this.tmmRecognition.Threshold = this.ActivityControl.PresentationActivityBehaviour.RecoThreshold;
 
-            // The vocabulary is inserted into a double-quoted JavaScript string without escaping,
-            // so a transcription containing a double quote or a backslash would change the script.
+            // The vocabulary is escaped and inserted into a double-quoted JavaScript string.
             // The fixed key "UpdateVoc" allows only one such script per page type.
-            string script = "speech = $find('SpeechRecognitionBehavior1'); if (speech != null) speech.set_Vocabulary(\"" + recoVocabulary + "\");";
+            string script = "speech = $find('SpeechRecognitionBehavior1'); if (speech != null) speech.set_Vocabulary(\"" + HttpUtility.JavaScriptStringEncode(recoVocabulary) + "\");";
             ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "UpdateVoc", script, true);
         }
 

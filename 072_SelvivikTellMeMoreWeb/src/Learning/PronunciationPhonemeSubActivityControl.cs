@@ -387,9 +387,9 @@ namespace Selvivik.TellMeMore.Web.Learning
                 this.tmmRecognition.Threshold = this.ActivityControl.PresentationActivityBehaviour.RecoThreshold;
                 // The client recognition behaviour is looked up by the fixed id
                 // 'SpeechRecognitionBehavior1', and its vocabulary is overwritten at startup. The
-                // vocabulary is inserted inside double quotes without escaping.
+                // vocabulary is escaped and then inserted inside double quotes.
                 var scriptUpdateSpechRecoVocabulary = string.Format("speech = $find('SpeechRecognitionBehavior1'); if (speech != null) speech.set_Vocabulary(\"{0}\");",
-                    this.tmmRecognition.Vocabulary);
+                    System.Web.HttpUtility.JavaScriptStringEncode(this.tmmRecognition.Vocabulary));
                 // A fixed key is used, so repeated calls in one request register this script only
                 // once: the first registration is kept.
                 ScriptManager.RegisterStartupScript(Page, Page.GetType(), "UpdateRecoVocabulary", scriptUpdateSpechRecoVocabulary, true);
