@@ -133,7 +133,10 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
             ucHistogram.ChartControl.FillSceneGraph += ChartControl_FillSceneGraph;
             // Each render gives the histogram a fresh numeric ID between 1000 and 9999, drawn from
             // one shared static Random.
-            ucHistogram.ID = rn.Next(1000, 10000).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            lock (rn)
+            {
+                ucHistogram.ID = rn.Next(1000, 10000).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
 
             // 2nd part: My Work (skills trained  and current levels achieved)
             lblMyWork_Title.Text = LocalizationUtility.GetResourceString("STR_GLOBAL_SYNTHESIS_WORK_DONE_PART_TITLE");
@@ -143,7 +146,10 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
 
             // The pie chart gets its own random ID from the same 1000 to 9999 range, drawn
             // separately from the histogram's.
-            ucPieChart.ID = rn.Next(1000, 10000).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            lock (rn)
+            {
+                ucPieChart.ID = rn.Next(1000, 10000).ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
 
             // 3rd part: My Progression (certification tests)
             lblMyProgression_Title.Text = LocalizationUtility.GetResourceString("STR_GLOBAL_SYNTHESIS_PROGRESSION_PART_TITLE");
