@@ -556,8 +556,8 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                 privousMenuItem.Disable = true;
             }
 
-            // Needs levels to be loaded; OnPreRender calls this even when loading failed.
-            if (currentLevelIndex == this.levels.Count - 1 || AtTheLastAcceptableLevel())
+            // OnPreRender calls this even when loading failed; with no levels the entry is disabled.
+            if (this.levels == null || currentLevelIndex == this.levels.Count - 1 || AtTheLastAcceptableLevel())
             {
                 nextMenuItem.Disable = true;
             }
@@ -905,9 +905,9 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                 }
                 int i = int.Parse(index, CultureInfo.CurrentCulture);
 
-                // Stops when the index lies outside the level list, so the lookup below is not
-                // reached for those values.
-                if (i < 0 || i > this.levels.Count)
+                // Stops when no level list was loaded or the index lies outside it, so the lookup
+                // below is not reached for those values.
+                if (this.levels == null || i < 0 || i > this.levels.Count)
                 {
                     return;
                 }
