@@ -693,10 +693,9 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
 
         public static string EncodeStringForJson(string str)
         {
-            if (str.IndexOf("'") >= 0)
-            {
-                str = str.Replace("'", "\\'");
-            }
+            str = str.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"")
+                     .Replace("\r", "\\r").Replace("\n", "\\n")
+                     .Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
             return str;
         }
 
