@@ -298,12 +298,17 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                     PopupMenuItem popupMenuItem = new PopupMenuItem();
                     popupMenuItem.Text = categorityItem.Text;
                     popupMenuItem.CssClass = CssClassName.MenuItem;
-                    popupMenuItem.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, ClientClickedJSFunction, CategoriesTopicsPanel1.ClientID, item.Id.Value, categorityItem.Id.Value,grammarCategoriesControlId, item.Text, categorityItem.Text);
+                    popupMenuItem.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, ClientClickedJSFunction, CategoriesTopicsPanel1.ClientID, item.Id.Value, categorityItem.Id.Value,grammarCategoriesControlId, EscapeJsString(item.Text), EscapeJsString(categorityItem.Text));
                     parentMenuItem.Items.Add(popupMenuItem);
             }
 
             //create subcategory's topic list by current category item id  
 			this.GetSubcategoryByCategoryId(categorities, grammarCategoriesControl);
+        }
+
+        private static string EscapeJsString(string value)
+        {
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'");
         }
 
 		/// <summary>
