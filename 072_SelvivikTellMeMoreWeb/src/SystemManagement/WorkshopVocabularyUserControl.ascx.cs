@@ -1099,6 +1099,16 @@ using TopicItem = Selvivik.TellMeMore.WebControls.Learning.TopicItem;
             // An empty ItemId keeps the family already taken from the panel in InitProperties.
             if (!string.IsNullOrEmpty(e.ItemId))
             {
+                // A different family starts again from "all subtopics".
+                if (e.ItemId != this.FamilyItemId)
+                {
+                    this.SubfamilyItemId = ObjectIdPrefix.AllSubItemId;
+
+                    this.SubfamilyItem = null;
+
+                    this.CategoriesTopicsPanel1.CurrentSubtopicItemId = this.SubfamilyItemId;
+                }
+
                 this.FamilyItemId = e.ItemId;
             }
 
