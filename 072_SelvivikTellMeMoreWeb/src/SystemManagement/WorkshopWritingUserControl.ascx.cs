@@ -58,11 +58,19 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
 
         /// <summary>
         /// Runs after Page_Load, so GetTopics has already marked the selection from the previous
-        /// id. This only swaps which topic's activity groups are built.
+        /// id. This takes the clicked topic (its item gives the title) and builds its activity groups.
         /// </summary>
         protected void CategoriesTopicsPanel1_ItemClick(object sender, ItemEventArgs e)
         {
             FamilyItemId = e.ItemId;
+            foreach (TopicItem topicItem in GetWorkshopTopics())
+            {
+                if (topicItem.Id.Value == FamilyItemId)
+                {
+                    FamilyItem = topicItem;
+                    break;
+                }
+            }
 
             GetActivityGroups();
         }
