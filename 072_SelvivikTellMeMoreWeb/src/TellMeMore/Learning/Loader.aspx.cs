@@ -56,6 +56,7 @@ namespace Selvivik.TellMeMore.Web.TellMeMore.Learning
 
             base.OnLoad(e);
 
+            const string trainingPath = "~/Objects/UserControls/Learning/Training/";
             string bp = Request.QueryString["bp"];
             string cp = Request.QueryString["cp"];
 
@@ -63,7 +64,7 @@ namespace Selvivik.TellMeMore.Web.TellMeMore.Learning
             {
                 if (string.IsNullOrEmpty(bp))
                 {
-                    bp = "~/Objects/UserControls/Learning/Training/";
+                    bp = trainingPath;
                 }
                 else if (!bp.EndsWith("/"))
                 {
@@ -79,8 +80,15 @@ namespace Selvivik.TellMeMore.Web.TellMeMore.Learning
                     cp += ".ascx";
                 }
 
+                string controlPath = bp + cp;
+                if (!controlPath.StartsWith(trainingPath, StringComparison.OrdinalIgnoreCase)
+                    || controlPath.Contains("..") || controlPath.Contains("\\") || controlPath.Contains(":"))
+                {
+                    return;
+                }
+
                 plhContainer.Controls.Clear();
-                plhContainer.Controls.Add(LoadControl(bp + cp));
+                plhContainer.Controls.Add(LoadControl(controlPath));
 
                 if (Request.QueryString["cl"] == "1")
                 {
