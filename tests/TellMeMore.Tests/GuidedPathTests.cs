@@ -253,6 +253,23 @@ namespace TellMeMore.Tests.Site
             Assert.Equal("SEQ0001%7cCELL0018", Regex.Match(SiteClient.Read(_client.Send(new Uri(resumed.ResponseUri, location).ToString())), @"'openCell\|([^']+)'").Groups[1].Value);
         }
 
+        /// <summary>The Resume's address names no session (the sequence page reads the home's data of its own session): the page shows the lesson's title.</summary>
+        [Fact]
+        public void ResumeAddressCarriesNoSessionAndTheLessonKeepsItsTitle()
+        {
+            string home = SiteClient.Read(_client.LogOnToHome());
+            Uri location;
+            using (HttpWebResponse resumed = _client.Send("TellMeMore/Learning/Default.aspx", "__EVENTTARGET=" + Uri.EscapeDataString(Regex.Match(home, @"__doPostBack\('([^']*btnResume)'").Groups[1].Value)
+                                                         + "&__EVENTARGUMENT=&__VIEWSTATE=" + Uri.EscapeDataString(Regex.Match(home, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value)
+                                                         + "&__hdnPageId=" + Uri.EscapeDataString(Regex.Match(home, "id=\"__hdnPageId\" value=\"([^\"]*)\"").Groups[1].Value)))
+            {
+                location = new Uri(resumed.ResponseUri, resumed.Headers["Location"]);
+            }
+            Assert.DoesNotContain("SessionID", location.Query);
+            string lesson = SiteClient.Read(_client.Send(location.ToString()));
+            Assert.Matches("id=\"[^\"]*lblTitle\"[^>]*>[^<]+<", lesson);
+        }
+
         /// <summary>
         /// The speaking cells with recognition in the browser, pronunciation (sentence, phoneme, word) and dubbing: each opens
         /// from the training page with its sub-activity and the speech recognition (the curves' data split in three, the

@@ -126,9 +126,9 @@ namespace Selvivik.TellMeMore.Web.Learning
             BasePage page = Page as BasePage;
             PublicActivityPageData parentPageData = PublicActivityPageData.Parse(page.PublicData);
 
-            // When both SessionID and CurrentHistoryPointKey are in the query string, the
-            // parameter rebuilt in OnInit is used; otherwise the one passed to the control.
-            var parameter = this.Page.Request.QueryString["SessionID"] != null && this.Page.Request.QueryString["CurrentHistoryPointKey"] != null
+            // When CurrentHistoryPointKey is in the query string, the parameter rebuilt in OnInit
+            // is used; otherwise the one passed to the control.
+            var parameter = this.Page.Request.QueryString["CurrentHistoryPointKey"] != null
                      ? this.ContinueSequenceParameter
                      : ObjectParameter as SequenceObjectParameter;
 
@@ -326,10 +326,10 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // Continuing a lesson: the sequence parameter comes from the page data saved under
             // "LessonSummaryData", and the image URL and title are filled from the dashboard entry
-            // with the same sequence id.
-            if (Page.Request.QueryString["SessionID"] != null && Page.Request.QueryString["CurrentHistoryPointKey"] != null)
+            // with the same sequence id, in this session (the URL carries no session id).
+            if (Page.Request.QueryString["CurrentHistoryPointKey"] != null)
             {
-                PublicPageData pubData = new PublicPageData(Page.Request.QueryString["SessionID"], Page.Request.QueryString["CurrentHistoryPointKey"]);
+                PublicPageData pubData = new PublicPageData(Page.Session.SessionID, Page.Request.QueryString["CurrentHistoryPointKey"]);
                 ContinueSequenceParameter = pubData.GetData<DynamicControlLoaderParameter>("LessonSummaryData", null).Tag as SequenceObjectParameter;
 
 

@@ -797,11 +797,10 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             PublicPageData currentPublicData = ((BasePage)this.Page).PublicData;
             currentPublicData.SetData("LessonSummaryData", dynamicControlParameter);//important !!
 
-            this.Response.Redirect("~/TellMeMore/Learning/TrainingPage.aspx" + string.Format("?{0}={1}&{2}={3}&{4}={5}&{6}={7}&{8}={9}",
+            this.Response.Redirect("~/TellMeMore/Learning/TrainingPage.aspx" + string.Format("?{0}={1}&{2}={3}&{4}={5}&{6}={7}",
                 "type", "01",
                 "sid", SequenceObjectParameters.SequenceId.Value,
                 "lpId", SequenceObjectParameters.LearningPathId,
-                "SessionID", this.Session.SessionID,
                 "CurrentHistoryPointKey", ((BasePage)this.Page).HistoryManager.CurrentHistoryPointKey.ToString()));
         }
 
