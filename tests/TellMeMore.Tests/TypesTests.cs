@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
+using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using Selvivik.Utility;
@@ -59,6 +60,7 @@ namespace TellMeMore.Tests.Types
             Period period = RoundTrip(new Period(new SelvivikId("P1"), new DateTime(2024, 1, 1), new DateTime(2024, 1, 3)));
             Assert.Equal(TimeSpan.FromDays(2), period.Duration);
             Assert.Equal(ActivityTypeGroupType.Activities, RoundTrip(ActivityTypeGroupType.Activities));
+            Assert.True(RoundTrip(new GroupOfPupils(new SelvivikId("G1"), true, "g", "")).Active);
         }
 
         private static T RoundTrip<T>(T value)

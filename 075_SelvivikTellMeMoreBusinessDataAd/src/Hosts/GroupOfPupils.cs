@@ -12,11 +12,12 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Hosts
         private string _name;
         private string _description;
         /// <summary>
-        /// Active has no DataMember attribute, so under this DataContract it is not carried across
+        /// Active is a DataMember, so under this DataContract it is carried across
         /// the service boundary.
         /// </summary>
         private bool _active;
 
+        [DataMember]
         public bool Active
         {
             get { return _active; }
