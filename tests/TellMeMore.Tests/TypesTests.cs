@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
+using Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
@@ -61,6 +62,9 @@ namespace TellMeMore.Tests.Types
             Assert.Equal(TimeSpan.FromDays(2), period.Duration);
             Assert.Equal(ActivityTypeGroupType.Activities, RoundTrip(ActivityTypeGroupType.Activities));
             Assert.True(RoundTrip(new GroupOfPupils(new SelvivikId("G1"), true, "g", "")).Active);
+            PupilTellMeMoreOptions options = RoundTrip(new PupilTellMeMoreOptions { UseChronometer = true });
+            Assert.Equal((RecoThreshold.Normal, true, -1, 1, true, true), (options.SpeechRecognitionThreshold, options.UseChronometer,
+                options.ChronometerDuration, options.WrittenExpressionTolerance, options.PlayBackgroundSounds, options.DiscoveryMode));
         }
 
         private static T RoundTrip<T>(T value)

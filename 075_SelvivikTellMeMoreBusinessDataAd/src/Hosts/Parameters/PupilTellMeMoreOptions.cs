@@ -23,6 +23,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters
         #endregion
 
         #region Properties
+        [DataMember]
         public RecoThreshold SpeechRecognitionThreshold
         {
             get
@@ -36,6 +37,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters
             }
         }
 
+        [DataMember]
         public bool UseChronometer
         {
             get
@@ -49,6 +51,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters
             }
         }
 
+        [DataMember]
         public int ChronometerDuration
         {
             get
@@ -62,6 +65,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters
             }
         }
 
+        [DataMember]
         public int WrittenExpressionTolerance
         {
             get
@@ -75,6 +79,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters
             }
         }
 
+        [DataMember]
         public bool PlayBackgroundSounds
         {
             get
@@ -88,6 +93,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters
             }
         }
 
+        [DataMember]
         public bool DiscoveryMode
         {
             get
