@@ -4,6 +4,7 @@ using System.IO;
 using System.Runtime.Serialization;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
+using Selvivik.TellMeMore.BusinessData.Administration.Types;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using Selvivik.Utility;
@@ -65,6 +66,7 @@ namespace TellMeMore.Tests.Types
             PupilTellMeMoreOptions options = RoundTrip(new PupilTellMeMoreOptions { UseChronometer = true });
             Assert.Equal((RecoThreshold.Normal, true, -1, 1, true, true), (options.SpeechRecognitionThreshold, options.UseChronometer,
                 options.ChronometerDuration, options.WrittenExpressionTolerance, options.PlayBackgroundSounds, options.DiscoveryMode));
+            Assert.Equal(TimeSpan.FromDays(2), RoundTrip(new PeriodCollection { period }).Duration);
         }
 
         private static T RoundTrip<T>(T value)

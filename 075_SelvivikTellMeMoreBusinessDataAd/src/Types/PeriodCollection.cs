@@ -13,7 +13,7 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Types
 {
     #region PeriodCollection
 
-    [DataContract]
+    [CollectionDataContract]
     public class PeriodCollection : Collection<Period>
     {
         #region Property accessor
@@ -21,7 +21,6 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Types
         /// <summary>
         /// Gets the total duration of the periods of the collection
         /// </summary>
-        [DataMember]
         public TimeSpan Duration
         {
             get
