@@ -67,6 +67,7 @@ namespace TellMeMore.Tests.Types
             Assert.Equal((RecoThreshold.Normal, true, -1, 1, true, true), (options.SpeechRecognitionThreshold, options.UseChronometer,
                 options.ChronometerDuration, options.WrittenExpressionTolerance, options.PlayBackgroundSounds, options.DiscoveryMode));
             Assert.Equal(TimeSpan.FromDays(2), RoundTrip(new PeriodCollection { period }).Duration);
+            Assert.Equal(PeriodicityType.EveryWeek, RoundTrip(new Periodicity { TypeOfPeriodicity = PeriodicityType.EveryWeek }).TypeOfPeriodicity);
         }
 
         private static T RoundTrip<T>(T value)

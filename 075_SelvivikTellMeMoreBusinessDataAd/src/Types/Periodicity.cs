@@ -12,9 +12,13 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Types
         /// Undefined is value 0 and is the default of an unset field. The Periodicity constructor
         /// uses EveryDays instead.
         /// </summary>
+        [EnumMember]
         Undefined,
+        [EnumMember]
         EveryDays,
+        [EnumMember]
         EveryWeek,
+        [EnumMember]
         EveryMonth
     }
 
