@@ -68,6 +68,7 @@ namespace TellMeMore.Tests.Types
                 options.ChronometerDuration, options.WrittenExpressionTolerance, options.PlayBackgroundSounds, options.DiscoveryMode));
             Assert.Equal(TimeSpan.FromDays(2), RoundTrip(new PeriodCollection { period }).Duration);
             Assert.Equal(PeriodicityType.EveryWeek, RoundTrip(new Periodicity { TypeOfPeriodicity = PeriodicityType.EveryWeek }).TypeOfPeriodicity);
+            Assert.Equal(ServiceType.Messaging, RoundTrip(ServiceType.Messaging));
         }
 
         private static T RoundTrip<T>(T value)

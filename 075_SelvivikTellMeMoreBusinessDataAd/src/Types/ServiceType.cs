@@ -12,22 +12,22 @@ namespace Selvivik.TellMeMore.BusinessData.Administration.Types
     [DataContract]
     public enum ServiceType
     {
-        [DataMember]
+        [EnumMember]
         PupilPlanning,
 
-        [DataMember]
+        [EnumMember]
         TellMeMoreMethod,
 
-        [DataMember]
+        [EnumMember]
         PositioningTest,
 
-        [DataMember]
+        [EnumMember]
         ProgressionTest,
 
-        [DataMember]
+        [EnumMember]
         CertificationTest,
 
-        [DataMember]
+        [EnumMember]
         Messaging
     }
 }
