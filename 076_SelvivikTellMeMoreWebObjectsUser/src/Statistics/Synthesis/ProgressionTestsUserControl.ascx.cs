@@ -278,7 +278,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
             sb2.Append("SetScoreFromTmmBrowser");
             sb2.Append('(');
             sb2.Append("'");
-
+            sb2.Append("'");
             sb2.Append(")");
 
             this.btnLaunchTest.OnClientClick = sb2.ToString();
