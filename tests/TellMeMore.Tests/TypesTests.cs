@@ -2,9 +2,11 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
+using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
 using Selvivik.TellMeMore.BusinessData.Administration.Types;
+using Selvivik.TellMeMore.BusinessData.Content.TextTransformation;
 using Selvivik.TellMeMore.Types;
 using Selvivik.Types;
 using Selvivik.Utility;
@@ -69,6 +71,12 @@ namespace TellMeMore.Tests.Types
             Assert.Equal(TimeSpan.FromDays(2), RoundTrip(new PeriodCollection { period }).Duration);
             Assert.Equal(PeriodicityType.EveryWeek, RoundTrip(new Periodicity { TypeOfPeriodicity = PeriodicityType.EveryWeek }).TypeOfPeriodicity);
             Assert.Equal(ServiceType.Messaging, RoundTrip(ServiceType.Messaging));
+            MistakeMysteryPhrase phrase = RoundTrip(new MistakeMysteryPhrase { Text = "t", Step = 2 });
+            Assert.Equal(("t", 2), (phrase.Text, phrase.Step));
+            MistakeWrittenProductionSentence closest = new MistakeWrittenProductionSentence { SentenceIndex = 1 };
+            closest.ClosestAnswerSentences.Add(new SentenceWithEndOfLine { FollowedByEndOfLine = true });
+            closest = RoundTrip(closest);
+            Assert.Equal((1, true), (closest.SentenceIndex, closest.ClosestAnswerSentences[0].FollowedByEndOfLine));
         }
 
         private static T RoundTrip<T>(T value)

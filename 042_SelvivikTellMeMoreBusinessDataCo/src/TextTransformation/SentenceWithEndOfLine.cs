@@ -28,10 +28,9 @@ namespace Selvivik.TellMeMore.BusinessData.Content.TextTransformation
         /// <summary>
         /// Gets or sets Sentence.
         /// </summary>
+        [DataMember]
         public Sentence Sentence
         {
-            // This member has no [DataMember] and is not serialized. Neither is
-            // FollowedByEndOfLine.
             get { return _Sentence; }
             set { _Sentence = value; }
         }
@@ -39,6 +38,7 @@ namespace Selvivik.TellMeMore.BusinessData.Content.TextTransformation
         /// <summary>
         /// Gets or sets FollowedByEndOfLine.
         /// </summary>
+        [DataMember]
         public bool FollowedByEndOfLine
         {
             get { return _followedByEndOfLine; }

@@ -133,6 +133,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
     {
         private string _Text;
 
+        [DataMember]
         public string Text
         {
             get { return _Text; }
@@ -178,6 +179,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
     {
         private int _step;
 
+        [DataMember]
         public int Step 
         { 
             get { return _step; }
@@ -355,6 +357,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
         private int _sentenceIndex;
         private Collection<SentenceWithEndOfLine> _closestAnswerSentences ;
 
+        [DataMember]
         [SuppressMessage("Microsoft.Usage", "CA2227:CollectionPropertiesShouldBeReadOnly", Justification = "Design required for service exposition")]
         public Collection<SentenceWithEndOfLine> ClosestAnswerSentences
         {
@@ -362,6 +365,7 @@ namespace Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes
             set { _closestAnswerSentences = value; }
         }
 
+        [DataMember]
         public int SentenceIndex
         {
             get { return _sentenceIndex; }
