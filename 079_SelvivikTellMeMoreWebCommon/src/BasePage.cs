@@ -614,8 +614,10 @@ namespace Selvivik.TellMeMore.Web.Common {
                     // to the login page. A first role of "*" skips the role provider check.
                     if (allowedRoles == null || allowedRoles.Length == 0) {
                         FormsAuthentication.RedirectToLoginPage();
+                        Response.End();
                     } else if (!AUTHORIZATION_ROLE_ALL_USERS.Equals(allowedRoles[0]) && !((SelvivikRoleProvider)Roles.Provider).IsUserCanAccess(allowedRoles)) {
                         FormsAuthentication.RedirectToLoginPage();
+                        Response.End();
                     }
                 }
             } catch (PresentationException exception) {
