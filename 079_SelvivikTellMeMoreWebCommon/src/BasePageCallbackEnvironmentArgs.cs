@@ -75,9 +75,9 @@ namespace Selvivik.TellMeMore.Web.Common
         /// <returns>The stored object if exists, otherwise it returns nullValue parameter.</returns>
         public TValue GetStateData<TValue>(string key, TValue nullValue)
         {
-            // Throws if no state dictionary was ever set; a stored value of another type throws on
+            // Returns nullValue if no state dictionary was ever set; a stored value of another type throws on
             // the cast.
-            if (_processorStateData.ContainsKey(key))
+            if (_processorStateData != null && _processorStateData.ContainsKey(key))
             {
                 return (TValue)_processorStateData[key];
             }
