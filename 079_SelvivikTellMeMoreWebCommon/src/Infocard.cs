@@ -128,9 +128,13 @@ namespace Selvivik.TellMeMore.Web.Common {
             try {
                 // keyValues must match the select method's parameters in count and order.
                 // Exceptions thrown inside the method arrive wrapped in TargetInvocationException,
-                // so the catch below only handles a BusinessException raised directly.
+                // so the catch below unwraps a BusinessException from it.
                 objInfocard = selectMethod.Invoke(BusinessClassInstance, keyValues);
-            } catch (BusinessException exception) {
+            } catch (TargetInvocationException invocationException) {
+                BusinessException exception = invocationException.InnerException as BusinessException;
+                if (exception == null) {
+                    throw;
+                }
                 MessageUtility.Error(this, LocalizationUtility.GetResourceString("TMP_MSG_FAILED_GET_INFOCARD_DATA"));
                 throw new PresentationException(EXC_MSG_LOADDATA_ERROR, exception);
             }
@@ -199,7 +203,11 @@ namespace Selvivik.TellMeMore.Web.Common {
 
             try {
                 saveMethod.Invoke(BusinessClassInstance, values);
-            } catch (BusinessException exception) {
+            } catch (TargetInvocationException invocationException) {
+                BusinessException exception = invocationException.InnerException as BusinessException;
+                if (exception == null) {
+                    throw;
+                }
                 MessageUtility.Error(this, LocalizationUtility.GetResourceString("TMP_MSG_FAILED_SAVE_INFOCARD_DATA"));
                 throw new PresentationException(EXC_MSG_SAVEDATA_ERROR, exception);
             }
@@ -209,7 +217,11 @@ namespace Selvivik.TellMeMore.Web.Common {
             try {
                 MethodInfo deleteMethod = BusinessClassInstance.GetType().GetMethod(DeleteMethod);
                 deleteMethod.Invoke(BusinessClassInstance, KeyValues);
-            } catch (BusinessException exception) {
+            } catch (TargetInvocationException invocationException) {
+                BusinessException exception = invocationException.InnerException as BusinessException;
+                if (exception == null) {
+                    throw;
+                }
                 MessageUtility.Error(this, LocalizationUtility.GetResourceString("TMP_MSG_FAILED_DELETE_INFOCARD_DATA"));
                 throw new PresentationException(EXC_MSG_DELETEDATA_ERROR, exception);
             }
@@ -229,6 +241,14 @@ namespace Selvivik.TellMeMore.Web.Common {
 
             InitFieldDescTableStructure();
             InitFieldDescriptionTable();
+        }
+
+        protected override object SaveControlState() {
+            return KeyValues;
+        }
+
+        protected override void LoadControlState(object savedState) {
+            KeyValues = (object[])savedState;
         }
 
         protected override void OnLoad(EventArgs e) {
