@@ -166,7 +166,7 @@ namespace Selvivik.TellMeMore.Web.Common
                         newIndexes[sourceRangeBegin++] = faultyDataStart + j;
                     }
                 }
-                resultBuilder.Append(sentenceText.Substring(sourceRangeBegin, subLength));
+                resultBuilder.Append(sentenceText.Substring(contextualFormPosition.BeginIndex - subLength, subLength));
 
                 GlossarizedContextualForm tmpContextualForm = BpContextualForms.Instance.GetGlossarizedContextualForm(sentenceId, contextualFormPosition.FormId, translationLanguage);
                 tempsb.Remove(0, tempsb.Length);

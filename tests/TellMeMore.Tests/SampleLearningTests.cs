@@ -5,6 +5,8 @@ using System.Linq;
 using System.Security.Principal;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Web;
+using System.Web.SessionState;
 using System.Configuration.Provider;
 using System.Web.Hosting;
 using System.Web.Security;
@@ -15,12 +17,15 @@ using Selvivik.TellMeMore.BusinessObjects.Administration.Hosts;
 using Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts;
 using Selvivik.TellMeMore.BusinessProcesses.Administration.Solution;
 using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
+using Selvivik.TellMeMore.ContentAccess;
 using Selvivik.TellMeMore.DataAccess.Core.Exceptions;
 using Selvivik.TellMeMore.Security;
+using Selvivik.TellMeMore.Web.Common;
 using Selvivik.Types;
 using TellMeMore.Tests.DataAccess;
 using TellMeMore.Tests.DataAccessCore;
 using Xunit;
+using Exploitation = Selvivik.EditorialContent.Exploitation;
 using Generator = SampleProduct.Program;
 
 namespace TellMeMore.Tests.SampleLearning
@@ -286,6 +291,41 @@ namespace TellMeMore.Tests.SampleLearning
         public void FreeModeNeedsAnActivatedLevelWhileATopicIsReadByItsId()
         {
             Assert.Equal("refused|WK_THEMATIC_1", _site.RunAsPupil<string>(OpenFreeMode));
+        }
+
+        private static void RenderAQuestionWithIndexes()
+        {
+            string activity = Generator.ActivityId(Selvivik.TellMeMore.Types.ActivityType.DialogueExpressionWithoutReco);
+            // The question's glossary verb, moved after a first word: "I dance".
+            Exploitation.AIDialogue dialogue = (Exploitation.AIDialogue)ActivityAccess.GetActivityContent(new SelvivikId(activity));
+            Exploitation.Slice verb = ((Exploitation.SliceCollection)dialogue.Questions[0].ComputerQuestion.Slices[Exploitation.Enumerations.SliceType.GlossaryLink]).Slices[0];
+            verb.IndexStart = 2;
+            verb.IndexEnd = 6;
+            HttpContext.Current = new HttpContext(new HttpRequest(string.Empty, "http://127.0.0.1/", string.Empty), new HttpResponse(TextWriter.Null));
+            SessionStateUtility.AddHttpSessionStateToContext(HttpContext.Current, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 1, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            int[] indexes;
+            try
+            {
+                DataAccessDomain.Result(LearningUtility.GetSentenceHtml(new SelvivikId(activity + "_1_S0"), "I dance", "en-GB", true, out indexes));
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+        }
+
+        /// <summary>
+        /// A sentence rendered with its index mapping keeps the text before a word with help (WordAndThemes,
+        /// WordOrderWithReco, the mixed words' list).
+        /// </summary>
+        [Fact]
+        public void SentenceWithIndexesKeepsTheTextBeforeAWordWithHelp()
+        {
+            string html = _site.RunAsPupil<string>(RenderAQuestionWithIndexes);
+
+            Assert.StartsWith("I <span ", html);
+            Assert.EndsWith(">dance</span>", html);
         }
 
         private static void AdministerANewHost()
