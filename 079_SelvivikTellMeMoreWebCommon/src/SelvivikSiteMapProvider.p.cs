@@ -44,6 +44,7 @@ namespace Selvivik.TellMeMore.Web.Common
 		private SiteMapNode _rootNode; // SiteMap root node
 		private string _siteMapFilePath; // SiteMap file path
 		private bool _isInitialized;
+		private volatile bool _isBuilt; // Set once the whole tree has been built
 		#endregion
 
 		#region Ctors
@@ -109,9 +110,12 @@ namespace Selvivik.TellMeMore.Web.Common
 				{
 					// The app-relative path minus its leading "~" is located inside the raw URL so
 					// the query string is kept, e.g. "/app/page.aspx?x=1" becomes
-					// "~/page.aspx?x=1". IndexOf returning -1 would make Substring throw.
+					// "~/page.aspx?x=1". When it is not found (an encoded character), the decoded
+					// path and the query are used.
 					int startIndex = HttpContext.Current.Request.RawUrl.IndexOf(HttpContext.Current.Request.AppRelativeCurrentExecutionFilePath.Substring(1), StringComparison.OrdinalIgnoreCase);
-					string url = string.Format(CultureInfo.InvariantCulture, "~{0}", HttpContext.Current.Request.RawUrl.Substring(startIndex));
+					string url = startIndex < 0
+						? HttpContext.Current.Request.AppRelativeCurrentExecutionFilePath + HttpContext.Current.Request.Url.Query
+						: string.Format(CultureInfo.InvariantCulture, "~{0}", HttpContext.Current.Request.RawUrl.Substring(startIndex));
 					// Matching is prefix-based and depth-first, so the first node in document
 					// order whose URL starts the request URL wins, and a parent matching first
 					// hides its children.
@@ -541,6 +545,7 @@ namespace Selvivik.TellMeMore.Web.Common
 			// clear do not interleave.
 			lock(this)
 			{
+				_isBuilt = false;
 				_rootNode = null;
 				base.Clear();
 			}
@@ -628,7 +633,7 @@ namespace Selvivik.TellMeMore.Web.Common
 		{
 			// Unlocked fast path; once built, the tree is returned without taking the lock, and
 			// the second check inside the lock prevents a double build.
-			if (_rootNode != null)
+			if (_isBuilt)
 			{
 				return _rootNode;
 			}
@@ -658,6 +663,7 @@ namespace Selvivik.TellMeMore.Web.Common
 					// fails here.
 					XmlElement rootElement = (XmlElement)siteMapXml.GetElementsByTagName(ELEMENT_SITEMAPNODE)[0];
                     GenerateSiteMapNodes(rootElement);
+					_isBuilt = true;
 				}
  
 				return _rootNode;

@@ -32,6 +32,15 @@ namespace TellMeMore.Tests.Site
             Assert.Matches("<a id=\"ctl00_GlobalNavigationBar_ctl\\d+\"\\s+href=\"/TellMeMore/TellMeMore/Learning/Default.aspx\"", home);
         }
 
+        /// <summary>A page requested with an encoded character in its path still finds its site map node (breadcrumb).</summary>
+        [Fact]
+        public void PagePathWithAnEncodedCharacterKeepsItsSiteMapNode()
+        {
+            string page = SiteClient.Read(_client.Send("/TellMeMore%2FProductAndServiceSitePage.aspx?key=FunctionalitiesManual&rb=pd"));
+
+            Assert.Matches("class=\"pathArea\">.*Sitemap navigation help", page);
+        }
+
         [Fact]
         public void RoleChoosingPageSendsThePupilToHisStartPage()
         {
