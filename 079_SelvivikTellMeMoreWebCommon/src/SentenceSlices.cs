@@ -211,7 +211,7 @@ namespace Selvivik.TellMeMore.Web.Common
                                     {
                                         // Looks for slices already open across this index that
                                         // would be crossed by the new one.
-                                        if (node.Positions[i].BeginIndex < characterIndex && characterIndex < node.Positions[i].EndIndex)
+                                        if (node.Positions[i].BeginIndex < characterIndex && characterIndex <= node.Positions[i].EndIndex)
                                         {
                                             if (node.Positions[i].BeginIndex >= element.Positions[positionIndex].EndIndex || element.Positions[positionIndex].EndIndex > node.Positions[i].EndIndex)
                                             {

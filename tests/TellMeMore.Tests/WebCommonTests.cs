@@ -126,5 +126,14 @@ namespace TellMeMore.Tests.WebCommon
 
             Assert.Equal("<g>ab <w>cd</w></g>", SentenceSlices.Join("ab cd", group, word));
         }
+
+        [Fact]
+        public void JoinOpensASliceStartingOnTheLastCharacterOfAnotherAfterIt()
+        {
+            SentenceSlices first = Slice("<a>", "</a>", 0, new SentencePosition(0, 2));
+            SentenceSlices second = Slice("<b>", "</b>", 0, new SentencePosition(2, 4));
+
+            Assert.Equal("<a>abc</a><b>de</b>", SentenceSlices.Join("abcde", first, second));
+        }
     }
 }
