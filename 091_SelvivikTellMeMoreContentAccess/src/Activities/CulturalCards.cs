@@ -522,9 +522,9 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 			// and used in the sentence keys, e.g. "<id>_48_T".
 			int subActivityIndex = 48; //we always use this index.
             SubActivityCulturalCards sub = new SubActivityCulturalCards();
-			// This uses the field _activityId, not the activityId parameter. In library mode the
+			// This uses the activityId parameter, not the field _activityId. In library mode the
 			// parameter is the card's id while the field is the library id.
-			sub.ActivityId = new SelvivikId(_activityId.ToString() + subActivityIndex);
+			sub.ActivityId = new SelvivikId(activityId.ToString() + subActivityIndex);
             sub.Title = GetBusinessSentence(activityId, aiFile.CardTitle, activityId + "_" + subActivityIndex + "_T", false, _translationLanguages);
 			if (!String.IsNullOrEmpty(sub.Title.Audio.Reference))
 			{
