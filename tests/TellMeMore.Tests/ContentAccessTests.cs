@@ -13,6 +13,7 @@ using Selvivik.TellMeMore.BusinessData.Content.ContentAccess;
 using Selvivik.TellMeMore.BusinessData.Content.Glossary;
 using Selvivik.TellMeMore.ContentAccess;
 using Selvivik.TellMeMore.ContentAccess.Exceptions;
+using Selvivik.TellMeMore.ContentAccess.Interfaces;
 using Selvivik.Types;
 using TellMeMore.Tests.DataAccessCore;
 using Xunit;
@@ -180,6 +181,32 @@ namespace TellMeMore.Tests.ContentAccess
         public void ReaderMapsTheActivityItReadsFromItsFile(ActivityType kind, bool sub, string expected)
         {
             Assert.Equal(expected, ContentDomain.Run<string>(_sample.Content, ReadGenerated, new object[] { kind, sub }));
+        }
+
+        private static void ReadMappedIds()
+        {
+            SelvivikId dialogue = new SelvivikId(Generator.ActivityId(ActivityType.FreeDialogue));
+            // Only the reply of the objective's first (general) pattern has a glossary word.
+            ((AIFreeDialog)ActivityAccess.GetActivityContent(dialogue)).Objectives[0].Patterns[0].Answers[0].Answers[0].Sentence
+                .AddSlice(new GlossaryLink { IndexStart = 0, IndexEnd = 5 }, Selvivik.EditorialContent.Exploitation.Enumerations.SliceType.GlossaryLink);
+            IFreeDialogue reader = (IFreeDialogue)ContentReaderFactory.GetActivityReader(dialogue, ActivityType.FreeDialogue, French);
+            // The question's two patterns come first, then the objective's.
+            SelvivikId reply = reader.GetSubActivityItem(0, 0).Patterns[2].ComputerAnswers[0].Answer[0].Message.Id;
+            ISubActivityReaderById library = (ISubActivityReaderById)ContentReaderFactory.GetActivityReader(ContentReaderFactory.GetCulturalCardsActivityId("en-GB"), ActivityType.CulturalCards, French);
+            string card = Generator.ActivityId(ActivityType.CulturalCard);
+            ContentDomain.Result(FormReaderFactory.GetFormReader(reply, French).GetPositionsOfContextualForms().Count + " " +
+                                 (library.GetSubActivityById(new SelvivikId(card)).ActivityId.ToString() == card + "48"));
+        }
+
+        /// <summary>
+        /// The ids a reader builds lead back to their own content: a reply of the objective's general
+        /// patterns is read back from that pattern (its glossary word), and a card read from the
+        /// cultural library gets a sub-activity id of its own.
+        /// </summary>
+        [Fact]
+        public void MappedIdsLeadBackToTheirOwnContent()
+        {
+            Assert.Equal("1 True", ContentDomain.Run<string>(_sample.Content, ReadMappedIds));
         }
 
         private static void ReadDictionary()

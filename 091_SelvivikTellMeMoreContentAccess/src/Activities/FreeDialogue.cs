@@ -224,7 +224,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 				}
 				// Objective-level patterns follow the question's own patterns. A default pattern
 				// found here replaces one found among the question's patterns.
-				foreach (Selvivik.TellMeMore.BusinessData.Content.FreeDialogue.FreeDialoguePattern pattern in this.GetBusinessPatterns(((AIFreeDialog)this.ContentObject).Objectives[subActivityIndex].Patterns, subActivityIndex, subActivityItemIndex))
+				foreach (Selvivik.TellMeMore.BusinessData.Content.FreeDialogue.FreeDialoguePattern pattern in this.GetBusinessPatterns(((AIFreeDialog)this.ContentObject).Objectives[subActivityIndex].Patterns, subActivityIndex, -1))
 				{
 					if (string.IsNullOrEmpty(pattern.Transcription))
 					{
