@@ -50,15 +50,16 @@ namespace Selvivik.TellMeMore.ContentAccess
                     IConjugationTool conjugationTool = ConjugationFactory.GetConjugationTool(lang);
 
                     // Pre-conjugate the verb
+                    string markedVerb = verb;
                     verb = PreConjugation(lang, verb);
 
                     //conjugate the verb using the proper library
                     // With all the proper settings for "auxiliaire" and "regular"
-                    ImposeConjuAuxi auxi = GetConjuAuxi(lang, verb);         // conjugation may depend on auxiliary setting
-                    // The auxiliary and regularity markers are read from the prepared verb.
+                    ImposeConjuAuxi auxi = GetConjuAuxi(lang, markedVerb);         // conjugation may depend on auxiliary setting
+                    // The auxiliary and regularity markers are read from the verb as given.
                     // PreConjugation keeps the marker text only where it appends the remainder,
                     // e.g. "{modal aux.}" for English or "{ARA:" for Arabic.
-                    ImposeConjuRegu regu = GetConjuRegu(lang, verb);         // and regularity
+                    ImposeConjuRegu regu = GetConjuRegu(lang, markedVerb);         // and regularity
 
                     // The tense's MoodId and TenseId are the positions produced by
                     // GetConjugationModes, not the library's mode and time ids.
@@ -329,7 +330,7 @@ namespace Selvivik.TellMeMore.ContentAccess
                 {
                     firstWord = inVerb;
                 }
-                if (firstWord.StartsWith("oneself", System.StringComparison.OrdinalIgnoreCase))
+                if (outVerb.StartsWith("oneself", System.StringComparison.OrdinalIgnoreCase))
                 {
                     // Appends the first 7 characters of the remainder, the length of "oneself".
                     // This expects the remainder to hold at least 7 characters.

@@ -320,6 +320,22 @@ namespace TellMeMore.Tests.ContentAccess
         }
 
         [Fact]
+        public void ConjugationAccessImposesTheAuxiliaryMarkedAfterTheVerb()
+        {
+            // Passé composé (mood 0, tense 4): "monter" takes être unless "{avoir}" imposes avoir.
+            ConjugationTense tense = new ConjugationTense { MoodId = 0, TenseId = 4 };
+            Selvivik.TellMeMore.BusinessData.Content.ConjugatedVerbs.Conjugation conjugation = ConjugationAccess.Instance.GetConjugationOfVerb(ConjugationLibrary.ConjuLanguage.Fra, "monter {avoir}", tense);
+
+            Assert.Equal("ai", conjugation.ConjugationLines[0].Forms[0].Elements[1].Text);
+        }
+
+        [Fact]
+        public void EnglishReflexiveVerbKeepsOneself()
+        {
+            Assert.Equal("to enjoy oneself", ConjugationAccess.Instance.PreConjugation(ConjugationLibrary.ConjuLanguage.Ang, "to enjoy oneself"));
+        }
+
+        [Fact]
         public void PortugueseHasNoConjugationLanguage()
         {
             Assert.Throws<ContentMappingException>(() => ConjugationAccess.GetConjugationLanguage(new SelvivikId("08123456003000000001")));
