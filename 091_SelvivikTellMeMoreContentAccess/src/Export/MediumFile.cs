@@ -35,9 +35,9 @@ namespace Selvivik.TellMeMore.ContentAccess.Export
             // open export file & write empty header
             int sizeHeaderTrackFile = 44;    
             byte[] toWrite = new byte[sizeHeaderTrackFile];
-            // Append mode means an existing file is kept and this header space starts at its end,
-            // while CloseOutputFile seeks to offset 0.
-            _fsOutput = new FileStream(_outputFilePath, FileMode.Append, FileAccess.Write);
+            // Create mode truncates an existing file, so this header space starts at offset 0,
+            // where CloseOutputFile seeks back to.
+            _fsOutput = new FileStream(_outputFilePath, FileMode.Create, FileAccess.Write);
             _fsOutput.Write(toWrite, 0, sizeHeaderTrackFile);
 
             // create audio lib wrapper
