@@ -494,7 +494,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Export
                                 // Videos get no per-item HTML page. The list row links straight to
                                 // the copied .wmv file, which is named like "SE002AT003EL001.wmv".
                                 string videosFileName = string.Format(CultureInfo.InvariantCulture, "SE{0:000}AT{1:000}EL{2:000}.wmv", lessonNumber, 3, childVideoCounter);
-                                string content1 = video.ChildNodes[0].FirstChild.Value;
+                                string content1 = video.ChildNodes[0].FirstChild != null ? video.ChildNodes[0].FirstChild.Value : null;
 
                                 // If there's no TITLE for this Video, insert a default one.
                                 if (string.IsNullOrEmpty(content1))
