@@ -332,9 +332,10 @@ namespace Selvivik.TellMeMore.DataAccess.Core
               // The order matters: RequiresTransaction must be false before CloseDBConnection, or
               // the close step would skip the connection. CurrentTransaction is read for its
               // connection before it is set to null.
+              DbConnection transactionConnection = CurrentTransaction.Connection;
               CurrentTransaction.Commit();
               RequiresTransaction = false;
-              CloseDBConnection(CurrentTransaction.Connection);
+              CloseDBConnection(transactionConnection);
               CurrentTransaction = null;
               LogDAFactory.Current.Debug("Transaction commited");
             }
@@ -363,9 +364,10 @@ namespace Selvivik.TellMeMore.DataAccess.Core
             {
                 // As in CommitTransaction, the flag is cleared before the connection is closed and
                 // the transaction is released last.
+                DbConnection transactionConnection = CurrentTransaction.Connection;
                 CurrentTransaction.Rollback();
                 RequiresTransaction = false;
-                CloseDBConnection(CurrentTransaction.Connection);
+                CloseDBConnection(transactionConnection);
                 CurrentTransaction = null;
         
                 LogDAFactory.Current.Debug("Transaction rolled back");
