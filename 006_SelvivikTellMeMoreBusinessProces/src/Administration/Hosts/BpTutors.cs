@@ -1095,8 +1095,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor));
 
-                CheckCanManageTutor(
-                    loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor), userAccountId);
+                CheckCanManageTutor(loBoTutor.Id, userAccountId);
 
                 loBoTutor.UpdateAdditionalTasksParameters(
                     additionalTasksParametersEnablePupilOptionsAccess,
@@ -1135,8 +1134,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor));
 
-                CheckCanManageTutor(
-                    loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor), userAccountId);
+                CheckCanManageTutor(loBoTutor.Id, userAccountId);
 
                 loBoTutor.UpdateModulesAccessOptions(
                     modulesAccessOptionsEnableCommunicationModuleAccess);
@@ -1172,8 +1170,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor));
 
-                CheckCanManageTutor(
-                    loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor), userAccountId);
+                CheckCanManageTutor(loBoTutor.Id, userAccountId);
 
                 loBoTutor.UpdateLearningPathManagementOptions(
                     learningPathManagementOptionsEnableSendLearningPathToPupil);
@@ -1210,8 +1207,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor));
 
-                CheckCanManageTutor(
-                    loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor), userAccountId);
+                CheckCanManageTutor(loBoTutor.Id, userAccountId);
 
                 loBoTutor.UpdateSpecificContentManagementOptions(
                     specificContentManagementOptionsEnableSpecificContentCreation);
@@ -1248,8 +1244,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor));
 
-                CheckCanManageTutor(
-                    loBoUserAccountActor.GetActorId(Selvivik.TellMeMore.Types.ActorType.Tutor), userAccountId);
+                CheckCanManageTutor(loBoTutor.Id, userAccountId);
 
                 loBoTutor.UpdateContentAndPrintingParameters(
                     contentAndPrintingParametersEnableContentDesignAndPrinting);
@@ -1425,8 +1420,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                 loBoTutor = new TellMeMore.BusinessObjects.Administration.Hosts.BoTutor(
                     loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor));
 
-                CheckCanManageTutor(
-                    loBoUserAccountActor.GetActorId(TellMeMore.Types.ActorType.Tutor), userAccountId);
+                CheckCanManageTutor(loBoTutor.Id, userAccountId);
 
                 loBoTutor.UpdatePupilTrackingParameters(pupilTrackingParametersEnableCompetenceWorking, pupilTrackingParametersEnableDistanceTutoring, pupilTrackingParametersEnableProductionActivities, pupilTrackingParametersEnableSequenceAndTestWorking);
             }
