@@ -365,6 +365,29 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
         }
 
         /// <summary>
+        /// Returns the tracking ActivityItemId of the first row of the view that
+        /// VerifyDataRowForTrackingActivityItemId accepts.
+        /// </summary>
+        /// <param name="dv">the data view</param>
+        /// <param name="subActivityIds">the list of subactivityid</param>
+        /// <returns>a valid tracking ActivityItemId if he found, else null</returns>
+        private SelvivikId VerifyDataViewForTrackingActivityItemId(DataView dv, Collection<int> subActivityIds)
+        {
+            if (dv != null && dv.Table != null && dv.Table.Rows != null)
+            {
+                foreach (DataRow dr in dv.Table.Rows)
+                {
+                    var trackingActivityItemId = VerifyDataRowForTrackingActivityItemId(dr, subActivityIds);
+                    if (trackingActivityItemId != null)
+                    {
+                        return trackingActivityItemId;
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Return the tracking activity item id, with respect of subactivityIds if any
         /// </summary>
         /// <param name="learningProjectId">the learning project pupil id</param>
@@ -393,18 +416,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
 
                     LogDAFactory.Current.Debug("Select db execution");
                     DataView dv = ExecuteDataView(cmd);
-
-                    if (dv != null && dv.Table != null && dv.Table.Rows != null)
-                    {
-                        foreach (DataRow dr in dv.Table.Rows)
-                        {
-                            trackingActivityItemId = VerifyDataRowForTrackingActivityItemId(dr, subActivityIds);
-                            if (trackingActivityItemId != null)
-                            {
-                                break;
-                            }
-                        }
-                    }
+                    trackingActivityItemId = VerifyDataViewForTrackingActivityItemId(dv, subActivityIds);
                 }
                 return trackingActivityItemId;
             }
@@ -846,17 +858,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     LogDAFactory.Current.Debug("Select db execution");
                     DataView dv = ExecuteDataView(cmd);
 
-                    if (dv != null && dv.Table != null && dv.Table.Rows != null)
-                    {
-                        foreach (DataRow dr in dv.Table.Rows)
-                        {
-                            trackingActivityItemId = VerifyDataRowForTrackingActivityItemId(dr, subActivityIds);
-                            if (trackingActivityItemId != null)
-                            {
-                                break;
-                            }
-                        }
-                    }
+                    trackingActivityItemId = VerifyDataViewForTrackingActivityItemId(dv, subActivityIds);
                 }
                 return trackingActivityItemId;
             }
@@ -921,18 +923,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     LogDAFactory.Current.Debug("Select db execution");
                     DataView dv = ExecuteDataView(cmd);
 
-                    if (dv != null && dv.Table != null && dv.Table.Rows != null)
-                    {
-                        foreach (DataRow dr in dv.Table.Rows)
-                        {
-                            if (VerifyDataRowForTrackingActivityItemId(dr, subActivityIds) != null)
-                            {
-                                return true;
-                            }
-                        }
-                    }
-
-                    return false;
+                    return VerifyDataViewForTrackingActivityItemId(dv, subActivityIds) != null;
                 }
             }
             catch (DataAccessRecordNotFoundException)
