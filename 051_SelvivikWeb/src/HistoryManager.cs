@@ -369,15 +369,7 @@ namespace Selvivik.Web
             // data.
             HistoryPointKey savedKey = new HistoryPointKey(CurrentKey.PageId, CurrentKey.HistoryPointIndex, navigationType);
             UserStateStorageManager.SetObject(_primaryKey, savedKey.ToString(), _currentHistoryStateData);
-            bool isKnownKey = false;
-            foreach (HistoryPointKey historyPointKey in _historyPointKeys)
-            {
-                if (historyPointKey.ToString() == savedKey.ToString())
-                {
-                    isKnownKey = true;
-                }
-            }
-            if (!isKnownKey)
+            if (!_historyPointKeys.Contains(savedKey))
             {
                 _historyPointKeys.Add(savedKey);
             }
