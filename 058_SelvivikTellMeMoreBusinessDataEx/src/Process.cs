@@ -268,8 +268,6 @@ namespace Selvivik.TellMeMore.BusinessData.Export
       processClone._startDate = _startDate;
       processClone._endDate = _endDate;
       processClone._stateOfProcess = _stateOfProcess;
-      processClone._totalCurrentStep = _totalCurrentStep;
-      processClone._totalMaxStep = _totalMaxStep;
       processClone._totalFileSize = _totalFileSize;
       foreach (KeyValuePair<SelvivikId, ProcessItem> item in this)
       {
