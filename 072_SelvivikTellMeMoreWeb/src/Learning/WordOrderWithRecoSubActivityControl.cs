@@ -464,42 +464,12 @@ namespace Selvivik.TellMeMore.Web.Learning
             // The vocabulary is pushed again at startup because the client behavior may hold one
             // from an earlier sub-activity. It is escaped and then put between double quotes in the
             // script.
-            string script = "speech = $find('" + tmmRecognition.BehaviorID + "'); if (speech != null) speech.set_Vocabulary(\"" + EscapeScriptString(GenerateVocabulary()) + "\");";
+            string script = "speech = $find('" + tmmRecognition.BehaviorID + "'); if (speech != null) speech.set_Vocabulary(\"" + System.Web.HttpUtility.JavaScriptStringEncode(GenerateVocabulary()) + "\");";
             ScriptManager.RegisterStartupScript(Page, Page.GetType(), "UpdateVoc", script, true);
 
             // The startup script is registered before base prerender so it goes out in the same
             // response.
             base.OnPreRender(e);
-        }
-
-        /// <summary>
-        /// Echappe un texte pour une chaîne littérale JavaScript.
-        /// </summary>
-        /// <param name="value">Texte à échapper.</param>
-        /// <returns>Le texte échappé.</returns>
-        private static string EscapeScriptString(string value)
-        {
-            if (value == null)
-                return string.Empty;
-
-            StringBuilder sb = new StringBuilder(value.Length);
-            foreach (char c in value)
-            {
-                switch (c)
-                {
-                    case '\\': sb.Append("\\\\"); break;
-                    case '"': sb.Append("\\\""); break;
-                    case '\'': sb.Append("\\'"); break;
-                    case '\r': sb.Append("\\r"); break;
-                    case '\n': sb.Append("\\n"); break;
-                    case '<': sb.Append("\\u003c"); break;
-                    case '>': sb.Append("\\u003e"); break;
-                    case '\u2028': sb.Append("\\u2028"); break;
-                    case '\u2029': sb.Append("\\u2029"); break;
-                    default: sb.Append(c); break;
-                }
-            }
-            return sb.ToString();
         }
 
         #endregion
