@@ -298,17 +298,12 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                     PopupMenuItem popupMenuItem = new PopupMenuItem();
                     popupMenuItem.Text = categorityItem.Text;
                     popupMenuItem.CssClass = CssClassName.MenuItem;
-                    popupMenuItem.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, ClientClickedJSFunction, CategoriesTopicsPanel1.ClientID, item.Id.Value, categorityItem.Id.Value,grammarCategoriesControlId, EscapeJsString(item.Text), EscapeJsString(categorityItem.Text));
+                    popupMenuItem.ClientClickedJSFunction = string.Format(CultureInfo.CurrentUICulture, ClientClickedJSFunction, CategoriesTopicsPanel1.ClientID, item.Id.Value, categorityItem.Id.Value,grammarCategoriesControlId, HttpUtility.JavaScriptStringEncode(item.Text), HttpUtility.JavaScriptStringEncode(categorityItem.Text));
                     parentMenuItem.Items.Add(popupMenuItem);
             }
 
             //create subcategory's topic list by current category item id  
 			this.GetSubcategoryByCategoryId(categorities, grammarCategoriesControl);
-        }
-
-        private static string EscapeJsString(string value)
-        {
-            return value == null ? null : value.Replace("\\", "\\\\").Replace("'", "\\'");
         }
 
 		/// <summary>
