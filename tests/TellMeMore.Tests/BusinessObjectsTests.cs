@@ -172,15 +172,7 @@ namespace TellMeMore.Tests.BusinessObjects
             }
         }
 
-        // A written answer is checked against the solution once both are normalized by
-        // CultureRules; with TolerantTypo the case and the punctuation are forgiven. A wrong answer
-        // marks only its first difference.
-        [Theory]
-        [InlineData(1, "i am here", -1)]
-        [InlineData(0, "i am here", 0)]
-        [InlineData(1, "I am hear", 7)]
-        [InlineData(0, "I am here.", -1)]
-        public void DictationMarksTheFirstDifferenceWithTheTypoTolerance(int tolerantTypo, string written, int mistakePosition)
+        private static BoActivityDictation Dictation(int tolerantTypo)
         {
             var reader = new Reader(
                 () => new ActivityDictation { CourseLanguage = "en", NumberOfSubActivities = 1 },
@@ -192,12 +184,25 @@ namespace TellMeMore.Tests.BusinessObjects
                 });
             var business = new BusinessActivityBehaviorDictionary();
             business.Add(BusinessActivityBehaviorType.TextCorrectionTolerance, tolerantTypo);
-            var activity = new BoActivityDictation(new SelvivikId("3"), null,
+            return new BoActivityDictation(new SelvivikId("3"), null,
                 Behaviors(PresentationActivityBehaviorType.ContentsMixed, PresentationActivityBehaviorType.ItemSelectable,
                           PresentationActivityBehaviorType.ReorderAllowed, PresentationActivityBehaviorType.SynthesisForbidden,
                           PresentationActivityBehaviorType.BetaAreaVisible, PresentationActivityBehaviorType.MouseOverVisible,
                           PresentationActivityBehaviorType.HoleVisible, PresentationActivityBehaviorType.TranslationVisible),
                 business, new Collection<string> { "en" }, reader);
+        }
+
+        // A written answer is checked against the solution once both are normalized by
+        // CultureRules; with TolerantTypo the case and the punctuation are forgiven. A wrong answer
+        // marks only its first difference.
+        [Theory]
+        [InlineData(1, "i am here", -1)]
+        [InlineData(0, "i am here", 0)]
+        [InlineData(1, "I am hear", 7)]
+        [InlineData(0, "I am here.", -1)]
+        public void DictationMarksTheFirstDifferenceWithTheTypoTolerance(int tolerantTypo, string written, int mistakePosition)
+        {
+            var activity = Dictation(tolerantTypo);
 
             Mistake mistake = activity.GetMistake(0, new MixCollectionIndexes(), Answer(new AnswerWrittenProduction { WrittenProduction = written }));
 
@@ -219,24 +224,7 @@ namespace TellMeMore.Tests.BusinessObjects
         [Fact]
         public void DictationInStrictModeShowsTheSolutionOfAnAnswerWithATypo()
         {
-            var reader = new Reader(
-                () => new ActivityDictation { CourseLanguage = "en", NumberOfSubActivities = 1 },
-                () =>
-                {
-                    var subActivity = new SubActivityDictation();
-                    subActivity.SolutionSentences.Add(Word("I am here."));
-                    return subActivity;
-                });
-            var business = new BusinessActivityBehaviorDictionary();
-            business.Add(BusinessActivityBehaviorType.TextCorrectionTolerance, 0);
-            var activity = new BoActivityDictation(new SelvivikId("3"), null,
-                Behaviors(PresentationActivityBehaviorType.ContentsMixed, PresentationActivityBehaviorType.ItemSelectable,
-                          PresentationActivityBehaviorType.ReorderAllowed, PresentationActivityBehaviorType.SynthesisForbidden,
-                          PresentationActivityBehaviorType.BetaAreaVisible, PresentationActivityBehaviorType.MouseOverVisible,
-                          PresentationActivityBehaviorType.HoleVisible, PresentationActivityBehaviorType.TranslationVisible),
-                business, new Collection<string> { "en" }, reader);
-
-            var solution = activity.GetSolution(0, new MixCollectionIndexes(), Answer(new AnswerWrittenProduction { WrittenProduction = "i am here" }));
+            var solution = Dictation(0).GetSolution(0, new MixCollectionIndexes(), Answer(new AnswerWrittenProduction { WrittenProduction = "i am here" }));
 
             var shown = (Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution.AnswerSentences)solution.Answers[0];
             Assert.Equal("I am here.", shown.Sentences[0].Transcriptions[TranscriptionType.Default]);
