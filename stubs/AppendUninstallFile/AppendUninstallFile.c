@@ -1,6 +1,6 @@
 /*
  * Stand-in for AppendUninstallFile.dll (the uninstall-log helper of UpdateSetup), written from
- * its callers in 015_UpdateSetup/src/FileUninstall/AppendFileUninstall.cs. Reached through the
+ * its callers in projects/UpdateSetup/FileUninstall/AppendFileUninstall.cs. Reached through the
  * unchanged DllImport("AppendUninstallFile.dll") by the Mono dllmap in UpdateSetup.exe.config.
  *
  * The log is a text file with one path per line (UTF-8). LoadUninstallFile reads it into memory

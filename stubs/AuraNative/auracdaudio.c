@@ -1,5 +1,5 @@
 /* AuraCDAudio: a stand-in for the Windows audio library AuraCDAudio.dll, written from its callers
- * (091_SelvivikTellMeMoreContentAccess/src/Export: AuraCDAudio.cs, MediumFile.cs, AudioExport.cs). It is not the
+ * (projects/Selvivik.TellMeMore.ContentAccess/Export: AuraCDAudio.cs, MediumFile.cs, AudioExport.cs). It is not the
  * maker's library. The audio export builds one WAV track per sequence: a 44-byte header from GetHeaderTrackFile,
  * then the samples of each sound from GetBufferSound (2 bytes a sample) and silences, at MediumFile.SampleRate.
  * So the track is 16-bit mono PCM at 22050 Hz: GetBufferSound reads a RIFF/WAVE PCM file (the .ogg media are

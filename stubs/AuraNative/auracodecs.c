@@ -1,5 +1,5 @@
 /* AuraCodecs: a stand-in for the Windows codec library AuraCodecs.dll, written from its callers
- * (091_SelvivikTellMeMoreContentAccess/src/Export/AuraCDAudio.cs: DecodeFile turns an .ogg medium into a WAV file
+ * (projects/Selvivik.TellMeMore.ContentAccess/Export/AuraCDAudio.cs: DecodeFile turns an .ogg medium into a WAV file
  * for GetBufferSound; EncodeFile is the reverse). It is not the maker's library. The media are taken to be Ogg
  * Vorbis: when libvorbis was found at build time (AURA_VORBIS, see Makefile), DecodeFile decodes Ogg Vorbis to
  * 16-bit PCM WAV and EncodeFile encodes a RIFF/WAVE PCM file to Ogg Vorbis (VBR quality 0.5, MediumFile's

@@ -1,7 +1,7 @@
 /* ConjuNative: a stand-in for the Windows conjugation engines ConjuALL/AME/ANG/ARB/DUT/ESP/FRA/ITA/
- * MEX.cdll, written from their callers (095_ConjugationLibrary/src: *NativeMethods.cs, *ConjugationTool.cs,
+ * MEX.cdll, written from their callers (projects/ConjugationLibrary: *NativeMethods.cs, *ConjugationTool.cs,
  * ConjuMode.cs, ConjuTime.cs, ConjuTypeRenvoi.cs, ConjuSpecialInformation.cs, LanConversion.cs; and
- * 091_SelvivikTellMeMoreContentAccess/src/ConjugationAccess.cs). It is not the maker's engine: it
+ * projects/Selvivik.TellMeMore.ContentAccess/ConjugationAccess.cs). It is not the maker's engine: it
  * conjugates regular verbs by rule, plus the auxiliaries that the compound tenses need.
  * One source, one .so per language (built with -DCONJU_LANG="FRA", ...; see Makefile).
  * Contract as the callers use it: modes and tenses are asked for and conjugated by position (the mode's

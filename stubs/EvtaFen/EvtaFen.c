@@ -1,6 +1,6 @@
 /*
  * Stand-in for Reco\EvtaFen.dll (the speech-recognition data helper of the desktop browser),
- * written from its declarations and callers in 041_Selvivik/src/CaldeVan/NativeMethods.cs and
+ * written from its declarations and callers in projects/Selvivik.TellMeMore.Browser/CaldeVan/NativeMethods.cs and
  * TellMeMoreBrowser.WebBrowser_DocumentCompleted. Reached through the unchanged
  * DllImport("Reco\\EvtaFen.dll") by the Mono dllmap in Selvivik.TellMeMore.Browser.exe.config.
  *

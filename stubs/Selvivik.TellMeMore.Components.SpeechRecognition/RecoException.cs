@@ -1,5 +1,5 @@
 // Stand-in for Selvivik.TellMeMore.Components.SpeechRecognition.RecoException, written from its
-// callers in 041_Selvivik (TellMeMoreBrowser catches it around every speech-module call).
+// callers in projects/Selvivik.TellMeMore.Browser (TellMeMoreBrowser catches it around every speech-module call).
 using System;
 using System.Runtime.Serialization;
 

@@ -1,5 +1,5 @@
 // Stand-in for Selvivik.TellMeMore.Components.SpeechRecognition.SignalException, written from its
-// callers in 041_Selvivik (TellMeMoreBrowser catches it around the sound-module calls).
+// callers in projects/Selvivik.TellMeMore.Browser (TellMeMoreBrowser catches it around the sound-module calls).
 using System;
 using System.Runtime.Serialization;
 

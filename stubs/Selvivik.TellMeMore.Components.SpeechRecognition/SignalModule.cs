@@ -1,5 +1,5 @@
 // Stand-in for Selvivik.TellMeMore.Components.SpeechRecognition.SignalModule, written from its
-// callers in 041_Selvivik (TellMeMoreBrowser.PlayHistory / StopSound / HtmlRecordingSuccess).
+// callers in projects/Selvivik.TellMeMore.Browser (TellMeMoreBrowser.PlayHistory / StopSound / HtmlRecordingSuccess).
 // It plays the recorded wav files with System.Media.SoundPlayer; the signal analysis of the real
 // module (the sound curves drawn by the page) is not rebuilt, so GetWaveCurves gives no curve.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for Selvivik.TellMeMore.Components.SpeechRecognition.SpeechModule, written from its
-// callers in 041_Selvivik (TellMeMoreBrowser). The speech-recognition engine that the real module
+// callers in projects/Selvivik.TellMeMore.Browser (TellMeMoreBrowser). The speech-recognition engine that the real module
 // drives (Aura, with its acoustic data under Reco\) is not part of the repo and is not rebuilt:
 // this stand-in has no engine, so Load, RecognizeFromMicro and GetBadWordIndex refuse with a
 // RecoException, which the browser reports to the page as a recording error

@@ -1,5 +1,5 @@
 // Stand-in for Selvivik.TellMeMore.Components.SpeechRecognition.SpeechModuleFactory, written from
-// its caller in 041_Selvivik (TellMeMoreBrowser.LaunchRecognition).
+// its caller in projects/Selvivik.TellMeMore.Browser (TellMeMoreBrowser.LaunchRecognition).
 namespace Selvivik.TellMeMore.Components.SpeechRecognition
 {
     public static class SpeechModuleFactory
