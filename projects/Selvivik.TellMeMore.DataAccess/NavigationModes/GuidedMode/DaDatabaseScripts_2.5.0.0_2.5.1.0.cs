@@ -1,2 +1,0 @@
-namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode {
-}
