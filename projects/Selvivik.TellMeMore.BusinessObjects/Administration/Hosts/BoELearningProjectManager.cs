@@ -32,7 +32,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Hosts
         /// The flag is ignored; this overload behaves exactly like the parameterless update.
         /// </summary>
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Not yet implemented.")]
-        public void Update(bool foo)
+        public void Update(bool unused)
         {
             // Calls the protected update, which currently throws, so this method never completes.
             Update();

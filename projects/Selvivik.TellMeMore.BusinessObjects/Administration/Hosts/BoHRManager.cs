@@ -34,7 +34,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Hosts
 
         // @Category(Business)
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Not yet implemented.")]
-        public void Update(bool foo)
+        public void Update(bool unused)
         {
             // The argument is ignored; the call goes straight to Update, which always throws.
             Update();

@@ -34,9 +34,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.OffersServicesAndLi
         /// <summary>
         /// Updates a offer business data based on the current workflow.
         /// </summary>
-        /// <param name="foo">Useless paramter to avoid parameterless overloads.</param>
+        /// <param name="unused">Useless paramter to avoid parameterless overloads.</param>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Not yet implemented.")]
-        public void Update(bool foo) {
+        public void Update(bool unused) {
             Update();
         }
 

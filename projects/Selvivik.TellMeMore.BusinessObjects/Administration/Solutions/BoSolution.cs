@@ -37,9 +37,9 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Solutions {
         /// in the case where the parameter is optionnal and may change the function's behavior.
         /// Deprecated: this function is not used.
         /// </summary>
-        /// <param name="foo">Useless</param>
+        /// <param name="unused">Useless</param>
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Not yet implemented.")]
-        public void Update(bool foo) {
+        public void Update(bool unused) {
             this.Update();
         }
 

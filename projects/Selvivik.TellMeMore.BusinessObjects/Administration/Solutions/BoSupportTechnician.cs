@@ -45,11 +45,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Solutions
         /// <summary>
         /// Updates the object state into the system from Data.Not yet implemented.
         /// </summary>
-        /// <param name="foo">Not yet implemented.</param>
+        /// <param name="unused">Not yet implemented.</param>
         /// <exception cref="NotImplementedException"></exception>
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters",
             Justification = "Not yet implemented.")]
-        public void Update(bool foo)
+        public void Update(bool unused)
         {
             Update();
         }
