@@ -499,9 +499,9 @@ namespace Selvivik.TellMeMore.Web.Common
 				// at least two disciplines exist.
 				if (!String.IsNullOrEmpty(UserContext.UserId))
 				{
-					Collection<Selvivik.Types.Discipline> coats = BpSolution.Instance.GetDisciplineList();
+					Collection<Selvivik.Types.Discipline> disciplines = BpSolution.Instance.GetDisciplineList();
 
-					if (coats.Count < 2)
+					if (disciplines.Count < 2)
 					{
 						return false;
 					}

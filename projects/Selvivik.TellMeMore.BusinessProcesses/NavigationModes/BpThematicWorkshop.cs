@@ -160,10 +160,10 @@ namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
             {
                 TopicItem topic = thematicWorkshop.GetTopic(topicId);
                 activityIds = new Collection<ActivityInstanceItem>();
-                ActivityInstanceItem toto = new ActivityInstanceItem();
-                toto.ActivityInstanceId = topic.ActivityInstanceId;
-                toto.OrderNumber = 0;
-                activityIds.Add(toto);
+                ActivityInstanceItem activityInstance = new ActivityInstanceItem();
+                activityInstance.ActivityInstanceId = topic.ActivityInstanceId;
+                activityInstance.OrderNumber = 0;
+                activityIds.Add(activityInstance);
             }
             else
             {

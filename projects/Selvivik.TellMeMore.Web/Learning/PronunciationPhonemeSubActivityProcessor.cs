@@ -51,7 +51,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             string indexStr = eventArguments[3].ToString();
 
-            int indischooseBox = Int32.Parse(eventArguments[4]);
+            int subActivityDataIndex = Int32.Parse(eventArguments[4]);
 
             historyItemControl.TipOfPlayButton =
                 LocalizationUtility.GetResourceString(
@@ -97,7 +97,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             historyResult = GetPhoneticWordChooseBoxHistory(indexStr);
 
-            GetTheMistake(indischooseBox, currentRecordingScore, currTargetScore, environment.ActivityId);
+            GetTheMistake(subActivityDataIndex, currentRecordingScore, currTargetScore, environment.ActivityId);
 
             return historyResult;
         }

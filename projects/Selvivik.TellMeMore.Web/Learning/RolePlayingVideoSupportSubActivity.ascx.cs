@@ -277,9 +277,9 @@ namespace Selvivik.TellMeMore.Web.Learning
             #region Load data
             Medium speakerRef = new Medium();
             speakerRef.MediumType = MediumType.ImageJpg;
-            // nside holds the previous paragraph's last end time in milliseconds-style units; it
+            // The previous paragraph's last end time, in milliseconds-style units; it
             // starts at 0 so the first line is never shifted.
-            var nside = 0;
+            var previousEndTime = 0;
         
             StringBuilder allIndex = new StringBuilder();
             int Indexsub = 0;
@@ -342,9 +342,9 @@ namespace Selvivik.TellMeMore.Web.Learning
                         test = subActivityData.ScriptParagraphs[i].ParagraphText.Transcriptions[TranscriptionType.Synthetic].Substring(subActivityData.ScriptParagraphs[i].RecoItems[j].StartIndex, subActivityData.ScriptParagraphs[i].RecoItems[j].EndIndex - subActivityData.ScriptParagraphs[i].RecoItems[j].StartIndex + 1).ToString().Replace("'", "&#180;").Replace("\"", "&#34;").ToString();
                         // An item starting before the previous paragraph ended is moved to 200
                         // before that end; e.g. end 5000 gives a start of 4800.
-                        if (subActivityData.ScriptParagraphs[i].RecoItems[j].StartTime < nside)
+                        if (subActivityData.ScriptParagraphs[i].RecoItems[j].StartTime < previousEndTime)
                         {
-                            scriptTime += "{'time':'" + (nside - 200) + "','endtime':'" + tempend + "', 'indexsub':'" + Indexsub + "'},";
+                            scriptTime += "{'time':'" + (previousEndTime - 200) + "','endtime':'" + tempend + "', 'indexsub':'" + Indexsub + "'},";
                         }
                         else
                         {
@@ -392,9 +392,9 @@ namespace Selvivik.TellMeMore.Web.Learning
                     // single-item paragraph gets the id "0s".
                     transcription = "{\"text\":\"<div id=" + "0" + "s>" + (GetHelpOnWordHtml(subActivityData.ScriptParagraphs[i].ParagraphText)).ToString() + "</div>\"},";
 
-                    if (subActivityData.ScriptParagraphs[i].RecoItems[0].StartTime < nside)
+                    if (subActivityData.ScriptParagraphs[i].RecoItems[0].StartTime < previousEndTime)
                     {
-                        scriptTime += "{'time':'" + (nside - 200) + "','endtime':'" + tempend + "', 'indexsub':'" + Indexsub + "'},";
+                        scriptTime += "{'time':'" + (previousEndTime - 200) + "','endtime':'" + tempend + "', 'indexsub':'" + Indexsub + "'},";
                     }
                     else
                     {
@@ -413,9 +413,9 @@ namespace Selvivik.TellMeMore.Web.Learning
 
                 // Uses the same 200-unit pull-back as the timing entries so the list item starts
                 // where its first timed entry does.
-                if (subActivityData.ScriptParagraphs[i].RecoItems[0].StartTime < nside)
+                if (subActivityData.ScriptParagraphs[i].RecoItems[0].StartTime < previousEndTime)
                 {
-                    item.StartTime = nside - 200;
+                    item.StartTime = previousEndTime - 200;
                 }
                 else
                 {
@@ -439,7 +439,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 // IDs are pipe-terminated, e.g. "a|b|", so a split yields a trailing empty entry.
                 allIndex.Append(item.ClientID + "|");
                 // Becomes the overlap bound for the next paragraph's start times.
-                nside = tempend;
+                previousEndTime = tempend;
             }
             // A second pass is needed because the full ID list is known only after every item has
             // been added.

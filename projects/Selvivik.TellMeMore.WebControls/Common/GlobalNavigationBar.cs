@@ -696,16 +696,16 @@ namespace Selvivik.TellMeMore.WebControls.Common
             }
             cookieValue = cookieValueBuilder.ToString();
 
-            HttpCookie starkCookie = Page.Response.Cookies[TunnelModeCookieName];
-            if (starkCookie == null)
+            HttpCookie tunnelModeCookie = Page.Response.Cookies[TunnelModeCookieName];
+            if (tunnelModeCookie == null)
             {
                 // A cookie created here is named with the bare user id rather than
                 // TunnelModeCookieName.
-                starkCookie = new HttpCookie(UserContext.UserId);
-                Page.Response.Cookies.Add(starkCookie); 
+                tunnelModeCookie = new HttpCookie(UserContext.UserId);
+                Page.Response.Cookies.Add(tunnelModeCookie); 
             }
-            starkCookie.Value = cookieValue;
-            starkCookie.Expires = DateTime.Now.AddDays(COOKIE_EXPIRE_DAY);
+            tunnelModeCookie.Value = cookieValue;
+            tunnelModeCookie.Expires = DateTime.Now.AddDays(COOKIE_EXPIRE_DAY);
         }
 
         private void InitializeTunnelModeBehavior()

@@ -250,16 +250,16 @@ namespace Selvivik.TellMeMore.WebControls.Learning
       this._verbListAndConjugations.ColonText = this.ColonText;
 
       // This copies the Verbs collection one item at a time into the child.
-      foreach (Verb itemVariousPagelet in this.Verbs)
+      foreach (Verb verb in this.Verbs)
       {
-        this._verbListAndConjugations.Verbs.Add(itemVariousPagelet);
+        this._verbListAndConjugations.Verbs.Add(verb);
       }
 
       this._verbListAndConjugations.ConjugatedVerb = this.ConjugatedVerb;
 
-      foreach (ConjugationMood itemVariousPagelet in this.Moods)
+      foreach (ConjugationMood mood in this.Moods)
       {
-        this._verbListAndConjugations.Moods.Add(itemVariousPagelet);
+        this._verbListAndConjugations.Moods.Add(mood);
       }
 
       this._verbListAndConjugations.SearchResultText = this.SearchResultText;
