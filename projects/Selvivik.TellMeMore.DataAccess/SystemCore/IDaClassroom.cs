@@ -14,10 +14,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         IDaDataReader<Classroom>, IDaTransaction
     {
         /// <summary>
-        /// Adds a classroom under the given host; the parameter is named group but holds a
-        /// Classroom.
+        /// Adds a classroom under the given host.
         /// </summary>
-        void Add(Classroom group, SelvivikId hostId);
+        void Add(Classroom classroom, SelvivikId hostId);
 
         Collection<Classroom> SelectAllByHostId(SelvivikId hostId);
 
