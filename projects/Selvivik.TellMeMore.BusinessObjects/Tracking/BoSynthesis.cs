@@ -195,16 +195,15 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                 {
                     var workOnWeekInformation = new WorkOnWeekInformation();
                     var currentWeek = new WeekInformation(weekDate, cultureInfo);
-                    // Despite the name, this is the last day of the current week.
-                    var firstDayOfNextWeek = currentWeek.GetFirstDayOfNextWeek().AddDays(-1);
+                    var lastDayOfWeek = currentWeek.GetFirstDayOfNextWeek().AddDays(-1);
 
                     workOnWeekInformation.Year = currentWeek.Year;
                     workOnWeekInformation.WeekNumber = currentWeek.WeekNumber;
                     workOnWeekInformation.From = BoDateTimeRules.FormatFullDate(weekDate, cultureInfo);
-                    workOnWeekInformation.To = BoDateTimeRules.FormatFullDate(firstDayOfNextWeek, cultureInfo);
+                    workOnWeekInformation.To = BoDateTimeRules.FormatFullDate(lastDayOfWeek, cultureInfo);
                     workOnWeekInformation.Duration = BoTimeSpanRules.GetTimeSpanViewForSynthesis(durationPerWeek[weekDate],InterfaceLanguages[0]);
                     //Getting the month that holds most days of the week
-                    DateTime middleDayInTheWeek = firstDayOfNextWeek.Day > 3 ? firstDayOfNextWeek : firstDayOfNextWeek.AddDays(-4);
+                    DateTime middleDayInTheWeek = lastDayOfWeek.Day > 3 ? lastDayOfWeek : lastDayOfWeek.AddDays(-4);
                     workOnWeekInformation.Month = cultureInfo.DateTimeFormat.AbbreviatedMonthNames[middleDayInTheWeek.Month - 1] + " " + middleDayInTheWeek.Year;
                     workOnWeeks.Add(workOnWeekInformation);
                 }

@@ -406,11 +406,10 @@ namespace Selvivik.TellMeMore.Web.Learning
             string video_js_command = string.Empty;
             string pptJsString = null;
 
-            // Despite its name, this holds true when there is NO previous sub-activity.
-            var hasPreviousSubActivity = !(activityControl.HasPreviousSubActivity());
+            var hasNoPreviousSubActivity = !(activityControl.HasPreviousSubActivity());
             // The video auto-starts only when a previous sub-activity exists and the request is
             // not for the script or translation.
-            AutoStartVideo = !(hasPreviousSubActivity) && !IsToGetScriptOrTranslation;
+            AutoStartVideo = !(hasNoPreviousSubActivity) && !IsToGetScriptOrTranslation;
             String isAllTextHidden;
 
             // Lower-cased so it reads as a JavaScript boolean literal ("true"/"false") inside the

@@ -29,14 +29,14 @@ namespace Selvivik.TellMeMore.Web.Learning
             int aTotalScore = int.Parse(aData[1]);
             // The third field is a numeric threshold value cast to the RecoThreshold enum, not an
             // id.
-            int aTStoId = int.Parse(aData[2]);
+            int aThreshold = int.Parse(aData[2]);
             AnswerIndex index = new AnswerIndex();
             index.TypeOfAnswer = AnswerType.Index;
             index.Index = aIndex;
 
             AnswerRecoScore recoScore = new AnswerRecoScore();
             recoScore.Score = aTotalScore;
-            recoScore.Threshold = (RecoThreshold)aTStoId;
+            recoScore.Threshold = (RecoThreshold)aThreshold;
             recoScore.TypeOfAnswer = AnswerType.RecoScore;
 
             AnswerOralProduction oralPro = new AnswerOralProduction();
@@ -113,8 +113,8 @@ namespace Selvivik.TellMeMore.Web.Learning
 
         public override void GetSolution(SubActivityEnvironmentArgument environment, string[] eventArguments)
         {
-            string univServerJSON = eventArguments[0];
-            CorrectAnswer solution = GetAnswer(univServerJSON, 0);
+            string userInput = eventArguments[0];
+            CorrectAnswer solution = GetAnswer(userInput, 0);
 
             // Only the first answer of the solution is checked; if it is not an index, no
             // Response.Result is set.

@@ -20,7 +20,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         "Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.Writing.WritingSubActivity.js")]
     public partial class WritingSubActivityControl : SubActivityControlBase<SubActivityWriting>
     {
-        private const string DisableCssName = "#e9ecee";
+        private const string DisableColor = "#e9ecee";
         private const string NormalInputAreaCssName = "inputArea";
         private const string SelectedInputAreaCssName = "selectedInputArea";
         private const string SoftKeyBoardCss = "keyboard";
@@ -209,7 +209,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             get
             {
                 // Despite the name, the value is a colour and not a CSS class name.
-                return DisableCssName;
+                return DisableColor;
             }
         }
 

@@ -413,19 +413,19 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
 
             ucPieChart.SetChartData(dataItems, new CompetencesPieChartTooltip(skillsCorrections));
 
-            // Despite its name, this flag becomes true as soon as one slice is above
+            // This flag becomes true as soon as one slice is above
             // Double.Epsilon. The title and chart are hidden when every value is zero or negative,
             // or when there are no skills at all.
-            var areZeroValues = false;
+            var hasPositiveValue = false;
             foreach (var dataItem in dataItems)
             {
                 if (dataItem.Value > Double.Epsilon)
                 {
-                    areZeroValues = true;
+                    hasPositiveValue = true;
                     break;
                 }
             }
-            if (!areZeroValues)
+            if (!hasPositiveValue)
             {
                 lblMyWork_Competences_Title.Visible = false;
                 ucPieChart.Visible = false;
