@@ -791,7 +791,7 @@ namespace SampleProduct
 
         // ---- database rows ---------------------------------------------------------------------
 
-        private static string Q(object v)
+        private static string SqlLiteral(object v)
         {
             if (v == null) return "NULL";
             if (v is int || v is long) return v.ToString();
@@ -800,7 +800,7 @@ namespace SampleProduct
 
         private static void Insert(string table, string columns, params object[] values)
         {
-            Sql.AppendLine("INSERT INTO " + table + " (" + columns + ") VALUES (" + string.Join(", ", values.Select(Q)) + ");");
+            Sql.AppendLine("INSERT INTO " + table + " (" + columns + ") VALUES (" + string.Join(", ", values.Select(SqlLiteral)) + ");");
         }
 
         /// <summary>
@@ -949,7 +949,7 @@ namespace SampleProduct
             Insert("j_activities_of_sequence", "ref_activityID, activity_of_sequenceID, row_order", ActivityId(ActivityType.KeyGrammarExplanations), GrammarFolder + "00000001", 0);
             foreach (ActivityType library in new[] { ActivityType.CulturalCards, ActivityType.Maps })
             {
-                string libraryId = Q((library == ActivityType.Maps ? MapsFolder : CulturalFolder) + "00000000"), cell = Q("CELL" + ((int)library).ToString("0000"));
+                string libraryId = SqlLiteral((library == ActivityType.Maps ? MapsFolder : CulturalFolder) + "00000000"), cell = SqlLiteral("CELL" + ((int)library).ToString("0000"));
                 Sql.AppendLine("UPDATE j_cell_activities SET ref_activityID = " + libraryId + " WHERE cellID = " + cell + ";");
                 Sql.AppendLine("UPDATE j_cell_subactivities SET activityID = " + libraryId + " WHERE cellID = " + cell + ";");
             }
