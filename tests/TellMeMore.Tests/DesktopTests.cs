@@ -28,7 +28,7 @@ namespace TellMeMore.Tests.Desktop
             Directory.Delete(_dir, true);
         }
 
-        // Jobs 118 and 117: a folder packed into TmmBin.cab + TmmBin.afi is written into an installed product by the
+        // A folder packed into TmmBin.cab + TmmBin.afi is written into an installed product by the
         // update that Form2 runs: the files into TmmBin, the uninstall log, the version of the uninstall entry, the
         // learner databases (DatabaseTool) and the user rights in autorun.inf. The installation's names are the
         // backslash names the update builds (folders under MONO_IOMAP=all, as the program runs; plain names without it).
@@ -72,7 +72,7 @@ namespace TellMeMore.Tests.Desktop
             Assert.Equal(new[] { "[autorun]", "", "[mode]", "UR=cppRights" }, File.ReadAllLines(install + "autorun.inf"));
         }
 
-        // Job 118: with three products listed (a 9.5 too, lower than the update's 10.2), the update of the one selected
+        // With three products listed (a 9.5 too, lower than the update's 10.2), the update of the one selected
         // (the first listed, which is not the last entry read) starts from that product's own version: the learner
         // database (DatabaseTool, from the "All Users" copy) is deployed only for a product at 10.0. UpdateSetup runs as a
         // program under Mono, clicked through by tests/UpdateSetupHost, with its registry (HKLM) and user folders in the
@@ -146,7 +146,7 @@ namespace TellMeMore.Tests.Desktop
             Assert.ThrowsAny<System.Runtime.Serialization.SerializationException>(() => FilesInfo.LoadFilesContent(file));
         }
 
-        // Job 118: a file whose name is part of its folder's name keeps that folder in the index, the relative path the
+        // A file whose name is part of its folder's name keeps that folder in the index, the relative path the
         // update writes it under.
         [Fact]
         public void PackedFileKeepsAFolderNamedLikeIt()
@@ -161,7 +161,7 @@ namespace TellMeMore.Tests.Desktop
             Assert.Equal("docs\\", packed._RelativePath);
         }
 
-        // Job 117: localization.xml, by the UI culture; an unknown culture falls back to en-US, a
+        // localization.xml is read by the UI culture; an unknown culture falls back to en-US, a
         // known culture without the key gives "#key".
         [Theory]
         [InlineData("fr-FR", "STR_CLOSE", "Fermer")]
@@ -187,7 +187,7 @@ namespace TellMeMore.Tests.Desktop
             }
         }
 
-        // Job 113: the main window, started as Program starts it once its DVD check has passed (tests/BrowserHost), starts
+        // The main window, started as Program starts it once its DVD check has passed (tests/BrowserHost), starts
         // the local web server of its ReadWriteSolution on LocalServerUrl's port, which serves the Website folder beside
         // the program. It runs under Mono as the program does, on an X server of its own (Xvfb).
         [Fact]
