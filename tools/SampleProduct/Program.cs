@@ -52,7 +52,7 @@ namespace SampleProduct
         public static readonly string[] Languages = { "en-GB", "fr-FR" };
         public static readonly string[] Levels = { "1", "2", "3" };
 
-        // Every activity type of jobs 36-82: content class of its reader (091), sequence (1 or 2), workshop.
+        // Every activity type of the content: content class of its reader (091), sequence (1 or 2), workshop.
         public static readonly object[][] Activities =
         {
             new object[] { ActivityType.DialogueExpressionWithoutReco, typeof(AIDialogue), 1, WorkshopType.Speaking },
