@@ -7,7 +7,7 @@ using Xunit;
 namespace TellMeMore.Tests.WebLearning
 {
     /// <summary>
-    /// The start of every activity job: ControlVirtualPath picks the user control of an activity type.
+    /// The start of every activity: ControlVirtualPath picks the user control of an activity type.
     /// </summary>
     public class ActivityControlPathTests
     {
