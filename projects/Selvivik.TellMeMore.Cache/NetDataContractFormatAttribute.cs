@@ -40,7 +40,7 @@ namespace Selvivik.TellMeMore.Cache
 
         private static void ReplaceDataContractSerializerOperationBehavior(OperationDescription description)
         {
-            DataContractSerializerOperationBehavior dcsOperationBehavior = description.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+            DataContractSerializerOperationBehavior dcsOperationBehavior = description.Behaviors.Find<DataContractSerializerOperationBehavior>();
             if (dcsOperationBehavior != null)
             {
                 description.Behaviors.Remove(dcsOperationBehavior);

@@ -84,7 +84,7 @@ namespace Selvivik.TellMeMore.Security
         {
             if (HttpContext.Current != null)
             {
-                HttpContext.Current.Session[type.ToString()] = ((Selvivik.Types.SelvivikId)value).ToString();
+                HttpContext.Current.Session[type.ToString()] = value.ToString();
             }
         }
 

@@ -225,7 +225,7 @@ namespace SampleProduct
                         pictogram.Text.AddSlice(new Link { ActivityId = ActivityId(ActivityType.CulturalCard) }, SliceType.Link);
                     }
                 // The writing's subject is a picture (medium 1, WriteMedia's image).
-                if (body is AIWrittenExpression) ((Medium)((AIWrittenExpression)body).Media[0]).TypeOfMedium = ContentMediumType.Image;
+                if (body is AIWrittenExpression) ((AIWrittenExpression)body).Media[0].TypeOfMedium = ContentMediumType.Image;
                 if (body is AIAudioVideo) Cast((AIAudioVideo)body, type.ToString());
                 // The patchwork's pictures have distinct sentences.
                 if (body is AIPatchwork)

@@ -81,7 +81,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             }
 
             // The difficulty level is the default pass mark.
-            int maxScore = (int)PresentationActivityBehavior[PresentationActivityBehaviorType.RecoThreshold];
+            int maxScore = PresentationActivityBehavior[PresentationActivityBehaviorType.RecoThreshold];
 
             // When the pronunciation-threshold behavior is positive, the threshold carried by the
             // answer replaces the difficulty level.

@@ -108,7 +108,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 		{
 			// ItemsCorrect is only set on an exact match, so a partly blank or wrong answer leaves
 			// it untouched.
-			CheckUserAnswer(userAnswer as UserAnswer);
+			CheckUserAnswer(userAnswer);
 
 			ItemsDone = 1;
 
@@ -145,7 +145,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 		}
 		public override CorrectAnswer GetSolution(int subActivityIndex, PresentationData presentationData, UserAnswer userAnswer)
 		{
-			CheckUserAnswer(userAnswer as UserAnswer);
+			CheckUserAnswer(userAnswer);
 			CorrectAnswer correctAnswer = new CorrectAnswer();
 			AnswerSentences answer = new AnswerSentences();
 			SubActivityRiddle subActivity = GetSubActivityData(subActivityIndex);	

@@ -43,7 +43,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             } while (!(!isOriginalOrder || !preventOriginalOrder || listToMix.Count <= 1)); //prevents original order 
 
             // copy results
-            for (j = 0; j < (int)newList.Count; j++)
+            for (j = 0; j < newList.Count; j++)
             {
                 listToMix[j] = newList[j];
             }
@@ -87,11 +87,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             int currentNumberOfDistractors = numberOfDistractors;
             // Counts the indexes that are not correct answers, so the loop stops when every one of
             // them has been taken even if fewer distractors were found than asked.
-            int numberOfValidChoice = answers.Count - (int)correctAnswerIndexes.Count;
+            int numberOfValidChoice = answers.Count - correctAnswerIndexes.Count;
 
             while (currentNumberOfDistractors > 0 && numberOfValidChoice > 0)
             {
-                int randomNumber = Randomizer.GetRandomInt((int)answers.Count);
+                int randomNumber = Randomizer.GetRandomInt(answers.Count);
 
                 if (!indexesToKeep.Contains(randomNumber) && !correctAnswerIndexes.Contains(randomNumber))
                 {
@@ -114,14 +114,14 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         {
             TList newCollection = new TList();
 
-            for (int i = 0; i < (int)originalOder.Count; i++)
+            for (int i = 0; i < originalOder.Count; i++)
             {
                 newCollection.Add(collectionToReorder[originalOder[i]]);
             }
 
             collectionToReorder.Clear();
 
-            for (int i = 0; i < (int)newCollection.Count; i++)
+            for (int i = 0; i < newCollection.Count; i++)
             {
                 collectionToReorder.Add(newCollection[i]);
             }

@@ -12,7 +12,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
     {
         public static BoNavigation CreateBoNavigation(SelvivikId userId, NavigationContext navigationContext)
         {
-            switch ((NavigationMode)navigationContext.Mode)
+            switch (navigationContext.Mode)
             {
                 case NavigationMode.Free:
                     return new BoNavigationFree(userId, (NavigationContextFree)navigationContext);

@@ -60,7 +60,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
             // finishes without moving and the end flag is set.
             for (int i = 0; i < activityInstanceIds.Count; i++)
             {
-                if (_context.ActivityId.Equals(((SelvivikId)activityInstanceIds[i])))
+                if (_context.ActivityId.Equals(activityInstanceIds[i]))
                 {
                     if (i < (activityInstanceIds.Count - 1))
                     {

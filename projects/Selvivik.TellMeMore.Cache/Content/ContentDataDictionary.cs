@@ -183,7 +183,7 @@ namespace Selvivik.TellMeMore.Cache.Content
                         {
                             cacheObj = (CacheObject)typeCache[id];
 
-                            value = ((CacheObject)cacheObj).Value;
+                            value = cacheObj.Value;
                             // Updating LastAccess keeps the entry out of CleanByExpiration for
                             // another interval.
                             cacheObj.LastAccess = PublicDomain.TzDateTime.UtcNow(PublicDomain.TzTimeZone.CurrentTimeZone).DateTimeUtc;
@@ -405,7 +405,7 @@ namespace Selvivik.TellMeMore.Cache.Content
                                     // Shrinks the cache to maxItems minus pct percent of it.
                                     // Example: Count 1050, maxItems 1000, pct 10 gives 1050 -
                                     // (1000 - 100) = 150 items removed, leaving 900.
-                                    int numberOfItemsToDestroy = (int)(_cache[type].Count - (maxItems - Convert.ToInt32(maxItems * decimalPct)));
+                                    int numberOfItemsToDestroy = _cache[type].Count - (maxItems - Convert.ToInt32(maxItems * decimalPct));
 
                                     Log.LogCacheFactory.Current.Debug("Will destroy " + numberOfItemsToDestroy.ToString(CultureInfo.InvariantCulture) + " items.");
 

@@ -167,7 +167,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                  subActivity.ConjugatedVerb.VerbName = nfObject.Writing;
                  // The glossary level is converted through its Int32 value, so the two level
                  // enumerations must share numbering.
-                 subActivity.ConjugatedVerb.Level = (LibraryLevel)(Int32)nfObject.IdLevel;
+                 subActivity.ConjugatedVerb.Level = (LibraryLevel)nfObject.IdLevel;
 
                  // recupero le traduzioni
                  EditorialContent.Exploitation.TranslationDictionary translations = GlossaryAccess.GetGlossaryTranslation(glossaryActivityId, verbId);

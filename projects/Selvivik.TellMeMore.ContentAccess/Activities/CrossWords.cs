@@ -105,7 +105,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 }
 
                 // Info for the Crosswords
-                Content.Dimension = (int)((AIWordsGrid)ContentObject).Size;
+                Content.Dimension = ((AIWordsGrid)ContentObject).Size;
                 // Each grid letter becomes one keyboard key, in stored order and with repeats
                 // kept.
                 foreach (char character in ((AIWordsGrid)ContentObject).Letters)

@@ -320,7 +320,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 					throw new ContentMappingException("FormId is not valid");
 				}
 
-				return GetGlossarizedForm(_activityId, ((SelvivikId)_sentenceId), formId, sentence, formIndex, _translationLanguages, Selvivik.TellMeMore.Types.ActivityType.CulturalCards);
+				return GetGlossarizedForm(_activityId, _sentenceId, formId, sentence, formIndex, _translationLanguages, Selvivik.TellMeMore.Types.ActivityType.CulturalCards);
 			}
 			catch (InvalidCastException ex)
 			{
@@ -492,7 +492,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
 					{
 						// An index parsed from the id but outside the keyword list is not checked
 						// here. The calling methods wrap any resulting error as a mapping error.
-						sentence = aiFile.Keywords[nId] as Sentence;						
+						sentence = aiFile.Keywords[nId];						
 					}
 					else
 					{

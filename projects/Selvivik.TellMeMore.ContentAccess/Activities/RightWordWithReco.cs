@@ -508,7 +508,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
         // The id is built from the first 8 characters of the activity id, then "0000", then IdNF
         // padded to 8 digits, then "36". IdNF 42 gives "…" + "000000000042" + "36".
         glossarizedContextualForm.NeutralForm.ConjugationId = new SelvivikId( _activityId.ToString().Substring( 0, 8 ) +
-                                                                             String.Format( System.Globalization.CultureInfo.InvariantCulture, "0000{0:00000000}", ( Object )glossaryLink.IdNF ) +
+                                                                             String.Format( System.Globalization.CultureInfo.InvariantCulture, "0000{0:00000000}", glossaryLink.IdNF ) +
                                                                              36 );
 
         int idSubActivity = 19;

@@ -166,7 +166,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 act.Image.Reference = GetMediumIdForPresentation(_activityId, ((AIAudioVideo)this.ContentObject).Image.Id, EditorialContent.Exploitation.Enumerations.ActivityType.RolePlayingVideoSupport, EditorialContent.Exploitation.Enumerations.MediumType.Image);
 
                 // We create the RolePlayingVideoSupport title
-                act.Title = GetBusinessSentence(_activityId, ((AIBase)(AIAudioVideo)this.ContentObject).Title, this._activityId + "_" + activityId + "_T", false, this._translationLanguages);
+                act.Title = GetBusinessSentence(_activityId, ((AIAudioVideo)this.ContentObject).Title, this._activityId + "_" + activityId + "_T", false, this._translationLanguages);
                 return act;
             }
             catch (InvalidCastException invalidCast)
@@ -385,7 +385,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
         {
             if (sentenceId.ToString().StartsWith("T", StringComparison.OrdinalIgnoreCase))
             {
-                return ((AIBase)(AIAudioVideo)this.ContentObject).Title;
+                return ((AIAudioVideo)this.ContentObject).Title;
             }
             else
             {

@@ -156,16 +156,16 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                     wordFunctionSentence.Id = new SelvivikId(_activityId.ToString() + "_" + subActivityId.ToString() + "_" + (zone.IndexStart).ToString() + "|" + (zone.IndexEnd).ToString());
                     // The zone's first value is both the category id here and an int below, so it
                     // must hold an int.
-                    SelvivikId categoryId = new SelvivikId((String)zone.Values[0].ToString(CultureInfo.InvariantCulture));
+                    SelvivikId categoryId = new SelvivikId(zone.Values[0].ToString(CultureInfo.InvariantCulture));
                     wordFunctionSentence.CategoryId = categoryId;
                     wordFunctionSentence.HasCategory = true;
                     subActivityWordAndFunctions.SourceSentences.Add(wordFunctionSentence);
 
                     // Keeps each category once, in order of first appearance, so one box is built
                     // per distinct category.
-                    if (!categoryIndexes.Contains((int)zone.Values[0]))
+                    if (!categoryIndexes.Contains(zone.Values[0]))
                     {
-                        categoryIndexes.Add((int)zone.Values[0]);
+                        categoryIndexes.Add(zone.Values[0]);
                     }
 
                     endOfPreviousGrammaticalSlice = zone.IndexEnd;

@@ -150,15 +150,15 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                 {
                     // Only the first medium is used. With no media, Medium is left at whatever
                     // defaults SubActivityWriting gives it.
-                    switch (((EditorialContent.Medium)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).TypeOfMedium)
+                    switch (((EditorialContent.AIWrittenExpression)ContentObject).Media[0].TypeOfMedium)
                     {
                         case EditorialContent.Enumerations.MediumType.Animation:
                             subActivity.Medium.MediumType = Selvivik.TellMeMore.Types.MediumType.Animation;
-                            subActivity.Medium.Reference = GetMediumIdForPresentation(_activityId, ((EditorialContent.Medium)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).Id, EditorialContent.Enumerations.ActivityType.Writing, ((EditorialContent.Medium)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).TypeOfMedium);
+                            subActivity.Medium.Reference = GetMediumIdForPresentation(_activityId, ((EditorialContent.AIWrittenExpression)ContentObject).Media[0].Id, EditorialContent.Enumerations.ActivityType.Writing, ((EditorialContent.AIWrittenExpression)ContentObject).Media[0].TypeOfMedium);
                             break;
                         case EditorialContent.Enumerations.MediumType.Image:
                             subActivity.Medium.MediumType = Selvivik.TellMeMore.Types.MediumType.Image;
-                            subActivity.Medium.Reference = GetMediumIdForPresentation(_activityId, ((EditorialContent.Medium)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).Id, EditorialContent.Enumerations.ActivityType.Writing, ((EditorialContent.Medium)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).TypeOfMedium);
+                            subActivity.Medium.Reference = GetMediumIdForPresentation(_activityId, ((EditorialContent.AIWrittenExpression)ContentObject).Media[0].Id, EditorialContent.Enumerations.ActivityType.Writing, ((EditorialContent.AIWrittenExpression)ContentObject).Media[0].TypeOfMedium);
                             break;
                         case EditorialContent.Enumerations.MediumType.Text:
                             // A text prompt has no media file, so the reference is empty and the
@@ -168,7 +168,7 @@ namespace Selvivik.TellMeMore.ContentAccess.Activities
                             subActivity.TextMedium = ((EditorialContent.MediumText)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).Text.Text;
                             break;
                         case EditorialContent.Enumerations.MediumType.Video:
-                            subActivity.Medium.Reference = GetMediumIdForPresentation(_activityId, ((EditorialContent.Medium)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).Id, EditorialContent.Enumerations.ActivityType.Writing, ((EditorialContent.Medium)((EditorialContent.AIWrittenExpression)ContentObject).Media[0]).TypeOfMedium);
+                            subActivity.Medium.Reference = GetMediumIdForPresentation(_activityId, ((EditorialContent.AIWrittenExpression)ContentObject).Media[0].Id, EditorialContent.Enumerations.ActivityType.Writing, ((EditorialContent.AIWrittenExpression)ContentObject).Media[0].TypeOfMedium);
                             subActivity.Medium.MediumType = Selvivik.TellMeMore.Types.MediumType.Video;
                             break;
                         default:

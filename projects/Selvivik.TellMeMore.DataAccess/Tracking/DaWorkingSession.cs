@@ -158,7 +158,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                 using (DbCommand dc = DaTool.DefineQuery(dbe, SelectQuery()))
                 {
                     // Fill Sql query parameters
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("tracking_working_sessionID", DbType.String, ((SelvivikId)workingSessionId).ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("tracking_working_sessionID", DbType.String, workingSessionId.ToString()));
 
                     LogDAFactory.Current.Debug("Select db execution");
                     DataRow dr = base.ExecuteDataRow(dc);
@@ -242,7 +242,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                 using (DbCommand dc = DaTool.DefineQuery(dbe, SelectQuery()))
                 {
                     // Fill Sql query parameters
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("tracking_working_sessionID", DbType.String, ((SelvivikId)sessionData.Id).ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("tracking_working_sessionID", DbType.String, sessionData.Id.ToString()));
 
                     LogDAFactory.Current.Debug("Select db execution");
                     DataRow dr = base.ExecuteDataRow(dc);
@@ -256,21 +256,18 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                         using (DbCommand dcu = DaTool.DefineQuery(dbe, UpdateQuery()))
                         {
                             // Fill Sql query parameters
-                            dcu.Parameters.Add(DaTool.BuildSqlParameter("end", DbType.DateTime, (DateTime)sessionData.EndDate));
-                            // Casts assume the business object already holds dates and durations;
-                            // a value that cannot be cast fails here and is wrapped as an update
-                            // error.
-                            dcu.Parameters.Add(DaTool.BuildSqlParameter("current_start", DbType.DateTime, (DateTime)sessionData.LastStartDate));
-                            dcu.Parameters.Add(DaTool.BuildSqlParameter("dur", DbType.Int64, (Int64)sessionData.Duration));
-                            dcu.Parameters.Add(DaTool.BuildSqlParameter("current_duration", DbType.Int64, (Int64)sessionData.LastDuration));
-                            dcu.Parameters.Add(DaTool.BuildSqlParameter("real_duration", DbType.Int64, (Int64)sessionData.RealDuration));
-                            dcu.Parameters.Add(DaTool.BuildSqlParameter("sess", DbType.String, ((SelvivikId)sessionData.Id).ToString()));
+                            dcu.Parameters.Add(DaTool.BuildSqlParameter("end", DbType.DateTime, sessionData.EndDate));
+                            dcu.Parameters.Add(DaTool.BuildSqlParameter("current_start", DbType.DateTime, sessionData.LastStartDate));
+                            dcu.Parameters.Add(DaTool.BuildSqlParameter("dur", DbType.Int64, sessionData.Duration));
+                            dcu.Parameters.Add(DaTool.BuildSqlParameter("current_duration", DbType.Int64, sessionData.LastDuration));
+                            dcu.Parameters.Add(DaTool.BuildSqlParameter("real_duration", DbType.Int64, sessionData.RealDuration));
+                            dcu.Parameters.Add(DaTool.BuildSqlParameter("sess", DbType.String, sessionData.Id.ToString()));
                             // The item ID is taken from the stored row, not from sessionData, so a
                             // session cannot be moved to another item.
                             dcu.Parameters.Add(DaTool.BuildSqlParameter("item", DbType.String, dr["tracking_activity_itemID"].ToString()));
 
                             LogDAFactory.Current.Debug("WS " +
-                                                         ((SelvivikId)sessionData.Id).ToString() + " " +
+                                                         sessionData.Id.ToString() + " " +
                                                          sessionData.Duration.ToString(CultureInfo.InvariantCulture) + " " +
                                                          sessionData.EndDate.ToString());
                             LogDAFactory.Current.Debug("Executing SQL query updating a new tracking session");
@@ -282,7 +279,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                                 throw new DataAccessException("Error while updating a new tracking session. Query failed : " + UpdateQuery());
                             }
                             // Update Cache
-                            Cache.Manager.ActivityParameters.KeepActivityParametersAlive(((SelvivikId)sessionData.Id).ToString());
+                            Cache.Manager.ActivityParameters.KeepActivityParametersAlive(sessionData.Id.ToString());
                         }
                     }
                     else
@@ -356,7 +353,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     DateTime date = DaTool.GetUtcCurrentDateTime();
                     // Fill Sql query parameters
                     dc.Parameters.Add(DaTool.BuildSqlParameter("session", DbType.String, sessionId.ToString()));
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("track", DbType.String, ((SelvivikId)trackingActivityItemId).ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("track", DbType.String, trackingActivityItemId.ToString()));
                     dc.Parameters.Add(DaTool.BuildSqlParameter("start", DbType.DateTime, date));
                     dc.Parameters.Add(DaTool.BuildSqlParameter("end", DbType.DateTime, date));
                     dc.Parameters.Add(DaTool.BuildSqlParameter("dur", DbType.Int64, 0));
@@ -497,8 +494,8 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                 using (DbCommand dc = DaTool.DefineQuery(dbe, DuplicateWorkingSession(false)))
                 {
                     // Fill Sql query parameters
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("tracking_working_sessionID", DbType.String, ((SelvivikId)workingId).ToString()));
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("old_tracking_working_sessionID", DbType.String, ((SelvivikId)oldWorkingSessionId).ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("tracking_working_sessionID", DbType.String, workingId.ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("old_tracking_working_sessionID", DbType.String, oldWorkingSessionId.ToString()));
                     // Start and end each call GetUtcCurrentDateTime separately, so the two can
                     // differ slightly.
                     dc.Parameters.Add(DaTool.BuildSqlParameter("start", DbType.DateTime, DaTool.GetUtcCurrentDateTime()));
@@ -508,7 +505,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     // copied and the call throws.
                     if (base.ExecuteNonQuery(dc) != 1)
                     {
-                        throw new DataAccessException("Unable to duplicate Working Session " + ((SelvivikId)oldWorkingSessionId).ToString());
+                        throw new DataAccessException("Unable to duplicate Working Session " + oldWorkingSessionId.ToString());
                     }
                 }
 
@@ -518,8 +515,8 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                 using (DbCommand dc = DaTool.DefineQuery(dbe, DuplicateWorkingSession(true)))
                 {
                     // Fill Sql query parameters
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("tracking_working_sessionID", DbType.String, ((SelvivikId)workingId).ToString()));
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("old_tracking_working_sessionID", DbType.String, ((SelvivikId)oldWorkingSessionId).ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("tracking_working_sessionID", DbType.String, workingId.ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("old_tracking_working_sessionID", DbType.String, oldWorkingSessionId.ToString()));
 
                     // The affected row count is ignored because zero subactivity rows is valid.
                     base.ExecuteNonQuery(dc);
@@ -531,7 +528,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                 /*
                  * Duplicate in Cache..
                  */ 
-                ActivityParameters oldActParam = Cache.Manager.ActivityParameters.GetActivityParameters(((SelvivikId)oldWorkingSessionId).ToString());
+                ActivityParameters oldActParam = Cache.Manager.ActivityParameters.GetActivityParameters(oldWorkingSessionId.ToString());
                 // A cache entry is made only when the old session had at least one subactivity
                 // index. Other cached parameters are not carried over.
                 if (oldActParam != null
@@ -545,12 +542,12 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     {
                         newActParam.SubActivityIndexes.Add(oldActParam.SubActivityIndexes[index]);
                     }
-                    Cache.Manager.ActivityParameters.AddActivityParameters(((SelvivikId)workingId).ToString(), newActParam);
+                    Cache.Manager.ActivityParameters.AddActivityParameters(workingId.ToString(), newActParam);
                 }
             }
             catch (Cache.Exceptions.CacheException cove)
             {
-                throw new DataAccessException("Unable to duplicate the Working Session " + ((SelvivikId)oldWorkingSessionId).ToString(), cove);
+                throw new DataAccessException("Unable to duplicate the Working Session " + oldWorkingSessionId.ToString(), cove);
             }
             catch (DataAccessTransactionException)
             {
@@ -566,7 +563,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
             }
             catch (Exception dae)
             {
-                throw new DataAccessException("Error while duplicating working Session " + ((SelvivikId)oldWorkingSessionId).ToString(), dae);
+                throw new DataAccessException("Error while duplicating working Session " + oldWorkingSessionId.ToString(), dae);
             }
             finally
             {
@@ -596,7 +593,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                 using (DbCommand dc = DaTool.DefineQuery(dbe, SelectLastDisciplineQuery()))
                 {
                     // Fill parameters
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("userID", DbType.String, ((SelvivikId)userId).ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("userID", DbType.String, userId.ToString()));
                     DataRow dr = base.ExecuteDataRow(dc);
 
                     if (dr != null)
@@ -652,12 +649,12 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                 using (DbCommand dc = DaTool.DefineQuery(dbe, UpdateCurrentWorkingSessionQuery()))
                 {
                     // Fill parameters
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("working_sessionID", DbType.String, ((SelvivikId)newCurrentWorkingSessionId).ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("working_sessionID", DbType.String, newCurrentWorkingSessionId.ToString()));
                     
                     if (base.ExecuteNonQuery(dc) != 1)
                     {
                         throw new DataAccessException("Unable to assign the new Current Working Session " +
-                                                               ((SelvivikId)newCurrentWorkingSessionId).ToString() + " to its associated user.");
+                                                               newCurrentWorkingSessionId.ToString() + " to its associated user.");
                     }
 	            }
             }
@@ -703,7 +700,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                 using (DbCommand dc = DaTool.DefineQuery(dbe, SelectCurrentWorkingSessionQuery()))
                 {
                     // Fill parameters
-                    dc.Parameters.Add(DaTool.BuildSqlParameter("working_sessionID", DbType.String, ((SelvivikId)anyWorkingSessionId).ToString()));
+                    dc.Parameters.Add(DaTool.BuildSqlParameter("working_sessionID", DbType.String, anyWorkingSessionId.ToString()));
                     DataRow dr = base.ExecuteDataRow(dc);
 
                     if (dr != null)
@@ -714,7 +711,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     }
                     else
                     {
-                        throw new DataAccessException("Unable to find the current Working Session Id based on the Working Session " + ((SelvivikId)anyWorkingSessionId).ToString() + " to its associated user.");
+                        throw new DataAccessException("Unable to find the current Working Session Id based on the Working Session " + anyWorkingSessionId.ToString() + " to its associated user.");
                     }
                 }
             }

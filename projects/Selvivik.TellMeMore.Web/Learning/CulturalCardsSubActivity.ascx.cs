@@ -253,7 +253,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 // The base activity control is a CulturalCardsActivityControl (several cards) or a
                 // CulturalCardActivityControl (one card). Each "as" cast in this class relies on
                 // that pairing.
-                return base.ActivityControl is CulturalCardsActivityControl ? (object)(CulturalCardsActivityControl)(object)base.ActivityControl : (CulturalCardActivityControl)(object)base.ActivityControl;
+                return base.ActivityControl is CulturalCardsActivityControl ? (CulturalCardsActivityControl)(object)base.ActivityControl : (CulturalCardActivityControl)(object)base.ActivityControl;
             }
         }
 

@@ -96,9 +96,9 @@ namespace Selvivik.TellMeMore.Web.Learning
 		{
             // eventArguments[0] is the data index and [1] the typed text. Fewer than two entries
             // throws an IndexOutOfRangeException; a non-numeric index throws a FormatException.
-            int subActivityDataIndex = Convert.ToInt32((string)eventArguments[0], CultureInfo.CurrentUICulture);
+            int subActivityDataIndex = Convert.ToInt32(eventArguments[0], CultureInfo.CurrentUICulture);
             string userInput = eventArguments[1];
-			Mistake mistake = GetMistake(eventArguments[1], Convert.ToInt32((string)eventArguments[0], CultureInfo.CurrentUICulture));
+			Mistake mistake = GetMistake(eventArguments[1], Convert.ToInt32(eventArguments[0], CultureInfo.CurrentUICulture));
 			
 			string mistakeMessage =  string.Empty;
 			bool correctIsRight = true;
@@ -145,7 +145,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 		{
             // Returns the solution whether the answer is right or wrong. A wrong answer is also
             // recorded as a failed sub-activity.
-            int subActivityDataIndex = Convert.ToInt32((string)eventArguments[0], CultureInfo.CurrentUICulture);
+            int subActivityDataIndex = Convert.ToInt32(eventArguments[0], CultureInfo.CurrentUICulture);
 			
             string userInput = eventArguments[1];
 			Mistake mistake = GetMistake(userInput, subActivityDataIndex);

@@ -202,9 +202,9 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // Only the first sub-activity is read, matching the single sub-activity per page set
             // above.
-            GridLetters = ((SubActivityMixedWordsAudioDiffusion)e.SubActivityDataCollection[0]).GridLetters;
-            int nbrWords = ((SubActivityMixedWordsAudioDiffusion)e.SubActivityDataCollection[0]).Words.Count;
-            SubTitle = ((SubActivityMixedWordsAudioDiffusion)e.SubActivityDataCollection[0]).Title;
+            GridLetters = e.SubActivityDataCollection[0].GridLetters;
+            int nbrWords = e.SubActivityDataCollection[0].Words.Count;
+            SubTitle = e.SubActivityDataCollection[0].Title;
 
             // Both collections are rebuilt on each load so stale words from earlier state never
             // mix in.
@@ -212,7 +212,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             WordsList = new Collection<Word>();
             for (int i = 0; i < nbrWords; i++)
             {
-                BusinessData.Content.Crosswords.Word word = ((SubActivityMixedWordsAudioDiffusion)e.SubActivityDataCollection[0]).Words[i];
+                BusinessData.Content.Crosswords.Word word = e.SubActivityDataCollection[0].Words[i];
 
                 // This copy keeps the real transcription for audio playback and has no Sentence
                 // attached.

@@ -87,7 +87,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             string text = LearningUtility.GetSentenceHtml(solutionSentence, eventArguments[2], new SetLinksMethod(Response.SetLinks));
 
             JsonInstanceDictionary jsonObject = new JsonInstanceDictionary();
-            jsonObject.AddProperty(JsonSolutiongIsWinPropertyName, (bool)isWin);
+            jsonObject.AddProperty(JsonSolutiongIsWinPropertyName, isWin);
             jsonObject.AddProperty(JsonTextPropertyName, text);
 
             Response.Result = jsonObject;

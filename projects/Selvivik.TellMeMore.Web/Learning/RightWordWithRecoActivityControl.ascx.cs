@@ -226,7 +226,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             for(int i = 0; i < nbSubActivityControl; i++)
             {
                 var subActivityControl = e.SubActivityControls[i] as RightWordWithRecoSubActivityControl;
-                subActivityControl.LoadData((SubActivityRightWordWithReco)e.SubActivityDataCollection[i]);
+                subActivityControl.LoadData(e.SubActivityDataCollection[i]);
                 // The subactivity gets the toolbar's ClientID here, which overrides any value it
                 // may have set itself.
                 subActivityControl.ToolBarControlId = this.tmmHeaderToolBar.ClientID;

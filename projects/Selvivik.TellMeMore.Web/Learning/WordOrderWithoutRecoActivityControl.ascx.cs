@@ -136,9 +136,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <param name="activity">The current activity.</param>
         private void SetHelpInfoOnScreen(ActivityWordOrderWithoutReco activity)
         {
-            // Direct cast: the activity's instruction must be an Instruction, or an
-            // InvalidCastException is thrown.
-            Instruction instructionObject = (Instruction)activity.Instruction;                     
+            Instruction instructionObject = activity.Instruction;                     
             this.lblInstruction.Text = instructionObject.SyntheticText;
             this.screenHelper.Text = LocalizationUtility.GetResourceString("STR_DISPLAY_INSTRUCTION_01");
             this.screenHelper.CssClass = "screenHelper";

@@ -552,7 +552,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             if ((worksDuration.Count > 0))
             {
                 //Determine week number of current month
-                WorkOnWeekInformation woi = (WorkOnWeekInformation)worksDuration[0];
+                WorkOnWeekInformation woi = worksDuration[0];
                 maxGraphColumns = maxGraphColumns + woi.WeekNumber - 1;
             }
 

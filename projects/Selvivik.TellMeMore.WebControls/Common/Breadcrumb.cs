@@ -140,7 +140,7 @@ namespace Selvivik.TellMeMore.WebControls.Common
             _items.Clear();
 
             // The study home node is the root of every trail, not the site map's own root.
-            string siteMapRootNodeKey = ((SiteMapNodeKey)SiteMapNodeKey.HOME_STUDY).ToString();
+            string siteMapRootNodeKey = SiteMapNodeKey.HOME_STUDY.ToString();
 
             SelvivikSiteMapNode siteMapRootNode = SelvivikSiteMapProvider.GetSiteMapNodeByKey(
                 SiteMap.RootNode,

@@ -178,8 +178,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities.ContentAccess
             {
                 if (ListOfIds != null)
                 {
-                    activity.NumberOfItems = (int)ListOfIds.Count;
-                    activity.NumberOfSubActivities = (int)ListOfIds.Count;
+                    activity.NumberOfItems = ListOfIds.Count;
+                    activity.NumberOfSubActivities = ListOfIds.Count;
                 }
                
             }

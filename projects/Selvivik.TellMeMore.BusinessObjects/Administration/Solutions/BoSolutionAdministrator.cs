@@ -90,9 +90,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Solutions {
         /// </summary>
         protected override void Read() {
             try {
-                // LoadById's result is cast to SolutionAdministrator; a result of another type
-                // raises an exception that is wrapped as BusinessException.
-                Data = (SolutionAdministrator) DaSolutionAdministratorFactory.CreateFactory().LoadById(Id);
+                Data = DaSolutionAdministratorFactory.CreateFactory().LoadById(Id);
             }
             catch (DataAccessRecordNotFoundException e) {
                 throw new InvalidSolutionAdministratorIdException(Id, null, e);

@@ -31,14 +31,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking.Sessions
         SessionData ISessionDataAccess.GetCurrentSessionData(SelvivikId userId)
         {
             SelvivikId currentSessionId = _dataAccess.GetCurrentConnectionSessionId(userId);
-            // The 'as' cast gives null instead of throwing if the loaded object is not
-            // SessionData.
-            return _dataAccess.LoadById(currentSessionId) as SessionData;
+            return _dataAccess.LoadById(currentSessionId);
         }
 
         SessionData ISessionDataAccess.GetSessionData(SelvivikId sessionId)
         {
-            return _dataAccess.LoadById(sessionId) as SessionData;
+            return _dataAccess.LoadById(sessionId);
         }
 
         void ISessionDataAccess.UpdateSession(SessionData currentSessionData)
