@@ -190,7 +190,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             tmmSoftKeyboard.CssClass = CSSCLASS_SOFT_KEYBOARD;
             // Keys wrap after seven per row.
-            tmmSoftKeyboard.MaxRowKeysCount = 7;
+            tmmSoftKeyboard.MaxRowKeysCount = LearningConfigure.MaxRowKeysCount;
             tmmSoftKeyboard.AutoHide = false;
 			tmmSoftKeyboard.DisplayMode = Selvivik.Web.WebControls.DisplayMode.Static;
             // {0} is filled with the keys and {1} with the bottom text, so both placeholders must

@@ -202,7 +202,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             tmmSoftKeyboard.IsAverageLayout = true;
             tmmSoftKeyboard.CssClass = CSSCLASS_SOFT_KEYBOARD;
             // Keys wrap after 7 per row in the horizontal layout.
-            tmmSoftKeyboard.MaxRowKeysCount= 7;
+            tmmSoftKeyboard.MaxRowKeysCount= LearningConfigure.MaxRowKeysCount;
             tmmSoftKeyboard.AutoHide = false;
             tmmSoftKeyboard.DisplayMode = SelvivikWebControls.DisplayMode.Horinzontal;
             // Format template with two slots: {0} receives the keys, {1} the footer text.

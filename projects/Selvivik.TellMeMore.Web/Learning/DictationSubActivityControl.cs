@@ -402,7 +402,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 "<div class=\"keyboardBot\"><p>{1}</p></div>";
 
             // Seven keys per row before the soft keyboard wraps to a new row.
-            tmmSoftKeyboard.MaxRowKeysCount = 7;
+            tmmSoftKeyboard.MaxRowKeysCount = LearningConfigure.MaxRowKeysCount;
             // The keyboard types into the element whose id is InputId, so the two must stay in
             // step.
             tmmSoftKeyboard.InputControlId = InputId;

@@ -287,7 +287,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             // {0} and {1} are the placeholders the keyboard fills in; both must stay in the
             // template.
             tmmSoftKeyboard.TemplateHtml = "<div class=\"keyboardWrap\">{0}</div><div class=\"keyboardBot\"><p>{1}</p></div>";
-            tmmSoftKeyboard.MaxRowKeysCount = 7;
+            tmmSoftKeyboard.MaxRowKeysCount = LearningConfigure.MaxRowKeysCount;
             // The keyboard types into the element whose id is InputId, so the two must stay in
             // sync.
             tmmSoftKeyboard.InputControlId = this.InputId;
