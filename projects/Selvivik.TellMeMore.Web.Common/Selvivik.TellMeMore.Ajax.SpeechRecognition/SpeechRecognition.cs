@@ -9,6 +9,7 @@ using Selvivik.TellMeMore.Controls.WebComponents;
 using Selvivik.TellMeMore.Security;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
+using Selvivik.TellMeMore.Types;
 using static Selvivik.TellMeMore.Paths;
 
 namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
@@ -663,7 +664,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             // hard. Each row checks the same value three times, for the left cell, the middle cell
             // and the right cell, so all three cells of the chosen row get the Selected classes.
             // Values outside 3 to 6 leave every row unselected.
-            if (Threshold == 3)
+            if (Threshold == (int)RecoThreshold.Easy)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuLeftSelected");
             }
@@ -673,7 +674,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             }
             writer.RenderBeginTag(HtmlTextWriterTag.Td);
             writer.RenderEndTag();
-            if (Threshold == 3)
+            if (Threshold == (int)RecoThreshold.Easy)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuMiddleSelected");
             }
@@ -683,7 +684,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             }
             writer.AddAttribute(HtmlTextWriterAttribute.Id, "RecoMenuToleranceEasy");
             writer.RenderBeginTag(HtmlTextWriterTag.Td);
-            if (Threshold == 3)
+            if (Threshold == (int)RecoThreshold.Easy)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuCheckSelected");
                 writer.RenderBeginTag(HtmlTextWriterTag.Div);
@@ -701,7 +702,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             writer.Write(Localization.GetLocalizedString(RecoLocalizedString.ToleranceEasy));
             writer.RenderEndTag();
             writer.RenderEndTag();
-            if (Threshold == 3)
+            if (Threshold == (int)RecoThreshold.Easy)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuRightSelected");
             }
@@ -713,7 +714,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             writer.RenderEndTag();
             writer.RenderEndTag();
             writer.RenderBeginTag(HtmlTextWriterTag.Tr);
-            if (Threshold == 4)
+            if (Threshold == (int)RecoThreshold.Normal)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuLeftSelected");
             }
@@ -723,7 +724,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             }
             writer.RenderBeginTag(HtmlTextWriterTag.Td);
             writer.RenderEndTag();
-            if (Threshold == 4)
+            if (Threshold == (int)RecoThreshold.Normal)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuMiddleSelected");
             }
@@ -733,7 +734,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             }
             writer.AddAttribute(HtmlTextWriterAttribute.Id, "RecoMenuToleranceStandard");
             writer.RenderBeginTag(HtmlTextWriterTag.Td);
-            if (Threshold == 4)
+            if (Threshold == (int)RecoThreshold.Normal)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuCheckSelected");
                 writer.RenderBeginTag(HtmlTextWriterTag.Div);
@@ -750,7 +751,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             writer.Write(Localization.GetLocalizedString(RecoLocalizedString.ToleranceStandard));
             writer.RenderEndTag();
             writer.RenderEndTag();
-            if (Threshold == 4)
+            if (Threshold == (int)RecoThreshold.Normal)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuRightSelected");
             }
@@ -762,7 +763,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             writer.RenderEndTag();
             writer.RenderEndTag();
             writer.RenderBeginTag(HtmlTextWriterTag.Tr);
-            if (Threshold == 5)
+            if (Threshold == (int)RecoThreshold.Hard)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuLeftSelected");
             }
@@ -772,7 +773,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             }
             writer.RenderBeginTag(HtmlTextWriterTag.Td);
             writer.RenderEndTag();
-            if (Threshold == 5)
+            if (Threshold == (int)RecoThreshold.Hard)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuMiddleSelected");
             }
@@ -782,7 +783,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             }
             writer.AddAttribute(HtmlTextWriterAttribute.Id, "RecoMenuToleranceHard");
             writer.RenderBeginTag(HtmlTextWriterTag.Td);
-            if (Threshold == 5)
+            if (Threshold == (int)RecoThreshold.Hard)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuCheckSelected");
                 writer.RenderBeginTag(HtmlTextWriterTag.Div);
@@ -799,7 +800,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             writer.Write(Localization.GetLocalizedString(RecoLocalizedString.ToleranceHard));
             writer.RenderEndTag();
             writer.RenderEndTag();
-            if (Threshold == 5)
+            if (Threshold == (int)RecoThreshold.Hard)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuRightSelected");
             }
@@ -811,7 +812,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             writer.RenderEndTag();
             writer.RenderEndTag();
             writer.RenderBeginTag(HtmlTextWriterTag.Tr);
-            if (Threshold == 6)
+            if (Threshold == (int)RecoThreshold.VeryHard)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuLeftSelected");
             }
@@ -821,7 +822,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             }
             writer.RenderBeginTag(HtmlTextWriterTag.Td);
             writer.RenderEndTag();
-            if (Threshold == 6)
+            if (Threshold == (int)RecoThreshold.VeryHard)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuMiddleSelected");
             }
@@ -831,7 +832,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             }
             writer.AddAttribute(HtmlTextWriterAttribute.Id, "RecoMenuToleranceVeryHard");
             writer.RenderBeginTag(HtmlTextWriterTag.Td);
-            if (Threshold == 6)
+            if (Threshold == (int)RecoThreshold.VeryHard)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuCheckSelected");
                 writer.RenderBeginTag(HtmlTextWriterTag.Div);
@@ -848,7 +849,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
             writer.Write(Localization.GetLocalizedString(RecoLocalizedString.ToleranceVeryHard));
             writer.RenderEndTag();
             writer.RenderEndTag();
-            if (Threshold == 6)
+            if (Threshold == (int)RecoThreshold.VeryHard)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "recoMenuRightSelected");
             }

@@ -398,7 +398,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Hosts
             }
 
             // The threshold is accepted only when its integer value is from 3 to 6.
-            if ((int)options.SpeechRecognitionThreshold < 3 || (int)options.SpeechRecognitionThreshold > 6)
+            if (options.SpeechRecognitionThreshold < RecoThreshold.Easy || options.SpeechRecognitionThreshold > RecoThreshold.VeryHard)
             {
                 errorMessages += "Bad speech recognition threshold.\r\n";
             }
