@@ -40,7 +40,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 try
                 {
                     int recoTarget = int.Parse(eventArguments[3]);
-                    if (recoTarget >= 1 && recoTarget <= 7)
+                    if (recoTarget >= PronunciationHistoryItemControl.MinScore && recoTarget <= PronunciationHistoryItemControl.MaxScore)
                     {
                         targetScore = recoTarget;
                     }
@@ -50,7 +50,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // The weak word is shown only when the score is at least the target but below 7; for
             // example with target 4, scores 4 to 6 show it, and 3 or 7 do not.
-            if (score < targetScore || score >= 7)
+            if (score < targetScore || score >= PronunciationHistoryItemControl.MaxScore)
             {
                 wordIndex = -1; //non scrivo l'errore della parola sbagliata dato che sono sufficiente o a 100%
             }

@@ -641,7 +641,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                     int value = Int32.Parse(eventArguments[4]);
                     // A client target is accepted only in the range 1 to 7. A value of 9, for
                     // example, is ignored and the stored threshold is kept.
-                    if (value >= 1 && value <= 7)
+                    if (value >= PronunciationHistoryItemControl.MinScore && value <= PronunciationHistoryItemControl.MaxScore)
                     {
                         targetScore = value;
                     }
