@@ -167,12 +167,12 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
 
             // Only 1, beginner, and 0, expert, have texts; any other tolerance gives an empty
             // string.
-            switch (mode)
+            switch ((WrittenExpressionToleranceMode)mode)
             {
-                case 1:
+                case WrittenExpressionToleranceMode.Beginner:
                     levelText = toleranceLevelText.BeginnerMode;
                     break;
-                case 0:
+                case WrittenExpressionToleranceMode.Expert:
                     levelText = toleranceLevelText.ExpertMode;
                     break;
             }
