@@ -14,8 +14,7 @@ namespace Selvivik.TellMeMore.Cache
     {
         public static CacheSettingsSection GetCacheSettings(string cacheName)
         {
-            CacheSettingsSection settings = (CacheSettingsSection)ConfigurationManager.GetSection(cacheName);
-            return settings;
+            return (CacheSettingsSection)ConfigurationManager.GetSection(cacheName);
         }
 
         public Dictionary<string, string> ToDictionary()

@@ -109,8 +109,7 @@ namespace Selvivik.TellMeMore.Web.Common
                 // from this method look like calls from that one.
                 LogUIFactory.Current.Debug(string.Format(CultureInfo.InvariantCulture, "GetSuggestedSequenceId: userId {0},diciplineId {1}",
                     userId, disciplineId));
-                SelvivikId currentLevel = BpGuidedMode.Instance.GetCurrentLevel(userId, disciplineId);
-                return currentLevel;
+                return BpGuidedMode.Instance.GetCurrentLevel(userId, disciplineId);
             }
             catch (Selvivik.TellMeMore.BusinessExceptions.BusinessException ex)
             {
@@ -367,8 +366,7 @@ namespace Selvivik.TellMeMore.Web.Common
                     userId, levelId, sequenceId, cellId));
                 // The returned context already has its step counts set up, as the summary
                 // describes, so callers can use it without a further lookup.
-                NavigationContextGuided context = BpGuidedMode.Instance.StartSequence(userId, levelId, sequenceId, cellId);
-                return context;
+                return BpGuidedMode.Instance.StartSequence(userId, levelId, sequenceId, cellId);
             }
             catch (Selvivik.TellMeMore.BusinessExceptions.BusinessException ex)
             {
@@ -396,8 +394,7 @@ namespace Selvivik.TellMeMore.Web.Common
                     userId, trackingId, context, link));
                 // The current context and the tracking id are both passed on, so the business
                 // layer has what it needs to link back from the followed link.
-                NavigationContextLink newContext = BpLinkMode.Instance.FollowLink(userId, trackingId, context, link);
-                return newContext;
+                return BpLinkMode.Instance.FollowLink(userId, trackingId, context, link);
             }
             catch (Selvivik.TellMeMore.BusinessExceptions.BusinessException ex)
             {
@@ -426,8 +423,7 @@ namespace Selvivik.TellMeMore.Web.Common
                     userId, trackingId, context, verbId));
                 // This behaves like FollowLink but is aimed at the conjugation of a single verb;
                 // it shares the same cell-data error message.
-                NavigationContextLink newContext = BpLinkMode.Instance.GoToConjugationOfOneVerb(userId, trackingId, context, verbId);
-                return newContext;
+                return BpLinkMode.Instance.GoToConjugationOfOneVerb(userId, trackingId, context, verbId);
             }
             catch (Selvivik.TellMeMore.BusinessExceptions.BusinessException ex)
             {
@@ -457,8 +453,7 @@ namespace Selvivik.TellMeMore.Web.Common
                     userId, trackingId, context, wordId));
                 // The result is a link-mode context to the pronunciation of the word, built from
                 // the current context and tracking id.
-                NavigationContextLink newContext = BpLinkMode.Instance.GoToPronunciationOfOneWord(userId, trackingId, context, wordId);
-                return newContext;
+                return BpLinkMode.Instance.GoToPronunciationOfOneWord(userId, trackingId, context, wordId);
             }
             catch (Selvivik.TellMeMore.BusinessExceptions.BusinessException ex)
             {

@@ -479,9 +479,7 @@ namespace Selvivik.TellMeMore.Web.Common
             }
 
             // Bold and italic slices have no BeginTagArgs, since their tags take no arguments.
-            var result = SentenceSlices.Join(neutralTranscription, sentenceSlicesArray);
-
-            return result;
+            return SentenceSlices.Join(neutralTranscription, sentenceSlicesArray);
         }
         #endregion Public Methods
 

@@ -343,9 +343,7 @@ namespace Selvivik.TellMeMore.Web.Common
 			}
 
 			// Create node
-			SelvivikSiteMapNode node = new SelvivikSiteMapNode(this, key, url, title, description, rolesArray, attributes, explicitResourceKey, resourceKey);
-
-			return node;
+			return new SelvivikSiteMapNode(this, key, url, title, description, rolesArray, attributes, explicitResourceKey, resourceKey);
 		}
 
 		/// <summary>

@@ -116,9 +116,8 @@ namespace Selvivik.TellMeMore.Web.Common
             where TSubActivity : SubActivity
         {
             PropertyInfo pInfo = typeof(TBpActivityExercise).GetProperty(PROPERTY_NAME_INSTANCE);
-            TBpActivityExercise bpActivity = (TBpActivityExercise)pInfo.GetValue(null, null);
 
-            return bpActivity;
+            return (TBpActivityExercise)pInfo.GetValue(null, null);
         }
 
         /// <summary>

@@ -329,8 +329,7 @@ namespace UpdateSetup
                 {
                     // Removes every "tmm.sdf" substring from the path to get the folder.
                     string dir = this._path.Replace("tmm.sdf", "");
-                    DirectoryInfo curdir = new DirectoryInfo(dir);
-                    return curdir;
+                    return new DirectoryInfo(dir);
                 }
                 else
                     return null;

@@ -35,8 +35,7 @@ internal sealed class MyProject
         [DebuggerHidden]
         get
         {
-            MyComputer m_ComputerObjectProvider = MyProject.m_ComputerObjectProvider.GetInstance;
-            return m_ComputerObjectProvider;
+            return MyProject.m_ComputerObjectProvider.GetInstance;
         }
     }
 
@@ -46,8 +45,7 @@ internal sealed class MyProject
         [DebuggerHidden]
         get
         {
-            Microsoft.VisualBasic.ApplicationServices.WebUser m_UserObjectProvider = MyProject.m_UserObjectProvider.GetInstance;
-            return m_UserObjectProvider;
+            return MyProject.m_UserObjectProvider.GetInstance;
         }
     }
 
@@ -97,8 +95,7 @@ internal sealed class MyProject
         [DebuggerHidden]
         get
         {
-            Microsoft.VisualBasic.Logging.AspLog m_LogObjectProvider = MyProject.m_LogObjectProvider.GetInstance;
-            return m_LogObjectProvider;
+            return MyProject.m_LogObjectProvider.GetInstance;
         }
     }
 

@@ -13,7 +13,6 @@ internal class FastObjectFactory_app_theme_classical
 
     public static object Create_ASP_Classical()
     {
-        object result = new ASP.Classical();
-        return result;
+        return new ASP.Classical();
     }
 }

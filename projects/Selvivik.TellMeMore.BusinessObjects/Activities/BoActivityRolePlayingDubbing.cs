@@ -95,8 +95,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 			{
 				// No recording yet is not treated as a mistake. It is reported so the user can
 				// still record, and ItemsDone stays unchanged.
-				Mistake retMistake = new Mistake { TypeOfMistake = MistakeType.NoGradableAnswerYet };
-				return retMistake;
+				return new Mistake { TypeOfMistake = MistakeType.NoGradableAnswerYet };
 			}
 
 			// Only the first answer is scored, and it is assumed to be an AnswerRecoScore. Any

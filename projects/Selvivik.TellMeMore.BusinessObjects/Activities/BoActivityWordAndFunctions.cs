@@ -121,8 +121,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AnswerCategoryGroup  currentUserAnswer  = userAnswer.Answers[0] as AnswerCategoryGroup;
             SubActivityWordAndFunctions currentSubActivity = GetSubActivityData(subActivityIndex);
 
-            MistakeSentencePlacement mistake = GetMistake(currentUserAnswer.Boxes, currentSubActivity.SourceSentences, currentSubActivity.ItemsToPlaceCount);
-            return mistake;
+            return GetMistake(currentUserAnswer.Boxes, currentSubActivity.SourceSentences, currentSubActivity.ItemsToPlaceCount);
         }
 
         public override SubActivityPresentation<SubActivityWordAndFunctions> GetSubActivityPresentation(int subActivityIndex)

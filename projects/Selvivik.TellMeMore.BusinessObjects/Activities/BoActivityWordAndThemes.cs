@@ -117,8 +117,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
             AnswerCategoryGroup currentUserAnswer = userAnswer.Answers[0] as AnswerCategoryGroup;
             SubActivityWordAndThemes currentSubActivity = GetSubActivityData(subActivityIndex);
 
-            MistakeSentencePlacement mistake = GetMistake(currentUserAnswer.Boxes, currentSubActivity.CategoryBoxes);
-            return mistake;
+            return GetMistake(currentUserAnswer.Boxes, currentSubActivity.CategoryBoxes);
         }
 
         /// <summary>

@@ -207,8 +207,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 
             // No names are filled in here. The collection only carries Ids, discipline, level and
             // languages, which is what the PDA export needs.
-            MediaExportBase mediaExportCollection = new MediaExportBase(sequenceIds, disciplineId, levelId, FallbackLanguages.Instance.GetFallbackTranslationLanguages(translationLanguage, BoDiscipline.GetLanguageForDiscipline(disciplineId)));
-            return mediaExportCollection;
+            return new MediaExportBase(sequenceIds, disciplineId, levelId, FallbackLanguages.Instance.GetFallbackTranslationLanguages(translationLanguage, BoDiscipline.GetLanguageForDiscipline(disciplineId)));
         }
 
         #endregion Public Methods

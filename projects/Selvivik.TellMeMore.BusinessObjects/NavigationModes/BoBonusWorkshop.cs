@@ -61,15 +61,12 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
         /// </summary>
         protected override SerializableDictionary<ActivityTypeGroupType, string> BuildActivityTypeGroupNames()
         {
-            SerializableDictionary<ActivityTypeGroupType, string> returnValue = new SerializableDictionary<ActivityTypeGroupType, string>();
- 
-            return returnValue;
+            return new SerializableDictionary<ActivityTypeGroupType, string>();
         }
 
         protected override SerializableDictionary<ActivityTypeGroupType, string> BuildActivityTypeGroupPresentationStyles()
         {
-            SerializableDictionary<ActivityTypeGroupType, string> returnValue = new SerializableDictionary<ActivityTypeGroupType, string>();
-            return returnValue;
+            return new SerializableDictionary<ActivityTypeGroupType, string>();
         }
 
         /// <summary>

@@ -253,8 +253,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             // Unlike the other lookups, no interface languages are passed for this call.
             groupsData = DaCulturalFactory.CreateFactory().GetActivitiesFromLinkedExercisesGroup(levelRange, disciplineId, categoryId, userId);
 
-            Collection<ActivityTypeGroupItem> returnValue = GetActivityTypeGroupItemsFromData(groupsData);
-            return returnValue;
+            return GetActivityTypeGroupItemsFromData(groupsData);
         }
 
         /// <summary>
@@ -273,8 +272,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             Collection<CategoryTypeGroupData> groupsData;
             groupsData = DaCulturalFactory.CreateFactory().GetActivitiesGroupsByCategory(levelRange, disciplineId, categoryId, userId, this.InterfaceLanguages);
 
-            Collection<CategoryTypeGroupItem> returnValue = GetCategoryTypeGroupItemsFromData(groupsData);
-            return returnValue;
+            return GetCategoryTypeGroupItemsFromData(groupsData);
         }
 
         /// <summary>
@@ -291,8 +289,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             LevelRange levelRange = new LevelRange(level);
             // Same data call as GetActivityInstanceIdsForActivityGroup; both pass their id
             // straight through as the group or category argument.
-            Collection<ActivityInstanceItem> returnValue = DaCulturalFactory.CreateFactory().GetActivities(levelRange, disciplineId, userId, categoryTypeGroupId, activityType );
-            return returnValue;
+            return DaCulturalFactory.CreateFactory().GetActivities(levelRange, disciplineId, userId, categoryTypeGroupId, activityType );
         }
 
         /// <summary>
@@ -307,8 +304,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
         public Collection<ActivityInstanceItem> GetActivityInstanceIdsForActivityGroup(SelvivikId userId, SelvivikId disciplineId, SelvivikId level, SelvivikId categoryId, ActivityType activityType)
         {
             LevelRange levelRange = new LevelRange(level);
-            Collection<ActivityInstanceItem> returnValue = DaCulturalFactory.CreateFactory().GetActivities(levelRange, disciplineId, userId, categoryId, activityType);
-            return returnValue;
+            return DaCulturalFactory.CreateFactory().GetActivities(levelRange, disciplineId, userId, categoryId, activityType);
         }
 
         /// <summary>
@@ -327,8 +323,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             // when several exist only the first returned is used.
             if (categorys.Count == 0)
                 return SelvivikId.Empty;
-            SelvivikId returnValue = categorys[0].Id;
-            return returnValue;
+            return categorys[0].Id;
         }
     }
 }

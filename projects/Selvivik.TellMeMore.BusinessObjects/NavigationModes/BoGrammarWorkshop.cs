@@ -138,9 +138,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             LevelRange levelRange = new LevelRange (level);
             Collection<ActivityTypeGroupData> activityTypeGroupData = DaGrammarFactory.CreateFactory ().GetActivitiesGroups (levelRange, disciplineId, subcategoryId, userId);
 
-            Collection<ActivityTypeGroupItem> activityTypeGroupItem = GetActivityTypeGroupItemsFromData (activityTypeGroupData);
-
-            return activityTypeGroupItem;
+            return GetActivityTypeGroupItemsFromData (activityTypeGroupData);
         }
 
         /// <summary>

@@ -270,9 +270,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             }
 
             // We transform data object to business object
-            Collection<ActivityTypeGroupItem> activityTypeGroupBusList = GetActivityTypeGroupItemsFromData(activityTypeGroups);
-
-            return activityTypeGroupBusList;
+            return GetActivityTypeGroupItemsFromData(activityTypeGroups);
         }
 
         /// <summary>
@@ -290,9 +288,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
             LevelRange range = new LevelRange(level);
             // The data layer returns activity instance items directly; they are not converted
             // here.
-            Collection<ActivityInstanceItem> activityItemBusList = DaThematicFactory.CreateFactory().GetActivities(range, disciplineId, userId, topicId, activityTypeGroup, activityType);
-
-            return activityItemBusList;
+            return DaThematicFactory.CreateFactory().GetActivities(range, disciplineId, userId, topicId, activityTypeGroup, activityType);
         }
         #endregion
     }

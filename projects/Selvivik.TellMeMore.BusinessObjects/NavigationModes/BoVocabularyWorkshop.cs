@@ -270,8 +270,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 			Collection<ActivityTypeGroupData> activityTypeGroups = TellMeMore.DataAccess.NavigationModes.FreeMode.DaVocabularyFactory.CreateFactory().GetActivitiesGroups(levelRange, disciplineId, familyOrSubfamilyId, userId);
 
 			// The raw data is turned into items by the base class helper.
-			Collection<ActivityTypeGroupItem> items = GetActivityTypeGroupItemsFromData(activityTypeGroups);
-			return items;
+			return GetActivityTypeGroupItemsFromData(activityTypeGroups);
 		}
 
         /// <summary>
@@ -290,9 +289,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
 			TellMeMore.DataAccess.NavigationModes.FreeMode.LevelRange levelRange = new TellMeMore.DataAccess.NavigationModes.FreeMode.LevelRange(level);
 			// Items come straight from the data layer with no conversion; the group and type given
 			// select a single list.
-			Collection<ActivityInstanceItem> instanceItems = TellMeMore.DataAccess.NavigationModes.FreeMode.DaVocabularyFactory.CreateFactory().GetActivities(levelRange, disciplineId, userId, familyOrSubfamilyId, activityTypeGroup, activityType);
-
-			return instanceItems;
+			return TellMeMore.DataAccess.NavigationModes.FreeMode.DaVocabularyFactory.CreateFactory().GetActivities(levelRange, disciplineId, userId, familyOrSubfamilyId, activityTypeGroup, activityType);
 		}
 		#endregion
     }

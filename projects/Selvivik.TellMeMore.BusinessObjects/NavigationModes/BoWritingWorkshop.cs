@@ -178,8 +178,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
       // The user id is passed so the groups can carry that user's state, and the topic limits the
       // result to one writing subject.
       Collection<ActivityTypeGroupData> activitiesGroupsData = DaWritingFactory.CreateFactory().GetActivitiesGroups(levelRange, disciplineId, topicId, userId);
-      Collection<ActivityTypeGroupItem> activityTypeGroupItems = GetActivityTypeGroupItemsFromData(activitiesGroupsData);
-      return activityTypeGroupItems;
+      return GetActivityTypeGroupItemsFromData(activitiesGroupsData);
     }
 
     /// <summary>
@@ -196,8 +195,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
       LevelRange levelRange = new LevelRange(level);
       // Returns the data access items unchanged, without further mapping or ordering in this
       // layer.
-      Collection<ActivityInstanceItem> activityInstanceItems = DaWritingFactory.CreateFactory().GetActivities(levelRange, disciplineId, userId, topicId, activityTypeGroup, activityType);
-      return activityInstanceItems;
+      return DaWritingFactory.CreateFactory().GetActivities(levelRange, disciplineId, userId, topicId, activityTypeGroup, activityType);
     }
   }
 }

@@ -484,8 +484,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
 			CurrentGuidedModePosition currentPosition = daLearningContentFactory.GetCurrentGuidedModePosition(UserId, disciplineId);
 
 			// The level comes from the stored current position of the user in this discipline.
-			LearningItemSynthesis synthesis = GetWorkSynthesisOnLevel(disciplineId, currentPosition.LevelId, interfaceLanguage);
-			return synthesis;
+			return GetWorkSynthesisOnLevel(disciplineId, currentPosition.LevelId, interfaceLanguage);
 		}
 
 		private LearningItemSynthesis MergeTrackingAndView(LearningItemTracking tracking, Selvivik.TellMeMore.BusinessData.GuidedMode.Exploitation.Views.LearningItemView view)

@@ -84,8 +84,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Activities
                                                                               Empty);
             // CorrectUserText receives the raw text unchanged. Its result is returned directly,
             // and nothing in this method stores or tracks it.
-            String cleanUserText = boWritingActivity.CorrectUserText(text);
-            return cleanUserText;
+            return boWritingActivity.CorrectUserText(text);
         }
 
         /// <summary>

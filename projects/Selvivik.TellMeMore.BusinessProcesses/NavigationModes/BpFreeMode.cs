@@ -149,8 +149,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
 
             // The cast assumes a navigator built by BoNavigationFree exposes a free-mode context;
             // any other context type would throw InvalidCastException here.
-            NavigationContextFree newContext = (NavigationContextFree)boNav.Context;
-            return newContext;
+            return (NavigationContextFree)boNav.Context;
 
         }
 

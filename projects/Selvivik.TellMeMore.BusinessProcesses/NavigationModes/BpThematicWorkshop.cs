@@ -54,9 +54,8 @@ namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
             // a level the caller picks.
             SelvivikId level = BoNavigation.GetCurrentLevel(userId, disciplineId);
             BoThematicWorkshop thematicWorkshop = new BoThematicWorkshop(disciplineId, courseLanguage);
-            Collection<TopicItem> topics = thematicWorkshop.GetTopics(disciplineId, level);
  
-            return topics;
+            return thematicWorkshop.GetTopics(disciplineId, level);
         }
  
         /// <summary>
@@ -71,8 +70,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
             // pupil's current level.
             string courseLanguage = BoDiscipline.GetLanguageForDiscipline(disciplineId);
             BoThematicWorkshop thematicWorkshop = new BoThematicWorkshop(disciplineId, courseLanguage);
-            TopicItem topic = thematicWorkshop.GetTopic(topicId);
-            return topic;
+            return thematicWorkshop.GetTopic(topicId);
         }
  
         /// <summary>
@@ -88,8 +86,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.NavigationModes
             // The workshop is built with the translation language chosen by the caller, not the
             // course language used by GetTopics and GetTopic.
             BoThematicWorkshop thematicWorkshop = new BoThematicWorkshop(disciplineId, translationLanguage);
-            Collection<ActivityTypeGroupItem> activityTypeGroups = thematicWorkshop.GetActivityTypeGroups(userId, disciplineId, levelId, topicId);
-            return activityTypeGroups;
+            return thematicWorkshop.GetActivityTypeGroups(userId, disciplineId, levelId, topicId);
         }
  
         /// <summary>

@@ -228,9 +228,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
 		SelvivikId IDaInterfaceLanguage.ApplicationDefaultInterfaceLanguageId()
 		{
 			// Read language from app.config
-			SelvivikId languageID = new SelvivikId(ConfigurationManager.AppSettings["DefaultInterfaceLanguage"]);
-
-			return languageID;
+			return new SelvivikId(ConfigurationManager.AppSettings["DefaultInterfaceLanguage"]);
 		}
 		#endregion
 

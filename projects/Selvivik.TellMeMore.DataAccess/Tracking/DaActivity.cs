@@ -225,8 +225,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
             sbQuery.Append(DELETE_ALL08);
 
             var query = sbQuery.ToString();
-            var queryList = query.Split('|');
-            return queryList;
+            return query.Split('|');
         }
 
         /// <summary>

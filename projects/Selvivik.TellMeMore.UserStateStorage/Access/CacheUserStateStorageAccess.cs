@@ -134,8 +134,7 @@ namespace Selvivik.TellMeMore.UserStateStorage.Access
             {
                 // This returns whatever the service returns, including null when nothing is stored
                 // under the key.
-                object iRes = CacheAccessFactory().GetItem(userId, key);
-                return iRes;
+                return CacheAccessFactory().GetItem(userId, key);
             }
             catch (FaultException fex)
             {

@@ -133,8 +133,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             // The userId argument is not used; the discipline comes only from the session's
             // Library entry.
-            SelvivikId library = new SelvivikId(UserSession.GetSession(SessionType.Library));
-            return library;
+            return new SelvivikId(UserSession.GetSession(SessionType.Library));
         }
 
         /// <summary>
@@ -148,9 +147,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             // Passes the UserId property rather than the userId argument; both hold the same value
             // when called from GetConjugatesVerbsData.
-            SelvivikId trackId = BpConjugatedVerbs.Instance.StartActivity(UserId, navigationContext);
-
-            return trackId;
+            return BpConjugatedVerbs.Instance.StartActivity(UserId, navigationContext);
         }
 
         /// <summary>
@@ -162,9 +159,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             this.GetActivityData(trackId);
 
             // Always filters by Beginner, whatever CurrentLevel holds.
-            Collection<Verb> verbs = BpConjugatedVerbs.Instance.GetVerbsFilteredByLevel(trackId, LibraryLevel.Beginner);
-
-            return verbs;
+            return BpConjugatedVerbs.Instance.GetVerbsFilteredByLevel(trackId, LibraryLevel.Beginner);
         }
 
         /// <summary>
@@ -173,9 +168,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// <param name="trackId">The specific track id.</param>
         private Selvivik.TellMeMore.BusinessData.Activities.Presentation.Content.ActivityPresentation<ActivityConjugatedVerbs> GetActivityData(SelvivikId trackId)
         {
-            Selvivik.TellMeMore.BusinessData.Activities.Presentation.Content.ActivityPresentation<ActivityConjugatedVerbs> activityData = BpConjugatedVerbs.Instance.GetActivityData(trackId, this.TranslationLanguage);
-
-            return activityData;
+            return BpConjugatedVerbs.Instance.GetActivityData(trackId, this.TranslationLanguage);
         }
 
         /// <summary>
@@ -184,17 +177,13 @@ namespace Selvivik.TellMeMore.Web.Learning
         private Collection<Verb> GetVerbs()
         {
             // Uses TrackId and CurrentLevel, so both must be set before this call.
-            Collection<Verb> verbs = BpConjugatedVerbs.Instance.GetVerbsFilteredByLevel(TrackId, CurrentLevel);
-
-            return verbs;
+            return BpConjugatedVerbs.Instance.GetVerbsFilteredByLevel(TrackId, CurrentLevel);
         }
 
         private Collection<Verb> FindVerbs(String searchString)
         {
             // Searches within the current TrackId, so GetConjugatesVerbsData must run first.
-            Collection<Verb> verbs = BpConjugatedVerbs.Instance.FindVerbs(TrackId, searchString);
-
-            return verbs;
+            return BpConjugatedVerbs.Instance.FindVerbs(TrackId, searchString);
         }
 
         private ConjugatedVerb GetConjugatedVerb()

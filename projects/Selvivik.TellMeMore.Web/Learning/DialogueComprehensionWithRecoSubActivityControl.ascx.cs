@@ -882,9 +882,7 @@ namespace Selvivik.TellMeMore.Web.Learning
                 Reference = mediumReference,
             };
 
-            string audioReference = MediumUtility.GetMediumUrlAddress(medium);
-            
-            return audioReference;
+            return MediumUtility.GetMediumUrlAddress(medium);
         }
 
         /// <summary>

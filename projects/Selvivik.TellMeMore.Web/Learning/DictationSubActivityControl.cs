@@ -73,8 +73,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 // The client receives the enum's integer value as text, not its name; renumbering
                 // the enum changes what the script sees.
-                String state = ((Int32)_state).ToString(CultureInfo.CurrentUICulture);
-                return state;
+                return ((Int32)_state).ToString(CultureInfo.CurrentUICulture);
             }
         }
 

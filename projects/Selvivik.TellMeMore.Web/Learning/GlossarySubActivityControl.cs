@@ -475,8 +475,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             get
             {
-                string result = LocalizationUtility.GetResourceString("STR_NUMBER_OF_WORDS");
-                return result;
+                return LocalizationUtility.GetResourceString("STR_NUMBER_OF_WORDS");
             }
         }
 
@@ -514,8 +513,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 // {0} and {1} are placeholders that the client fills in. Judging by the order of
                 // the buttons on the page, they take the family name and then the level name.
-                string result = "{0} <b>" + LocalizationUtility.GetResourceString("STR_AND") + "</b> {1}";
-                return result;
+                return "{0} <b>" + LocalizationUtility.GetResourceString("STR_AND") + "</b> {1}";
             }
         }
 
@@ -525,8 +523,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             get
             {
-                string result = "<b>" + LocalizationUtility.GetResourceString("STR_NO_RESULTS") + "</b>";
-                return result;
+                return "<b>" + LocalizationUtility.GetResourceString("STR_NO_RESULTS") + "</b>";
             }
         }
 

@@ -86,8 +86,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         private string GetGrammarPointPartHTML(SubActivityEnvironmentArgument environment, string[] eventArguments)
         {
             // Always returns an empty string.
-            string result = string.Empty;
-            return result;
+            return string.Empty;
         }
         #endregion
 

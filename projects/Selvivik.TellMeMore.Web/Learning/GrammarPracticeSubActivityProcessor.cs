@@ -67,8 +67,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 		{
             UserAnswer userAnswer = GetUserAnswer(userInput);
             // The index selects which sub-activity data item the answer is checked against.
-            Mistake mistake = base.CorrectAnswer<BpGrammarPractice, ActivityGrammarPractice, SubActivityGrammarPractice>(userAnswer, subActivityDataIndex);
-			return mistake;
+			return base.CorrectAnswer<BpGrammarPractice, ActivityGrammarPractice, SubActivityGrammarPractice>(userAnswer, subActivityDataIndex);
 		}
 
 		#endregion

@@ -145,8 +145,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             //Cultural Cards見出し
             get
             {
-                var toolTipTitle = LocalizationUtility.GetResourceString("STR_CULTURAL_CARDS");
-                return toolTipTitle;
+                return LocalizationUtility.GetResourceString("STR_CULTURAL_CARDS");
             }
         }
 
@@ -157,8 +156,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             //Cultural Cards文章の区切り文字
             get
             {
-                var separator = LocalizationUtility.GetResourceString("STR_B_SEMI_COLON");
-                return separator;
+                return LocalizationUtility.GetResourceString("STR_B_SEMI_COLON");
             }
         }
 

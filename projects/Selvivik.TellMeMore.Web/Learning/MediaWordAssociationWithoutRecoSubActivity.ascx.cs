@@ -151,8 +151,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             Medium medium = new Medium();
             medium.MediumType = MediumType.Picture;
             medium.Reference = mediumReference;
-            string image = MediumUtility.GetMediumUrlAddress(medium);
-            return image;
+            return MediumUtility.GetMediumUrlAddress(medium);
         }
         #endregion
 

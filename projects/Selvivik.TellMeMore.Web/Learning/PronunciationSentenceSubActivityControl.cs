@@ -279,8 +279,7 @@ namespace Selvivik.TellMeMore.Web.Learning
             Medium medium = new Medium();
             medium.MediumType = MediumType.Audio;
             medium.Reference = mediumReference;
-            string mediumUrlAddress = MediumUtility.GetMediumUrlAddress(medium);
-            return mediumUrlAddress;
+            return MediumUtility.GetMediumUrlAddress(medium);
         }
 
         void SetSoundCurvesGraph()

@@ -496,8 +496,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         /// </summary>
         private Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes.Mistake GetCorrectResult(Collection<int> answerList, int subActivityIndex)
         {
-            Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes.Mistake mistake = this.CorrectAnswer<Selvivik.TellMeMore.BusinessProcesses.Activities.BpQuestion, Selvivik.TellMeMore.BusinessData.Content.Question.ActivityQuestion, Selvivik.TellMeMore.BusinessData.Content.Question.SubActivityQuestion>(GetUserAnswer(answerList), subActivityIndex);
-            return mistake;
+            return this.CorrectAnswer<Selvivik.TellMeMore.BusinessProcesses.Activities.BpQuestion, Selvivik.TellMeMore.BusinessData.Content.Question.ActivityQuestion, Selvivik.TellMeMore.BusinessData.Content.Question.SubActivityQuestion>(GetUserAnswer(answerList), subActivityIndex);
         }
 
         /// <summary>

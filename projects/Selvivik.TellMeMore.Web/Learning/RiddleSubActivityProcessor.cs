@@ -119,9 +119,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         {
             UserAnswer userAnswer = GetUserAnswer(userInput);
 
-            Mistake mistake = CorrectAnswer<BpRiddle, ActivityRiddle, SubActivityRiddle>(userAnswer, subActivityDataIndex);
-
-            return mistake;
+            return CorrectAnswer<BpRiddle, ActivityRiddle, SubActivityRiddle>(userAnswer, subActivityDataIndex);
         }
         #endregion
     }

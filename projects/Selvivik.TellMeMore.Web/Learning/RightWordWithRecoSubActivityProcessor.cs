@@ -161,9 +161,7 @@ namespace Selvivik.TellMeMore.Web.Learning
 
             CorrectAnswer correctAnswer = this.GetSolution<BpRightWordWithReco, ActivityRightWordWithReco, SubActivityRightWordWithReco>(userAnswer, subActivityIndex);
 
-            int index = (correctAnswer.Answers[0] as AnswerIndex).Index;
-
-            return index;
+            return (correctAnswer.Answers[0] as AnswerIndex).Index;
         }
 
         /// <summary>

@@ -210,8 +210,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         /// </summary>
         private SelvivikId GetDisciplineId(SelvivikId userId)
         {
-            SelvivikId DisciplineId = new SelvivikId(UserSession.GetSession(SessionType.CurrentDisciplineType));
-            return DisciplineId;
+            return new SelvivikId(UserSession.GetSession(SessionType.CurrentDisciplineType));
         }
 
         private void GetCategories()

@@ -219,8 +219,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         private SelvivikId GetDisciplineId(SelvivikId userId)
        {
 
-            SelvivikId disciplineId = new SelvivikId(UserSession.GetSession(SessionType.DisciplineId));
-            return disciplineId;
+            return new SelvivikId(UserSession.GetSession(SessionType.DisciplineId));
 
         }
         #endregion

@@ -150,8 +150,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         {
             // The discipline comes from the session value, not from userId. The parameter is not
             // used.
-            SelvivikId disciplineId = new SelvivikId(Security.UserSession.GetSession(Security.SessionType.TmmDisciplineId));
-            return disciplineId;
+            return new SelvivikId(Security.UserSession.GetSession(Security.SessionType.TmmDisciplineId));
         }
 
         /// <summary>

@@ -345,9 +345,7 @@ using TopicItem = Selvivik.TellMeMore.WebControls.Learning.TopicItem;
         private SelvivikId GetDisciplineId(SelvivikId userId)
         {
             // The discipline comes from the free-mode session value, not from the userId argument.
-            SelvivikId disciplineId = new SelvivikId(UserSession.GetSession(SessionType.FreeModeDisciplineId));
-
-            return disciplineId;
+            return new SelvivikId(UserSession.GetSession(SessionType.FreeModeDisciplineId));
         }
 
         /// <summary>

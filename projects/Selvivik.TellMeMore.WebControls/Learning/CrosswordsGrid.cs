@@ -277,9 +277,8 @@ namespace Selvivik.TellMeMore.WebControls.Learning
 			var medium = new Medium();
 			medium.MediumType = MediumType.Normal;
 			medium.Reference = mediumReference;
-			string audioUrl = MediumUtility.GetMediumUrlAddress(medium);
 
-			return audioUrl;
+			return MediumUtility.GetMediumUrlAddress(medium);
 		}
 	
 

@@ -145,8 +145,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             medium.MediumType = MediumType.SoundWav;
             medium.Reference = mediumReference;
 
-            string audio = MediumUtility.GetMediumUrlAddress(medium);
-            return audio;
+            return MediumUtility.GetMediumUrlAddress(medium);
         }        
         #endregion
 

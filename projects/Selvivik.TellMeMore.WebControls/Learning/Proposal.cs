@@ -250,8 +250,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             {
                 // The state goes to the browser as its integer value, for example "2", not as the
                 // enum name. The browser script must use the same numbering as StateType.
-                string strState = ((int)State).ToString(CultureInfo.CurrentUICulture);
-                return strState;
+                return ((int)State).ToString(CultureInfo.CurrentUICulture);
             }
         }
 

@@ -398,8 +398,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             html.Image = this.ImageValueTemplate;
             html.FlashContainerId = this.FlashContainerIdTemplate;
 
-            var htmlString = HtmlTemplateUtility.Render(html);            
-            return htmlString;
+            return HtmlTemplateUtility.Render(html);
         }
 
         private string GetContextTemplate()
@@ -414,8 +413,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             html.ItemTopBorderId = this.ItemTopBorderIdTemplate;
             html.ItemBottomBorderId = this.ItemBottomBorderIdTemplate;
 
-            var htmlString = HtmlTemplateUtility.Render(html);
-            return htmlString;
+            return HtmlTemplateUtility.Render(html);
         }
 
         private string GetMachineTemplate()
@@ -430,8 +428,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             html.ItemTopBorderId = this.ItemTopBorderIdTemplate;
             html.ItemBottomBorderId = this.ItemBottomBorderIdTemplate;
 
-            var htmlString = HtmlTemplateUtility.Render(html);            
-            return htmlString;
+            return HtmlTemplateUtility.Render(html);
         }
 
         /// <summary>
@@ -448,8 +445,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             html.ItemTopBorderId = this.ItemTopBorderIdTemplate;
             html.ItemBottomBorderId = this.ItemBottomBorderIdTemplate;
 
-            var htmlString = HtmlTemplateUtility.Render(html);
-            return htmlString;
+            return HtmlTemplateUtility.Render(html);
         }
         #endregion Html Getters
 

@@ -273,8 +273,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             result.SoundId = this.SoundIdTemplate;
             result.ItemValue = this.ItemValueTemplate;
 
-            var htmlString = HtmlTemplateUtility.Render(result);                                       
-            return htmlString;
+            return HtmlTemplateUtility.Render(result);
         }
         #endregion HtmlGetters
 

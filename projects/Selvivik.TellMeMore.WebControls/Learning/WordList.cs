@@ -245,9 +245,8 @@ namespace Selvivik.TellMeMore.WebControls.Learning
             Medium medium = new Medium();
             medium.MediumType = MediumType.Audio;
             medium.Reference = mediumReference;
-            string mediumUrl = MediumUtility.GetMediumUrlAddress(medium);
 
-            return mediumUrl;
+            return MediumUtility.GetMediumUrlAddress(medium);
         }
 
         /// <summary>

@@ -119,8 +119,7 @@ namespace Selvivik.Utility
             }
             IFormatter formatter = GetSerializationFormatter(type);
             stream.Seek(0, SeekOrigin.Begin);
-            object instance = formatter.Deserialize(stream);
-            return instance;
+            return formatter.Deserialize(stream);
         }
         /// <summary>
         /// 反序列化ViewState字符串

@@ -27,8 +27,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Hosts
             try
             {
                 var da = DaHostFactory.CreateFactory();
-                var hostList = da.SelectAll();
-                return hostList;
+                return da.SelectAll();
             }
             catch (DataAccessException dataAccessException)
             {
@@ -53,9 +52,8 @@ namespace Selvivik.TellMeMore.BusinessObjects.Administration.Hosts
                 // The list holds every discipline from the data source; the host Id is not passed
                 // to the query.
                 var da = DaDisciplineFactory.CreateFactory();
-                var disciplines = da.SelectAll();
 
-                return disciplines;
+                return da.SelectAll();
             }
             catch (DataAccessRecordNotFoundException dataAccessRecordNotFoundException)
             {

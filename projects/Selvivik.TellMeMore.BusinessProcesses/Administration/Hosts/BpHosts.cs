@@ -445,8 +445,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         {
             try
             {
-                PupilPortalParameters portalParameters = new BoHost(hostId).PupilPortalParameters;
-                return portalParameters;
+                return new BoHost(hostId).PupilPortalParameters;
             }
             catch (DataAccessTransactionException daex)
             {
@@ -479,8 +478,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         {
             try
             {
-                ServiceTrackingParameters portalParameters = new BoHost(hostId).ServiceTrackingParameters;
-                return portalParameters;
+                return new BoHost(hostId).ServiceTrackingParameters;
             }
             catch (DataAccessTransactionException daex)
             {
@@ -514,8 +512,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         {
             try
             {
-                TutorPortalParameters portalParameters = new BoHost(hostId).TutorPortalParameters;
-                return portalParameters;
+                return new BoHost(hostId).TutorPortalParameters;
             }
             catch (DataAccessTransactionException daex)
             {
@@ -548,8 +545,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         {
             try
             {
-                LearningPathManagementOptions options = new BoHost(hostId).LearningPathManagementOptions;
-                return options;
+                return new BoHost(hostId).LearningPathManagementOptions;
             }
             catch (DataAccessTransactionException daex)
             {
@@ -582,8 +578,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         {
             try
             {
-                ModulesAccessOptions options = new BoHost(hostId).ModulesAccessOptions;
-                return options;
+                return new BoHost(hostId).ModulesAccessOptions;
             }
             catch (DataAccessTransactionException daex)
             {

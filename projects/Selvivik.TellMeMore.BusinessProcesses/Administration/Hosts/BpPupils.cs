@@ -267,8 +267,7 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
                     BoLearningPath.AssignLearningPathOfLevelToPupil( listLevel, disciplineList, newUser.Id );
                 }
 
-                SelvivikId result = newUser.Id;
-                return result;
+                return newUser.Id;
             }
             catch ( BusinessException ) { throw; }
             catch ( System.Exception e3 ) { throw new BusinessException( null, e3 ); }

@@ -2149,8 +2149,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode
         private static SelvivikId ExecuteMapping(DataRow dr)
         {
             //get item id for each row collection item
-            SelvivikId itemId = new SelvivikId(dr["itemID"].ToString());
-            return itemId;
+            return new SelvivikId(dr["itemID"].ToString());
         }
 
         /// <summary>
@@ -2182,8 +2181,7 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.GuidedMode
         /// <returns>The course item id of the row.</returns>
         private static SelvivikId ExecuteCourseItemMapping(DataRow dr)
         {
-            SelvivikId itemId = new SelvivikId(dr["course_itemID"].ToString());
-            return itemId;
+            return new SelvivikId(dr["course_itemID"].ToString());
         }
 
 

@@ -150,8 +150,7 @@ namespace Selvivik.TellMeMore.Web.Learning.FreeDialogue
             SubActivityFreeDialogue subActitityData = bpFreeDialogue.GetSubActivityData(TrackingId, subActivityIndex, 
                                                                                         TranslationLanguage);
 
-            int firstSubItemIndex = subActitityData.RootSubActivityItemIndexes[0];
-            return firstSubItemIndex;
+            return subActitityData.RootSubActivityItemIndexes[0];
         }
 
         private DialogueItem GetRobotPresentationAnswer(ComputerAnswer beforeAnswer, int subActivityIndex, int itemIndex)
@@ -338,9 +337,7 @@ namespace Selvivik.TellMeMore.Web.Learning.FreeDialogue
             string soundDataId = eventArguments[4];
             int score = Convert.ToInt32(eventArguments[5], CultureInfo.CurrentUICulture);
 
-            DialogueItem dialogueItem = this.GetReplyItem(subActivityIndex, itemIndex, patternIndex, threshold, soundDataId, score);
-
-            return dialogueItem;
+            return this.GetReplyItem(subActivityIndex, itemIndex, patternIndex, threshold, soundDataId, score);
         }
 
         private DialogueItem GetReplyItem(int subActivityIndex, int itemIndex, int patternIndex, int theshold, string soundDataId, int score)

@@ -182,8 +182,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
 		{
 			get
 			{
-				string url = string.Format(System.Globalization.CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme, Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.ProgressionTest)));
-				return url;
+				return string.Format(System.Globalization.CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme, Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.ProgressionTest)));
 			}
 		}
 		#endregion
@@ -196,8 +195,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis
 		{
 			get
 			{
-				string url = string.Format(System.Globalization.CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme, Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.ProgressionTestResult)));
-				return url;
+				return string.Format(System.Globalization.CultureInfo.InvariantCulture, URL_FORMAT, Request.Url.Scheme, Request.Url.Host, Request.Url.Port, Page.ResolveUrl(CommonUtility.GetUrlBySpecificUrlType(SpecificUrlType.ProgressionTestResult)));
 			}
 		}
 		#endregion

@@ -151,9 +151,8 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis {
 
         private static string ResolveCurrentTime(DateTime currentDateTime) {
             const string format = Constants.TimeDateFormatFull;
-            string str = currentDateTime.ToString(format);
 
-            return str;
+            return currentDateTime.ToString(format);
         }
 
         /// <summary>
@@ -312,8 +311,7 @@ namespace Selvivik.TellMeMore.Web.Objects.UserControls.Statistics.Synthesis {
             if (text != string.Empty)
                 text = "\"" + text + "\"";
 
-            string result = text;
-            return result;
+            return text;
         }
 
         /// <summary>
