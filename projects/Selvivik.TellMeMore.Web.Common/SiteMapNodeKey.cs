@@ -88,7 +88,8 @@ namespace Selvivik.TellMeMore.Web.Common
         TMMEntryUI06G,
         TMMEntryUI06H,
         EndOfLearningCertificate,
-        // Keys named by the site's pages and controls (072); appended so the values above keep their numbers.
+        // Keys named by the site's pages and controls (Selvivik.TellMeMore.Web); appended so the values above
+        // keep their numbers.
         IdentifiedHomeMaster,
         IdentifiedHomeWithoutLevel,
         LearningPath,
@@ -114,7 +115,7 @@ namespace Selvivik.TellMeMore.Web.Common
         TestTheIntroduction,
         LicenceKeyForActivateNewLevels,
         LicenceKeyForNewLevelsUserControl,
-        // Keys named by the web controls (031: Breadcrumb, GlobalNavigationBar).
+        // Keys named by the web controls (Selvivik.TellMeMore.WebControls: Breadcrumb, GlobalNavigationBar).
         HOME_STUDY,
         HOME_CONTINUE,
         TOPIC,

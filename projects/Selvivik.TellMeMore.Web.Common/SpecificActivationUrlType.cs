@@ -12,7 +12,7 @@ namespace Selvivik.TellMeMore.Web.Common
         OnlineFaq,
         EditorSite,
         OnlineRegistration,
-        // Keys read by RedirectHelp.GetActivationUrl (072).
+        // Keys read by RedirectHelp.GetActivationUrl (Selvivik.TellMeMore.Web).
         Renewal,
         Recovery,
         NonPermanent

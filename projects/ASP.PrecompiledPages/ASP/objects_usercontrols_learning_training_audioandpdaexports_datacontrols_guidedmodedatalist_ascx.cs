@@ -3,7 +3,7 @@ namespace ASP {
     
     /// <summary>
     /// Compiled form of ~/Objects/UserControls/Learning/Training/AudioAndPDAExports/DataControls/GuidedModeDataList.ascx
-    /// (markup: 032 GuidedModeDataList.ascx, whose Inherits names the code-behind under the
+    /// (markup: Selvivik.TellMeMore.Web/GuidedModeDataList.ascx, whose Inherits names the code-behind under the
     /// Web.Learning namespace; the class is Selvivik.TellMeMore.Web.GuidedModeDataList). One table
     /// row per sequence, from the rptData item template.
     /// </summary>

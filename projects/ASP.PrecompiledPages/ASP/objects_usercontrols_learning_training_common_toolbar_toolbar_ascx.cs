@@ -3,8 +3,8 @@ namespace ASP {
     
     /// <summary>
     /// Compiled form of ~/Objects/UserControls/Learning/Training/Common/Toolbar/Toolbar.ascx
-    /// (markup: 030 Toolbar.ascx). plhMain holds one place holder per toolbar button type; the
-    /// code-behind shows and reorders them from its Buttons collection.
+    /// (markup: Selvivik.TellMeMore.Web/Learning/Toolbar.ascx). plhMain holds one place holder per toolbar
+    /// button type; the code-behind shows and reorders them from its Buttons collection.
     /// </summary>
     public class objects_usercontrols_learning_training_common_toolbar_toolbar_ascx : global::Selvivik.TellMeMore.Web.Learning.Toolbar {
         

@@ -3,7 +3,7 @@ namespace ASP {
     
     /// <summary>
     /// Compiled form of ~/Objects/UserControls/Statistics/Synthesis/Charts/PieChartUserControl.ascx
-    /// (markup: 073 PieChartUserControl.ascx): one 3D pie chart, MainPieChart, with the markup's
+    /// (markup: that path in Selvivik.TellMeMore.Web): one 3D pie chart, MainPieChart, with the markup's
     /// chart settings. The markup's axis settings are left out: every axis there is hidden and a
     /// pie chart draws none.
     /// </summary>

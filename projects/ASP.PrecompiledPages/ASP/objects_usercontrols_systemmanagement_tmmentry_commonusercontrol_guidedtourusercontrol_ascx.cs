@@ -3,8 +3,8 @@ namespace ASP {
     
     /// <summary>
     /// Compiled form of ~/Objects/UserControls/SystemManagement/TMMEntry/CommonUserControl/GuidedTourUserControl.ascx
-    /// (markup: 002 guidedtourusercontrol.ascx): a title panel and a content panel holding the
-    /// guided tour's Flash movie, sized and sourced from the code-behind's properties.
+    /// (markup: Selvivik.TellMeMore.Web/SystemManagement/guidedtourusercontrol.ascx): a title panel and a content
+    /// panel holding the guided tour's Flash movie, sized and sourced from the code-behind's properties.
     /// </summary>
     public class objects_usercontrols_systemmanagement_tmmentry_commonusercontrol_guidedtourusercontrol_ascx : global::Selvivik.TellMeMore.Web.SystemManagement.GuidedTourUserControl {
         

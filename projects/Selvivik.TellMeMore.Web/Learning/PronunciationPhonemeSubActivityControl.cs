@@ -88,7 +88,7 @@ namespace Selvivik.TellMeMore.Web.Learning
         protected SpeechRecoMessageBox tmmSpeechRecoMessageBox;
 
         private readonly string _ipaPath = "Selvivik.TellMeMore.Ajax.Tools.IPA.IpaCtrl.js";
-        // The assembly that embeds the IPA script: the speech recognition's (067, built into Web.Common).
+        // The assembly that embeds the IPA script: the speech recognition's (built into Selvivik.TellMeMore.Web.Common).
         private readonly string _ajaxNamespace = typeof(Selvivik.TellMeMore.Ajax.SpeechRecognition.SpeechRecognition).Assembly.GetName().Name;
 
         private readonly AnswerRecoScore answerScore = new AnswerRecoScore();

@@ -1,12 +1,12 @@
 // Selvivik.TellMeMore.Web.Objects.UserControls.Learning.Training.Patchwork.Script.PatchworkSubActivity.js: client control
 // of PatchworkSubActivityControl, registered as Selvivik.Web.WebControls.PatchworkSubActivity; not in the first commit,
-// written from the control (019 and 072) and PatchworkSubActivityProcessor. A sentence (dragPanelId) dragged onto a
-// picture or onto the place under it (dropPanelId) is shown in that place and hidden among the sentences; a place
-// dragged back to the sentences is emptied, onto another place it moves there. A filled place activates validate,
-// which sends correctUserAnswer with the sub-activity's index and the sentence of each place ("i,j,…", -1 for an empty
-// place); the processor answers a JSON array of PatchworkItemState per place (1 good, 2 bad, 3 empty), shown on the
-// places. Solution sends getSolution the same way and gets [states, sentences]: the sentence due in each place that
-// is empty or wrong, which is put there.
+// written from the control (ASP.PrecompiledPages and Selvivik.TellMeMore.Web) and PatchworkSubActivityProcessor. A
+// sentence (dragPanelId) dragged onto a picture or onto the place under it (dropPanelId) is shown in that place and
+// hidden among the sentences; a place dragged back to the sentences is emptied, onto another place it moves there. A
+// filled place activates validate, which sends correctUserAnswer with the sub-activity's index and the sentence of each
+// place ("i,j,…", -1 for an empty place); the processor answers a JSON array of PatchworkItemState per place (1 good, 2
+// bad, 3 empty), shown on the places. Solution sends getSolution the same way and gets [states, sentences]: the
+// sentence due in each place that is empty or wrong, which is put there.
 Type.registerNamespace('Selvivik.Web.WebControls');
 
 Selvivik.Web.WebControls.PatchworkSubActivity = function(element) {
