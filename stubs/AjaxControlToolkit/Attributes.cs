@@ -1,5 +1,6 @@
-// Stand-in for the AjaxControlToolkit attributes, written from the callers (008, 031, 067, 072,
-// 079). They mark what ComponentDescriber hands to the client component.
+// Stand-in for the AjaxControlToolkit attributes, written from the callers
+// (Selvivik.Web.WebControls; Selvivik.TellMeMore.WebControls, .Web, .Web.Common). They mark
+// what ComponentDescriber hands to the client component.
 using System;
 
 namespace AjaxControlToolkit

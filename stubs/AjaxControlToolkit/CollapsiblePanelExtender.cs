@@ -1,6 +1,7 @@
-// Stand-in for AjaxControlToolkit.CollapsiblePanelExtender, written from its callers (028, 072
-// UserOptionsUserControl): it lets a header control show and hide a target panel on the client,
-// through the small behaviour in CollapsiblePanelBehavior.js.
+// Stand-in for AjaxControlToolkit.CollapsiblePanelExtender, written from its callers
+// (UserOptionsUserControl of Selvivik.TellMeMore.Web and ASP.PrecompiledPages): it lets a
+// header control show and hide a target panel on the client, through the small behaviour in
+// CollapsiblePanelBehavior.js.
 using System.Collections.Generic;
 using System.Web.UI;
 

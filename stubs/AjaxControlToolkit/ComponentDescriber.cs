@@ -1,7 +1,7 @@
-// Stand-in code for AjaxControlToolkit, written from the callers (008, 031, 067, 072, 079): it
-// turns the attributes of an extender or script control into what ASP.NET AJAX needs, the
-// client component's type and properties/events (ScriptComponentDescriptor) and its scripts
-// (ScriptReference).
+// Stand-in code for AjaxControlToolkit, written from the callers (Selvivik.Web.WebControls;
+// Selvivik.TellMeMore.WebControls, .Web, .Web.Common): it turns the attributes of an extender
+// or script control into what ASP.NET AJAX needs, the client component's type and
+// properties/events (ScriptComponentDescriptor) and its scripts (ScriptReference).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,6 +1,7 @@
-// Stand-in for AjaxControlToolkit.ExtenderControlBase, written from its callers (008, 031, 067,
-// 072, 079): an ASP.NET AJAX extender whose client behaviour is described from the attributes
-// of the derived class (see ComponentDescriber).
+// Stand-in for AjaxControlToolkit.ExtenderControlBase, written from its callers
+// (Selvivik.Web.WebControls; Selvivik.TellMeMore.WebControls, .Web, .Web.Common): an ASP.NET
+// AJAX extender whose client behaviour is described from the attributes of the derived class
+// (see ComponentDescriber).
 using System;
 using System.Collections.Generic;
 using System.Web.UI;

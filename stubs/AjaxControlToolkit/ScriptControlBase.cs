@@ -1,8 +1,9 @@
-// Stand-in for AjaxControlToolkit.ScriptControlBase, written from its callers (008, 031, 072):
-// an ASP.NET AJAX script control whose client control is described from the attributes of the
-// derived class (see ComponentDescriber). Each one is a naming container: the callers give the children
-// they add fixed IDs (TestLauncher's "tmmMessageBox" beside the page's own, RadioButtonItemContainer's
-// "rbt0".. in every container of UserOptions).
+// Stand-in for AjaxControlToolkit.ScriptControlBase, written from its callers
+// (Selvivik.Web.WebControls; Selvivik.TellMeMore.WebControls, .Web): an ASP.NET AJAX script control
+// whose client control is described from the attributes of the derived class (see ComponentDescriber).
+// Each one is a naming container: the callers give the children they add fixed IDs (TestLauncher's
+// "tmmMessageBox" beside the page's own, RadioButtonItemContainer's "rbt0".. in every container of
+// UserOptions).
 using System;
 using System.Collections.Generic;
 using System.Web.UI;

@@ -1,7 +1,7 @@
-// Stand-in for AjaxControlToolkit.ScriptUserControl, written from its callers (047, 072, 079):
-// a user control that is also an ASP.NET AJAX script control. It renders its content inside one
-// element that carries its ClientID, and its client control is described from the attributes of
-// the derived class (see ComponentDescriber).
+// Stand-in for AjaxControlToolkit.ScriptUserControl, written from its callers
+// (Selvivik.TellMeMore.Web, .Web.Common): a user control that is also an ASP.NET AJAX script
+// control. It renders its content inside one element that carries its ClientID, and its client
+// control is described from the attributes of the derived class (see ComponentDescriber).
 using System;
 using System.Collections.Generic;
 using System.Web.UI;
