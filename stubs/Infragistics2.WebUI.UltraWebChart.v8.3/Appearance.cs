@@ -1,8 +1,9 @@
 // Stand-in for the Infragistics.UltraChart.Resources.Appearance settings, written from the
-// callers (072 code, 073 compiled and plain markup). They hold what the pages set; the HTML
-// rendering of UltraChart uses the data, the tooltips and the box paint (PaintElement), and the
-// rest is kept without effect. The types the callers reach only through UltraChart properties
-// (ColorAppearance, DataAppearance, LegendAppearance, ...) are named here freely.
+// callers (Selvivik.TellMeMore.Web code and markup, ASP.PrecompiledPages). They hold what the
+// pages set; the HTML rendering of UltraChart uses the data, the tooltips and the box paint
+// (PaintElement), and the rest is kept without effect. The types the callers reach only through
+// UltraChart properties (ColorAppearance, DataAppearance, LegendAppearance, ...) are named here
+// freely.
 using System.Drawing;
 using System.Web.UI;
 using System.Web.UI.WebControls;

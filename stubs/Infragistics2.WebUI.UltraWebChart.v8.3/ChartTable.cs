@@ -1,6 +1,6 @@
-// Stand-in code for the Infragistics web chart, written from the callers (072 HistogramUserControl,
-// PieChartUserControl; 073 PieChartUserControl): the data of a chart read from its DataSource,
-// one row per item with a label and one value per series.
+// Stand-in code for the Infragistics web chart, written from the callers (Selvivik.TellMeMore.Web
+// HistogramUserControl, PieChartUserControl and its competing copy): the data of a chart read from
+// its DataSource, one row per item with a label and one value per series.
 using System;
 using System.Collections;
 using System.Collections.Generic;

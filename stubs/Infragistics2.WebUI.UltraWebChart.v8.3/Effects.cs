@@ -1,5 +1,6 @@
 // Stand-in for Infragistics.UltraChart.Resources.Effects.EffectsCollection, written from the
-// callers (073 compiled and plain markup). The effects are kept; the HTML rendering draws none.
+// callers (ASP.PrecompiledPages, Selvivik.TellMeMore.Web markup). The effects are kept; the
+// HTML rendering draws none.
 using System.Collections.ObjectModel;
 using Infragistics.UltraChart.Resources.Appearance;
 

@@ -1,6 +1,6 @@
-// Stand-in for Infragistics.UltraChart.Shared.Events, written from the callers (072
-// SynthesisUserControl, IdentifiedHomeWithLevelUserControl): FillSceneGraph lets a page repaint
-// data boxes before the chart is rendered.
+// Stand-in for Infragistics.UltraChart.Shared.Events, written from the callers
+// (Selvivik.TellMeMore.Web SynthesisUserControl, IdentifiedHomeWithLevelUserControl):
+// FillSceneGraph lets a page repaint data boxes before the chart is rendered.
 using Infragistics.UltraChart.Core.Primitives;
 
 namespace Infragistics.UltraChart.Shared.Events

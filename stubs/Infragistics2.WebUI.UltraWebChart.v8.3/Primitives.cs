@@ -1,7 +1,8 @@
-// Stand-in for Infragistics.UltraChart.Core.Primitives, written from the callers (072
-// SynthesisUserControl, IdentifiedHomeWithLevelUserControl): the scene graph handed to
-// FillSceneGraph handlers. UltraChart puts one Box in it per data value (Row = data row,
-// Column = value column, both from 0), and paints the value with the Box's PE.
+// Stand-in for Infragistics.UltraChart.Core.Primitives, written from the callers
+// (Selvivik.TellMeMore.Web SynthesisUserControl, IdentifiedHomeWithLevelUserControl):
+// the scene graph handed to FillSceneGraph handlers. UltraChart puts one Box in it per
+// data value (Row = data row, Column = value column, both from 0), and paints the value
+// with the Box's PE.
 using System.Collections.ObjectModel;
 using Infragistics.UltraChart.Resources.Appearance;
 

@@ -1,5 +1,6 @@
-// Stand-in for the Infragistics.UltraChart.Shared.Styles enums, written from the callers (072,
-// 073 code and markup). Only the values the callers name are here.
+// Stand-in for the Infragistics.UltraChart.Shared.Styles enums, written from the callers
+// (Selvivik.TellMeMore.Web code and markup, ASP.PrecompiledPages). Only the values the callers
+// name are here.
 namespace Infragistics.UltraChart.Shared.Styles
 {
     public enum AxisItemLabelFormat

@@ -1,9 +1,9 @@
-// Stand-in for Infragistics.WebUI.UltraWebChart.UltraChart, written from its callers (072
-// Synthesis charts, IdentifiedHomeWithLevelUserControl; 073 compiled and plain markup). The chart
-// renderer is not rebuilt: the control renders the bound data as an HTML table (one row per
-// item: its label, then one cell per series), with the tooltip of each value in its title. Before
-// rendering it raises FillSceneGraph with one Box per value, and a value whose Box was given a
-// solid CustomBrush is shown in that colour.
+// Stand-in for Infragistics.WebUI.UltraWebChart.UltraChart, written from its callers
+// (Selvivik.TellMeMore.Web Synthesis charts, IdentifiedHomeWithLevelUserControl, markup;
+// ASP.PrecompiledPages). The chart renderer is not rebuilt: the control renders the bound data as
+// an HTML table (one row per item: its label, then one cell per series), with the tooltip of each
+// value in its title. Before rendering it raises FillSceneGraph with one Box per value, and a
+// value whose Box was given a solid CustomBrush is shown in that colour.
 using System;
 using System.Collections;
 using System.Drawing;
