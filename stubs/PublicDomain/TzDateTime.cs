@@ -1,5 +1,6 @@
-// Stand-in for PublicDomain.TzDateTime, written from its callers (018, 043, 048, 058, 061, 093):
-// a date and time in a given time zone, read back in UTC through TimeZoneInfo.
+// Stand-in for PublicDomain.TzDateTime, written from its callers (Selvivik.TellMeMore.Cache,
+// .DataAccess, .UserStateStorage, .BusinessData, .Security, .DataAccess.Core): a date and time
+// in a given time zone, read back in UTC through TimeZoneInfo.
 using System;
 
 namespace PublicDomain

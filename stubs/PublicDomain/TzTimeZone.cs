@@ -1,5 +1,6 @@
-// Stand-in for PublicDomain.TzTimeZone, written from its callers (018, 043, 048, 058, 061, 093):
-// a time zone backed by TimeZoneInfo.
+// Stand-in for PublicDomain.TzTimeZone, written from its callers (Selvivik.TellMeMore.Cache,
+// .DataAccess, .UserStateStorage, .BusinessData, .Security, .DataAccess.Core): a time zone
+// backed by TimeZoneInfo.
 using System;
 
 namespace PublicDomain
