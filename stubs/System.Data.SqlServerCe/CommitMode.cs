@@ -1,4 +1,5 @@
-// Stand-in for System.Data.SqlServerCe.CommitMode, written from its callers (093 DaTool).
+// Stand-in for System.Data.SqlServerCe.CommitMode, written from its callers
+// (Selvivik.TellMeMore.DataAccess.Core DaTool).
 namespace System.Data.SqlServerCe
 {
     /// <summary>

@@ -1,7 +1,8 @@
-// Stand-in for System.Data.SqlServerCe.SqlCeCommand, written from its callers (093 DaTool,
-// 040 Update). Each execution builds a SQLite command on the connection behind the
-// SqlCeConnection, with the same text and with the parameters copied over; SQLite takes the
-// "@name" parameters that DaTool writes for SQL CE as they are.
+// Stand-in for System.Data.SqlServerCe.SqlCeCommand, written from its callers
+// (Selvivik.TellMeMore.DataAccess.Core DaTool, Selvivik.TellMeMore.DataAccess Update). Each
+// execution builds a SQLite command on the connection behind the SqlCeConnection, with the
+// same text and with the parameters copied over; SQLite takes the "@name" parameters that
+// DaTool writes for SQL CE as they are.
 using System.Data.Common;
 using Mono.Data.Sqlite;
 

@@ -1,7 +1,9 @@
-// Stand-in for System.Data.SqlServerCe.SqlCeConnection, written from its callers (093 DaTool,
-// SqlCeConnectionPool; 040 Update). It opens the file named by "Data Source" as a SQLite database
-// through Mono.Data.Sqlite. Like SQL CE, it does not create a missing file. The SQL CE password
-// (file encryption) and tuning keys are not handed on: the plain libsqlite3 has no encryption.
+// Stand-in for System.Data.SqlServerCe.SqlCeConnection, written from its callers
+// (Selvivik.TellMeMore.DataAccess.Core DaTool, SqlCeConnectionPool;
+// Selvivik.TellMeMore.DataAccess Update). It opens the file named by "Data Source" as a SQLite
+// database through Mono.Data.Sqlite. Like SQL CE, it does not create a missing file. The SQL CE
+// password (file encryption) and tuning keys are not handed on: the plain libsqlite3 has no
+// encryption.
 using System.Data.Common;
 using Mono.Data.Sqlite;
 

@@ -1,5 +1,6 @@
-// Stand-in for System.Data.SqlServerCe.SqlCeDataAdapter, written from its callers (093 DaTool
-// fills a DataSet through it): DbDataAdapter reads the select command's rows.
+// Stand-in for System.Data.SqlServerCe.SqlCeDataAdapter, written from its callers
+// (Selvivik.TellMeMore.DataAccess.Core DaTool fills a DataSet through it): DbDataAdapter
+// reads the select command's rows.
 using System.Data.Common;
 
 namespace System.Data.SqlServerCe

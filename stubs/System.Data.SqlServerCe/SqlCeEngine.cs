@@ -1,6 +1,7 @@
-// Stand-in for System.Data.SqlServerCe.SqlCeEngine, written from its callers (040 Update
-// compacts the database into a new file). Compact writes a defragmented copy of the SQLite
-// database to the file of the destination connection string (VACUUM INTO).
+// Stand-in for System.Data.SqlServerCe.SqlCeEngine, written from its callers
+// (Selvivik.TellMeMore.DataAccess Update compacts the database into a new file). Compact
+// writes a defragmented copy of the SQLite database to the file of the destination
+// connection string (VACUUM INTO).
 using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe

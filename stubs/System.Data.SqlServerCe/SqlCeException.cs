@@ -1,5 +1,6 @@
-// Stand-in for System.Data.SqlServerCe.SqlCeException, written from its callers (093 DaTool,
-// 040 Update): the error of the SQLite engine behind the stand-in, carried under the SQL CE name.
+// Stand-in for System.Data.SqlServerCe.SqlCeException, written from its callers
+// (Selvivik.TellMeMore.DataAccess.Core DaTool, Selvivik.TellMeMore.DataAccess Update): the error
+// of the SQLite engine behind the stand-in, carried under the SQL CE name.
 using System.Data.Common;
 using System.Runtime.Serialization;
 

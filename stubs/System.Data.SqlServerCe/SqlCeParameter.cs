@@ -1,5 +1,6 @@
-// Stand-in for System.Data.SqlServerCe.SqlCeParameter, written from its callers (093 DaTool):
-// the name, type, direction and value that SqlCeCommand hands on to SQLite.
+// Stand-in for System.Data.SqlServerCe.SqlCeParameter, written from its callers
+// (Selvivik.TellMeMore.DataAccess.Core DaTool): the name, type, direction and value that
+// SqlCeCommand hands on to SQLite.
 using System.Data.Common;
 
 namespace System.Data.SqlServerCe

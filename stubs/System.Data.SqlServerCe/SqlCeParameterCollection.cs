@@ -1,5 +1,6 @@
 // Stand-in for System.Data.SqlServerCe.SqlCeParameterCollection, written from its callers
-// (093 DaTool adds SqlCeParameter objects to DbCommand.Parameters): a plain list of parameters.
+// (Selvivik.TellMeMore.DataAccess.Core DaTool adds SqlCeParameter objects to
+// DbCommand.Parameters): a plain list of parameters.
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;

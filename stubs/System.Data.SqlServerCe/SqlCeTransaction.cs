@@ -1,5 +1,6 @@
-// Stand-in for System.Data.SqlServerCe.SqlCeTransaction, written from its callers (093 DaTool):
-// a SQLite transaction on the connection behind the SqlCeConnection.
+// Stand-in for System.Data.SqlServerCe.SqlCeTransaction, written from its callers
+// (Selvivik.TellMeMore.DataAccess.Core DaTool): a SQLite transaction on the connection behind
+// the SqlCeConnection.
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
