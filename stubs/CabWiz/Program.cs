@@ -1,8 +1,9 @@
-// Stand-in for the Windows CE cab wizard CabWiz\cabwiz.exe, which PdaExport.GeneratePdaData (091 Export/PDAExport.cs)
-// runs on the INF it writes (CreateInfFile): "cabwiz.exe <folder>\mycab.inf". It packs the files that [SourceDisksFiles]
-// names, read from the folder that [SourceDisksNames] gives, into a cabinet named after the INF (mycab.cab) beside it:
-// one folder, stored without compression. The device set-up data the wizard adds (install folder, shortcuts) is not
-// written. Takes the caller's Windows paths (backslashes as separators).
+// Stand-in for the Windows CE cab wizard CabWiz\cabwiz.exe, which PdaExport.GeneratePdaData
+// (Selvivik.TellMeMore.ContentAccess/Export/PDAExport.cs) runs on the INF it writes (CreateInfFile):
+// "cabwiz.exe <folder>\mycab.inf". It packs the files that [SourceDisksFiles] names, read from the folder that
+// [SourceDisksNames] gives, into a cabinet named after the INF (mycab.cab) beside it: one folder, stored without
+// compression. The device set-up data the wizard adds (install folder, shortcuts) is not written. Takes the caller's
+// Windows paths (backslashes as separators).
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,8 +1,9 @@
-/* Stand-in for the one kernel32 call of the PDA export, GetShortPathName (091 Export/NativeMethods.cs, reached
- * through the Mono dllmap of Selvivik.TellMeMore.ContentAccess.dll.config). A Unix file system has no 8.3 names:
- * the short name of an existing path is the path itself. Takes the callers' Windows paths (backslashes as
- * separators). Returns as Windows does: 0 for a missing path, the length copied, or the size needed with the
- * terminating zero when the buffer is too small. */
+/* Stand-in for the one kernel32 call of the PDA export, GetShortPathName
+ * (Selvivik.TellMeMore.ContentAccess/Export/NativeMethods.cs, reached through the Mono dllmap of
+ * Selvivik.TellMeMore.ContentAccess.dll.config). A Unix file system has no 8.3 names: the short name of an
+ * existing path is the path itself. Takes the callers' Windows paths (backslashes as separators). Returns as
+ * Windows does: 0 for a missing path, the length copied, or the size needed with the terminating zero when the
+ * buffer is too small. */
 #include <stdlib.h>
 #include <string.h>
 #include <sys/stat.h>
