@@ -23,8 +23,8 @@ namespace TellMeMore.Tests.DataAccessCore
     }
 
     /// <summary>
-    /// A data-access class written the way the Da* classes of 043 are: DaTool's connection,
-    /// query, parameter and execution helpers, '@' parameters, IDaDataReader for reading back.
+    /// A data-access class written the way the Da* classes of Selvivik.TellMeMore.DataAccess are: DaTool's
+    /// connection, query, parameter and execution helpers, '@' parameters, IDaDataReader for reading back.
     /// </summary>
     public class DaNote : DaSql, IDaDataReader<Note>
     {

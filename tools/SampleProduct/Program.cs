@@ -52,7 +52,8 @@ namespace SampleProduct
         public static readonly string[] Languages = { "en-GB", "fr-FR" };
         public static readonly string[] Levels = { "1", "2", "3" };
 
-        // Every activity type of the content: content class of its reader (091), sequence (1 or 2), workshop.
+        // Every activity type of the content: content class of its reader (Selvivik.TellMeMore.ContentAccess),
+        // sequence (1 or 2), workshop.
         public static readonly object[][] Activities =
         {
             new object[] { ActivityType.DialogueExpressionWithoutReco, typeof(AIDialogue), 1, WorkshopType.Speaking },
@@ -1015,10 +1016,11 @@ namespace SampleProduct
         // ---- PDA content --------------------------------------------------------------------------
 
         /// <summary>
-        /// The PDA content that PdaExport (091 Export/PDAExport.cs) reads under Content\D&lt;nn&gt;\Pda\: the learning
-        /// paths (pda_learningpaths.xml, LP_DIRECTORY with a leading separator), a lesson file a sequence (title, file
-        /// count and size, one pronunciation phrase with its translation and sound), the page templates (XHTML whose
-        /// elements the export finds by their "key" and id) and Templates.xml, the shared files copied with the pages.
+        /// The PDA content that PdaExport (Selvivik.TellMeMore.ContentAccess/Export/PDAExport.cs) reads under
+        /// Content\D&lt;nn&gt;\Pda\: the learning paths (pda_learningpaths.xml, LP_DIRECTORY with a leading separator),
+        /// a lesson file a sequence (title, file count and size, one pronunciation phrase with its translation and
+        /// sound), the page templates (XHTML whose elements the export finds by their "key" and id) and Templates.xml,
+        /// the shared files copied with the pages.
         /// </summary>
         private static void WritePda()
         {
