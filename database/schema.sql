@@ -2,7 +2,7 @@
 -- Load into an existing empty database:  mysql tellmemore < schema.sql   (database/create-db.sh does it all).
 --
 -- Every table and column here is one that the SQL of the data-access classes reads or writes
--- (043 Selvivik.TellMeMore.DataAccess, 087 DaResource, 009 DaProcess, 040/056 updater), in its plainest form:
+-- (Selvivik.TellMeMore.DataAccess: its Da* classes, DaResource, DaProcess, the updater), in its plainest form:
 --  * ids (SelvivikId is a string, written with DbType.String, read with .ToString()) are VARCHAR, never CHAR(36):
 --    MySql.Data would hand a CHAR(36) column back as a Guid, and many ids are not Guids ('00007', 'fr-CA', 'Pupil').
 --  * flags are written as 0/1 (DaTool.TrueOrFalse) and read back by comparing the text with "1", so they are INT:
@@ -750,7 +750,7 @@ CREATE VIEW p_activity_behaviour AS SELECT activity_behaviourID, activity_behavi
 -- _version: current version of the data = Scripts.LAST_VERSION (26) in the updater's format ("10.0.26x")
 INSERT INTO _version (version) VALUES ('10.0.26x');
 
--- p_actors: the members of Selvivik.TellMeMore.Types.ActorType (068), stored by name as j_users_actors.actorID
+-- p_actors: the members of Selvivik.TellMeMore.Types.ActorType, stored by name as j_users_actors.actorID
 INSERT INTO p_actors (actorID, active) VALUES ('SolutionAdministrator', 1),
   ('HostAdministrator', 1),
   ('SupportTechnician', 1),
@@ -806,7 +806,7 @@ INSERT INTO p_parameters (parameterID, parameter_zoneID) VALUES ('EnableBestPupi
   ('EnableProductionActivities', 'PupilTrackingParameters'),
   ('EnableSequenceAndTestWorking', 'PupilTrackingParameters');
 
--- p_activity_behaviours: activity_behaviourID = member name of BusinessActivityBehaviorType / PresentationActivityBehaviorType (068),
+-- p_activity_behaviours: activity_behaviourID = member name of BusinessActivityBehaviorType / PresentationActivityBehaviorType (Selvivik.TellMeMore.Types),
 -- activity_behaviour_type = the "Business" / "Presentation" constants of DaBehavior
 INSERT INTO p_activity_behaviours (activity_behaviourID, activity_behaviour_type) VALUES ('EnableSentenceTranslation', 'Business'),
   ('DialogueNumberOfDistracters', 'Business'),
@@ -987,7 +987,7 @@ INSERT INTO p_activity_behaviours (activity_behaviourID, activity_behaviour_type
   ('WordOrder', 'Presentation'),
   ('WordOrderWithReco', 'Presentation');
 
--- p_disciplines / j_disciplines_languages: ids 1-14 and cultures from Selvivik.Types.Languages (052) GetDisciplineIdFromCulture;
+-- p_disciplines / j_disciplines_languages: ids 1-14 and cultures from Selvivik.Types.Languages.GetDisciplineIdFromCulture;
 -- rows 00007-00014 exactly as the updater's V24 script inserts them, 00006 renamed STR_SPANISH as in V25.
 -- The resourceIDs of 00001-00005 are not given by the code (named after the V24 ones).
 INSERT INTO p_disciplines (disciplineID, resourceID, discipline_enabled, description_resourceID) VALUES ('00001', 'LAN_STR_ANGLAIS', 1, NULL),
