@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -11,7 +12,9 @@ using System.Web.UI;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
 using Selvivik.TellMeMore.WebControls.Common;
 using Selvivik.TellMeMore.WebControls.Learning;
+using Selvivik.Utility;
 using Selvivik.Web;
+using Selvivik.Web.WebControls;
 using Xunit;
 
 namespace TellMeMore.Tests.WebControls
@@ -138,6 +141,21 @@ namespace TellMeMore.Tests.WebControls
             Assert.Equal("<div id=\"p_b\" class=\"" + areaCss + "\" style=\"width:65px;\"><span class=\"" + textCss + "\">went</span></div>",
                 HtmlTemplateUtility.Render((object)blank));
             Assert.Equal(panelCss, panel.CssClass);
+        }
+
+        // What a drag and drop panel reads back of its posted items: its own items, and no other type.
+        [Fact]
+        public void DragAndDropItemsReadBackFromTheirPartialSerializationButNoOtherType()
+        {
+            PatchworkItem item = new PatchworkItem { Text = "went", InitialIndex = 2, State = 1, InitialContainerClientId = "c", ExtenderId = "e", Index = 3, ImageLocation = "i.png" };
+            PatchworkItem back = (PatchworkItem)Serializer.PartialDeserialize(Serializer.PartialSerialize(item, SerializationFormatType.Binary), SerializationFormatType.Binary);
+            Assert.Equal(("went", 2, 1, "c", "e", 3, "i.png"), (back.Text, back.InitialIndex, back.State, back.InitialContainerClientId, back.ExtenderId, back.Index, back.ImageLocation));
+
+            PartialSerializationStorage otherValue = new PartialSerializationStorage { AssemblyName = typeof(DragAndDropItem).Assembly.FullName, TypeName = typeof(DragAndDropItem).FullName };
+            otherValue.Values.Add("Other", new Hashtable());
+            Assert.Throws<SerializationException>(() => Serializer.PartialDeserialize(Serializer.Serialize(otherValue, SerializationFormatType.Binary), SerializationFormatType.Binary));
+            PartialSerializationStorage otherType = new PartialSerializationStorage { AssemblyName = typeof(Hashtable).Assembly.FullName, TypeName = typeof(Hashtable).FullName };
+            Assert.Throws<NoPartialSerializableAttributeException>(() => Serializer.PartialDeserialize(Serializer.Serialize(otherType, SerializationFormatType.Binary), SerializationFormatType.Binary));
         }
 
         [Fact]

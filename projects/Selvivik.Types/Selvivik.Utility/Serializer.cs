@@ -172,9 +172,18 @@ namespace Selvivik.Utility
         }
         public static object PartialDeserialize(Stream stream, SerializationFormatType format)
         {
-            PartialSerializationStorage storage = Deserialize<PartialSerializationStorage>(stream, format, null);
+            if (stream == null || stream.Length == 0)
+                return null;
+            IFormatter formatter = GetSerializationFormatter(format);
+            formatter.Binder = new PartialSerializationBinder();
+            stream.Seek(0, SeekOrigin.Begin);
+            PartialSerializationStorage storage = (PartialSerializationStorage)formatter.Deserialize(stream);
             if (storage == null)
                 return null;
+            // Only a type that PartialSerialize accepts, one marked PartialSerializable, is created.
+            Type type = System.Reflection.Assembly.Load(storage.AssemblyName).GetType(storage.TypeName, true);
+            if (Attribute.GetCustomAttribute(type, typeof(PartialSerializableAttribute)) == null)
+                throw NoPartialSerializableAttributeException.CreateException(storage.TypeName);
             //创建对象
             Object obj = AppDomain.CurrentDomain.CreateInstance(storage.AssemblyName, storage.TypeName).Unwrap();
             if (storage.Values.Count == 0)
@@ -245,6 +254,23 @@ namespace Selvivik.Utility
         {
             get { return _typeName; }
             set { _typeName = value; }
+        }
+    }
+    ///<summary>
+    ///Binds only the types PartialSerialize writes: the storage and the dictionary of its values.
+    ///</summary>
+    internal sealed class PartialSerializationBinder : SerializationBinder
+    {
+        private static readonly Type[] _types = new Type[] { typeof(PartialSerializationStorage), typeof(Dictionary<string, object>),
+            typeof(KeyValuePair<string, object>), EqualityComparer<string>.Default.GetType() };
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            foreach (Type type in _types)
+            {
+                if (type.FullName == typeName && type.Assembly.FullName == assemblyName)
+                    return type;
+            }
+            throw new SerializationException("Unexpected type in a partial serialization: " + typeName);
         }
     }
     ///<summary>
