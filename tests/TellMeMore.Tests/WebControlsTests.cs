@@ -122,6 +122,19 @@ namespace TellMeMore.Tests.WebControls
             Assert.Contains("\"wordItemArray\":\"ge_0_0,ge_0_1,ge_0_2;ge_0_0,ge_1_0,ge_2_0\"", Prerender.ClientScript(grid));
         }
 
+        [Fact]
+        public void CrosswordGridGivesEachWordItsOwnCellsInAWideGrid()
+        {
+            // Row 1 columns 11-12 and row 11 columns 1-2 are distinct cells of a 13-column grid.
+            GridUnderTest grid = new GridUnderTest { ID = "g", ClientIDMode = ClientIDMode.AutoID, Dimension = 13, Page = Prerender.PageWithScriptManager() };
+            grid.Words.Add(new Word(11, 2, 1, 0, TextOrientation.LeftToRight, null) { WordNumber = 1 });
+            grid.Words.Add(new Word(1, 2, 11, 1, TextOrientation.LeftToRight, null) { WordNumber = 2 });
+
+            grid.Draw();
+
+            Assert.Equal("ge_1_11,ge_1_12;ge_11_1,ge_11_2", grid.WordItemArray);
+        }
+
         [Theory]
         [InlineData(States.State_AUC_USERINSERTING_ANSWERSET, "buttonNormal", "initial", "questionAreaItemSourceInitial")]
         [InlineData(States.State_AUC_CHECK_WRONG, "userAnswerArea", "bad", "questionAreaItemDestInitial")]

@@ -8,7 +8,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
 		/// <summary>
 		/// Lays the words on the grid. Every cell a word covers gets the word's position in Words
 		/// in _wordIndexArray (positions joined by "," where words cross), and every word gets one
-		/// key per letter in _wordItemArray: the row and column of the letter joined, as
+		/// key per letter in _wordItemArray: the row and column of the letter joined by "_", as
 		/// GetWordItemArray looks them up. A LeftToRight word runs along its Line from its Column;
 		/// any other word runs down its Column from its Line.
 		/// </summary>
@@ -33,7 +33,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
 					int y = horizontal ? word.Column + k : word.Column;
 					string position = n.ToString(CultureInfo.CurrentUICulture);
 
-					_wordItemArray[n][k] = x.ToString(CultureInfo.CurrentUICulture) + y.ToString(CultureInfo.CurrentUICulture);
+					_wordItemArray[n][k] = x.ToString(CultureInfo.CurrentUICulture) + "_" + y.ToString(CultureInfo.CurrentUICulture);
 					_wordIndexArray[x][y] = string.IsNullOrEmpty(_wordIndexArray[x][y]) ? position : _wordIndexArray[x][y] + "," + position;
 				}
 			}

@@ -408,8 +408,8 @@ namespace Selvivik.TellMeMore.WebControls.Learning
 
 		/// <summary>
 		/// Swaps the letter key for this cell in every word that holds it, so a shared cell gets
-		/// the same input id in both words. The key is x and y joined without a separator, so row 1
-		/// column 12 and row 11 column 2 both give "112".
+		/// the same input id in both words. The key is x and y joined by "_", as GetCellPositions
+		/// writes it, so row 1 column 12 ("1_12") and row 11 column 2 ("11_2") stay apart.
 		/// </summary>
 		private void GetWordItemArray(string gridCellID, string x, string y)
 		{
@@ -417,7 +417,7 @@ namespace Selvivik.TellMeMore.WebControls.Learning
 			{
 				for (int j = 0; j < _wordItemArray[i].Length; j++)
 				{
-					if (_wordItemArray[i][j] == (x + y))
+					if (_wordItemArray[i][j] == (x + "_" + y))
 					{
 						_wordItemArray[i][j] = gridCellID;
 						// Stops after the first match in a word; a word holds each cell at most
