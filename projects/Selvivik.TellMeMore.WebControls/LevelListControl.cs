@@ -183,6 +183,26 @@ namespace Selvivik.TellMeMore.WebControls
         public string DescriptionElementId { get; set; }
 
         /// <summary>
+        /// the level titles, joined by the separator.
+        /// </summary>
+        [ExtenderControlProperty]
+        [ClientPropertyName("levelTitles")]
+        public string LevelTitles
+        {
+            get { return sbTitles.ToString(); }
+        }
+
+        /// <summary>
+        /// the level descriptions, joined by the separator.
+        /// </summary>
+        [ExtenderControlProperty]
+        [ClientPropertyName("levelDescriptions")]
+        public string LevelDescriptions
+        {
+            get { return sbLevels.ToString(); }
+        }
+
+        /// <summary>
         /// the css toacitvated.
         /// </summary>
         [ClientPropertyName("cssToActivate")]

@@ -10,6 +10,7 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.UI;
 using Selvivik.TellMeMore.BusinessData.Content.Global;
+using Selvivik.TellMeMore.WebControls;
 using Selvivik.TellMeMore.WebControls.Common;
 using Selvivik.TellMeMore.WebControls.Learning;
 using Selvivik.Utility;
@@ -178,6 +179,23 @@ namespace TellMeMore.Tests.WebControls
 
             Assert.Equal("$find('m').MenuItemClick('L\\'été','010000010001','link');",
                 Menu.GetLinkMenuItem(link, "m", "link").ClientClickedJSFunction);
+        }
+
+        [Fact]
+        public void LevelListSendsItsTitlesAndDescriptionsToTheClient()
+        {
+            LevelListControl list = new LevelListControl { ID = "l", ClientIDMode = ClientIDMode.AutoID, Page = Prerender.PageWithScriptManager() };
+            list.AddLevelTitle("Beginner");
+            list.AddLevelDescription("First steps");
+            list.AddLevelTitle("Advanced");
+            list.AddLevelDescription("Fluent");
+            // The hidden field's client id reads the web configuration while a request is current.
+            HttpContext.Current = null;
+
+            string script = Prerender.ClientScript(list);
+
+            Assert.Contains("\"levelTitles\":\"Beginner+&+Advanced\"", script);
+            Assert.Contains("\"levelDescriptions\":\"First steps+&+Fluent\"", script);
         }
 
         [Fact]

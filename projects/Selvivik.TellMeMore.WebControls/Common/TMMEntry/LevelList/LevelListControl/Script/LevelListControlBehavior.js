@@ -3,7 +3,8 @@
 // from the control. A click on a level's box (onRadioButtonClick) fills the hidden field (postValueInputId) that the
 // control reads back: when levels are to be activated (countOfToActivate > 0) the chosen level numbers joined by
 // separatorKey, at most countOfToActivate of them, otherwise the index of the one chosen level. A chosen level's item
-// takes the class cssToActivate.
+// takes the class cssToActivate, and its title and description (levelTitles, levelDescriptions, joined by separatorKey)
+// go into the elements titleElementId and descriptionElementId.
 Type.registerNamespace('Selvivik.TellMeMore.WebControls');
 
 Selvivik.TellMeMore.WebControls.LevelListControlBehavior = function(element) {
@@ -45,6 +46,14 @@ Selvivik.TellMeMore.WebControls.LevelListControlBehavior.prototype = {
                 Sys.UI.DomElement.removeCssClass(box.parentNode, cssClass);
             }
         }
+        var index = Array.indexOf(checkboxes, source);
+        var title = $get(this._titleElementId), description = $get(this._descriptionElementId);
+        if (source.checked && title) {
+            title.innerHTML = (this._levelTitles || '').split(this._separatorKey)[index] || '';
+        }
+        if (source.checked && description) {
+            description.innerHTML = (this._levelDescriptions || '').split(this._separatorKey)[index] || '';
+        }
         var hidden = $get(this._postValueInputId);
         if (hidden) {
             hidden.value = chosen.join(multiple ? this._separatorKey : '');
@@ -53,7 +62,8 @@ Selvivik.TellMeMore.WebControls.LevelListControlBehavior.prototype = {
 };
 
 Selvivik.Web.WebControls.addProperties(Selvivik.TellMeMore.WebControls.LevelListControlBehavior, ['countOfToActivate', 'countOfLevel',
-    'separatorKey', 'titleElementId', 'descriptionElementId', 'cssToActivate', 'postValueInputId', 'selectedLevelIndex']);
+    'separatorKey', 'titleElementId', 'descriptionElementId', 'levelTitles', 'levelDescriptions', 'cssToActivate', 'postValueInputId',
+    'selectedLevelIndex']);
 Selvivik.TellMeMore.WebControls.LevelListControlBehavior.registerClass('Selvivik.TellMeMore.WebControls.LevelListControlBehavior', Selvivik.Web.WebControls.ControlBase);
 
 if (typeof(Sys) !== 'undefined') Sys.Application.notifyScriptLoaded();
