@@ -4,11 +4,14 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Selvivik.TellMeMore;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
+using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.BusinessData.Tracking;
 using Selvivik.TellMeMore.DataAccess.Core;
 using Selvivik.TellMeMore.DataAccess.Export;
+using Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode;
 using Selvivik.TellMeMore.DataAccess.Product;
 using Selvivik.TellMeMore.DataAccess.SystemCore;
 using Selvivik.TellMeMore.DataAccess.Tracking;
@@ -73,7 +76,7 @@ namespace TellMeMore.Tests.DataAccess
             Domain = Domains.Create("dataaccess",
                 "<add key=\"DatabaseType\" value=\"MySql\"/><add key=\"ApplicationExecution\" value=\"DevMode\"/>" +
                 "<add key=\"ServerPhysicalPath\" value=\"" + _root + "\\\"/><add key=\"ResourcesPath\" value=\"Resources\\\"/>" +
-                "<add key=\"ResourceEnable\" value=\"true\"/>",
+                "<add key=\"ResourceEnable\" value=\"true\"/><add key=\"ProductSettings\" value=\"ProductSettings\"/>",
                 string.IsNullOrEmpty(cs) ? Domains.MySqlDefault : cs,
                 "<section name=\"resourceCache\" type=\"" + settingsType + "\"/>" +
                 "<section name=\"CacheProviderBase\" type=\"" + providersType + "\"/>",
@@ -287,6 +290,24 @@ namespace TellMeMore.Tests.DataAccess
         public void TrackingItemsAreFoundOnlyForTheirOwnSubactivitySet()
         {
             Assert.Equal(new[] { "I2", "False" }, _fixture.Run<string[]>(FindTrackingItemsOfTheSubactivitySet));
+        }
+
+        private static void WriteFreeModeConfiguration()
+        {
+            // The ProductSettings setting has no trailing slash.
+            string folder = Paths.WebSite(true) + "ProductSettings";
+            Directory.CreateDirectory(folder);
+            bool added = DaGeneralFactory.CreateFactory().AddFreeModeConfiguration(new SelvivikId("P1"), new FreeModeConfiguration());
+            bool inFolder = File.Exists(folder + "\\P1.xml");
+            File.Delete(folder + "\\P1.xml");
+            Directory.Delete(folder);
+            DataAccessDomain.Result(added + "," + inFolder);
+        }
+
+        [Fact]
+        public void FreeModeConfigurationIsWrittenInTheProductSettingsFolder()
+        {
+            Assert.Equal("True,True", _fixture.Run<string>(WriteFreeModeConfiguration));
         }
 
         private static void LookUpStrings()

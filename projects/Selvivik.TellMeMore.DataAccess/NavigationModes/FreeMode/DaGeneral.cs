@@ -251,9 +251,9 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                 String productSettingsCachePath = Paths.WebSite(true)
                 + ConfigurationManager.AppSettings["ProductSettings"].Replace("/", "\\");
 
-                if (productSettingsCachePath.EndsWith("/", System.StringComparison.OrdinalIgnoreCase))
+                if (!productSettingsCachePath.EndsWith("\\", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    productSettingsCachePath += "/";
+                    productSettingsCachePath += "\\";
                 }
 
                 // Prepare XML serializer.
@@ -331,9 +331,9 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
                 {
                     // Se la configurazione per il prodotto non e' presente in cache la cerca.
                     String productSettingsCachePath = Paths.WebSite(true) + ConfigurationManager.AppSettings["ProductSettings"].Replace("/", "\\");
-                    if (productSettingsCachePath.EndsWith("/", System.StringComparison.OrdinalIgnoreCase))
+                    if (!productSettingsCachePath.EndsWith("\\", System.StringComparison.OrdinalIgnoreCase))
                     {
-                        productSettingsCachePath += "/";
+                        productSettingsCachePath += "\\";
                     }
 
                     // Prepara il path del file.
