@@ -693,10 +693,10 @@ namespace Selvivik.LanguageRules
 										result = result.Insert(indexOfPunctuation + 1, " ");
 										indexOfPunctuation++;
 									}
-									else if (result[indexOfPunctuation + 1] == ' ' &&
-										result[indexOfPunctuation + 1] == ' ')
+									else if (result[indexOfPunctuation + 1] == ' ' && indexOfPunctuation + 2 < result.Length &&
+										(result[indexOfPunctuation + 2] == ',' || result[indexOfPunctuation + 2] == '.'))
 									{
-										// Remove the space before the punctuation mark
+										// Remove the space before the punctuation that follows
 										result = result.Remove(indexOfPunctuation + 1, 1);
 									}
 
@@ -808,10 +808,10 @@ namespace Selvivik.LanguageRules
 										result = result.Insert(indexOfPunctuation + 1, " ");
 										indexOfPunctuation++;
 									}
-									else if (result[indexOfPunctuation + 1] == ' ' &&
-										result[indexOfPunctuation + 1] == ' ')
+									else if (result[indexOfPunctuation + 1] == ' ' && indexOfPunctuation + 2 < result.Length &&
+										(result[indexOfPunctuation + 2] == ',' || result[indexOfPunctuation + 2] == '.'))
 									{
-										// Remove the space before the punctuation mark
+										// Remove the space before the punctuation that follows
 										result = result.Remove(indexOfPunctuation + 1, 1);
 									}
 									

@@ -30,6 +30,8 @@ namespace TellMeMore.Tests.LanguageRules
         [InlineData("es-ES", "Hola ,¿ qué tal?", "Hola, ¿qué tal?")]
         [InlineData("xx-XX", "a ,b", "a ,b")]
         [InlineData("en-US", "He said \"yes\"and left", "He said \"yes\" and left")]
+        [InlineData("fr-FR", "Il dit \"oui\" puis part", "Il dit \"oui\" puis part")]
+        [InlineData("fr-FR", "Il dit \"oui\"puis part", "Il dit \"oui\" puis part")]
         [InlineData("fr-FR", "Non,,, merci..", "Non, merci.")]
         [InlineData("en-US", "Yes -- no", "Yes-no")]
         public void MisTypedTextFollowsTheSpacingRulesOfItsCulture(string culture, string text, string corrected)
