@@ -319,33 +319,32 @@ namespace Selvivik.Types
         /// the codePage and the languageId (i.e. Dictionary &lt;int, int &gt;)</remarks>
         public static int GetCodePage(int languageId)
         {
-            // These case numbers follow their own scheme and do not match the ids in
-            // GetLanguageCodeFromLanguageId, where 2 is "ARA" and 5 is "BRA".
+            // The case numbers are the language ids of GetLanguageCodeFromLanguageId.
             switch (languageId)
             {
                 case 1: // Albanian
-                case 2: // Czech
-                case 3: // Danish
-                case 4: // Dutch/Flemish
-                case 5: // English/UK
-                case 6: // English/US
-                case 7: // Finnish
-                case 8: // French/France
-                case 9: // French/Canada
-                case 10: //German
-                case 11: //Italian
+                case 11: // Czech
+                case 12: // Danish
+                case 13: // Dutch/Flemish
+                case 14: // English/UK
+                case 15: // English/US
+                case 16: // Finnish
+                case 17: // French/France
+                case 67: // French/Canada
+                case 18: //German
+                case 23: //Italian
                     {
                         return (1252);
                     }
-                case 12://Chinese, Simplified
+                case 39://Chinese, Simplified
                     {
                         return 936;
                     }
-                case 13://Arabic
+                case 2://Arabic
                     {
                         return 1256;
                     }
-                case 14://Japanese
+                case 24://Japanese
                     {
                         return 932;
                     }

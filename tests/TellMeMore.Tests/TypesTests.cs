@@ -97,6 +97,16 @@ namespace TellMeMore.Tests.Types
         }
 
         [Theory]
+        [InlineData(24, 932)]
+        [InlineData(39, 936)]
+        [InlineData(2, 1256)]
+        [InlineData(17, 1252)]
+        public void CodePageIsTheOneOfTheLanguageId(int languageId, int codePage)
+        {
+            Assert.Equal(codePage, Languages.GetCodePage(languageId));
+        }
+
+        [Theory]
         [InlineData(1, 3, 1, 0.333, "33.3%")]
         [InlineData(2, 3, 0, 0.67, "67%")]
         [InlineData(1, 100000, 0, 0.01, "1%")]
