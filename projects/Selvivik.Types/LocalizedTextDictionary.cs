@@ -267,9 +267,10 @@ namespace Selvivik.Types
                     string value = reader.GetAttribute("value");
                     Add(key, value);
                 }
-                // MoveToContent followed by Read steps past the current item to the next sibling.
-                reader.MoveToContent();
+                // Read steps past the current node, and MoveToContent then skips any whitespace
+                // to the next item or to the end tag.
                 reader.Read();
+                reader.MoveToContent();
             }
             // Consumes the end tag of the enclosing element.
             reader.ReadEndElement();

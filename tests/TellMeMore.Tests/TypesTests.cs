@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
+using System.Xml;
 using Selvivik.TellMeMore.BusinessData.Activities.Presentation.Mistakes;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
@@ -104,6 +106,23 @@ namespace TellMeMore.Tests.Types
         public void CodePageIsTheOneOfTheLanguageId(int languageId, int codePage)
         {
             Assert.Equal(codePage, Languages.GetCodePage(languageId));
+        }
+
+        [Fact]
+        public void LocalizedTextsAreReadFromIndentedXml()
+        {
+            LocalizedTextDictionary texts = new LocalizedTextDictionary();
+            using (XmlReader reader = XmlReader.Create(new StringReader(
+                "<root>\n  <texts>\n    <item key=\"en-US\" value=\"Hello\" />\n    <item key=\"fr-FR\" value=\"Bonjour\" />\n  </texts>\n  <next />\n</root>")))
+            {
+                reader.ReadStartElement("root");
+                reader.MoveToContent();
+                texts.ReadXml(reader);
+                reader.MoveToContent();
+
+                Assert.Equal("next", reader.LocalName);
+            }
+            Assert.Equal(new[] { "en-US=Hello", "fr-FR=Bonjour" }, texts.Select(t => t.Key + "=" + t.Value).ToArray());
         }
 
         [Theory]
