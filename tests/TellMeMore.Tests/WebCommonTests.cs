@@ -2,6 +2,10 @@ using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Web.UI;
+using Selvivik.TellMeMore.Ajax.SpeechRecognition;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
@@ -134,6 +138,34 @@ namespace TellMeMore.Tests.WebCommon
             SentenceSlices second = Slice("<b>", "</b>", 0, new SentencePosition(2, 4));
 
             Assert.Equal("<a>abc</a><b>de</b>", SentenceSlices.Join("abcde", first, second));
+        }
+    }
+
+    public class SpeechRecognitionTests
+    {
+        private sealed class LoadedRecognition : SpeechRecognition
+        {
+            public void LoadIn(Page page)
+            {
+                Page = page;
+                OnLoad(EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void LoadHandlersRunOnAPostback()
+        {
+            // A page posted back, made without the hosted application its constructor needs.
+            Page page = (Page)FormatterServices.GetUninitializedObject(typeof(Page));
+            typeof(Page).GetField("isPostBack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, true);
+            LoadedRecognition recognition = new LoadedRecognition();
+            recognition.RecoMode = RecoModes.Dll;
+            bool loaded = false;
+            recognition.Load += (sender, e) => loaded = true;
+
+            recognition.LoadIn(page);
+
+            Assert.True(loaded);
         }
     }
 }

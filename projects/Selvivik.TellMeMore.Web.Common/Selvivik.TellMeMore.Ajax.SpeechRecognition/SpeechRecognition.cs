@@ -1146,11 +1146,11 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
         protected override void OnLoad(EventArgs e)
         {
 
-            // On the first request this runs the base load, has the client script manager produce
-            // a callback reference for this control, and builds the child controls.
+            base.OnLoad(e);
+            // On the first request this has the client script manager produce a callback
+            // reference for this control, and builds the child controls.
             if (!Page.IsPostBack)
             {
-                base.OnLoad(e);
                 ClientScriptManager cs = Page.ClientScript;
                 // The returned script is not used. The call is made so that the page's callback
                 // support is set up for this control.
