@@ -167,5 +167,12 @@ namespace TellMeMore.Tests.WebCommon
 
             Assert.True(loaded);
         }
+
+        [Fact]
+        public void EachRecognizerNavigatedThroughIsItsOwnFlag()
+        {
+            Assert.NotEqual(RecoModes.Server, RecoModes.Dll | RecoModes.ActiveX);
+            Assert.Equal(RecoModes.NotSet, RecoModes.Server & (RecoModes.Dll | RecoModes.ActiveX));
+        }
     }
 }

@@ -39,7 +39,7 @@ namespace Selvivik.TellMeMore.Ajax.SpeechRecognition
         /// <summary>
         /// Remote speech recognition
         /// </summary>
-        Server = 3
+        Server = 4
     }
 
     /// <summary>
