@@ -1,4 +1,8 @@
+using System.Collections.ObjectModel;
 using System.Linq;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Selvivik.TellMeMore.BusinessData.Content.ConjugatedVerbs;
 using Selvivik.TellMeMore.Types;
 using Selvivik.TellMeMore.Web.Common;
 using Selvivik.TellMeMore.Web.Learning;
@@ -48,6 +52,18 @@ namespace TellMeMore.Tests.WebLearning
                 ControlVirtualPath.GetActivityVirtualPath(ActivityType.GrammarExplanation, new StartFreeActivityParameter()));
             Assert.Equal(ControlVirtualPath.GrammarExplanation,
                 ControlVirtualPath.GetActivityVirtualPath(ActivityType.GrammarExplanation, new StartGuidedActivityParameter()));
+        }
+    }
+
+    public class ConjugatedVerbActivityControlTests
+    {
+        [Fact]
+        public void SubActivityControlOfAnotherTypeIsLeftUnloaded()
+        {
+            ConjugatedVerbActivityControl activity = new ConjugatedVerbActivityControl();
+
+            Assert.Null(Record.Exception(() => activity.OnSubActivityDataLoaded(activity, new SubActivityDataLoadedEventArgs<SubActivityConjugatedVerb>(
+                new Collection<Control> { new Literal() }, new Collection<SubActivityConjugatedVerb>()))));
         }
     }
 }

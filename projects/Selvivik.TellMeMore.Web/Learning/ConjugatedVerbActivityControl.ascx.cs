@@ -178,8 +178,8 @@ namespace Selvivik.TellMeMore.Web.Learning
                 // Runs after CurrentVerbId is set above, because the lookup is keyed on it.
                 ConjugatedVerb conjugatedVerb = GetConjugatedVerb();
                 LoadData(subActivityControl, conjugatedVerb);
+                subActivityControl.Moods = this.Moods;
             }
-            subActivityControl.Moods = this.Moods;
             // the sub-activity's controls need its verb and moods (ConjugatedVerbSubActivity.LoadControls): loaded once they are set
             base.LoadControls();
         }
