@@ -433,10 +433,6 @@ namespace Selvivik.TellMeMore.Web
 			return navigationContext;
 		}
 
-		/// <summary>
-		/// This calls ComputeNavigationContextByCategory as well, so both cultural branches end in
-		/// the same business call.
-		/// </summary>
 		private NavigationContextFree GetCulturalNavigationContext(SelvivikId categoryId, ActivityType activityType)
 		{
 			NavigationContextFree navigationContext = null;
@@ -445,7 +441,7 @@ namespace Selvivik.TellMeMore.Web
 			try
 			{
 				// Computing the navigation context
-				navigationContext = BpCulturalWorkshop.Instance.ComputeNavigationContextByCategory(userId,
+				navigationContext = BpCulturalWorkshop.Instance.ComputeNavigationContext(userId,
 					this.DisciplineId, categoryId, activityType);
 			}
 			catch (BusinessException ex)
