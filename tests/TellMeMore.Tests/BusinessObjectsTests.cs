@@ -172,14 +172,14 @@ namespace TellMeMore.Tests.BusinessObjects
             }
         }
 
-        private static BoActivityDictation Dictation(int tolerantTypo)
+        private static BoActivityDictation Dictation(int tolerantTypo, ActivityDictation content = null, Func<Sentence> solution = null)
         {
             var reader = new Reader(
-                () => new ActivityDictation { CourseLanguage = "en", NumberOfSubActivities = 1 },
+                () => content ?? new ActivityDictation { CourseLanguage = "en", NumberOfSubActivities = 1 },
                 () =>
                 {
                     var subActivity = new SubActivityDictation();
-                    subActivity.SolutionSentences.Add(Word("I am here."));
+                    subActivity.SolutionSentences.Add(solution != null ? solution() : Word("I am here."));
                     return subActivity;
                 });
             var business = new BusinessActivityBehaviorDictionary();
@@ -228,6 +228,27 @@ namespace TellMeMore.Tests.BusinessObjects
 
             var shown = (Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution.AnswerSentences)solution.Answers[0];
             Assert.Equal("I am here.", shown.Sentences[0].Transcriptions[TranscriptionType.Default]);
+        }
+
+        // The dictation's own grammar link becomes a primary link, so the same point in the solution
+        // sentence is tagged as referenced and the link stays in the activity's list.
+        [Fact]
+        public void DictationKeepsItsGrammarLinkAndTagsTheSolutionWithIt()
+        {
+            var dictation = new ActivityDictation { CourseLanguage = "en", NumberOfSubActivities = 1 };
+            dictation.Links.Add(new Link { ActivityType = ActivityType.Grammar, ActivityId = new SelvivikId("g1"), Title = "to be" });
+            var activity = Dictation(1, dictation, () =>
+            {
+                var sentence = Word("I am here.");
+                sentence.Links.Add(new LinkPosition { BeginIndex = 2, EndIndex = 3, Link = new Link { ActivityType = ActivityType.Grammar, ActivityId = new SelvivikId("g1"), Title = "to be" } });
+                return sentence;
+            });
+
+            var solution = activity.GetSolution(0, new MixCollectionIndexes(), Answer(new AnswerWrittenProduction { WrittenProduction = "I am here." }));
+
+            var shown = (Selvivik.TellMeMore.BusinessData.Activities.Presentation.Solution.AnswerSentences)solution.Answers[0];
+            Assert.Equal(LinkLevel.ReferencedLink, shown.Sentences[0].Links[0].Link.LevelOfLink);
+            Assert.Equal("g1", dictation.Links.Single(link => link.ActivityType == ActivityType.Grammar).ActivityId.ToString());
         }
 
         /// <summary>

@@ -80,24 +80,15 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 		}
 
 		/// <summary>
-		/// Removes every GrammarExplanation link from the activity in place and returns an empty
-		/// dictionary; the loop goes backward so RemoveAt does not skip entries.
+		/// Moves every GrammarExplanation link of the activity into the returned dictionary, removing
+		/// it from the activity's list.
 		/// </summary>
 		protected GrammarDictionary GetGrammarLinks()
 		{
 			GrammarDictionary grammarDictionary = new GrammarDictionary();
 
-			// Remove all links of type GrammarExplanation
-			for (int i = this.Activity.Links.Count - 1; i >= 0; --i)
-			{
-				Link link = this.Activity.Links[i];
-
-				// This matches the activity type of the link itself, not that of this activity.
-				if (link.ActivityType == Selvivik.TellMeMore.Types.ActivityType.GrammarExplanation)
-				{
-					this.Activity.Links.RemoveAt(i);
-				}
-			}
+			// Move all links of type GrammarExplanation, whatever their section
+			grammarDictionary.AddV5LinksAndRemoveFromList(this.Activity.Links, GrammarSection.Any);
 
 			return grammarDictionary;
 		}
