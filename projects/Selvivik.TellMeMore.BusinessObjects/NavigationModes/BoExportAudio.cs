@@ -138,13 +138,6 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                                 audioExportCollection.Add(new AudioElement(MediumType.Recording, new SelvivikId("2")));
                                 hasPlayedRepeatAfterTitle = true;
                             }
-                            else
-                            {
-                                // This break leaves the whole switch, so any later RepeatAfter1 or
-                                // RepeatAfter3 contributes no sounds. The code below is skipped,
-                                // but previousActivityType is still updated.
-                                break;
-                            }
                         }
                         else if (activityInformation.Type == ActivityType.RepeatAfter2)
                         {
@@ -481,8 +474,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.NavigationModes
                         
                         break;
                 } 
-                // This also runs for activities skipped by the early break and for unhandled
-                // types, which adds no sound but still end a run.
+                // This also runs for unhandled types, which add no sound but still end a run.
                 previousActivityType = activityInformation.Type; 
                 }
                 return audioExportCollection;
