@@ -28,5 +28,21 @@ namespace TellMeMore.Tests.BusinessData
             Assert.Contains("M=Free", context.ToString());
             Assert.EndsWith(suffix, context.ToString());
         }
+
+        // A phoneme sub activity sent to a client keeps its audio graph.
+        [Fact]
+        public void PhonemeSubActivityKeepsItsAudioGraphThroughTheDataContractSerializer()
+        {
+            var subActivity = new Selvivik.TellMeMore.BusinessData.Content.PronunciationPhoneme.SubActivityPronunciationPhoneme();
+            subActivity.AudioGraph.GraphData = "0,12,40,12,0";
+            var serializer = new DataContractSerializer(subActivity.GetType());
+            using (var stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, subActivity);
+                stream.Position = 0;
+                var received = (Selvivik.TellMeMore.BusinessData.Content.PronunciationPhoneme.SubActivityPronunciationPhoneme)serializer.ReadObject(stream);
+                Assert.Equal("0,12,40,12,0", received.AudioGraph.GraphData);
+            }
+        }
     }
 }

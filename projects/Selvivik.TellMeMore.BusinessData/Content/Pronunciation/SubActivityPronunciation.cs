@@ -33,8 +33,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.Pronunciation
         [DataMember]
         public AudioGraphData AudioGraph
         {
-            // Unlike the phoneme sub activity, this audio graph carries [DataMember] and is
-            // serialized.
             get { return _audioGraph; }
             set { _audioGraph = value; }
         }

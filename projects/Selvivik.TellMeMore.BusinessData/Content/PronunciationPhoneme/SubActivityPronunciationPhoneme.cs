@@ -33,7 +33,6 @@ namespace Selvivik.TellMeMore.BusinessData.Content.PronunciationPhoneme
         [DataMember]
         public Sentence PhoneticWord
         {
-            // This is the only member of this type that is serialized.
             get { return _phoneticWord; }
             set { _phoneticWord = value; }
         }
@@ -41,10 +40,9 @@ namespace Selvivik.TellMeMore.BusinessData.Content.PronunciationPhoneme
         /// <summary>
         /// Gets or sets audio graph.
         /// </summary>
+        [DataMember]
         public AudioGraphData AudioGraph
         {
-            // This property has no [DataMember], so the audio graph is not sent. A deserialized
-            // instance has a null field here, not the object built in the constructor.
             get { return _audioGraph; }
             set { _audioGraph = value; }
         }
