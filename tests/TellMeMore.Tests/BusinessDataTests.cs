@@ -44,5 +44,22 @@ namespace TellMeMore.Tests.BusinessData
                 Assert.Equal("0,12,40,12,0", received.AudioGraph.GraphData);
             }
         }
+
+        // Product settings whose directories leave some out read and write back; a given directory
+        // ends with its separator.
+        [Fact]
+        public void ProductSettingsWithoutSomeDirectoriesReadAndWriteBack()
+        {
+            var serializer = new XmlSerializer(typeof(Selvivik.TellMeMore.BusinessData.Product.Importation.Directories));
+            var directories = (Selvivik.TellMeMore.BusinessData.Product.Importation.Directories)serializer.Deserialize(
+                new StringReader("<Directories><outputDirectory>C:\\out</outputDirectory></Directories>"));
+
+            Assert.Equal("C:\\out\\", directories.OutputDirectory);
+            Assert.Null(directories.ContentDirectory);
+            var written = new StringWriter();
+            serializer.Serialize(written, directories);
+            Assert.Contains("<outputDirectory>C:\\out\\</outputDirectory>", written.ToString());
+            Assert.DoesNotContain("contentDirectory", written.ToString());
+        }
     }
 }

@@ -28,9 +28,8 @@ namespace Selvivik.TellMeMore.BusinessData.Product.Importation
         {
             get
             {
-                // This throws NullReferenceException when the value was never set, and serializing
-                // a null directory does the same.
-                if( !this._documentationDirectory.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
+                // A directory never set stays null, and serializing leaves it out.
+                if( this._documentationDirectory != null && !this._documentationDirectory.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
                 {
                     // The getter appends the separator to the field, so "C:\out" becomes "C:\out\"
                     // and stays that way. Reading the value changes the stored state.
@@ -52,8 +51,8 @@ namespace Selvivik.TellMeMore.BusinessData.Product.Importation
         {
             get
             {
-                // Same rule: a trailing backslash is added on first read, and null fails.
-                if( !this._masterDirectory.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
+                // Same rule: a trailing backslash is added on first read, and null stays null.
+                if( this._masterDirectory != null && !this._masterDirectory.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
                 {
                     this._masterDirectory += @"\";
                 }
@@ -75,7 +74,7 @@ namespace Selvivik.TellMeMore.BusinessData.Product.Importation
             {
                 // Same rule for the output directory; serialization writes the value with the
                 // separator added.
-                if(!this._outputDirectory.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
+                if(this._outputDirectory != null && !this._outputDirectory.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
                 {
                     this._outputDirectory += @"\";
                 }
@@ -97,7 +96,7 @@ namespace Selvivik.TellMeMore.BusinessData.Product.Importation
             {
                 // Same rule for the content directory; the comparison is by ordinal, so only "\"
                 // counts and "/" does not.
-                if (!this._contentDirectory.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
+                if (this._contentDirectory != null && !this._contentDirectory.EndsWith("\\", StringComparison.OrdinalIgnoreCase))
                 {
                     this._contentDirectory += @"\";
                 }
