@@ -80,15 +80,25 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
 		}
 
 		/// <summary>
-		/// Moves every GrammarExplanation link of the activity into the returned dictionary, removing
-		/// it from the activity's list.
+		/// Moves every GrammarExplanation link of the activity into the returned dictionary; the loop
+		/// goes backward so RemoveAt does not skip entries.
 		/// </summary>
 		protected GrammarDictionary GetGrammarLinks()
 		{
 			GrammarDictionary grammarDictionary = new GrammarDictionary();
 
-			// Move all links of type GrammarExplanation, whatever their section
-			grammarDictionary.AddV5LinksAndRemoveFromList(this.Activity.Links, GrammarSection.Any);
+			// Remove all links of type GrammarExplanation
+			for (int i = this.Activity.Links.Count - 1; i >= 0; --i)
+			{
+				Link link = this.Activity.Links[i];
+
+				// This matches the activity type of the link itself, not that of this activity.
+				if (link.ActivityType == Selvivik.TellMeMore.Types.ActivityType.GrammarExplanation)
+				{
+					grammarDictionary.AddLink(link, 0, true);
+					this.Activity.Links.RemoveAt(i);
+				}
+			}
 
 			return grammarDictionary;
 		}

@@ -292,7 +292,7 @@ namespace Selvivik.TellMeMore.BusinessObjects.Activities
         /// </summary>
         /// <param name="link"></param>
         /// <param name="subActivityIndex"></param>
-        private void AddLink(Link link, Int32 subActivityIndex, bool IsV5Link)
+        internal void AddLink(Link link, Int32 subActivityIndex, bool IsV5Link)
         {
             // V5 ids are kept in first-seen order with no duplicates; FillPrimaryLinkList relies
             // on that order.
