@@ -28,10 +28,12 @@ namespace Selvivik.TellMeMore.Security
         private const string ROLESKEY = "UserRoles";
         /// <summary>
         /// These fields hold the user state, but one provider instance is shared by the whole
-        /// application, so they are overwritten by whichever request ran last. The role list of a
+        /// application, so they are overwritten by whichever request ran last. The user is therefore
+        /// kept per thread and read again on each call. The role list of a
         /// call stays in that call; reading from the session is the per-user path.
         /// </summary>
-        private IPrincipal _usr;
+        [ThreadStatic]
+        private static IPrincipal _usr;
         private string _applicationName;
         private string _currentRole;
         private bool _httpContextAvailable;
@@ -514,6 +516,7 @@ namespace Selvivik.TellMeMore.Security
 
         private void InitializeUser()
         {
+            _usr = null;
             if (HttpContext.Current != null)
             {
                 if (HttpContext.Current.User != null)

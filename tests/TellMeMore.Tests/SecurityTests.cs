@@ -1,5 +1,8 @@
 using System.Collections.Specialized;
 using System.Configuration.Provider;
+using System.IO;
+using System.Security.Principal;
+using System.Web;
 using System.Web.Security;
 using Selvivik.TellMeMore.Security;
 using TellMeMore.Tests.DataAccess;
@@ -32,6 +35,22 @@ namespace TellMeMore.Tests.Security
         public void RolesAreTheActorTypesOfTheUserAccount()
         {
             Assert.Equal("Tutor,Pupil|Pupil|", _fixture.Run<string>(ReadRoles));
+        }
+
+        private static void ReadTheUserOfAWebRequestThenOfACallWithoutOne()
+        {
+            SelvivikRoleProvider provider = new SelvivikRoleProvider();
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/TellMeMore/", ""), new HttpResponse(TextWriter.Null));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("U1"), new string[0]);
+            string web = provider.UserId + "," + provider.UserAuthenticated;
+            HttpContext.Current = null;
+            DataAccessDomain.Result(web + "|" + provider.UserId + "," + provider.UserAuthenticated);
+        }
+
+        [Fact]
+        public void ACallWithoutAWebRequestHasNotTheUserOfAnEarlierRequest()
+        {
+            Assert.Equal("U1,True|,False", _fixture.Run<string>(ReadTheUserOfAWebRequestThenOfACallWithoutOne));
         }
 
         private static SelvivikMembershipProvider Initialize(string passwordFormat)
