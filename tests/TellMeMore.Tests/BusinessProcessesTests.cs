@@ -1,7 +1,11 @@
 using System;
 using System.IO;
+using System.Security.Principal;
+using System.Threading;
 using Selvivik.TellMeMore.BusinessExceptions;
+using Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts;
 using Selvivik.TellMeMore.BusinessProcesses.Product;
+using Selvivik.Types;
 using TellMeMore.Tests.DataAccess;
 using TellMeMore.Tests.DataAccessCore;
 using Xunit;
@@ -92,6 +96,44 @@ namespace TellMeMore.Tests.BusinessProcesses
         public void AWrongActivationKeyIsRefusedAndNothingIsStored()
         {
             Assert.Equal("False|Wrong licence number|False|0", _fixture.Run<string>(ActivateWithAWrongKey));
+        }
+
+        private static void ReadTutorOptions()
+        {
+            DaSql sql = new DaSql();
+            DataAccessDomain.LoadTables(sql, new[] { "j_users_actors", "j_parameters_objects", "p_parameters" });
+            sql.Execute("INSERT INTO j_users_actors (user_actorID, userID, actorID, active_user) VALUES ('T1', 'U1', 'Tutor', 1), ('T2', 'U2', 'Tutor', 1)");
+            sql.Execute("INSERT INTO p_parameters (parameter_zoneID, parameterID) VALUES ('ModulesAccessOptions', 'EnableCommunicationModuleAccess')");
+            sql.Execute("INSERT INTO j_parameters_objects (parameterID, objectID) VALUES ('EnableCommunicationModuleAccess', 'T1'), ('EnableCommunicationModuleAccess', 'T2')");
+            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("U1"), new[] { "Tutor" });
+            BpTutors tutors = BpTutors.Instance;
+            SelvivikId own = new SelvivikId("U1"), other = new SelvivikId("U2");
+            Func<object>[] reads =
+            {
+                () => tutors.GetModulesAccessOptions(own).EnableCommunicationModuleAccess,
+                () => tutors.GetModulesAccessOptions(other), () => tutors.GetLearningPathManagementOptions(other),
+                () => tutors.GetSpecificContentManagementOptions(other), () => tutors.GetContentAndPrintingParameters(other),
+                () => tutors.GetTutorPupilTrackingParameters(other),
+            };
+            string result = string.Empty;
+            foreach (Func<object> read in reads)
+            {
+                try
+                {
+                    result += read() + ",";
+                }
+                catch (BusinessException exception)
+                {
+                    result += exception.GetType().Name + ",";
+                }
+            }
+            DataAccessDomain.Result(result);
+        }
+
+        [Fact]
+        public void ATutorReadsHisOwnOptionsButNotThoseOfAnotherTutor()
+        {
+            Assert.Equal("True," + string.Concat(System.Linq.Enumerable.Repeat("EntityAccessDeniedException,", 5)), _fixture.Run<string>(ReadTutorOptions));
         }
     }
 }

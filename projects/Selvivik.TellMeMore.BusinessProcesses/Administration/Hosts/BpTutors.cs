@@ -792,11 +792,55 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
             }
         }
 
+        /// <summary>
+        /// A tutor who is not also a host administrator may only read his own tutor data.
+        /// </summary>
+        private static void CheckCanAccessTutorData(Selvivik.Types.SelvivikId userAccountId)
+        {
+            try
+            {
+                TellMeMore.BusinessObjects.Administration.UsersAndRoles.Permissions.BoUserAccountPermissions
+                    loUserAccountPersmissions;
+
+                loUserAccountPersmissions
+                    = new BusinessObjects.Administration.
+                            UsersAndRoles.Permissions.BoUserAccountPermissions(
+                        new Selvivik.Types.SelvivikId(System.Threading.Thread.CurrentPrincipal.Identity.Name));
+
+                if (!loUserAccountPersmissions.UserIsActor(
+                        TellMeMore.Types.ActorType.HostAdministrator) &&
+                    loUserAccountPersmissions.UserIsActor(
+                        TellMeMore.Types.ActorType.Tutor))
+                {
+                    TellMeMore.BusinessObjects.Administration.UsersAndRoles.Permissions.BoTutorPermissions
+                        loTutorPersmissions;
+                    Selvivik.Types.SelvivikId loTutorId;
+
+                    loTutorPersmissions= new TellMeMore.BusinessObjects.Administration.UsersAndRoles.Permissions.
+                        BoTutorPermissions(
+                            loUserAccountPersmissions.GetActorId(TellMeMore.Types.ActorType.Tutor));
+
+                    loTutorId = TellMeMore.BusinessObjects.Administration.UsersAndRoles.BoUserAccountActor.
+                        GetActorId(
+                            userAccountId, Selvivik.TellMeMore.Types.ActorType.Tutor);
+
+                    loTutorPersmissions.CheckCanAccessTutorData(loTutorId);
+                }
+            }
+            catch
+            {
+                throw new TellMeMore.BusinessExceptions.EntityAccessDeniedException(
+                    userAccountId, "UserAccount");
+            }
+        }
+
         [System.Security.Permissions.PrincipalPermission(System.Security.Permissions.SecurityAction.Demand, Role = "Tutor")]
         [System.Security.Permissions.PrincipalPermission(System.Security.Permissions.SecurityAction.Demand, Role = "HostAdministrator")]
         public TellMeMore.BusinessData.Administration.Hosts.Parameters.ModulesAccessOptions
             GetModulesAccessOptions(Selvivik.Types.SelvivikId userAccountId)
         {
+            CheckCanAccessTutorData(userAccountId);
+
             TellMeMore.BusinessObjects.Administration.UsersAndRoles.BoUserAccountActor loBoUserAccountActor;
             TellMeMore.BusinessObjects.Administration.Hosts.BoTutor loBoTutor;
             TellMeMore.BusinessData.Administration.Hosts.Parameters.ModulesAccessOptions
@@ -835,6 +879,8 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         public TellMeMore.BusinessData.Administration.Hosts.Parameters.LearningPathManagementOptions
             GetLearningPathManagementOptions(Selvivik.Types.SelvivikId userAccountId)
         {
+            CheckCanAccessTutorData(userAccountId);
+
             Selvivik.TellMeMore.BusinessObjects.Administration.UsersAndRoles.BoUserAccountActor loBoUserAccountActor;
             Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.BoTutor loBoTutor;
             Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters.LearningPathManagementOptions
@@ -873,6 +919,8 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         public Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters.SpecificContentManagementOptions
             GetSpecificContentManagementOptions(Selvivik.Types.SelvivikId userAccountId)
         {
+            CheckCanAccessTutorData(userAccountId);
+
             Selvivik.TellMeMore.BusinessObjects.Administration.UsersAndRoles.BoUserAccountActor loBoUserAccountActor;
             Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.BoTutor loBoTutor;
             Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters.SpecificContentManagementOptions
@@ -912,6 +960,8 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         public TellMeMore.BusinessData.Administration.Hosts.Parameters.ContentAndPrintingParameters
             GetContentAndPrintingParameters(Selvivik.Types.SelvivikId userAccountId)
         {
+            CheckCanAccessTutorData(userAccountId);
+
             Selvivik.TellMeMore.BusinessObjects.Administration.UsersAndRoles.BoUserAccountActor loBoUserAccountActor;
             Selvivik.TellMeMore.BusinessObjects.Administration.Hosts.BoTutor loBoTutor;
             Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters.ContentAndPrintingParameters
@@ -1037,6 +1087,8 @@ namespace Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts
         public Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters.PupilTrackingParameters
             GetTutorPupilTrackingParameters(Selvivik.Types.SelvivikId userAccountId)
         {
+            CheckCanAccessTutorData(userAccountId);
+
             TellMeMore.BusinessObjects.Administration.UsersAndRoles.BoUserAccountActor loBoUserAccountActor;
             TellMeMore.BusinessObjects.Administration.Hosts.BoTutor loBoTutor;
             Selvivik.TellMeMore.BusinessData.Administration.Hosts.Parameters.PupilTrackingParameters
