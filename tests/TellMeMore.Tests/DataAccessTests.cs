@@ -264,6 +264,28 @@ namespace TellMeMore.Tests.DataAccess
             Assert.Equal("H1,00000000-0000-0000-0000-0000000000O2,fr-FR,G1,C1;2", _fixture.Run<string>(ChangeAHostWithTwoServices));
         }
 
+        private static void ReadBonusTopicsInATransaction()
+        {
+            DaSql sql = new DaSql();
+            DataAccessDomain.LoadTables(sql, new[] { "t_workshops_items", "j_workshop_item_links", "j_learning_levels_lists", "p_learning_levels", "t_workshop_details", "t_ref_activities" });
+            sql.Execute("INSERT INTO p_learning_levels (learning_levelID) VALUES ('L1')");
+            sql.Execute("INSERT INTO j_learning_levels_lists (learning_level_listID, learning_levelID, level_listID, row_order) VALUES ('LLL1', 'L1', 'LIST', 1)");
+            // The caller's unit of work adds a bonus topic, then reads the bonus topics within it.
+            DaSql work = new DaSql(true);
+            work.Execute("INSERT INTO t_workshops_items (disciplineID, workshop_item_typeID, workshop_itemID) VALUES ('D1', 'Bonus', 'B1')");
+            work.Execute("INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('L1', 'X', 'B1')");
+            Collection<TopicData> topics = DaBonusFactory.CreateFactory(work.CurrentTransaction).GetTopicItems(
+                new LevelRange("LIST", new SelvivikId("L1")), new SelvivikId("D1"), new Collection<string>());
+            work.RollbackTransaction();
+            DataAccessDomain.Result(string.Join(",", topics.Select(t => t.Id.ToString())));
+        }
+
+        [Fact]
+        public void BonusTopicsAreReadWithinTheCallersTransaction()
+        {
+            Assert.Equal("B1", _fixture.Run<string>(ReadBonusTopicsInATransaction));
+        }
+
         private static void FindTrackingItemsOfTheSubactivitySet()
         {
             DaSql sql = new DaSql();

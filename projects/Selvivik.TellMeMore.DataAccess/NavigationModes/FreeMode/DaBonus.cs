@@ -39,8 +39,8 @@ namespace Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode
             try
             {
                 // Bonus topics come from the shared free-mode query, with the workshop type
-                // selecting the bonus content.
-                return DaFreeModeBaseFactory.CreateFactory().GetBaseTopicItems(WorkshopType.Bonus, range, disciplineId,
+                // selecting the bonus content; it runs within this instance's transaction, if any.
+                return DaFreeModeBaseFactory.CreateFactory(CurrentTransaction).GetBaseTopicItems(WorkshopType.Bonus, range, disciplineId,
                                                                                requiredLanguages);
             }
             catch (DataAccessRecordNotFoundException exception)
