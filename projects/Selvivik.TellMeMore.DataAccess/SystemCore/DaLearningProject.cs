@@ -41,7 +41,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
         private const String INSERT =
             "INSERT INTO j_learning_projects_pupils (learning_project_pupilID, user_actorID, date_start_formation, date_end_formation, date_next_reminder, registration_date, active, disciplineID)" +
             " SELECT DISTINCT @learning_project_pupilID, @user_actorID, @date_start_formation, @date_end_formation, @date_next_reminder, @registration_date, @active, @disciplineID" +
-            " FROM j_users_actors WHERE user_actorID NOT IN" +
+            " FROM j_users_actors WHERE NOT EXISTS" +
             " (SELECT user_actorID FROM j_learning_projects_pupils WHERE user_actorID = @user_actorID AND disciplineID = @disciplineID)";
 
         //Query added beacause "WHERE NOT EXISTS" is invalid in query without table
