@@ -286,6 +286,28 @@ namespace TellMeMore.Tests.DataAccess
             Assert.Equal("B1", _fixture.Run<string>(ReadBonusTopicsInATransaction));
         }
 
+        private static void AddReadAndDeleteInterruptions()
+        {
+            DataAccessDomain.LoadTables(new DaSql(), new[] { "t_learning_projects_pupils_interruptions" });
+            IDaLearningProject da = DaLearningProjectFactory.CreateFactory();
+            SelvivikId project = new SelvivikId("LP1");
+            Period first = new Period(null, new DateTime(2020, 1, 1), new DateTime(2020, 1, 10));
+            Period second = new Period(null, new DateTime(2020, 2, 1), new DateTime(2020, 2, 10));
+            da.AddInterruption(first, project);
+            da.AddInterruption(second, project);
+            string read = da.GetInterruptions(project).Count + "," + da.GetInterruption(second.Id).EndDate.Day;
+            da.DeleteInterruption(first.Id);
+            read += "," + da.GetInterruptions(project).Count;
+            da.DeleteInterruptions(project);
+            DataAccessDomain.Result(read + "," + da.GetInterruptions(project).Count);
+        }
+
+        [Fact]
+        public void InterruptionsOfALearningProjectAreAddedReadAndDeleted()
+        {
+            Assert.Equal("2,10,1,0", _fixture.Run<string>(AddReadAndDeleteInterruptions));
+        }
+
         private static void FindTrackingItemsOfTheSubactivitySet()
         {
             DaSql sql = new DaSql();

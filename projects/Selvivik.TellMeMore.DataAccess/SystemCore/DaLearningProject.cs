@@ -63,9 +63,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
 
         private const String DELETE_PARAMETERS = "DELETE FROM j_parameters_objects WHERE objectID = @objectID AND parameterID IN (SELECT parameterID FROM p_parameters WHERE parameter_zoneID = @parameter_zoneID)";
 
-        private const String DELETE_INTERRUPTION = "DELETE FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupil_interruptionID==@learning_project_pupil_interruptionID";
+        private const String DELETE_INTERRUPTION = "DELETE FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupil_interruptionID=@learning_project_pupil_interruptionID";
 
-        private const String DELETE_INTERRUPTIONS = "DELETE FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupilID==@learning_project_pupilID";
+        private const String DELETE_INTERRUPTIONS = "DELETE FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupilID=@learning_project_pupilID";
 
         /// <summary>
         /// Update base query
@@ -107,14 +107,14 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
 
         private const String SELECT_PARAMETERS = "SELECT J.parameterID FROM j_parameters_objects AS J, p_parameters AS P WHERE J.parameterID = P.parameterID AND J.objectID = @objectID AND P.parameter_zoneID = @parameter_zoneID";
 
-        private const String SELECT_INTERRUPTION = "SELECT * FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupil_interruptionID==@learning_project_pupil_interruptionID";
+        private const String SELECT_INTERRUPTION = "SELECT * FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupil_interruptionID=@learning_project_pupil_interruptionID";
 
-        private const String SELECT_INTERRUPTIONS = "SELECT * FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupilID==@learning_project_pupilID";
+        private const String SELECT_INTERRUPTIONS = "SELECT * FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupilID=@learning_project_pupilID";
 
         /// <summary>
         /// SELECT current interruption
         /// </summary>
-        private const String SELECT_CURRENT_INTERRUPTION = "SELECT * FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupilID==@learning_project_pupilID AND NOT interruption_status='9'";
+        private const String SELECT_CURRENT_INTERRUPTION = "SELECT * FROM t_learning_projects_pupils_interruptions WHERE learning_project_pupilID=@learning_project_pupilID AND NOT interruption_status='9'";
 
         /// <summary>
         /// Select all learning projects associated with a pupil group
@@ -1057,6 +1057,7 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
 
                     // define all params of insert query
                     command.Parameters.Add(BuildSqlParameter("learning_project_pupil_interruptionID", DbType.String, interruption.Id.ToString()));
+                    command.Parameters.Add(BuildSqlParameter("creation_date", DbType.DateTime, GetUtcCurrentDateTime()));
                     command.Parameters.Add(BuildSqlParameter("learning_project_pupilID", DbType.String, learningProjectId.ToString()));
                     command.Parameters.Add(BuildSqlParameter("date_start_interruption", DbType.DateTime, interruption.StartDate));
                     command.Parameters.Add(BuildSqlParameter("date_end_interruption", DbType.DateTime, interruption.EndDate));
