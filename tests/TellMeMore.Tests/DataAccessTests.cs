@@ -318,22 +318,26 @@ namespace TellMeMore.Tests.DataAccess
             sql.Execute("INSERT INTO j_tracking_cells (trackingID, learning_pathID, sequenceID, cellID) VALUES ('TG', 'PATH', 'SEQ', 'CELL')");
             // The free-mode activity has an item for another subactivity set first, then one without subactivities;
             // the guided cell only has an item for another set.
+            // A2 has an item for the subactivity set { 0, 1 }, keyed by the SHA-1 of its ids written one after another.
+            string key01 = Convert.ToBase64String(new System.Security.Cryptography.SHA1Managed().ComputeHash(System.Text.Encoding.UTF8.GetBytes("01")));
             sql.Execute("INSERT INTO j_tracking_activities_items (tracking_activity_itemID, trackingID, ref_activityID, subactivity_key) VALUES " +
-                        "('I1', 'TF', 'A1', 'other-set'), ('I2', 'TF', 'A1', NULL), ('I3', 'TG', 'A1', 'other-set')");
+                        "('I1', 'TF', 'A1', 'other-set'), ('I2', 'TF', 'A1', NULL), ('I3', 'TG', 'A1', 'other-set'), ('I4', 'TF', 'A2', '" + key01 + "')");
             IDaActivity da = DaActivityFactory.CreateFactory();
             SelvivikId project = new SelvivikId("LP1"), activity = new SelvivikId("A1");
-            SelvivikId free = da.GetTrackingActivityIdFreeMode(project, activity, null);
+            Func<SelvivikId, Collection<int>, string> free = (act, set) => (da.GetTrackingActivityIdFreeMode(project, act, set) ?? (object)"none").ToString();
             DataAccessDomain.Result(new[]
             {
-                free == null ? "none" : free.ToString(),
+                free(activity, null),
                 da.TrackingActivityExistsGuidedMode(project, new SelvivikId("PATH"), new SelvivikId("SEQ"), new SelvivikId("CELL"), activity, null).ToString(),
+                free(new SelvivikId("A2"), new Collection<int> { 0, 1 }),
+                free(new SelvivikId("A2"), new Collection<int> { 5, 7 }),
             });
         }
 
         [Fact]
         public void TrackingItemsAreFoundOnlyForTheirOwnSubactivitySet()
         {
-            Assert.Equal(new[] { "I2", "False" }, _fixture.Run<string[]>(FindTrackingItemsOfTheSubactivitySet));
+            Assert.Equal(new[] { "I2", "False", "I4", "none" }, _fixture.Run<string[]>(FindTrackingItemsOfTheSubactivitySet));
         }
 
         private static void WriteFreeModeConfiguration()

@@ -559,7 +559,7 @@ namespace Selvivik.TellMeMore.DataAccess.Tracking
                     var subActivityIdsString = new StringBuilder();
                     for (var i = 0; i < subActivityIds.Count; i++)
                     {
-                        subActivityIdsString.Append(i.ToString(CultureInfo.InvariantCulture));
+                        subActivityIdsString.Append(subActivityIds[i].ToString(CultureInfo.InvariantCulture));
                     }
 
                     // Get the UTF8 bytes from this string
