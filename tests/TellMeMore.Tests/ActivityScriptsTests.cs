@@ -82,7 +82,7 @@ namespace TellMeMore.Tests.Site
         /// <summary>
         /// The dialogue comprehension with recognition answered with the mouse (DialogueComprehensionWithRecoSubActivityProcessor,
         /// the threshold as score): the wrong answer is marked bad and scored 0%, the right one marked good, scored 100% and
-        /// answered by the computer.
+        /// answered by the computer, whose reply is shown.
         /// </summary>
         [Fact]
         public void DialogueComprehensionWithRecoClickedInTheBrowserIsCorrectedAndTracked()
@@ -92,7 +92,7 @@ namespace TellMeMore.Tests.Site
                 OpenDialogue(browser, "CELL0004");
                 Assert.Equal("userAnswerItemBad 0%", Answer(browser, AnswerSaying("Wrong answer"), "answer"));
                 Assert.Equal("userAnswerItemGood 100%", Answer(browser, AnswerSaying("Right answer"), "answer"));
-                Assert.Equal(true, browser.Evaluate("!!$get(answer.id.replace('ea_', 'ec_'))"));
+                Assert.Equal("Sample DialogueComprehensionWithReco text", browser.Evaluate("$get(answer.id.replace('ea_', 'ec_')).textContent"));
             }
         }
 

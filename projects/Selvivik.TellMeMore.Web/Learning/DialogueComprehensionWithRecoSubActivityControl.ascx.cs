@@ -1119,10 +1119,9 @@ namespace Selvivik.TellMeMore.Web.Learning
             {
                 DialogueComprehensionAnswer item = new DialogueComprehensionAnswer();
 
-                // Only Text and AudioReference are copied. Id stays null, so GetComputerAnswerText
-                // renders no sentence HTML for it.
                 if (answer.ComputerAnswer != null)
                 {                    
+                    item.ComputerAnswer.Id = answer.ComputerAnswer.Id;
                     item.ComputerAnswer.Text = answer.ComputerAnswer.Transcriptions[TranscriptionType.Default];
                     item.ComputerAnswer.AudioReference = answer.ComputerAnswer.Audio.Reference;
                 }
