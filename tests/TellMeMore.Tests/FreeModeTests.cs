@@ -78,6 +78,34 @@ namespace TellMeMore.Tests.Site
             Assert.Equal("Free", ModeOf(SiteClient.SubActivities(Page("TellMeMore/FreeMode/" + link))[0]["trackingId"]));
         }
 
+        /// <summary>
+        /// A subcategory of the cultural workshop's category (a category type group) holding a glossary, an activity without
+        /// progress, links it by the subcategory's id, under which its activities lie, not by the category's.
+        /// </summary>
+        [Fact]
+        public void CulturalSubcategoryLinksItsActivityWithoutProgressByItsOwnId()
+        {
+            using (MySqlConnection connection = new MySqlConnection(ActivatedPupil.ConnectionString))
+            using (MySqlCommand command = new MySqlCommand(
+                "INSERT INTO t_workshops_items (disciplineID, workshop_item_typeID, workshop_itemID) VALUES ('00001', 'Cultural', @child); " +
+                "INSERT INTO j_workshop_item_links (learning_levelID, objectID, workshop_itemID) VALUES ('1', @child, 'WK_CULTURAL_1'), ('1', '01000001003300000001', @child)", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@child", "WK_CULTURAL_1_1");
+                command.ExecuteNonQuery();
+                try
+                {
+                    Assert.Contains("&CategoryId=WK_CULTURAL_1_1&", Links(Page("TellMeMore/FreeMode/WorkshopCultural.aspx"), "FreeMode.aspx?WorkShopType=CulturalWorkshop&")
+                        .Single(l => l.Contains("&ActivityType=" + (int)ActivityType.Glossary + "&")));
+                }
+                finally
+                {
+                    command.CommandText = "DELETE FROM j_workshop_item_links WHERE @child IN (objectID, workshop_itemID); DELETE FROM t_workshops_items WHERE workshop_itemID = @child";
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
         [Fact]
         public void ActivityStartedFromAWorkshopIsCorrectedAndTracked()
         {

@@ -356,7 +356,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                     foreach (ActivityTypeItem activityTypeItem in activityTypeItems)
                     {
                         CreateActivityItemWithoutProgressBar(
-                            activityGroup, activityTypeItem.Text, (int)activityTypeItem.TypeOfActivity, false);
+                            activityGroup, activityTypeItem.Text, (int)activityTypeItem.TypeOfActivity, false, null);
                     }
                 }
                 else
@@ -388,7 +388,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                         if (activityTypeItem.PercentDone.Value == -1)
                         {
                             CreateActivityItemWithoutProgressBar(
-                                activityGroup, activityTypeItem.Text, (int)activityTypeItem.TypeOfActivity, true);
+                                activityGroup, activityTypeItem.Text, (int)activityTypeItem.TypeOfActivity, true, null);
                         }
                         else
                         {
@@ -430,7 +430,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                     foreach (ActivityTypeItem activityTypeItem in activityTypeItems)
                     {
                         CreateActivityItemWithoutProgressBar(
-                        activityGroup, activityTypeItem.Text, (int)activityTypeItem.TypeOfActivity, false);
+                        activityGroup, activityTypeItem.Text, (int)activityTypeItem.TypeOfActivity, false, item.Id);
                     }
                 }
                 else
@@ -460,7 +460,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                         if (activityTypeItem.PercentDone.Value == -1)
                         {
                             CreateActivityItemWithoutProgressBar(
-                            activityGroup, activityTypeItem.Text, (int)activityTypeItem.TypeOfActivity, true);
+                            activityGroup, activityTypeItem.Text, (int)activityTypeItem.TypeOfActivity, true, item.Id);
                         }
                         else
                         {
@@ -503,15 +503,18 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
                         ActivityGroup activityGroup,
                         string text,
                         int typeOfActivity,
-                        bool IsCombinationCell)
+                        bool IsCombinationCell,
+                        SelvivikId categoryTypeGroupItemID)
         {
             ActivityItem activityItem = new ActivityItem();
 
             ActivityItemCell activityItemTitleCell = new ActivityItemCell();
             activityItemTitleCell.Title = text;
 
-            // The link always uses the selected category and the Category flag 1.
-            string s = string.Format(CultureInfo.CurrentCulture, ActivityLink, CategoryItemId,
+            // The link uses the category type group when one is given, otherwise the selected
+            // category, and always the Category flag 1.
+            string s = string.Format(CultureInfo.CurrentCulture, ActivityLink,
+                categoryTypeGroupItemID!=null?categoryTypeGroupItemID.Value:CategoryItemId,
                 typeOfActivity, 1, "pid", ((BasePage)Page).PageId);
 
             activityItemTitleCell.ActivityLink = s;
