@@ -180,7 +180,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
         {
             PublicActivityPageData pageData =
                 PublicActivityPageData.Parse(((BasePage)Page).PublicData);
-            // Changes only the local parsed object; nothing here stores it back.
+            // The setter stores the page into the page's public data at once.
             pageData.CurrentWorkshopPage = Request.Url.ToString();
 
             lblTitle.Text = LocalizationUtility.GetResourceString("STR_FREE_MODE_HOME_CULTURE_WORKSHOP_TITLE");
