@@ -1,5 +1,6 @@
 namespace Selvivik.TellMeMore.Web.SystemManagement
 {
+    using System;
     using System.Web.UI;
     using System.Web.UI.WebControls;
 
@@ -79,6 +80,7 @@ namespace Selvivik.TellMeMore.Web.SystemManagement
             this.btnLogin = new SelvivikButton();
             ((Control)this.btnLogin).ApplyStyleSheetSkin(this.Page);
             ((Control)this.btnLogin).ID = "btnLogin";
+            this.btnLogin.Click += new EventHandler(this.ButtonLogin_Click);
 
             this.hlForgottenUserName = new HyperLink();
             this.hlForgottenUserName.ApplyStyleSheetSkin(this.Page);
