@@ -343,9 +343,8 @@ namespace Selvivik.TellMeMore.Web.Common {
 
         /// <summary>
         /// Handles the language codes that change resource behaviour. For L100 and L00 the culture
-        /// is cleared, so later steps fall back to the cookie, session or thread culture. Setting
-        /// ResourceEnable writes to the AppSettings collection shared by the whole application, not
-        /// just this user.
+        /// is cleared, so later steps fall back to the cookie, session or thread culture. The special
+        /// language is kept in this user's session only.
         /// </summary>
         private void SpecialLanguageSwitchSetting(ref string culture) {
             if (string.IsNullOrEmpty(culture)) {
@@ -357,17 +356,15 @@ namespace Selvivik.TellMeMore.Web.Common {
                     break;
                 case "L100":
                     Session["SpecialUILanguageKey"] = culture;
-                    ConfigurationManager.AppSettings["ResourceEnable"] = "true";
                     // Roll back to English
                     culture = string.Empty;
                     return;
                 case "L00":
-                    ConfigurationManager.AppSettings["ResourceEnable"] = "false";
+                    Session["SpecialUILanguageKey"] = culture;
                     // Roll back to English
                     culture = string.Empty;
                     return;
                 default:
-                    ConfigurationManager.AppSettings["ResourceEnable"] = "true";
                     Session["SpecialUILanguageKey"] = string.Empty;
                     break;
             }

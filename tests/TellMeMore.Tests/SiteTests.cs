@@ -73,6 +73,29 @@ namespace TellMeMore.Tests.Site
             Assert.All(codes, code => Assert.Equal(HttpStatusCode.OK, code));
         }
 
+        /// <summary>
+        /// A pupil who switches to the special language L00 (the texts' keys instead of the texts) switches it for his own
+        /// session only: another pupil's pages keep their texts.
+        /// </summary>
+        [Fact]
+        public void SpecialLanguageOfOnePupilLeavesTheTextsOfAnother()
+        {
+            SiteClient other = new SiteClient();
+            other.LogOnToHome().Close();
+            string home = Read(_client.LogOnToHome());
+            Func<string, string> switchTo = culture => "__EVENTTARGET=&__EVENTARGUMENT=LANGUAGE_SWITCHER_" + culture + "&__VIEWSTATE="
+                + Uri.EscapeDataString(Regex.Match(home, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value);
+            try
+            {
+                Send("TellMeMore/Learning/Default.aspx", switchTo("L00")).Close();
+                Assert.DoesNotMatch("#[a-z]{2}-[A-Z]{2}_STR_", Read(other.Send("TellMeMore/Learning/Default.aspx")));
+            }
+            finally
+            {
+                Send("TellMeMore/Learning/Default.aspx", switchTo("en-GB")).Close();
+            }
+        }
+
         [Fact]
         public void WrongPasswordShowsTheErrorPage()
         {

@@ -26,8 +26,6 @@ namespace Selvivik.TellMeMore.Localization
 
         public const string SpecialLanL00 = "L00";
 
-        private static string specialLan = string.Empty;
-
         /// <summary>
         /// Get a specific string for current user interface language that cannot be null or empty.
         /// Returns key if there is any problem getting the message.
@@ -43,8 +41,8 @@ namespace Selvivik.TellMeMore.Localization
             }
 
             // Read from the session on every call, so this needs a current HTTP context with
-            // session state. The result is stored in a static field shared by all requests.
-            specialLan = HttpContext.Current.Session[SpecialUILanguageKey] as string;
+            // session state.
+            string specialLan = HttpContext.Current.Session[SpecialUILanguageKey] as string;
 
             if (string.IsNullOrEmpty(specialLan))
             {
