@@ -104,8 +104,8 @@ namespace ConjugationLibrary
     {
       System.Text.StringBuilder buf = new StringBuilder(500);
       ArbNativeMethods.ConjuAccesElementChaine(buf, (uint)posPersonne, (uint)posForme, (uint)posElement);
-      // The element text is converted from code page 1256 like the other strings.
-      return Encoding.GetEncoding(1256).GetString(Encoding.Default.GetBytes(buf.ToString()));
+      // The element text comes back as UTF-16 (LPWStr), so it needs no code page conversion.
+      return buf.ToString();
     }
 
     public ConjuTypeRenvoi ElementType(int posPersonne, int posForme, int posElement)

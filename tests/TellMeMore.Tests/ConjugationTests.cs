@@ -36,6 +36,16 @@ namespace TellMeMore.Tests.Conjugation
         }
 
         [Fact]
+        public void ArabicElementsKeepTheirArabicLetters()
+        {
+            IConjugationTool tool = ConjugationFactory.GetConjugationTool(ConjuLanguage.Arb);
+
+            Assert.True(tool.Conjugate("كتب", 0, 0, 0, ImposeConjuAuxi.ImposeAuxiDefaut, ImposeConjuRegu.ImposeReguDefaut, 2));
+
+            Assert.Equal("أنا", tool.ElementString(0, 0, 0));
+        }
+
+        [Fact]
         public void FrenchMoodAndTenseIdsMapToLabelKeys()
         {
             IConjugationTool tool = ConjugationFactory.GetConjugationTool(ConjuLanguage.Fra);
