@@ -75,7 +75,7 @@ namespace UpdateSetup
                 try
                 {
                     if (procs[i].ProcessName.ToUpperInvariant().Contains("TELLMEMOREBROWSER"))
-                        this.dicPaths.Add(procs[i].MainModule.FileName, procs[i].ProcessName);
+                        this.dicPaths[procs[i].MainModule.FileName] = procs[i].ProcessName;
                 }
                 catch (InvalidOperationException)
                 {

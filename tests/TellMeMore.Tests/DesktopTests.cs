@@ -76,7 +76,7 @@ namespace TellMeMore.Tests.Desktop
         // (the first listed, which is not the last entry read) starts from that product's own version: the learner
         // database (DatabaseTool, from the "All Users" copy) is deployed only for a product at 10.0. UpdateSetup runs as a
         // program under Mono, clicked through by tests/UpdateSetupHost, with its registry (HKLM) and user folders in the
-        // test folder.
+        // test folder. Two browsers of another installation run as it starts.
         [Fact]
         public void UpdateStartsFromTheVersionOfTheSelectedProduct()
         {
@@ -102,6 +102,10 @@ namespace TellMeMore.Tests.Desktop
             Directory.CreateDirectory(shared);
             Directory.CreateDirectory(Path.Combine(profiles, "All Users"));
             File.WriteAllText(Path.Combine(shared, "tmm.sdf"), "learner database");
+            string browser = Path.Combine(_dir, "running", "TmmBin", "TellMeMoreBrowser.exe");
+            Directory.CreateDirectory(Path.GetDirectoryName(browser));
+            File.Copy("/bin/sleep", browser);
+            Process[] browsers = { Process.Start(new ProcessStartInfo(browser, "60") { UseShellExecute = false }), Process.Start(new ProcessStartInfo(browser, "60") { UseShellExecute = false }) };
             string display;
             Process xvfb = StartXvfb(out display);
             try
@@ -127,6 +131,7 @@ namespace TellMeMore.Tests.Desktop
             {
                 xvfb.Kill();
                 xvfb.WaitForExit();
+                Array.ForEach(browsers, running => running.Kill());
                 Directory.Delete(profiles, true);
                 // Only the test's own product folder: /usr/share/Selvivik is shared with the same test of other runs
                 // on the machine, and removing it when empty raced with their creating their folder in it.
