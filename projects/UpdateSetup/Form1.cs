@@ -199,11 +199,19 @@ namespace UpdateSetup
                 }
             }
 
-            // The Wow6432Node path is tried only when the first pass listed nothing. The loop
-            // reuses the same inst key, and only the subkey paths change.
+            // The Wow6432Node path is tried only when the first pass listed nothing. Its subkey
+            // names are read from the Wow6432Node key itself.
             if (this.listBox1.Items.Count == 0)
             {
                 fullKey = "SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\";
+                if (this.bNoRights)
+                {
+                    inst = Registry.LocalMachine.OpenSubKey(fullKey);
+                }
+                else
+                {
+                    inst = Registry.CurrentUser.OpenSubKey(fullKey);
+                }
                 if ((inst != null) && (inst.SubKeyCount != 0))
                 {
 

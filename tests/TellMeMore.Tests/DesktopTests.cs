@@ -6,6 +6,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.Win32;
 using TorbeRia;
 using UpdateSetup;
@@ -76,9 +77,12 @@ namespace TellMeMore.Tests.Desktop
         // (the first listed, which is not the last entry read) starts from that product's own version: the learner
         // database (DatabaseTool, from the "All Users" copy) is deployed only for a product at 10.0. UpdateSetup runs as a
         // program under Mono, clicked through by tests/UpdateSetupHost, with its registry (HKLM) and user folders in the
-        // test folder. Two browsers of another installation run as it starts.
-        [Fact]
-        public void UpdateStartsFromTheVersionOfTheSelectedProduct()
+        // test folder. Two browsers of another installation run as it starts. The products are found under the 32-bit
+        // Wow6432Node key too.
+        [Theory]
+        [InlineData("")]
+        [InlineData("Wow6432Node/")]
+        public void UpdateStartsFromTheVersionOfTheSelectedProduct(string node)
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string app = Path.Combine(_dir, "app") + Path.DirectorySeparatorChar;
@@ -105,19 +109,21 @@ namespace TellMeMore.Tests.Desktop
             string browser = Path.Combine(_dir, "running", "TmmBin", "TellMeMoreBrowser.exe");
             Directory.CreateDirectory(Path.GetDirectoryName(browser));
             File.Copy("/bin/sleep", browser);
-            Process[] browsers = { Process.Start(new ProcessStartInfo(browser, "60") { UseShellExecute = false }), Process.Start(new ProcessStartInfo(browser, "60") { UseShellExecute = false }) };
+            Process[] browsers = { Process.Start(new ProcessStartInfo(browser, "600") { UseShellExecute = false }), Process.Start(new ProcessStartInfo(browser, "600") { UseShellExecute = false }) };
             string display;
             Process xvfb = StartXvfb(out display);
             try
             {
-                ProcessStartInfo start = new ProcessStartInfo("mono", "UpdateSetupHost.exe " + install + " TmmTestA=10.0 TmmTestB=10.1 TmmTestC=9.5") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true };
+                ProcessStartInfo start = new ProcessStartInfo("mono", "UpdateSetupHost.exe " + install + " " + node + "TmmTestA=10.0 " + node + "TmmTestB=10.1 " + node + "TmmTestC=9.5") { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true };
                 start.EnvironmentVariables["DISPLAY"] = display;
                 start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(_dir, "registry");
                 start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(profiles, "config");
                 start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(_dir, "data");
                 using (Process setup = Process.Start(start))
                 {
-                    string selected = setup.StandardOutput.ReadLine();
+                    Task<string> listed = setup.StandardOutput.ReadLineAsync();
+                    Assert.True(listed.Wait(60000), "no product listed");
+                    string selected = listed.Result;
                     Assert.Contains("TmmTestC version 9.5", setup.StandardOutput.ReadLine());
                     if (!setup.WaitForExit(60000))
                     {

@@ -2,6 +2,7 @@
 // kept where MONO_REGISTRY_PATH says), then runs UpdateSetup (its Program.Main, "Admin") and clicks through it as a
 // user does: it prints the product selected as the list opens and the products listed, updates it, and closes the update window once done.
 //   UpdateSetupHost.exe <installLocation> <key>=<major>.<minor> [<key>=<major>.<minor> ...]
+// A key written "Wow6432Node/<key>" goes under SOFTWARE\Wow6432Node, where 64-bit Windows keeps the 32-bit products.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -17,7 +18,8 @@ namespace UpdateSetupHost
             for (int i = 1; i < args.Length; i++)
             {
                 string[] entry = args[i].Split('=', '.');
-                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\" + entry[0]))
+                string name = entry[0].Substring(entry[0].IndexOf('/') + 1);
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\" + entry[0].Substring(0, entry[0].Length - name.Length).Replace('/', '\\') + @"Microsoft\Windows\CurrentVersion\Uninstall\" + name))
                 {
                     key.SetValue("UninstallString", "\"" + args[0] + "Uninstall.exe\"");
                     key.SetValue("Publisher", "Selvivik");
@@ -25,7 +27,7 @@ namespace UpdateSetupHost
                     key.SetValue("MajorVersion", entry[1]);
                     key.SetValue("MinorVersion", entry[2]);
                     key.SetValue("InstallLocation", args[0]);
-                    key.SetValue("DisplayName", entry[0]);
+                    key.SetValue("DisplayName", name);
                 }
             }
 
