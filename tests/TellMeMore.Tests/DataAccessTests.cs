@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Selvivik.TellMeMore;
 using Selvivik.TellMeMore.BusinessData.Administration.Hosts;
+using Selvivik.TellMeMore.BusinessData.Administration.Solutions;
 using Selvivik.TellMeMore.BusinessData.FreeMode.Exploitation;
 using Selvivik.TellMeMore.BusinessData.Product;
 using Selvivik.TellMeMore.BusinessData.Tracking;
@@ -15,6 +16,7 @@ using Selvivik.TellMeMore.DataAccess.NavigationModes.FreeMode;
 using Selvivik.TellMeMore.DataAccess.Product;
 using Selvivik.TellMeMore.DataAccess.SystemCore;
 using Selvivik.TellMeMore.DataAccess.Tracking;
+using Selvivik.TellMeMore.DataAccess.Users;
 using Selvivik.TellMeMore.Internationalization;
 using Selvivik.TellMeMore.Localization;
 using Selvivik.TellMeMore.Types;
@@ -284,6 +286,24 @@ namespace TellMeMore.Tests.DataAccess
         public void BonusTopicsAreReadWithinTheCallersTransaction()
         {
             Assert.Equal("B1", _fixture.Run<string>(ReadBonusTopicsInATransaction));
+        }
+
+        private static void AddASolutionAdministratorInATransaction()
+        {
+            DaSql sql = new DaSql();
+            sql.Execute("DELETE FROM j_users_actors");
+            // The caller's unit of work gives user U1 a pupil role, then adds him as solution administrator, and is rolled back.
+            DaSql work = new DaSql(true);
+            work.Execute("INSERT INTO j_users_actors (user_actorID, userID, actorID, active_user) VALUES ('UA1', 'U1', 'Pupil', 1)");
+            DaSolutionAdministratorFactory.CreateFactory(work.CurrentTransaction).Add(new SolutionAdministrator(null, true), new SelvivikId("U1"));
+            work.RollbackTransaction();
+            DataAccessDomain.Result(DaSolutionAdministratorFactory.CreateFactory().SelectAll().Count);
+        }
+
+        [Fact]
+        public void ASolutionAdministratorAddedWithinTheCallersTransactionIsRolledBackWithIt()
+        {
+            Assert.Equal(0, _fixture.Run<int>(AddASolutionAdministratorInATransaction));
         }
 
         private static void AddReadAndDeleteInterruptions()

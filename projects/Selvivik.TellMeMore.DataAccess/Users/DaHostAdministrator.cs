@@ -401,7 +401,7 @@ namespace Selvivik.TellMeMore.DataAccess.Users
             LogDAFactory.Current.Debug("Entering DaHostAdministrator.Add");
             try
             {
-                IDaUserAccount userAccountAccess = new DaUserAccount();
+                IDaUserAccount userAccountAccess = new DaUserAccount(CurrentTransaction);
                 hostAdministrator.Id = userAccountAccess.InsertActor(userId, ActorType.HostAdministrator);
                 userAccountAccess = null;
             }

@@ -460,9 +460,9 @@ namespace Selvivik.TellMeMore.DataAccess.Users
 				MyConnection = this.SelectAndOpenConnection();
 
                 // Adds only the user_actor.
-				IDaUserAccount da = new DaUserAccount();
-				// A new DaUserAccount with no transaction inserts the role row; the identifier it
-				// returns is written back onto the administrator passed in.
+				IDaUserAccount da = DaUserAccountFactory.CreateFactory(CurrentTransaction);
+				// A DaUserAccount within this instance's transaction, if any, inserts the role row;
+				// the identifier it returns is written back onto the administrator passed in.
 				administrator.Id = da.InsertActor(userId, ActorType.SolutionAdministrator);
 
 			}
