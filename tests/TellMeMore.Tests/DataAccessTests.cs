@@ -288,7 +288,7 @@ namespace TellMeMore.Tests.DataAccess
             Assert.Equal("B1", _fixture.Run<string>(ReadBonusTopicsInATransaction));
         }
 
-        private static void AddASolutionAdministratorInATransaction()
+        private static void AddAndChangeASolutionAdministratorInATransaction()
         {
             DaSql sql = new DaSql();
             sql.Execute("DELETE FROM j_users_actors");
@@ -297,13 +297,20 @@ namespace TellMeMore.Tests.DataAccess
             work.Execute("INSERT INTO j_users_actors (user_actorID, userID, actorID, active_user) VALUES ('UA1', 'U1', 'Pupil', 1)");
             DaSolutionAdministratorFactory.CreateFactory(work.CurrentTransaction).Add(new SolutionAdministrator(null, true), new SelvivikId("U1"));
             work.RollbackTransaction();
-            DataAccessDomain.Result(DaSolutionAdministratorFactory.CreateFactory().SelectAll().Count);
+            int added = DaSolutionAdministratorFactory.CreateFactory().SelectAll().Count;
+            // An administrator deactivated within a unit of work that is rolled back stays active.
+            sql.Execute("INSERT INTO j_users_actors (user_actorID, userID, actorID, active_user) VALUES ('SA2', 'U2', 'SolutionAdministrator', 1)");
+            work = new DaSql(true);
+            work.Execute("INSERT INTO j_users_actors (user_actorID, userID, actorID, active_user) VALUES ('UA3', 'U3', 'Pupil', 1)");
+            DaSolutionAdministratorFactory.CreateFactory(work.CurrentTransaction).Change(new SolutionAdministrator(new SelvivikId("SA2"), false));
+            work.RollbackTransaction();
+            DataAccessDomain.Result(added + "," + DaSolutionAdministratorFactory.CreateFactory().LoadById(new SelvivikId("SA2")).Active);
         }
 
         [Fact]
-        public void ASolutionAdministratorAddedWithinTheCallersTransactionIsRolledBackWithIt()
+        public void ASolutionAdministratorAddedOrChangedWithinTheCallersTransactionIsRolledBackWithIt()
         {
-            Assert.Equal(0, _fixture.Run<int>(AddASolutionAdministratorInATransaction));
+            Assert.Equal("0,True", _fixture.Run<string>(AddAndChangeASolutionAdministratorInATransaction));
         }
 
         private static void AddReadAndDeleteInterruptions()

@@ -311,9 +311,9 @@ namespace Selvivik.TellMeMore.DataAccess.Users
             LogDAFactory.Current.Debug("Entering DaHostAdministrator.Change");
             try
             {
-                // The helper is built without the current transaction, so this status change is
-                // not enlisted in any transaction held by this instance.
-                IDaUserAccount userAccountAccess = new DaUserAccount();
+                // The helper shares CurrentTransaction, so this status change runs in this
+                // instance's transaction when there is one.
+                IDaUserAccount userAccountAccess = new DaUserAccount(CurrentTransaction);
                 userAccountAccess.ChangeActorStatus(hostAdministrator.Id, hostAdministrator.Active);
                 userAccountAccess = null;
             }

@@ -320,9 +320,8 @@ namespace Selvivik.TellMeMore.DataAccess.Users
 
 			try
 			{
-                // A new DaUserAccount is created with no transaction, so this change does not
-                // share this object's transaction.
-                IDaUserAccount da = new DaUserAccount();
+                // The DaUserAccount shares this object's transaction, if any.
+                IDaUserAccount da = DaUserAccountFactory.CreateFactory(CurrentTransaction);
                 // Only the active flag is written, keyed on the administrator identifier.
                 da.ChangeActorStatus(administrator.Id, administrator.Active);
 			}

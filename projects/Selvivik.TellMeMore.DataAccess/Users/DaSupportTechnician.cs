@@ -170,8 +170,8 @@ namespace Selvivik.TellMeMore.DataAccess.Users
 
     /// <summary>
     /// Only the active flag is persisted, through DaUserAccount. No other field of the technician
-    /// is written here. The DaUserAccount is built without this instance's transaction, so it does
-    /// not join CurrentTransaction.
+    /// is written here. The DaUserAccount is built with this instance's transaction, so it joins
+    /// CurrentTransaction when there is one.
     /// </summary>
     void IDaDataAccess<SupportTechnician>.Change(SupportTechnician technician)
       {
@@ -179,7 +179,7 @@ namespace Selvivik.TellMeMore.DataAccess.Users
 
       try
         {
-        IDaUserAccount daUserAccount = new DaUserAccount();
+        IDaUserAccount daUserAccount = new DaUserAccount(CurrentTransaction);
         daUserAccount.ChangeActorStatus(technician.Id, technician.Active);
         daUserAccount = null;
         }
