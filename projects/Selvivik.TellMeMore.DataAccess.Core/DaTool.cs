@@ -758,14 +758,15 @@ namespace Selvivik.TellMeMore.DataAccess.Core
 
                 result = ExecuteDataView(cmd);
 
-                // If the result has no more rows than one page, the whole view is returned
-                // whatever the page number, so page 3 of 15 rows with size 20 still returns all 15
-                // rows.
+                // If the result has no more rows than one page, it is the page that the MySQL and
+                // SQL Server query texts cut themselves, and the whole view is returned. The SQL CE
+                // texts have no paging, so there the page is always cut here: page 3 of 15 rows
+                // with size 20 is past the last row.
                 if (result != null 
                     && result.Table != null 
                     && result.Table.Rows != null 
                     && result.Table.Rows.Count > 0 
-                    && result.Table.Rows.Count > pageSize)
+                    && (result.Table.Rows.Count > pageSize || DatabaseType == SelvivikDatabaseType.SqlCE))
                 { 
                     // Temp storage for pagining
                     DataView temp = new DataView();

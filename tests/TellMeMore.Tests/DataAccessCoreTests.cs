@@ -80,6 +80,25 @@ namespace TellMeMore.Tests.DataAccessCore
             }
         }
 
+        /// <summary>The number of notes on the given page of all notes, cut by DaTool's paged read.</summary>
+        public int CountPage(int page, int pageSize)
+        {
+            DbConnection db = null;
+            try
+            {
+                db = SelectAndOpenConnection();
+                using (DbCommand cmd = DefineQuery(db, SELECTALL))
+                {
+                    DataView dv = ExecuteDataView(cmd, page, pageSize);
+                    return dv == null ? 0 : dv.Count;
+                }
+            }
+            finally
+            {
+                CloseDBConnection(db);
+            }
+        }
+
         Collection<Note> IDaDataReader<Note>.SelectAll()
         {
             Collection<Note> notes = new Collection<Note>();
@@ -372,10 +391,12 @@ namespace TellMeMore.Tests.DataAccessCore
                     inTransaction.CommitTransaction();
                     da.Add(new Note { Id = "c1", Text = "un", Rank = 1 });
                     Collection<Note> all = ((IDaDataReader<Note>)da).SelectAll();
-                    Domains.Result(new[] { all.Count + ":" + all[0].Text + "," + all[1].Text, da.Count().ToString(CultureInfo.InvariantCulture) });
+                    // The SQL CE texts have no paging: the page is cut from all rows, and page 2 of 2 rows is empty.
+                    Domains.Result(new[] { all.Count + ":" + all[0].Text + "," + all[1].Text, da.Count().ToString(CultureInfo.InvariantCulture),
+                                           da.CountPage(1, 20) + "," + da.CountPage(2, 20) });
                 });
 
-                Assert.Equal(new[] { "2:un,deux", "2" }, rows);
+                Assert.Equal(new[] { "2:un,deux", "2", "2,0" }, rows);
             }
             finally
             {
