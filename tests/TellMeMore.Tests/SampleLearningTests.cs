@@ -11,9 +11,11 @@ using System.Configuration.Provider;
 using System.Web.Hosting;
 using System.Web.Security;
 using Selvivik.TellMeMore.BusinessData.Administration.Types;
+using Selvivik.TellMeMore.BusinessData.Navigation.Context;
 using Selvivik.TellMeMore.BusinessData.Navigation.FreeMode;
 using Selvivik.TellMeMore.BusinessData.Navigation.GuidedMode;
 using Selvivik.TellMeMore.BusinessObjects.Administration.Hosts;
+using Selvivik.TellMeMore.BusinessObjects.NavigationModes;
 using Selvivik.TellMeMore.BusinessProcesses.Administration.Hosts;
 using Selvivik.TellMeMore.BusinessProcesses.Administration.Solution;
 using Selvivik.TellMeMore.BusinessProcesses.NavigationModes;
@@ -266,6 +268,39 @@ namespace TellMeMore.Tests.SampleLearning
         public void GuidedModeShowsTheSequencesAndCellsOfTheSampleLevel()
         {
             Assert.Equal("|none|SEQ0001,SEQ0002|24 CELL0001 (en-GB) Sample DialogueExpressionWithoutReco", _site.RunAsPupil<string>(ReadSequenceDashboard));
+        }
+
+        private static void StartASequenceFromItsEnd()
+        {
+            SelvivikId sequence = new SelvivikId("SEQ0001");
+            SelvivikId level = new SelvivikId("1");
+            BoSequence cells = new BoSequence(sequence);
+            var last = cells[cells.CellCount - 1];
+            // The pupil's saved position in level 1 is the last activity of the sequence's last cell.
+            DaSql sql = new DaSql();
+            sql.Execute("INSERT INTO j_learning_projects_pupils_levels (learning_project_pupilID, learning_levelID, current_level, last_sequenceID, last_cellID, last_activity_index) " +
+                        "SELECT LPP.learning_project_pupilID, '1', 1, 'SEQ0001', '" + last.Id + "', " + (last.Activities.Count - 1) +
+                        " FROM j_learning_projects_pupils LPP, j_users_actors UA WHERE LPP.user_actorID = UA.user_actorID AND UA.userID = '" + SampleSite.Pupil + "'");
+            try
+            {
+                NavigationContextGuided context = BpGuidedMode.Instance.StartSequence(SampleSite.Pupil, level, sequence);
+                DataAccessDomain.Result(context.CellId + " " + string.Join(",", context.ActivityParameters.SubActivityIndexes) + "|" +
+                                        cells[0].Id + " " + string.Join(",", cells[0].Activities[0].SubActivityIndexes));
+            }
+            finally
+            {
+                sql.Execute("DELETE FROM j_learning_projects_pupils_levels");
+            }
+        }
+
+        /// <summary>
+        /// Started from its end, a sequence searches again from its first activity, with that activity's sub-activities.
+        /// </summary>
+        [Fact]
+        public void ASequenceStartedFromItsEndGoesBackToItsFirstActivity()
+        {
+            string[] started = _site.RunAsPupil<string>(StartASequenceFromItsEnd).Split('|');
+            Assert.Equal(started[1], started[0]);
         }
 
         private static void OpenFreeMode()

@@ -422,10 +422,11 @@ namespace Selvivik.TellMeMore.BusinessObjects.Tracking
                 ContextGuided.CellId = iCell.Id;
                 ContextGuided.EndOfSequence = false;
 
+                // The first activity gets parameters of its own, in place of none or those of the
+                // previous activity, and its sub-activity indexes are added to them.
+                ContextGuided.ActivityParameters = new ActivityParameters();
                 for (int i = 0; i < iActivity.SubActivityIndexes.Count; i++)
                 {
-                    // ActivityParameters must already exist here; the first activity's
-                    // sub-activity indexes are added to it.
                     ContextGuided.ActivityParameters.SubActivityIndexes.Add(iActivity.SubActivityIndexes[i]);
                 }
             }
