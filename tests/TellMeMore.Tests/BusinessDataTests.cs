@@ -45,6 +45,19 @@ namespace TellMeMore.Tests.BusinessData
             }
         }
 
+        // An audio export track goes through the data contract serializer as a collection.
+        [Fact]
+        public void AudioExportTrackGoesThroughTheDataContractSerializer()
+        {
+            var serializer = new DataContractSerializer(typeof(Selvivik.TellMeMore.BusinessData.Export.AudioExportCollection));
+            using (var stream = new MemoryStream())
+            {
+                serializer.WriteObject(stream, new Selvivik.TellMeMore.BusinessData.Export.AudioExportCollection());
+                stream.Position = 0;
+                Assert.Empty((Selvivik.TellMeMore.BusinessData.Export.AudioExportCollection)serializer.ReadObject(stream));
+            }
+        }
+
         // Product settings whose directories leave some out read and write back; a given directory
         // ends with its separator.
         [Fact]

@@ -60,7 +60,7 @@ namespace Selvivik.TellMeMore.BusinessData.Export
   /// One exported track: the ordered audio and blank elements, plus the discipline, sequence and
   /// track name it belongs to.
   /// </summary>
-  [DataContract]
+  [CollectionDataContract]
   public class AudioExportCollection : Collection<Element>
   {
     private SelvivikId _disciplineId;
