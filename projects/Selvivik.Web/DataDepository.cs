@@ -113,6 +113,8 @@ namespace Selvivik.Web
         private void Init()
         {
             LoadDataCache();
+            _dataCache.ItemSaved += OnDataCacheItemSaved;
+            _dataCache.ItemRemoved += OnDataCacheItemRemoved;
         }
 
         protected virtual void LoadDataCache()

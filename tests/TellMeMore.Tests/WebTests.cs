@@ -59,6 +59,21 @@ namespace TellMeMore.Tests.Web
             Assert.Equal(new[] { "saved a", "saved a", "removed a" }, events);
         }
 
+        [Fact]
+        public void UnbufferedDepositoryPersistsEachSavedItemIntoItsParent()
+        {
+            DataDepository<string, HistoryPointStateCollection> parent = new DataDepository<string, HistoryPointStateCollection>();
+            DataDepository<string, ObjectStateCollection> child = new DataDepository<string, ObjectStateCollection>(parent, "page", null);
+            child.EnableBuffering = false;
+            ObjectStateCollection value = new ObjectStateCollection();
+
+            child.DataCache["a"] = value;
+
+            Assert.Equal("a", child.CurrentKey);
+            Assert.Same(value, child.CurrentValue);
+            Assert.Same(child.DataCache, parent.DataCache["page"]);
+        }
+
         private static void UseApplication()
         {
             HttpContext.Current = new HttpContext(new HttpRequest("page.aspx", "http://localhost/page.aspx", string.Empty),
