@@ -403,6 +403,20 @@ namespace Selvivik.TellMeMore.Security
         /// </summary>
         public override bool IsUserInRole(string username, string roleName)
         {
+            // The session holds the current user's roles; another user's roles are the actor types of his account
+            if (username != UserId)
+            {
+                try
+                {
+                    return Enum.IsDefined(typeof(ActorType), roleName) &&
+                        new BoUserAccountActor(new Selvivik.Types.SelvivikId(username)).UserIsActor((ActorType)Enum.Parse(typeof(ActorType), roleName));
+                }
+                catch (Exception exception)
+                {
+                    LogSecurityFactory.Current.Error("Error while checking if user " + username + " is in role " + roleName, exception);
+                    return false;
+                }
+            }
             // if the role is built 
             if (RoleBuilt)
             {

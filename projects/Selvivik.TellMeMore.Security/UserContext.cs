@@ -204,8 +204,8 @@ namespace Selvivik.TellMeMore.Security
         /// </returns>
         public static bool UserInRole(ActorType role)
         {
-            // The call to Roles.IsUserInRole goes to the configured provider. For
-            // SelvivikRoleProvider the result depends on the session roles, not on this UserId.
+            // The call to Roles.IsUserInRole goes to the configured provider. SelvivikRoleProvider
+            // answers from the session roles when this UserId is its current user, otherwise from the account.
             if (string.IsNullOrEmpty(UserId))
             {
                 return false;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Security;
+using System.Web.SessionState;
 using Selvivik.TellMeMore.Security;
 using TellMeMore.Tests.DataAccess;
 using Xunit;
@@ -51,6 +52,33 @@ namespace TellMeMore.Tests.Security
         public void ACallWithoutAWebRequestHasNotTheUserOfAnEarlierRequest()
         {
             Assert.Equal("U1,True|,False", _fixture.Run<string>(ReadTheUserOfAWebRequestThenOfACallWithoutOne));
+        }
+
+        private static void AskWhetherAnotherUserIsInARole()
+        {
+            DaSql sql = new DaSql();
+            sql.Execute("DELETE FROM j_users_actors");
+            sql.Execute("INSERT INTO j_users_actors (user_actorID, userID, actorID, active_user) VALUES " +
+                        "('UA1', 'U1', 'Pupil', 1), ('UA2', 'U1', 'Tutor', 1), ('UA3', 'U2', 'Pupil', 1)");
+            SelvivikRoleProvider provider = new SelvivikRoleProvider();
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/TellMeMore/", ""), new HttpResponse(TextWriter.Null));
+            HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("U1"), new string[0]);
+            SessionStateUtility.AddHttpSessionStateToContext(HttpContext.Current, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 1, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            try
+            {
+                DataAccessDomain.Result(provider.IsUserInRole("U1", "Tutor") + "," + provider.IsUserInRole("U2", "Tutor") + "," + provider.IsUserInRole("U2", "Pupil"));
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+        }
+
+        [Fact]
+        public void AnotherUserIsInTheRolesOfHisOwnAccountNotOfTheSessionUser()
+        {
+            Assert.Equal("True,False,True", _fixture.Run<string>(AskWhetherAnotherUserIsInARole));
         }
 
         private static SelvivikMembershipProvider Initialize(string passwordFormat)
