@@ -644,6 +644,7 @@ namespace Selvivik.LanguageRules
 										{
 											// Remove the space before the punctuation mark
 											result = result.Remove(indexOfPunctuation - 1, 1);
+											indexOfPunctuation--;
 										}
 									}
 
@@ -756,6 +757,7 @@ namespace Selvivik.LanguageRules
 										{
 											// Remove the space before the punctuation mark
 											result = result.Remove(indexOfPunctuation - 1, 1);
+											indexOfPunctuation--;
 										}
 									}
 
