@@ -375,12 +375,12 @@ namespace Selvivik.Web
         }
 
         /// <summary>
-        /// The code is quoted for setTimeout as a string and is evaluated when the delay in
-        /// milliseconds runs out.
+        /// The code is quoted for setTimeout as a string, its backslashes and single quotes
+        /// escaped, and is evaluated when the delay in milliseconds runs out.
         /// </summary>
         public static string GetSetTimeoutJSFunction(string jsCode, int delay, bool addJSHeader)
         {
-            string script = string.Format(CultureInfo.CurrentUICulture, SetTimeOutJsFunctionFormat, jsCode, delay);
+            string script = string.Format(CultureInfo.CurrentUICulture, SetTimeOutJsFunctionFormat, jsCode.Replace("\\", "\\\\").Replace("'", "\\'"), delay);
             if (addJSHeader)
             {
                 script = string.Format(CultureInfo.CurrentUICulture, JavaScriptHeaderFormat, script);

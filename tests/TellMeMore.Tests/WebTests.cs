@@ -101,6 +101,15 @@ namespace TellMeMore.Tests.Web
         }
 
         [Fact]
+        public void SetTimeoutQuotesAPostBackScriptAsOneString()
+        {
+            string postBack = HtmlTemplateUtility.GetPostBackJSFunction("ctl00$Save", "next", false);
+
+            Assert.Equal(@"javascript:setTimeout('__doPostBack(\'ctl00$Save\',\'next\');',500)",
+                HtmlTemplateUtility.GetSetTimeoutJSFunction(postBack, 500, true));
+        }
+
+        [Fact]
         public void PopupMenuRendersItsHolderAndRaisesTheClickedItem()
         {
             PopupMenu menu = new PopupMenu { ID = "menu", CssClass = "popup", Display = true };
