@@ -318,11 +318,22 @@ namespace TellMeMore.Tests.DataAccess
             DataAccessDomain.LoadTables(new DaSql(), new[] { "t_learning_projects_pupils_interruptions" });
             IDaLearningProject da = DaLearningProjectFactory.CreateFactory();
             SelvivikId project = new SelvivikId("LP1");
-            Period first = new Period(null, new DateTime(2020, 1, 1), new DateTime(2020, 1, 10));
-            Period second = new Period(null, new DateTime(2020, 2, 1), new DateTime(2020, 2, 10));
+            Period first = new Period(null, new DateTime(2020, 1, 13), new DateTime(2020, 1, 20));
+            Period second = new Period(null, new DateTime(2020, 2, 13), new DateTime(2020, 2, 25));
             da.AddInterruption(first, project);
             da.AddInterruption(second, project);
-            string read = da.GetInterruptions(project).Count + "," + da.GetInterruption(second.Id).EndDate.Day;
+            // Read back under a day-first culture.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            string read;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+                read = da.GetInterruptions(project).Count + "," + da.GetInterruption(second.Id).EndDate.Day;
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
             da.DeleteInterruption(first.Id);
             read += "," + da.GetInterruptions(project).Count;
             da.DeleteInterruptions(project);
@@ -332,7 +343,7 @@ namespace TellMeMore.Tests.DataAccess
         [Fact]
         public void InterruptionsOfALearningProjectAreAddedReadAndDeleted()
         {
-            Assert.Equal("2,10,1,0", _fixture.Run<string>(AddReadAndDeleteInterruptions));
+            Assert.Equal("2,25,1,0", _fixture.Run<string>(AddReadAndDeleteInterruptions));
         }
 
         private static void FindTrackingItemsOfTheSubactivitySet()

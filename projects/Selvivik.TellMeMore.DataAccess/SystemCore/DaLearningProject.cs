@@ -2148,12 +2148,12 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
                 Period interruption;
                 try
                 {
-                    // The dates are parsed from their string form with the invariant culture. A
-                    // provider text format that the invariant culture does not parse fails the
-                    // mapping.
+                    // The dates are written to and parsed from their string form with the invariant
+                    // culture. A provider text format that the invariant culture does not parse fails
+                    // the mapping.
                     interruption = new Period(new SelvivikId(dr["learning_project_pupil_interruptionID"].ToString()),
-                                                          DateTime.Parse(dr["date_start_interruption"].ToString(), CultureInfo.InvariantCulture),
-                                                          DateTime.Parse(dr["date_end_interruption"].ToString(), CultureInfo.InvariantCulture));
+                                                          DateTime.Parse(Convert.ToString(dr["date_start_interruption"], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture),
+                                                          DateTime.Parse(Convert.ToString(dr["date_end_interruption"], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture));
                 }
                 catch (Exception ex)
                 {
