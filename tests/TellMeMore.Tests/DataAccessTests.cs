@@ -336,6 +336,9 @@ namespace TellMeMore.Tests.DataAccess
             }
             da.DeleteInterruption(first.Id);
             read += "," + da.GetInterruptions(project).Count;
+            // Delete all with two interruptions, then with none.
+            da.AddInterruption(first, project);
+            da.DeleteInterruptions(project);
             da.DeleteInterruptions(project);
             DataAccessDomain.Result(read + "," + da.GetInterruptions(project).Count);
         }

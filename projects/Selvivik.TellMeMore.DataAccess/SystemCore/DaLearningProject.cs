@@ -1316,9 +1316,9 @@ namespace Selvivik.TellMeMore.DataAccess.SystemCore
                     command.Parameters.Add(BuildSqlParameter("learning_project_pupilID", DbType.String, learningProjectId.ToString()));
 
                     LogDAFactory.Current.Debug("Executing DeleteInterruptionsQuery");
-                    // Succeeds only when exactly one interruption row is deleted, so a project
-                    // with zero or several interruptions reports an error.
-                    if (ExecuteNonQuery(command) != 1)
+                    // All interruption rows of the project are deleted; a project may have none or
+                    // several, so any row count succeeds.
+                    if (ExecuteNonQuery(command) < 0)
                     {
                         throw new DataAccessException("Impossible to delete the list of interruptions");
                     }
