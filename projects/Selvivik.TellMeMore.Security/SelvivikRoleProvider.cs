@@ -417,12 +417,12 @@ namespace Selvivik.TellMeMore.Security
                     return false;
                 }
             }
-            // if the role is built 
-            if (RoleBuilt)
+            // if the role is built, or without a session, where the roles are generated for the call
+            if (RoleBuilt || !HttpSessionAvailable())
             {
                 try
                 {
-                    List<string> roles = GetRolesFromSession();
+                    List<string> roles = HttpSessionAvailable() ? GetRolesFromSession() : GenerateRoles(username);
                     if (roles.Contains(roleName))
                     {
                         roles = null;
@@ -454,12 +454,12 @@ namespace Selvivik.TellMeMore.Security
         /// </summary>
         public override bool RoleExists(string roleName)
         {
-            // if the role is built 
-            if (RoleBuilt)
+            // if the role is built, or without a session, where the roles are generated for the call
+            if (RoleBuilt || !HttpSessionAvailable())
             {
                 try
                 {
-                    List<string> roles = GetRolesFromSession();
+                    List<string> roles = HttpSessionAvailable() ? GetRolesFromSession() : GenerateRoles(UserId);
                     if (roles.Contains(roleName))
                     {
                         roles = null;

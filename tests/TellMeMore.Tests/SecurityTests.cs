@@ -67,7 +67,12 @@ namespace TellMeMore.Tests.Security
                 new HttpStaticObjectsCollection(), 1, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
             try
             {
-                DataAccessDomain.Result(provider.IsUserInRole("U1", "Tutor") + "," + provider.IsUserInRole("U2", "Tutor") + "," + provider.IsUserInRole("U2", "Pupil"));
+                string session = provider.IsUserInRole("U1", "Tutor") + "," + provider.IsUserInRole("U2", "Tutor") + "," + provider.IsUserInRole("U2", "Pupil");
+                // The same user in a request without a session (a service call): his roles are those of his account
+                HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/TellMeMore/", ""), new HttpResponse(TextWriter.Null));
+                HttpContext.Current.User = new GenericPrincipal(new GenericIdentity("U1"), new string[0]);
+                provider.CurrentRole = "Pupil";
+                DataAccessDomain.Result(session + "|" + provider.IsUserInRole("U1", "Pupil") + "," + provider.RoleExists("Tutor") + "," + provider.IsUserCanAccess(new[] { "Tutor" }));
             }
             finally
             {
@@ -76,9 +81,9 @@ namespace TellMeMore.Tests.Security
         }
 
         [Fact]
-        public void AnotherUserIsInTheRolesOfHisOwnAccountNotOfTheSessionUser()
+        public void EachUserIsInTheRolesOfHisOwnAccountWithOrWithoutASession()
         {
-            Assert.Equal("True,False,True", _fixture.Run<string>(AskWhetherAnotherUserIsInARole));
+            Assert.Equal("True,False,True|True,True,True", _fixture.Run<string>(AskWhetherAnotherUserIsInARole));
         }
 
         private static SelvivikMembershipProvider Initialize(string passwordFormat)
