@@ -377,7 +377,7 @@ namespace Selvivik.LanguageRules
 					while ( (EndOfSentence + 1<text.Length) &&
 						((text[EndOfSentence+1]=='.')||(text[EndOfSentence+1]=='?')||(text[EndOfSentence+1]=='!')||
 							(text[EndOfSentence+1]=='"')||(text[EndOfSentence+1]=='»')||
-							(text[EndOfSentence+1]=='\u0092')||(text[EndOfSentence + 1] == '\u0094')))
+							(text[EndOfSentence+1]=='\u2019')||(text[EndOfSentence + 1] == '\u201D')))
 						EndOfSentence++;
 					
 					string subString = text.Substring (0, EndOfSentence + 1);

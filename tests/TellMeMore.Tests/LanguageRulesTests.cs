@@ -42,6 +42,7 @@ namespace TellMeMore.Tests.LanguageRules
         [Theory]
         [InlineData("Bonjour. Ça va ? Oui!! Et toi", new[] { "Bonjour.", "Ça va ?", "Oui!!", "Et toi" })]
         [InlineData("He said \"no.\" Then he left...", new[] { "He said \"no.\"", "Then he left..." })]
+        [InlineData("He said \u201Cyes.\u201D She said \u2018no.\u2019 Fine", new[] { "He said \u201Cyes.\u201D", "She said \u2018no.\u2019", "Fine" })]
         public void TextIsSplitAfterEachRunOfEndMarks(string text, string[] sentences)
         {
             Assert.Equal(sentences, CultureRules.SplitTextIntoSentences(text).ToArray());
