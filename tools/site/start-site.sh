@@ -92,6 +92,10 @@ http {
 EOF
 
 export MONO_IOMAP=all
+# Mono's file watchers take an inotify instance each (System.Web watches each folder of markup it compiles): past the
+# user's limit (fs.inotify.max_user_instances, 128 on Debian), shared with every other process of that user, the next
+# request that sets one up fails. The managed watcher polls instead and takes none.
+export MONO_MANAGED_WATCHER=1
 # ASP.NET shadow-copies bin/*.dll to a temporary folder: the native stand-ins (lib*.so, named by the *.dll.config
 # dllmaps) are found through the library path instead of beside the copied assemblies.
 export LD_LIBRARY_PATH="$site/bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
