@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Data;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
@@ -33,7 +34,8 @@ namespace TellMeMore.Tests.DataAccess
         public DaSql(bool requiredTransaction) : base(requiredTransaction) { }
         public DaSql(DbTransaction currentTransaction) : base(currentTransaction) { }
 
-        public void Execute(string sql)
+        /// <summary>Runs the SQL with its values as parameters, given as name, value pairs.</summary>
+        public void Execute(string sql, params object[] parameters)
         {
             DbConnection db = null;
             try
@@ -41,6 +43,10 @@ namespace TellMeMore.Tests.DataAccess
                 db = SelectAndOpenConnection();
                 using (DbCommand cmd = DefineQuery(db, sql))
                 {
+                    for (int i = 0; i < parameters.Length; i += 2)
+                    {
+                        cmd.Parameters.Add(BuildSqlParameter((string)parameters[i], parameters[i + 1] is int ? DbType.Int32 : DbType.String, parameters[i + 1]));
+                    }
                     ExecuteNonQuery(cmd);
                 }
             }

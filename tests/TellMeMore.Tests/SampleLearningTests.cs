@@ -279,8 +279,8 @@ namespace TellMeMore.Tests.SampleLearning
             // The pupil's saved position in level 1 is the last activity of the sequence's last cell.
             DaSql sql = new DaSql();
             sql.Execute("INSERT INTO j_learning_projects_pupils_levels (learning_project_pupilID, learning_levelID, current_level, last_sequenceID, last_cellID, last_activity_index) " +
-                        "SELECT LPP.learning_project_pupilID, '1', 1, 'SEQ0001', '" + last.Id + "', " + (last.Activities.Count - 1) +
-                        " FROM j_learning_projects_pupils LPP, j_users_actors UA WHERE LPP.user_actorID = UA.user_actorID AND UA.userID = '" + SampleSite.Pupil + "'");
+                        "SELECT LPP.learning_project_pupilID, '1', 1, 'SEQ0001', @cell, @index FROM j_learning_projects_pupils LPP, j_users_actors UA " +
+                        "WHERE LPP.user_actorID = UA.user_actorID AND UA.userID = @pupil", "cell", last.Id.ToString(), "index", last.Activities.Count - 1, "pupil", SampleSite.Pupil.ToString());
             try
             {
                 NavigationContextGuided context = BpGuidedMode.Instance.StartSequence(SampleSite.Pupil, level, sequence);
